@@ -1,0 +1,85 @@
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using dorsarix.DataStructures;
+using dorsarix.Controls.ViewModels;
+
+namespace dorsarix.Controls
+{
+    /// <summary>
+    /// QuickWeightCtrl.xaml 的交互逻辑
+    /// </summary>
+    public partial class QuickWeightCtrl : UserControl
+    {
+        public QuickWeightCtrl()
+        {
+            InitializeComponent();
+            // Nothing has assigned WeightInfos yet, so the view model starts with the default
+            // collection from the property metadata.
+            _viewModel = new QuickWeightViewModel(this.WeightInfos);
+            this.DataContext = _viewModel;
+        }
+
+
+        #region WeightInfos
+
+        static QuickWeightCtrl()
+        {
+            // Both fields are set here, before any instance exists. The event bubbles so the
+            // surrounding screen can handle it without a direct reference to this control.
+            WeightInfosUpdatedEvent = EventManager.RegisterRoutedEvent("WeightInfosUpdated", RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<ObservableCollection<RealtimeWeightInfo>>), typeof(QuickWeightCtrl));
+            WeightInfosProperty = DependencyProperty.Register("WeightInfos", typeof(ObservableCollection<RealtimeWeightInfo>),
+                typeof(QuickWeightCtrl), new FrameworkPropertyMetadata(new ObservableCollection<RealtimeWeightInfo>(), WeightInfoPropertyChangedCallback));
+        }
+
+        [System.ComponentModel.Category("Common Properties"), System.ComponentModel.Description("Get or set the WeightInfos.")]
+        public ObservableCollection<RealtimeWeightInfo> WeightInfos
+        {
+            get
+            {
+                return (ObservableCollection<RealtimeWeightInfo>)GetValue(WeightInfosProperty);
+            }
+            set
+            {
+                // The view model is updated before SetValue because SetValue raises
+                // WeightInfosUpdated synchronously, so handlers already see the new list in the
+                // view model.
+                _viewModel.WeightInfos = value;
+                SetValue(WeightInfosProperty, value);
+            }
+        }
+
+        public static readonly DependencyProperty WeightInfosProperty;
+
+
+
+        [System.ComponentModel.Description("Occurs after the WeightInfos propertie updated!")]
+        public event RoutedPropertyChangedEventHandler<ObservableCollection<RealtimeWeightInfo>> WeightInfosUpdated
+        {
+            add { AddHandler(WeightInfosUpdatedEvent, value); }
+            remove { RemoveHandler(WeightInfosUpdatedEvent, value); }
+        }
+        public static readonly RoutedEvent WeightInfosUpdatedEvent;
+
+        /// <summary>
+        /// The event is raised only when the property system reports a change. Assigning the same
+        /// collection instance again raises nothing.
+        /// </summary>
+        protected virtual void OnWeightInfoUpdated(ObservableCollection<RealtimeWeightInfo> oldValue, ObservableCollection<RealtimeWeightInfo> newValue)
+        {
+            RoutedPropertyChangedEventArgs<ObservableCollection<RealtimeWeightInfo>> args = new RoutedPropertyChangedEventArgs<ObservableCollection<RealtimeWeightInfo>>(oldValue, newValue, WeightInfosUpdatedEvent);
+            RaiseEvent(args);
+        }
+
+        /// <summary>
+        /// A null old or new value is passed on as null.
+        /// </summary>
+        private static void WeightInfoPropertyChangedCallback(object sender, DependencyPropertyChangedEventArgs arg)
+        {
+            (sender as QuickWeightCtrl)?.OnWeightInfoUpdated(arg.OldValue as ObservableCollection<RealtimeWeightInfo>, arg.NewValue as ObservableCollection<RealtimeWeightInfo>);
+        } 
+        #endregion
+
+        private QuickWeightViewModel _viewModel;
+    }
+}

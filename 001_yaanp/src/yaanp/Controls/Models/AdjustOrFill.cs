@@ -1,0 +1,12 @@
+namespace yaanp.Controls.Models
+{
+    /// <summary>
+    /// None is last at 2, so the zero default is Adjust, not None.
+    /// </summary>
+    public enum AdjustOrFill
+    {
+        Adjust = 0,
+        Fill = 1,
+        None = 2
+    }
+}

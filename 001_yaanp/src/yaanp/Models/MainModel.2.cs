@@ -1,0 +1,171 @@
+using System.Collections.Generic;
+using AnpLib.DataStructure;
+using AnpLib.DataStructures;
+using AnpLib.JudgementMatrix;
+using Common.Anp;
+using YAAANP;
+using AnpLib.Common;
+using System.IO;
+using System.IO.Compression;
+using System.Xml;
+using System;
+using System.Linq;
+
+
+namespace yaanp.Models
+{
+  public partial class MainModel
+  {
+    public MainModel()
+    {
+      #region Constructor
+      _maxElementNumberOfCtrlLayer = 18;
+      _maxNetworkNumber = 2;
+      _maxElementNumberOfNetwork = 18;
+      _maxExpertNumber = 2;
+      _modelType = ProjectType.Official;
+      GoalId = Const.Goal;
+      ia = new List<Expert>();
+      ic = 96;
+      hk = 901;
+      _networkDiagrams = new List<AnpNetworkDiagram>();
+      ie = UiTheme.Office2016Blue;
+      PairwiseScaleType = new PairwiseScale(ScaleType.Number1to9);
+
+      AddNetWorkDiagram(Const.MainADiagramName, DiagramControlLayer.Name);
+      #endregion Constructor
+    }
+
+    public void New(ScaleType scaleType)
+    {
+      #region New
+      GoalId = Const.Goal;
+      VersionId = Utility.GetProductVersion().ToString();
+      // The diagram list is replaced and the control-layer diagram re-added, so after New exactly
+      // one diagram exists.
+      CleanDiagram();
+      _networkDiagrams = new List<AnpNetworkDiagram>();
+      AddNetWorkDiagram(Const.MainADiagramName, DiagramControlLayer.Name);
+
+      // Keep this rename: the Korean note above records that without it the title turns into a
+      // node name after closing and restarting.
+      if (DiagramMain != null)
+      {
+        //2018-1-14 지우면 종료후 재시작시 제목이 노드명으로 바뀜
+        DiagramMain.Name = Const.MainADiagramName;
+      }
+
+      IsOpenOrLoadOrImportFile = false;
+      CurrentConnTool = 901;
+
+      // Unknown scale types fall back to the 1-to-9 scale, the same default the constructor uses.
+      switch (scaleType)
+      {
+        case ScaleType.Number1to9:
+          PairwiseScaleType = new PairwiseScale(ScaleType.Number1to9);
+          break;
+        case ScaleType.Ratio10to1to10:
+          PairwiseScaleType = new PairwiseScale(ScaleType.Ratio10to1to10);
+          break;
+        case ScaleType.Ratio1to10to1to10:
+          PairwiseScaleType = new PairwiseScale(ScaleType.Ratio1to10to1to10);
+          break;
+        case ScaleType.Ratio1to10:
+          PairwiseScaleType = new PairwiseScale(ScaleType.Ratio1to10);
+          break;
+        default:
+          PairwiseScaleType = new PairwiseScale(ScaleType.Number1to9);
+          break;
+      }
+
+      ControlLayers = null;
+      ControlTree = null;
+      Networks = null;
+      AnpModelData = null;
+      JudgementMatricesData = null;
+      JudgementMatricesWithoutData = null;
+      // Experts becomes an empty list rather than null, unlike the other collections cleared here.
+      Experts = new List<Expert>();
+      CtrlCriteriaFormulaInfo = null;
+
+      AlternativeClusters = null;
+
+      Dirty = false;
+
+      _currentDocument = null;
+      #endregion New
+    }
+
+    /// <summary>
+    /// Returns the Data of the first diagram whose CriterionId matches, or null when the id is null
+    /// or nothing matches.
+    /// </summary>
+    public string GetNetWorkDiagramDataByCriterionId(string criterionId)
+    {
+      #region GetNetWorkDiagramDataByCriterionId
+      string dDiagram = null;
+      if (criterionId != null)
+      {
+        foreach (var p in _networkDiagrams)
+        {
+          if (p.CriterionId == criterionId)
+          {
+            dDiagram = p.Data;
+            break;
+          }
+        }
+      }
+      return dDiagram;
+      #endregion
+    }
+
+    #region Reads preview from a Rad file
+    /// <summary>
+    /// Throws Const.Exception_InvalidRadFile for any failure: unreadable file, missing node (the
+    /// chained SelectSingleNode calls throw on null), a non-numeric size or bad base64. The caller
+    /// never sees the underlying exception.
+    /// </summary>
+    public MemoryStream GetFiledataPreviewImage(string filename)
+    {
+      #region GetFiledataPreviewImage
+      try
+      {
+        XmlDocument docX = new XmlDocument();
+        docX.Load(filename);
+
+        XmlNode sizeNode =
+          docX.
+          SelectSingleNode(Const.XmlRootElementName).
+          SelectSingleNode(Const.XmlElementNameForm)
+          .SelectSingleNode(
+              Const.XmlElementNameImageSize);
+
+        long imageSize = Convert.ToInt64(sizeNode.InnerText.Trim());
+
+        XmlNode imageNode =
+          docX.
+          SelectSingleNode(Const.XmlRootElementName).
+          SelectSingleNode(Const.XmlElementNameForm)
+          .SelectSingleNode(
+              Const.XmlElementNameImageData);
+
+        MemoryStream imageStream = new MemoryStream(Convert.FromBase64String(imageNode.InnerText.Trim()));
+
+        // The decoded byte count must equal the size recorded in the file; a mismatch is treated
+        // as a corrupt file. The stream is returned positioned at 0, ready to read.
+        if (imageStream.Length != imageSize)
+        {
+          throw new Exception(Const.Exception_InvalidRadFile);
+        }
+
+        return imageStream;
+      }
+      catch (Exception)
+      {
+        throw new Exception(Const.Exception_InvalidRadFile);
+      }
+      #endregion
+    }
+    #endregion
+  }
+}

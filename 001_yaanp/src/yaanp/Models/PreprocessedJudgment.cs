@@ -1,0 +1,19 @@
+using AnpLib.JudgementMatrix;
+
+namespace yaanp.Models
+{
+    public class PreprocessedJudgment
+    {
+        public string ExpertId { get; set; }
+        public JudgementMatrix4Calc Matrix { get; set; }
+
+        /// <summary>
+        /// Holds one expert's judgment matrix, keyed by ExpertId, for later calculation.
+        /// </summary>
+        public PreprocessedJudgment(string eid, JudgementMatrix4Calc matrix)
+        {
+            ExpertId = eid;
+            Matrix = matrix;
+        }
+    }
+}

@@ -1,0 +1,333 @@
+using AnpLib.Constants;
+using AnpLib.DataStructure;
+using AnpLib.Modify;
+using AnpLib.ModifyByUser;
+using AnpLib.Property;
+using Caliburn.Micro;
+using Common;
+using Common.View;
+using Jace;
+using FensaZa;
+using Microsoft.WindowsAPICodePack.Dialogs;
+using NPOI.HSSF.Util;
+using NPOI.SS.UserModel;
+using NPOI.SS.Util;
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using Telerik.Windows.Controls;
+using Telerik.Windows.Controls.Diagrams;
+using Telerik.Windows.Controls.GridView;
+using Telerik.Windows.Controls.Navigation;
+using Telerik.Windows.Diagrams.Core;
+using yaanp.CustomControls;
+using yaanp.Controls;
+using yaanp.FunctionDialogs;
+using yaanp.Models;
+using yaanp.Toolbar_Enter_actions;
+using yaanp.Toolbar_Enter_actions.ModelActions;
+using Action = System.Action;
+using Application = System.Windows.Application;
+using Cursors = System.Windows.Input.Cursors;
+using Image = System.Drawing.Image;
+using MessageBox = System.Windows.MessageBox;
+using Point = System.Windows.Point;
+
+namespace yaanp.ViewModels
+{
+    public partial class MainViewModel : Screen
+    {
+        #region 检查错误
+        /// <summary>
+        /// Handles a double-click on the model error list. Tries targets in order: a config-file
+        /// error opens the license help, then a top-level diagram item, then a cluster, node or
+        /// connection inside a network diagram.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ErrorModelMessageDoubleClick(object sender)
+        {
+            if (sender is RadListBox listBox && listBox.SelectedItem is CheckErrorOfModel)
+            {
+                //聚焦到相应的组件
+                if (((CheckErrorOfModel)listBox.SelectedItem).ErrorType == ErrorType.CfgFile)
+                {
+                    // The help window is keyed by the FileMissing error code followed by a colon,
+                    // so the code and the help page must stay in step.
+                    var errorCode = ((int)ActError.FileMissing).ToString() + ":";
+                    string filename = Path.Combine(Directory.GetCurrentDirectory(), Urls.HelpFilenameOfLicense);
+                    PdfHelpWndHelper.ShowHelpWnd((Window)_model.MainWindow, errorCode, filename, Urls.HelpPageOfLicense);
+                    return;
+                }
+
+                var isSelected = false;
+                var message = ((CheckErrorOfModel)listBox.SelectedItem).ErrorContent;
+                // Without an error content there is nothing to match against item ids, so the
+                // click does nothing.
+                if (message == null) return;
+
+                // Errors about top-level items are resolved on the main diagram alone, and no
+                // sub-diagram is switched.
+                foreach (RadDiagramItem item in _model.MainDiagram.Items)
+                {
+                    if (item.ItemId == message)
+                    {
+                        _model.MainDiagram.DeselectAll();
+                        item.IsSelected = true;
+                        isSelected = true;
+                        break;
+                    }
+                }
+                if (isSelected) return;
+
+                // Reached only when no main-diagram item matched, so the earlier selection is
+                // cleared before the sub-diagrams are searched.
+                _model.MainDiagram.DeselectAll();
+
+                AnpNetworkDiagram diagram = null;
+                foreach (var iDiagram in _model.NetworkDiagrams)
+                {
+                    var isMatch = false;
+                    // Each diagram is switched to while it is searched. If nothing matches, the
+                    // last diagram in NetworkDiagrams stays current.
+                    _model.SwitchDiagram(iDiagram.DiagramId);
+                    // Clusters are checked first, then nodes, then connections, and the first id
+                    // match wins. An id found in two diagrams resolves to the earlier one.
+                    foreach (var cluster in iDiagram.AnpNetwork.Clusters)
+                    {
+                        if (cluster.Id == message)
+                        {
+                            isMatch = true;
+                            break;
+                        }
+                    }
+                    if (!isMatch)
+                    {
+                        foreach (var node in iDiagram.AnpNetwork.Nodes)
+                        {
+                            if (node.Id == message)
+                            {
+                                isMatch = true;
+                                break;
+                            }
+                        }
+                    }
+                    if (!isMatch)
+                    {
+                        foreach (var connection in iDiagram.AnpNetwork.Connections)
+                        {
+                            if (connection.Id == message)
+                            {
+                                isMatch = true;
+                                break;
+                            }
+                        }
+                    }
+                    if (isMatch)
+                    {
+                        diagram = iDiagram;
+                        break;
+                    }
+                }
+
+                // No diagram holds the id, so the main diagram is left with nothing selected.
+                if (diagram is null)
+                {
+                    return;
+                }
+
+                // Selects the main-diagram item that stands for the matched network diagram, so
+                // the user sees which sub-diagram holds the error.
+                foreach (RadDiagramItem item in _model.MainDiagram.Items)
+                {
+                    if (item.ItemId == diagram.DiagramId)
+                    {
+                        _model.MainDiagram.DeselectAll();
+                        item.IsSelected = true;
+                        break;
+                    }
+                }
+
+                // The switch above may leave no current diagram or one with no graph source. In
+                // that case only the main-diagram selection is shown.
+                if (_model.CurrentDiagram == null || _model.CurrentDiagram.GraphSource == null) return;
+
+                foreach (RadDiagramItem item in _model.CurrentDiagram.Items)
+                {
+                    if (item.ItemId == message)
+                    {
+                        _model.CurrentDiagram.DeselectAll();
+                        item.IsSelected = true;
+                        return;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 双击错误矩阵事件：选中对应矩阵，并高亮输入错误的元素
+        /// </summary>
+        /// <param name="sender"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ErrorMatrixMessageDoubleClick(object sender)
+        {
+            // Handles a double-click on the matrix error list. Selects the expert whose file
+            // matches the error, then the matrix, then colours the inconsistent entries.
+            if (sender is RadListBox listBox && listBox.SelectedItem is CheckErrorOfMatrix)
+            {
+                //待选中框的内容
+                var message = ((CheckErrorOfMatrix)listBox.SelectedItem).InconsistentMatrixId;
+                var matrixOwnerId = ((CheckErrorOfMatrix)listBox.SelectedItem).MatrixOwnerId;
+                var inconsistentPairs = ((CheckErrorOfMatrix)listBox.SelectedItem).InconsistentPairs;
+                var inconsistentElements = ((CheckErrorOfMatrix)listBox.SelectedItem).InconsistentElements;
+                var filePath = ((CheckErrorOfMatrix)listBox.SelectedItem).FilePath;
+                // Errors without a file path are ignored, since the expert cannot be found without
+                // one.
+                if (filePath!=null) {
+                    foreach (var item in Experts)
+                    {
+                        // Every expert whose displayed raw data equals the path is selected in
+                        // turn, so with duplicates the last match stays selected.
+                        if (item.ExpertColDisplayRawData == filePath)
+                        {
+                            // The expert is selected only when the model holds at least one
+                            // expert.
+                            if (_model.Experts != null && _model.Experts.Count >= 1)
+                            {
+                                _gridViewExpertList.SelectedItem = item;
+                                IsMatrixInputEnabled = true;
+                            }
+                        }
+                    }
+                    // Without a matrix id, the matrix selection is kept as it is, but the
+                    // colouring below still runs on the current input.
+                    if (message!=null)
+                    {
+                    //选中对应矩阵
+                        SelectMatrixByMatrixId(message, matrixOwnerId);
+                    }
+                    _normalMatrixInput.ColorUnconsistentElement(inconsistentPairs, inconsistentElements);
+                }
+            }
+        }
+        #endregion
+
+        #region widgets
+
+        #region 权重处理
+        /// <summary>
+        /// IsNormalWeight and IsIdealWeight are mutually exclusive. Setting one true clears the
+        /// other and rebinds the quick weights. Setting one false clears only itself, so both can
+        /// end up false.
+        /// </summary>
+        public bool IsNormalWeight
+        {
+            get => _isNormalWeight;
+            set
+            {
+                _isNormalWeight = value;
+                if (value)
+                {
+                    // The recursive set passes false, so it does not recurse back and it skips its
+                    // own rebind. Each switch therefore rebinds only once.
+                    this.IsIdealWeight = false;
+                    RebindQuickWeights(false);
+                }
+                NotifyOfPropertyChange(() => this.IsNormalWeight);
+            }
+        }
+
+        public bool IsIdealWeight
+        {
+            get => _isIdealWeight;
+            set
+            {
+                _isIdealWeight = value;
+                if (value)
+                {
+                    // This mirrors IsNormalWeight, and the false value stops the recursion after
+                    // one level.
+                    this.IsNormalWeight = false;
+                    RebindQuickWeights(false);
+                }
+
+                NotifyOfPropertyChange(() => this.IsIdealWeight);
+            }
+        }
+
+        /// <summary>
+        /// Text form of the current matrix's consistency figure, shown next to
+        /// CurrentMatrixConsistentValue.
+        /// </summary>
+        public string CurrentMatrixConsistentString
+        {
+            get => _currentMatrixConsistentString;
+            set
+            {
+                _currentMatrixConsistentString = value;
+                NotifyOfPropertyChange(() => this.CurrentMatrixConsistentString);
+            }
+        }
+        public double CurrentMatrixConsistentValue
+        {
+            get => _currentMatrixConsistentValue;
+            set
+            {
+                _currentMatrixConsistentValue = value;
+                NotifyOfPropertyChange(() => this.CurrentMatrixConsistentValue);
+            }
+        }
+        public string CurrentSelectedMatrixUpperElementText
+        {
+            get => _currentSelectedMatrixUpperElementText;
+            set
+            {
+                _currentSelectedMatrixUpperElementText = value;
+                NotifyOfPropertyChange(() => this.CurrentSelectedMatrixUpperElementText);
+            }
+        }
+        public string PairwiseComparisonsWithRespectToText
+        {
+            get => _pairwiseComparisonsWithRespectToText;
+            set
+            {
+                _pairwiseComparisonsWithRespectToText = value;
+                NotifyOfPropertyChange(() => this.PairwiseComparisonsWithRespectToText);
+            }
+        }
+
+        #endregion
+        #region 帮助信息
+        public string CurrentSelectedMatrixMatrixPromotMsgFull
+        {
+            get => _currentSelectedMatrixMatrixPromotMsgFull;
+            set
+            {
+                _currentSelectedMatrixMatrixPromotMsgFull = value;
+                NotifyOfPropertyChange(() => this.CurrentSelectedMatrixMatrixPromotMsgFull);
+            }
+        }
+        public string CurrentSelectedMatrixQuestionaryPromotMsgFull
+        {
+            get => _currentSelectedMatrixQuestionaryPromotMsgFull;
+            set
+            {
+                _currentSelectedMatrixQuestionaryPromotMsgFull = value;
+                NotifyOfPropertyChange(() => this.CurrentSelectedMatrixQuestionaryPromotMsgFull);
+            }
+        }
+        public string CurrentSelectedMatrixDirectPromotMsgFull
+        {
+            get => _currentSelectedMatrixDirectPromotMsgFull;
+            set
+            {
+                _currentSelectedMatrixDirectPromotMsgFull = value;
+                NotifyOfPropertyChange(() => this.CurrentSelectedMatrixDirectPromotMsgFull);
+            }
+        }
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace yaanp.Exceptions
+{
+    /// <summary>
+    /// Thrown when the comparison data cannot be read during an import.
+    /// </summary>
+    public class ImportGetPairwiseDataException : Exception
+    {
+        public ImportGetPairwiseDataException(string msg) : base(msg)
+        {
+        }
+    }
+}

@@ -1,0 +1,451 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using Caliburn.Micro;
+using Microsoft.WindowsAPICodePack.Taskbar;
+using Telerik.Windows.Controls;
+using yaanp.DataStructures;
+using yaanp.FunctionDialogs;
+
+namespace yaanp.ViewModels
+{
+    public partial class MainViewModel : Screen
+    {
+        #region Properties
+
+        /// <summary>
+        /// For main progress bar.
+        /// </summary>
+        public int ProgressValue
+        {
+            get { return _progressValue; }
+            set
+            {
+                _progressValue = value;
+                NotifyOfPropertyChange(() => ProgressValue);
+            }
+        }
+
+        /// <summary>
+        /// For sub progress bar.
+        /// </summary>
+        public int ProgressValueSub
+        {
+            get { return _progressValueSub; }
+            set
+            {
+                _progressValueSub = value;
+                NotifyOfPropertyChange(() => ProgressValueSub);
+            }
+        }
+
+        /// <summary>
+        /// For main progress bar.
+        /// </summary>
+        public bool IsIndeterminate
+        {
+            get { return _isIndeterminate; }
+            set
+            {
+                _isIndeterminate = value;
+                NotifyOfPropertyChange(() => IsIndeterminate);
+            }
+        }
+
+        /// <summary>
+        /// For the whole main window.
+        /// </summary>
+        public bool IsBusy
+        {
+            get { return _isBusy; }
+            set
+            {
+                // IsBusy is the only property that skips notification when the value is unchanged.
+                // The others raise PropertyChanged on every assignment.
+                if (Equals(value, _isBusy)) return;
+                _isBusy = value;
+                NotifyOfPropertyChange(() => IsBusy);
+            }
+        }
+
+        /// <summary>
+        /// For main progress bar.
+        /// </summary>
+        public string BusyContentString
+        {
+            get { return _busyContentString; }
+            set
+            {
+                _busyContentString = value;
+                NotifyOfPropertyChange(() => BusyContentString);
+            }
+        }
+
+        /// <summary>
+        /// For sub progress bar.
+        /// </summary>
+        public string SubBusyContentString
+        {
+            get { return _subBusyContentString; }
+            set
+            {
+                _subBusyContentString = value;
+                NotifyOfPropertyChange(() => SubBusyContentString);
+            }
+        }
+
+        /// <summary>
+        /// For main progress bar.
+        /// </summary>
+        public string SuspendOrResume
+        {
+            // The getter ignores whatever the setter stored and always rebuilds the text from
+            // _isCalcThreadSuspended. The button label therefore follows the suspend state, and
+            // the setter's only lasting effect is the change notification.
+            get
+            {
+                if (_isCalcThreadSuspended)
+                {
+                    // Throws if the resource key is absent from the application resources.
+                    _suspendOrResume = Application.Current.Resources["bgntxtResume"].ToString();
+                }
+                else
+                {
+                    _suspendOrResume = Application.Current.Resources["bgntxtSuspend"].ToString();
+                }
+                return _suspendOrResume;
+            }
+            set
+            {
+                _suspendOrResume = value;
+                NotifyOfPropertyChange(() => SuspendOrResume);
+            }
+        }
+
+        /// <summary>
+        /// For sub progress bar.
+        /// </summary>
+        public bool IsSubProgressBarShow
+        {
+            get { return _isSubProgressBarShow; }
+            set
+            {
+                _isSubProgressBarShow = value;
+                NotifyOfPropertyChange(() => IsSubProgressBarShow);
+            }
+        }
+
+        /// <summary>
+        /// For sub progress bar.
+        /// </summary>
+        public bool IsSubProgressIndeterminate
+        {
+            get { return _isSubProgressIndeterminate; }
+            set
+            {
+                _isSubProgressIndeterminate = value;
+                NotifyOfPropertyChange(() => IsSubProgressIndeterminate);
+            }
+        }
+
+        /// <summary>
+        /// For the calculation thread.
+        /// </summary>
+        public bool IsCalcThreadSuspended
+        {
+            // Suspending disables Stop and resuming re-enables it, so a stop can only be requested
+            // while the calculation is running.
+            get { return _isCalcThreadSuspended; }
+            set
+            {
+                _isCalcThreadSuspended = value;
+                if (_isCalcThreadSuspended)
+                {
+                    IsStopButtonEnabled = false;
+                }
+                else
+                {
+                    IsStopButtonEnabled = true;
+                }
+                // SuspendOrResume is derived from this flag, so it must be re-notified here for
+                // the button label to refresh.
+                NotifyOfPropertyChange(() => IsCalcThreadSuspended);
+                NotifyOfPropertyChange(() => SuspendOrResume);
+            }
+        }
+
+        /// <summary>
+        /// Indicates if the "Stop" button is available.
+        /// Gets disabled after the "Stop" button is hit.
+        /// </summary>
+        public bool IsStopButtonEnabled
+        {
+            get { return _isStopButtonEnabled; }
+            set
+            {
+                _isStopButtonEnabled = value;
+                NotifyOfPropertyChange(() => IsStopButtonEnabled);
+            }
+        }
+
+        /// <summary>
+        /// Indicates if the "Suspend" button is available.
+        /// Gets disabled after the "Stop" button is hit.
+        /// </summary>
+        public bool IsSuspendButtonEnabled
+        {
+            get { return _isSuspendButtonEnabled; }
+            set
+            {
+                _isSuspendButtonEnabled = value;
+                NotifyOfPropertyChange(() => IsSuspendButtonEnabled);
+            }
+        }
+
+        #endregion
+
+        #region Methods and public functions
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List<string> GetLevelsFromText(string levelTexts)
+        {
+            // Splits on ';' and then drops the final element, so the input is expected to end with
+            // ';' (for example "Low;Mid;High;" gives three levels). Text without a trailing ';'
+            // loses its real last level. An empty string splits into one empty entry, which is
+            // then removed, leaving an empty list.
+            var levelValues = new List<string>(levelTexts.Split(';'));
+            levelValues.RemoveAt(levelValues.Count - 1); // Exclude the last "";
+            return levelValues;
+        }
+
+        /// <summary>
+        /// Returns the 1-based position of item among levelValues, or -1 when no entry matches.
+        /// Both sides are trimmed before comparing, so " Mid" matches "Mid". With duplicate
+        /// entries, the first match wins.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private int GetLevelNumberByString(List<string> levelValues, string item)
+        {
+            for (int i = 0; i < levelValues.Count; i++)
+            {
+                if (levelValues[i].Trim() == item.Trim())
+                {
+                    return (i+1);
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// Returns -1 for a null or empty list, or when no entry matches both names. Every matching
+        /// entry has its SameNumber incremented as a side effect, so calling this twice for the
+        /// same pair advances the count twice. When several entries match, the value from the last
+        /// one is returned.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private int GetNumberIfDuplicate(List<QuesNameInfo> quesNameInfos, string tName, string eName)
+        {
+            int sameNum = -1;
+            if (quesNameInfos == null || quesNameInfos.Count <= 0)
+            {
+                return -1;
+            }
+            foreach (var quesNameInfo in quesNameInfos)
+            {
+                // Uses ordinal, case-sensitive string equality. TesteeName and ExpertName are
+                // dereferenced, so a null name on an entry throws.
+                if (quesNameInfo.TesteeName.Equals(tName) && quesNameInfo.ExpertName.Equals(eName))
+                {
+                    quesNameInfo.SameNumber++;
+                    sameNum = quesNameInfo.SameNumber;
+                }
+            }
+            return sameNum;
+        }
+
+        /// <summary>
+        /// Help button in integer-space FCE
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HelpButtonIntegerFormulaClick()
+        {
+            // The deploy path is read from the application resources, so it can vary with the
+            // loaded resource dictionary. A missing key throws.
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            // _model is cast to Window, so this only works when the attached view is a Window.
+            // Otherwise the cast throws InvalidCastException.
+            PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath, Urls.RootUrl + Urls.HelpFilenameOfIntegerFormula, Urls.HelpPageOfIntegerFormula);
+        }
+
+        /// <summary>
+        /// Help button in integer-space FCE
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HelpButtonAlternativesClick()
+        {
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath, Urls.RootUrl + Urls.HelpFilenameOfAlternatives, Urls.HelpPageOfAlternatives);
+        }
+
+        /// <summary>
+        /// Help button in integer-space FCE.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HelpButtonRelationSettingClick()
+        {
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath,
+                Urls.RootUrl + Urls.HelpFilenameOfRelationSettings, Urls.HelpPageOfRelationSetting);
+        }
+
+        /// <summary>
+        /// Help button in limit matrix calculation.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RibbonCommentOfLimitMatrixCalcMethodsClick()
+        {
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath, 
+                Urls.RootUrl + Urls.HelpFilenameOfLimitMatrixCalcMethods, Urls.HelpPageOfLimitMatrixCalcMethods);
+        }
+
+        // 问卷输入向导中弹出与之相应的帮助
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WjxWizardHelp(NavigationButtonsEventArgs e)
+        {
+            string localizationPath;
+            switch (e.SelectedPageIndex)
+            {
+                case 0:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath,
+                        Urls.RootUrl + Urls.HelpFilenameOfFceNormalGenFirstStep, Urls.HelpPageOfFceNormalGenFirstStep);
+                    break;
+                case 1:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath,
+                        Urls.RootUrl + Urls.HelpFilenameOfFceNormalGenSecondStep, Urls.HelpPageOfFceNormalGenSecondStep);
+                    break;
+                case 2:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath,
+                        Urls.RootUrl + Urls.HelpFilenameOfFceNormalGenThirdStep, Urls.HelpPageOfFceNormalGenThirdStep);
+                    break;
+                case 3:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath,
+                        Urls.RootUrl + Urls.HelpFilenameOfFceNormalAdvSetting, Urls.HelpPageOfFceNormalAdvSetting);
+                    break;
+                case 4:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath,
+                        Urls.RootUrl + Urls.HelpFilenameOfFceNormalSummary, Urls.HelpPageOfFceNormalSummary);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Loads a bundled example case, built from the case file root and the file name.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ExamplesGuoHeShouYiAhp()
+        {
+            OpenInner(Urls.CaseFileRootUrl + Urls.CaseFileGuoHeShouYiAhpFilename);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ExamplesGuoHeShouYiAnp()
+        {
+            OpenInner(Urls.CaseFileRootUrl + Urls.CaseFileGuoHeShouYiAnpFilename);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ExamplesYiDongTaoCan()
+        {
+            OpenInner(Urls.CaseFileRootUrl + Urls.CaseFileYiDongTaoCanFilename);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ExamplesWaiBaoKaiFa()
+        {
+            OpenInner(Urls.CaseFileRootUrl + Urls.CaseFileWaiBaoKaiFaFilename);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void FceFuzzyIntAlgorithmHelpClicked()
+        {
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath, 
+                Urls.RootUrl + Urls.HelpFilenameOfFceFuzzyIntegration, Urls.HelpPageOfFceFuzzyIntegration);
+        }
+
+        /// <summary>
+        /// Puts the in-window bar at 100 but clears the taskbar indicator instead of filling it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void FinishProgressShow()
+        {
+            ProgressValue = 100;
+            // The taskbar manager is fetched lazily on first use, both here and in
+            // SetProgressValue.
+            if (_taskbarManager == null)
+            {
+                _taskbarManager = TaskbarManager.Instance;
+            }
+            _taskbarManager.SetProgressState(TaskbarProgressBarState.NoProgress);
+        }
+
+        /// <summary>
+        /// For both the main progress bar and the taskbar progress bar.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetProgressValue(int val)
+        {
+            ProgressValue = val;
+            if (_taskbarManager == null)
+            {
+                _taskbarManager = TaskbarManager.Instance;
+            }
+            _taskbarManager.SetProgressState(TaskbarProgressBarState.Normal);
+            _taskbarManager.SetProgressValue(val, 100);
+        }
+
+        /// <summary>
+        /// For the main progress bar.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetIndicatorText(string text)
+        {
+            BusyContentString = text;
+
+        }
+
+        /// <summary>
+        /// For the sub progress bar.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetSubProgressValue(int val)
+        {
+            ProgressValueSub = val;
+        }
+
+        /// <summary>
+        /// For the sub progress bar.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetSubIndicatorText(string text)
+        {
+            SubBusyContentString = text;
+        }
+
+        /// <summary>
+        /// For the sub progress bar.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetSubProgressIsIndeterminate(bool isIndeterminate)
+        {
+            IsSubProgressIndeterminate = isIndeterminate;
+        }
+        #endregion
+    }
+}

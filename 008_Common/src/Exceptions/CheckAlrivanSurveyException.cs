@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+
+namespace Common.Exceptions
+{
+    public class CheckAlrivanSurveyException : Exception
+    {
+        public List<string> Errors { get; set; }
+
+        public CheckAlrivanSurveyException(string message) : base(message)
+        {
+        }
+
+        /// <summary>
+        /// This overload passes no message to the base, so Message stays the default text and
+        /// problems are read from Errors.
+        /// </summary>
+        public CheckAlrivanSurveyException(List<string> errors)
+        {
+            Errors = errors;
+        }
+    }
+}
