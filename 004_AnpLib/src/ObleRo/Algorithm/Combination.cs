@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace ObleRo.Algorithm
+namespace AnpLib.Algorithm
 {
     public class Combination
     {

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Text;
 using Microsoft.CSharp;
 
-namespace ObleRo.Algorithm
+namespace AnpLib.Algorithm
 {
     public class ExpressCalculator
     {

@@ -1,4 +1,4 @@
-namespace ObleRo.Common
+namespace AnpLib.Common
 {
     /// <summary>
     /// Pairs an id with a numeric value; both may be replaced after construction.

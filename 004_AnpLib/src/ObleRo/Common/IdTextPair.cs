@@ -1,4 +1,4 @@
-namespace ObleRo.Common
+namespace AnpLib.Common
 {
     /// <summary>
     /// ID＋テキストのペアを管理する

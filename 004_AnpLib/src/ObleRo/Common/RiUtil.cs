@@ -1,5 +1,5 @@
 using System;
-namespace ObleRo.Common
+namespace AnpLib.Common
 {
     /// <summary>
     /// AIソフトAIS2で使用されているRIマップへの参照を用意
@@ -19,7 +19,7 @@ namespace ObleRo.Common
         /// <summary>
         /// Ri一覧を参照するクラスprivateプロパティ
         /// </summary>
-        private static ObleRo.DataStructure.Ri _riList;
+        private static AnpLib.DataStructure.Ri _riList;
         /// <summary>
         /// 設定ファイル名("Ri.en.xml"とか)を格納するクラスprivateプロパティ
         /// へのpublicアクセサ
@@ -28,7 +28,7 @@ namespace ObleRo.Common
         /// <summary>
         /// Ri一覧を参照するクラスへのpublicアクセサ
         /// </summary>
-        public static ObleRo.DataStructure.Ri RiList
+        public static AnpLib.DataStructure.Ri RiList
         {
             // Loads lazily on first access, and only once ConfigFile has been set.
             get
@@ -38,7 +38,7 @@ namespace ObleRo.Common
                 {
                     try
                     {
-                        _riList = new ObleRo.DataStructure.Ri(_configFile);
+                        _riList = new AnpLib.DataStructure.Ri(_configFile);
                         _riList.LoadRis();
                         RiList = _riList;
                     }

@@ -1,4 +1,4 @@
-namespace ObleRo.DataStructure
+namespace AnpLib.DataStructure
 {
     using System;
     using System.Xml;

@@ -2,7 +2,7 @@ using Jace;
 using System;
 using System.Collections.Generic;
 
-namespace ObleRo.Utilities
+namespace AnpLib.Utilities
 {
     /// <summary>
     /// 说明: 分数类，适用于测量仪器上的刻标。

@@ -3,7 +3,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.IO;
 
-namespace ObleRo.Utilities
+namespace AnpLib.Utilities
 {
     public class Md5Crypter
     {

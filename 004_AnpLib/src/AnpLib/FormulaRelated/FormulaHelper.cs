@@ -3,7 +3,7 @@ using Jace.Operations;
 using System;
 using System.Collections.Generic;
 
-namespace yaanp.Helper
+namespace AnpLib.FormulaRelated
 {
     public class FormulaHelper
     {
@@ -108,6 +108,24 @@ namespace yaanp.Helper
             // Only x is bound, so a formula with any other variable throws here; callers should
             // run FormulaStringCheck first.
             variables.Add("x", x); // 设置计算引擎自动关键字x为输入值
+            CalculationEngine engine = new CalculationEngine();
+            return engine.Calculate(formula, variables);
+        }
+
+        // 根据控制准则的计算公式及变量值，计算公式的值
+        public static double FormulaCalc(string formula, List<NameValuePair> valuePairs, List<NameValuePair> v_valuePairs)
+        {
+            // Both lists bind variables by name: the AHP results and the supermatrix weights. The
+            // engine compares names without case, so a name bound twice keeps the later value.
+            Dictionary<string, double> variables = new Dictionary<string, double>();
+            foreach (NameValuePair pair in valuePairs)
+            {
+                variables[pair.Name] = pair.Value;
+            }
+            foreach (NameValuePair pair in v_valuePairs)
+            {
+                variables[pair.Name] = pair.Value;
+            }
             CalculationEngine engine = new CalculationEngine();
             return engine.Calculate(formula, variables);
         }

@@ -1,0 +1,29 @@
+namespace AnpLib.Algorithm
+{
+    /// <summary>
+    /// 极限超矩阵的计算方法（见LimitMatrixCalculator）
+    /// </summary>
+    public enum LimitMatrixCalcMethod
+    {
+        /// <summary>
+        /// 幂法求极限（CalcLimitMatrixStandard）
+        /// </summary>
+        Calculus,
+        /// <summary>
+        /// 新分层递归算法，重构前先求极限（CalcLimitMatrixNewHierarchy, doLimitBeforeReform = true）
+        /// </summary>
+        HierarchyWithLimit,
+        /// <summary>
+        /// 新分层递归算法，不先求极限（CalcLimitMatrixNewHierarchy, doLimitBeforeReform = false）
+        /// </summary>
+        HierarchyWithoutLimit,
+        /// <summary>
+        /// 含Sink节点的公式，直接标准化（CalcLimitMatrixSinks, normalizeLimitB = false）
+        /// </summary>
+        SinksFormulaStraightNormalize,
+        /// <summary>
+        /// 含Sink节点的公式，标准化极限矩阵的列（CalcLimitMatrixSinks, normalizeLimitB = true）
+        /// </summary>
+        SinksFormulaNormalizeLimitB
+    }
+}

@@ -1,0 +1,29 @@
+namespace AnpLib.Common
+{
+    /// <summary>
+    /// 模型（项目）类型
+    /// </summary>
+    public enum ProjectType
+    {
+        /// <summary>
+        /// AHP网络模型
+        /// </summary>
+        AHPNetwork,
+        /// <summary>
+        /// 小世界网络模型
+        /// </summary>
+        SmallWorld,
+        /// <summary>
+        /// 无标度网络模型
+        /// </summary>
+        ScaleFree,
+        /// <summary>
+        /// 决策矩阵
+        /// </summary>
+        DecisionMatrix,
+        /// <summary>
+        /// 用ANP进行评价
+        /// </summary>
+        EvaluateWithAnp
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// One node of an AhpTree: a model element with the nodes above and below it. A node can have
+    /// more than one parent, since AhpTree.AddChild reuses a node already in the tree.
+    /// </summary>
+    public class AhpTreeNode
+    {
+        public AhpTreeNode(ModelElement element)
+        {
+            Element = element;
+            Parent = new List<AhpTreeNode>();
+            Children = new List<AhpTreeNode>();
+        }
+
+        public ModelElement Element { get; set; }
+
+        public List<AhpTreeNode> Parent { get; private set; }
+
+        public List<AhpTreeNode> Children { get; private set; }
+
+        public bool IsLeaf
+        {
+            get { return Children.Count == 0; }
+        }
+    }
+}

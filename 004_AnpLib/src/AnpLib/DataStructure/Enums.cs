@@ -1,0 +1,87 @@
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// 模型及矩阵检查结果的错误级别
+    /// </summary>
+    public enum ErrorType
+    {
+        Error,
+        Warning,
+        /// <summary>
+        /// 试用版（非付费版）限制
+        /// </summary>
+        NoFree
+    }
+
+    /// <summary>
+    /// 控制层的结构：控制准则用AHP计算后按公式综合，或直接按公式加权
+    /// </summary>
+    public enum ControlStructureType
+    {
+        AhpWithFormula,
+        WeightdFormula
+    }
+
+    /// <summary>
+    /// 网络结构类型：元素群内部是否依赖，元素群之间是层级还是循环
+    /// </summary>
+    public enum NetworkType
+    {
+        Unknown,
+        InnerIndependenceHierarchical,
+        InnerIndependenceCyclic,
+        InnerDependenceHierarchical,
+        InnerDependenceCyclic
+    }
+
+    /// <summary>
+    /// 判断矩阵实际采用的调整算法
+    /// </summary>
+    public enum MatrixAdjustAlgorithm
+    {
+        /// <summary>
+        /// 最优方向法（最大改变方向）
+        /// </summary>
+        OptimalDirection,
+        /// <summary>
+        /// 区间数方法（最小改变，粒子群）
+        /// </summary>
+        IntervalNumber,
+        /// <summary>
+        /// 最优方向法未能调整成功
+        /// </summary>
+        OptimalDirectionFailed
+    }
+
+    /// <summary>
+    /// 矩阵检查（调整）结果的类型
+    /// </summary>
+    public enum MatrixCheckResultType
+    {
+        IsAcceptableNoConsistent,
+        MaxOptimalDirectionChangeInconsistence,
+        MaxOptimalDirectionChangeOne,
+        MaxOptimalDirectionChangeMulti,
+        MinChangeConsistence,
+        MinChangeInconsistence
+    }
+
+    /// <summary>
+    /// 矩阵检查结果的严重程度
+    /// </summary>
+    public enum MatrixCheckResultLevel
+    {
+        Low,
+        Medium,
+        High
+    }
+
+    /// <summary>
+    /// 吸收集的类型：节点吸收的元素，或元素群吸收的元素群
+    /// </summary>
+    public enum AbsorbedSetType
+    {
+        Node,
+        Cluster
+    }
+}

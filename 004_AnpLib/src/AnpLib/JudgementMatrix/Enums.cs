@@ -1,0 +1,104 @@
+namespace AnpLib.JudgementMatrix
+{
+    /// <summary>
+    /// 计算判断矩阵权重向量（特征向量）的方法
+    /// </summary>
+    public enum EmMethod
+    {
+        /// <summary>
+        /// 幂法
+        /// </summary>
+        Power,
+        /// <summary>
+        /// 方根法
+        /// </summary>
+        Root,
+        /// <summary>
+        /// 和积法
+        /// </summary>
+        Sum
+    }
+
+    /// <summary>
+    /// 矩阵不满足一致性时的调整方式
+    /// </summary>
+    public enum AdjustMethod
+    {
+        /// <summary>
+        /// 按一致性比率自动选择
+        /// </summary>
+        Auto,
+        /// <summary>
+        /// 最优方向法
+        /// </summary>
+        OptimalDirection,
+        /// <summary>
+        /// 最小改变法（区间数，粒子群）
+        /// </summary>
+        MinimumChange
+    }
+
+    /// <summary>
+    /// 最小改变法的调整精度
+    /// </summary>
+    public enum MinimumChangePrecise
+    {
+        Low,
+        Medium,
+        High
+    }
+
+    /// <summary>
+    /// 判断矩阵类型
+    /// </summary>
+    public enum MatrixType
+    {
+        /// <summary>
+        /// 控制层判断矩阵
+        /// </summary>
+        Control,
+        /// <summary>
+        /// 网络层元素群判断矩阵
+        /// </summary>
+        NetworkCluster,
+        /// <summary>
+        /// 网络层节点判断矩阵
+        /// </summary>
+        NetworkNode
+    }
+
+    /// <summary>
+    /// 判断矩阵的填写及一致性状态，以及矩阵树中节点的种类
+    /// </summary>
+    public enum MatrixStatus
+    {
+        NA,
+        Empty,
+        PartFilledNotAccepted,
+        PartFilledAcceptedNoConsistent,
+        PartFilledAcceptedConsistent,
+        FullFilledNoConsistent,
+        FullFilledNoConsistentSetToAutoAdjust,
+        FullFilledAndConsistent,
+        CtrlTreeRoot,
+        NetworkRoot,
+        ClusterTreeRoot,
+        NodeTreeRoot,
+        TreeNode
+    }
+
+    /// <summary>
+    /// 判断矩阵的标度类型
+    /// </summary>
+    public enum ScaleType
+    {
+        Scale19,
+        Scale15,
+        Scale13,
+        Scale12,
+        Absolute,
+        Ratings,
+        Exponential,
+        Balanced
+    }
+}
