@@ -850,7 +850,7 @@ namespace AnpLib.Algorithm
                         arguments.Add(treeNode.Element.Id);
                     }
 
-                    JudgementMatrix nodeMatrix = new JudgementMatrix(
+                    JudgementMatrix.JudgementMatrix nodeMatrix = new JudgementMatrix.JudgementMatrix(
                         null, node.Element.Id, null, arguments, false, MatrixType.Control, EmMethod.Power,
                         1e-8, null, precise);
                     judgementMatrices.ControlMatrices.Add(nodeMatrix);
@@ -906,7 +906,7 @@ namespace AnpLib.Algorithm
                                 arguments.Add(element.Id);
                             }
 
-                            JudgementMatrix clusterMatrix = new JudgementMatrix(
+                            JudgementMatrix.JudgementMatrix clusterMatrix = new JudgementMatrix.JudgementMatrix(
                                 network.CtrlCriterionId,
                                 validCluster.Id,
                                 null,
@@ -950,7 +950,7 @@ namespace AnpLib.Algorithm
                                     arguments.Add(element.Id);
                                 }
                                 
-                                JudgementMatrix nodeMatrix = new JudgementMatrix(
+                                JudgementMatrix.JudgementMatrix nodeMatrix = new JudgementMatrix.JudgementMatrix(
                                     network.CtrlCriterionId, node.Id, elements.ClusterId, arguments, false, MatrixType.NetworkNode, EmMethod.Power,
                                     1e-8, null, precise);
                                 judgementMatricesOfNetwork.Matrices.Add(nodeMatrix);

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// The model data ModelParser reads from a model text: the control layer (goal, criteria,
+    /// connections, layers and tree, control setting) and the networks under the criteria.
+    /// </summary>
+    public class AnpModel
+    {
+        public AnpModel()
+        {
+            CtrlLayerElements = new List<ModelElement>();
+            CtrlLayerConnections = new List<ModelConnection>();
+            Networks = new List<AnpNetwork>();
+        }
+
+        public string GoalId { get; set; }
+
+        public string GoalText { get; set; }
+
+        public List<ModelElement> CtrlLayerElements { get; private set; }
+
+        public List<ModelConnection> CtrlLayerConnections { get; private set; }
+
+        public List<AnpNetwork> Networks { get; private set; }
+
+        /// <summary>
+        /// The control layers from the goal down, each a list of criteria; null when the control
+        /// layer check failed.
+        /// </summary>
+        public List<List<CtrlNodeInfo>> ControlLayers { get; set; }
+
+        public AhpTree ControlLayerTree { get; set; }
+
+        public ControlSetting ControlSettingData { get; set; }
+
+        /// <summary>
+        /// The element with this id: a control-layer element, or a cluster or node of a network;
+        /// null when there is none.
+        /// </summary>
+        public ModelElement GetElementById(string id)
+        {
+            foreach (ModelElement element in CtrlLayerElements)
+            {
+                if (element.Id == id)
+                    return element;
+            }
+
+            foreach (AnpNetwork network in Networks)
+            {
+                foreach (ModelElement cluster in network.Clusters)
+                {
+                    if (cluster.Id == id)
+                        return cluster;
+                }
+
+                foreach (ModelElement node in network.Nodes)
+                {
+                    if (node.Id == id)
+                        return node;
+                }
+            }
+
+            return null;
+        }
+    }
+}
