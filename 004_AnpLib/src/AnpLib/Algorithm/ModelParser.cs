@@ -101,6 +101,9 @@ namespace AnpLib.Algorithm
                 }
             }
 
+            // 模型文本不含控制结构设置：使用缺省的控制结构（AHP加公式）。
+            SetCtrlSettingData();
+
             // All collected read and parse errors are thrown together, so a constructed parser has
             // always parsed without errors. Structure checks still need CheckAll.
             if (allErrors.Count > 0)

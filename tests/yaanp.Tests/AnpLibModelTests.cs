@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using AnpLib.Algorithm;
+using AnpLib.Common;
+using AnpLib.DataStructure;
+using AnpLib.Exceptions;
+using AnpLib.JudgementMatrix;
+using Xunit;
+
+namespace yaanp.Tests
+{
+    /// <summary>
+    /// The model text as the program hands it to AnpLib: ModelParser reads the control layer and
+    /// the networks, CheckAll checks them, GenMatrices lays out the judgement matrices.
+    /// </summary>
+    public class AnpLibModelTests
+    {
+        private const string Goal = "<e id='g' typenumber='201' text='Goal' shorttext='G' comment='' sortindex='0'/>";
+
+        private static string Model(string controlElements, string controlConnections, string networks)
+        {
+            return "<project><relation>ahpanp</relation><relations><relation0>" + controlElements + "</relation0><connection>"
+                   + controlConnections + "</connection></relations><relation1>" + networks + "</relation1></project>";
+        }
+
+        private static string Node(string id, int sort)
+        {
+            return "<n id='" + id + "' typenumber='0' text='" + id.ToUpper() + "' shorttext='" + id + "' comment='' sortindex='" + sort + "'/>";
+        }
+
+        private static string Network(string criterion, string connections)
+        {
+            return "<network criterion='" + criterion + "'><relationset>"
+                   + "<c id='k1' typenumber='0' text='Criteria' shorttext='k1' comment='' sortindex='1'>" + Node("c1", 1) + Node("c2", 2) + "</c>"
+                   + "<c id='k2' typenumber='0' text='Alternatives' shorttext='k2' comment='' sortindex='2'>" + Node("x", 3) + Node("y", 4) + "</c>"
+                   + "</relationset><connection>" + connections + "</connection></network>";
+        }
+
+        private static string Link(string id, string source, string target)
+        {
+            return "<l id='" + id + "' typenumber='901' text='' source='" + source + "' target='" + target + "'/>";
+        }
+
+        private static readonly string Links = Link("l1", "c1", "x") + Link("l2", "c1", "y") + Link("l3", "c2", "x") + Link("l4", "c2", "y")
+                                               + Link("l5", "x", "c1") + Link("l6", "x", "c2") + Link("l7", "y", "c1") + Link("l8", "y", "c2");
+
+        [Fact]
+        public void ModelTextToCheckedNetworkAndMatrices()
+        {
+            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Network("__goal__", Links)));
+
+            List<CheckErrorOfModel> errors = parser.CheckAll(true);
+
+            Assert.Empty(errors);
+            Assert.Equal("g", parser.AnpModelData.GoalId);
+            Assert.Equal("X", parser.AnpModelData.GetElementById("x").MainText);
+            JudgementMatrices matrices = parser.GenMatrices(MinimumChangePrecise.Low);
+            var layout = new List<string>();
+            foreach (var m in matrices.ControlMatrices)
+                layout.Add("control " + m.UpperElementId + ": " + string.Join(",", m.LowerElementsId));
+            foreach (var n in matrices.NetworkClusterMatrices)
+                foreach (var m in n.Matrices)
+                    layout.Add("cluster " + m.UpperElementId + ": " + string.Join(",", m.LowerElementsId));
+            foreach (var n in matrices.NetworkNodeMatrices)
+                foreach (var m in n.Matrices)
+                    layout.Add("node " + m.UpperElementId + " in " + m.OwnerClusterId + ": " + string.Join(",", m.LowerElementsId));
+            // Without control criteria the network stands under the goal.
+            Assert.Equal(new[]
+            {
+                "control g: __goal__",
+                "cluster k1: k2", "cluster k2: k1",
+                "node c1 in k2: x,y", "node c2 in k2: x,y", "node x in k1: c1,c2", "node y in k1: c1,c2"
+            }, layout);
+            Assert.Equal("__goal__", matrices.NetworkNodeMatrices[0].NetworkId);
+            Assert.Equal(MatrixType.NetworkNode, matrices.NetworkNodeMatrices[0].Matrices[0].MatrixType);
+        }
+
+        [Fact]
+        public void TheModelCheckRefusesANetworkWithoutConnections()
+        {
+            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Network("__goal__", "")));
+
+            List<CheckErrorOfModel> errors = parser.CheckAll(true);
+
+            Assert.Contains(errors, e => e.EType == ErrorType.Error && e.ItemId == "__goal__");
+        }
+
+        [Fact]
+        public void TheModelCheckRefusesMoreNodesThanAllowed()
+        {
+            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Network("__goal__", Links)), false, 18, 2, 3);
+
+            List<CheckErrorOfModel> errors = parser.CheckAll(true);
+
+            Assert.Contains(errors, e => e.EType == ErrorType.NoFree);
+        }
+
+        [Fact]
+        public void AnEvaluationModelNeedsAGoal()
+        {
+            var parser = new ModelParser(ProjectType.EvaluateWithAnp, Model("", "", ""));
+
+            Assert.Contains(parser.CheckControlLayer(), e => e.EType == ErrorType.Error);
+        }
+
+        [Theory]
+        [InlineData("not xml")]
+        [InlineData("<project><relation>ahp</relation></project>")]
+        [InlineData("<project><relation>ahpanp</relation><relations><connection/></relations><relation1/></project>")]
+        public void ATextThatIsNoAnpModelIsRefused(string text)
+        {
+            var e = Assert.Throws<AnpModelParseException>(() => new ModelParser(ProjectType.AHPNetwork, text));
+            Assert.Single(e.Errors);
+        }
+    }
+}
