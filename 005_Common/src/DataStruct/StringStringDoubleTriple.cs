@@ -1,19 +1,12 @@
 namespace Common.DataStruct
 {
-    public class StringStringDoubleTriple
+    /// <summary>
+    /// The members that the copy in 008_Common/src/DataStruct/DataStruct.cs lacks; Text1, Text2,
+    /// Value and the constructor stand there.
+    /// </summary>
+    public partial class StringStringDoubleTriple
     {
-        public string Text1 { get; set; }
-        public string Text2 { get; set; }
-        public double Value { get; set; }
-
         public double NormalizedValue { get; set; }
-
-        public StringStringDoubleTriple(string text1, string text2, double val)
-        {
-            Text1 = text1;
-            Text2 = text2;
-            Value = val;
-        }
 
         /// <summary>
         /// Clone copies only Text1, Text2 and Value; NormalizedValue is not passed on, so the copy

@@ -49,7 +49,7 @@ namespace Common.DataStruct {
     /// Value attached to two texts, such as a pair of items and the number between them; the order
     /// of Text1 and Text2 is kept as passed.
     /// </summary>
-    public class StringStringDoubleTriple {
+    public partial class StringStringDoubleTriple {
         public string Text1 { get; set; }
         public string Text2 { get; set; }
         public double Value { get; set; }

@@ -1,4 +1,4 @@
-using Common.AlrivanSurvey;
+using Common.WjxSurvey;
 using System.Collections.Generic;
 
 namespace Common.DataStruct
@@ -27,16 +27,16 @@ namespace Common.DataStruct
             QuesType = quesType;
             ItemsOfQuesTypeSelection = new List<QuestionTypeSelectionItem>();
 
-            // Display names come from AlrivanConsts at construction time and are not refreshed
+            // Display names come from WjxConsts at construction time and are not refreshed
             // afterwards.
-            QuestionTypeSelectionItem item = new QuestionTypeSelectionItem(QuestionType.Proportion, AlrivanConsts.GetQuestionTypeName(QuestionType.Proportion));
+            QuestionTypeSelectionItem item = new QuestionTypeSelectionItem(QuestionType.Proportion, WjxConsts.GetQuestionTypeName(QuestionType.Proportion));
             this.ItemsOfQuesTypeSelection.Add(item);
 
-            item = new QuestionTypeSelectionItem(QuestionType.AbsoluteMatrix, AlrivanConsts.GetQuestionTypeName(QuestionType.AbsoluteMatrix));
+            item = new QuestionTypeSelectionItem(QuestionType.AbsoluteMatrix, WjxConsts.GetQuestionTypeName(QuestionType.AbsoluteMatrix));
             this.ItemsOfQuesTypeSelection.Add(item);
 
             //单选题
-            item = new QuestionTypeSelectionItem(QuestionType.SingleChoice, AlrivanConsts.GetQuestionTypeName(QuestionType.SingleChoice));
+            item = new QuestionTypeSelectionItem(QuestionType.SingleChoice, WjxConsts.GetQuestionTypeName(QuestionType.SingleChoice));
             this.ItemsOfQuesTypeSelection.Add(item);
         }
     }

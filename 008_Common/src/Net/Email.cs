@@ -9,7 +9,11 @@ namespace Common.Net
 {
     public class Email
     {
-        private static readonly string _smtpServer = "smtp.mailhost.example";
+        /// <summary>
+        /// The SMTP host comes from the appSettings key "SmtpServer" of the program's config file;
+        /// without it, mail goes to this machine (localhost), never to an outside server.
+        /// </summary>
+        private static readonly string _smtpServer = System.Configuration.ConfigurationManager.AppSettings["SmtpServer"] ?? "localhost";
         private static readonly string _supportMailAddress = "support@vendor.example";
         private static readonly string _supportAgentEmailAddress = "support.agent@vendor.example";
         private static readonly string _supportAgentPwd = "<SMTP_PASSWORD>";

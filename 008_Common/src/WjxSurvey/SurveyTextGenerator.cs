@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using Anp.DataExchange;
-using Common.PairwiseComparison;
 
 namespace Common.WjxSurvey
 {
