@@ -3,11 +3,11 @@ using System.Collections.Generic;
 
 namespace Common.Exceptions
 {
-    public class CheckAlrivanSurveyException : Exception
+    public class CheckWjxSurveyException : Exception
     {
         public List<string> Errors { get; set; }
 
-        public CheckAlrivanSurveyException(string message) : base(message)
+        public CheckWjxSurveyException(string message) : base(message)
         {
         }
 
@@ -15,7 +15,7 @@ namespace Common.Exceptions
         /// This overload passes no message to the base, so Message stays the default text and
         /// problems are read from Errors.
         /// </summary>
-        public CheckAlrivanSurveyException(List<string> errors)
+        public CheckWjxSurveyException(List<string> errors)
         {
             Errors = errors;
         }
