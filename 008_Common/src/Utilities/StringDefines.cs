@@ -1,0 +1,13 @@
+namespace Common.Utilities
+{
+    /// <summary>
+    /// Shared text formats. StringFormat shows a value typed into a direct-input item (yaanp
+    /// DirectInputItemCtrl) with up to four decimals; the control reads the shown text back with
+    /// Convert.ToDouble, so the format stays culture-aware and plain.
+    /// Written from its caller; no part declared it.
+    /// </summary>
+    public static class StringDefines
+    {
+        public const string StringFormat = "0.####";
+    }
+}
