@@ -1,15 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml;
+using Common.Exceptions;
 using Common.Settings;
+using Common.Utilities;
 using Common.WjxSurvey;
 using Xunit;
 
 namespace yaanp.Tests
 {
     /// <summary>
-    /// The jobs that Common carries for the program: the recent-file list, the survey text and the
-    /// conversion of survey answers into scale values.
+    /// The jobs that Common carries for the program: the encrypted model file, the recent-file list,
+    /// the survey text and the conversion of survey answers into scale values.
     /// </summary>
     public class CommonTests : IDisposable
     {
@@ -24,6 +27,47 @@ namespace yaanp.Tests
         public void Dispose()
         {
             Directory.Delete(_dir, true);
+        }
+
+        private const string Key = "model-key";
+        private static readonly byte[] Iv = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 };
+
+        [Fact]
+        public void ModelXmlIsEncryptedToAFileAndReadBack()
+        {
+            // The program's save and open: the model's XML goes encrypted into a file that carries
+            // the file header, and comes back unchanged with the same header and key.
+            var file = Path.Combine(_dir, "model.anp");
+            const string model = "<Model><Node Id=\"n1\" Text=\"成本\" /></Model>";
+
+            XmlCrypter.EncryptXmlStringAndSave(model, "ANP-2.0", "AnpModel", Key, Iv, file);
+
+            Assert.DoesNotContain("成本", File.ReadAllText(file));
+            Assert.Equal(model, XmlCrypter.GetDecryptedStringFromXml(file, "ANP-2.0", "AnpModel", Key, Iv));
+        }
+
+        [Fact]
+        public void AFileThatIsNotAnEncryptedModelIsRefused()
+        {
+            var text = Path.Combine(_dir, "notes.anp");
+            File.WriteAllText(text, "just some notes");
+            Assert.Contains("<<XML 文件格式错误>>",
+                Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(text, "ANP-2.0", "AnpModel", Key, Iv)).Message);
+
+            // A file of another kind (other header) is refused before anything is decrypted.
+            var other = Path.Combine(_dir, "other.fce");
+            XmlCrypter.EncryptXmlStringAndSave("<Model />", "FCE-1.0", "AnpModel", Key, Iv, other);
+            Assert.Contains("<<XML 文件已损坏>>",
+                Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(other, "ANP-2.0", "AnpModel", Key, Iv)).Message);
+
+            // Changed encrypted text no longer matches its MD5.
+            var changed = Path.Combine(_dir, "changed.anp");
+            XmlCrypter.EncryptXmlStringAndSave("<Model />", "ANP-2.0", "AnpModel", Key, Iv, changed);
+            var doc = new XmlDocument();
+            doc.Load(changed);
+            doc.DocumentElement.LastChild.InnerText += "AAAA";
+            doc.Save(changed);
+            Assert.Throws<Md5VerifyFailedException>(() => XmlCrypter.GetDecryptedStringFromXml(changed, "ANP-2.0", "AnpModel", Key, Iv));
         }
 
         [Fact]

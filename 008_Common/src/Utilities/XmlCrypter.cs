@@ -6,14 +6,13 @@ using AnpLib.Common;
 using AnpLib.DataStructure;
 using AnpLib.DataStructures;
 using Common.Anp;
-using Common.Exceptions;
 using AnpLib.Exceptions;
 using AnpLib.JudgementMatrix;
 using AnpLib.Utilities;
 
 namespace Common.Utilities
 {
-    public partial class XmlCrypter
+    public class XmlCrypter
     {
 
         #region 保存加密文件
@@ -51,7 +50,7 @@ namespace Common.Utilities
                 dataString = xmlString;
             encryptString = aesCrypter.Encrypt(dataString.Trim());
             string md5String = Md5Crypter.MD5OfStringUTF8(encryptString);
-            string encryptXmlString = Program.XmlFileHeadString + "<" + rootElementName + " " + Program.FileTypeName + "=\"" + fileHeaderString + "\" " + Program.ElementName + "=\"" + rootElementName + "\"></" + rootElementName + Program.XmlFileEndString;
+            string encryptXmlString = Program.XmlFileHeadString + "<" + rootElementName + " " + Program.FileTypeName + "=\"" + fileHeaderString + "\" " + Program.ElementName + "=\"" + rootElementName + "\">" + Program.XmlFileEndString;
             XmlDocument containEncryptXmlDocument = new XmlDocument();
             containEncryptXmlDocument.LoadXml(encryptXmlString);
             try
@@ -126,7 +125,7 @@ namespace Common.Utilities
             string dataText = xmlString;
             string encryptedText = aesCrypter.Encrypt(dataText.Trim());
             string md5Text = AnpLib.Utilities.Md5Crypter.MD5OfStringUTF8(encryptedText);
-            string encryptXmlString = Program.XmlFileHeadString + "<" + rootElementName + " " + Program.FileTypeName + "=\"" + fileHeaderString + "\" " + Program.ElementName + "=\"" + rootElementName + "\"></" + rootElementName + Program.XmlFileEndString;
+            string encryptXmlString = Program.XmlFileHeadString + "<" + rootElementName + " " + Program.FileTypeName + "=\"" + fileHeaderString + "\" " + Program.ElementName + "=\"" + rootElementName + "\">" + Program.XmlFileEndString;
             XmlDocument containEncryptXmlDocument = new XmlDocument();
             containEncryptXmlDocument.LoadXml(encryptXmlString);
             try
@@ -330,7 +329,7 @@ namespace Common.Utilities
             {
                 throw new Exception(ex.Message + Program.CantAccessFileString);
             }
-            if (!document[rootElementName].GetAttribute(Program.FileTypeName).Trim().Equals(fileHeaderString))
+            if (!document[rootElementName][Program.CityHashOfEncryptedTextElementName].InnerText.Trim().Equals(fileHeaderString))
                 throw new Exception(Program.FileVersionWrongString);
             string encryptString;
             //MD5验证
@@ -391,7 +390,7 @@ namespace Common.Utilities
             {
                 throw new Exception(ex.Message + Program.CantAccessFileString);
             }
-            if (!document[rootElementName].GetAttribute(Program.FileTypeName).Trim().Equals(fileHeaderString))
+            if (!document[rootElementName][Program.CityHashOfEncryptedTextElementName].InnerText.Trim().Equals(fileHeaderString))
                 throw new Exception(Program.FileVersionWrongString);
             try
             {
@@ -409,7 +408,7 @@ namespace Common.Utilities
                 else if (modelTypeString == "SmallWorldModel") modelType = ProjectType.SmallWorld;
                 else if (modelTypeString == "ScaleFreeModel") modelType = ProjectType.ScaleFree;
                 else if (modelTypeString == "DecisionMatrix") modelType = ProjectType.DecisionMatrix;
-                else if (!Enum.TryParse(modelTypeString, out modelType)) modelType = ProjectType.DecisionMatrix;
+                else modelType = ProjectType.DecisionMatrix;
             }
             catch (Exception)
             {
