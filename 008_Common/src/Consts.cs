@@ -11,6 +11,15 @@ namespace Common
         public static string CommaReplaceChars;
         public static double ToleranceOfSvg2Xaml;
         /// <summary>
+        /// Marks reserved in names of the model's elements, which the survey check refuses: each
+        /// is joined with ValueSeperator (yaanp MainViewModel CheckReservedTextOfName).
+        /// </summary>
+        public static string ValueSeperator;
+        public static string SurveySeperator;
+        public static string FundamentalReservedMark;
+        public static string EqualValueSeperator;
+        public static string EqualTextSeperator;
+        /// <summary>
         /// Returns a display name for the current OS, "Unknown" when no case matches, or "unknown"
         /// (lowercase) when reading the version throws. Callers comparing the result must allow for
         /// both spellings.
@@ -134,6 +143,11 @@ namespace Common
             Consts.EnterNewLineChars = "#crlf";
             Consts.CommaReplaceChars = "##comma";
             Consts.ToleranceOfSvg2Xaml = 0.5;
+            Consts.ValueSeperator = "#";
+            Consts.SurveySeperator = "##survey";
+            Consts.FundamentalReservedMark = "##reserved";
+            Consts.EqualValueSeperator = "equalvalue";
+            Consts.EqualTextSeperator = "equaltext";
         }
     }
 }
