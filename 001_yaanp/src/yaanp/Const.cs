@@ -3,7 +3,7 @@ using System.Windows.Media;
 
 namespace yaanp
 {
-    public class Const
+    public partial class Const
     {
         //fixed Survey diagram size in gallery windows
         public const int MaxWidthOfSurveyDiagram = 1920;
@@ -53,9 +53,9 @@ namespace yaanp
 
         public static string FceSurveyHeader => "";
 
-        public static string AnpSurveyHeader => "";
+        public static string AnpSurveyHeader => "2018-05-23 00：49：03";
 
-        public static string DiagramSeperateString => "";
+        public static string DiagramSeperateString => "@Zp@DiagramContent@wz@";
 
         public static char PrefixCharOfCtrlCriterionVar = 'W';
         public static char PrefixCharOfAlternativeVar = 'v';

@@ -4,7 +4,7 @@ namespace yaanp
     /// Static holder for help-file names, help page numbers, links and prompt texts, all of them
     /// assigned once in the static constructor.
     /// </summary>
-    public class Urls
+    public partial class Urls
     {
         public static string RenvaTorOfficalWeb;
 

@@ -10,7 +10,7 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
 
-namespace dorsarix.Helper
+namespace yaanp.Helper
 {
     /// <summary>
     /// Renders a RadDiagram to an image. Anything wider or taller than _lengthPerBlock pixels is

@@ -16,7 +16,7 @@ using System.Text.RegularExpressions;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 
-namespace dorsarix.UiUtilities {
+namespace yaanp.UiUtilities {
     public class UiUtilities {
 
         //激活提醒的超链接地址; 

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
-namespace dorsarix.UiUtilities {
+namespace yaanp.UiUtilities {
     public class UrlAccess {
         /// <summary>
         /// Opens the address with the shell's default handler; any failure from Process.Start is

@@ -1,7 +1,7 @@
 using Telerik.Windows.Controls;
 
 
-namespace dorsarix.UiUtilities
+namespace yaanp.UiUtilities
 {
     /// <summary>
     /// Telerik localization manager that maps control text keys to Simplified Chinese strings; it

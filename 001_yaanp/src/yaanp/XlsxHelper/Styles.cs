@@ -5,7 +5,7 @@ using Telerik.Windows.Documents.Spreadsheet.PropertySystem;
 
 namespace yaanp.XlsxHelper
 {
-    public class Styles
+    public partial class Styles
     {
         /// <summary>
         /// These are column counts, which the names suggest are the widths that formula, title,
@@ -171,6 +171,7 @@ namespace yaanp.XlsxHelper
             _seperatorSencondLineCenterStyle = null;
             _normalCellRightTimesNewRomanGreenText = null;
             _normalCellTimesNewRomanGreenText = null;
+            ResetFceCellStyles();
 			return;
         }
 
@@ -352,6 +353,7 @@ namespace yaanp.XlsxHelper
                 _normalCellTimesNewRomanGreenText = (CellStyle)NewCellStyle(workbook, NormalStyle, NormalCellTimesNewRomanGreenText, false, false, false, false,
                     Colors.DarkGray, CellBorderStyle.None, RadHorizontalAlignment.Left, RadVerticalAlignment.Center, CommonSharp.FontSourceHanSansSC, -1,
                     true, Colors.Green, false);
+            InitFceCellStyles(workbook);
 			return;
         }
 

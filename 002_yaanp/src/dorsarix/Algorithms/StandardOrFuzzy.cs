@@ -1,6 +1,6 @@
-using dorsarix.Helper;
+using yaanp.Helper;
 
-namespace dorsarix.Algorithms
+namespace yaanp.Algorithms
 {
     /// <summary>
     /// 标准化处理或模糊化

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using dorsarix.Helper;
 
-namespace dorsarix.Importer
+namespace yaanp.Importer
 {
     /*
      * 导入计算需要的相关参数

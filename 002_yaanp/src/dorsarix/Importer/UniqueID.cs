@@ -1,6 +1,6 @@
 using System;
 
-namespace dorsarix.Importer
+namespace yaanp.Importer
 {
     public class UniqueID
     {

@@ -1,0 +1,39 @@
+using System.Windows.Media;
+using Telerik.Windows.Documents.Spreadsheet.Model;
+using Telerik.Windows.Documents.Spreadsheet.PropertySystem;
+
+namespace yaanp.XlsxHelper
+{
+    /// <summary>
+    /// The styles of Styles that only 002_yaanp/src/yaanp/XlsxHelper/Styles.cs holds (the FCE side), made
+    /// with its settings; InitCellStyles and ResetCustomCellStyles take them in.
+    /// </summary>
+    public partial class Styles
+    {
+        // Same base as WeightRowHeaderStyle, as in 002.
+        public static string MaxMembershipStyle = "WeightRowHeaderStyle";
+        private static CellStyle _maxMembershipCellStyle = null;
+        public static string MaxMembershipCellStyle = "MIRONOR MaxMembershipCellStyle";
+        private static CellStyle _normalCellLeftBlackText = null;
+        public static string NormalCellLeftBlackText = "NormalCellLeftBlackText";
+
+        private static void ResetFceCellStyles()
+        {
+            _maxMembershipCellStyle = null;
+            _normalCellLeftBlackText = null;
+        }
+
+        private static void InitFceCellStyles(Workbook workbook)
+        {
+            if (_maxMembershipCellStyle == null)
+                _maxMembershipCellStyle = NewCellStyle(workbook, MaxMembershipStyle, MaxMembershipCellStyle, false, false, false, false,
+                    Colors.DarkGray, CellBorderStyle.None, RadHorizontalAlignment.Center, RadVerticalAlignment.Center, null, -1, false,
+                    Colors.Red, false);
+
+            if (_normalCellLeftBlackText == null)
+                _normalCellLeftBlackText = NewCellStyle(workbook, NormalStyle, NormalCellLeftBlackText, false, false, false, false,
+                    Colors.DarkGray, CellBorderStyle.None, RadHorizontalAlignment.Left, RadVerticalAlignment.Center, null, -1, false,
+                    Colors.Black, false);
+        }
+    }
+}
