@@ -3,13 +3,13 @@ using AnpLib.DataStructure;
 using AnpLib.DataStructures;
 using AnpLib.JudgementMatrix;
 using Common.Anp;
-using YAAANP;
 using AnpLib.Common;
 using System.IO;
 using System.IO.Compression;
 using System.Xml;
 using System;
 using System.Linq;
+using yaanp.DataStructures;
 
 
 namespace yaanp.Models
@@ -19,17 +19,20 @@ namespace yaanp.Models
     public MainModel()
     {
       #region Constructor
-      _maxElementNumberOfCtrlLayer = 18;
-      _maxNetworkNumber = 2;
-      _maxElementNumberOfNetwork = 18;
-      _maxExpertNumber = 2;
-      _modelType = ProjectType.Official;
+      MaxElementNumberOfCtrlLayer = 18;
+      MaxNetworkNumber = 2;
+      MaxElementNumberOfNetwork = 18;
+      MaxExpertNumber = 2;
+      ModelType = ProjectType.Official;
       GoalId = Const.Goal;
-      ia = new List<Expert>();
-      ic = 96;
-      hk = 901;
+      Experts = new List<Expert>();
+      CopyImageDpi = 96;
+      CurrentConnTool = 901;
       _networkDiagrams = new List<AnpNetworkDiagram>();
-      ie = UiTheme.Office2016Blue;
+      CurrentUiTheme = UiTheme.Office2016Blue;
+      ObjectiveCriterionSettings = new List<ObjectiveCriterionSetting>();
+      // The survey limit starts at the free license value until something raises it.
+      MaxSurveyNumber = LicenseHelper.LicenseConsts.MaxSurveyNumberOfFree;
       PairwiseScaleType = new PairwiseScale(ScaleType.Number1to9);
 
       AddNetWorkDiagram(Const.MainADiagramName, DiagramControlLayer.Name);
