@@ -38,13 +38,19 @@ namespace Caliburn.Micro
         }
 
         /// <summary>
-        /// The named elements of the view, found through its logical tree.
+        /// The named elements of the view, found through its name scope and its logical tree.
         /// </summary>
         public static List<FrameworkElement> GetNamedElements(FrameworkElement root)
         {
             var found = new List<FrameworkElement>();
             var seen = new HashSet<object>();
             var queue = new Queue<object>();
+            if (NameScope.GetNameScope(root) is NameScope scope)
+            {
+                foreach (var pair in scope)
+                    queue.Enqueue(pair.Value);
+            }
+
             queue.Enqueue(root);
             while (queue.Count > 0)
             {

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Windows;
 using System;
 using yaanp.FunctionDialogs;
-using yaanp.Const;
+using static yaanp.Const;
 using System;
 
 
@@ -74,6 +74,20 @@ namespace yaanp
 
             e.Handled = true;
 
+        }
+
+        /// <summary>
+        /// App.xaml is built as a page, so the entry point is this one: the licence named by the
+        /// LicenseProvider attribute is validated before the splash screen and the application start.
+        /// </summary>
+        [System.STAThreadAttribute()]
+        public static void Main()
+        {
+            System.ComponentModel.LicenseManager.Validate(typeof(App));
+            new System.Windows.SplashScreen("SplashScreen.jpg").Show(true);
+            App app = new App();
+            app.InitializeComponent();
+            app.Run();
         }
     }
 }

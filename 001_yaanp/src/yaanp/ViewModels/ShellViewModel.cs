@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using yaanp.Events;
 
 namespace yaanp.ViewModels
 {
@@ -16,7 +15,7 @@ namespace yaanp.ViewModels
 
         public void ShowStartPage()
         {
-            ActivateItem(new StartViewModel());
+            ActivateItemAsync(new StartViewModel());
         }
 
 

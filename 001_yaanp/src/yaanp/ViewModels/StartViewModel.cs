@@ -1,8 +1,6 @@
 using Caliburn.Micro;
 using System.Windows;
 using System.Windows.Controls;
-using yaanp.Configuration;
-using yaanp.Localization;
 namespace yaanp.ViewModels
 {
     /// <summary>

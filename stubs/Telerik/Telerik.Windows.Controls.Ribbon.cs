@@ -1,0 +1,110 @@
+// Stand-in for Telerik UI for WPF: the ribbon, ribbon window and docking types that live in
+// namespace Telerik.Windows.Controls itself (a control suite no served package provides). Each
+// control derives from the nearest WPF type; members are plain properties, events and empty
+// methods, only those the program calls. The xmlns for this namespace is declared in
+// Telerik.Windows.Controls.cs.
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+
+namespace Telerik.Windows.Controls
+{
+    public class RadRibbonWindow : Window
+    {
+        public static bool IsWindowsThemeEnabled { get; set; }
+    }
+
+    public class RadRibbonView : ItemsControl
+    {
+        public static readonly DependencyProperty BackstageProperty =
+            DependencyProperty.Register(nameof(Backstage), typeof(RadRibbonBackstage), typeof(RadRibbonView),
+                new PropertyMetadata(null, OnBackstageChanged));
+
+        public RadRibbonBackstage Backstage
+        {
+            get => (RadRibbonBackstage)GetValue(BackstageProperty);
+            set => SetValue(BackstageProperty, value);
+        }
+
+        public bool IsBackstageOpen { get; set; }
+
+        public string ApplicationName { get; set; }
+
+        public string Title { get; set; }
+
+        // The backstage joins the logical tree, so its named elements are found through the view.
+        private static void OnBackstageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var ribbon = (RadRibbonView)d;
+            if (e.OldValue != null)
+                ribbon.RemoveLogicalChild(e.OldValue);
+            if (e.NewValue != null)
+                ribbon.AddLogicalChild(e.NewValue);
+        }
+    }
+
+    public class RadRibbonTab : HeaderedItemsControl { }
+
+    public class RadRibbonGroup : HeaderedItemsControl { }
+
+    public class RadRibbonButton : Button { }
+
+    public class RadRibbonToggleButton : System.Windows.Controls.Primitives.ToggleButton { }
+
+    public class RadRibbonRadioButton : RadioButton { }
+
+    public class RadRibbonDropDownButton : Button
+    {
+        public object DropDownContent { get; set; }
+    }
+
+    public class RadRibbonSplitButton : Button
+    {
+        public object DropDownContent { get; set; }
+    }
+
+    public class RadRibbonBackstage : TabControl { }
+
+    public class RadRibbonBackstageItem : TabItem { }
+
+    public class RadDocking : ItemsControl
+    {
+        public static readonly DependencyProperty DocumentHostProperty =
+            DependencyProperty.Register(nameof(DocumentHost), typeof(object), typeof(RadDocking),
+                new PropertyMetadata(null, OnDocumentHostChanged));
+
+        public object DocumentHost
+        {
+            get => GetValue(DocumentHostProperty);
+            set => SetValue(DocumentHostProperty, value);
+        }
+
+        public void SaveLayout(Stream destination) { }
+
+        public void LoadLayout(Stream source) { }
+
+        private static void OnDocumentHostChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var docking = (RadDocking)d;
+            if (e.OldValue != null)
+                docking.RemoveLogicalChild(e.OldValue);
+            if (e.NewValue != null)
+                docking.AddLogicalChild(e.NewValue);
+        }
+    }
+
+    public class RadSplitContainer : ItemsControl
+    {
+        public Docking.DockState InitialPosition { get; set; }
+    }
+
+    public class RadPaneGroup : TabControl { }
+
+    public class RadPane : HeaderedContentControl
+    {
+        public bool IsHidden { get; set; }
+
+        public bool IsPinned { get; set; }
+    }
+}
