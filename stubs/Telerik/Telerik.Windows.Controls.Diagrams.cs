@@ -1,0 +1,139 @@
+// Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls.Diagrams (diagram item base
+// classes, diagram commands and event arguments): only what the program calls, no behaviour of its own.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+using Telerik.Windows.Diagrams.Core;
+
+[assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.Controls.Diagrams")]
+
+namespace Telerik.Windows.Controls.Diagrams
+{
+    public class RadDiagramItem : ContentControl, IDiagramItem, IGroupable
+    {
+        public string Id { get; set; }
+
+        public bool IsInEditMode { get; set; }
+
+        public bool IsSelected { get; set; }
+
+        public Point Position { get; set; }
+
+        public int ZIndex { get; set; }
+
+        public bool IsInVisualTree { get; set; }
+
+        public Geometry Geometry { get; set; }
+
+        public RadDiagram ParentDiagram { get; set; }
+
+        public RadDiagramContainerShape ParentDiagramShape { get; set; }
+
+        public int TypeNumber { get; set; }
+
+        public string UID { get; set; }
+
+        public string ItemId { get; set; }
+
+        public int ModelIndex { get; set; }
+
+        public int SortIndex { get; set; }
+
+        public object Note { get; set; }
+
+        public string SourceFile { get; set; }
+
+        public string SourceForm { get; set; }
+    }
+
+    public class RadDiagramShapeBase : RadDiagramItem, IShape, ISupportRotation
+    {
+        public ConnectorCollection Connectors { get; } = new ConnectorCollection();
+
+        public double RotationAngle { get; set; }
+
+        public Rect Bounds { get; set; }
+
+        public Brush Stroke { get; set; }
+
+        public double StrokeThickness { get; set; }
+    }
+
+    public class RadDiagramConnector : Control
+    {
+        public new string Name { get; set; }
+    }
+
+    public class ConnectorCollection : List<RadDiagramConnector>
+    {
+        public RadDiagramConnector this[string name] => Find(c => c.Name == name);
+    }
+
+    public static class DiagramCommands
+    {
+        public static RoutedUICommand Copy { get; } = new RoutedUICommand();
+        public static RoutedUICommand Cut { get; } = new RoutedUICommand();
+        public static RoutedUICommand Paste { get; } = new RoutedUICommand();
+        public static RoutedUICommand Delete { get; } = new RoutedUICommand();
+        public static RoutedUICommand Undo { get; } = new RoutedUICommand();
+        public static RoutedUICommand Redo { get; } = new RoutedUICommand();
+        public static RoutedUICommand Snap { get; } = new RoutedUICommand();
+    }
+
+    public class DiagramItemsChangedEventArgs : EventArgs
+    {
+        public NotifyCollectionChangedAction Action { get; set; }
+
+        public IEnumerable<object> NewItems { get; set; } = new List<object>();
+
+        public object Source { get; set; }
+    }
+
+    public class DiagramItemsChangingEventArgs : EventArgs
+    {
+        public object Container { get; set; }
+    }
+
+    public class ShapeSerializationRoutedEventArgs : RoutedEventArgs
+    {
+        public IShape Shape { get; set; }
+
+        public SerializationInfo SerializationInfo { get; set; } = new SerializationInfo();
+    }
+
+    public class ConnectionSerializationRoutedEventArgs : RoutedEventArgs
+    {
+        public IConnection Connection { get; set; }
+
+        public SerializationInfo SerializationInfo { get; set; } = new SerializationInfo();
+    }
+
+    public class ManipulationRoutedEventArgs : RoutedEventArgs
+    {
+        public IConnection Connection { get; set; }
+
+        public ManipulationStatus ManipulationStatus { get; set; }
+    }
+
+    public class CommandRoutedEventArgs : RoutedEventArgs
+    {
+        public Telerik.Windows.Diagrams.Core.ICommand Command { get; set; }
+
+        public ExecuteAction ExecuteAction { get; set; }
+    }
+
+    public class AdditionalContentActivatedEventArgs : RoutedEventArgs
+    {
+        public object DiagramHost { get; set; }
+    }
+
+    public class ShapeRoutedEventArgs : RoutedEventArgs
+    {
+        public IShape Shape { get; set; }
+    }
+}

@@ -1,0 +1,129 @@
+// Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Diagrams.Core (diagram model interfaces,
+// tools, services, routing and layout settings): only what the program calls, no behaviour of its own.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Windows;
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.Diagrams.Core")]
+
+namespace Telerik.Windows.Diagrams.Core
+{
+    public interface IDiagramItem
+    {
+        object Content { get; set; }
+        string Id { get; set; }
+        bool IsInEditMode { get; set; }
+        bool IsSelected { get; set; }
+        Point Position { get; set; }
+        int ZIndex { get; set; }
+        Visibility Visibility { get; set; }
+    }
+
+    public interface IShape : IDiagramItem { }
+
+    public interface IConnection : IDiagramItem
+    {
+        ConnectionType ConnectionType { get; set; }
+        IShape Source { get; set; }
+        IShape Target { get; set; }
+    }
+
+    public interface IGroupable { }
+
+    public interface IGroup { }
+
+    public interface ISupportRotation
+    {
+        double RotationAngle { get; set; }
+    }
+
+    public enum MouseTool { PointerTool, PanTool, PencilTool, PathTool, TextTool, ConnectorTool }
+
+    public enum ConnectionType { Polyline, Bezier, Spline }
+
+    public enum CapType { None, Arrow1, Arrow1Filled, Arrow2, Arrow2Filled, Arrow3, Arrow4, Arrow4Filled, Arrow5, Arrow5Filled, Arrow6, Arrow6Filled, Ellipse, EllipseFilled }
+
+    public enum LayoutType { Sugiyama, Tree }
+
+    public enum ManipulationStatus { Moving, Moved, Attaching, Attached, Detaching, Detached }
+
+    public enum ExecuteAction { Execute, Undo, Redo }
+
+    public interface ICommand
+    {
+        string Name { get; }
+    }
+
+    public interface IUndoRedoService
+    {
+        bool CanUndo { get; }
+        bool CanRedo { get; }
+        void Clear();
+    }
+
+    public interface IRouter { }
+
+    public interface IRoutingService
+    {
+        IRouter Router { get; set; }
+    }
+
+    public class AStarRouter : IRouter
+    {
+        public bool AvoidShapes { get; set; }
+
+        public bool WallOptimization { get; set; }
+    }
+
+    public enum TreeLayoutType { TreeDown, TreeUp, TreeLeft, TreeRight, TipOverTree, RadialTree, MindmapHorizontal, MindmapVertical }
+
+    public class TreeLayoutSettings
+    {
+        public IList<IShape> Roots { get; } = new List<IShape>();
+
+        public Thickness RootMargin { get; set; }
+
+        public TreeLayoutType TreeLayoutType { get; set; }
+
+        public double VerticalDistance { get; set; }
+    }
+
+    public static class DiagramConstants
+    {
+        public static double RoutingGridSize { get; set; }
+
+        public static double ContainerMargin { get; set; }
+    }
+
+    public class SerializationInfo : Dictionary<string, object> { }
+
+    public class SerializationService
+    {
+        public static SerializationService Default { get; } = new SerializationService();
+
+        public event EventHandler<SerializationEventArgs<IDiagramItem>> ItemSerializing;
+
+        public string SerializeItems(IEnumerable<IDiagramItem> items) => string.Empty;
+    }
+
+    public class SerializationEventArgs<T> : EventArgs
+    {
+        public T Entity { get; set; }
+
+        public SerializationInfo SerializationInfo { get; } = new SerializationInfo();
+    }
+
+    public class DragItemsEventArgs : EventArgs
+    {
+        public IShape DragOverShape { get; set; }
+
+        public IEnumerable<IDiagramItem> Items { get; set; } = new List<IDiagramItem>();
+    }
+
+    public class ShapeMouseEventArgs : RoutedEventArgs
+    {
+        public IShape Shape { get; set; }
+    }
+}
