@@ -26,6 +26,31 @@ namespace Telerik.Windows.Controls
 
     public class RadListBox : ListBox { }
 
+    public class RadListBoxItem : ListBoxItem { }
+
+    public class Label : System.Windows.Controls.Label { }
+
+    public class RadBusyIndicator : ContentControl
+    {
+        public static readonly DependencyProperty IsBusyProperty =
+            DependencyProperty.Register(nameof(IsBusy), typeof(bool), typeof(RadBusyIndicator));
+
+        public static readonly DependencyProperty BusyContentProperty =
+            DependencyProperty.Register(nameof(BusyContent), typeof(object), typeof(RadBusyIndicator));
+
+        public bool IsBusy
+        {
+            get => (bool)GetValue(IsBusyProperty);
+            set => SetValue(IsBusyProperty, value);
+        }
+
+        public object BusyContent
+        {
+            get => GetValue(BusyContentProperty);
+            set => SetValue(BusyContentProperty, value);
+        }
+    }
+
     public class RadTreeView : TreeView { }
 
     public class RadTabControl : TabControl { }
@@ -34,7 +59,23 @@ namespace Telerik.Windows.Controls
 
     public class RadSlider : Slider { }
 
-    public class RadWatermarkTextBox : TextBox { }
+    public class RadWatermarkTextBox : TextBox
+    {
+        public static readonly DependencyProperty WatermarkContentProperty =
+            DependencyProperty.Register(nameof(WatermarkContent), typeof(object), typeof(RadWatermarkTextBox));
+
+        public object WatermarkContent
+        {
+            get => GetValue(WatermarkContentProperty);
+            set => SetValue(WatermarkContentProperty, value);
+        }
+
+        public string CurrentText
+        {
+            get => Text;
+            set => Text = value;
+        }
+    }
 
     public class RadDatePicker : DatePicker { }
 
@@ -289,7 +330,7 @@ namespace Telerik.Windows.Controls
 
     public class SelectionChangingEventArgs : EventArgs { }
 
-    public class ViewModelBase : System.ComponentModel.INotifyPropertyChanged
+    public abstract class ViewModelBase : System.ComponentModel.INotifyPropertyChanged
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
@@ -298,8 +339,6 @@ namespace Telerik.Windows.Controls
     }
 
     public enum WindowStartupLocation { Manual, CenterScreen, CenterOwner }
-
-    public enum GridLineVisibility { None, Horizontal, Vertical, Both }
 
     public class RadMenuItem : MenuItem { }
 
