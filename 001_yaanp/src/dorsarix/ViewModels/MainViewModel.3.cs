@@ -10,11 +10,10 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Screen = Caliburn.Micro.Screen;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
-    public class MainViewModel : Screen
+    public partial class MainViewModel : Screen
     {
-        private Window _mainViewWindow;
 
         /// <summary>
         /// Writes a shape's settings into its serialization info; containers and plain shapes use

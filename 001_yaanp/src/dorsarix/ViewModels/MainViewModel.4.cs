@@ -6,10 +6,9 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
 using System.Runtime.CompilerServices;
-using dorsarix.Models;
-using dorsarix.Utility;
+using yaanp.Models;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {

@@ -1,4 +1,4 @@
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     #region
 
@@ -248,13 +248,6 @@ namespace dorsarix.ViewModels
             }
         }
 
-        private void Downclient_DownloadProgressChanged(object sender, System.Net.DownloadProgressChangedEventArgs e)
-        {
-            if (_wndDownloadProgress != null)
-            {
-                _wndDownloadProgress.InvokeUpdateItems(e.ProgressPercentage);
-            }
-        }
 
         public void UpdateCheckBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -265,51 +258,6 @@ namespace dorsarix.ViewModels
             }
         }
 
-        private void ThreadCheckNewVersion(UpdateInvokeDialogDelegate updateInvokeDialogDelegate)
-        {
-            int newMajor = 0;
-            int newMinor = 0;
-            int newBuild = 0;
-
-            var xdoc = new System.Xml.XmlDocument();
-
-            try
-            {
-                {
-                    xdoc.Load(Caa.Di(38716));
-                    var newVersion = xdoc.SelectSingleNode(Caa.Di(38796)).SelectSingleNode(Caa.Di(38812)).InnerText.Trim();
-                    var updateServer = xdoc.SelectSingleNode(Caa.Di(38796)).SelectSingleNode(Caa.Di(38830)).InnerText.Trim();
-                    ParseVersion(newVersion.Trim(), out newMajor, out newMinor, out newBuild);
-
-                    var onlineVersion = newMajor * 10000000 + newMinor * 100000 + newBuild;
-                    var appVersion = Int32.Parse(Const.AppVersionMajor) * 10000000 + Int32.Parse(Const.AppVersionMinor) * 100000 + Int32.Parse(Const.AppVersionBuild);
-                    if (onlineVersion <= appVersion)
-                    {
-                        return;
-                    }
-
-                    var verInfo = AppProxy.CurrentApp.Text[Caa.Di(38856)].ToString();
-
-                    var updInfo = Caa.Di(38888)
-                                  + newMajor + Caa.Di(15722)
-                                  + newMinor + Caa.Di(15722) + newBuild + Caa.Di(12574) + updateServer + Caa.Di(22954)
-                                  + verInfo;
-
-                    var detailInfo = GetDetailInfo(xdoc);
-                    var updateUrl = xdoc.SelectSingleNode(Caa.Di(38796)).SelectSingleNode(Caa.Di(38920))
-                        .InnerText.Trim();
-                    var md5 = xdoc.SelectSingleNode(Caa.Di(38796)).SelectSingleNode(Caa.Di(38942))
-                        .InnerText.Trim();
-                    var detailPdf = GetDetailPdf(xdoc);
-
-                    _mainViewWindow.Dispatcher.Invoke(updateInvokeDialogDelegate,
-                        new object[] {updInfo, detailInfo, detailPdf, updateUrl, md5});
-                }
-            }
-            catch
-            {
-            }
-        }
 
         private void ParseVersion(string verString, out int ver1, out int ver2, out int ver3)
         {

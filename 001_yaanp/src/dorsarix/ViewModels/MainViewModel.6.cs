@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using AnpLib.Bed;
-using dorsarix.Dialog;
-using dorsarix.Models;
-using dorsarix.Utils;
+using yaanp.Models;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Caliburn.Micro.Screen
     {

@@ -18,9 +18,8 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Utilities;
-using dorsarix.FunctionDialogs;
-using dorsarix.Functions;
-using dorsarix.Models;
+using yaanp.FunctionDialogs;
+using yaanp.Models;
 using Clipboard = System.Windows.Clipboard;
 using DataFormats = System.Windows.DataFormats;
 using DialogResult = System.Windows.Forms.DialogResult;
@@ -29,7 +28,7 @@ using MessageBox = System.Windows.MessageBox;
 using Settings = dorsarix.Models.Settings;
 using UiUtilities = dorsarix.UiUtilities.UiUtilities;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     public partial class MainViewModel: Screen
     {

@@ -16,23 +16,7 @@ namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Caliburn.Micro.Screen
     {
-        /// <summary>
-        /// Read by the precision and snapping setters, so it must be assigned before those
-        /// properties are set.
-        /// </summary>
-        private MainModel _model;
 
-        public ObservableCollection<Expert> Experts { get; set; }
-        /// <summary>
-        /// These flags are written only by the `MatrixCalcMethod` and `MinimumChangeAdjustPrecise`
-        /// setters, which keep one flag per group true.
-        /// </summary>
-        public bool IsMatrixCalcPowerMethodChecked { get; set; }
-        public bool IsMatrixCalcSumMethodChecked { get; set; }
-        public bool IsMatrixCalcRootMethodChecked { get; set; }
-        public bool IsMatrixAdjustPreciseHighChecked { get; set; }
-        public bool IsMatrixAdjustPreciseMediumChecked { get; set; }
-        public bool IsMatrixAdjustPreciseLowChecked { get; set; }
 
         private EmMethod _matrixCalcMethod;
         /// <summary>

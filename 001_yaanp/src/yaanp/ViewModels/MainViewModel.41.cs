@@ -18,7 +18,6 @@ namespace yaanp.ViewModels
     public partial class MainViewModel : Screen
     {
         #region Private Fields
-        private MainModel _model;
         /// <summary>
         /// diagram outline Visibility
         /// </summary>
@@ -100,10 +99,6 @@ namespace yaanp.ViewModels
         /// </summary>
         private bool _avoidConnectionOverlap;
 
-        /// <summary>
-        /// auto-connection router
-        /// </summary>
-        public AStarRouter Router { get; set; }
 
         /// <summary>
         /// The current diagram

@@ -17,11 +17,8 @@ namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
-        AggregateAlgorithm _aggregateAlgorithm;
-        public bool Dirty { get; set; }
         private Expert _currentExpert;
         #region create user gallery infomation
-        string _createUserGalleryAuthor;
         public string CreateUserGalleryAuthor
         {
             get => _createUserGalleryAuthor;
@@ -155,7 +152,6 @@ namespace yaanp.ViewModels
             }
         }
 
-        bool _isScaleInverse = true;
         /// <summary>
         /// This mirrors IsScaleDirect. Setting true clears IsScaleDirect and refreshes Experts
         /// first.
@@ -188,7 +184,6 @@ namespace yaanp.ViewModels
             }
         }
 
-        int _selectedAggregateMethod;
         /// <summary>
         /// Changing the aggregation method always resets the averaging method to 0. Because
         /// SelectedAverageMethod's setter already picks the algorithm for the pair, the result here
@@ -234,7 +229,6 @@ namespace yaanp.ViewModels
                 }
             }
         }
-        int _selectedAverageMethod;
         /// <summary>
         /// The algorithm depends on both selections. Aggregate 0 with average 0 gives
         /// WeightedGeometricMean, and with average 1 gives WeightedArithmeticMean. Aggregate 1 with
@@ -319,7 +313,6 @@ namespace yaanp.ViewModels
                 return text;
             }
         }
-        LimitMatrixCalcMethod _calcMethodOfLimitMatrix;
         public LimitMatrixCalcMethod CalcMethodOfLimitMatrix
         {
             get => _calcMethodOfLimitMatrix;
@@ -329,7 +322,6 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange();
             }
         }
-        SupermatrixCalcPrecise _supermatrixCalcPreciseOfCalc;
         public SupermatrixCalcPrecise SupermatrixCalcPreciseOfCalc
         {
             get => _supermatrixCalcPreciseOfCalc;
@@ -340,7 +332,6 @@ namespace yaanp.ViewModels
             }
         }
 
-        bool _normalizeAllColumnPostCalculus;
         public bool NormalizeAllColumnPostCalculus
         {
             get => _normalizeAllColumnPostCalculus;
@@ -350,7 +341,6 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange();
             }
         }
-        ObservableCollection<BaseData> _resultWeightsData;
         public ObservableCollection<BaseData> ResultWeightsData
         {
             get => _resultWeightsData;
@@ -360,7 +350,6 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange();
             }
         }
-        bool _checkHierarchyEnabled;
         /// <summary>
         /// Sort-index edit mode overrides the stored value. While it is on, the getter returns
         /// false whatever was set, and leaving the mode raises no change notification for this
@@ -380,7 +369,5 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange();
             }
         }
-        bool _isCtrlSortIndexEditMode;
-        JudgementMatrix _currentJudgementMatrix;
     }
 }

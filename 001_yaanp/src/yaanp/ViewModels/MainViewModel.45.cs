@@ -52,11 +52,6 @@ namespace yaanp.ViewModels
 
         private bool _isNetworkReviewButtonEnabled = false;
 
-        /// <summary>
-        /// Plain auto property without change notification: header brushes fall back to it, so it
-        /// has to be set before the headers are first read or they get null.
-        /// </summary>
-        public System.Windows.Media.Brush AccentBrushMain { get; set; }
 
         /// <summary>
         /// Setting this property always runs the switch, even when the value has not changed.

@@ -37,32 +37,19 @@ namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
-        public bool        IsFirstTimeSelectUserGallery;
-        private MainModel _model;
         private bool       _isChangeStatusText;
         private Window _mainViewWindow;
         private RadRibbonView _ribbonViewMain;
-        private RadDiagram _currentFocusDiagram;
         private bool _isLoadingGallery;
 
-        public bool    IsFree { get; set; }
 
-        public Window AppWindowMain { get; set; }
 
-        public Color ColorOfAccentBrush { get; set; }
 
-        public bool Dirty { get; set; }
-        public bool ModelDirty { get; set; }
 
-        public bool IsEnableCurrentGallery { get; set; }
 
-        public bool Scale19Checked { get; set; }
 
-        public bool Scale15Checked { get; set; }
 
-        public bool Scale13Checked { get; set; }
 
-        public bool Scale12Checked { get; set; }
 
         /// <summary>
         /// Clears the intermediate points of every connection in the model diagram, not only the

@@ -21,15 +21,9 @@ namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
-        public ObservableCollection<Expert> Experts { get; set; }
 
-        public bool IsBusy { get; set; }
-        public string BusyContentString { get; set; }
 
-        public bool IsSubProgressBarShow { get; set; }
-        public bool IsSubProgressIndeterminate { get; set; }
 
-        private MainModel _model;
 
         private List<MatrixCheckResult> _resultsOfMatrixCheck = null;
 

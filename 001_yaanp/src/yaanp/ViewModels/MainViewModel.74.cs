@@ -47,25 +47,7 @@ namespace yaanp.ViewModels
     public partial class MainViewModel : Screen
     {
 
-        /// <summary>
-        /// Backing model shared by the getters below; CurrentTypeNumber tolerates it being null,
-        /// IsMultiConnectEnabled does not.
-        /// </summary>
-        MainModel _model;
-        /// <summary>
-        /// 网络层是否为排序
-        /// </summary>
-        public bool IsNetworkSortIndexEditMode { get; set; }
-        /// <summary>
-        /// 控制层是否为排序
-        /// </summary>
-        public bool IsCtrlSortIndexEditMode { get; set; }
-        /// <summary>
-        /// 是否为网络层预览
-        /// </summary>
-        public bool IsNetworkDiagramReview { get; set; }
 
-        ObservableCollection<CheckErrorOfMatrix> _matrixCheckErrors;
         /// <summary>
         /// 元素和排序矩阵的错误检查数据
         /// </summary>
@@ -78,7 +60,6 @@ namespace yaanp.ViewModels
             set { _matrixCheckErrors = value; NotifyOfPropertyChange(() => MatrixCheckErrors); }
         }
 
-        double _clusterShapeWidth;
         /// <summary>
         /// 簇节点图元的宽度
         /// </summary>
@@ -87,7 +68,6 @@ namespace yaanp.ViewModels
             get { return _clusterShapeWidth; }
             set { _clusterShapeWidth = value; NotifyOfPropertyChange(() => ClusterShapeWidth); }
         }
-        double _clusterShapeHeight;
         /// <summary>
         /// 簇节点图元的高度
         /// </summary>
@@ -97,7 +77,6 @@ namespace yaanp.ViewModels
             set { _clusterShapeHeight = value; NotifyOfPropertyChange(() => ClusterShapeHeight); }
         }
 
-        double _anpShapeWidth;
         /// <summary>
         /// 普通节点的图元宽度
         /// </summary>
@@ -106,7 +85,6 @@ namespace yaanp.ViewModels
             get { return _anpShapeWidth; }
             set { _anpShapeWidth = value; NotifyOfPropertyChange(() => AnpShapeWidth); }
         }
-        double _anpShapeHeight;
         /// <summary>
         /// 普通节点的图元高度
         /// </summary>
@@ -116,7 +94,6 @@ namespace yaanp.ViewModels
             set { _anpShapeHeight = value; NotifyOfPropertyChange(() => AnpShapeHeight); }
         }
 
-        Color _anpClusterBackGround;
         /// <summary>
         /// 普通节点的背景色
         /// </summary>
@@ -161,7 +138,6 @@ namespace yaanp.ViewModels
                 return currentTypeNumber;
             }
         }
-        bool _canChangeConnectionType;
         /// <summary>
         /// 连线指向是否可修改
         /// </summary>
@@ -178,7 +154,6 @@ namespace yaanp.ViewModels
             set { _canChangeConnectionType = value; NotifyOfPropertyChange(() => CanChangeConnectionType); }
         }
 
-        bool _ctrlShapeToolEnabled;
         /// <summary>
         /// 控制层节点工具栏是否可编辑的
         /// </summary>
@@ -188,7 +163,6 @@ namespace yaanp.ViewModels
             set { _ctrlShapeToolEnabled = value; NotifyOfPropertyChange(() => CtrlShapeToolEnabled); }
         }
 
-        bool _ctrlOtherToolEnabled;
         /// <summary>
         /// 控制层其他工具栏控制
         /// </summary>
@@ -209,7 +183,6 @@ namespace yaanp.ViewModels
             }
         }
 
-        bool _networkLayerNavigationPaneEnabled;
         /// <summary>
         /// 网络层导航工具栏是否可用
         /// </summary>
@@ -219,7 +192,6 @@ namespace yaanp.ViewModels
             set { _networkLayerNavigationPaneEnabled = value; NotifyOfPropertyChange(() => NetworkLayerNavigationPaneEnabled); }
         }
 
-        bool _networkShapeToolEnabled;
         /// <summary>
         /// 网络层节点工具是否可用
         /// </summary>
@@ -229,7 +201,6 @@ namespace yaanp.ViewModels
             set { _networkShapeToolEnabled = value; NotifyOfPropertyChange(() => NetworkShapeToolEnabled); }
         }
 
-        bool _networkOtherToolEnabled;
         /// <summary>
         /// 网络层其他工具是否可用
         /// </summary>
@@ -239,7 +210,6 @@ namespace yaanp.ViewModels
             set { _networkOtherToolEnabled = value; NotifyOfPropertyChange(() => NetworkOtherToolEnabled); }
         }
 
-        string _networkLayerHeaderText;
         /// <summary>
         /// 网络层标题
         /// </summary>
@@ -249,7 +219,6 @@ namespace yaanp.ViewModels
             set { _networkLayerHeaderText = value; NotifyOfPropertyChange(() => NetworkLayerHeaderText); }
         }
 
-        bool _gridSplitterEnabled;
         /// <summary>
         /// 视图考评拖动划块是否可用
         /// </summary>
@@ -259,7 +228,6 @@ namespace yaanp.ViewModels
             set { _gridSplitterEnabled = value; NotifyOfPropertyChange(() => GridSplitterEnabled); }
         }
 
-        bool _isModelMessageActived;
         /// <summary>
         /// 模型信息状态
         /// </summary>
@@ -269,7 +237,6 @@ namespace yaanp.ViewModels
             set { _isModelMessageActived = value; NotifyOfPropertyChange(() => IsModelMessageActived); }
         }
 
-        bool _isMatrixMessageActived;
         /// <summary>
         /// 判断信息状态
         /// </summary>
@@ -279,7 +246,6 @@ namespace yaanp.ViewModels
             set { _isMatrixMessageActived = value; NotifyOfPropertyChange(() => IsMatrixMessageActived); }
         }
 
-        bool _isMultiConnectEnabled;
         /// <summary>
         /// 控制层是否可以绘制复线
         /// </summary>

@@ -350,11 +350,6 @@ namespace yaanp.ViewModels
             return ((System.Windows.Controls.SelectionChangedEventArgs)args).AddedItems;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetCollectionCount(object collection)
-        {
-            return ((ICollection)collection).Count;
-        }
 
         /// <summary>
         /// An index outside the list throws ArgumentOutOfRangeException.

@@ -60,13 +60,10 @@ namespace yaanp.ViewModels
         #endregion
 
         #region Survey
-        private Expert _currentExpert;
         private ScaleType _scaleTypeOfExcelData;
         private BackgroundWorker _workerSurveyImport;
         private BackgroundWorker _workerVersionCheck;
         private string[] _currentFilenames;
-        private List<MatrixCheckResult> _resultsOfMatrixCheck;
-        private BackgroundWorker _workerMatrixCheck;
         private bool _isProgressDebugMode;
         private bool _isCalcCompleted;
         /// <summary>
@@ -121,9 +118,7 @@ namespace yaanp.ViewModels
         private bool _isCalcThreadSuspended;
         private bool _isStopButtonEnabled;
         private bool _isSuspendButtonEnabled;
-        private BackgroundWorker _currentBkWorker;
         private ManualResetEvent _manualReset;
-        private string _errorMsgOfBkgWorker;
         private PreprocessData _preprocessData;
         private BackgroundWorker _workerPreProcess;
         private BackgroundWorker _workerCalc;
@@ -311,10 +306,6 @@ namespace yaanp.ViewModels
         /// Start is called, or it will do nothing.
         /// </summary>
         private DispatcherTimer _saveTimer = new DispatcherTimer();
-        private Brush _timeToLastSaveButtonForeground;
-        private Brush _timeToLastSaveButtonBackground;
-        private bool _showTimeToLastSaveButtonShadow;
-        private int _timeToLastSaveButtonShadowOpacity;
         private int _timeToLastSaveFontSize;
         private string _timeToLastSave;
         private DateTime _lastSaveDateTime;
@@ -364,8 +355,6 @@ namespace yaanp.ViewModels
         #endregion
 
         private bool cw;
-        private MainModel _model;
-        private bool _isChangeStatusText;
 
         /// <summary>
         /// Starts as an empty list rather than null, so code that enumerates it before it is filled
@@ -373,10 +362,8 @@ namespace yaanp.ViewModels
         /// </summary>
         private List<FontFamily> _fontFamilies = new List<FontFamily>();
         #region UiReference
-        private Window _mainViewWindow;
         private ResultChartCtrl _resultChartMain;
         private Grid _gridAnpModel;
-        private RadRibbonView _ribbonViewMain;
         private RadVirtualGrid _matrixGrid;
         private ZQuestionnaireMatrixInput _questionMatrixInput;
         private ZNormalMatrixInput _normalMatrixInput;
@@ -601,70 +588,44 @@ namespace yaanp.ViewModels
 
         private AdjustMethod _matrixAdjustAlgorithm;
 
-        private EmMethod _matrixCalcMethod;
 
-        private MinimumChangePrecise _minimumChangeAdjustPrecise;
         #endregion
         #region Snap&Grid
 
-        private bool _isShowGrid;
 
-        private bool _isSnap2Grid;
 
-        private bool _isSnap2Item;
 
-        private bool _isShowGallery;
 
-        private bool _isShowNavigation;
 
-        private bool _isShowOutline;
 
-        private bool _isShowHorizontalRuler;
 
-        private bool _isShowVerticalRuler;
 
         #endregion
 
         #region Canvas
 
-        private Color _canvasBackgroundColor;
 
-        private SolidColorBrush _canvasBackgroundBrush;
 
-        private Color _canvasGridLineColor;
 
-        private SolidColorBrush _canvasGridLineBrush;
 
         #endregion
         #region Export2Image
 
-        private int _export2ImageTypeindex;
-        private int _export2ImageBackgroundSelectedIndex;
-        private double _maxDpiNumber;
-        private double _export2ImageDpiValue;
 
-        private ImageSource _exportImagePreview;
 
-        private bool _canExport2Image;
         #endregion
         #region Connection and Layout
-        private bool _canRibbonMoveToOrigin;
 
-        private bool _canLayout;
 
-        private bool _isConnectionRoundedConner;
 
         #region ScrollBar
 
-        private bool _isShowScrollBar;
 
         #endregion
 
         #region Connection Route setting
 
-        private bool _avoidShapes;
 
-        private bool _avoidConnectionOverlap;
 
         private bool _canRoutingConnection;
 
@@ -714,30 +675,21 @@ namespace yaanp.ViewModels
 
         private string _createUserGalleryAuthor;
 
-        private DateTime _createUserGalleryDate;
         #endregion
         #endregion
 
         #region serial
 
-        private bool _isShowLicenseButton;
 
-        private string _serialHidText;
 
-        private string _serialNumberText;
 
-        private string _serialUserNameText;
 
         #endregion
 
-        private SolidColorBrush _addtionalButtonForegroundBrush;
 
         #region MatrixWeight Tab
-        private bool _isChangeCurrentMatrixInitDirectOrInverseFlag;
 
-        private bool _isSetToDirtyWhenScaleDirectChanged;
 
-        private bool _isScaleDirect;
 
         private bool _isScaleInverse;
 
@@ -797,30 +749,19 @@ namespace yaanp.ViewModels
 
         private bool _isCtrlSortIndexButtonEnabled;
 
-        private bool _isNetworkSortIndexEditMode;
 
-        private bool _isCtrlSortIndexEditMode;
 
-        private int _nextCtrlSortIndexNumber;
 
-        private int _nextNetworkSortIndexNumber;
 
-        private bool _isNextNetworkSortIndexNumberVisible;
 
-        private bool _isNextCtrlSortIndexNumberVisible;
         #endregion
 
         #region Relaiton Checking
 
-        private bool _isNetworkReviewButtonEnabled;
 
-        private bool _isNetworkDiagramReview;
 
-        private bool _isNetworkDiagramReviewC2CMode;
 
-        private bool _isNetworkDiagramReviewShowSourceMode;
 
-        private bool _isNetworkDiagramReviewShowTargetMode;
 
         private string _contextMenuCheckCtrlModelText;
         #endregion
@@ -884,14 +825,12 @@ namespace yaanp.ViewModels
         private bool _dontUpdateOutline;
         private bool _isSetFontBySelectedDiagramItem;
         private RadDiagramConnection _addedConnection;
-        private RadDiagram _currentFocusDiagram;
         /// <summary>
         /// A DispatcherTimer raises Tick on the UI thread. Work run from it may therefore touch
         /// diagram and tree controls directly, but it must stay short so it does not block the
         /// interface.
         /// </summary>
         private DispatcherTimer _updateOutlineTimer = new DispatcherTimer();
-        private bool _isLoadingGallery;
         private List<RadDiagramConnection> _ctrlMultiTempConnections;
         #endregion
 

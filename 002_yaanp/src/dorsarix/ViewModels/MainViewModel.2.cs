@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Caliburn.Micro;
-using dorsarix.Models;
-using dorsarix.DataStructures;
+using yaanp.Models;
+using yaanp.DataStructures;
 using FuzzyComprehensiveEvaluation;
 using FuzzyComprehensiveEvaluation.Model;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Caliburn.Micro.Screen
     {

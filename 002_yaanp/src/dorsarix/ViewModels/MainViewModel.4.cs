@@ -16,12 +16,12 @@ using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Shapes;
 using FuzzyComprehensiveEvaluation.Model;
 using Const = FuzzyComprehensiveEvaluation.Model.Const;
-using dorsarix.DataStructures;
-using dorsarix.Models;
-using dorsarix.XlsxHelper;
+using yaanp.DataStructures;
+using yaanp.Models;
+using yaanp.XlsxHelper;
 using FceExcelHiddenRowIdentityString = FuzzyComprehensiveEvaluation.Model.Const.FceExcelHiddenRowIdentityString;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
@@ -207,11 +207,6 @@ namespace dorsarix.ViewModels
             return ((BackgroundWorker)worker).CancellationPending;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCancel(object args, bool cancel)
-        {
-            ((CancelEventArgs)args).Cancel = cancel;
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object InvokeDelegate(object dispatcher, object method, object args)
@@ -259,11 +254,6 @@ namespace dorsarix.ViewModels
             return ((List<ObjectiveCriterionSetting>)settings).Count;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetTesteeName(object criteriaValue)
-        {
-            return ((CriteriaValueOfTestee)criteriaValue).TesteeName;
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTripleName(object triple)
@@ -523,12 +513,6 @@ namespace dorsarix.ViewModels
             return Const.FceSurveyHeaderV1;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StringEquals(object left, object right)
-        {
-            // The == operator on strings compares ordinally and is null-safe. Two nulls are equal.
-            return (string)left == (string)right;
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetSurveyHeaderV2()

@@ -9,7 +9,7 @@ using FuzzyComprehensiveEvaluation;
 using FuzzyComprehensiveEvaluation.Model;
 using Common.Utilities;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
 	public partial class MainViewModel
 	{

@@ -10,12 +10,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using dorsarix.Models;
+using yaanp.Models;
 using Telerik.Windows.Controls.GridView;
 using System.Linq;
 using NPOI.HSSF.Util;
 using Telerik.Windows.Diagrams.Core;
-using dorsarix.DataStructures;
+using yaanp.DataStructures;
 using static dorsarix.DataStructures.ObjectiveCriterionSetting;
 using FuzzyComprehensiveEvaluation;
 using Telerik.Windows.Data;
@@ -27,10 +27,9 @@ using Telerik.Windows;
 using MessageBox = System.Windows.MessageBox;
 using System.Diagnostics.Contracts;
 using System.Security.Policy;
-using dorsarix.Utility;
 using Color = Telerik.Windows.Documents.Spreadsheet.Model.Color;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Caliburn.Micro.Screen
     {

@@ -21,17 +21,6 @@ namespace yaanp.ViewModels
             set { cs = value; }
         }
 
-        public int MaxSpreadsheetRowToShow
-        {
-            get
-            {
-                return ct;
-            }
-            set
-            {
-                ct = value;
-            }
-        }
 
         public bool IsProgressIndicatorTextShow
         {

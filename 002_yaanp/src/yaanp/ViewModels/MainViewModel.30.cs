@@ -41,47 +41,6 @@ namespace yaanp.ViewModels
             var tpara = e.Argument as OtherWorkerThreadPara;
             if (tpara != null) ThreadCheckNewVersion(tpara.UpdateInvokeDialogDelegate);
         }
-        private void ThreadCheckNewVersion(UpdateInvokeDialogDelegate updateInvokeDialogDelegate)
-        {
-            int iLatestVer1 = 0, iLatestVer2 = 0, iLatestVer3 = 0;
-            var cd = new XmlDocument();
-            try
-            {
-                // 加载XML文档
-                cd.Load(@"http://update.example/Version.xml");
-
-                //查找定位节点
-                string latestVersion = cd.SelectSingleNode(@"LatestUpdates").SelectSingleNode(@"Version").InnerText.Trim();
-                string releaseTime = cd.SelectSingleNode(@"LatestUpdates").SelectSingleNode(@"Time").InnerText.Trim();
-
-                // 查版本号
-                ParseVersion(latestVersion.Trim(), out iLatestVer1, out iLatestVer2, out iLatestVer3);
-                int iVer = iLatestVer1*10000000 + iLatestVer2*100000 + iLatestVer3;
-
-
-                int iCurVer1 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Major + "");
-                int iCurVer2 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Minor + "");
-                int iCurVer3 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Build + "");
-                int iCurVer = iCurVer1*10000000 + iCurVer2*100000 + iCurVer3;
-                if (iVer <= iCurVer) return;
-
-                string officialWebSite = Application.Current.Resources["OfficialWebSite"].ToString();
-                string updatesummary = string.Concat(new string[]
-                {
-                    @"版本: ", iLatestVer1.ToString(), ".", iLatestVer2.ToString(), ".", iLatestVer3.ToString(),
-                    @"  发布时间: ", releaseTime, "\r\n", officialWebSite
-                });
-                string sversion = GetDetailInfo(cd);
-                string downloadSite = cd.SelectSingleNode(@"LatestUpdates").SelectSingleNode(@"DownloadSite").InnerText.Trim();
-                string releasenoteSite = cd.SelectSingleNode(@"LatestUpdates").SelectSingleNode(@"ReleaseNote").InnerText.Trim();
-
-                _mainViewWindow?.Dispatcher.BeginInvoke(updateInvokeDialogDelegate,
-                    updatesummary, sversion, downloadSite, releasenoteSite);
-            }
-            catch
-            {
-            }
-        }
         private void ParseVersion(string verString, out int ver1, out int ver2, out int ver3)
         {
             ver1 = int.Parse(verString.Substring(0, 2));
@@ -193,14 +152,6 @@ namespace yaanp.ViewModels
             }
         }
 
-        private void Downclient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
-        {
-            var percent = e.ProgressPercentage;
-            if (_wndDownloadProgress != null)
-            {
-                _wndDownloadProgress.UpdateProgress(percent);
-            }
-        }
 
         private bool InvalidateLicenseDeleteFile()
         {

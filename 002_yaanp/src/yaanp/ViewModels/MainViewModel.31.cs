@@ -252,11 +252,6 @@ namespace yaanp.ViewModels
             return ((FceModelForCalc)modelForCalc).Models;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetMiddleWeights(object model)
-        {
-            return ((FCEModel)model).MiddleWeights;
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetMiddleWeightLayNo(object middleWeight)
@@ -400,25 +395,7 @@ namespace yaanp.ViewModels
             return ((DataItemOfMembershipResult)item).Values;
         }
 
-        /// <summary>
-        /// Set this before the grid is reset or first shown, so it takes effect on the rebuilt
-        /// layout.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetInitialColumnCount(object grid, int count)
-        {
-            ((RadVirtualGrid)grid).InitialColumnCount = count;
-        }
 
-        /// <summary>
-        /// Set this before the grid is reset or first shown, so it takes effect on the rebuilt
-        /// layout.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetInitialRowCount(object grid, int count)
-        {
-            ((RadVirtualGrid)grid).InitialRowCount = count;
-        }
 
         /// <summary>
         /// The value is in device-independent units and applies to every column.
@@ -429,25 +406,7 @@ namespace yaanp.ViewModels
             ((RadVirtualGrid)grid).ColumnWidth = width;
         }
 
-        /// <summary>
-        /// Reset is followed by setting the row and column counts and pinning again, so the grid is
-        /// rebuilt with the new shape.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ResetVirtualGrid(object grid)
-        {
-            ((RadVirtualGrid)grid).Reset();
-        }
 
-        /// <summary>
-        /// Pin only after the grid is reset and its column count is set; the index must fall within
-        /// that count.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void PinColumnLeft(object grid, int index)
-        {
-            ((RadVirtualGrid)grid).PinColumnLeft(index);
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTextBoxText(object textBox)
@@ -701,27 +660,8 @@ namespace yaanp.ViewModels
             ((LevelValue)levelValue).Value = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetCellRowIndex(object args)
-        {
-            return ((CellValueEventArgs)args).RowIndex;
-        }
 
-        /// <summary>
-        /// The value is assigned inside the cell-value request for the row and column carried by
-        /// the same args. It must be set before the handler returns.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCellValue(object args, object value)
-        {
-            ((CellValueEventArgs)args).Value = value;
-        }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetCellColumnIndex(object args)
-        {
-            return ((CellValueEventArgs)args).ColumnIndex;
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetMembershipResultName(object item)
@@ -741,27 +681,8 @@ namespace yaanp.ViewModels
             return ((DataItemOfMembershipResult)item).ResultOfMaxMembership;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static VirtualGridOrientation GetHeaderOrientation(object args)
-        {
-            return ((HeaderValueEventArgs)args).HeaderOrientation;
-        }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetHeaderIndex(object args)
-        {
-            return ((HeaderValueEventArgs)args).Index;
-        }
 
-        /// <summary>
-        /// Check the orientation first: the same event serves both row and column headers. Index
-        /// counts rows or columns accordingly.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHeaderValue(object args, object value)
-        {
-            ((HeaderValueEventArgs)args).Value = value;
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetValueOfEvaLevelName(object levelValue)
@@ -769,24 +690,7 @@ namespace yaanp.ViewModels
             return ((ValueOfEvaLevel)levelValue).Name;
         }
 
-        /// <summary>
-        /// The Brushes members are frozen, shared instances. They can be handed to several elements
-        /// at once, but any attempt to modify one throws InvalidOperationException.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetWhiteBrush()
-        {
-            return System.Windows.Media.Brushes.White;
-        }
 
-        /// <summary>
-        /// Same frozen shared brush as above; clone it before changing its colour or opacity.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetCornsilkBrush()
-        {
-            return System.Windows.Media.Brushes.Cornsilk;
-        }
 
         /// <summary>
         /// Same frozen shared brush as above; clone it before changing its colour or opacity.

@@ -34,20 +34,7 @@ namespace yaanp.ViewModels
             return System.Windows.Media.Brushes.Blue;
         }
 
-        /// <summary>
-        /// The argument must be the virtual grid's CellDecorationEventArgs. The row index is the
-        /// grid's row, which is not necessarily the data item's position once sorting or filtering
-        /// applies.
-        /// </summary>
-        internal static int GetDecorationRowIndex(object e)
-        {
-            return ((Telerik.Windows.Controls.VirtualGrid.CellDecorationEventArgs)e).RowIndex;
-        }
 
-        internal static void SetDecorationBackground(object e, object brush)
-        {
-            ((Telerik.Windows.Controls.VirtualGrid.CellDecorationEventArgs)e).Background = (System.Windows.Media.Brush)brush;
-        }
 
         internal static int GetDecorationColumnIndex(object e)
         {
@@ -444,12 +431,6 @@ namespace yaanp.ViewModels
             return ((string)text).ToLower();
         }
 
-        internal static bool StringContains(object text, object value)
-        {
-            // string.Contains is ordinal and case-sensitive. A null value throws
-            // ArgumentNullException, and an empty value always matches.
-            return ((string)text).Contains((string)value);
-        }
 
         internal static Type GetTypeFromHandle(RuntimeTypeHandle handle)
         {
@@ -612,16 +593,6 @@ namespace yaanp.ViewModels
             return ((DoWorkEventArgs)e).Argument;
         }
 
-        internal static object GetTaskbarManager()
-        {
-            // TaskbarManager.Instance is a process-wide singleton, so all progress states share
-            // one taskbar button.
-            return TaskbarManager.Instance;
-        }
 
-        internal static void SetTaskbarProgressState(object manager, TaskbarProgressBarState state)
-        {
-            ((TaskbarManager)manager).SetProgressState(state);
-        }
     }
 }

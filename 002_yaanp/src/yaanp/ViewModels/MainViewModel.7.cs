@@ -169,22 +169,6 @@ namespace yaanp.ViewModels
             StartGenFullData();
         }
 
-        public void ExportExcel()
-        {
-            ExportFullReport(ReportTypeEnum.Excel);
-        }
-        public void ExportPdf()
-        {
-            ExportFullReport(ReportTypeEnum.Pdf);
-        }
-        public void ExportCsv()
-        {
-            ExportFullReport(ReportTypeEnum.Csv);
-        }
-        public void ExportTxt()
-        {
-            ExportFullReport(ReportTypeEnum.Txt);
-        }
 
         public void FceSurveyWizardFinishClicked()
         {

@@ -117,8 +117,6 @@ namespace yaanp.ViewModels
 
         private string _singleTesteeName;
 
-        private BackgroundWorker _workerImportWjx;
-        private int _importedExpertNumberFromWjx;
         private bool _isExcept;
 
         private List<string> _filenamesOfToImport;
@@ -132,10 +130,6 @@ namespace yaanp.ViewModels
 
         #endregion
 
-        /// <summary>
-        /// 最后选择的功能选项卡
-        /// </summary>
-        private RibbonTabFlag _lastRibbionTab;
 
         private bool _isFirstGenFceCalcData;
 
@@ -144,60 +138,21 @@ namespace yaanp.ViewModels
         /// </summary>
         private bool _isChangeTabByCalcButton;
 
-        /// <summary>
-        /// 是否在进度条中显示调试信息
-        /// </summary>
-        private bool _isProgressDebugMode;
 
-        /// <summary>
-        /// 是否完成计算
-        /// </summary>
-        private bool _isCalcCompleted;
 
         #endregion
         #region AHP相关辅助变量（Assist veriable of AHP）
         
-        /// <summary>
-        /// 选择的权重填充方法
-        /// </summary>
-        private int selectedFillMethod;
 
-        /// <summary>
-        /// 判断填充完成后是否要对矩阵进行调整，调整即归一化。
-        /// </summary>
-        private bool adjustMatrix;
 
         #endregion
 
         #region 构成模型的主要数据(the models's main Data)
 
-        private TaskbarManager _taskbarManager;
 
-        /// <summary>
-        /// id 和ahp权重矩阵对应关系，用于矩阵检索等
-        /// </summary>
-        private List<IdTextPair> idAndWeightPairsOfAhpMatrices;
 
-        private int _progressValue;
-        private int _progressValueSub;
-        private bool _isIndeterminate;
-        private bool _isBusy;
-        private string _busyContentString;
-        private string _subBusyContentString;
-        private string _suspendOrResume;
-        private bool _isSubProgressBarShow;
-        private bool _isSubProgressIndeterminate;
-        private bool _isCalcThreadSuspended;
-        private bool _isStopButtonEnabled;
-        private bool _isSuspendButtonEnabled;
-        private BackgroundWorker _currentBkWorker;
 
-        /// <summary>
-        /// 当在计算过程中停止计算时，用以阻塞（suspend）计算线程
-        /// </summary>
-        private ManualResetEvent _manualReset;
 
-        private string _errorMsgOfBkgWorker;
         
         #endregion
 
@@ -227,23 +182,16 @@ namespace yaanp.ViewModels
 
         public bool IsLicensedByYaanp;
         private bool withYaanp;
-        private string _userName;
-        private DateTime _expireDate;
-        private string _serial;
 
         #endregion
 
         #region 版本信息(Version)
 
-        private string _versionString;
         #endregion
 
         #region Windows相关
 
-        private string _windowsVersion;
 
-        public bool IsFirstTimeSelectUserGallery;
-        public bool SettingFileFounded;
         private AStarRouter _aStarRouter;
 
         #endregion
@@ -271,13 +219,11 @@ namespace yaanp.ViewModels
 
         #region MainModel相关
 
-        private MainModel _model;
 
         #endregion
 
         #region WorkerJobAndStatusBarUI
 
-        private bool _isChangeStatusText;
 
         #endregion
 
@@ -287,7 +233,6 @@ namespace yaanp.ViewModels
 
         #region 字体定义(Font style)
 
-        private List<FontFamily> _fontFamilies;
 
         #endregion
 
@@ -295,14 +240,9 @@ namespace yaanp.ViewModels
 
         #region Pages(关联页面)
 
-        private Window _mainViewWindow;
 
         #region Main Content(主载体)
 
-        /// <summary>
-        /// 功能区选项卡
-        /// </summary>
-        private RadRibbonView _ribbonViewMain;
 
         /// <summary>
         /// 原始数据编辑页-表单
@@ -381,7 +321,6 @@ namespace yaanp.ViewModels
 
         #region Options设置相关
 
-        private int _appTheme;
 
 
 
@@ -414,7 +353,6 @@ namespace yaanp.ViewModels
 
         #region WndHome8Operation BackStage data sources(后台数据源)
 
-        private ObservableCollection<RecentFileInfo> _recentFileInfos;
 
         #endregion
 
@@ -430,38 +368,11 @@ namespace yaanp.ViewModels
         /// 右侧边栏标题
         /// </summary>
         private string _paneRightTitle;
-        /// <summary>
-        /// 右侧边栏-元素列表标题
-        /// </summary>
-        private string _paneElementsHeader;
-        /// <summary>
-        /// 右侧边栏-元素层次权重设置标题
-        /// </summary>
-        private string _paneControlLayerSettingHeader;
-        /// <summary>
-        /// 右侧边栏-消息标题前缀
-        /// </summary>
-        private string _paneMessageHeaderBase;
-        /// <summary>
-        /// 右侧边栏-消息标题--模型信息
-        /// </summary>
-        private string _paneModelMessageHeader;
-        /// <summary>
-        /// 右侧边栏-消息标题--判断矩阵信息
-        /// </summary>
-        private string _paneMatrixMessageHeader;
-        private string _paneMatrixIntimeWeightHeader;
-        private string _paneMatrixGroupPanelHeader;
-        private string _paneMatrixMatrixListHeader;
 
         #region 背板舞台相关UI
 
-        private Brush _foreColorInBackstageContent;
 
-        private Brush _foreColorInHelpButtons;
 
-        private Color _colorOfAccentBrush;
-        private Brush _accentBrushMain;
         #endregion
 
         #region 辅助性视图的定义
@@ -469,29 +380,8 @@ namespace yaanp.ViewModels
         #endregion
 
         #region 状态栏UI
-        private Brush _statusBarBkgColor;
-        /// <summary>
-        /// 左侧状态信息
-        /// </summary>
-        private string _leftMessageTextOfStatusBar;
-        /// <summary>
-        /// 中间状态信息
-        /// </summary>
-        private string _centerMessageTextOfStatusBar;
-        /// <summary>
-        /// 右侧状态信息
-        /// </summary>
-        private string _versionMessageTextOfStatusBar;
 
-        /// <summary>
-        /// 语言设置为英语
-        /// </summary>
-        private bool _isRadioButtonLanguageEnglishChecked;
 
-        /// <summary>
-        /// 语言设置为中文
-        /// </summary>
-        private bool _isRadioButtonLanguageChineseChecked;
 
         #endregion
 
@@ -503,54 +393,21 @@ namespace yaanp.ViewModels
 
         #region 后台视图交互(backStage interactive)
 
-        private int _selectedLanguage;
 
-        /// <summary>
-        /// 指示选项卡是否被打开
-        /// </summary>
-        private bool _isBackstageOpen;
-        /// <summary>
-        /// 当前选中选项卡的Index
-        /// </summary>
-        private int _currentSelectedIndex;
 
-        private int _infoPaneWidth;
 
         #endregion
 
         #region Ribbon Button Properties
 
-        private string _defaultFontFamily;
 
-        private double _defaultFontSize;
-        private ImageSource _recentFilePreview;
-        private bool _canRibbonMoveToOrigin;
-        private bool _canLayout;
-        private bool _fontBoldChecked;
-        private bool _fontItalicChecked;
 
-        private FontStyle _defaultFontStyle;
 
-        private FontWeight _defaultFontWeight;
-        private Color _fontColor;
         
 
         #endregion
 
         #region 不太重要的属性
-        private bool _isShowLicenseButton;
-        private string _serialHidText;
-        private string _serialNumberText;
-        private string _serialUserNameText;
-        private SolidColorBrush _addtionalButtonForegroundBrush;
-        private bool _isBusyIndicatorTopBusy;
-        private bool _isBusyIndicatorBottomBusy;
-        private bool _isOutlineEnabled;
-        private bool _isOceanTheme;
-        private bool _isBlueTheme;
-        private bool _isGreenTheme;
-        private bool _isPurpleTheme;
-        private bool _isRedTheme;
 
         #endregion
 
@@ -754,7 +611,6 @@ namespace yaanp.ViewModels
 
         #region 计时器相关(DispatcherTimer)
 
-        private DispatcherTimer _dispatcherTimer;
 
         #endregion
 
@@ -762,11 +618,6 @@ namespace yaanp.ViewModels
 
         #region 更新相关
 
-        public string lang;
-        private string _setupFilename;
-        private string _setupFileMd5Expected;
-        private WindowProgress _wndDownloadProgress;
-        private AlertScreenPosition _popAlterInfoPosition;
 
         #endregion
 
