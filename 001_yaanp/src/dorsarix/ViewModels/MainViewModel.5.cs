@@ -6,12 +6,9 @@ namespace yaanp.ViewModels
     using System.ComponentModel;
     using System.Windows;
     using Anp;
-    using Anp.IO.CompoundFile.CompoundXlsFile;
-    using Anp.IO.Excel;
     using Caliburn.Micro;
     using Microsoft.Win32;
     using Models;
-    using Network;
     using Telerik.Windows.Diagrams.Core;
     using WindowUpdateConfirm = FunctionDialogs.WindowUpdateConfirm;
     using WindowUpdateNotify = FunctionDialogs.WindowUpdateNotify;

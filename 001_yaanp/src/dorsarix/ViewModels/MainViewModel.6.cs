@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using AnpLib.Bed;
 using yaanp.Models;
 
 namespace yaanp.ViewModels

@@ -7,7 +7,6 @@ using System.Windows;
 using AnpLib;
 using AnpLib.Common;
 using AnpLib.DataStructure;
-using AnpLib.FunctionClasses;
 using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using Common;

@@ -13,36 +13,17 @@ namespace yaanp.ViewModels
     using Telerik.Windows.Controls.Navigation;
     using Telerik.Windows.Controls.VirtualGrid;
     using Telerik.Windows.Data;
-    using yaanp.Common.Anp;
-    using yaanp.Common.Math;
     using yaanp.Controls;
-    using yaanp.Controls.AnpDiagramTab;
-    using yaanp.Controls.ExpertsTab;
     using yaanp.Models;
-    using yaanp.Models.Diagrams;
-    using yaanp.Models.DiagramTab;
-    using yaanp.Models.ExpertTab;
     using yaanp.Properties;
-    using yaanp.ServiceAgents;
     using yaanp.UiUtilities;
-    using yaanp.UiUtilities.WindowFunction;
-    using yaanp.ViewModels.ExpertsTab;
     using yaanp.Common;
-    using yaanp.ViewModels.JudgmentsTab;
-    using yaanp.Common.AnpAdapt;
-    using yaanp.ViewModels.ResultsTab;
-    using yaanp.Common.Inconsistency;
-    using yaanp.Common.Shape;
-    using yaanp.Common.Common;
-    using yaanp.Models.WindowModel;
-    using AnpLib.Shape;
     using AnpLib.Common;
     using AnpLib.JudgementMatrix;
     using AnpLib.Consistency;
     using AnpLib.GroupDecision;
     using AnpLib.DataStructures;
     using AnpLib.DataStructure;
-    using yaanp.Common.AhpSearch;
     using Microsoft.WindowsAPICodePack.Taskbar;
 
     public partial class MainViewModel : Caliburn.Micro.Screen

@@ -8,7 +8,6 @@ using Telerik.Windows.Controls;
 using AnpLib;
 using AnpLib.Common;
 using AnpLib.DataStructure;
-using AnpLib.DataStructure.Enclosures;
 using Telerik.Windows;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;

@@ -1,7 +1,6 @@
 using AnpLib.Common;
 using AnpLib.DataStructure;
 using Caliburn.Micro;
-using DiagramsSupport.ViewModels;
 using Telerik.Windows.Controls;
 using yaanp.Models;
 

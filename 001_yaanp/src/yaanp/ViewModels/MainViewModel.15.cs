@@ -10,11 +10,9 @@ using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using yaanp.Controls;
-using yaanp.DatabaseDialogs;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
-using yaanp.UITypes;
 using static yaanp.Models.MainModelItems;
 
 namespace yaanp.ViewModels

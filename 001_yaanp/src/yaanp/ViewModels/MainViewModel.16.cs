@@ -6,24 +6,16 @@ using Caliburn.Micro;
 using Common;
 using Common.DataStruct;
 using Common.Helpers;
-using Common.Helpers.Excel;
-using Common.UserControl.Zoombox_Custom;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Telerik.Windows.Controls;
-using yaanp.InputParams;
 using yaanp.Models;
 using yaanp.Views;
-using yaanp.Views.Tabs;
-using yaanp.Views.Windows;
-using yaanp.Views.Windows.Wizard;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using yaanp.Helpers;
-using AnpLib.UncertaintyClass;
-using Common.UserControl.BasicFilter;
 using Telerik.Windows.Data;
 
 namespace yaanp.ViewModels

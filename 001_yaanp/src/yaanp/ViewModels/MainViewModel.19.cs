@@ -1,9 +1,6 @@
-using AnpLib.AlgorithmHelper;
 using AnpLib.Common;
-using AnpLib.DataHelper;
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
-using AnpLib.MatrixHelper;
 using Common;
 using FensaZa;
 using Microsoft.WindowsAPICodePack.Dialogs;
@@ -24,7 +21,6 @@ using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders;
 using yaanp.Common;
 using yaanp.Models;
-using yaanp.ViewModels.JudgeMatrixInputing;
 using Panel = System.Windows.Controls.Panel;
 using System.Windows.Controls;
 

@@ -8,7 +8,6 @@ using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 using yaanp.DataStructures;
-using yaanp.util.UI;
 
 namespace yaanp.ViewModels
 {

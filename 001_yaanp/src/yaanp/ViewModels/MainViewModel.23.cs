@@ -1,10 +1,8 @@
 using AnpLib.Algorithm;
-using AnpLib.Calculate;
 using AnpLib.DataStructure;
 using AnpLib.Common;
 using AnpLib.Exceptions;
 using AnpLib.JudgementMatrix;
-using AnpLib.JudgementMatrix.DataFormat;
 using Caliburn.Micro;
 
 using NPOI.SS.UserModel;

@@ -11,7 +11,6 @@ using AnpLib.Consistency;
 using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using Common.Exceptions;
-using Common.Localization;
 using Common.WjxSurvey;
 using FensaZa;
 using Microsoft.WindowsAPICodePack.Dialogs;

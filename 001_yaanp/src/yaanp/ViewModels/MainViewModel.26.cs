@@ -1,7 +1,6 @@
 using System;
 using AnpLib.Calculation;
 using Caliburn.Micro;
-using Common.ChartsToExcel;
 using Common.WjxSurvey;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Taskbar;
@@ -12,7 +11,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.Pdf;
-using AnpLib.AHP;
 using AnpLib.JudgementMatrix;
 using AnpLib;
 using System.Windows;
@@ -21,7 +19,6 @@ using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Controls.Spreadsheet;
 using yaanp.Views;
 using FensaZa;
-using Common.WjxSurvey.Export;
 using System.Runtime.CompilerServices;
 
 namespace yaanp.ViewModels

@@ -11,15 +11,8 @@ using Newtonsoft.Json;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.RibbonView;
 using Telerik.Windows.Documents.Fixed.Model;
-using yaanp.Calculating;
-using yaanp.Export;
 using yaanp.Helper;
 using yaanp.Models;
-using yaanp.Resources.Content.Controls;
-using yaanp.Serialize;
-using yaanp.Serialize.ToDataGridViewStructure;
-using yaanp.Serialize.ToJsonStructure;
-using yaanp.Serialize.ToWjxSurveyStructure;
 using yaanp.Views;
 
 #nullable disable

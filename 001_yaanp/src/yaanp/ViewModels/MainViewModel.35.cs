@@ -17,7 +17,6 @@ using yaanp.Common;
 using yaanp.DataStructures;
 using AnpLib.Common;
 using Telerik.Windows.Documents.Spreadsheet.Expressions;
-using yaanp.ViewModels.ControlLayerViewModels.CommandViewModels;
 #pragma warning disable 1591
 
 namespace yaanp.ViewModels

@@ -7,9 +7,7 @@ using System.Windows.Media;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Data;
-using yaanp.Helps;
 using yaanp.Models;
-using yaanp.Models.Properties;
 
 namespace yaanp.ViewModels
 {

@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using yaanp.Utils;
 using yaanp.Events;
 using yaanp.Models;
-using yaanp.ExportModels;
 using AnpLib.Helpers;
 using static yaanp.Utils.Functions;
 

@@ -1,6 +1,5 @@
 using AnpLib.DataStructure;
 using AnpLib.GroupDecision;
-using AnpLib.IndicatorBase;
 using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using System;

@@ -12,7 +12,6 @@ using Telerik.Windows.Controls;
 using yaanp.Commands;
 using yaanp.Controls;
 using yaanp.Helpers;
-using yaanp.Helpers.Undo;
 using yaanp.Models;
 namespace yaanp.ViewModels
 {

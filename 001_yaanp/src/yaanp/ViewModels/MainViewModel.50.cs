@@ -2,15 +2,8 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using AnpDao.Data;
-using AnpDao.Data.Network;
-using AnpDao.DataInfo;
-using AnpDao.DataInfo.CTC;
-using AnpDao.DataInfo.Network;
 using AnpLib;
-using AnpLib.DataAccessObject;
 using AnpLib.Exceptions;
-using AnpLib.View;
 using Caliburn.Micro;
 using FensaZa;
 using Microsoft.Win32;
@@ -29,10 +22,6 @@ using Telerik.Windows.Documents.Spreadsheet.Utilities;
 using Telerik.Windows.Media.Imaging;
 using yaanp.Events;
 using yaanp.Function;
-using yaanp.Model;
-using yaanp.Model.Chart;
-using yaanp.Model.Network;
-using yaanp.ViewModels.DrawTools;
 
 namespace yaanp.ViewModels
 {

@@ -10,18 +10,10 @@ using System.Windows;
 using System.Windows.Media;
 using yaanp.Models;
 using yaanp.Views;
-using yaanp.Models.BackupModel;
 using yaanp.Extensions;
-using yaanp.Extensions.MvvmUtils;
-using yaanp.Extensions.FileUtils;
-using yaanp.Extensions.Serialization;
 using yaanp.Tools;
-using yaanp.Tools.ModelTools;
-using yaanp.Views.AnpDialogs;
 using Telerik.Windows.Controls;
-using AnpLib.ExpressionEvaluators.FunctionManagers;
 using Telerik.Windows.Controls.Diagrams;
-using Common.Extensions.FileUtils;
 using Common.Settings;
 using Microsoft.Win32;
 using MessageBox = System.Windows.MessageBox;
@@ -31,8 +23,6 @@ using System.Management;
 using ImageSource = System.Windows.Media.ImageSource;
 using MessageBoxImage = System.Windows.MessageBoxImage;
 using System.Windows.Threading;
-using yaanp.Extensions.FormatPublisher;
-using yaanp.Extensions.Localization;
 using Resources = yaanp.Properties.Resources;
 
 namespace yaanp.ViewModels

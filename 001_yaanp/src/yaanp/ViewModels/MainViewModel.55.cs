@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams.Extensions;
 using AnpLib;
-using AnpLib.GraphObj;
 using yaanp.UiUtilities;
 using yaanp.FunctionDialogs;
 using yaanp.Models;

@@ -1,7 +1,5 @@
 using System;
 using Telerik.Windows.Diagrams.Core;
-using AnpLib.BasicData;
-using AnpLib.ExportToCalculationKernal;
 using AnpLib.Utilities;
 using Caliburn.Micro;
 using LicenseHelper;
@@ -20,10 +18,6 @@ using Telerik.Windows.Documents.Spreadsheet.Model;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
 using yaanp.Utilities;
-using yaanp.Utilities.Analysis;
-using yaanp.Utilities.Persistence;
-using yaanp.Utilities.WindowEffects;
-using yaanp.ViewModels.DockTabHelper;
 using yaanp.Views;
 using MenuItem = Telerik.Windows.Controls.RadMenuItem;
 using MessageBox = Telerik.Windows.Controls.RadWindow;

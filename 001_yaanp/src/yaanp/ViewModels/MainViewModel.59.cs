@@ -13,7 +13,6 @@ using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Diagrams.Core;
 using AnpLib.DataStructure;
-using AnpTools;
 using Caliburn.Micro;
 using Telerik.Windows.Data;
 using Telerik.Windows.Documents.Fixed.Model.Editing.Tables;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
-using AnpLib.Misc;
 using Caliburn.Micro;
 using yaanp.FunctionDialogs;
 using yaanp.Models;

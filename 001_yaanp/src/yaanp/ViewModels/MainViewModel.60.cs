@@ -5,7 +5,6 @@ using System.Windows;
 using yaanp.Controls;
 using System.Globalization;
 using System.Threading;
-using NumeriaLib;
 using yaanp.Views;
 using System.Runtime.CompilerServices;
 

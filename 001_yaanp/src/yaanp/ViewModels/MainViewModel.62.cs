@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Media;
 using AnpLib;
-using AnpLib.Extensions;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;

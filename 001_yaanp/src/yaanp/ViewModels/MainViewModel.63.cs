@@ -6,7 +6,6 @@ using Jace;
 using System;
 using System.Windows.Threading;
 using System.Net.Mime;
-using AnpLib.AboveDifficultyUpdateFramework;
 using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,7 +17,6 @@ using Telerik.Windows.Diagrams.Core;
 using Telerik.Windows.Documents.Fixed.Model.Text;
 using Telerik.Windows.Documents.Fixed.Model.Editing;
 using yaanp.Models;
-using yaanp.Attributes;
 using System.Runtime.CompilerServices;
 using System.Linq.Expressions;
 

@@ -1,9 +1,5 @@
-using AnpCalcSharp.Common;
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
-using AnpLib.PriorityVector;
-using AnpLib.QuestionSheet;
-using AnpLib.WMat;
 using Caliburn.Micro;
 using FensaZa;
 using Microsoft.WindowsAPICodePack.Dialogs;

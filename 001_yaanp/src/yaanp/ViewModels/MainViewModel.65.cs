@@ -2,7 +2,6 @@ using System.Windows.Media;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Diagrams.Core;
-using yaanp.Views.Main;
 using yaanp.Models;
 using yaanp.Tools;
 using yaanp.DataStructures;

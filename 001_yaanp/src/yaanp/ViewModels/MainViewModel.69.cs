@@ -9,8 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Caliburn.Micro;
 using Newtonsoft.Json;
-using AnpLib.Generals;
-using Language;
 using FensaZa;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
@@ -18,13 +16,9 @@ using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
 using Telerik.Windows.Documents.Fixed.Model.Data;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Diagrams.Core;
-using yaanp.Diagram.Shapes;
 using yaanp.Models;
 using yaanp.DataStructures;
-using yaanp.DataStructures.Project;
 using yaanp.Views;
-using yaanp.DataStructures.EnumTypes;
-using yaanp.Models.Configuration;
 
 #endregion
 

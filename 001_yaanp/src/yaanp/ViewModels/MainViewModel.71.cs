@@ -35,7 +35,6 @@ namespace yaanp.ViewModels {
     using Telerik.Windows.Documents.Spreadsheet.Expressions.Functions;
     using yaanp.Helpers;
     using yaanp.Models;
-    using yaanp.Serialization;
     using yaanp.Views;
     using yaanp.Properties;
     using AnpLib;

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using AnpLib.Exceptions;
 using AnpLib;
 using AnpLib.Common;
-using AnpLib.ORF;
 using Telerik.Windows.Documents.Fixed.Model;
 using Telerik.Windows.Documents.Fixed.Model.Annotations;
 using Telerik.Windows.Documents.Fixed.Model.Data;

@@ -1,9 +1,4 @@
-using AnpLib.Clusters;
 using AnpLib.DataStructure;
-using AnpLib.Enums;
-using AnpLib.Logical;
-using AnpLib.Nodes;
-using AnpLib.Tools;
 using Caliburn.Micro;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System;
@@ -18,26 +13,13 @@ using Telerik.Windows.Controls.Input;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Function;
 using yaanp.Models;
-using yaanp.Resources;
 using yaanp.Views;
 using static yaanp.Function.UIHelper;
 using yaanp.Helper;
-using yaanp.Helper.AnpCalculate;
-using yaanp.Helper.IOHelper;
-using yaanp.Tools.AnpCommand;
-using yaanp.Views.MessageViews;
-using yaanp.Views.OtherViews;
-using yaanp.Helper.SuperDecisionHelper;
 using yaanp.Enums;
-using yaanp.Helper.ExpertHelper;
-using yaanp.ModelsInterface;
-using yaanp.Helper.Transfroms;
-using yaanp.Server;
 using Newtonsoft.Json;
-using yaanp.Models.Communication.UpdateServer;
 using System.Windows.Threading;
 using Telerik.Windows.Controls.Docking.Preview;
-using yaanp.Socket.Network;
 
 namespace yaanp.ViewModels
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Diagrams.Core;
-using Common.DataStructure;
 using Telerik.Windows.Controls.Diagrams;
 using Common.Anp;
 using AnpLib.DataStructure;

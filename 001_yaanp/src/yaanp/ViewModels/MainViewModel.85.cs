@@ -18,7 +18,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.Diagrams.Extensions;
 using Telerik.Windows.Diagrams.Core;
-using yaanp.Contracts;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
 using yaanp.UiUtilities;

@@ -19,9 +19,7 @@ using Telerik.Windows.Controls.VirtualGrid.ColumnPicker;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Controls;
 using yaanp.DataStructures;
-using yaanp.DialogViewModels;
 using yaanp.Models;
-using yaanp.UICommon;
 using Application = System.Windows.Application;
 
 namespace yaanp.ViewModels

@@ -7,14 +7,9 @@ using System.Reflection;
 
 namespace yaanp.ViewModels
 {
-	using AlgorithmNew;
 
-	using AnpLib.Algorithm.SourceCode.Anp;
-	using AnpLib.Algorithm.SourceCode.Ellipsoid;
-	using AnpLib.Algorithm.SourceCode.Ellipsoid.V3;
 	using AnpLib.Common;
 	using AnpLib.JudgementMatrix;
-	using AnpLib.SensitivityAnalysis;
 
 	using Common;
 
@@ -41,11 +36,9 @@ namespace yaanp.ViewModels
 
 	using Models;
 
-	using Utils;
 
 	using Views;
 
-	using YaanpReportDoc;
 
 	using static DataStructures.ExistsUuidInfos;
 	using static Extension.MessageBoxExtensions;

@@ -9,7 +9,6 @@ using AnpLib.Common;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Diagrams.Core;
-using yaanp.Behaviors;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs;
 using yaanp.UiUtilities;

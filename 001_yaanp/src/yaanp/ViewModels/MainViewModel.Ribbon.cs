@@ -6,14 +6,8 @@ namespace yaanp.ViewModels
     using System.Linq;
     using Caliburn.Micro;
     using AnpLib.DataStructure;
-    using AnpLib.Controller;
-    using AnpLib.Settings;
     using AnpLib.Common;
-    using AnpLib.Generader;
-    using AnpLib.InformationProducts;
     using AnpLib.Base;
-    using AnpLib.Sensitivity;
-    using AnpLib.Utils;
     using AnpLib.DataStructures;
     using yaanp.FunctionDialogs;
     using yaanp.Tools;
@@ -24,7 +18,6 @@ namespace yaanp.ViewModels
     using Telerik.Windows.Documents.Spreadsheet.Model;
     using Telerik.Windows.Documents.Spreadsheet.History;
     using System.Windows.Controls;
-    using FileGenerders;
     using AnpLib.IO;
 
 

@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using Fce.Common;
-using Fce.Common.Service;
 using FuzzyComprehensiveEvaluation.Model;
 using Microsoft.Win32;
 using NPOI.SS.Formula;

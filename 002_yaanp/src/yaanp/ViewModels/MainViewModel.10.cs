@@ -30,14 +30,11 @@ using FuzzyComprehensiveEvaluation;
 using FuzzyComprehensiveEvaluation.Model;
 
 using yaanp.Models;
-using yaanp.Service;
 using yaanp.Common;
 using yaanp.DataStructures;
 using yaanp.Views;
 
-using Fce.Application.Database;
 using Fce.Jace;
-using Fce.Util;
 
 
 

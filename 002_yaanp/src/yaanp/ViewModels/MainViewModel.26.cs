@@ -6,10 +6,8 @@ using System.Windows.Media;
 using System.Xml.Serialization;
 using Caliburn.Micro;
 using Common.Helpers;
-using Common.IOs;
 using Common.Settings;
 using FuzzyComprehensiveEvaluation.Model;
-using FuzzyComprehensiveEvaluation.Models;
 using Microsoft.Win32;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders;
@@ -26,16 +24,11 @@ using yaanp.Views;
 using yaanp.Helpers;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Telerik.Windows.Documents.Fixed.Model;
-using yaanp.Controllers.Events;
 using Point = System.Windows.Point;
-using Common.Tools.EasyPackage;
-using yaanp.YaPackages;
 using Microsoft.WindowsAPICodePack.Shell;
 using System.Resources;
-using mironor.Properties;
 using System.Windows.Threading;
 using yaanp.DataStructures;
-using Fce.Common.Helpers;
 
 namespace yaanp.ViewModels
 {

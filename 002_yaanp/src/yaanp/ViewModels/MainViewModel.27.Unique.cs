@@ -12,7 +12,6 @@ using Common.Settings;
 using Fce.Common;
 using FuzzyComprehensiveEvaluation;
 using FuzzyComprehensiveEvaluation.Model;
-using FuzzyComprehensiveEvaluation.ObjectiveCriterion;
 using Microsoft.Win32;
 using Telerik.Windows.Controls;
 using yaanp.DataStructures;

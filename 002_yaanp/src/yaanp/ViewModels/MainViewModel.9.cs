@@ -1,9 +1,6 @@
 using Caliburn.Micro;
 using FuzzyComprehensiveEvaluation;
-using FuzzyComprehensiveEvaluation.Dialog;
 using FuzzyComprehensiveEvaluation.Model;
-using FuzzyComprehensiveEvaluation.MyException;
-using FuzzyComprehensiveEvaluation.Services;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using NPOI.HSSF.UserModel;
 using System;
@@ -20,7 +17,6 @@ using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.Pdf;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using yaanp.DataStructures;
-using yaanp.Actions;
 using yaanp.Algorithms;
 using yaanp.Models;
 using yaanp.UiUtilities;

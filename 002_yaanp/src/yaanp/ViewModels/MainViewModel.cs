@@ -30,9 +30,7 @@ using yaanp.Controls;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs;
 using yaanp.Importer;
-using yaanp.JobWorker;
 using yaanp.Models;
-using yaanp.SubWindow.Evaluation;
 using yaanp.UiUtilities;
 using WindowStartupLocation = Telerik.Windows.Controls.WindowStartupLocation;
 
