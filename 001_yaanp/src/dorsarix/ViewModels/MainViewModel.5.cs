@@ -228,7 +228,7 @@ namespace yaanp.ViewModels
 
                 System.Diagnostics.Process.Start(_setupFilename,
                     Caa.Di(38484) + hasAssembly + Caa.Di(21376));
-                TryClose();
+                TryCloseAsync();
             }
             catch (System.ComponentModel.Win32Exception ex)
             {

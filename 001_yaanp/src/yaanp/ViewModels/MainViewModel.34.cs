@@ -390,13 +390,13 @@ namespace yaanp.ViewModels
             tryShowLogin(this);
         }
 
-        public override void CanClose(Action<bool> callback)
+        public override System.Threading.Tasks.Task<bool> CanCloseAsync(System.Threading.CancellationToken cancellationToken = default)
         {
             // Closing is never vetoed.
-            callback(true);
+            return System.Threading.Tasks.Task.FromResult(true);
         }
 
-        protected override void OnDeactivate(bool canClose)
+        protected override System.Threading.Tasks.Task OnDeactivateAsync(bool canClose, System.Threading.CancellationToken cancellationToken)
         {
             MainView view = null;
 
@@ -419,7 +419,7 @@ namespace yaanp.ViewModels
                 }
             }
 
-            base.OnDeactivate(canClose);
+            return base.OnDeactivateAsync(canClose, cancellationToken);
         }
 
         /// <summary>

@@ -88,7 +88,7 @@ namespace yaanp.ViewModels
 
                 // The screen is closed before the restart so that the current instance starts
                 // shutting down before the new one is launched.
-                TryClose();
+                TryCloseAsync();
                 Restart();
             }
         }
@@ -139,7 +139,7 @@ namespace yaanp.ViewModels
                     return;
 
                 // Close first, then restart, as in the other theme setters.
-                TryClose();
+                TryCloseAsync();
                 Restart();
 
             }
@@ -191,7 +191,7 @@ namespace yaanp.ViewModels
                     return;
 
                 // Close first, then restart.
-                TryClose();
+                TryCloseAsync();
                 Restart();
             }
         }
@@ -241,7 +241,7 @@ namespace yaanp.ViewModels
                     return;
 
                 // Close first, then restart.
-                TryClose();
+                TryCloseAsync();
                 Restart();
             }
         }
@@ -286,7 +286,7 @@ namespace yaanp.ViewModels
                     return;
 
                 // Close first, then restart.
-                TryClose();
+                TryCloseAsync();
                 Restart();
             }
         }

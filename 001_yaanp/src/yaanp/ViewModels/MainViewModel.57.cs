@@ -335,7 +335,7 @@ namespace yaanp.ViewModels
             // licence takes effect on restart.
             if (window.IsClickOk)
             {
-                TryClose();
+                TryCloseAsync();
                 Restart();
             }
         }

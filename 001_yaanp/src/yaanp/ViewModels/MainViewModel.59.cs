@@ -273,7 +273,7 @@ namespace yaanp.ViewModels
             // closes before the new instance starts.
             if (window.IsRestartApp)
             {
-                TryClose();
+                TryCloseAsync();
                 Restart();
             }
         }

@@ -181,7 +181,7 @@ namespace yaanp.ViewModels
                 {
                     // The window is closed before Restart so that the current instance shuts down
                     // around the new one.
-                    TryClose();
+                    TryCloseAsync();
                     Restart();
                 }
             }
