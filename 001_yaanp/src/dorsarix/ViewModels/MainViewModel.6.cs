@@ -90,7 +90,7 @@ namespace yaanp.ViewModels
         private sealed class DiagramScope
         {
             public MainViewModel owner;
-            public DorsarixDiagram curDia;
+            public YaanpDiagram curDia;
         }
 
         private sealed class ConnectionTypeUndoRedoScope
