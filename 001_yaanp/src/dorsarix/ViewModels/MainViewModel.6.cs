@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using AnpLib.Bed;
-using dorsarix.Dialog;
-using dorsarix.Models;
-using dorsarix.Utils;
+using yaanp.Models;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Caliburn.Micro.Screen
     {
@@ -93,7 +90,7 @@ namespace dorsarix.ViewModels
         private sealed class DiagramScope
         {
             public MainViewModel owner;
-            public DorsarixDiagram curDia;
+            public YaanpDiagram curDia;
         }
 
         private sealed class ConnectionTypeUndoRedoScope

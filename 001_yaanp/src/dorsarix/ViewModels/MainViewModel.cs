@@ -7,7 +7,6 @@ using System.Windows;
 using AnpLib;
 using AnpLib.Common;
 using AnpLib.DataStructure;
-using AnpLib.FunctionClasses;
 using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using Common;
@@ -18,9 +17,8 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Utilities;
-using dorsarix.FunctionDialogs;
-using dorsarix.Functions;
-using dorsarix.Models;
+using yaanp.FunctionDialogs;
+using yaanp.Models;
 using Clipboard = System.Windows.Clipboard;
 using DataFormats = System.Windows.DataFormats;
 using DialogResult = System.Windows.Forms.DialogResult;
@@ -29,7 +27,7 @@ using MessageBox = System.Windows.MessageBox;
 using Settings = dorsarix.Models.Settings;
 using UiUtilities = dorsarix.UiUtilities.UiUtilities;
 
-namespace dorsarix.ViewModels
+namespace yaanp.ViewModels
 {
     public partial class MainViewModel: Screen
     {

@@ -1,7 +1,5 @@
 using System;
 using Telerik.Windows.Diagrams.Core;
-using AnpLib.BasicData;
-using AnpLib.ExportToCalculationKernal;
 using AnpLib.Utilities;
 using Caliburn.Micro;
 using LicenseHelper;
@@ -20,10 +18,6 @@ using Telerik.Windows.Documents.Spreadsheet.Model;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
 using yaanp.Utilities;
-using yaanp.Utilities.Analysis;
-using yaanp.Utilities.Persistence;
-using yaanp.Utilities.WindowEffects;
-using yaanp.ViewModels.DockTabHelper;
 using yaanp.Views;
 using MenuItem = Telerik.Windows.Controls.RadMenuItem;
 using MessageBox = Telerik.Windows.Controls.RadWindow;
@@ -37,32 +31,19 @@ namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
-        public bool        IsFirstTimeSelectUserGallery;
-        private MainModel _model;
         private bool       _isChangeStatusText;
         private Window _mainViewWindow;
         private RadRibbonView _ribbonViewMain;
-        private RadDiagram _currentFocusDiagram;
         private bool _isLoadingGallery;
 
-        public bool    IsFree { get; set; }
 
-        public Window AppWindowMain { get; set; }
 
-        public Color ColorOfAccentBrush { get; set; }
 
-        public bool Dirty { get; set; }
-        public bool ModelDirty { get; set; }
 
-        public bool IsEnableCurrentGallery { get; set; }
 
-        public bool Scale19Checked { get; set; }
 
-        public bool Scale15Checked { get; set; }
 
-        public bool Scale13Checked { get; set; }
 
-        public bool Scale12Checked { get; set; }
 
         /// <summary>
         /// Clears the intermediate points of every connection in the model diagram, not only the
@@ -354,7 +335,7 @@ namespace yaanp.ViewModels
             // licence takes effect on restart.
             if (window.IsClickOk)
             {
-                TryClose();
+                TryCloseAsync();
                 Restart();
             }
         }
