@@ -35,7 +35,11 @@ namespace AnpLib.JudgementMatrix
         /// <summary>
         /// 最小改变法（区间数，粒子群）
         /// </summary>
-        MinimumChange
+        MinimumChange,
+        /// <summary>
+        /// 不调整（计算时不调整矩阵）
+        /// </summary>
+        None
     }
 
     /// <summary>
