@@ -24,6 +24,10 @@ namespace AnpLib.Common
         /// <summary>
         /// 用ANP进行评价
         /// </summary>
-        EvaluateWithAnp
+        EvaluateWithAnp,
+        /// <summary>
+        /// 正式的模型（新建模型的缺省类型，Models/MainModel.2）
+        /// </summary>
+        Official
     }
 }

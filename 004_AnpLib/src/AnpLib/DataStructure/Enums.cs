@@ -10,7 +10,12 @@ namespace AnpLib.DataStructure
         /// <summary>
         /// 试用版（非付费版）限制
         /// </summary>
-        NoFree
+        NoFree,
+        // levels the program's converters and calculation preprocess name
+        One,
+        Two,
+        Three,
+        LackInformation
     }
 
     /// <summary>
@@ -73,7 +78,11 @@ namespace AnpLib.DataStructure
     {
         Low,
         Medium,
-        High
+        High,
+        // grades the program's converters name
+        A,
+        B,
+        C
     }
 
     /// <summary>

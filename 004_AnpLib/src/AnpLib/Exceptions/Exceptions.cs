@@ -76,4 +76,54 @@ namespace AnpLib.Exceptions
 
         public List<CheckErrorOfModel> Errors { get; private set; }
     }
+
+    /// <summary>
+    /// 下层元素ID找不到对应的矩阵下标
+    /// </summary>
+    public class LowerElementId2IndexException : Exception
+    {
+        public LowerElementId2IndexException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// 没有对应的数据
+    /// </summary>
+    public class NoCorrespondingDataFoundException : Exception
+    {
+        public NoCorrespondingDataFoundException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// 网络图为空
+    /// </summary>
+    public class NullDiagramException : Exception
+    {
+        public NullDiagramException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// 网络图的Tag为空
+    /// </summary>
+    public class NullDiagramTagException : Exception
+    {
+        public NullDiagramTagException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// 读入网络图失败
+    /// </summary>
+    public class LoadDiagramException : Exception
+    {
+        public LoadDiagramException(string message) : base(message)
+        {
+        }
+    }
 }

@@ -88,7 +88,24 @@ namespace AnpLib.JudgementMatrix
         NetworkRoot,
         ClusterTreeRoot,
         NodeTreeRoot,
-        TreeNode
+        TreeNode,
+        // states the program's matrix tree and its status converters name (Models/MatrixItemOfTree, UiUtilities)
+        Unknown,
+        One,
+        Two,
+        Three,
+        One_Three,
+        First,
+        Second,
+        First_Second,
+        Three_Second,
+        One_First,
+        Three_First,
+        None,
+        Consistency,
+        NotConsistency,
+        PreOne,
+        FullOne
     }
 
     /// <summary>
@@ -103,6 +120,11 @@ namespace AnpLib.JudgementMatrix
         Absolute,
         Ratings,
         Exponential,
-        Balanced
+        Balanced,
+        // scales the program's model offers (Models/MainModel.2)
+        Number1to9,
+        Ratio1to10,
+        Ratio10to1to10,
+        Ratio1to10to1to10
     }
 }
