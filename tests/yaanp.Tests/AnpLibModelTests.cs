@@ -72,6 +72,14 @@ namespace yaanp.Tests
             }, layout);
             Assert.Equal("__goal__", matrices.NetworkNodeMatrices[0].NetworkId);
             Assert.Equal(MatrixType.NetworkNode, matrices.NetworkNodeMatrices[0].Matrices[0].MatrixType);
+
+            // The judgement entered for a matrix of the set gives that matrix's priorities.
+            Assert.True(matrices.SetMatrixItemRelativeValue("c1", "k2", "x", "y", 3));
+            Assert.Equal(3.0, matrices.GetMatrixItemRelativeValue("c1", "k2", "x", "y"));
+            JudgementMatrix4Calc result = matrices.CalcMatrix("c1", "k2", false, AdjustMethod.None);
+            Assert.Equal(0.75, result.GetWeightinessScaleByElementID("x"), 6);
+            Assert.Equal(0.25, result.GetWeightinessScaleByElementID("y"), 6);
+            Assert.False(matrices.SetMatrixItemRelativeValue("c1", "k1", "x", "y", 3));
         }
 
         [Fact]
