@@ -6,21 +6,14 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using FuzzyComprehensiveEvaluation.Model;
-using dorsarix.DataStructures;
-using dorsarix.Fce.Jace;
-using dorsarix.FunctionDialogs.ViewModels;
-using dorsarix.Help;
-using dorsarix.Model;
-using dorsarix.Utils;
+using yaanp.DataStructures;
+using yaanp.FunctionDialogs.ViewModels;
 using Application = System.Windows.Application;
 using MessageBox = System.Windows.MessageBox;
 using Window = System.Windows.Window;
-using dorsarix.Study;
-using dorsarix.UnusualControls;
-using dorsarix.Visualizor;
 using Telerik.Windows.Controls;
 
-namespace dorsarix.FunctionDialogs
+namespace yaanp.FunctionDialogs
 {
 	/// <summary>
 	/// Interaction logic for WindowObjectiveValueInput.xaml

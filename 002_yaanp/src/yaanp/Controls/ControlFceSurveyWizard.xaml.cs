@@ -239,6 +239,60 @@ namespace yaanp.Controls
             }
         }
 
+        private void wizard_Next(object sender, NavigationButtonsEventArgs e)
+        {
+            // The forward counterpart of wizard_Previous: the chosen output and mode decide which
+            // page follows. Pages not listed here keep the default target.
+            if (DataContext is ControlFceSurveyWizardViewModel vm)
+            {
+                if (Wizard.SelectedPageIndex == SurveyGenWizardPageIndex.ExcelOrWjxSelect)
+                {
+                    if (vm.ExcelFceChecked)
+                    {
+                        e.SelectedPageIndex = SurveyGenWizardPageIndex.ExcelSurveyModeSelect;
+                    }
+                    else if (vm.WjxFceChecked)
+                    {
+                        e.SelectedPageIndex = SurveyGenWizardPageIndex.WjxSurveyModeSelect;
+                    }
+                }
+                else if (Wizard.SelectedPageIndex == SurveyGenWizardPageIndex.ExcelSurveyModeSelect)
+                {
+                    e.SelectedPageIndex = vm.ExcelAdvModeChecked
+                        ? SurveyGenWizardPageIndex.AdvModeSettings
+                        : SurveyGenWizardPageIndex.Summary;
+                }
+                else if (Wizard.SelectedPageIndex == SurveyGenWizardPageIndex.WjxSurveyModeSelect)
+                {
+                    e.SelectedPageIndex = vm.WjxAdvModeChecked
+                        ? SurveyGenWizardPageIndex.AdvModeSettings
+                        : SurveyGenWizardPageIndex.Summary;
+                }
+                else if (Wizard.SelectedPageIndex == SurveyGenWizardPageIndex.Summary)
+                {
+                    if (vm.ExcelFceChecked)
+                    {
+                        e.SelectedPageIndex = SurveyGenWizardPageIndex.ExcelFinish;
+                    }
+                    else if (vm.WjxFceChecked)
+                    {
+                        e.SelectedPageIndex = SurveyGenWizardPageIndex.WjxSettingsAndCreateText;
+                    }
+                }
+            }
+        }
+
+        private void ButtonModifyFceLevelTypes_OnClick(object sender, RoutedEventArgs e)
+        {
+            // The level types are edited in their own dialog; the list is then read back from the
+            // stored settings so that a double-click assigns an edited type.
+            var dialog = new WindowModifyFceLevelType(_withYaanp) { Owner = _parentWnd };
+            dialog.ShowDialog();
+            var levelTypes = yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings();
+            levelTypes.Sort((x, y) => x.Index.CompareTo(y.Index));
+            ListBoxFceLevelTypes.ItemsSource = levelTypes;
+        }
+
         private bool _canChangePage;
 
         private void wizard_Completed(object sender, WizardCompletedEventArgs e)

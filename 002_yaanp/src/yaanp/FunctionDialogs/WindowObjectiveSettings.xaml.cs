@@ -7,13 +7,13 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
-using ExtensionM;
 using FuzzyComprehensiveEvaluation.Model;
-using yaafce;
 using yaanp.FunctionDialogs.ViewModels;
+using Telerik.Windows;
 using Telerik.Windows.Controls;
 using yaanp.DataStructures;
 using yaanp.Helper;
+using AnpLib.FormulaRelated;
 
 namespace yaanp.FunctionDialogs
 {

@@ -3,16 +3,13 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
-using Fce.Common;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Input;
-using dorsarix.DataStructures;
-using dorsarix.Helper;
-using dorsarix.UiUtilities;
+using yaanp.DataStructures;
+using AnpLib.FormulaRelated;
 using Application = System.Windows.Application;
 
-namespace dorsarix.FunctionDialogs.ViewModels
+namespace yaanp.FunctionDialogs.ViewModels
 {
     public class WindowObjectiveSettingsViewModel : INotifyPropertyChanged
     {

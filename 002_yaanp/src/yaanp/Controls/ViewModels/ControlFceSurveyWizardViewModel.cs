@@ -630,7 +630,7 @@ namespace yaanp.Controls.ViewModels
 
         /// <summary>
         /// Fields are set directly so no per-property notifications fire during construction. The
-        /// Caliburn call at the end then raises a single notification for all properties.
+        /// call at the end then raises a single notification for all properties.
         /// </summary>
         [UsedImplicitly]
         public ControlFceSurveyWizardViewModel()
@@ -661,7 +661,7 @@ namespace yaanp.Controls.ViewModels
             _fceWjxDataXmlSaveStatusString = "";
             _fceWjxMetaDataPromptString = "";
             _isWjxAutoSaveOk = true;
-            this.NotifyOfPropertyChange();
+            OnPropertyChanged(string.Empty);
 
         }
 
