@@ -2,12 +2,9 @@ using System;
 using System.Windows.Threading;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Anp;
-using Anp.Org;
-using Anp.Library;
 using Caliburn.Micro;
 using System.Windows;
 using System.Windows.Controls;
-using Anp.Messaging.Android;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
@@ -16,7 +13,6 @@ using Telerik.Documents.SpreadsheetStreaming;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Controls.GridView;
 using Common.Logging;
-using DatabaseManagerLib;
 using System.Windows.Media.Animation;
 using FensaZa;
 using System.Windows.Media;
@@ -24,7 +20,6 @@ using Telerik.Windows.Controls.FileDialogs;
 using Telerik.Windows.Documents;
 using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
 using Telerik.Windows.Controls.RibbonView;
-using yaanp.Tasks;
 using yaanp.Events;
 using yaanp.Helpers;
 using System.Windows.Media.Imaging;
@@ -52,11 +47,6 @@ namespace yaanp.ViewModels
 
         private bool _isNetworkReviewButtonEnabled = false;
 
-        /// <summary>
-        /// Plain auto property without change notification: header brushes fall back to it, so it
-        /// has to be set before the headers are first read or they get null.
-        /// </summary>
-        public System.Windows.Media.Brush AccentBrushMain { get; set; }
 
         /// <summary>
         /// Setting this property always runs the switch, even when the value has not changed.

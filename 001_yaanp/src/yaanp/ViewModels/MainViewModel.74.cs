@@ -1,9 +1,4 @@
-using AnpLib.Clusters;
 using AnpLib.DataStructure;
-using AnpLib.Enums;
-using AnpLib.Logical;
-using AnpLib.Nodes;
-using AnpLib.Tools;
 using Caliburn.Micro;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System;
@@ -18,26 +13,13 @@ using Telerik.Windows.Controls.Input;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Function;
 using yaanp.Models;
-using yaanp.Resources;
 using yaanp.Views;
 using static yaanp.Function.UIHelper;
 using yaanp.Helper;
-using yaanp.Helper.AnpCalculate;
-using yaanp.Helper.IOHelper;
-using yaanp.Tools.AnpCommand;
-using yaanp.Views.MessageViews;
-using yaanp.Views.OtherViews;
-using yaanp.Helper.SuperDecisionHelper;
 using yaanp.Enums;
-using yaanp.Helper.ExpertHelper;
-using yaanp.ModelsInterface;
-using yaanp.Helper.Transfroms;
-using yaanp.Server;
 using Newtonsoft.Json;
-using yaanp.Models.Communication.UpdateServer;
 using System.Windows.Threading;
 using Telerik.Windows.Controls.Docking.Preview;
-using yaanp.Socket.Network;
 
 namespace yaanp.ViewModels
 {
@@ -47,25 +29,7 @@ namespace yaanp.ViewModels
     public partial class MainViewModel : Screen
     {
 
-        /// <summary>
-        /// Backing model shared by the getters below; CurrentTypeNumber tolerates it being null,
-        /// IsMultiConnectEnabled does not.
-        /// </summary>
-        MainModel _model;
-        /// <summary>
-        /// 网络层是否为排序
-        /// </summary>
-        public bool IsNetworkSortIndexEditMode { get; set; }
-        /// <summary>
-        /// 控制层是否为排序
-        /// </summary>
-        public bool IsCtrlSortIndexEditMode { get; set; }
-        /// <summary>
-        /// 是否为网络层预览
-        /// </summary>
-        public bool IsNetworkDiagramReview { get; set; }
 
-        ObservableCollection<CheckErrorOfMatrix> _matrixCheckErrors;
         /// <summary>
         /// 元素和排序矩阵的错误检查数据
         /// </summary>
@@ -78,7 +42,6 @@ namespace yaanp.ViewModels
             set { _matrixCheckErrors = value; NotifyOfPropertyChange(() => MatrixCheckErrors); }
         }
 
-        double _clusterShapeWidth;
         /// <summary>
         /// 簇节点图元的宽度
         /// </summary>
@@ -87,7 +50,6 @@ namespace yaanp.ViewModels
             get { return _clusterShapeWidth; }
             set { _clusterShapeWidth = value; NotifyOfPropertyChange(() => ClusterShapeWidth); }
         }
-        double _clusterShapeHeight;
         /// <summary>
         /// 簇节点图元的高度
         /// </summary>
@@ -97,7 +59,6 @@ namespace yaanp.ViewModels
             set { _clusterShapeHeight = value; NotifyOfPropertyChange(() => ClusterShapeHeight); }
         }
 
-        double _anpShapeWidth;
         /// <summary>
         /// 普通节点的图元宽度
         /// </summary>
@@ -106,7 +67,6 @@ namespace yaanp.ViewModels
             get { return _anpShapeWidth; }
             set { _anpShapeWidth = value; NotifyOfPropertyChange(() => AnpShapeWidth); }
         }
-        double _anpShapeHeight;
         /// <summary>
         /// 普通节点的图元高度
         /// </summary>
@@ -116,7 +76,6 @@ namespace yaanp.ViewModels
             set { _anpShapeHeight = value; NotifyOfPropertyChange(() => AnpShapeHeight); }
         }
 
-        Color _anpClusterBackGround;
         /// <summary>
         /// 普通节点的背景色
         /// </summary>
@@ -161,7 +120,6 @@ namespace yaanp.ViewModels
                 return currentTypeNumber;
             }
         }
-        bool _canChangeConnectionType;
         /// <summary>
         /// 连线指向是否可修改
         /// </summary>
@@ -178,7 +136,6 @@ namespace yaanp.ViewModels
             set { _canChangeConnectionType = value; NotifyOfPropertyChange(() => CanChangeConnectionType); }
         }
 
-        bool _ctrlShapeToolEnabled;
         /// <summary>
         /// 控制层节点工具栏是否可编辑的
         /// </summary>
@@ -188,7 +145,6 @@ namespace yaanp.ViewModels
             set { _ctrlShapeToolEnabled = value; NotifyOfPropertyChange(() => CtrlShapeToolEnabled); }
         }
 
-        bool _ctrlOtherToolEnabled;
         /// <summary>
         /// 控制层其他工具栏控制
         /// </summary>
@@ -209,7 +165,6 @@ namespace yaanp.ViewModels
             }
         }
 
-        bool _networkLayerNavigationPaneEnabled;
         /// <summary>
         /// 网络层导航工具栏是否可用
         /// </summary>
@@ -219,7 +174,6 @@ namespace yaanp.ViewModels
             set { _networkLayerNavigationPaneEnabled = value; NotifyOfPropertyChange(() => NetworkLayerNavigationPaneEnabled); }
         }
 
-        bool _networkShapeToolEnabled;
         /// <summary>
         /// 网络层节点工具是否可用
         /// </summary>
@@ -229,7 +183,6 @@ namespace yaanp.ViewModels
             set { _networkShapeToolEnabled = value; NotifyOfPropertyChange(() => NetworkShapeToolEnabled); }
         }
 
-        bool _networkOtherToolEnabled;
         /// <summary>
         /// 网络层其他工具是否可用
         /// </summary>
@@ -239,7 +192,6 @@ namespace yaanp.ViewModels
             set { _networkOtherToolEnabled = value; NotifyOfPropertyChange(() => NetworkOtherToolEnabled); }
         }
 
-        string _networkLayerHeaderText;
         /// <summary>
         /// 网络层标题
         /// </summary>
@@ -249,7 +201,6 @@ namespace yaanp.ViewModels
             set { _networkLayerHeaderText = value; NotifyOfPropertyChange(() => NetworkLayerHeaderText); }
         }
 
-        bool _gridSplitterEnabled;
         /// <summary>
         /// 视图考评拖动划块是否可用
         /// </summary>
@@ -259,7 +210,6 @@ namespace yaanp.ViewModels
             set { _gridSplitterEnabled = value; NotifyOfPropertyChange(() => GridSplitterEnabled); }
         }
 
-        bool _isModelMessageActived;
         /// <summary>
         /// 模型信息状态
         /// </summary>
@@ -269,7 +219,6 @@ namespace yaanp.ViewModels
             set { _isModelMessageActived = value; NotifyOfPropertyChange(() => IsModelMessageActived); }
         }
 
-        bool _isMatrixMessageActived;
         /// <summary>
         /// 判断信息状态
         /// </summary>
@@ -279,7 +228,6 @@ namespace yaanp.ViewModels
             set { _isMatrixMessageActived = value; NotifyOfPropertyChange(() => IsMatrixMessageActived); }
         }
 
-        bool _isMultiConnectEnabled;
         /// <summary>
         /// 控制层是否可以绘制复线
         /// </summary>
