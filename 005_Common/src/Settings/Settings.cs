@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml;
 
@@ -9,7 +10,7 @@ namespace Common.Settings
     /// nodes lists such as the disabled galleries. Every change is saved at once. A missing file
     /// starts empty and is written, with its folder, on the first change.
     /// Written from its callers (YaanpSetting, WindowStartWizard, WindowsMessageBoxWithCheckbox,
-    /// MainView); no part declared it.
+    /// MainView, MainView.6); no part declared it.
     /// </summary>
     public class Settings
     {
@@ -51,6 +52,15 @@ namespace Common.Settings
             if (node == null || !node.HasAttribute(attribution))
                 return null;
             return node.GetAttribute(attribution);
+        }
+
+        /// <summary>
+        /// The value stored under key read as a boolean ("True"/"False"); false when the key is not
+        /// there, FormatException for any other text.
+        /// </summary>
+        public bool GetBool(string key)
+        {
+            return Convert.ToBoolean((string)GetValueByKey(key));
         }
 
         public void SetValueByKey(string key, string value)
