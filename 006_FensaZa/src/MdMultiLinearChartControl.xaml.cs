@@ -123,7 +123,7 @@ namespace FensaZa
 
                     barSeries.LabelDefinitions.Add(definition);
 
-                    var bindingCombineMode = new Binding("ChartCombineMode");
+                    var bindingCombineMode = new Binding("BarCombineMode");
 
                     barSeries.SetBinding(CategoricalSeries.CombineModeProperty, bindingCombineMode);
 
@@ -250,7 +250,7 @@ namespace FensaZa
 
                     barSeries.LabelDefinitions.Add(definition);
 
-                    var bindingCombineMode = new Binding("ChartCombineMode");
+                    var bindingCombineMode = new Binding("BarCombineMode");
 
                     // The combine mode is bound through the DataContext rather than set directly,
                     // so stacking follows the view model.

@@ -208,11 +208,11 @@ namespace FensaZa
             barSeries.CategoryBinding = new PropertyNameDataPointBinding("ElementName");
             barSeries.ValueBinding = new PropertyNameDataPointBinding("Val");
             barSeries.ItemsSource = dataSource;
-            // The trackball shows each point's ItemValueStr. The template is parsed from text
+            // The trackball shows each point's ValString. The template is parsed from text
             // because it is built in code, not in XAML resources.
             var dataTemplate =
                 (DataTemplate) System.Windows.Markup.XamlReader.Load(new MemoryStream(Encoding.UTF8.GetBytes(
-                    "<DataTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:chart='clr-namespace:Telerik.Windows.Controls.ChartView;assembly=Telerik.Windows.Controls.Chart'  ><chart:FormattedValue Value='{Binding ItemValueStr}' /></DataTemplate>")));
+                    "<DataTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:chart='clr-namespace:Telerik.Windows.Controls.ChartView;assembly=Telerik.Windows.Controls.Chart'  ><chart:FormattedValue Value='{Binding ValString}' /></DataTemplate>")));
             barSeries.TrackBallInfoTemplate = dataTemplate;
             return barSeries;
         }
