@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Media.Imaging (exporting a control to
-// an image): renders the element as it is laid out and writes it with the given encoder.
+// an image, a bitmap snapshot of an element): renders the element as it is laid out.
 using System;
 using System.IO;
 using System.Windows;
@@ -24,5 +24,20 @@ namespace Telerik.Windows.Media.Imaging
             encoder.Frames.Add(BitmapFrame.Create(bitmap));
             encoder.Save(stream);
         }
+    }
+
+    /// <summary>A snapshot of a rendered element; Bitmap is what an Image can show.</summary>
+    public class RadBitmap
+    {
+        public RadBitmap(UIElement element)
+        {
+            var size = element.RenderSize;
+            var bitmap = new RenderTargetBitmap(Math.Max((int)Math.Ceiling(size.Width), 1),
+                Math.Max((int)Math.Ceiling(size.Height), 1), 96d, 96d, PixelFormats.Pbgra32);
+            bitmap.Render(element);
+            Bitmap = new WriteableBitmap(bitmap);
+        }
+
+        public WriteableBitmap Bitmap { get; }
     }
 }
