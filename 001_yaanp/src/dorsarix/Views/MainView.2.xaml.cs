@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using Telerik.Windows.Controls;
 
-namespace dorsarix.Views
+namespace yaanp.Views
 {
     public partial class MainView
     {
@@ -202,37 +202,37 @@ namespace dorsarix.Views
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAppWindowMain(object viewModel, object window) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).AppWindowMain = (Window)window;
+            ((yaanp.ViewModels.MainViewModel)viewModel).AppWindowMain = (Window)window;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetDiagramMain(object viewModel, object diagram) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).DiagramMain = (DorsarixDiagram)diagram;
+            ((yaanp.ViewModels.MainViewModel)viewModel).DiagramMain = (YaanpDiagram)diagram;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetDiagramControlLayer(object viewModel, object diagram) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).DiagramControlLayer = (DorsarixDiagram)diagram;
+            ((yaanp.ViewModels.MainViewModel)viewModel).DiagramControlLayer = (YaanpDiagram)diagram;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetDiagram4SurveyExport(object viewModel, object diagram) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).Diagram4SurveyExport = (RadDiagram)diagram;
+            ((yaanp.ViewModels.MainViewModel)viewModel).Diagram4SurveyExport = (RadDiagram)diagram;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetResultChartMain(object viewModel, object chart) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).ResultChartMain = (dorsarix.Controls.ResultChartCtrl)chart;
+            ((yaanp.ViewModels.MainViewModel)viewModel).ResultChartMain = (yaanp.Controls.ResultChartCtrl)chart;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetGridAnpModel(object viewModel, object grid) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).GridAnpModel = (System.Windows.Controls.Grid)grid;
+            ((yaanp.ViewModels.MainViewModel)viewModel).GridAnpModel = (System.Windows.Controls.Grid)grid;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetRouter(object viewModel, object router) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).Router = (Telerik.Windows.Diagrams.Core.AStarRouter)router;
+            ((yaanp.ViewModels.MainViewModel)viewModel).Router = (Telerik.Windows.Diagrams.Core.AStarRouter)router;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -267,72 +267,72 @@ namespace dorsarix.Views
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetOutlineTreeMain(object viewModel, object tree) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).OutlineTreeMain = (RadTreeView)tree;
+            ((yaanp.ViewModels.MainViewModel)viewModel).OutlineTreeMain = (RadTreeView)tree;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetMatrixTree(object viewModel, object tree) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).MatrixTree = (RadTreeView)tree;
+            ((yaanp.ViewModels.MainViewModel)viewModel).MatrixTree = (RadTreeView)tree;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetMainViewWindow(object viewModel, object window) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).MainViewWindow = (Window)window;
+            ((yaanp.ViewModels.MainViewModel)viewModel).MainViewWindow = (Window)window;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetRibbonViewMain(object viewModel, object ribbon) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).RibbonViewMain = (RadRibbonView)ribbon;
+            ((yaanp.ViewModels.MainViewModel)viewModel).RibbonViewMain = (RadRibbonView)ribbon;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetNormalMatrixInput(object viewModel, object input) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).NormalMatrixInput = (dorsarix.Controls.ZNormalMatrixInput)input;
+            ((yaanp.ViewModels.MainViewModel)viewModel).NormalMatrixInput = (yaanp.Controls.ZNormalMatrixInput)input;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetQuestionMatrixInput(object viewModel, object input) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).QuestionMatrixInput = (dorsarix.Controls.ZQuestionnaireMatrixInput)input;
+            ((yaanp.ViewModels.MainViewModel)viewModel).QuestionMatrixInput = (yaanp.Controls.ZQuestionnaireMatrixInput)input;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetDirectMatrixInput(object viewModel, object input) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).DirectMatrixInput = (dorsarix.Controls.ZDirectMatrixInput)input;
+            ((yaanp.ViewModels.MainViewModel)viewModel).DirectMatrixInput = (yaanp.Controls.ZDirectMatrixInput)input;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetNormalSlider(object viewModel, object slider) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).NormalSlider = (dorsarix.Controls.ZPairwiseSlider)slider;
+            ((yaanp.ViewModels.MainViewModel)viewModel).NormalSlider = (yaanp.Controls.ZPairwiseSlider)slider;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetGridViewExpertList(object viewModel, object grid) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).GridViewExpertList = (RadGridView)grid;
+            ((yaanp.ViewModels.MainViewModel)viewModel).GridViewExpertList = (RadGridView)grid;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetVirtualGridRelations(object viewModel, object grid) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).VirtualGridRelations = (RadVirtualGrid)grid;
+            ((yaanp.ViewModels.MainViewModel)viewModel).VirtualGridRelations = (RadVirtualGrid)grid;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetWjxWizardSurvey(object viewModel, object wizard) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).WjxWizardSurvey = (RadWizard)wizard;
+            ((yaanp.ViewModels.MainViewModel)viewModel).WjxWizardSurvey = (RadWizard)wizard;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetGridViewJmSelect(object viewModel, object grid) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).GridViewJmSelect = (RadGridView)grid;
+            ((yaanp.ViewModels.MainViewModel)viewModel).GridViewJmSelect = (RadGridView)grid;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetGridViewExcelJmSelect(object viewModel, object grid) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).GridViewExcelJmSelect = (RadGridView)grid;
+            ((yaanp.ViewModels.MainViewModel)viewModel).GridViewExcelJmSelect = (RadGridView)grid;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetGridViewQuesType(object viewModel, object grid) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).GridViewQuesType = (RadGridView)grid;
+            ((yaanp.ViewModels.MainViewModel)viewModel).GridViewQuesType = (RadGridView)grid;
         }
 
         /// <summary>
@@ -341,7 +341,7 @@ namespace dorsarix.Views
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LoadViewModelSettings(object viewModel) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).LoadSettings();
+            ((yaanp.ViewModels.MainViewModel)viewModel).LoadSettings();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -365,12 +365,12 @@ namespace dorsarix.Views
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTextOfResultTab(object viewModel, object text) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).TextOfResultTab = (string)text;
+            ((yaanp.ViewModels.MainViewModel)viewModel).TextOfResultTab = (string)text;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetNetworkLayerHeaderText(object viewModel, object text) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).NetworkLayerHeaderText = (string)text;
+            ((yaanp.ViewModels.MainViewModel)viewModel).NetworkLayerHeaderText = (string)text;
         }
 
         /// <summary>
@@ -510,22 +510,22 @@ namespace dorsarix.Views
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsNetworkDiagramReview(object viewModel) {
-            return ((dorsarix.ViewModels.MainViewModel)viewModel).IsNetworkDiagramReview;
+            return ((yaanp.ViewModels.MainViewModel)viewModel).IsNetworkDiagramReview;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsNetworkSortIndexEditMode(object viewModel) {
-            return ((dorsarix.ViewModels.MainViewModel)viewModel).IsNetworkSortIndexEditMode;
+            return ((yaanp.ViewModels.MainViewModel)viewModel).IsNetworkSortIndexEditMode;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConnectorUnidirectToolSelected(object viewModel, bool value) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).ConnectorUnidirectToolSelected = value;
+            ((yaanp.ViewModels.MainViewModel)viewModel).ConnectorUnidirectToolSelected = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetModel(object viewModel) {
-            return ((dorsarix.ViewModels.MainViewModel)viewModel).Model;
+            return ((yaanp.ViewModels.MainViewModel)viewModel).Model;
         }
 
         /// <summary>
@@ -534,22 +534,22 @@ namespace dorsarix.Views
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetCurrentConnTool(object model, int value) {
-            ((dorsarix.Models.MainModel)model).CurrentConnTool = value;
+            ((yaanp.Models.MainModel)model).CurrentConnTool = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConnectorBidirectToolSelected(object viewModel, bool value) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).ConnectorBidirectToolSelected = value;
+            ((yaanp.ViewModels.MainViewModel)viewModel).ConnectorBidirectToolSelected = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConnectorUndirectToolSelected(object viewModel, bool value) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).ConnectorUndirectToolSelected = value;
+            ((yaanp.ViewModels.MainViewModel)viewModel).ConnectorUndirectToolSelected = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTextToolSelected(object viewModel, bool value) {
-            ((dorsarix.ViewModels.MainViewModel)viewModel).TextToolSelected = value;
+            ((yaanp.ViewModels.MainViewModel)viewModel).TextToolSelected = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

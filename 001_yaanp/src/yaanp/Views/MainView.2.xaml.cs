@@ -100,6 +100,7 @@ namespace yaanp.Views
             var viewModel = (MainViewModel) DataContext;
 
             viewModel.InitMainView(this);
+            HandFceControlsToViewModel();
             
             //初始化模型布局
             viewModel.InitDiagram(DiagramMain);

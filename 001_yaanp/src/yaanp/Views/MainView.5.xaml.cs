@@ -272,6 +272,7 @@ namespace yaanp.Views
 
         private void MainView_OnLoaded(object sender, RoutedEventArgs e)
         {
+            InitFceSurveyWizard();
             // Without a settings file the window closes at once and skips the rest of the setup.
             if (((MainViewModel)DataContext).SettingFileFounded == false)
             {

@@ -45,6 +45,7 @@ namespace yaanp.Views
         public MainView()
         {
             InitializeComponent();
+            InitFceSpreadsheet();
 
             //序列化：文件存储
             SerializationService.Default.ItemSerializing += Default_ItemSerializing;
