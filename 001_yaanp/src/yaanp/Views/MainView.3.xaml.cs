@@ -8,11 +8,8 @@ namespace yaanp.Views
     using System.Windows.Media;
     using Common;
     using Common.Clipboard;
-    using Markup;
-    using Microsoft.WindowsAPICodePack.Dialogs;
     using Models;
     using Newtonsoft.Json;
-    using Log;
     using Telerik.Windows.Controls;
     using Telerik.Windows.Controls.Diagrams;
     using Telerik.Windows.Controls.Diagrams.Extensions;

@@ -7,7 +7,6 @@ using yaanp.ViewModels;
 using yaanp.UiUtilities;
 using Telerik.Windows.Controls;
 using Caliburn.Micro;
-using yaanp.CommonUtilities;
 
 namespace yaanp.Views
 {

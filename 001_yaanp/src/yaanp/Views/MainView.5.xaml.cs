@@ -9,7 +9,6 @@ using System.Windows.Threading;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
-using Telerik.Windows.Controls.RibbonView;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Models;
 using yaanp.ViewModels;

@@ -9,11 +9,8 @@ namespace yaanp.Views
     using System.Windows.Media;
     using System.Windows.Navigation;
 
-    using AnpLib.Algorithms;
     using AnpLib.Common;
-    using AnpLib.CoreLib;
     using AnpLib.JudgementMatrix;
-    using AnpLib.Reports;
 
     using Common.Settings;
 

@@ -12,7 +12,6 @@ namespace yaanp.Views {
     using Telerik.Windows.Controls.Diagrams;
     using Telerik.Windows.Diagrams.Core;
     using yaanp.Models;
-    using yaanp.Utilities;
     using yaanp.ViewModels;
 
     /// <summary>

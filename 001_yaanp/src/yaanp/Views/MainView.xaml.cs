@@ -9,21 +9,9 @@ using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.DragDrop;
 using Telerik.Windows.Diagrams.Core;
 using Telerik.Windows.Media.Imaging;
-using yaanp.ApplicationSetting.View;
-using yaanp.Common;
-using yaanp.Common.ApplicationAppearance;
-using yaanp.Common.ApplicationConfig;
-using yaanp.Configure;
 using yaanp.Controls;
-using yaanp.DataExportFromSystem;
-using yaanp.DataFileExport;
-using yaanp.EventLocation;
 using yaanp.Helper;
-using yaanp.HtmlReportGenerate;
 using yaanp.Models;
-using yaanp.Models.ModelCalcTask;
-using yaanp.Models.ModelMessage;
-using yaanp.OutlineTree;
 
 namespace yaanp.Views
 {
@@ -54,10 +42,6 @@ namespace yaanp.Views
             DragDropManager.AddDragInitializeHandler(ListBoxAnpShapes, OnDragInitialize);
             //左侧画布分区的放置区绑定拖拽
             DragDropManager.AddDragInitializeHandler(ListBoxControlLayerShapes, OnDragInitialize);
-            //网络层画布拖拽工具的事件绑定
-            DragDropManager.AddDropHandler(DiagramMain, OnDiagramNetworkDrop);
-            //左侧画布
-            DragDropManager.AddDropHandler(DiagramControlLayer, OnDiagramControlDrop);
 
             //将Ctrl+D键绑定到指定命令
             DiagramMain.InputBindings.Add(new KeyBinding(DiagramControlCommands.Delete, Key.D, ModifierKeys.Control));

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Fce.Jace;
 using yaanp.Controls;
 using yaanp.Models;
 using yaanp.ViewModels;

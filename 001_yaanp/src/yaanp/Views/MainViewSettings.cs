@@ -1,0 +1,42 @@
+using System.Windows.Controls;
+
+namespace yaanp.Views
+{
+    /// <summary>
+    /// Where the main window reads its start settings: the program's settings file.
+    /// </summary>
+    public static class FilesPaths
+    {
+        public static string SettingsFullPath => Const.ConfigFilePathname;
+    }
+
+    /// <summary>
+    /// Keys of the main window's entries in the settings file.
+    /// </summary>
+    public static class SettingsConts
+    {
+        /// <summary>
+        /// Whether the start wizard opens (to create or open a model) when the window is shown.
+        /// </summary>
+        public const string AUTO_CREATE_NEW_ON_START = "AUTO_CREATE_NEW_ON_START";
+    }
+
+    /// <summary>
+    /// Values the main window shares with the program.
+    /// </summary>
+    public static class Publics
+    {
+        /// <summary>
+        /// Extension of the model files a drop onto the main window opens (lower case, as compared).
+        /// </summary>
+        public const string YaanpExtension = ".anp";
+    }
+
+    /// <summary>
+    /// Text content of a diagram shape; while it is edited the window's shortcut keys stay off.
+    /// </summary>
+    public class AnpTextBlock : TextBlock
+    {
+        public bool IsTextEditMode { get; set; }
+    }
+}
