@@ -161,7 +161,8 @@ namespace Caliburn.Micro
             foreach (var element in elements)
             {
                 var property = viewModelType.GetProperty(element.Name, BindingFlags.Public | BindingFlags.Instance);
-                if (property == null)
+                // A property that holds the control itself is how the view hands it over, not data.
+                if (property == null || (property.PropertyType != typeof(object) && property.PropertyType.IsAssignableFrom(element.GetType())))
                     continue;
 
                 var dp = DefaultProperty(element);
