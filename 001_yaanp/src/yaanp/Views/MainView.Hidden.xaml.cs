@@ -1,23 +1,31 @@
 using System;
 using System.Windows;
+using System.Windows.Input;
+using Common.Clipboard;
 using Telerik.Windows.DragDrop;
+using yaanp.ViewModels;
+using static AnpLib.ApplicationInfo;
 
 namespace yaanp.Views
 {
     /// <summary>
-    /// Kept out of the build: the drop handlers sort dropped toolbox items by
+    /// Kept out of the build: the drop handlers and the paste handler sort items by
     /// GetControlElementType, which stands only in dorsarix/Views/MainView.xaml.cs and calls the
-    /// hidden-string decoder. Moved here from MainView.xaml.cs (the two AddDropHandler lines of the
-    /// constructor) and MainView.2.xaml.cs (the handlers).
+    /// hidden-string decoder. Moved here from MainView.xaml.cs (the constructor's two AddDropHandler
+    /// lines and its Paste command binding), MainView.2.xaml.cs (the drop handlers) and
+    /// MainView.3.xaml.cs (the paste handler).
     /// </summary>
     public partial class MainView
     {
-        private void AddDiagramDropHandlers()
+        private void JoinDecoderBoundHandlers()
         {
             //网络层画布拖拽工具的事件绑定
             DragDropManager.AddDropHandler(DiagramMain, OnDiagramNetworkDrop);
             //左侧画布
             DragDropManager.AddDropHandler(DiagramControlLayer, OnDiagramControlDrop);
+            CommandManager.RegisterClassCommandBinding(typeof(YaanpDiagram),
+                new CommandBinding(ClipboardCommands.Paste, this.OnDiagramPasteCommandExecute,
+                    this.OnDiagramPasteCommandCanExecute));
         }
 
         /// <summary>
@@ -89,6 +97,77 @@ namespace yaanp.Views
             catch (Exception exception)
             {
                 e.Handled = false;
+            }
+        }
+
+        public void OnDiagramPasteCommandExecute(object sender, ExecutedRoutedEventArgs e)
+        {
+            var target = ((YaanpDiagram) sender);
+            // The mouse position and padding are prepared before any paste, so the pasted items
+            // are placed relative to the current pointer.
+            GetCurrentMousePoint();
+            PaddingBeforeCopy(target);
+            ((MainViewModel) DataContext).IsExecuting = true;
+
+            try
+            {
+                // When the clipboard holds only text it is pasted once here. The internal item is
+                // checked afterwards, so it is pasted even when text is also present.
+                if (Clipboard.ContainsText())
+                {
+                    SendCommandPaste(target);
+                }
+
+                if (Clipboard.ContainsData(GlobalizedMessages.JsonClassName))
+                {
+                    object clipboardJson = Clipboard.GetData(GlobalizedMessages.JsonClassName);
+                    if (clipboardJson is ClipboardItem clipboardItem)
+                    {
+                        // Type 0 is never pasted, type 1 only on the main diagram and type 2 only
+                        // on the control layer; any other value is pasted on either layer.
+                        int type = GetControlElementType(clipboardItem.Payload);
+
+                        //Each layer accepts only its own element types
+                        if (target.Name == AppConstants.ControlLayerName)
+                        {
+                            if (type == 1)
+                            {
+                                // exit without pasting
+                                return;
+                            }
+                        }
+                        else if (type == 2)
+                        {
+                            // exit without pasting
+                            return;
+                        }
+
+                        if (type == 0)
+                        {
+                            return;
+                        }
+
+                        // The payload is put back as plain text so that SendCommandPaste, which
+                        // reads the text format, pastes it; the internal item is then restored
+                        // because SetText replaces the whole clipboard content.
+                        Clipboard.SetText(clipboardItem.Payload);
+                        SendCommandPaste(target);
+                        //Restore the internal clipboard item
+                        Clipboard.SetData(clipboardItem.Type, clipboardItem);
+                    }
+                }
+
+            }
+            catch (Exception)
+            {
+                var caption = Application.Current.TryFindResource(GlobalizedMessages.Diagram);
+                var message = Application.Current.TryFindResource(GlobalizedMessages.FailedToRetrivedFromClipboard);
+                MessageBox.Show(message.ToString(), caption.ToString(), MessageBoxButton.OK, MessageBoxImage.Information);
+
+            }
+            finally
+            {
+                ((MainViewModel) DataContext).IsExecuting = false;
             }
         }
     }

@@ -59,9 +59,6 @@ namespace yaanp.Views
             CommandManager.RegisterClassCommandBinding(typeof(YaanpDiagram),
                 new CommandBinding(ClipboardCommands.Cut, this.OnDiagramCutCommandExecute,
                     this.OnDiagramCutCommandCanExecute));
-            CommandManager.RegisterClassCommandBinding(typeof(YaanpDiagram),
-                new CommandBinding(ClipboardCommands.Paste, this.OnDiagramPasteCommandExecute,
-                    this.OnDiagramPasteCommandCanExecute));
             //Delete
             CommandManager.RegisterClassCommandBinding(typeof(YaanpDiagram),
                 new CommandBinding(DiagramControlCommands.Delete, this.OnDiagramDeleteCommandExecute,
