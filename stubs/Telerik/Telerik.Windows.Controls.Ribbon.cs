@@ -27,7 +27,14 @@ namespace Telerik.Windows.Controls
             set => SetValue(BackstageProperty, value);
         }
 
-        public bool IsBackstageOpen { get; set; }
+        public static readonly DependencyProperty IsBackstageOpenProperty =
+            DependencyProperty.Register(nameof(IsBackstageOpen), typeof(bool), typeof(RadRibbonView));
+
+        public bool IsBackstageOpen
+        {
+            get => (bool)GetValue(IsBackstageOpenProperty);
+            set => SetValue(IsBackstageOpenProperty, value);
+        }
 
         public string ApplicationName { get; set; }
 
