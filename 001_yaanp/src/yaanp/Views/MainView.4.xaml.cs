@@ -234,7 +234,7 @@ namespace yaanp.Views
             // nothing.
             if (e.NewValue is bool && (bool)e.NewValue == true)
             {
-                ((MainViewModel)this.DataContext).RefreshExportImage();
+                ((MainViewModel)this.DataContext).RefreshExportImagePreview();
             }
         }
         #endregion events
