@@ -47,9 +47,11 @@ namespace Caliburn.Micro
                     ? match.Groups["args"].Value.Split(',').Select(a => a.Trim()).Where(a => a.Length > 0).ToArray()
                     : new string[0];
                 var trigger = new Trigger(element, match.Groups["method"].Value, arguments);
+                // Raise takes (object, EventArgs), so it fits every handler whose arguments are a class.
                 var handler = Delegate.CreateDelegate(eventInfo.EventHandlerType, trigger,
-                    typeof(Trigger).GetMethod(nameof(Trigger.Raise)));
-                eventInfo.AddEventHandler(element, handler);
+                    typeof(Trigger).GetMethod(nameof(Trigger.Raise)), false);
+                if (handler != null)
+                    eventInfo.AddEventHandler(element, handler);
             }
         }
 
