@@ -7,7 +7,6 @@ using yaanp.ViewModels;
 using yaanp.UiUtilities;
 using Telerik.Windows.Controls;
 using Caliburn.Micro;
-using yaanp.CommonUtilities;
 
 namespace yaanp.Views
 {
@@ -235,7 +234,7 @@ namespace yaanp.Views
             // nothing.
             if (e.NewValue is bool && (bool)e.NewValue == true)
             {
-                ((MainViewModel)this.DataContext).RefreshExportImage();
+                ((MainViewModel)this.DataContext).RefreshExportImagePreview();
             }
         }
         #endregion events

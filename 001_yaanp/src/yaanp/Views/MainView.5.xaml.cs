@@ -9,7 +9,6 @@ using System.Windows.Threading;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
-using Telerik.Windows.Controls.RibbonView;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Models;
 using yaanp.ViewModels;
@@ -272,6 +271,7 @@ namespace yaanp.Views
 
         private void MainView_OnLoaded(object sender, RoutedEventArgs e)
         {
+            InitFceSurveyWizard();
             // Without a settings file the window closes at once and skips the rest of the setup.
             if (((MainViewModel)DataContext).SettingFileFounded == false)
             {
