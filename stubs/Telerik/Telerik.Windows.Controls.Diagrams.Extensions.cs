@@ -1,8 +1,28 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls.Diagrams.Extensions (diagram
 // toolbox and export helpers): only what the program calls, no behaviour of its own.
+using System.Collections;
 using System.Windows.Controls;
 
 namespace Telerik.Windows.Controls.Diagrams.Extensions
 {
-    public class RadDiagramToolbox : ItemsControl { }
+    public class RadDiagramToolbox : ItemsControl
+    {
+        public IList Galleries => Items;
+
+        public object SelectedGallery { get; set; }
+
+        public object SelectedItem { get; set; }
+
+        public int SelectedIndex { get; set; }
+    }
+
+    public class RadDiagramPrintPreview : Control
+    {
+        public RadDiagram Diagram { get; set; }
+    }
+
+    public class SettingsPaneBase : ContentControl
+    {
+        public bool IsActive { get; set; }
+    }
 }

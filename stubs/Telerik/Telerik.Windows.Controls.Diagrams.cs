@@ -49,6 +49,26 @@ namespace Telerik.Windows.Controls.Diagrams
         public string SourceFile { get; set; }
 
         public string SourceForm { get; set; }
+
+        private int _itemType;
+
+        public int GetItemType() => _itemType;
+
+        public void SetItemType(int itemType) => _itemType = itemType;
+
+        public int GetTypeNumber() => TypeNumber;
+
+        public object GetText() => Content;
+
+        public Brush GetBackground() => Background;
+
+        public Brush GetBorder() => BorderBrush;
+
+        public Brush GetForeground() => Foreground;
+
+        public object GetGroupID() => null;
+
+        public int GetGroupZOrder() => 0;
     }
 
     public class RadDiagramShapeBase : RadDiagramItem, IShape, ISupportRotation
@@ -62,6 +82,8 @@ namespace Telerik.Windows.Controls.Diagrams
         public Brush Stroke { get; set; }
 
         public double StrokeThickness { get; set; }
+
+        public void SetNodeIndex(int nodeIndex) { }
     }
 
     public class RadDiagramConnector : Control
@@ -72,6 +94,19 @@ namespace Telerik.Windows.Controls.Diagrams
     public class ConnectorCollection : List<RadDiagramConnector>
     {
         public RadDiagramConnector this[string name] => Find(c => c.Name == name);
+    }
+
+    public enum CommonShapeType { RectangleShape, EllipseShape }
+
+    public static class ShapeFactory
+    {
+        public static IDictionary<CommonShapeType, Geometry> CommonGeometries { get; } = new Dictionary<CommonShapeType, Geometry>
+        {
+            { CommonShapeType.RectangleShape, new RectangleGeometry(new Rect(0, 0, 1, 1)) },
+            { CommonShapeType.EllipseShape, new EllipseGeometry(new Rect(0, 0, 1, 1)) },
+        };
+
+        public static Geometry GetShapeGeometry(CommonShapeType shapeType) => CommonGeometries[shapeType];
     }
 
     public static class DiagramCommands

@@ -4,14 +4,25 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Markup;
 using System.Windows.Media;
 using Telerik.Windows.Controls.Diagrams;
+using Telerik.Windows.Controls.GridView;
+using Telerik.Windows.Controls.VirtualGrid;
+using Telerik.Windows.Controls.Wizard;
+using Telerik.Windows.Controls.Spreadsheet;
+using Telerik.Windows.Controls.Spreadsheet.Worksheets;
+using Telerik.Windows.Data;
+using Telerik.Windows.Documents.Fixed;
+using Telerik.Windows.Documents.Fixed.FormatProviders;
+using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Diagrams.Core;
 
 [assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.Controls")]
@@ -27,6 +38,19 @@ namespace Telerik.Windows.Controls
     public class RadListBox : ListBox { }
 
     public class RadListBoxItem : ListBoxItem { }
+
+    public static class ChildrenOfTypeExtensions
+    {
+        public static IEnumerable<T> ChildrenOfType<T>(this DependencyObject element)
+        {
+            for (var i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
+            {
+                var child = VisualTreeHelper.GetChild(element, i);
+                if (child is T match) yield return match;
+                foreach (var descendant in child.ChildrenOfType<T>()) yield return descendant;
+            }
+        }
+    }
 
     public class Label : System.Windows.Controls.Label { }
 
@@ -51,13 +75,133 @@ namespace Telerik.Windows.Controls
         }
     }
 
-    public class RadTreeView : TreeView { }
+    public class RadTreeView : TreeView
+    {
+        public IList SelectedItems { get; } = new List<object>();
+    }
 
-    public class RadTabControl : TabControl { }
+    public delegate void RadSelectionChangedEventHandler(object sender, RadSelectionChangedEventArgs e);
+
+    public class RadTabControlBase : ItemsControl
+    {
+        public static readonly DependencyProperty SelectedIndexProperty =
+            DependencyProperty.Register(nameof(SelectedIndex), typeof(int), typeof(RadTabControlBase), new PropertyMetadata(-1));
+
+        public static readonly DependencyProperty SelectedItemProperty =
+            DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(RadTabControlBase));
+
+        public int SelectedIndex
+        {
+            get => (int)GetValue(SelectedIndexProperty);
+            set => SetValue(SelectedIndexProperty, value);
+        }
+
+        public object SelectedItem
+        {
+            get => GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
+
+        public event RadSelectionChangedEventHandler SelectionChanged;
+    }
+
+    public class RadTabControl : RadTabControlBase { }
 
     public class RadTabItem : TabItem { }
 
-    public class RadSlider : Slider { }
+    public class RadSlider : Slider
+    {
+        public bool EnableSideTicks { get; set; }
+
+        public event RadRoutedEventHandler SelectionChanged;
+    }
+
+    public class RadRangeBase : Control
+    {
+        public static readonly DependencyProperty ValueProperty =
+            DependencyProperty.Register(nameof(Value), typeof(double?), typeof(RadRangeBase));
+
+        public static readonly DependencyProperty MinimumProperty =
+            DependencyProperty.Register(nameof(Minimum), typeof(double), typeof(RadRangeBase));
+
+        public static readonly DependencyProperty MaximumProperty =
+            DependencyProperty.Register(nameof(Maximum), typeof(double), typeof(RadRangeBase), new PropertyMetadata(100d));
+
+        public double? Value
+        {
+            get => (double?)GetValue(ValueProperty);
+            set => SetValue(ValueProperty, value);
+        }
+
+        public double Minimum
+        {
+            get => (double)GetValue(MinimumProperty);
+            set => SetValue(MinimumProperty, value);
+        }
+
+        public double Maximum
+        {
+            get => (double)GetValue(MaximumProperty);
+            set => SetValue(MaximumProperty, value);
+        }
+
+        public event EventHandler<RadRangeBaseValueChangedEventArgs> ValueChanged;
+    }
+
+    public class RadNumericUpDown : RadRangeBase
+    {
+        public static readonly DependencyProperty NumberDecimalDigitsProperty =
+            DependencyProperty.Register("NumberDecimalDigits", typeof(int), typeof(RadNumericUpDown));
+    }
+
+    public class RadProgressBar : ProgressBar { }
+
+    public class RadExpander : Expander { }
+
+    public class RadColorEditor : Control { }
+
+    public class RadColorPicker : Control
+    {
+        public static readonly DependencyProperty SelectedColorProperty =
+            DependencyProperty.Register(nameof(SelectedColor), typeof(Color), typeof(RadColorPicker));
+
+        public Color SelectedColor
+        {
+            get => (Color)GetValue(SelectedColorProperty);
+            set => SetValue(SelectedColorProperty, value);
+        }
+    }
+
+    public class RadSplitButton : ToggleButton { }
+
+    public class RadContextMenu : ContextMenu { }
+
+    public class RadPanelBarItem : HeaderedItemsControl { }
+
+    public class RadTileView : ItemsControl { }
+
+    public class RadTileViewItem : HeaderedContentControl { }
+
+    public enum TileType { Single, Double, Quadruple }
+
+    public class TileGroup
+    {
+        public int DisplayIndex { get; set; }
+    }
+
+    public class Tile : ListBoxItem
+    {
+        public TileType TileType { get; set; }
+
+        public TileGroup Group { get; set; } = new TileGroup();
+    }
+
+    public class RadTileList : ListBox
+    {
+        public string GroupMember { get; set; }
+
+        public event EventHandler<AutoGeneratingTileEventArgs> AutoGeneratingTile;
+    }
 
     public class RadWatermarkTextBox : TextBox
     {
@@ -77,9 +221,45 @@ namespace Telerik.Windows.Controls
         }
     }
 
-    public class RadDatePicker : DatePicker { }
+    public class RadDatePicker : DatePicker
+    {
+        public static readonly DependencyProperty SelectedValueProperty =
+            DependencyProperty.Register(nameof(SelectedValue), typeof(DateTime?), typeof(RadDatePicker));
 
-    public class RadWindow : Window { }
+        public DateTime? SelectedValue
+        {
+            get => (DateTime?)GetValue(SelectedValueProperty);
+            set => SetValue(SelectedValueProperty, value);
+        }
+    }
+
+    public class DialogParameters
+    {
+        public object Content { get; set; }
+
+        public object Header { get; set; }
+
+        public ContentControl Owner { get; set; }
+    }
+
+    public class RadWindow : Window
+    {
+        public object Header
+        {
+            get => Title;
+            set => Title = value?.ToString();
+        }
+
+        public static void Alert(object content) => MessageBox.Show(content?.ToString());
+
+        public static void Alert(DialogParameters dialogParameters) => MessageBox.Show(dialogParameters.Content?.ToString(), dialogParameters.Header?.ToString());
+    }
+
+    public static class RadMessageBox
+    {
+        public static MessageBoxResult Show(Window owner, string text, string caption, MessageBoxButton button, MessageBoxImage icon) =>
+            MessageBox.Show(owner, text, caption, button, icon);
+    }
 
     public class RadSelectionChangedEventArgs : SelectionChangedEventArgs
     {
@@ -95,6 +275,35 @@ namespace Telerik.Windows.Controls
     public class MaterialTheme : Theme { }
 
     public class FluentTheme : Theme { }
+
+    public class Office2016Palette
+    {
+        public static Office2016Palette Palette { get; } = new Office2016Palette();
+
+        public Color MainColor { get; set; }
+
+        public Color AccentColor { get; set; }
+
+        public Color AccentFocusedColor { get; set; }
+
+        public Color AccentMouseOverColor { get; set; }
+
+        public Color AccentPressedColor { get; set; }
+    }
+
+    public class FluentPalette
+    {
+        public enum ColorVariation { Light, Dark }
+
+        public static void LoadPreset(ColorVariation preset) { }
+    }
+
+    public class GreenPalette
+    {
+        public enum ColorVariation { Light, Dark }
+
+        public static void LoadPreset(ColorVariation preset) { }
+    }
 
     public class GreenTheme : Theme { }
 
@@ -119,12 +328,29 @@ namespace Telerik.Windows.Controls
 
     public enum AlertScreenPosition { TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
 
-    public class RadDesktopAlert : ContentControl { }
+    public class RadDesktopAlert : ContentControl
+    {
+        public object Header { get; set; }
+
+        public object Icon { get; set; }
+
+        public int ShowDuration { get; set; }
+
+        public bool CanAutoClose { get; set; }
+
+        public bool CanMove { get; set; }
+
+        public event RadRoutedEventHandler Click;
+    }
 
     public class RadDesktopAlertManager
     {
         public RadDesktopAlertManager() { }
         public RadDesktopAlertManager(AlertScreenPosition screenPosition, double alertsDistance) { }
+
+        public Window AppWindow { get; set; }
+
+        public void ShowAlert(RadDesktopAlert alert, bool useAnimation) { }
     }
 
     public enum RadDiagramCopyFormat { Xml, Bitmap }
@@ -203,6 +429,8 @@ namespace Telerik.Windows.Controls
 
         public string Copy() => null;
 
+        public void Paste() { }
+
         public void Paste(string data) { }
 
         public void Delete() { }
@@ -218,6 +446,8 @@ namespace Telerik.Windows.Controls
         public string Save() => string.Empty;
 
         public void ExportToImage(object exportArgument) { }
+
+        public Point PointToDocument(Point point) => point;
     }
 
     public class VirtualizationService
@@ -303,17 +533,185 @@ namespace Telerik.Windows.Controls
         public RadDiagram Diagram { get; set; }
     }
 
-    public class RadGridView : MultiSelector { }
+    public class DataControl : MultiSelector
+    {
+        public DataControl()
+        {
+            CanSelectMultipleItems = true;
+        }
 
-    public class RadVirtualGrid : Control { }
+        public void Rebind() => Items.Refresh();
+    }
 
-    public class RadWizard : Control { }
+    public class GridViewDataControl : DataControl
+    {
+        public GridViewColumnCollection Columns { get; } = new GridViewColumnCollection();
 
-    public class NavigationButtonsEventArgs : RoutedEventArgs { }
+        public ObservableCollection<IGroupDescriptor> GroupDescriptors { get; } = new ObservableCollection<IGroupDescriptor>();
 
-    public class SelectedPageChangingEventArgs : RoutedEventArgs { }
+        public GridViewRow RowInEditMode { get; set; }
 
-    public class GridViewCellEditEndedEventArgs : RoutedEventArgs { }
+        public bool AutoGenerateColumns { get; set; } = true;
+
+        public bool CanUserDeleteRows { get; set; }
+
+        public bool CanUserInsertRows { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public bool ShowGroupPanel { get; set; }
+
+        public Visibility RowIndicatorVisibility { get; set; }
+
+        public DataGridLength ColumnWidth { get; set; }
+
+        public SelectionMode SelectionMode { get; set; }
+
+        public GridViewNewRowPosition AddNewRowPosition { get; set; }
+
+        public GridViewEditMode UserEditMode { get; set; }
+
+        public event EventHandler<GridViewCellEditEndedEventArgs> CellEditEnded;
+
+        public void Refresh() => Items.Refresh();
+    }
+
+    public class RadGridView : GridViewDataControl { }
+
+    public class GridViewColumn : FrameworkContentElement
+    {
+        public int DisplayIndex { get; set; }
+
+        public object Header { get; set; }
+
+        public string UniqueName { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public DataGridLength Width { get; set; }
+    }
+
+    public class GridViewBoundColumnBase : GridViewColumn
+    {
+        public BindingBase DataMemberBinding { get; set; }
+    }
+
+    public class GridViewDataColumn : GridViewBoundColumnBase
+    {
+        public DataTemplate CellEditTemplate { get; set; }
+
+        public Type DataType { get; set; }
+    }
+
+    public class GridViewColumnCollection : ObservableCollection<GridViewColumn> { }
+
+    public class GridViewCellEditEndedEventArgs : RoutedEventArgs
+    {
+        public GridViewCell Cell { get; set; }
+
+        public GridViewEditAction EditAction { get; set; }
+
+        public object NewData { get; set; }
+    }
+
+    public class RadVirtualGrid : Control
+    {
+        public int InitialRowCount { get; set; }
+
+        public int InitialColumnCount { get; set; }
+
+        public int FrozenColumnCount { get; set; }
+
+        public double ColumnWidth { get; set; }
+
+        public double RowHeight { get; set; }
+
+        public double MinColumnWidth { get; set; }
+
+        public double MinRowHeight { get; set; }
+
+        public IEnumerable ItemsSource { get; set; }
+
+        public event EventHandler<CellValueEventArgs> CellValueNeeded;
+
+        public event EventHandler<CellValueEventArgs> EditorValueChanged;
+
+        public event EventHandler<HeaderValueEventArgs> HeaderValueNeeded;
+
+        public event EventHandler<CellDecorationEventArgs> CellDecorationsNeeded;
+
+        public event EventHandler<OverlayBrushesEventArgs> OverlayBrushesNeeded;
+
+        public event EventHandler<EditorNeededEventArgs> EditorNeeded;
+
+        public event EventHandler<VirtualGridSelectedCellsChangingEventArgs> SelectedCellsChanging;
+
+        public void Reset() { }
+
+        public void RefreshData() { }
+
+        public void FitColumnWidthToContent(int columnIndex) { }
+
+        public void PinColumnLeft(int columnIndex) { }
+
+        public void UnpinColumn(int columnIndex) { }
+
+        public void ScrollRowIndexIntoView(int rowIndex) { }
+
+        public void ScrollColumnIndexIntoView(int columnIndex) { }
+    }
+
+    public class WizardPage : ContentControl
+    {
+        public object Header { get; set; }
+
+        public Visibility HelpButtonVisibility { get; set; }
+    }
+
+    public class WelcomeWizardPage : WizardPage { }
+
+    public class CompletionWizardPage : WizardPage { }
+
+    [ContentProperty(nameof(WizardPages))]
+    public class RadWizard : Control
+    {
+        public static readonly DependencyProperty SelectedIndexProperty =
+            DependencyProperty.Register(nameof(SelectedPageIndex), typeof(int), typeof(RadWizard));
+
+        public int SelectedPageIndex
+        {
+            get => (int)GetValue(SelectedIndexProperty);
+            set => SetValue(SelectedIndexProperty, value);
+        }
+
+        public ObservableCollection<WizardPage> WizardPages { get; } = new ObservableCollection<WizardPage>();
+
+        public event EventHandler<NavigationButtonsEventArgs> Next;
+
+        public event EventHandler<NavigationButtonsEventArgs> Previous;
+
+        public event EventHandler<NavigationButtonsEventArgs> Cancel;
+
+        public event EventHandler<NavigationButtonsEventArgs> Help;
+
+        public event EventHandler<WizardCompletedEventArgs> Completed;
+
+        public event EventHandler<SelectedPageChangingEventArgs> SelectionChanging;
+    }
+
+    public class NavigationButtonsEventArgs : RoutedEventArgs
+    {
+        public int PageIndex { get; set; }
+
+        public int SelectedPageIndex { get; set; }
+
+        public bool CanGoBack { get; set; }
+    }
+
+    public class SelectedPageChangingEventArgs : RoutedEventArgs
+    {
+        public bool Cancel { get; set; }
+    }
 
     public class SelectionChangeEventArgs : EventArgs
     {
@@ -328,7 +726,10 @@ namespace Telerik.Windows.Controls
         public IList<object> RemovedItems { get; }
     }
 
-    public class SelectionChangingEventArgs : EventArgs { }
+    public class SelectionChangingEventArgs : EventArgs
+    {
+        public bool Cancel { get; set; }
+    }
 
     public abstract class ViewModelBase : System.ComponentModel.INotifyPropertyChanged
     {
@@ -338,13 +739,52 @@ namespace Telerik.Windows.Controls
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
     }
 
-    public enum WindowStartupLocation { Manual, CenterScreen, CenterOwner }
-
     public class RadMenuItem : MenuItem { }
 
-    public class AutoGeneratingTileEventArgs : EventArgs { }
+    public class AutoGeneratingTileEventArgs : EventArgs
+    {
+        public Tile Tile { get; set; }
+    }
 
     public class RadRangeBaseValueChangedEventArgs : RoutedEventArgs { }
 
-    public class RadSpreadsheet : Control { }
+    public class RadPdfViewer : Control
+    {
+        public PdfDocumentSource DocumentSource { get; set; }
+
+        public FormatProviderSettings DefaultFormatProviderSettings { get; set; }
+
+        public void GoToPage(int pageNo) { }
+
+        public void FitToWidth() { }
+
+        public void FitToPage() { }
+    }
+
+    public class RadSpreadsheet : Control
+    {
+        private Workbook _workbook;
+
+        public Workbook Workbook
+        {
+            get => _workbook ?? (_workbook = new Workbook());
+            set => _workbook = value;
+        }
+
+        public Workbook ActiveWorkbook => Workbook;
+
+        public Worksheet ActiveWorksheet => ActiveSheet as Worksheet ?? Workbook.ActiveWorksheet;
+
+        public Sheet ActiveSheet { get; set; }
+
+        public RadWorksheetEditor ActiveWorksheetEditor { get; } = new RadWorksheetEditor();
+
+        public RadContextMenu WorksheetEditorContextMenu { get; set; }
+
+        public RadContextMenu SheetSelectorContextMenu { get; set; }
+
+        public event EventHandler ActiveSheetChanged;
+
+        public event EventHandler<MessageShowingEventArgs> MessageShowing;
+    }
 }

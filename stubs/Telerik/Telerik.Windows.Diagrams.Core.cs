@@ -30,9 +30,17 @@ namespace Telerik.Windows.Diagrams.Core
         IShape Target { get; set; }
     }
 
-    public interface IGroupable { }
+    public interface IGroupable
+    {
+        object GetGroupID();
 
-    public interface IGroup { }
+        int GetGroupZOrder();
+    }
+
+    public interface IGroup
+    {
+        IEnumerable<IGroupable> Items { get; }
+    }
 
     public interface ISupportRotation
     {
@@ -60,6 +68,7 @@ namespace Telerik.Windows.Diagrams.Core
     {
         bool CanUndo { get; }
         bool CanRedo { get; }
+        IEnumerable<ICommand> UndoStack { get; }
         void Clear();
     }
 
@@ -97,7 +106,10 @@ namespace Telerik.Windows.Diagrams.Core
         public static double ContainerMargin { get; set; }
     }
 
-    public class SerializationInfo : Dictionary<string, object> { }
+    public class SerializationInfo : Dictionary<string, object>
+    {
+        public string GetString() => string.Empty;
+    }
 
     public class SerializationService
     {

@@ -1,10 +1,36 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.DragDrop (drag-and-drop manager and
 // its event arguments): only what the program calls, no behaviour of its own.
+using System;
 using System.Windows;
 
 namespace Telerik.Windows.DragDrop
 {
-    public class DragInitializeEventArgs : RoutedEventArgs { }
+    public class DragInitializeEventArgs : RoutedEventArgs
+    {
+        public DragDropEffects AllowedEffects { get; set; }
 
-    public class DragEventArgs : RoutedEventArgs { }
+        public object Data { get; set; }
+
+        public object DragVisual { get; set; }
+
+        public Point DragVisualOffset { get; set; }
+
+        public Point RelativeStartPoint { get; set; }
+    }
+
+    public class DragEventArgs : RoutedEventArgs
+    {
+        public object Data { get; set; }
+    }
+
+    public delegate void DragInitializeEventHandler(object sender, DragInitializeEventArgs e);
+
+    public delegate void DragEventHandler(object sender, DragEventArgs e);
+
+    public static class DragDropManager
+    {
+        public static void AddDragInitializeHandler(DependencyObject element, DragInitializeEventHandler handler) { }
+
+        public static void AddDropHandler(DependencyObject element, DragEventHandler handler) { }
+    }
 }

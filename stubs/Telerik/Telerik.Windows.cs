@@ -7,6 +7,8 @@ using System.Windows.Markup;
 
 namespace Telerik.Windows
 {
+    public delegate void RadRoutedEventHandler(object sender, RadRoutedEventArgs e);
+
     public class RadRoutedEventArgs : RoutedEventArgs
     {
         public RadRoutedEventArgs() { }
