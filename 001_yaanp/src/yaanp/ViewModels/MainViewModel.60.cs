@@ -5,7 +5,6 @@ using System.Windows;
 using yaanp.Controls;
 using System.Globalization;
 using System.Threading;
-using NumeriaLib;
 using yaanp.Views;
 using System.Runtime.CompilerServices;
 
@@ -182,7 +181,7 @@ namespace yaanp.ViewModels
                 {
                     // The window is closed before Restart so that the current instance shuts down
                     // around the new one.
-                    TryClose();
+                    TryCloseAsync();
                     Restart();
                 }
             }
