@@ -1,6 +1,7 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls.Diagrams.Extensions (diagram
 // toolbox and export helpers): only what the program calls, no behaviour of its own.
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Controls;
 
 namespace Telerik.Windows.Controls.Diagrams.Extensions
@@ -19,6 +20,13 @@ namespace Telerik.Windows.Controls.Diagrams.Extensions
     public class RadDiagramPrintPreview : Control
     {
         public RadDiagram Diagram { get; set; }
+    }
+
+    public class SettingsPaneView : Control
+    {
+        public bool IsOpen { get; set; }
+
+        public IEnumerable<object> ContextItems { get; set; } = new List<object>();
     }
 
     public class SettingsPaneBase : ContentControl

@@ -79,11 +79,26 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public Rect Bounds { get; set; }
 
+        public object ContentElement { get; set; }
+
         public Brush Stroke { get; set; }
 
         public double StrokeThickness { get; set; }
 
         public void SetNodeIndex(int nodeIndex) { }
+    }
+
+    public class DiagramDropInfo
+    {
+        public DiagramDropInfo(Size size, SerializationInfo info)
+        {
+            Size = size;
+            Info = info;
+        }
+
+        public Size Size { get; }
+
+        public SerializationInfo Info { get; }
     }
 
     public class RadDiagramConnector : Control

@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,6 +14,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Markup;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls.VirtualGrid;
@@ -109,9 +111,17 @@ namespace Telerik.Windows.Controls
 
     public class RadTabItem : TabItem { }
 
+    public enum TickPlacement { None, TopLeft, BottomRight, Both }
+
     public class RadSlider : Slider
     {
         public bool EnableSideTicks { get; set; }
+
+        public new TickPlacement TickPlacement
+        {
+            get => (TickPlacement)base.TickPlacement;
+            set => base.TickPlacement = (System.Windows.Controls.Primitives.TickPlacement)value;
+        }
 
         public event RadRoutedEventHandler SelectionChanged;
     }
@@ -242,7 +252,18 @@ namespace Telerik.Windows.Controls
         public ContentControl Owner { get; set; }
     }
 
-    public class RadWindow : Window
+    public class WindowBase : Window { }
+
+    public class CancelRoutedEventArgs : RoutedEventArgs
+    {
+        public bool Cancel { get; set; }
+    }
+
+    public class RadComboBox : ComboBox { }
+
+    public class RadPanelBar : Selector { }
+
+    public class RadWindow : WindowBase
     {
         public object Header
         {
@@ -393,9 +414,9 @@ namespace Telerik.Windows.Controls
 
         public IList<object> SelectedItems { get; } = new List<object>();
 
-        public IList<IShape> Shapes => Items.OfType<IShape>().ToList();
+        public List<IShape> Shapes => Items.OfType<IShape>().ToList();
 
-        public IList<IConnection> Connections => Items.OfType<IConnection>().ToList();
+        public List<IConnection> Connections => Items.OfType<IConnection>().ToList();
 
         public IEnumerable<IGroup> Groups => Items.OfType<IGroup>().ToList();
 
@@ -429,7 +450,7 @@ namespace Telerik.Windows.Controls
 
         public string Copy() => null;
 
-        public void Paste() { }
+        public virtual void Paste() { }
 
         public void Paste(string data) { }
 
@@ -445,9 +466,40 @@ namespace Telerik.Windows.Controls
 
         public string Save() => string.Empty;
 
-        public void ExportToImage(object exportArgument) { }
+        public void ExportToImage(Stream stream, BitmapEncoder encoder = null, Rect? enclosingBounds = null, Size? returnImageSize = null,
+            Brush backgroundBrush = null, Thickness margin = default(Thickness), double dpi = 96d) { }
+
+        public void SelectAll() { }
+
+        public void ClearSelection() => SelectedItems.Clear();
+
+        public void RefreshGraphics() { }
 
         public Point PointToDocument(Point point) => point;
+
+        public BridgeType ConnectionBridge { get; set; }
+
+        public void Layout(LayoutType type, object settings) { }
+
+        public event EventHandler<ShapeSerializationRoutedEventArgs> ShapeSerialized;
+
+        public event EventHandler<ShapeSerializationRoutedEventArgs> ShapeDeserialized;
+
+        public event EventHandler<ConnectionSerializationRoutedEventArgs> ConnectionSerialized;
+
+        public event EventHandler<ConnectionSerializationRoutedEventArgs> ConnectionDeserialized;
+
+        public event EventHandler<DiagramItemsChangedEventArgs> ItemsChanged;
+
+        public event EventHandler<DiagramItemsChangingEventArgs> ItemsChanging;
+
+        public event EventHandler<ManipulationRoutedEventArgs> ConnectionManipulationCompleted;
+
+        public event EventHandler<AdditionalContentActivatedEventArgs> AdditionalContentActivated;
+
+        public event EventHandler<CommandRoutedEventArgs> CommandExecuted;
+
+        public event SelectionChangedEventHandler PreviewSelectionChanged;
     }
 
     public class VirtualizationService
@@ -573,6 +625,12 @@ namespace Telerik.Windows.Controls
 
         public event EventHandler<GridViewCellEditEndedEventArgs> CellEditEnded;
 
+        public event EventHandler<GridViewBeginningEditRoutedEventArgs> BeginningEdit;
+
+        public event EventHandler<GridViewCellValidatingEventArgs> CellValidating;
+
+        public event EventHandler<GridViewAddingNewEventArgs> AddingNewDataItem;
+
         public void Refresh() => Items.Refresh();
     }
 
@@ -645,6 +703,10 @@ namespace Telerik.Windows.Controls
         public event EventHandler<EditorNeededEventArgs> EditorNeeded;
 
         public event EventHandler<VirtualGridSelectedCellsChangingEventArgs> SelectedCellsChanging;
+
+        public event EventHandler<VirtualGridSelectedCellsChangedEventArgs> SelectedCellsChanged;
+
+        public event EventHandler<VirtualGridCurrentCellChangedEventArgs> CurrentCellChanged;
 
         public void Reset() { }
 

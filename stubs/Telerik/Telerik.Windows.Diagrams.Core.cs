@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Markup;
+using Telerik.Windows.Controls;
 
 [assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.Diagrams.Core")]
 
@@ -21,7 +22,25 @@ namespace Telerik.Windows.Diagrams.Core
         Visibility Visibility { get; set; }
     }
 
-    public interface IShape : IDiagramItem { }
+    public interface IShape : IDiagramItem
+    {
+        double Width { get; set; }
+        double Height { get; set; }
+    }
+
+    public static class DiagramExtensions
+    {
+        public static Rect GetEnclosingBounds(this IEnumerable<IDiagramItem> items, bool includeInvisible = false, bool includeZeroSized = true)
+        {
+            var bounds = Rect.Empty;
+            foreach (var item in items)
+            {
+                var element = item as FrameworkElement;
+                bounds.Union(new Rect(item.Position, element == null ? new Size() : new Size(element.ActualWidth, element.ActualHeight)));
+            }
+            return bounds;
+        }
+    }
 
     public interface IConnection : IDiagramItem
     {
@@ -81,9 +100,24 @@ namespace Telerik.Windows.Diagrams.Core
 
     public class AStarRouter : IRouter
     {
+        public AStarRouter(RadDiagram diagram) { }
+
         public bool AvoidShapes { get; set; }
 
         public bool WallOptimization { get; set; }
+    }
+
+    public enum BridgeType { None, Bow, Gap }
+
+    public enum Orientation { Horizontal, Vertical }
+
+    public class SugiyamaSettings
+    {
+        public double HorizontalDistance { get; set; }
+
+        public double VerticalDistance { get; set; }
+
+        public Orientation Orientation { get; set; }
     }
 
     public enum TreeLayoutType { TreeDown, TreeUp, TreeLeft, TreeRight, TipOverTree, RadialTree, MindmapHorizontal, MindmapVertical }
@@ -109,6 +143,8 @@ namespace Telerik.Windows.Diagrams.Core
     public class SerializationInfo : Dictionary<string, object>
     {
         public string GetString() => string.Empty;
+
+        public static explicit operator string(SerializationInfo info) => info?.GetString();
     }
 
     public class SerializationService
@@ -117,7 +153,7 @@ namespace Telerik.Windows.Diagrams.Core
 
         public event EventHandler<SerializationEventArgs<IDiagramItem>> ItemSerializing;
 
-        public string SerializeItems(IEnumerable<IDiagramItem> items) => string.Empty;
+        public SerializationInfo SerializeItems(IEnumerable<IDiagramItem> items) => new SerializationInfo();
     }
 
     public class SerializationEventArgs<T> : EventArgs

@@ -36,7 +36,16 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public bool IsEnabled { get; set; } = true;
     }
 
-    public class WorksheetCollection : IEnumerable<Worksheet>
+    public abstract class FilteredSheetCollection<T> : IEnumerable<T> where T : Sheet
+    {
+        public abstract int Count { get; }
+
+        public abstract IEnumerator<T> GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class WorksheetCollection : FilteredSheetCollection<Worksheet>
     {
         private readonly Workbook _workbook;
         private readonly List<Worksheet> _sheets = new List<Worksheet>();
@@ -46,7 +55,7 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
             _workbook = workbook;
         }
 
-        public int Count => _sheets.Count;
+        public override int Count => _sheets.Count;
 
         public Worksheet this[int index] => _sheets[index];
 
@@ -64,9 +73,7 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
 
         public void RemoveAt(int index) => _sheets.RemoveAt(index);
 
-        public IEnumerator<Worksheet> GetEnumerator() => _sheets.GetEnumerator();
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+        public override IEnumerator<Worksheet> GetEnumerator() => _sheets.GetEnumerator();
     }
 
     public abstract class Sheet
