@@ -10,7 +10,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Data;
 using Telerik.Windows.Diagrams.Core;
-using yaanp.Preferences;
 using yaanp.ViewModels;
 
 namespace yaanp.Models

@@ -1,4 +1,3 @@
-using Anp.Evaluator;
 using Telerik.Documents.Primitives;
 using Telerik.Windows.Data;
 using System;

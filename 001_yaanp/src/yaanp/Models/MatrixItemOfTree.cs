@@ -1,4 +1,5 @@
 using AnpLib;
+using JudgementMatrix = AnpLib.JudgementMatrix;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -1,10 +1,7 @@
-using AnpLib.DataStructure.Interpolation;
-using AnpLib.DialogViewPart.Functions;
 using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using yaanp.DialogViewModelPart.WorkPageTabPart.CalculationAssistPart;
 
 namespace yaanp.UiUtilities
 {

@@ -1,11 +1,8 @@
 using AnpLib.DataStructure;
-using AnpLib.DataStructure.LocalTest.Models;
 using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using yaanp.ModelEditPart.MainViewPart;
-using yaanp.ModelEditPart.MainViewPart.ElementEditPart;
 
 namespace yaanp.UiUtilities
 {

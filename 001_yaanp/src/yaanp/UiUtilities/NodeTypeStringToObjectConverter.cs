@@ -1,5 +1,7 @@
 using System.Windows.Data;
+using AnpLib;
 using AnpLib.DataStructure;
+using ConnectionType = AnpLib.AnpConnectionType;
 using System;
 
 namespace yaanp.UiUtilities
@@ -92,7 +94,7 @@ namespace yaanp.UiUtilities
                         break;
 
                     //Connections
-                    case (int) ConnectionType.NoDirection:
+                    case (int) ConnectionType.Nodirection:
                         result = ConnectionDefaultText.Nodirection;
                         break;
                     case (int) ConnectionType.Unidirection:

@@ -1,4 +1,5 @@
 using System.Windows.Data;
+using AnpLib;
 using AnpLib.DataStructure;
 using System;
 

@@ -1,4 +1,4 @@
-using yaanp.Helper;
+using AnpLib.FormulaRelated;
 
 namespace yaanp.Algorithms
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Data;
-using Common.CalculationGlobal;
 using System.Windows;
 
 
