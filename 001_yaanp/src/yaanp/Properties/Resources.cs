@@ -5,7 +5,7 @@ namespace yaanp.Properties
     /// <summary>
     /// The program's string resources (Properties/Resources.resx), written from their callers: the survey import
     /// messages of MainViewModel.22 (format arguments: file name, the error-code label, the code, and the item),
-    /// the resource keys MainViewModel.80 looks up, and the tab header it compares.
+    /// the resource keys MainViewModel.80 looks up, the tab header it compares, and the busy/suspend texts of MainViewModel.10.
     /// </summary>
     internal class Resources
     {
@@ -26,5 +26,12 @@ namespace yaanp.Properties
         internal static string Warning => ResourceManager.GetString("Warning");
         internal static string MailformedData => ResourceManager.GetString("MailformedData");
         internal static string EnumDirectInput => ResourceManager.GetString("EnumDirectInput");
+        internal static string str_Resume => ResourceManager.GetString("str_Resume");
+        internal static string str_Suspend => ResourceManager.GetString("str_Suspend");
+        internal static string str_Preprocessing => ResourceManager.GetString("str_Preprocessing");
+        internal static string str_CalcProcessing => ResourceManager.GetString("str_CalcProcessing");
+        internal static string str_MsgTip => ResourceManager.GetString("str_MsgTip");
+        internal static string str_MsgIndicatorThreadCancel => ResourceManager.GetString("str_MsgIndicatorThreadCancel");
+        internal static string str_Error => ResourceManager.GetString("str_Error");
     }
 }
