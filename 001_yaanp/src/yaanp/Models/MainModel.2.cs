@@ -35,7 +35,8 @@ namespace yaanp.Models
       MaxSurveyNumber = LicenseHelper.LicenseConsts.MaxSurveyNumberOfFree;
       PairwiseScaleType = new PairwiseScale(ScaleType.Number1to9);
 
-      AddNetWorkDiagram(Const.MainADiagramName, DiagramControlLayer.Name);
+      // The diagrams are handed in after construction, so the control layer may not exist yet.
+      AddNetWorkDiagram(Const.MainADiagramName, DiagramControlLayer?.Name);
       #endregion Constructor
     }
 
@@ -113,7 +114,7 @@ namespace yaanp.Models
         {
           if (p.CriterionId == criterionId)
           {
-            dDiagram = p.Data;
+            dDiagram = p.DiagramData;
             break;
           }
         }

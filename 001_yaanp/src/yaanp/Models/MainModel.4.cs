@@ -24,9 +24,9 @@ namespace yaanp.Models
         {
             // Both layers are cleared together with their undo history, so undo cannot restore
             // shapes from a diagram that is no longer shown.
-            DiagramControlLayer.CleanDiagram();//把控制层清空
+            DiagramControlLayer.Clear();//把控制层清空
             DiagramControlLayer.UndoRedoService.Clear();
-            this.DiagramMain.CleanDiagram();//把主图清空
+            this.DiagramMain.Clear();//把主图清空
             this.DiagramMain.UndoRedoService.Clear();
         }
 
@@ -57,13 +57,13 @@ namespace yaanp.Models
             string curTag = DiagramMain.Tag.ToString();
             foreach (var item in NetworkDiagrams)
             {
-                if (item.ControlCriterionTag.ToString() == curTag)
+                if (item.CriterionId == curTag)
                 {
                     //获取到当前diagram的数据
-                    data = DiagramMain.GetSerialized();
+                    data = DiagramMain.Save();
 
                     //将当前diagram的数据存入该项的networkData里
-                    item.NetworkData = data;
+                    item.DiagramData = data;
 
                     //保存时改变found为true , 表明已经找到了对应的值
                     found = true;
@@ -93,7 +93,7 @@ namespace yaanp.Models
             bool found = false;//遍历是否找到对应id
             foreach (var item in NetworkDiagrams)
             {
-                if (item.ControlCriterionTag.ToString() == ctrlCriterionId)
+                if (item.CriterionId == ctrlCriterionId)
                 {
                     try
                     {
@@ -101,10 +101,10 @@ namespace yaanp.Models
                         // the finally block always lowers it again, even when loading fails.
                         this.IsOpenOrLoadOrImportFile = true;
                         //先清空主图
-                        this.DiagramMain.CleanDiagram();
+                        this.DiagramMain.Clear();
                         this.DiagramMain.UndoRedoService.Clear();
                         //直接加载主图
-                        this.DiagramMain.LoadFromSerialized(item.NetworkData);
+                        this.DiagramMain.Load(item.DiagramData);
                         // The tag is set only after a successful load, so a failed load never
                         // marks the diagram as belonging to the new criterion.
                         this.DiagramMain.Tag = ctrlCriterionId;//赋值tag
@@ -213,7 +213,7 @@ namespace yaanp.Models
                 // No break here, so when several entries share the tag the last match wins.
                 foreach (var item in NetworkDiagrams)//确认一下是否networkDiagrams内包含
                 {
-                    if (item.ControlCriterionTag.ToString() == criterionId)
+                    if (item.CriterionId == criterionId)
                     {
                         tempNetwork = item;
                     }
@@ -239,13 +239,13 @@ namespace yaanp.Models
                     // If the diagram for this criterion cannot be loaded, any earlier network data
                     // is dropped rather than left stale, so callers see null instead of a model
                     // built from another diagram.
-                    tempNetwork.AnpNetwork = null;
+                    tempNetwork.Network = null;
                     return;
                 }
             }
 
             //记录在源AnpNetworkDiagram
-            tempNetwork.AnpNetwork = GetNetworkDataByCriterionId(criterionId);
+            tempNetwork.Network = GetNetworkDataByCriterionId(criterionId);
         }
 
         /// <summary>

@@ -202,7 +202,7 @@ namespace yaanp.Models
                 {
                     if (item.CriterionId == criterionId)
                     {
-                        item.NetworkData = newData;
+                        item.DiagramData = newData;
                         break;
                     }
                 }

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Telerik.Windows.Controls;
-using YaanpDiagram.Helper;
 
 namespace yaanp.Models
 {
