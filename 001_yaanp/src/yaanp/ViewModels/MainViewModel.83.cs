@@ -9,7 +9,6 @@ using AnpLib.Algorithm;
 using AnpLib.JudgementMatrix;
 using Common;
 using System.IO;
-using Common.Log;
 using Telerik.Windows.Controls.GridView;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
@@ -29,7 +28,6 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using AnpLib.Rpc.Protocol;
 using System.Windows.Forms;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Runtime.CompilerServices;
@@ -350,11 +348,6 @@ namespace yaanp.ViewModels
             return ((System.Windows.Controls.SelectionChangedEventArgs)args).AddedItems;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetCollectionCount(object collection)
-        {
-            return ((ICollection)collection).Count;
-        }
 
         /// <summary>
         /// An index outside the list throws ArgumentOutOfRangeException.
