@@ -1,4 +1,3 @@
-using Telerik.Documents.Primitives;
 using Telerik.Windows.Data;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Xml;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
-using Telerik.Windows.Documents.Spreadsheet.PropertySystem;
 
 namespace yaanp.Models
 {

@@ -1,6 +1,5 @@
 using System.Windows.Media;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.PropertySystem;
 
 namespace yaanp.XlsxHelper
 {

@@ -1,7 +1,6 @@
 using System.Windows.Media;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.PropertySystem;
 
 namespace yaanp.XlsxHelper
 {
