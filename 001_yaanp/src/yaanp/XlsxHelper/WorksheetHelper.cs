@@ -101,7 +101,7 @@ namespace yaanp.XlsxHelper
 
             // Autofit can shrink a column below a usable size. Any fitted width under 69 is raised
             // to 69; for example a fitted 40 becomes 69, while a fitted 120 is kept.
-            if (((ColumnSelection)worksheet.Columns[column]).GetWidth().Value < 69)
+            if (((ColumnSelection)worksheet.Columns[column]).GetWidth().Value.Value < 69)
             {
                 worksheet.Columns[column].SetWidth(new ColumnWidth(69, false));
             }
