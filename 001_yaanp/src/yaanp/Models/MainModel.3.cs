@@ -161,7 +161,7 @@ namespace yaanp.Models
                 // to SimSun when its preferred font is missing.
                 if (string.Equals(System.Threading.Thread.CurrentThread.CurrentUICulture.Name.ToLower(), "zh-cn"))
                 {
-                    if (IsFontInstalled("Microsoft YaHei"))
+                    if (UiUtilities.UiUtilities.CheckSystemFontExisting("Microsoft YaHei"))
                     {
                         fontName = "Microsoft YaHei";
                     }
@@ -172,7 +172,7 @@ namespace yaanp.Models
                 }
                 else
                 {
-                    if (IsFontInstalled("Segoe UI"))
+                    if (UiUtilities.UiUtilities.CheckSystemFontExisting("Segoe UI"))
                     {
                         fontName = "Segoe UI";
                     }
@@ -249,7 +249,7 @@ namespace yaanp.Models
             }
 
             // The scale is set to Saaty on every load and is not read from the file.
-            PairwiseScaleType = new PairwiseScale(ScaleType.Saaty);
+            PairwiseScaleType = new PairwiseScale(ScaleType.Number1to9);
 
             bool isGroupDecision = false;
             try
@@ -299,11 +299,11 @@ namespace yaanp.Models
                     var defaultExpert = new Expert();
                     defaultExpert.Id = Guid.NewGuid().ToString();
                     defaultExpert.Name = "Expert";
-                    defaultExpert.IsEnabled = true;
+                    defaultExpert.Enabled = true;
                     defaultExpert.Weight = 1;
                     // The single expert is built here with weight 1 and is enabled, because the
                     // file holds no expert data in this mode.
-                    defaultExpert.CreateTime = DateTime.Now;
+                    defaultExpert.LastModifyDatetime = DateTime.Now;
 
                     System.Xml.XmlElement jmGroup;
                     try
@@ -319,13 +319,13 @@ namespace yaanp.Models
                     // with null matrices.
                     if (jmGroup == null)
                     {
-                        defaultExpert.JudgementMatrices = null;
+                        defaultExpert.Matrices = null;
                     }
                     else
                     {
                         // 读取判断矩阵
                         var matrices = new JudgementMatrices();
-                        matrices.Id = Guid.NewGuid().ToString();
+                        matrices.Uuid = Guid.NewGuid().ToString();
                         // The capacity is only a size hint; one matrix is read for each child
                         // element.
                         matrices.ControlMatrices = new List<JudgementMatrix>(jmGroup.ChildNodes.Count);
@@ -335,7 +335,7 @@ namespace yaanp.Models
                             m.ReadAhp(jm, indicators);
                             matrices.ControlMatrices.Add(m);
                         }
-                        defaultExpert.JudgementMatrices = matrices;
+                        defaultExpert.Matrices = matrices;
                     }
                     expertList.Add(defaultExpert);
                 }

@@ -9,8 +9,6 @@ using Common.Anp;
 using Common;
 using AnpLib.DataStructure;
 using AnpLib;
-using AnpLib.Helpers;
-using static AnpLib.Helpers.Enums;
 using AnpLib.Exceptions;
 
 namespace yaanp.Models
@@ -184,8 +182,8 @@ namespace yaanp.Models
             ctrlGoalNetwork.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 233, 249, 233));
             ctrlGoalNetwork.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 255, 98, 0));
             //当前选择指标的内容和来自哪个准则
-            string whichCrtierion = App.Current.Properties[ControlLayerText.WhichCriterion].ToString();
-            ctrlGoalNetwork.Tag = App.Current.Properties[ControlLayerText.WhichCriterionId].ToString();
+            string whichCrtierion = System.Windows.Application.Current.Properties[ControlLayerText.WhichCriterion].ToString();
+            ctrlGoalNetwork.Tag = System.Windows.Application.Current.Properties[ControlLayerText.WhichCriterionId].ToString();
             // The container text has two lines: the alternative text with the influence wording,
             // then the criterion name with its closing wording.
             ctrlGoalNetwork.Content = ctrlAlternativeShapeText + ControlLayerText.Influence + "\n" +
