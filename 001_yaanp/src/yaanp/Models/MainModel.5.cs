@@ -1,5 +1,3 @@
-using Anp.Evaluator;
-using Telerik.Documents.Primitives;
 using Telerik.Windows.Data;
 using System;
 using System.Collections.Generic;
@@ -11,7 +9,6 @@ using System.Xml;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
-using Telerik.Windows.Documents.Spreadsheet.PropertySystem;
 
 namespace yaanp.Models
 {
