@@ -744,7 +744,7 @@ namespace yaanp
             
             private void InvokeBaseOnActivate()
             {
-                base.OnActivate();
+                base.OnActivateAsync(System.Threading.CancellationToken.None);
             }
             
             /// <summary>
@@ -753,7 +753,7 @@ namespace yaanp
             /// </summary>
             private void InvokeBaseOnDeactivate(bool close)
             {
-                base.OnDeactivate(close);
+                base.OnDeactivateAsync(close, System.Threading.CancellationToken.None);
             }
             
             /// <summary>
