@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using Anp;
 using AnpLib.DataStructure;
 using Caliburn.Micro;
 using Telerik.Windows;

@@ -13,7 +13,6 @@ using yaanp.Controls;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
-using static yaanp.Models.MainModelItems;
 
 namespace yaanp.ViewModels
 {

@@ -11,7 +11,6 @@ using yaanp.Views;
 using Telerik.Windows.Controls.Diagrams.Extensions;
 using Telerik.Windows.Diagrams.Core;
 using System.Windows.Interop;
-using yaanp.Utils;
 using Telerik.Windows.Controls.GridView;
 using System.Windows.Media;
 using Telerik.Windows.Controls;

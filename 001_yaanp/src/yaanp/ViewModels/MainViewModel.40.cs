@@ -5,11 +5,8 @@ using System.Windows.Controls;
 using System.Windows;
 using AnpLib.DataStructure;
 using System.Collections.ObjectModel;
-using yaanp.Utils;
-using yaanp.Events;
 using yaanp.Models;
 using AnpLib.Helpers;
-using static yaanp.Utils.Functions;
 
 namespace yaanp.ViewModels
 {

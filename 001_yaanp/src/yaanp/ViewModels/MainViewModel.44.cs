@@ -10,7 +10,6 @@ namespace yaanp.ViewModels
     using System.Windows;
     using System.Windows.Media;
     using yaanp.Models;
-    using yaanp.Utils;
 
     public partial class MainViewModel : Screen {
         /// <summary>

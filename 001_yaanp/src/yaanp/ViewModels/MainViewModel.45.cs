@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Threading;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using Anp;
 using Caliburn.Micro;
 using System.Windows;
 using System.Windows.Controls;
@@ -20,7 +19,6 @@ using Telerik.Windows.Controls.FileDialogs;
 using Telerik.Windows.Documents;
 using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
 using Telerik.Windows.Controls.RibbonView;
-using yaanp.Events;
 using yaanp.Helpers;
 using System.Windows.Media.Imaging;
 

@@ -3,7 +3,6 @@ using Caliburn.Micro;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Models;
-using yaanp.Tools;
 using yaanp.DataStructures;
 using Telerik.Windows.Controls.Diagrams;
 

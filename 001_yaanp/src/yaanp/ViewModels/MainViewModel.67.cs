@@ -1,4 +1,3 @@
-using Anp;
 using AnpLib;
 using Caliburn.Micro;
 using System.Collections.Generic;

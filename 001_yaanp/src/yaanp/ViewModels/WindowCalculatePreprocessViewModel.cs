@@ -1,7 +1,6 @@
 using Telerik.Windows.Controls;
 using Caliburn.Micro;
 using System.Windows;
-using yaanp.Events;
 using AnpLib.Common;
 using AnpLib.DataStructure;
 using AnpLib.DataStructures;
@@ -9,7 +8,6 @@ using yaanp.DataStructures;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using yaanp.Configuration;
 using System.Xml.Serialization;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;

@@ -18,7 +18,6 @@ using System.Management;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
 using Telerik.Windows.Controls.VirtualGrid;
-using yaanp.Controllers;
 using yaanp.Models;
 using yaanp.Views;
 using yaanp.Helpers;

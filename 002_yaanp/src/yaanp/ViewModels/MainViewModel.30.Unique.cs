@@ -1,5 +1,3 @@
-using yaanp.DataPageGenerator;
-using yaanp.Dialog;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
 using Caliburn.Micro;
@@ -21,7 +19,6 @@ using System.Windows.Threading;
 using yaanp.DataStructures;
 using yaanp.Properties;
 using Telerik.Windows.Data;
-using yaanp.Services;
 using FuzzyComprehensiveEvaluation.Model;
 
 namespace yaanp.ViewModels

@@ -20,7 +20,6 @@ using yaanp.DataStructures;
 using yaanp.Algorithms;
 using yaanp.Models;
 using yaanp.UiUtilities;
-using yaanp.Utilities;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.FixedDocumentViewers;
 using Telerik.Windows.Data;
