@@ -32,13 +32,6 @@ namespace dorsarix.ViewModels
     /// </summary>
     public partial class MainViewModel : Screen
     {
-        /// <summary>
-        /// Write-only. The tree is handed in from outside and kept in the backing field.
-        /// </summary>
-        public RadTreeView MatrixTree
-        {
-            set { _matrixTree = value; }
-        }
 
         /// <summary>
         /// Sets every default before the saved theme is read, so a missing or unreadable setting

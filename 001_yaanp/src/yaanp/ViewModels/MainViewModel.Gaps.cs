@@ -1,4 +1,9 @@
 using System.Configuration;
+using System.Windows.Controls;
+using Telerik.Windows.Controls;
+using Telerik.Windows.Diagrams.Core;
+using yaanp.Controls;
+using yaanp.Views;
 
 #pragma warning disable 1591
 
@@ -58,5 +63,96 @@ namespace yaanp.ViewModels
         {
             return ((AnpLib.JudgementMatrix.RelativeValue)(c)).Element2Id;
         }
+
+        #region The view hands its controls over (called by MainView in RadRibbonWindow_DataContextChanged)
+
+        // Each Init* sets the same-named property, as the dorsarix view helpers (SetDiagramMain,
+        // SetMatrixTree, SetRibbonViewMain, ...) do for the same controls.
+
+        public void InitMainView(MainView view)
+        {
+            MainViewWindow = view;
+            AppWindowMain = view;
+        }
+
+        public void InitDiagram(YaanpDiagram diagram) { DiagramMain = diagram; }
+
+        public void InitDiagramControlLayer(YaanpDiagram diagram) { DiagramControlLayer = diagram; }
+
+        public void InitDiagram4ExportSurvey(RadDiagram diagram) { Diagram4SurveyExport = diagram; }
+
+        public void InitResultDisplayCtrl(ResultChartCtrl chart) { ResultChartMain = chart; }
+
+        public void InitGridViewForAnpTree(Grid grid) { GridAnpModel = grid; }
+
+        public void InitDiagramRouter(AStarRouter router) { Router = router; }
+
+        public void InitOutlineTree(RadTreeView tree) { OutlineTreeMain = tree; }
+
+        public void InitMatrixTree(RadTreeView tree) { MatrixTree = tree; }
+
+        public void InitRibbonView(RadRibbonView ribbon) { RibbonViewMain = ribbon; }
+
+        public void InitNormalMatrixInput(ZNormalMatrixInput input) { NormalMatrixInput = input; }
+
+        public void InitZQuestionnaireMatrixInput(ZQuestionnaireMatrixInput input) { QuestionMatrixInput = input; }
+
+        public void InitDirectMatrixInput(ZDirectMatrixInput input) { DirectMatrixInput = input; }
+
+        public void InitPairwiseSliderInput(ZPairwiseSlider slider) { NormalSlider = slider; }
+
+        public void InitExpertsInfoGrid(RadGridView grid) { GridViewExpertList = grid; }
+
+        public void InitVirtualGridViewRelations(RadVirtualGrid grid) { VirtualGridRelations = grid; }
+
+        public void InitSurveyAnalysis(RadWizard wizard) { WjxWizardSurvey = wizard; }
+
+        public void InitJmSelectorGridView(RadGridView grid) { GridViewJmSelect = grid; }
+
+        public void InitResultDataExportToExcelGridView(RadGridView grid) { GridViewExcelJmSelect = grid; }
+
+        public void InitQuesTypeGridView(RadGridView grid) { GridViewQuesType = grid; }
+
+        /// <summary>
+        /// The recent-file list is read from its store on every get (RecentFileInfos), so a change
+        /// notice is all the backstage list needs.
+        /// </summary>
+        public void UpdateRecentFiles(MainView view)
+        {
+            NotifyOfPropertyChange(() => RecentFileInfos);
+            NotifyOfPropertyChange(() => RecentFileListHeight);
+        }
+
+        public void InitStatusBar()
+        {
+            ApplyChangeToLeftTextOfStatusBar();
+            ApplyChangeToVersionTextOfStatusBar();
+        }
+
+        /// <summary>
+        /// The window title: Caliburn's window manager shows the screen's DisplayName.
+        /// </summary>
+        public void SetTitle(string title)
+        {
+            DisplayName = title;
+        }
+
+        public void SetStatusInfo(string text)
+        {
+            SetStatusText(text);
+        }
+
+        /// <summary>
+        /// The control layer is locked while its shape tools are switched off (sort-index and review
+        /// modes switch them off together with the diagram's editing, .65).
+        /// </summary>
+        public bool IsControlLayerLocked => !CtrlShapeToolEnabled;
+
+        /// <summary>
+        /// The network diagram is locked while its shape tools are switched off (.65).
+        /// </summary>
+        public bool IsSystemLocked => !NetworkShapeToolEnabled;
+
+        #endregion
     }
 }

@@ -18,12 +18,6 @@ namespace yaanp.ViewModels
 
         public bool IsPasteItems { get; set; }
 
-        /// <summary>
-        /// Read only; its value is set only through the backing field, to true in the constructor.
-        /// </summary>
-        public bool WithYaanp { 
-            get => withYaanp; 
-        }
 
         public yaanp.Models.MainModel Model { get => _model;  }
 
@@ -35,25 +29,15 @@ namespace yaanp.ViewModels
 
         public Telerik.Windows.Controls.RadRibbonView RibbonViewMain { set => _ribbonViewMain = value; }
 
-        public Telerik.Windows.Controls.RadGridView GridViewOriData { set => _gridViewOriData = value; }
 
-        public Telerik.Windows.Controls.RadGridView GridViewFceLevelValue { set => _gridViewFceLevelValue = value; }
 
-        public Telerik.Windows.Controls.RadGridView GridViewResultList { set => _gridViewResultList = value; }
 
-        public Telerik.Windows.Controls.RadVirtualGrid VirtualGridMaxMembership { set => _virtualGridMaxMembership = value; }
 
-        public Telerik.Windows.Controls.RadTabControl RadTabControlResultMain { set => _radTabControlResultMain = value; }
 
-        public Telerik.Windows.Controls.RadTabControl TabControlResultLevelValue { set => _tabControlResultLevelValue = value; }
 
-        public Telerik.Windows.Controls.RadTabItem TabItemMembershipOfResult { set => _tabItemMembershipOfResult = value; }
 
-        public Telerik.Windows.Controls.RadTabItem TabItemDiagramOfResult { set => _tabItemDiagramOfResult = value; }
 
-        public Telerik.Windows.Controls.RadSpreadsheet SpreadsheetAllData { set => _spreadsheetAllData = value; }
 
-        public Telerik.Windows.Controls.RadDiagram Diagram4Report { set => _diagram4Report = value; }
 
         /// <summary>
         /// Passes through to the model, so the window is stored once and shared with code that
@@ -64,17 +48,11 @@ namespace yaanp.ViewModels
             set => _model.AppWindowMain = value; 
         }
 
-        public yaanp.Controls.WeightDistributionDiagramCtrl DiagramAhpCtrl { set => _diagramAhpCtrl = value; }
 
-        public Telerik.Windows.Controls.RadWatermarkTextBox WatermarkTextBoxFilterBoxTesteeList { set => _watermarkTextBoxFilterBoxTesteeList = value; }
 
-        public Telerik.Windows.Controls.RadWatermarkTextBox WatermarkTextBoxFilterBoxTesteeListResult { set => _watermarkTextBoxFilterBoxTesteeListResult = value; }
 
-        public Telerik.Windows.Controls.RadListBox ListBoxExperts { set => _listBoxExperts = value; }
 
-        public Telerik.Windows.Controls.RadListBox ListBoxTestee { set => _listBoxTestee = value; }
 
-        public Telerik.Windows.Controls.RadListBox ListBoxTesteeResult { set => _listBoxTesteeResult = value; }
 
         #endregion
 
@@ -278,48 +256,7 @@ namespace yaanp.ViewModels
             this.ApplyChangeToLeftTextOfStatusBar();
         }
 
-        /// <summary>
-        /// Each theme method replaces the whole application theme and then the accent colours; the
-        /// palette is changed only after the new Office2016Theme is in place.
-        /// </summary>
-        public void SetThemeOffice2016Blue()
-        {
-            StyleManager.ApplicationTheme = new Office2016Theme();
-            Office2016Palette.Palette.AccentColor = Const.AccentColorBlue;
-            Office2016Palette.Palette.AccentMouseOverColor = Const.AccentMouseOverColorBlue;
-            Office2016Palette.Palette.AccentPressedColor = Const.AccentPressedColorBlue;
-            Office2016Palette.Palette.AccentFocusedColor = Const.AccentFocusedColorBlue;
-            AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
-            // Touch mode is turned off on every theme change, so each theme starts in normal
-            // density.
-            SetTouchMode(false);
-            // The model keeps the selected theme for other code to read; it must be set with the
-            // palette or the two will disagree.
-            _model.UiTheme = yaanp.Models.UiTheme.Office2016Blue;
-        }
 
-        public void SetThemeOffice2016Ocean()
-        {
-            StyleManager.ApplicationTheme = new Office2016Theme();
-            Office2016Palette.Palette.AccentColor = Const.AccentColorOcean;
-            Office2016Palette.Palette.AccentMouseOverColor = Const.AccentMouseOverColorOcean;
-            Office2016Palette.Palette.AccentPressedColor = Const.AccentPressedColorOcean;
-            Office2016Palette.Palette.AccentFocusedColor = Const.AccentFocusedColorOcean;
-            AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
-            SetTouchMode(false);
-            _model.UiTheme = yaanp.Models.UiTheme.Office2016Ocean;
-        }
 
-        public void SetThemeOffice2016Green()
-        {
-            StyleManager.ApplicationTheme = new Office2016Theme();
-            Office2016Palette.Palette.AccentColor = Const.AccentColorGreen;
-            Office2016Palette.Palette.AccentMouseOverColor = Const.AccentMouseOverColorGreen;
-            Office2016Palette.Palette.AccentPressedColor = Const.AccentPressedColorGreen;
-            Office2016Palette.Palette.AccentFocusedColor = Const.AccentFocusedColorGreen;
-            AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
-            SetTouchMode(false);
-            _model.UiTheme = yaanp.Models.UiTheme.Office2016Green;
-        }
     }
 }
