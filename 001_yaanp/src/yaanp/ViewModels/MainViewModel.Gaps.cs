@@ -29,6 +29,19 @@ namespace yaanp.ViewModels
         private readonly string _invalidLicenseFileName = ConfigurationManager.AppSettings[@"LicenseLocalFileName"];
 
         /// <summary>
+        /// The UI dispatcher the worker threads marshal their progress texts through (.8).
+        /// </summary>
+        private System.Windows.Threading.Dispatcher Dispatcher => System.Windows.Application.Current?.Dispatcher;
+
+        /// <summary>
+        /// The model's project type, or null while there is no model (.14 IsAhpCriteriaButtonEnabled).
+        /// </summary>
+        private AnpLib.Common.ProjectType? model_NullChk()
+        {
+            return _model?.ModelType;
+        }
+
+        /// <summary>
         /// Id of the element that owns the judgement matrix (the model object looked up by name in .31).
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
