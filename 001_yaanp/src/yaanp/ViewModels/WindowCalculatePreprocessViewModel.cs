@@ -16,8 +16,6 @@ using yaanp.Properties;
 using yaanp.Models.CalcRelated;
 using Microsoft.Win32;
 
-using Telerik.Windows.Documents.Fixed.Model;
-using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
 
 namespace yaanp.ViewModels
 {
