@@ -176,34 +176,7 @@ namespace yaanp.ViewModels
             ModelTypePreview = null;
         }
 
-        /// <summary>
-        /// 创建只有AHP递阶层次结构的模型
-        /// </summary>
-        public void NewAhp()
-        {
-            // A hierarchy-only model has no network layer, so the splitter, the size button and
-            // the network check are turned off, and the control diagram fills the whole area.
-            New(ProjectType.NoNetwork);
-            GridSplitterEnabled = false;
-            ShowDiagramSizeButton = false;
-            CheckNetworkEnabled = false;
-            MaxCtrlDiagramArea();
-        }
 
-        /// <summary>
-        /// 创建只有ANP网络层的模型
-        /// </summary>
-        public void NewSimpleNetworkTemplate()
-        {
-            // A network-only model has no control hierarchy, so only the network check stays
-            // enabled and the network diagram fills the area.
-            New(ProjectType.NoControlCriteria);
-            GridSplitterEnabled = false;
-            ShowDiagramSizeButton = false;
-            CheckHierarchyEnabled = false;
-            CheckNetworkEnabled = true;
-            MaxNetworkDiagramArea();
-        }
 
         /// <summary>
         /// 创建BOCR ANP模型
@@ -290,20 +263,6 @@ namespace yaanp.ViewModels
             NormalizeCtrlAndNetworkArea();
         }
 
-        /// <summary>
-        /// 创建BOCR+DHGF的完整模型
-        /// </summary>
-        public void NewFullTemplate()
-        {
-            // A full model shows both the control layer and the network, so every control is
-            // enabled and both areas go back to the default split.
-            New(ProjectType.AllTypeNetwork);
-            GridSplitterEnabled = true;
-            ShowDiagramSizeButton = true;
-            CheckHierarchyEnabled = true;
-            CheckNetworkEnabled = true;
-            NormalizeCtrlAndNetworkArea();
-        }
 
 
         /// <summary>

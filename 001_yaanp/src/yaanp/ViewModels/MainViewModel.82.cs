@@ -466,15 +466,6 @@ namespace yaanp.ViewModels
             return ((List<ModelElement>)list).Count;
         }
 
-        /// <summary>
-        /// The diagram must be a RadDiagram. Any other control type throws InvalidCastException
-        /// before the helper runs.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDiagramDataString(object diagram)
-        {
-            return DiagramXmlHelper.GetDiagramDataString((RadDiagram)diagram);
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDiagramNetwork(object diagram)
