@@ -490,12 +490,6 @@ namespace yaanp
                 ((yaanp.Models.MainModel)(c)).Diagram4SurveyExport = ((Telerik.Windows.Controls.RadDiagram)(e));
             }
             
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal static void InitializeRuntime()
-            {
-                // Runs a static initialisation routine. It takes no arguments and returns nothing.
-                cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.C0akbd1zJPLBN();
-            }
             
             /// <summary>
             /// Color.FromRgb always sets alpha to 255, so the resulting colour is fully opaque.
@@ -524,13 +518,6 @@ namespace yaanp
                 return System.Windows.FontWeights.Normal;
             }
             
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal static object GetLicenseStatus()
-            {
-                // The returned status object is untyped here. Callers cast it to whatever type
-                // they expect.
-                return License.Status.I8k3AJP1C();
-            }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object ReadYaanpSetting(object c)

@@ -32,8 +32,5 @@ namespace yaanp.ViewModels
             set { _matrixTree = value; }
         }
 
-
-
-
     }
 }

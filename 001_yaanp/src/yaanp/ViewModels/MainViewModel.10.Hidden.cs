@@ -17,12 +17,6 @@ public partial class MainViewModel : Screen
 {
 #region UI progress
 
-
-
-
-
-
-
 #endregion
 
 #region PreProcess
@@ -42,7 +36,6 @@ _currentBkWorker = _workerPreProcess;
 _workerPreProcess.RunWorkerAsync();
 }
 
-
 private void WorkerPreProcessRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 {
 // Both branches marshal to the UI thread, and nothing is done when no dispatcher is set, so the
@@ -58,7 +51,6 @@ if (_model.MainUiDispatcher != null)
 _model.MainUiDispatcher.Invoke(new System.Action(EndPreProcessOfCalcTerminated), new object[] { });
 }
 }
-
 
 /// <summary>
 /// Runs on the UI thread via the dispatcher, so the worker's error and result fields are read only

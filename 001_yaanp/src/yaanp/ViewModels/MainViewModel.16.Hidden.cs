@@ -23,8 +23,6 @@ namespace yaanp.ViewModels
     public partial class MainViewModel : Screen
     {
 
-
-
         /// <summary>
         /// Handles a backstage pick. Only the two menu entries matched by header text, "Load json
         /// file" and "Make ANP model", validate the current model and reset the survey wizard

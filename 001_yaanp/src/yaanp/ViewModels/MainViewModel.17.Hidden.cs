@@ -234,7 +234,6 @@ namespace yaanp.ViewModels
             RedSurveyCustomCommentTextColor = false;
         }
 
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportToXLS(string filename, yaanp.Models.SurveyExportParas exportParas, List<string> jmIds, DateTime customDt, bool isCommentReadonly = true, bool autoHeightOfRelativeRow = false)
         {

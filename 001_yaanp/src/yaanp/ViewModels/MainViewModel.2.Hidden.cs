@@ -30,19 +30,7 @@ namespace yaanp.ViewModels
     {
         #region Experts, weights and group calculate
 
-
-
-
         #endregion
-
-
-
-
-
-
-
-
-
 
         /// <summary>
         /// 创建只有AHP递阶层次结构的模型
@@ -73,8 +61,6 @@ namespace yaanp.ViewModels
             MaxNetworkDiagramArea();
         }
 
-
-
         /// <summary>
         /// 创建BOCR+DHGF的完整模型
         /// </summary>
@@ -89,8 +75,6 @@ namespace yaanp.ViewModels
             CheckNetworkEnabled = true;
             NormalizeCtrlAndNetworkArea();
         }
-
-
 
     }
 }

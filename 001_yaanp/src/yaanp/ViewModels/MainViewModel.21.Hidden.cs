@@ -240,9 +240,6 @@ namespace yaanp.ViewModels
             #endregion
         }
 
-
-
-
         #endregion
 
         #endregion

@@ -21,8 +21,6 @@ namespace yaanp.ViewModels {
 
     public partial class MainViewModel : Screen {
 
-
-
         /// <summary>
         /// 检查模型的有效性
         /// </summary>

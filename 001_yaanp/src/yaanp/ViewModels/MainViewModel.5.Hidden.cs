@@ -33,8 +33,6 @@ namespace yaanp.ViewModels
             _workerVersionCheck.RunWorkerAsync(filenames);
         }
 
-
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void WorkerVersionCheckRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -63,7 +61,6 @@ namespace yaanp.ViewModels
                 _model.AppWindowMain.Dispatcher.Invoke(new System.Action(EndOfVersionCheck));
             }
         }
-
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void EndOfVersionCheck()
@@ -125,8 +122,6 @@ namespace yaanp.ViewModels
 
             }
         }
-
-    
 
     }
 }

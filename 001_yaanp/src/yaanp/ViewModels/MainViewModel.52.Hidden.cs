@@ -29,10 +29,7 @@ namespace yaanp.ViewModels
     public partial class MainViewModel : Screen
     {
 
-
-
         #region MainViewModel
-
 
         private void New(ProjectType modelType)
         {
@@ -169,8 +166,6 @@ namespace yaanp.ViewModels
                 ApplyChangeToLeftTextOfStatusBar();
             }
         }
-
-
 
         #endregion
     }

@@ -32,24 +32,6 @@ namespace yaanp.ViewModels
     public partial class MainViewModel : Screen
     {
 
-
-
-
-
-
-
-
-
-
-
-
-
-        
-
-
-
-
-
         public void StartWizard()
         {
             // Show window for user selection
@@ -118,10 +100,6 @@ namespace yaanp.ViewModels
                     return;
             }
         }
-
-
-
-
 
     }
 }

@@ -105,8 +105,5 @@ namespace yaanp.ViewModels
             }
         }
 
-
-
-
     }
 }

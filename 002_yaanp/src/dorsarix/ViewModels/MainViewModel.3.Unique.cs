@@ -13,22 +13,12 @@ namespace yaanp.ViewModels
     public partial class MainViewModel : Screen
     {
 
-
-        
-
-
-
-
-
-
-
         public string SoftwareMaxSurveyNumberString
         {
             // The value is recomputed by the model each time the property is read; it is not
             // cached here.
             get { return _model.MaxSurveyNumberAndRecoveryPeriod().ToString(); }
         }
-
 
         //显示评价对象.
         public ObservableCollection<TextPair> TesteeNames

@@ -13,18 +13,6 @@ namespace yaanp.ViewModels
     {
         #region Properties
 
-
-
-
-
-
-
-
-
-
-
-
-
         #endregion
 
         #region Methods and public functions
@@ -86,15 +74,6 @@ namespace yaanp.ViewModels
             return sameNum;
         }
 
-
-
-
-
-
-
-
-
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void FceFuzzyIntAlgorithmHelpClicked()
         {
@@ -102,11 +81,6 @@ namespace yaanp.ViewModels
             PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath, 
                 Urls.RootUrl + Urls.HelpFilenameOfFceFuzzyIntegration, Urls.HelpPageOfFceFuzzyIntegration);
         }
-
-
-
-
-
 
         #endregion
     }

@@ -12,18 +12,12 @@ namespace yaanp.ViewModels
     {
         #region pseudo properties
 
-
-
-
         /// <summary>
         /// Read only; its value is set only through the backing field, to true in the constructor.
         /// </summary>
         public bool WithYaanp { 
             get => withYaanp; 
         }
-
-
-
 
         public Telerik.Windows.Controls.RadGridView GridViewOriData { set => _gridViewOriData = value; }
 
@@ -45,7 +39,6 @@ namespace yaanp.ViewModels
 
         public Telerik.Windows.Controls.RadDiagram Diagram4Report { set => _diagram4Report = value; }
 
-
         public yaanp.Controls.WeightDistributionDiagramCtrl DiagramAhpCtrl { set => _diagramAhpCtrl = value; }
 
         public Telerik.Windows.Controls.RadWatermarkTextBox WatermarkTextBoxFilterBoxTesteeList { set => _watermarkTextBoxFilterBoxTesteeList = value; }
@@ -59,11 +52,6 @@ namespace yaanp.ViewModels
         public Telerik.Windows.Controls.RadListBox ListBoxTesteeResult { set => _listBoxTesteeResult = value; }
 
         #endregion
-
-
-
-
-
 
         /// <summary>
         /// Each theme method replaces the whole application theme and then the accent colours; the

@@ -15,25 +15,17 @@ namespace yaanp.ViewModels
 	public partial class MainViewModel : Screen
 	{
 
-
 		#region 就地菜单；主菜单
-
 
 		#endregion
 
 		#region Help
 
-
-
-
 		#endregion
 
 		#region 名字；标题；空间；样式
 
-
 		public bool IsnotWithYaanp => false;
-
-
 
 		public string PaneLeftTitle
 		{
@@ -54,19 +46,6 @@ namespace yaanp.ViewModels
 				NotifyOfPropertyChange(() => PaneRightTitle);
 			}
 		}
-
-
-
-
-
-
-
-
-
-
-
-
-
 
 		#endregion
 	}

@@ -166,9 +166,6 @@ namespace yaanp.ViewModels
             }
         }
 
-
-
-
         #endregion
         #region EventHandlers
 

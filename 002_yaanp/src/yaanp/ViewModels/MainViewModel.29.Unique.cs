@@ -30,7 +30,6 @@ namespace yaanp.ViewModels
 
         #endregion
 
-
         #region StatusBar 状态栏
         #endregion StatusBar 状态栏
 

@@ -43,7 +43,6 @@ namespace yaanp.ViewModels
                 ParseVersion(latestVersion.Trim(), out iLatestVer1, out iLatestVer2, out iLatestVer3);
                 int iVer = iLatestVer1*10000000 + iLatestVer2*100000 + iLatestVer3;
 
-
                 int iCurVer1 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Major + "");
                 int iCurVer2 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Minor + "");
                 int iCurVer3 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Build + "");
@@ -67,10 +66,6 @@ namespace yaanp.ViewModels
             {
             }
         }
-
-
-
-
 
         private void Downclient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {

@@ -42,68 +42,30 @@ namespace yaanp.ViewModels
 
         #region 辅助性的标志变量(Flag Variable)
 
-
-
-
-
-
-
         #endregion
 
         #region 报告导出(Report Related)
-
-
-
-
-
-
-
-
 
         #endregion
 
         #region 导入(import)
 
-
-
-
-
-
-
-
-
-
         #endregion
-
-
-
-
-
 
         #endregion
         #region AHP相关辅助变量（Assist veriable of AHP）
         
-
-
         #endregion
 
         #region 构成模型的主要数据(the models's main Data)
 
-
-
-
-
-        
         #endregion
 
         #region Import and update
 
-
         #endregion
 
         #region License相关
-
-
 
         #endregion
 
@@ -112,8 +74,6 @@ namespace yaanp.ViewModels
         #endregion
 
         #region Windows相关
-
-
 
         #endregion
         #region 层次模型与专家集合用以模型间转换And行为定义的扩展(Extends the DataType)
@@ -127,7 +87,6 @@ namespace yaanp.ViewModels
 
         #region 隶属度(Membership)
 
-
         #endregion
 
         #endregion
@@ -139,11 +98,9 @@ namespace yaanp.ViewModels
 
         #region MainModel相关
 
-
         #endregion
 
         #region WorkerJobAndStatusBarUI
-
 
         #endregion
 
@@ -153,47 +110,29 @@ namespace yaanp.ViewModels
 
         #region 字体定义(Font style)
 
-
         #endregion
 
         #endregion
 
         #region Pages(关联页面)
 
-
         #region Main Content(主载体)
-
-
-
-
-
-
-
-
-
 
         #endregion
 
         #region 导出(Export content)
 
-
-
         #endregion
 
         #region 权重分布选项卡相关（About WeightDistributionTabItem）
-
 
         #endregion
 
         #region 通过输入框进行的过滤(filtrated By TextBoxes)
 
-
         #endregion
 
         #region Options设置相关
-
-
-
 
         #endregion
 
@@ -205,16 +144,11 @@ namespace yaanp.ViewModels
 
         #region Fce专家权重数据集
 
-
-
-
         #endregion
-
 
         #endregion
 
         #region WndHome8Operation BackStage data sources(后台数据源)
-
 
         #endregion
 
@@ -222,10 +156,7 @@ namespace yaanp.ViewModels
 
         #region 界面外观UI(Page Design)
 
-
         #region 背板舞台相关UI
-
-
 
         #endregion
 
@@ -235,29 +166,15 @@ namespace yaanp.ViewModels
 
         #region 状态栏UI
 
-
-
         #endregion
-
-
-
-
 
         #endregion
 
         #region 后台视图交互(backStage interactive)
 
-
-
-
         #endregion
 
         #region Ribbon Button Properties
-
-
-
-
-        
 
         #endregion
 
@@ -271,24 +188,15 @@ namespace yaanp.ViewModels
 
         #region Testee区域
 
-        
         #endregion
 
         #region Result区域
 
         #endregion
 
-
-
         #region OriginalData(原始数据相关属性)
 
-
-        
         #region 过滤相关
-
-
-
-
 
         #endregion
 
@@ -298,27 +206,15 @@ namespace yaanp.ViewModels
 
         #region 模型层次结构及可行性检测
 
-
-
         #endregion
         
         #region 结果相关
 
-
-
-
-
         #region 隶属度算子和结果相关
-
-
-
-
-
 
         #endregion
 
         #region  隶属度结果列是否固定
-
 
         #endregion
         #endregion
@@ -327,17 +223,7 @@ namespace yaanp.ViewModels
 
         #region 结果显示选项卡相关
 
-
-
-
-
-
-
-
-
         #endregion
-
-
 
         #endregion
 
@@ -346,13 +232,11 @@ namespace yaanp.ViewModels
 
         #region 计时器相关(DispatcherTimer)
 
-
         #endregion
 
         #endregion
 
         #region 更新相关
-
 
         #endregion
 
@@ -538,23 +422,6 @@ namespace yaanp.ViewModels
 
         #endregion
 
-
-
-
-
-
-
-
-
-
     }
-
-
-
-
-
-
-
-
 
 }
