@@ -35,7 +35,11 @@ namespace AnpLib.JudgementMatrix
         /// <summary>
         /// 最小改变法（区间数，粒子群）
         /// </summary>
-        MinimumChange
+        MinimumChange,
+        /// <summary>
+        /// 不调整（计算时不调整矩阵）
+        /// </summary>
+        None
     }
 
     /// <summary>
@@ -84,7 +88,24 @@ namespace AnpLib.JudgementMatrix
         NetworkRoot,
         ClusterTreeRoot,
         NodeTreeRoot,
-        TreeNode
+        TreeNode,
+        // states the program's matrix tree and its status converters name (Models/MatrixItemOfTree, UiUtilities)
+        Unknown,
+        One,
+        Two,
+        Three,
+        One_Three,
+        First,
+        Second,
+        First_Second,
+        Three_Second,
+        One_First,
+        Three_First,
+        None,
+        Consistency,
+        NotConsistency,
+        PreOne,
+        FullOne
     }
 
     /// <summary>
@@ -99,6 +120,11 @@ namespace AnpLib.JudgementMatrix
         Absolute,
         Ratings,
         Exponential,
-        Balanced
+        Balanced,
+        // scales the program's model offers (Models/MainModel.2)
+        Number1to9,
+        Ratio1to10,
+        Ratio10to1to10,
+        Ratio1to10to1to10
     }
 }
