@@ -167,5 +167,56 @@ namespace yaanp.ViewModels
         public bool IsSystemLocked => !NetworkShapeToolEnabled;
 
         #endregion
+
+        #region Called by MainView's code-behind (start's request), written from those callers
+
+        /// <summary>
+        /// Esc cancels the running background job, the same way the stop button does.
+        /// </summary>
+        public bool CanCancelOperation => IsBusy && IsStopButtonEnabled;
+
+        public void CancelOperation()
+        {
+            CalcThreadStopClick();
+        }
+
+        /// <summary>
+        /// Whether some expert of the current model already holds judgement matrices; the view then
+        /// refuses a new connection tool, as the connections shape those matrices.
+        /// </summary>
+        public bool CheckCurrentJmsIsExists()
+        {
+            if (_model == null || _model.Experts == null)
+                return false;
+            foreach (AnpLib.DataStructure.Expert expert in _model.Experts)
+            {
+                var matrices = expert.Matrices;
+                if (matrices == null)
+                    continue;
+                if ((matrices.ControlMatrices != null && matrices.ControlMatrices.Count > 0)
+                    || (matrices.NetworkClusterMatrices != null && matrices.NetworkClusterMatrices.Count > 0)
+                    || (matrices.NetworkNodeMatrices != null && matrices.NetworkNodeMatrices.Count > 0))
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Connecting is forbidden while the network's connector tools are switched off (sort-index
+        /// and review modes, .65 and .67).
+        /// </summary>
+        public bool CheckUnidirectConnectForbidden()
+        {
+            return !NetworkOtherToolEnabled;
+        }
+
+        /// <summary>
+        /// Set false by the view when it refuses a connection tool (MainView.2).
+        /// </summary>
+        public bool CreateCurModelJmDefaultValue { get; set; } = true;
+
+        public bool CreateCurModelBidirectDefaultValue { get; set; } = true;
+
+        #endregion
     }
 }
