@@ -28,6 +28,10 @@ namespace AnpLib.Common
         /// <summary>
         /// 正式的模型（新建模型的缺省类型，Models/MainModel.2）
         /// </summary>
-        Official
+        Official,
+        /// <summary>
+        /// 多层（控制层加网络层）模型（MultiThreadCalc/Preprocess）
+        /// </summary>
+        MultiLayer
     }
 }

@@ -105,7 +105,11 @@ namespace AnpLib.JudgementMatrix
         Consistency,
         NotConsistency,
         PreOne,
-        FullOne
+        FullOne,
+        // states the program's calculation preprocess names (MultiThreadCalc/Preprocess)
+        Default,
+        Filling,
+        Inconsistent
     }
 
     /// <summary>
