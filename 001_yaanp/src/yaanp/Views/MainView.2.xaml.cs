@@ -235,7 +235,7 @@ namespace yaanp.Views
 
             // 901 marks connections drawn with the unidirectional tool. The bidirectional tool
             // uses 902.
-            viewModel.ConnectionSetting.ConnectionType = 901;
+            viewModel.MainModel.CurrentConnTool = 901;
         }
 
         private void RibbonBidirectConnectorTool_OnClick(object sender, RoutedEventArgs e)
@@ -262,7 +262,7 @@ namespace yaanp.Views
             RibbonUndirectConnectorTool.IsChecked = false;
             RibbonBidirectConnectorTool.IsChecked = true;
 
-            viewModel.ConnectionSetting.ConnectionType = 902;
+            viewModel.MainModel.CurrentConnTool = 902;
         }
     }
 }

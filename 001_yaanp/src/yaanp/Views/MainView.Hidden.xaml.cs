@@ -203,7 +203,7 @@ namespace yaanp.Views
             // does not replace that file.
             if (auto_create_new && !_isOpenFileByCmdParas)
             {
-                var dlgStartwz = new WindowStartWizard(mainViewModel.RecentFiles);
+                var dlgStartwz = new WindowStartWizard(mainViewModel.ColorOfAccentBrush);
                 dlgStartwz.Owner = this;
 
                 var dialogResult = dlgStartwz.ShowDialog();
