@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Markup;
+using Telerik.Windows.Controls;
 
 [assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.Diagrams.Core")]
 
@@ -21,7 +22,25 @@ namespace Telerik.Windows.Diagrams.Core
         Visibility Visibility { get; set; }
     }
 
-    public interface IShape : IDiagramItem { }
+    public interface IShape : IDiagramItem
+    {
+        double Width { get; set; }
+        double Height { get; set; }
+    }
+
+    public static class DiagramExtensions
+    {
+        public static Rect GetEnclosingBounds(this IEnumerable<IDiagramItem> items, bool includeInvisible = false, bool includeZeroSized = true)
+        {
+            var bounds = Rect.Empty;
+            foreach (var item in items)
+            {
+                var element = item as FrameworkElement;
+                bounds.Union(new Rect(item.Position, element == null ? new Size() : new Size(element.ActualWidth, element.ActualHeight)));
+            }
+            return bounds;
+        }
+    }
 
     public interface IConnection : IDiagramItem
     {
@@ -30,9 +49,17 @@ namespace Telerik.Windows.Diagrams.Core
         IShape Target { get; set; }
     }
 
-    public interface IGroupable { }
+    public interface IGroupable
+    {
+        object GetGroupID();
 
-    public interface IGroup { }
+        int GetGroupZOrder();
+    }
+
+    public interface IGroup
+    {
+        IEnumerable<IGroupable> Items { get; }
+    }
 
     public interface ISupportRotation
     {
@@ -60,6 +87,7 @@ namespace Telerik.Windows.Diagrams.Core
     {
         bool CanUndo { get; }
         bool CanRedo { get; }
+        IEnumerable<ICommand> UndoStack { get; }
         void Clear();
     }
 
@@ -72,9 +100,24 @@ namespace Telerik.Windows.Diagrams.Core
 
     public class AStarRouter : IRouter
     {
+        public AStarRouter(RadDiagram diagram) { }
+
         public bool AvoidShapes { get; set; }
 
         public bool WallOptimization { get; set; }
+    }
+
+    public enum BridgeType { None, Bow, Gap }
+
+    public enum Orientation { Horizontal, Vertical }
+
+    public class SugiyamaSettings
+    {
+        public double HorizontalDistance { get; set; }
+
+        public double VerticalDistance { get; set; }
+
+        public Orientation Orientation { get; set; }
     }
 
     public enum TreeLayoutType { TreeDown, TreeUp, TreeLeft, TreeRight, TipOverTree, RadialTree, MindmapHorizontal, MindmapVertical }
@@ -97,7 +140,12 @@ namespace Telerik.Windows.Diagrams.Core
         public static double ContainerMargin { get; set; }
     }
 
-    public class SerializationInfo : Dictionary<string, object> { }
+    public class SerializationInfo : Dictionary<string, object>
+    {
+        public string GetString() => string.Empty;
+
+        public static explicit operator string(SerializationInfo info) => info?.GetString();
+    }
 
     public class SerializationService
     {
@@ -105,7 +153,7 @@ namespace Telerik.Windows.Diagrams.Core
 
         public event EventHandler<SerializationEventArgs<IDiagramItem>> ItemSerializing;
 
-        public string SerializeItems(IEnumerable<IDiagramItem> items) => string.Empty;
+        public SerializationInfo SerializeItems(IEnumerable<IDiagramItem> items) => new SerializationInfo();
     }
 
     public class SerializationEventArgs<T> : EventArgs

@@ -1,5 +1,3 @@
-using yaanp.DataPageGenerator;
-using yaanp.Dialog;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
 using Caliburn.Micro;
@@ -21,7 +19,6 @@ using System.Windows.Threading;
 using yaanp.DataStructures;
 using yaanp.Properties;
 using Telerik.Windows.Data;
-using yaanp.Services;
 using FuzzyComprehensiveEvaluation.Model;
 
 namespace yaanp.ViewModels
@@ -46,7 +43,6 @@ namespace yaanp.ViewModels
                 ParseVersion(latestVersion.Trim(), out iLatestVer1, out iLatestVer2, out iLatestVer3);
                 int iVer = iLatestVer1*10000000 + iLatestVer2*100000 + iLatestVer3;
 
-
                 int iCurVer1 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Major + "");
                 int iCurVer2 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Minor + "");
                 int iCurVer3 = int.Parse(Assembly.GetExecutingAssembly().GetName().Version.Build + "");
@@ -70,10 +66,6 @@ namespace yaanp.ViewModels
             {
             }
         }
-
-
-
-
 
         private void Downclient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {

@@ -101,6 +101,9 @@ namespace AnpLib.Algorithm
                 }
             }
 
+            // 模型文本不含控制结构设置：使用缺省的控制结构（AHP加公式）。
+            SetCtrlSettingData();
+
             // All collected read and parse errors are thrown together, so a constructed parser has
             // always parsed without errors. Structure checks still need CheckAll.
             if (allErrors.Count > 0)
@@ -850,7 +853,7 @@ namespace AnpLib.Algorithm
                         arguments.Add(treeNode.Element.Id);
                     }
 
-                    JudgementMatrix nodeMatrix = new JudgementMatrix(
+                    JudgementMatrix.JudgementMatrix nodeMatrix = new JudgementMatrix.JudgementMatrix(
                         null, node.Element.Id, null, arguments, false, MatrixType.Control, EmMethod.Power,
                         1e-8, null, precise);
                     judgementMatrices.ControlMatrices.Add(nodeMatrix);
@@ -906,7 +909,7 @@ namespace AnpLib.Algorithm
                                 arguments.Add(element.Id);
                             }
 
-                            JudgementMatrix clusterMatrix = new JudgementMatrix(
+                            JudgementMatrix.JudgementMatrix clusterMatrix = new JudgementMatrix.JudgementMatrix(
                                 network.CtrlCriterionId,
                                 validCluster.Id,
                                 null,
@@ -950,7 +953,7 @@ namespace AnpLib.Algorithm
                                     arguments.Add(element.Id);
                                 }
                                 
-                                JudgementMatrix nodeMatrix = new JudgementMatrix(
+                                JudgementMatrix.JudgementMatrix nodeMatrix = new JudgementMatrix.JudgementMatrix(
                                     network.CtrlCriterionId, node.Id, elements.ClusterId, arguments, false, MatrixType.NetworkNode, EmMethod.Power,
                                     1e-8, null, precise);
                                 judgementMatricesOfNetwork.Matrices.Add(nodeMatrix);
