@@ -36,7 +36,11 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public int TypeNumber { get; set; }
 
-        public string UID { get; set; }
+        public Guid UID { get; set; }
+
+        public ShapeType Type { get; set; }
+
+        public Rect Bounds { get; set; }
 
         public string ItemId { get; set; }
 
@@ -76,8 +80,6 @@ namespace Telerik.Windows.Controls.Diagrams
         public ConnectorCollection Connectors { get; } = new ConnectorCollection();
 
         public double RotationAngle { get; set; }
-
-        public Rect Bounds { get; set; }
 
         public object ContentElement { get; set; }
 

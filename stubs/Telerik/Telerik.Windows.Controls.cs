@@ -111,17 +111,9 @@ namespace Telerik.Windows.Controls
 
     public class RadTabItem : TabItem { }
 
-    public enum TickPlacement { None, TopLeft, BottomRight, Both }
-
     public class RadSlider : Slider
     {
         public bool EnableSideTicks { get; set; }
-
-        public new TickPlacement TickPlacement
-        {
-            get => (TickPlacement)base.TickPlacement;
-            set => base.TickPlacement = (System.Windows.Controls.Primitives.TickPlacement)value;
-        }
 
         public event RadRoutedEventHandler SelectionChanged;
     }
@@ -433,6 +425,16 @@ namespace Telerik.Windows.Controls
             Items.Add(shape);
             return shape as IShape;
         }
+
+        public IShape AddShape(object shape, Point? position, bool isUndoable)
+        {
+            if (position.HasValue && shape is IShape positioned) positioned.Position = position.Value;
+            return AddShape(shape, isUndoable);
+        }
+
+        public Rect Viewport { get; set; }
+
+        public void BringIntoView(Rect bounds, bool animate = true) { }
 
         public IConnection AddConnection(IConnection connection, bool isUndoable = false)
         {

@@ -20,6 +20,7 @@ namespace Telerik.Windows.Diagrams.Core
         Point Position { get; set; }
         int ZIndex { get; set; }
         Visibility Visibility { get; set; }
+        Rect Bounds { get; }
     }
 
     public interface IShape : IDiagramItem
@@ -28,6 +29,8 @@ namespace Telerik.Windows.Diagrams.Core
         double Height { get; set; }
     }
 
+    public enum ShapeType { Rectangle, Ellipse, Database, Diamond, MultipleLines, Container }
+
     public static class DiagramExtensions
     {
         public static Rect GetEnclosingBounds(this IEnumerable<IDiagramItem> items, bool includeInvisible = false, bool includeZeroSized = true)
@@ -35,11 +38,37 @@ namespace Telerik.Windows.Diagrams.Core
             var bounds = Rect.Empty;
             foreach (var item in items)
             {
-                var element = item as FrameworkElement;
-                bounds.Union(new Rect(item.Position, element == null ? new Size() : new Size(element.ActualWidth, element.ActualHeight)));
+                if (!includeInvisible && item.Visibility != Visibility.Visible) continue;
+                if (!includeZeroSized && (item.Bounds.Width <= 0 || item.Bounds.Height <= 0)) continue;
+                bounds = Utils.Union(bounds, item.Bounds);
             }
             return bounds;
         }
+
+        public static Rect InflateRect(this Rect rect, double margin)
+        {
+            if (rect.IsEmpty) return rect;
+            rect.Inflate(margin, margin);
+            return rect;
+        }
+
+        public static bool IsValidBounds(this Rect rect) =>
+            !rect.IsEmpty && !Utils.IsNanOrInfinity(rect.X) && !Utils.IsNanOrInfinity(rect.Y)
+            && !Utils.IsNanOrInfinity(rect.Width) && !Utils.IsNanOrInfinity(rect.Height) && rect.Width > 0 && rect.Height > 0;
+
+        public static Size ToSize(this Rect rect) => rect.IsEmpty ? Size.Empty : new Size(rect.Width, rect.Height);
+    }
+
+    public static class Utils
+    {
+        public static Rect Union(Rect first, Rect second)
+        {
+            if (first.IsEmpty) return second;
+            if (second.IsEmpty) return first;
+            return Rect.Union(first, second);
+        }
+
+        public static bool IsNanOrInfinity(double value) => double.IsNaN(value) || double.IsInfinity(value);
     }
 
     public interface IConnection : IDiagramItem

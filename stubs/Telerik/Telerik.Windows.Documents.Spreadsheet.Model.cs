@@ -113,6 +113,26 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
             IsProtected = false;
             return true;
         }
+
+        public void SetStyleName(int rowIndex, int columnIndex, string styleName) => Cells[rowIndex, columnIndex].SetStyleName(styleName);
+
+        public void SetValue(int rowIndex, int columnIndex, string value) => Cells[rowIndex, columnIndex].SetValue(value);
+
+        public void SetValue(int rowIndex, int columnIndex, double value) => Cells[rowIndex, columnIndex].SetValue(value);
+
+        public void SetValueAsText(int rowIndex, int columnIndex, string value) => Cells[rowIndex, columnIndex].SetValueAsText(value);
+
+        public bool TrySetCellValue(int rowIndex, int columnIndex, string value)
+        {
+            Cells[rowIndex, columnIndex].SetValue(value);
+            return true;
+        }
+
+        public void Merge(CellIndex fromIndex, CellIndex toIndex) => Cells[fromIndex, toIndex].Merge();
+
+        public void MergeCells(CellIndex fromIndex, CellIndex toIndex) => Cells[fromIndex, toIndex].Merge();
+
+        public void AutoFitWidth(int columnIndex) => Columns[columnIndex].AutoFitWidth();
     }
 
     public class WorksheetViewState
