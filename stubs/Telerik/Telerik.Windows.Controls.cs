@@ -406,9 +406,9 @@ namespace Telerik.Windows.Controls
 
         public IList<object> SelectedItems { get; } = new List<object>();
 
-        public List<IShape> Shapes => Items.OfType<IShape>().ToList();
+        public ReadOnlyCollection<IShape> Shapes => Items.OfType<IShape>().ToList().AsReadOnly();
 
-        public List<IConnection> Connections => Items.OfType<IConnection>().ToList();
+        public ReadOnlyCollection<IConnection> Connections => Items.OfType<IConnection>().ToList().AsReadOnly();
 
         public IEnumerable<IGroup> Groups => Items.OfType<IGroup>().ToList();
 
