@@ -12,7 +12,6 @@ namespace yaanp.Views {
     using Telerik.Windows.Controls.Diagrams;
     using Telerik.Windows.Diagrams.Core;
     using yaanp.Models;
-    using yaanp.Utilities;
     using yaanp.ViewModels;
 
     /// <summary>
@@ -247,10 +246,6 @@ namespace yaanp.Views {
 
         internal static void SetSelectedIndex(object selector, int index) {
             ((System.Windows.Controls.Primitives.Selector)selector).SelectedIndex = index;
-        }
-
-        internal static void ImportSurvey(object model) {
-            ((MainViewModel)model).ImportSurvey();
         }
 
         internal static object GetCurrentFocusDiagram(object model) {
