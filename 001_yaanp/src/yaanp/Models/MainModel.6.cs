@@ -30,7 +30,7 @@ namespace yaanp.Models {
                 expert = new Expert(name, enabled, weight);
                 // Each expert gets a clone, so filling one expert's judgements leaves the template
                 // and other experts untouched.
-                expert.Matrices =AnpHelper.CloneJudgementMatrices(JudgementMatricesWithoutData);
+                expert.Matrices = JudgementMatricesWithoutData.Clone();
                 Experts.Add(expert);
                
             } else {
