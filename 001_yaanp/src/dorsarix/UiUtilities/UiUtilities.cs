@@ -43,7 +43,7 @@ namespace yaanp.UiUtilities {
         public static void ShowDesktopAlert(
             string header,   // 窗口标题
             string content,  // 窗口内容
-            int duration,    // 显示时间
+            int duration = 5000,    // 显示时间
             string url = null,// 访问地址
             MessageLevel msgLevel = MessageLevel.Information,
             bool canMove = true,  //是否可以移动
