@@ -38,6 +38,38 @@ namespace yaanp.UiUtilities
                     return "5";
                 case "AddRow":
                     return "6";
+
+                // The keys below are the ones only the 002 copy of this class (002 UiUtilities/ZhcnLocalizationManager.cs) held.
+                case "HyperlinkEdit_Navigation": { return "导航到目标";}
+                case "HyperlinkEdit_UseRelativeUri": { return "使用相对URI";}
+                case "HyperlinkEdit_NavigationWithoutLink": { return "不带链接";}
+                case "HyperlinkEdit_NavigationTarget": { return "目标:";}
+                case "HyperlinkEdit_HyperlinkTarget": { return "链接address";}
+                case "HyperlinkEdit_Open": { return "打开";}
+                case "HyperlinkEdit_Edit": { return "编辑";}
+                case "HyperlinkEdit_ToolTip": { return "工具提示:";}
+                case "HyperlinkButtonDialog_ExpandDirection": { return "扩展方向:";}
+                case "HyperlinkButtonDialog_Down": { return "向下";}
+                case "HyperlinkButtonDialog_Left": { return "左";}
+                case "HyperlinkButtonDialog_LeftDown": { return "向下左";}
+                case "HyperlinkButtonDialog_LeftUp": { return "左上";}
+                case "HyperlinkButtonDialog_Right": { return "右";}
+                case "HyperlinkButtonDialog_RightDown": { return "右下";}
+                case "HyperlinkButtonDialog_RightUp": { return "右上";}
+                case "HyperlinkButtonDialog_Up": { return "向上";}
+                case "HyperlinkButtonDialog_EditText": { return "文本:";}
+                case "HyperlinkButtonDialog_AddButton": { return "添加按钮";}
+                case "HyperlinkButtonDialog_Name": { return "名称:";}
+                case "Common_SelectImage": { return "选择图片";}
+                case "Common_NoImage": { return "没有图像";}
+                case "AdvancedSearch_SearchByText": { return "按文本搜索";}
+                case "AdvancedSearch_SearchByFormatting": { return "按格式搜索";}
+                // The backslash-escaped quotes keep the quotation marks around the button name
+                // inside the returned caption.
+                case "AdvancedSearch_FormatPreview": { return "点击\"格式...\"创建搜索格式";}
+                case "AdvancedSearch_SearchButton": { return "搜索";}
+                case "AdvancedSearch_ReplaceButton": { return "取代";}
+                case "AdvancedSearch_ReplaceAllButton": { return "替换全部";}
                 // The trailing space is part of the returned text and is rendered by the control.
                 case "Cepstrum":
                     return "倒谱 ";

@@ -12,7 +12,7 @@ namespace yaanp.Helper
     /// Reads, writes and builds the named grade sets. A grade set is an AFceLevel holding an index,
     /// a name and an ordered list of FceLevel grades.
     /// </summary>
-    public class FceLvlsTypeHelper
+    public partial class FceLvlsTypeHelper
     {
         #region FceLevels setting
 
