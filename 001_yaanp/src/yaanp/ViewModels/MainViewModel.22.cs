@@ -21,7 +21,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls.Navigation;
-using Telerik.Windows.Controls.RibbonView;
 using Telerik.Windows.Controls.Schedule;
 using Telerik.Windows.Data;
 using yaanp.DataStructures;

@@ -18,7 +18,6 @@ using System.Windows.Media;
 using Telerik.Windows.Controls.FileDialogs;
 using Telerik.Windows.Documents;
 using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
-using Telerik.Windows.Controls.RibbonView;
 using yaanp.Helpers;
 using System.Windows.Media.Imaging;
 

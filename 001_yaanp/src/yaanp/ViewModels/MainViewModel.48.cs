@@ -8,7 +8,6 @@ using yaanp.Services;
 using yaanp.Views;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
-using Telerik.Windows.Controls.RibbonView;
 using Telerik.Windows.Controls.Spreadsheet;
 using Telerik.Windows.Diagrams.Core;
 using Telerik.Windows.Documents.Spreadsheet.Model;

@@ -10,7 +10,6 @@ using AnpLib.DataStructure;
 using Common.Settings;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
-using Telerik.Windows.Controls.RibbonView;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Models;
 using yaanp.UiUtilities;

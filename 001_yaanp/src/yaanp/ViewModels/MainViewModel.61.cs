@@ -12,7 +12,6 @@ using Caliburn.Micro;
 
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
-using Telerik.Windows.Controls.RibbonView;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 
 using yaanp.Models;

@@ -23,7 +23,6 @@ namespace yaanp.ViewModels {
     using Telerik.Windows.Controls.Diagrams;
     using Telerik.Windows.Controls.GridView;
     using Telerik.Windows.Controls.Input;
-    using Telerik.Windows.Controls.RibbonView;
     using Telerik.Windows.Controls.TreeListView;
     using Telerik.Windows.Controls.VirtualGrid;
     using Telerik.Windows.Data;

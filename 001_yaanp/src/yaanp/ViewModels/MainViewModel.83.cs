@@ -17,7 +17,6 @@ using yaanp.Models;
 using Common.DataStruct;
 using System.Collections;
 using System.Windows.Controls.Primitives;
-using Telerik.Windows.Controls.RibbonView;
 using Telerik.Windows.Media.Imaging;
 using System.Windows.Media;
 using yaanp.Controls;

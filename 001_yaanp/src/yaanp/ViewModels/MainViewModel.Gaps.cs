@@ -218,5 +218,122 @@ namespace yaanp.ViewModels
         public bool CreateCurModelBidirectDefaultValue { get; set; } = true;
 
         #endregion
+
+        #region View state the view sets and reads back (MainView.4/.5/.6)
+
+        private bool _isAllRowCollapsed;
+        public bool IsAllRowCollapsed
+        {
+            get => _isAllRowCollapsed;
+            set { _isAllRowCollapsed = value; NotifyOfPropertyChange(() => IsAllRowCollapsed); }
+        }
+
+        private bool _isDiagramRowCollapsed;
+        public bool IsDiagramRowCollapsed
+        {
+            get => _isDiagramRowCollapsed;
+            set { _isDiagramRowCollapsed = value; NotifyOfPropertyChange(() => IsDiagramRowCollapsed); }
+        }
+
+        private bool _isAlignPaneVisible;
+        public bool IsAlignPaneVisible
+        {
+            get => _isAlignPaneVisible;
+            set { _isAlignPaneVisible = value; NotifyOfPropertyChange(() => IsAlignPaneVisible); }
+        }
+
+        private bool _isSearchPaneVisible;
+        public bool IsSearchPaneVisible
+        {
+            get => _isSearchPaneVisible;
+            set { _isSearchPaneVisible = value; NotifyOfPropertyChange(() => IsSearchPaneVisible); }
+        }
+
+        private bool _isFlowDesignPaneVisible;
+        public bool IsFlowDesignPaneVisible
+        {
+            get => _isFlowDesignPaneVisible;
+            set { _isFlowDesignPaneVisible = value; NotifyOfPropertyChange(() => IsFlowDesignPaneVisible); }
+        }
+
+        private double _horizontalOffset;
+        public double HorizontalOffset
+        {
+            get => _horizontalOffset;
+            set { _horizontalOffset = value; NotifyOfPropertyChange(() => HorizontalOffset); }
+        }
+
+        private double _verticalOffset;
+        public double VerticalOffset
+        {
+            get => _verticalOffset;
+            set { _verticalOffset = value; NotifyOfPropertyChange(() => VerticalOffset); }
+        }
+
+        private double _mainWindowWidth;
+        public double MainWindowWidth
+        {
+            get => _mainWindowWidth;
+            set { _mainWindowWidth = value; NotifyOfPropertyChange(() => MainWindowWidth); }
+        }
+
+        private double _mainWindowHeight;
+        public double MainWindowHeight
+        {
+            get => _mainWindowHeight;
+            set { _mainWindowHeight = value; NotifyOfPropertyChange(() => MainWindowHeight); }
+        }
+
+        private double _ribbonWidth;
+        public double RibbonWidth
+        {
+            get => _ribbonWidth;
+            set { _ribbonWidth = value; NotifyOfPropertyChange(() => RibbonWidth); }
+        }
+
+        /// <summary>
+        /// Names the view uses for state MainViewModel keeps under other names.
+        /// </summary>
+        public bool IsControlLayerMax
+        {
+            get => IsControlLayerDiagramMaxiumed;
+            set => IsControlLayerDiagramMaxiumed = value;
+        }
+
+        public bool IsNetworkLayerMax
+        {
+            get => IsNetworkDiagramMaximumed;
+            set => IsNetworkDiagramMaximumed = value;
+        }
+
+        public bool IsTextToolChecked
+        {
+            get => TextToolSelected;
+            set => TextToolSelected = value;
+        }
+
+        /// <summary>
+        /// Any of the three connector tools; clearing it clears all three.
+        /// </summary>
+        public bool IsConnectorToolChecked
+        {
+            get => ConnectorUnidirectToolSelected || ConnectorBidirectToolSelected || ConnectorUndirectToolSelected;
+            set
+            {
+                if (value) return;
+                ConnectorUnidirectToolSelected = false;
+                ConnectorBidirectToolSelected = false;
+                ConnectorUndirectToolSelected = false;
+            }
+        }
+
+        /// <summary>
+        /// The Ctrl+C / Ctrl+S shortcuts wait while a background job runs.
+        /// </summary>
+        public bool CanCopy => !IsBusy;
+
+        public bool CanSave => !IsBusy;
+
+        #endregion
     }
 }
