@@ -75,7 +75,8 @@ namespace yaanp.Tests
         {
             // A missing settings file is made from the template shipped in ressources/, which
             // RecentFiles looks for under the current directory.
-            var settings = Path.Combine(_dir, "recent.xml");
+            // The settings folder does not exist yet on a first run.
+            var settings = Path.Combine(_dir, "user", "recent.xml");
             var cwd = Environment.CurrentDirectory;
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             try

@@ -49,6 +49,9 @@ namespace Common.Settings
             catch (Exception ex)
             {
                 //Copier le fichier des paramètres venant du constructeur
+                // The settings folder (under the user's application data) is made by nothing
+                // else, so it is created here before the first copy.
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filePathname)));
                 File.Copy(Environment.CurrentDirectory + @"/ressources/" + "Openrecentfile.xml", filePathname);
                 //Essayer de charger le fichier de paramètres
                 try
