@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Telerik.Documents.SpreadsheetStreaming
 {
-    public enum SpreadDocumentFormat { Xlsx, Csv }
+    public enum SpreadDocumentFormat { Xlsx }
 
     public interface IWorkbookExporter : IDisposable
     {

@@ -2,5 +2,5 @@
 // message the spreadsheet control raises): only what the program calls.
 namespace Telerik.Windows.Controls.Spreadsheet.Dialogs
 {
-    public enum MessageBoxNotificationType { Information, Warning, Error, YesNo, NoOverwrittenData, ContentNotSavedToOriginalFormat }
+    public enum MessageBoxNotificationType { Warning, YesNo, NoOverwrittenData, ContentNotSavedToOriginalFormat }
 }

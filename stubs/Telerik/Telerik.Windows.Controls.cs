@@ -184,7 +184,7 @@ namespace Telerik.Windows.Controls
 
     public class RadTileViewItem : HeaderedContentControl { }
 
-    public enum TileType { Single, Double, Quadruple }
+    public enum TileType { Double }
 
     public class TileGroup
     {
@@ -339,7 +339,7 @@ namespace Telerik.Windows.Controls
         public virtual string GetStringOverride(string key) => null;
     }
 
-    public enum AlertScreenPosition { TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
+    public enum AlertScreenPosition { TopLeft, BottomRight }
 
     public class RadDesktopAlert : ContentControl
     {
@@ -366,9 +366,9 @@ namespace Telerik.Windows.Controls
         public void ShowAlert(RadDesktopAlert alert, bool useAnimation) { }
     }
 
-    public enum RadDiagramCopyFormat { Xml, Bitmap }
+    public enum RadDiagramCopyFormat { Bitmap }
 
-    public enum RadDiagramCopyPastePreview { None, Copy, Paste, Both }
+    public enum RadDiagramCopyPastePreview { Both }
 
     public class RadDiagram : ItemsControl
     {
@@ -499,8 +499,6 @@ namespace Telerik.Windows.Controls
 
         public event EventHandler<AdditionalContentActivatedEventArgs> AdditionalContentActivated;
 
-        public event EventHandler<CommandRoutedEventArgs> CommandExecuted;
-
         public event SelectionChangedEventHandler PreviewSelectionChanged;
     }
 
@@ -628,8 +626,6 @@ namespace Telerik.Windows.Controls
         public event EventHandler<GridViewCellEditEndedEventArgs> CellEditEnded;
 
         public event EventHandler<GridViewBeginningEditRoutedEventArgs> BeginningEdit;
-
-        public event EventHandler<GridViewCellValidatingEventArgs> CellValidating;
 
         public event EventHandler<GridViewAddingNewEventArgs> AddingNewDataItem;
 

@@ -97,15 +97,15 @@ namespace Telerik.Windows.Diagrams.Core
 
     public enum MouseTool { PointerTool, PanTool, PencilTool, PathTool, TextTool, ConnectorTool }
 
-    public enum ConnectionType { Polyline, Bezier, Spline }
+    public enum ConnectionType { Spline }
 
-    public enum CapType { None, Arrow1, Arrow1Filled, Arrow2, Arrow2Filled, Arrow3, Arrow4, Arrow4Filled, Arrow5, Arrow5Filled, Arrow6, Arrow6Filled, Ellipse, EllipseFilled }
+    public enum CapType { None, Arrow1Filled }
 
     public enum LayoutType { Sugiyama, Tree }
 
-    public enum ManipulationStatus { Moving, Moved, Attaching, Attached, Detaching, Detached }
+    public enum ManipulationStatus { Moving }
 
-    public enum ExecuteAction { Execute, Undo, Redo }
+    public enum ExecuteAction { Execute }
 
     public interface ICommand
     {

@@ -5,7 +5,5 @@ namespace Telerik.Windows.Documents.Fixed.FormatProviders
     public class FormatProviderSettings
     {
         public static FormatProviderSettings ReadAllAtOnce { get; } = new FormatProviderSettings();
-
-        public static FormatProviderSettings ReadOnDemand { get; } = new FormatProviderSettings();
     }
 }

@@ -11,17 +11,11 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model.Shapes
         {
             Worksheet = worksheet;
             CellIndex = cellIndex;
-            OffsetX = offsetX;
-            OffsetY = offsetY;
         }
 
         public Worksheet Worksheet { get; }
 
         public CellIndex CellIndex { get; }
-
-        public double OffsetX { get; }
-
-        public double OffsetY { get; }
 
         public double Width { get; set; }
 

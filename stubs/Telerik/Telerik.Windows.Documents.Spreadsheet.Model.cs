@@ -273,12 +273,9 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public ColumnWidth(double value, bool isCustom)
         {
             Value = value;
-            IsCustom = isCustom;
         }
 
         public double Value { get; }
-
-        public bool IsCustom { get; }
     }
 
     public class RowHeight
@@ -286,15 +283,12 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public RowHeight(double value, bool isCustom)
         {
             Value = value;
-            IsCustom = isCustom;
         }
 
         public double Value { get; }
-
-        public bool IsCustom { get; }
     }
 
-    public enum CellStyleCategory { None, Custom, GoodBadAndNeutral, DataAndModel, TitlesAndHeadings, Themed, NumberFormat }
+    public enum CellStyleCategory { None, Custom }
 
     public class CellStyle
     {
@@ -392,27 +386,17 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
 
     public class ThemableColor
     {
-        public ThemableColor(Color color)
-        {
-            LocalValue = color;
-        }
-
-        public Color LocalValue { get; }
+        public ThemableColor(Color color) { }
     }
 
     public class ThemableFontFamily
     {
-        public ThemableFontFamily(string familyName)
-        {
-            LocalValue = new FontFamily(familyName);
-        }
-
-        public FontFamily LocalValue { get; }
+        public ThemableFontFamily(string familyName) { }
     }
 
-    public enum CellBorderStyle { None, Thin, Medium, Thick, Dashed, Dotted, Double, Hair }
+    public enum CellBorderStyle { None, Thin }
 
-    public enum RadHorizontalAlignment { General, Left, Center, Right, Fill, Justify, CenterContinuous, Distributed }
+    public enum RadHorizontalAlignment { Left, Center, Right }
 
-    public enum RadVerticalAlignment { Top, Center, Bottom, Justify, Distributed }
+    public enum RadVerticalAlignment { Center }
 }

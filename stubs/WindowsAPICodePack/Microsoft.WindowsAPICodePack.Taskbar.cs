@@ -3,7 +3,7 @@
 // the Windows shell.
 namespace Microsoft.WindowsAPICodePack.Taskbar
 {
-    public enum TaskbarProgressBarState { NoProgress = 0, Indeterminate = 1, Normal = 2, Error = 4, Paused = 8 }
+    public enum TaskbarProgressBarState { NoProgress, Indeterminate, Normal }
 
     public class TaskbarManager
     {
