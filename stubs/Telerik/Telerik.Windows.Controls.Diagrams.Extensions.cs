@@ -15,6 +15,8 @@ namespace Telerik.Windows.Controls.Diagrams.Extensions
         public object SelectedItem { get; set; }
 
         public int SelectedIndex { get; set; }
+
+        public event RadSelectionChangedEventHandler SelectionChanged;
     }
 
     public class RadDiagramPrintPreview : Control

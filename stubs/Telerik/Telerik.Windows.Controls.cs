@@ -84,27 +84,15 @@ namespace Telerik.Windows.Controls
 
     public delegate void RadSelectionChangedEventHandler(object sender, RadSelectionChangedEventArgs e);
 
-    public class RadTabControlBase : ItemsControl
+    public class RadTabControlBase : TabControl
     {
-        public static readonly DependencyProperty SelectedIndexProperty =
-            DependencyProperty.Register(nameof(SelectedIndex), typeof(int), typeof(RadTabControlBase), new PropertyMetadata(-1));
+        public new event RadSelectionChangedEventHandler SelectionChanged;
 
-        public static readonly DependencyProperty SelectedItemProperty =
-            DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(RadTabControlBase));
-
-        public int SelectedIndex
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
-            get => (int)GetValue(SelectedIndexProperty);
-            set => SetValue(SelectedIndexProperty, value);
+            base.OnSelectionChanged(e);
+            SelectionChanged?.Invoke(this, new RadSelectionChangedEventArgs(e.RoutedEvent, e.RemovedItems, e.AddedItems));
         }
-
-        public object SelectedItem
-        {
-            get => GetValue(SelectedItemProperty);
-            set => SetValue(SelectedItemProperty, value);
-        }
-
-        public event RadSelectionChangedEventHandler SelectionChanged;
     }
 
     public class RadTabControl : RadTabControlBase { }
@@ -597,6 +585,14 @@ namespace Telerik.Windows.Controls
 
     public class GridViewDataControl : DataControl
     {
+        public new event EventHandler<SelectionChangeEventArgs> SelectionChanged;
+
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            SelectionChanged?.Invoke(this, new SelectionChangeEventArgs(e.AddedItems.Cast<object>().ToList(), e.RemovedItems.Cast<object>().ToList()));
+        }
+
         public GridViewColumnCollection Columns { get; } = new GridViewColumnCollection();
 
         public ObservableCollection<IGroupDescriptor> GroupDescriptors { get; } = new ObservableCollection<IGroupDescriptor>();
