@@ -821,9 +821,18 @@ namespace Telerik.Windows.Controls
     {
         private Workbook _workbook;
 
+        // A spreadsheet control starts with a workbook of one sheet.
         public Workbook Workbook
         {
-            get => _workbook ?? (_workbook = new Workbook());
+            get
+            {
+                if (_workbook == null)
+                {
+                    _workbook = new Workbook();
+                    _workbook.Worksheets.Add();
+                }
+                return _workbook;
+            }
             set => _workbook = value;
         }
 
