@@ -695,7 +695,14 @@ namespace Telerik.Windows.Controls
 
         public double MinRowHeight { get; set; }
 
-        public IEnumerable ItemsSource { get; set; }
+        public static readonly DependencyProperty ItemsSourceProperty =
+            DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(RadVirtualGrid));
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
 
         public event EventHandler<CellValueEventArgs> CellValueNeeded;
 
