@@ -84,27 +84,15 @@ namespace Telerik.Windows.Controls
 
     public delegate void RadSelectionChangedEventHandler(object sender, RadSelectionChangedEventArgs e);
 
-    public class RadTabControlBase : ItemsControl
+    public class RadTabControlBase : TabControl
     {
-        public static readonly DependencyProperty SelectedIndexProperty =
-            DependencyProperty.Register(nameof(SelectedIndex), typeof(int), typeof(RadTabControlBase), new PropertyMetadata(-1));
+        public new event RadSelectionChangedEventHandler SelectionChanged;
 
-        public static readonly DependencyProperty SelectedItemProperty =
-            DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(RadTabControlBase));
-
-        public int SelectedIndex
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
-            get => (int)GetValue(SelectedIndexProperty);
-            set => SetValue(SelectedIndexProperty, value);
+            base.OnSelectionChanged(e);
+            SelectionChanged?.Invoke(this, new RadSelectionChangedEventArgs(e.RoutedEvent, e.RemovedItems, e.AddedItems));
         }
-
-        public object SelectedItem
-        {
-            get => GetValue(SelectedItemProperty);
-            set => SetValue(SelectedItemProperty, value);
-        }
-
-        public event RadSelectionChangedEventHandler SelectionChanged;
     }
 
     public class RadTabControl : RadTabControlBase { }
@@ -184,7 +172,7 @@ namespace Telerik.Windows.Controls
 
     public class RadTileViewItem : HeaderedContentControl { }
 
-    public enum TileType { Single, Double, Quadruple }
+    public enum TileType { Double }
 
     public class TileGroup
     {
@@ -279,7 +267,20 @@ namespace Telerik.Windows.Controls
         public RadSelectionChangedEventArgs(RoutedEvent id, IList removedItems, IList addedItems) : base(id, removedItems, addedItems) { }
     }
 
+    [System.ComponentModel.TypeConverter(typeof(ThemeConverter))]
     public abstract class Theme { }
+
+    // XAML names a theme by text (telerik:StyleManager.Theme="Expression_Dark").
+    public class ThemeConverter : System.ComponentModel.TypeConverter
+    {
+        public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType) =>
+            sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+
+        public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) =>
+            value as string == "Expression_Dark" ? new Expression_DarkTheme() : base.ConvertFrom(context, culture, value);
+    }
+
+    public class Expression_DarkTheme : Theme { }
 
     public class Office2016Theme : Theme { }
 
@@ -339,7 +340,7 @@ namespace Telerik.Windows.Controls
         public virtual string GetStringOverride(string key) => null;
     }
 
-    public enum AlertScreenPosition { TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
+    public enum AlertScreenPosition { TopLeft, BottomRight }
 
     public class RadDesktopAlert : ContentControl
     {
@@ -366,9 +367,9 @@ namespace Telerik.Windows.Controls
         public void ShowAlert(RadDesktopAlert alert, bool useAnimation) { }
     }
 
-    public enum RadDiagramCopyFormat { Xml, Bitmap }
+    public enum RadDiagramCopyFormat { Bitmap }
 
-    public enum RadDiagramCopyPastePreview { None, Copy, Paste, Both }
+    public enum RadDiagramCopyPastePreview { Both }
 
     public class RadDiagram : ItemsControl
     {
@@ -499,8 +500,6 @@ namespace Telerik.Windows.Controls
 
         public event EventHandler<AdditionalContentActivatedEventArgs> AdditionalContentActivated;
 
-        public event EventHandler<CommandRoutedEventArgs> CommandExecuted;
-
         public event SelectionChangedEventHandler PreviewSelectionChanged;
     }
 
@@ -599,6 +598,14 @@ namespace Telerik.Windows.Controls
 
     public class GridViewDataControl : DataControl
     {
+        public new event EventHandler<SelectionChangeEventArgs> SelectionChanged;
+
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            SelectionChanged?.Invoke(this, new SelectionChangeEventArgs(e.AddedItems.Cast<object>().ToList(), e.RemovedItems.Cast<object>().ToList()));
+        }
+
         public GridViewColumnCollection Columns { get; } = new GridViewColumnCollection();
 
         public ObservableCollection<IGroupDescriptor> GroupDescriptors { get; } = new ObservableCollection<IGroupDescriptor>();
@@ -628,8 +635,6 @@ namespace Telerik.Windows.Controls
         public event EventHandler<GridViewCellEditEndedEventArgs> CellEditEnded;
 
         public event EventHandler<GridViewBeginningEditRoutedEventArgs> BeginningEdit;
-
-        public event EventHandler<GridViewCellValidatingEventArgs> CellValidating;
 
         public event EventHandler<GridViewAddingNewEventArgs> AddingNewDataItem;
 
@@ -690,7 +695,14 @@ namespace Telerik.Windows.Controls
 
         public double MinRowHeight { get; set; }
 
-        public IEnumerable ItemsSource { get; set; }
+        public static readonly DependencyProperty ItemsSourceProperty =
+            DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(RadVirtualGrid));
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
 
         public event EventHandler<CellValueEventArgs> CellValueNeeded;
 
@@ -829,9 +841,18 @@ namespace Telerik.Windows.Controls
     {
         private Workbook _workbook;
 
+        // A spreadsheet control starts with a workbook of one sheet.
         public Workbook Workbook
         {
-            get => _workbook ?? (_workbook = new Workbook());
+            get
+            {
+                if (_workbook == null)
+                {
+                    _workbook = new Workbook();
+                    _workbook.Worksheets.Add();
+                }
+                return _workbook;
+            }
             set => _workbook = value;
         }
 
