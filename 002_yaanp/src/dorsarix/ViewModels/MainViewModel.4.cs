@@ -15,11 +15,11 @@ using Telerik.Windows.Documents.Spreadsheet.History;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Shapes;
 using FuzzyComprehensiveEvaluation.Model;
-using Const = FuzzyComprehensiveEvaluation.Model.Const;
+using Const = yaanp.Const;
 using yaanp.DataStructures;
 using yaanp.Models;
 using yaanp.XlsxHelper;
-using FceExcelHiddenRowIdentityString = FuzzyComprehensiveEvaluation.Model.Const.FceExcelHiddenRowIdentityString;
+using FceExcelHiddenRowIdentityString = yaanp.FceExcelHiddenRowIdentityString;
 
 namespace yaanp.ViewModels
 {
