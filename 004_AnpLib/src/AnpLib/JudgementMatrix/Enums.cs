@@ -53,6 +53,17 @@ namespace AnpLib.JudgementMatrix
     }
 
     /// <summary>
+    /// 超矩阵计算的数值精度（程序的计算设置）
+    /// </summary>
+    public enum SupermatrixCalcPrecise
+    {
+        /// <summary>
+        /// 浮点数（双精度）
+        /// </summary>
+        Float
+    }
+
+    /// <summary>
     /// 判断矩阵类型
     /// </summary>
     public enum MatrixType
