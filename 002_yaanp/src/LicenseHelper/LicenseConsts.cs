@@ -76,7 +76,9 @@ namespace LicenseHelper
             LicReqExtFilename = "EldeVel.MIRONOR.LicenseRequest.Ext";
             SupportAgentEmailAddress = "autoreply@eldevelsn.com";
             SupportAgentPwd = "YAFCYafc7";
-            SMTPServer = "smtp.126.com";
+            // Mail goes to the host the program's appSettings "SmtpServer" names, else to this
+            // machine, never to an outside server.
+            SMTPServer = System.Configuration.ConfigurationManager.AppSettings["SmtpServer"] ?? "localhost";
         }
     }
 }
