@@ -44,9 +44,9 @@ namespace LicenseHelper
 			string md5 = Md5Crypter.MD5OfStringUTF8(orig);
 			string actURIStr;
 			if (isRent == true)
-				actURIStr = LicenseConsts.SERVICE_URI_ACT_RENT;
+				actURIStr = LicenseConsts.TimelySerialUrl;
 			else
-				actURIStr = LicenseConsts.SERVICE_URI_ACT;
+				actURIStr = LicenseConsts.PermanentSerialUrl;
 			// Query values are appended without URL encoding, so the serial, hid and username must
 			// not contain characters such as '&' or '='.
 			var sb = new StringBuilder();

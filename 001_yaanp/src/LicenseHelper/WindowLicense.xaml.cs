@@ -8,9 +8,8 @@ using System.Windows.Media;
 using System.Windows.Navigation;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Wizard;
-using dorsarix;
-using dorsarix.FunctionDialogs;
-using dorsarix.FunctionHelpers;
+using yaanp;
+using yaanp.FunctionDialogs;
 
 namespace LicenseHelper
 {
@@ -126,7 +125,7 @@ namespace LicenseHelper
                // The hardware id and host name are filled in once, when the window is created.
                // Both fields are read-only and are passed unchanged to activation and to the
                // request.
-               InputLicReqHid.Text = License.Status.I8k3AJP1C();
+               InputLicReqHid.Text = License.Status.LicenseRequestNumber();
                InputLicReqComputerName.Text = Dns.GetHostName();
         }
 
@@ -668,22 +667,22 @@ namespace LicenseHelper
             {
                 ((ResourceDictionary)Application.Current.Resources)["Text_License_Version"]+"：",
                 Assembly.GetExecutingAssembly().GetName().Version+"",
-                ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
+                "" + ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
                 ((ResourceDictionary)Application.Current.Resources)["Text_License_HID"]+"：",
                  InputLicReqHid.Text.Trim(),
-                ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
+                "" + ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
                 ((ResourceDictionary)Application.Current.Resources)["Text_License_ComputerName"]+"：",
                  InputLicReqComputerName.Text.Trim(),
-                ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
+                "" + ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
                 ((ResourceDictionary)Application.Current.Resources)["Text_License_UserEmail"]+"：",
                  InputLicReqEmail.Text.Trim(),
-                ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
+                "" + ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
                 ((ResourceDictionary)Application.Current.Resources)["Text_License_Username"]+"：",
                  InputLicReqUserName.Text.Trim(),
-                ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
+                "" + ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
                 ((ResourceDictionary)Application.Current.Resources)["Text_License_Org"]+"：",
                  InputLicReqOrgName.Text.Trim(),
-                ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
+                "" + ((ResourceDictionary)Application.Current.Resources)["Text_Line_Feed_Two"]+
                 ((ResourceDictionary)Application.Current.Resources)["Text_License_Tel"]+"：",
                  InputLicReqTel.Text.Trim()
             };
