@@ -11,7 +11,6 @@ using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using Common;
 using Common.DataStruct;
-using Common.UiUtilities;
 using FensaZa;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml;

@@ -5,7 +5,6 @@ using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using Common;
 using Common.DataStruct;
-using Common.Helpers;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Telerik.Windows.Controls;

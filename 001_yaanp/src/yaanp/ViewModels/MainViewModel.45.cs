@@ -11,7 +11,6 @@ using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Documents.SpreadsheetStreaming;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Controls.GridView;
-using Common.Logging;
 using System.Windows.Media.Animation;
 using FensaZa;
 using System.Windows.Media;

@@ -1,7 +1,6 @@
 using AnpLib.Common;
 using Caliburn.Micro;
 using Common;
-using Common.Logging;
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Data;
 using Caliburn.Micro;
-using Common.Managers;
 using Common.Settings;
 using yaanp.DataStructures;
 using yaanp.Models;

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Xml.Serialization;
 using Caliburn.Micro;
-using Common.Helpers;
 using Common.Settings;
 using FuzzyComprehensiveEvaluation.Model;
 using Microsoft.Win32;

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Caliburn.Micro;
-using Common.LocalizationHelper;
 using Common.Settings;
 using Fce.Common;
 using FuzzyComprehensiveEvaluation;
