@@ -396,7 +396,7 @@ namespace yaanp.ViewModels
                     // any exception is reported below rather than propagated.
                     var s = new Settings(Application.Current.Properties[Keys.SettingPaths].ToString());
                     // The value is stored as the text of bool.ToString, i.e. "True" or "False".
-                    s.Set(Keys.ConfirmBeforeMultiConnection, _confirmBeforeMultiConnection.ToString());
+                    s.SetValueByKey(Keys.ConfirmBeforeMultiConnection, _confirmBeforeMultiConnection.ToString());
                 }
                 catch (Exception)
                 {

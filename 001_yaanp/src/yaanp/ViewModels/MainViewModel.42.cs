@@ -117,11 +117,11 @@ namespace yaanp.ViewModels
 					// neither the diagrams nor the saved file. A failure to open or write the file
 					// is swallowed, so the choice applies for the session but may not persist.
 					Settings settings = new Settings(GetSettingsFilePath());
-					settings.SetValue(ConnectionBridgeNoneSettingKey, CheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeNoneSettingKey, CheckedSettingValue);
 					// The three bridge keys are rewritten together, so exactly one is saved as
 					// checked.
-					settings.SetValue(ConnectionBridgeBowSettingKey, UncheckedSettingValue);
-					settings.SetValue(ConnectionBridgeGapSettingKey, UncheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeBowSettingKey, UncheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeGapSettingKey, UncheckedSettingValue);
 				}
 				catch (Exception)
 				{
@@ -147,9 +147,9 @@ namespace yaanp.ViewModels
 				try
 				{
 					Settings settings = new Settings(GetSettingsFilePath());
-					settings.SetValue(ConnectionBridgeNoneSettingKey, UncheckedSettingValue);
-					settings.SetValue(ConnectionBridgeBowSettingKey, CheckedSettingValue);
-					settings.SetValue(ConnectionBridgeGapSettingKey, UncheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeNoneSettingKey, UncheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeBowSettingKey, CheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeGapSettingKey, UncheckedSettingValue);
 				}
 				catch (Exception)
 				{
@@ -175,9 +175,9 @@ namespace yaanp.ViewModels
 				try
 				{
 					Settings settings = new Settings(GetSettingsFilePath());
-					settings.SetValue(ConnectionBridgeNoneSettingKey, UncheckedSettingValue);
-					settings.SetValue(ConnectionBridgeBowSettingKey, UncheckedSettingValue);
-					settings.SetValue(ConnectionBridgeGapSettingKey, CheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeNoneSettingKey, UncheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeBowSettingKey, UncheckedSettingValue);
+					settings.SetValueByKey(ConnectionBridgeGapSettingKey, CheckedSettingValue);
 				}
 				catch (Exception)
 				{

@@ -59,7 +59,7 @@ namespace yaanp.ViewModels
                 {
                     // The setting stores the property name as its value, so the saved text must
                     // stay identical to this property's name.
-                    new Settings(System.Windows.Forms.Application.StartupPath).SetValue("Theme", "IsOceanTheme");
+                    new Settings(System.Windows.Forms.Application.StartupPath).SetValueByKey("Theme", "IsOceanTheme");
                 }
                 catch (Exception)
                 {
@@ -112,7 +112,7 @@ namespace yaanp.ViewModels
                 try
                 {
                     // The stored value must match this property's name.
-                    new Settings(System.Windows.Forms.Application.StartupPath).SetValue("Theme", "IsBlueTheme");
+                    new Settings(System.Windows.Forms.Application.StartupPath).SetValueByKey("Theme", "IsBlueTheme");
                 }
                 catch (Exception)
                 {
@@ -163,7 +163,7 @@ namespace yaanp.ViewModels
                 try
                 {
                     // The stored value must match this property's name.
-                    new Settings(System.Windows.Forms.Application.StartupPath).SetValue("Theme", "IsGreenTheme");
+                    new Settings(System.Windows.Forms.Application.StartupPath).SetValueByKey("Theme", "IsGreenTheme");
                 }
                 catch (Exception)
                 {
@@ -214,7 +214,7 @@ namespace yaanp.ViewModels
                 try
                 {
                     // The stored value must match this property's name.
-                    new Settings(System.Windows.Forms.Application.StartupPath).SetValue("Theme", "IsPurpleTheme");
+                    new Settings(System.Windows.Forms.Application.StartupPath).SetValueByKey("Theme", "IsPurpleTheme");
                 }
                 catch (Exception)
                 {
@@ -264,7 +264,7 @@ namespace yaanp.ViewModels
                 try
                 {
                     // The stored value must match this property's name.
-                    new Settings(System.Windows.Forms.Application.StartupPath).SetValue("Theme", "IsRedTheme");
+                    new Settings(System.Windows.Forms.Application.StartupPath).SetValueByKey("Theme", "IsRedTheme");
                 }
                 catch (Exception)
                 {

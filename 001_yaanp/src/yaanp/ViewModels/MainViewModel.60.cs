@@ -149,7 +149,7 @@ namespace yaanp.ViewModels
                 if (langStr.Equals("zh-cn"))
                     langStr = "CN";
 
-                settings.SetPreference("language", langStr);
+                settings.SetValueByKey("language", langStr);
             }
             catch (Exception)
             {
