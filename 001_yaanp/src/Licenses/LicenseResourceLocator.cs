@@ -11,7 +11,7 @@ namespace Licenses
     /// </summary>
     public class LicenseResourceLocator : LicenseProvider
     {
-        public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
+        public override System.ComponentModel.License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
         {
             string invalidateReason;
             if (LicenseOperator.IsLicenseValidate(out invalidateReason))
@@ -22,7 +22,7 @@ namespace Licenses
             return null;
         }
 
-        private class LicenseFileLicense : License
+        private class LicenseFileLicense : System.ComponentModel.License
         {
             private readonly string _key;
 
