@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using AnpLib.DataStructure;
-using yaanp.ConstStrings;
 using yaanp.DataStructures;
 using yaanp.ViewModels;
 using Telerik.Windows.Controls.ChartView;

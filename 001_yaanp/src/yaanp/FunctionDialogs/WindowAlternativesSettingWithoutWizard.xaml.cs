@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using AnpLib.DataStructure;
-using AnpLibCommon;
 using yaanp.DataStructures;
 using yaanp.ViewModels;
-using Const = yaanp.Util.Const;
 
 namespace yaanp.FunctionDialogs
 {

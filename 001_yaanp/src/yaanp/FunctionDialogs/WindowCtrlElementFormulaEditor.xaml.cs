@@ -13,9 +13,7 @@ using System.Globalization;
 using Telerik.Windows.Controls;
 
 using AnpLib.Common;
-using AnpLib.SolvingControl;
 using AnpLib.DataStructures;
-using AnpLib.DataBaseRelated;
 using AnpLib.FormulaRelated;
 using yaanp.ViewModels;
 using Jace;

@@ -11,12 +11,6 @@ using yaanp.UiUtilities;
 
 namespace yaanp.FunctionDialogs
 {
-    public enum DiagramType
-    {
-        Network, WeightDistributionNetwork, Control, WeightDistributionControl
-
-    }
-
     /// <summary>
     /// Window interaction logic for WindowDiagramExportSetting.xaml
     /// </summary>

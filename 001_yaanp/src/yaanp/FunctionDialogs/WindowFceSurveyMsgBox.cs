@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using AnpLib;
-using AnpLib.ControlModel.Pick.TargetScaleDevelopmentSupportModel;
 using Telerik.Windows.Controls;
 using yaanp.FunctionDialogs.ViewModels;
 

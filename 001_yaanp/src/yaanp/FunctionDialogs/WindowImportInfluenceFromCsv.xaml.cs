@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;
-using Telerik.Windows.Controls.RibbonView;
 using yaanp.FunctionDialogs.ViewModels;
 
 namespace yaanp.FunctionDialogs

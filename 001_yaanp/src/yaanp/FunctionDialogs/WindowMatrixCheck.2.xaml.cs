@@ -10,8 +10,6 @@ using AnpLib.JudgementMatrix;
 using yaanp.Models;
 using Telerik.Windows.Controls;
 using yaanp.Controls.Models;
-using AnpLib.Utility;
-using yaanp.Shell.Helpers;
 
 namespace yaanp.FunctionDialogs
 {

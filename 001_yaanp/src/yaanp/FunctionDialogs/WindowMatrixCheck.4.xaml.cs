@@ -2,16 +2,12 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Input;
 using Telerik.Windows.Controls.MaskedInput;
 using Telerik.Windows.Controls.VirtualGrid;
-using yaanp.UsefulControls;
-using yaanp.WinAPI;
-using yaanpDLL.AHP;
 using System.Security.Cryptography;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
-using yaanp.UsefulClass;
 
 namespace yaanp.FunctionDialogs
 {

@@ -6,8 +6,6 @@ using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs.ViewModels;
-using yaanp.MVVM;
-using yaanp.Util;
 using yaanp.ViewModels;
 
 namespace yaanp.FunctionDialogs

@@ -5,6 +5,13 @@ namespace yaanp.FunctionDialogs
 {
     public partial class WindowProfessional
     {
+        /// <summary>
+        /// The feature a caller highlights (the constructor's highLightIndex).
+        /// </summary>
+        public static class ProTips
+        {
+            public const int ExportImageDpi = 1;
+        }
 
         public WindowProfessional(int highLightIndex=0)
         {

@@ -1,6 +1,4 @@
-using AnpLib.AnpCalc;
 using AnpLib.Common;
-using AnpLib.CommonFunc;
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
 using FensaZa;

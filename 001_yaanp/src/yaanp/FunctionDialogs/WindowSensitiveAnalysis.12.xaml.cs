@@ -18,7 +18,6 @@ using Telerik.Windows.Documents.Spreadsheet.Model.Shapes;
 using Telerik.Windows.Documents.Spreadsheet.Theming;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs.ViewModels;
-using yaanp.Utils;
 using yaanp.XlsxHelper;
 
 namespace yaanp.FunctionDialogs

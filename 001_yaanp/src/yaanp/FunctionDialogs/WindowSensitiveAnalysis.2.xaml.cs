@@ -11,11 +11,9 @@ using System.Windows.Documents;
 using Telerik.Windows.Controls;
 using yaanp.Models;
 using yaanp.UiUtilities;
-using yaanp.UiUtilities.Localization;
 using yaanp.DataStructures;
 using AnpLib.Common;
 using yaanp.FunctionDialogs.ViewModels;
-using yaanp.Utils;
 
 namespace yaanp.FunctionDialogs
 {

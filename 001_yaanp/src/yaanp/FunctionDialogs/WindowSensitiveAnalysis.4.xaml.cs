@@ -1,7 +1,6 @@
 using AnpLib.Algorithm;
 using AnpLib.Common;
 using AnpLib.DataStructure;
-using AnpLib.DataStructure.AnpNetElements;
 using AnpLib.JudgementMatrix;
 using AnpLib.JudgementMatrix.SuperMatrixRelated;
 using FensaZa;
@@ -22,7 +21,6 @@ using Telerik.Windows.Controls.Spreadsheet;
 using Telerik.Windows.Controls.TreeListView;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.FunctionDialogs.ViewModels;
-using yaanp.Helpers;
 using yaanp.Models;
 using yaanp.ViewModels;
 

@@ -15,7 +15,6 @@ namespace yaanp.FunctionDialogs
     using AnpLib.JudgementMatrix;
     using Common;
     using DataStructures;
-    using Helpers;
     using Models;
     using ViewModels;
 

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using AnpLib.Calculation;
 using FensaZa;
-using yaanp.Controls.CustomTreeNodes;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs.ViewModels;
 using yaanp.Models;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using Newtonsoft.Json;
-using yaanp.Helpers;
 
 namespace yaanp.FunctionDialogs
 {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using yaanp.DataStructures;
-using yaanp.Language;
 using yaanp.Models;
 using AnpLib;
 using AnpLib.Common;

@@ -14,15 +14,9 @@ using System.Windows.Interop;
 using System.Windows.Forms;
 using AnpLib.DataStructures;
 using AnpLib.Algorithm;
-using AnpLib.Algorithm.Pca;
-using Common.AppSettings;
-using Common.Toolkits;
-using Common.FileProcess;
 using yaanp.DataStructures;
 using yaanp.Models;
-using yaanp.WorkThreads;
 using yaanp.FunctionDialogs.ViewModels;
-using yaanp.UserControls;
 
 namespace yaanp.FunctionDialogs
 {

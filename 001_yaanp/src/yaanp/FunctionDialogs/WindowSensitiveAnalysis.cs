@@ -8,12 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using FensaZa;
 using yaanp.DataStructures;
-using yaanp.MyChild;
-using yaanp.UserDefinedException;
-using yaanp.Util;
-using yaanp.ViewModels.AnpViewModels;
-using yaanp.ViewModels.BaseViewModels;
-using yaanp.ViewModels.TableViewModels;
 
 namespace yaanp.FunctionDialogs
 {

@@ -15,7 +15,6 @@ namespace yaanp.FunctionDialogs
     using FensaZa.DataStructure;
     using Microsoft.WindowsAPICodePack.Taskbar;
     using Models;
-    using Resources;
     using Telerik.Windows.Controls;
     using Telerik.Windows.Controls.ChartView;
     using Telerik.Windows.Controls.Spreadsheet;

@@ -14,7 +14,6 @@ using Microsoft.Win32;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Wizard;
 using yaanp.DataStructures;
-using yaanp.FunctionDialogs.PdfHelpWnd;
 using yaanp.FunctionDialogs.ViewModels;
 using yaanp.Helper;
 using yaanp.Properties;

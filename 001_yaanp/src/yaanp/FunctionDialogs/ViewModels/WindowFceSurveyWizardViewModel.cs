@@ -10,8 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using yaanp.DataStructures;
-using yaanp.Functions;
-using yaanp.DataStructures.Constants;
 
 namespace yaanp.FunctionDialogs.ViewModels
 {

@@ -1,5 +1,4 @@
 using AnpLib.Common;
-using CommonTools.StringResource;
 using System.Windows;
 using System.ComponentModel;
 using Telerik.Windows.Controls;

@@ -1,4 +1,3 @@
-using AnpLib.BaseFuncClass;
 using Caliburn.Micro;
 using FensaZa;
 using FensaZa.DataStructure;
