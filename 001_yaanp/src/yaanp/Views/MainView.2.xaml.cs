@@ -122,13 +122,7 @@ namespace yaanp.Views
                     _delayOpenFileTimer.Start();
                 }
             }
-            
-            // The update check runs off the UI thread. Its result comes back through
-            // UpdateInfoInvokeFun, passed in the thread parameter.
-            BackgroundWorker bkWorkers = new BackgroundWorker();
-            bkWorkers.DoWork += viewModel.UpdateCheckBackgroundWorker_DoWork;
-            OtherWorkerThreadPara threadPara = new OtherWorkerThreadPara(viewModel.UpdateInfoInvokeFun);
-            bkWorkers.RunWorkerAsync(threadPara);
+
         }
 
         /// <summary>

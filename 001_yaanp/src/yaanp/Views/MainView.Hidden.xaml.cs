@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using yaanp.Models;
 using System.Windows;
 using Common.Settings;
 using AnpLib.JudgementMatrix;
@@ -18,7 +20,9 @@ namespace yaanp.Views
     /// NewSimpleNetworkTemplate, NewFullTemplate; the view called the last three NewAhpModel,
     /// GenerateSimpleExampleModel, NewFullAnpModel). The drop handlers and the paste handler sort items by
     /// GetControlElementType, which stands only in dorsarix/Views/MainView.xaml.cs and calls the
-    /// hidden-string decoder. Moved here from MainView.xaml.cs (the constructor's two AddDropHandler
+    /// hidden-string decoder. StartUpdateCheck (the last statements of RadRibbonWindow_DataContextChanged,
+    /// MainView.2) hands the update check the 5-parameter UpdateInfoInvokeFun, which calls the
+    /// decoder (Caa.Di). Moved here from MainView.xaml.cs (the constructor's two AddDropHandler
     /// lines and its Paste command binding), MainView.2.xaml.cs (the drop handlers) and
     /// MainView.3.xaml.cs (the paste handler).
     /// </summary>
@@ -275,6 +279,16 @@ namespace yaanp.Views
 
         internal static void ImportSurvey(object model) {
             ((MainViewModel)model).ImportSurvey();
+        }
+
+        private void StartUpdateCheck(MainViewModel viewModel)
+        {
+            // The update check runs off the UI thread. Its result comes back through
+            // UpdateInfoInvokeFun, passed in the thread parameter.
+            BackgroundWorker bkWorkers = new BackgroundWorker();
+            bkWorkers.DoWork += viewModel.UpdateCheckBackgroundWorker_DoWork;
+            OtherWorkerThreadPara threadPara = new OtherWorkerThreadPara(viewModel.UpdateInfoInvokeFun);
+            bkWorkers.RunWorkerAsync(threadPara);
         }
     }
 }
