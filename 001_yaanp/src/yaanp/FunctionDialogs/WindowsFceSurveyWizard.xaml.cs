@@ -8,6 +8,7 @@ using System.Xml;
 using AnpLib;
 using AnpLib.Common;
 using AnpLib.DataStructure;
+using JudgementMatrix = AnpLib.JudgementMatrix;
 using Common.DataStruct;
 using Common.Utilities;
 using Microsoft.Win32;
