@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using System.ComponentModel;
-using Common.Engines;
-using Common.Engines.CodeEngine;
 using Common.Utilities;
 using Telerik.Windows.Controls;
 
