@@ -28,6 +28,8 @@ namespace yaanp
         public static string ResKeyUiTextFormulaCheckFailedHint = "UiTextFormulaCheckFailedHint";
         public static string AskWhetherToSaveCanceledWorkWhenExit = "AskWhetherToSaveCanceledWorkWhenExit";
         public static string SaveWorkIsCanceled = "SaveWorkIsCanceled";
+        // Settings-file key of the "ask before deleting" choice (WindowsMessageBoxWithCheckbox).
+        public static string ConfirmDeleteSetting = "ConfirmDelete";
         public static string ShapeDefaultText = "ShapeDefaultText";
         public static string ShapeImageTitleText = "ShapeImageTitleText";
 
@@ -41,6 +43,7 @@ namespace yaanp
         public static string FatalErrorClosing = "。";
         public static string EqualSign = "=";
         public static string Space = " ";
+        public static string ConstSpace = " ";
         public static string SlashDividerWithoutBlank = "/";
         public static string MsgInformation = "提示";
         public static string NameOfAllTestees = "全部被评价对象";
