@@ -33,27 +33,27 @@ namespace yaanp.FunctionDialogs
                 {
                     if (vm.Scale19Checked)
                     {
-                        return ScaleType.OneToNineType;
+                        return ScaleType.Scale19;
                     }
 
                     if (vm.Scale15Checked)
                     {
-                        return ScaleType.OneToFiveType;
+                        return ScaleType.Scale15;
                     }
 
                     if (vm.Scale13Checked)
                     {
-                        return ScaleType.OneToThreeType;
+                        return ScaleType.Scale13;
                     }
 
                     if (vm.Scale12Checked)
                     {
-                        return ScaleType.OneToTwoType;
+                        return ScaleType.Scale12;
 
                     }
                 }
 
-                return ScaleType.OneToNineType;
+                return ScaleType.Scale19;
             }
         }
 

@@ -4,7 +4,7 @@ using Common.Settings;
 using System;
 using System.Windows;
 
-namespace dorsarix.FunctionDialogs.ViewModels
+namespace yaanp.FunctionDialogs.ViewModels
 {
     /// <summary>
     /// View model for the startup wizard; every setter raises PropertyChanged with the property
