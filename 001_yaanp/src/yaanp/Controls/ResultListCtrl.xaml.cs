@@ -157,6 +157,16 @@ namespace yaanp.Controls
             // against the control's own dependency property.
             DataContext = _viewModel;
         }
+
+        /// <summary>
+        /// Shows the rows of the given view model (ResultListCtrlViewModel or QuickWeightViewModel,
+        /// both with WeightInfos), as their constructors hand themselves to a new control.
+        /// </summary>
+        public ResultListCtrl(INotifyPropertyChanged viewModel) : this()
+        {
+            _viewModel = viewModel as ResultListCtrlViewModel ?? _viewModel;
+            DataContext = viewModel;
+        }
         #endregion
 
         #region Methods

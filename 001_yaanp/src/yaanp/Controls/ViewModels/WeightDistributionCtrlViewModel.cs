@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using yaanp.Annotations;
+using JetBrains.Annotations;
 
 namespace yaanp.Controls.ViewModels
 {

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Telerik.Windows.Controls;
 using yaanp.Annotations;
+using JetBrains.Annotations;
 
 namespace yaanp.Controls.ViewModels
 {
