@@ -599,10 +599,5 @@ namespace yaanp.Controls
             window.HighDpi = HighDpi;
             window.ShowDialog();
         }
-
-        public RadDiagram GetDiagram()
-        {
-            return DiagramMain;
-        }
     }
 }
