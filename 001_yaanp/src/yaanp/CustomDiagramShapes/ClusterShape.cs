@@ -3,7 +3,6 @@ using yaanp.ViewModels;
 using Telerik.Windows.Diagrams.Core;
 using Telerik.Windows.DragDrop;
 using Telerik.Windows.Controls.Diagrams;
-using yaanp.Integration.DiagramOperator;
 using Telerik.Windows.Controls;
 using System;
 
