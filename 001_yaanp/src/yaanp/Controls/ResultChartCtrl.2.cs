@@ -41,8 +41,6 @@ namespace yaanp.Controls
     /// </summary>
     public partial class ResultChartCtrl : System.Windows.Controls.UserControl
     {
-        private ResultChartCtrlViewModel _viewModel;
-
         /// <summary>
         /// Writes one expert's comparison matrices from curRow down and returns the number of rows
         /// used, so the caller can place the next block below. Matrices with one lower element or

@@ -64,10 +64,6 @@ namespace yaanp.Controls
 		private bool _isBusy;
 
 
-		public static readonly RoutedEvent BusyStateChangedEvent =
-			EventManager.RegisterRoutedEvent("BusyStateChanged", RoutingStrategy.Tunnel, typeof(EventHandler),
-				typeof(ResultChartCtrl));
-
 		private Window _mainWnd;
 		private string _currentDocumentName;
 
@@ -103,18 +99,6 @@ namespace yaanp.Controls
 		private bool _groupByCluster;
 		private ChartPalette _weightsPalette;
 		private ChartPalette _matrixPalette;
-
-		public static readonly DependencyProperty ShowWeightOfClusterColumnProperty =
-			DependencyProperty.Register("ShowWeightOfClusterColumn", typeof(bool), typeof(ResultChartCtrl),
-				new UIPropertyMetadata(true));
-
-		public static readonly RoutedEvent ShowWeightOfClusterColumnUpdatedEvent =
-			EventManager.RegisterRoutedEvent("ShowWeightOfClusterColumnUpdated", RoutingStrategy.Tunnel,
-				typeof(EventHandler), typeof(ResultChartCtrl));
-
-		public static readonly RoutedEvent SelectedTabChangedEvent =
-			EventManager.RegisterRoutedEvent("SelectedTabChanged", RoutingStrategy.Tunnel, typeof(EventHandler),
-				typeof(ResultChartCtrl));
 
 		private bool _genAllDataGrid;
 		private string _currentExportFileName;
