@@ -1,10 +1,10 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using dorsarix.DataStructures;
-using dorsarix.Controls.ViewModels;
+using yaanp.DataStructures;
+using yaanp.Controls.ViewModels;
 
-namespace dorsarix.Controls
+namespace yaanp.Controls
 {
     /// <summary>
     /// QuickWeightCtrl.xaml 的交互逻辑

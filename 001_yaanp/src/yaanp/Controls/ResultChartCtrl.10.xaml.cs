@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Telerik.Windows.Controls.VirtualGrid;
 using AnpLib.DataStructure;
-using AnpLib.DataStructure.IntegerFormula.Tokenizer.Tokens;
-using AnpLib.DataStructure.IntegerFormula;
 using AnpLib.DataStructures;
 using System.Windows;
 using yaanp.Controls.Models;

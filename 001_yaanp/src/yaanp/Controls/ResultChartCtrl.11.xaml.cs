@@ -10,8 +10,6 @@ namespace yaanp.Controls
     using System.Windows.Threading;
     using AnpLib.DataStructure;
     using AnpLib.DataStructures;
-    using AnpLib.ExternalContents;
-    using AnpLib.InternalContents;
     using Telerik.Windows.Documents.Spreadsheet.Model;
     using XlsxHelper;
 

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using AnpLib.Judgement;
 using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;

@@ -6,16 +6,13 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using Telerik.Windows.Controls;
-using Helper;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Shapes;
 using Telerik.Windows.Documents.Spreadsheet.Theming;
 using Telerik.Windows.Documents.Spreadsheet.Utilities;
 using Telerik.Windows.Media.Imaging;
-using yaanp.Controls.View;
 using yaanp.Helper;
-using YAANP.Properties;
 
 #pragma warning disable 1591
 

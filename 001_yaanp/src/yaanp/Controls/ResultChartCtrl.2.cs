@@ -1,16 +1,9 @@
 using Caliburn.Micro;
 using AnpLib;
-using AnpLib.Assist;
-using AnpLib.Assist.Calculation;
 using AnpLib.Common;
 using AnpLib.DataStructure;
-using AnpLib.FileOperation;
-using AnpLib.IO;
 using AnpLib.JudgementMatrix;
 using FensaZa;
-using FensaZa.Components;
-using FensaZa.Series2d;
-using FensaZa.Standard;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using NPOI.HSSF.Util;

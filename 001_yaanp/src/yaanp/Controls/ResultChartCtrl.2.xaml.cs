@@ -8,11 +8,7 @@ using System.ComponentModel;
 
 using Rectangle = System.Windows.Shapes.Rectangle;
 
-using RadCartesianChartResources;
-using RadChartResources;
 
-using GeneralUIResources;
-using yaanp.WorkSpaceProviders;
 using yaanp.Controls.ViewModels;
 
 using Telerik.Windows;

@@ -4,7 +4,6 @@ using System.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Documents.SpreadsheetStreaming;
 using Common;
-using yaanp.CustomControls;
 using yaanp.Models;
 using yaanp.XlsxHelper;
 using AnpLib.Common;

@@ -1,13 +1,8 @@
 using System;
 using System.Data;
 using System.Windows;
-using AnpLib.Node;
-using AnpLib.Utility;
 using Microsoft.Win32;
-using yaanp.Report;
 using yaanp.UiUtilities;
-using yaanp.Utility;
-using UiUtilities;
 
 namespace yaanp.Controls
 {

@@ -6,7 +6,6 @@ using Telerik.Windows.Controls.ChartView;
 using FensaZa;
 using yaanp.Controls.Models;
 using yaanp.Controls.ViewModels;
-using yaanp.Helpers;
 using System.Windows;
 using Telerik.Windows.Controls;
 

@@ -12,15 +12,11 @@ using Microsoft.WindowsAPICodePack.Taskbar;
 using Telerik.Windows.Controls.ChartView;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Protection;
-using yaanp.AnalysisTools;
 using yaanp.Controls.Models;
 using yaanp.Controls.ViewModels;
-using yaanp.Controls.Windows;
 using yaanp.UiUtilities;
-using yaanp.Utilities;
 using AnpLib.GroupDecision;
 using AnpLib.JudgementMatrix;
-using yaanp.Controls.Windows.OptionWindows;
 
 namespace yaanp.Controls
 {

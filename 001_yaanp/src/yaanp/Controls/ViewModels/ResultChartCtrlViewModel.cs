@@ -16,6 +16,7 @@ using FensaZa;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ChartView;
 using yaanp.Annotations;
+using JetBrains.Annotations;
 using yaanp.Controls.Models;
 using yaanp.Models;
 
