@@ -1,16 +1,9 @@
 using Caliburn.Micro;
 using AnpLib;
-using AnpLib.Assist;
-using AnpLib.Assist.Calculation;
 using AnpLib.Common;
 using AnpLib.DataStructure;
-using AnpLib.FileOperation;
-using AnpLib.IO;
 using AnpLib.JudgementMatrix;
 using FensaZa;
-using FensaZa.Components;
-using FensaZa.Series2d;
-using FensaZa.Standard;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using NPOI.HSSF.Util;
@@ -41,8 +34,6 @@ namespace yaanp.Controls
     /// </summary>
     public partial class ResultChartCtrl : System.Windows.Controls.UserControl
     {
-        private ResultChartCtrlViewModel _viewModel;
-
         /// <summary>
         /// Writes one expert's comparison matrices from curRow down and returns the number of rows
         /// used, so the caller can place the next block below. Matrices with one lower element or

@@ -12,15 +12,11 @@ using Microsoft.WindowsAPICodePack.Taskbar;
 using Telerik.Windows.Controls.ChartView;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Protection;
-using yaanp.AnalysisTools;
 using yaanp.Controls.Models;
 using yaanp.Controls.ViewModels;
-using yaanp.Controls.Windows;
 using yaanp.UiUtilities;
-using yaanp.Utilities;
 using AnpLib.GroupDecision;
 using AnpLib.JudgementMatrix;
-using yaanp.Controls.Windows.OptionWindows;
 
 namespace yaanp.Controls
 {
@@ -64,10 +60,6 @@ namespace yaanp.Controls
 		private bool _isBusy;
 
 
-		public static readonly RoutedEvent BusyStateChangedEvent =
-			EventManager.RegisterRoutedEvent("BusyStateChanged", RoutingStrategy.Tunnel, typeof(EventHandler),
-				typeof(ResultChartCtrl));
-
 		private Window _mainWnd;
 		private string _currentDocumentName;
 
@@ -103,18 +95,6 @@ namespace yaanp.Controls
 		private bool _groupByCluster;
 		private ChartPalette _weightsPalette;
 		private ChartPalette _matrixPalette;
-
-		public static readonly DependencyProperty ShowWeightOfClusterColumnProperty =
-			DependencyProperty.Register("ShowWeightOfClusterColumn", typeof(bool), typeof(ResultChartCtrl),
-				new UIPropertyMetadata(true));
-
-		public static readonly RoutedEvent ShowWeightOfClusterColumnUpdatedEvent =
-			EventManager.RegisterRoutedEvent("ShowWeightOfClusterColumnUpdated", RoutingStrategy.Tunnel,
-				typeof(EventHandler), typeof(ResultChartCtrl));
-
-		public static readonly RoutedEvent SelectedTabChangedEvent =
-			EventManager.RegisterRoutedEvent("SelectedTabChanged", RoutingStrategy.Tunnel, typeof(EventHandler),
-				typeof(ResultChartCtrl));
 
 		private bool _genAllDataGrid;
 		private string _currentExportFileName;
