@@ -288,7 +288,7 @@ namespace yaanp.Controls
             // stored settings so that a double-click assigns an edited type.
             var dialog = new WindowModifyFceLevelType(_withYaanp) { Owner = _parentWnd };
             dialog.ShowDialog();
-            var levelTypes = yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings();
+            var levelTypes = yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings(_withYaanp);
             levelTypes.Sort((x, y) => x.Index.CompareTo(y.Index));
             ListBoxFceLevelTypes.ItemsSource = levelTypes;
         }
