@@ -32,6 +32,8 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public RadDiagram ParentDiagram { get; set; }
 
+        public RadDiagram Diagram => ParentDiagram;
+
         public RadDiagramContainerShape ParentDiagramShape { get; set; }
 
         public int TypeNumber { get; set; }

@@ -142,13 +142,27 @@ namespace Telerik.Windows.Controls
     {
         public static readonly DependencyProperty NumberDecimalDigitsProperty =
             DependencyProperty.Register("NumberDecimalDigits", typeof(int), typeof(RadNumericUpDown));
+
+        public object ContentText => Value?.ToString();
     }
 
     public class RadProgressBar : ProgressBar { }
 
     public class RadExpander : Expander { }
 
-    public class RadColorEditor : Control { }
+    public class RadColorEditor : Control
+    {
+        public static readonly DependencyProperty SelectedColorProperty =
+            DependencyProperty.Register(nameof(SelectedColor), typeof(Color), typeof(RadColorEditor));
+
+        public Color SelectedColor
+        {
+            get => (Color)GetValue(SelectedColorProperty);
+            set => SetValue(SelectedColorProperty, value);
+        }
+    }
+
+    public enum ColorPreset { Flow, Concourse }
 
     public class RadColorPicker : Control
     {
@@ -160,6 +174,10 @@ namespace Telerik.Windows.Controls
             get => (Color)GetValue(SelectedColorProperty);
             set => SetValue(SelectedColorProperty, value);
         }
+
+        public ColorPreset MainPalette { get; set; }
+
+        public ColorPreset StandardPalette { get; set; }
     }
 
     public class RadSplitButton : ToggleButton { }
@@ -424,6 +442,7 @@ namespace Telerik.Windows.Controls
         public IShape AddShape(object shape, bool isUndoable = false)
         {
             Items.Add(shape);
+            if (shape is RadDiagramItem item) item.ParentDiagram = this;
             return shape as IShape;
         }
 
@@ -440,6 +459,7 @@ namespace Telerik.Windows.Controls
         public IConnection AddConnection(IConnection connection, bool isUndoable = false)
         {
             Items.Add(connection);
+            if (connection is RadDiagramItem item) item.ParentDiagram = this;
             return connection;
         }
 
@@ -582,8 +602,6 @@ namespace Telerik.Windows.Controls
         public DoubleCollection StrokeDashArray { get; set; }
 
         public IList<Point> ConnectionPoints { get; } = new List<Point>();
-
-        public RadDiagram Diagram { get; set; }
     }
 
     public class DataControl : MultiSelector
@@ -654,6 +672,8 @@ namespace Telerik.Windows.Controls
         public bool IsReadOnly { get; set; }
 
         public DataGridLength Width { get; set; }
+
+        public bool IsVisible { get; set; } = true;
     }
 
     public class GridViewBoundColumnBase : GridViewColumn
@@ -735,6 +755,10 @@ namespace Telerik.Windows.Controls
         public void ScrollRowIndexIntoView(int rowIndex) { }
 
         public void ScrollColumnIndexIntoView(int columnIndex) { }
+
+        public void PushCellValue(int rowIndex, int columnIndex, object value) { }
+
+        public void CancelEdit() { }
     }
 
     public class WizardPage : ContentControl
@@ -813,6 +837,9 @@ namespace Telerik.Windows.Controls
 
         protected virtual void OnPropertyChanged(string propertyName) =>
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+
+        protected void OnPropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> propertyExpression) =>
+            OnPropertyChanged(((System.Linq.Expressions.MemberExpression)propertyExpression.Body).Member.Name);
     }
 
     public class RadMenuItem : MenuItem { }
