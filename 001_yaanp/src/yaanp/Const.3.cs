@@ -28,6 +28,10 @@ namespace yaanp
         public static string ResKeyUiTextFormulaCheckFailedHint = "UiTextFormulaCheckFailedHint";
         public static string AskWhetherToSaveCanceledWorkWhenExit = "AskWhetherToSaveCanceledWorkWhenExit";
         public static string SaveWorkIsCanceled = "SaveWorkIsCanceled";
+        public static string SupermatrixPath = "SupermatrixPath";
+        public static string SupermatrixFileLoadedErrorMessage = "SupermatrixFileLoadedErrorMessage";
+        public static string ErrorSavedResourceName = "ErrorSaved";
+        public static string SupermatrixSavedResourceName = "SupermatrixSaved";
         // Settings-file key of the "ask before deleting" choice (WindowsMessageBoxWithCheckbox).
         public static string ConfirmDeleteSetting = "ConfirmDelete";
         public static string ShapeDefaultText = "ShapeDefaultText";
