@@ -209,8 +209,8 @@ namespace yaanp.Controls.ViewModels
                                         // decides which cluster is looked up. Column headings and
                                         // row headings therefore come out in the same cluster
                                         // order.
-                                        if (_selectedSupermatrix.WeightMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref clusterName))
+                                        if (_selectedSupermatrix.WeightMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out clusterName))
                                         {
                                             name = (string)AnpModel.GetElementById(clusterId).MainText;
                                         }
@@ -233,8 +233,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.WeightMatrix.GetClusterIdsByRowAndColumn(j, 0, ref clusterId,
-                                                ref clusterName))
+                                        if (_selectedSupermatrix.WeightMatrix.GetClusterIdsByRowAndColumn(j, 0, out clusterId,
+                                                out clusterName))
                                         {
                                             name = (string)AnpModel.GetElementById(clusterId).MainText;
                                         }
@@ -306,8 +306,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(clusterId).MainText;
                                             foreach (SubMatrixInfo tmp in _selectedSupermatrix.SubMatrixInfo)
@@ -360,8 +360,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(clusterId).MainText;
                                             foreach (SubMatrixInfo tmp in _selectedSupermatrix.SubMatrixInfo)
@@ -403,8 +403,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             // Element headings use the element id rather than the
                                             // cluster id. There is one per index, in row 3 across
@@ -431,8 +431,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(eleId).MainText;
                                         }
@@ -506,8 +506,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.FinalNormalizedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.FinalNormalizedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(clusterId).MainText;
                                             foreach (SubMatrixInfo tmp in _selectedSupermatrix.SubMatrixInfo)
@@ -552,8 +552,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.FinalNormalizedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.FinalNormalizedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(clusterId).MainText;
                                             foreach (SubMatrixInfo tmp in _selectedSupermatrix.SubMatrixInfo)
@@ -595,8 +595,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.FinalNormalizedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.FinalNormalizedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(eleId).MainText;
                                         }
@@ -620,8 +620,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.FinalNormalizedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.FinalNormalizedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(eleId).MainText;
                                         }
@@ -691,8 +691,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(clusterId).MainText;
                                             foreach (SubMatrixInfo tmp in _selectedSupermatrix.SubMatrixInfo)
@@ -737,8 +737,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(clusterId).MainText;
                                             foreach (SubMatrixInfo tmp in _selectedSupermatrix.SubMatrixInfo)
@@ -781,8 +781,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(eleId).MainText;
                                         }
@@ -806,8 +806,8 @@ namespace yaanp.Controls.ViewModels
                                 {
                                     try
                                     {
-                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, ref clusterId,
-                                                ref eleId, ref clusterName, ref eleName))
+                                        if (_selectedSupermatrix.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i, 0, out clusterId,
+                                                out eleId, out clusterName, out eleName))
                                         {
                                             name = (string)AnpModel.GetElementById(eleId).MainText;
                                         }
