@@ -551,6 +551,8 @@ namespace Telerik.Windows.Controls
 
         public bool Locked { get; set; }
 
+        public bool IsDropEnabled { get; set; }
+
         public void FitToChildren() { }
 
         protected virtual void OnItemsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) { }
