@@ -5,7 +5,6 @@ namespace yaanp.ViewModels
     using System;
     using System.ComponentModel;
     using System.Windows;
-    using Anp;
     using Caliburn.Micro;
     using Microsoft.Win32;
     using Models;

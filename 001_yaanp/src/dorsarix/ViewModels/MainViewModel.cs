@@ -15,16 +15,12 @@ using FensaZa;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
 using Clipboard = System.Windows.Clipboard;
 using DataFormats = System.Windows.DataFormats;
 using DialogResult = System.Windows.Forms.DialogResult;
-using ExcelExportConstants = dorsarix.Functions.ExcelExportConstants;
 using MessageBox = System.Windows.MessageBox;
-using Settings = dorsarix.Models.Settings;
-using UiUtilities = dorsarix.UiUtilities.UiUtilities;
 
 namespace yaanp.ViewModels
 {

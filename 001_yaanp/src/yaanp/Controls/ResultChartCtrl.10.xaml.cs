@@ -6,7 +6,6 @@ using AnpLib.DataStructures;
 using System.Windows;
 using yaanp.Controls.Models;
 using AnpLib.JudgementMatrix;
-using Telerik.Windows.Controls.Grid;
 using Telerik.Windows.Controls;
 using System.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.Core;
@@ -14,8 +13,6 @@ using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Protection;
 using Telerik.Windows.Documents.Spreadsheet.Model.Shapes;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
-using Telerik.Windows.Documents.Core.Imaging;
 using SDImage = System.Drawing.Image;
 
 namespace yaanp.Controls

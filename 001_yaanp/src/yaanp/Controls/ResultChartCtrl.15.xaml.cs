@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
-using Telerik.Windows.Controls.Spreadsheet.Commands;
 using Telerik.Windows.Diagrams.Core;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using yaanp.ViewModels;

@@ -9,8 +9,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Shapes;
-using Telerik.Windows.Documents.Spreadsheet.Theming;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
 using Telerik.Windows.Media.Imaging;
 using yaanp.Helper;
 

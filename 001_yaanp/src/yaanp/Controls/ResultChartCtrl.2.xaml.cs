@@ -15,21 +15,15 @@ using Telerik.Windows;
 using Telerik.Windows.Data;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
-using Telerik.Windows.Documents.Core.Fonts;
-using Telerik.Windows.Documents.FormatProviders.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 
 using Telerik.Documents.SpreadsheetStreaming;
-using Telerik.Documents.SpreadsheetStreaming.Styles;
 
 using NPOI.HSSF.UserModel;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.Pdf;
-using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using Caliburn.Micro;
 using System.Runtime.CompilerServices;
-using Telerik.Windows.Documents.Fixed.Model;
 using System.Windows.Threading;
 using Telerik.Windows.Diagrams.Core;
 

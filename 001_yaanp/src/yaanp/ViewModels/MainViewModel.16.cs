@@ -14,7 +14,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using yaanp.Helpers;
 using Telerik.Windows.Data;
 
 namespace yaanp.ViewModels

@@ -11,7 +11,6 @@ using FensaZa;
 using Microsoft.Win32;
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
-using yaanp.Enumerations;
 using yaanp.Models;
 using AnpLib.Common;
 using Telerik.Windows.Controls;

@@ -20,13 +20,10 @@ using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.Navigation;
-using Telerik.Windows.Controls.Schedule;
 using Telerik.Windows.Data;
 using yaanp.DataStructures;
 using yaanp.Exceptions;
 using yaanp.Properties;
-using Expression = Jace.Expression;
 
 namespace yaanp.ViewModels
 {

@@ -9,7 +9,6 @@ using NPOI.SS.UserModel;
 using Telerik.Windows.Controls;
 
 using yaanp.Exceptions;
-using yaanp.Helpers;
 using yaanp.Models;
 using System;
 using System.Collections.Generic;

@@ -7,22 +7,17 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
-using AnpLib.Consistency;
 using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using Common.Exceptions;
 using Common.WjxSurvey;
 using FensaZa;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Documents.Core.Fonts;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Model.CalculationChain;
 using PrintDialog = System.Windows.Forms.PrintDialog;
-using ToolType = yaanp.Models.ToolType;
 using Workbook = Telerik.Windows.Documents.Spreadsheet.Model.Workbook;
 
 namespace yaanp.ViewModels

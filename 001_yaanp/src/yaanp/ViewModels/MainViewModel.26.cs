@@ -1,8 +1,6 @@
 using System;
-using AnpLib.Calculation;
 using Caliburn.Micro;
 using Common.WjxSurvey;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using Common;
 using yaanp.Models;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.TreeView;
 using MessageBox = System.Windows.MessageBox;
 using MessageBoxImage = System.Windows.MessageBoxImage;
 using MessageBoxResult = System.Windows.MessageBoxResult;

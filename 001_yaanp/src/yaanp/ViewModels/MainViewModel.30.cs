@@ -9,7 +9,6 @@ using Common.WjxSurvey;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Documents.Fixed.Model;
 using yaanp.Helper;
 using yaanp.Models;
 using yaanp.Views;

@@ -2,21 +2,17 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using System.Collections.ObjectModel;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Caliburn.Micro;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Spreadsheet;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.PropertySystem;
 using Telerik.Windows;
 using Telerik.Windows.Controls.Docking;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using yaanp.Models;
-using yaanp.Common;
 using yaanp.DataStructures;
 using AnpLib.Common;
-using Telerik.Windows.Documents.Spreadsheet.Expressions;
 #pragma warning disable 1591
 
 namespace yaanp.ViewModels

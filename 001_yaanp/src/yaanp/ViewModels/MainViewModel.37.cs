@@ -3,7 +3,6 @@ using AnpLib.Common;
 using yaanp.Models;
 using yaanp.Controls;
 using Telerik.Windows.Controls.Diagrams;
-using Microsoft.WindowsAPICodePack.Shell;
 using System.Windows;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using System.Drawing;

@@ -240,7 +240,7 @@ namespace yaanp.ViewModels
         /// <summary>
         /// 判断矩阵组的调整算法
         /// </summary>
-        public JudgementMatrix.AdjustMethod MatrixAdjustAlgorithm 
+        public AnpLib.JudgementMatrix.AdjustMethod MatrixAdjustAlgorithm 
         { 
             get => _matrixAdjustAlgorithm; 
             set 

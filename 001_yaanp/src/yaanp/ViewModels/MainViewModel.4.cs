@@ -5,7 +5,6 @@ using Caliburn.Micro;
 using Telerik.Windows.Controls;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
-using yaanp.Services;
 
 #endregion
 

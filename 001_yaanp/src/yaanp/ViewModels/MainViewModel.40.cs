@@ -6,7 +6,6 @@ using System.Windows;
 using AnpLib.DataStructure;
 using System.Collections.ObjectModel;
 using yaanp.Models;
-using AnpLib.Helpers;
 
 namespace yaanp.ViewModels
 {

@@ -3,7 +3,6 @@ using System.Windows.Media;
 using Caliburn.Micro;
 using yaanp.Models;
 using Common.Settings;
-using yaanp.Utils;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;

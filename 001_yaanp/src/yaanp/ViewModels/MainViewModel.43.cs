@@ -7,11 +7,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Telerik.Windows.Controls;
-using DiagramControl = yaanp.Diagram.DiagramControl;
 using System.Collections.ObjectModel;
 using FensaZa;
 using AnpLib.Algorithm;
-using AnpLib.Utility;
 namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Threading;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Caliburn.Micro;
 using System.Windows;
 using System.Windows.Controls;
@@ -14,10 +13,7 @@ using Telerik.Windows.Controls.GridView;
 using System.Windows.Media.Animation;
 using FensaZa;
 using System.Windows.Media;
-using Telerik.Windows.Controls.FileDialogs;
 using Telerik.Windows.Documents;
-using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
-using yaanp.Helpers;
 using System.Windows.Media.Imaging;
 
 namespace yaanp.ViewModels

@@ -8,9 +8,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Telerik.Windows.Controls;
-using yaanp.Commands;
 using yaanp.Controls;
-using yaanp.Helpers;
 using yaanp.Models;
 namespace yaanp.ViewModels
 {

@@ -7,21 +7,13 @@ using AnpLib.Exceptions;
 using Caliburn.Micro;
 using FensaZa;
 using Microsoft.Win32;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using Newtonsoft.Json;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
-using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Model.Printing;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
 using Telerik.Windows.Media.Imaging;
-using yaanp.Events;
-using yaanp.Function;
 
 namespace yaanp.ViewModels
 {

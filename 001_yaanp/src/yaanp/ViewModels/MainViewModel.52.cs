@@ -14,15 +14,11 @@ using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.Spreadsheet.Model;
 using AnpLib;
 using AnpLib.Common;
 using Jace;
 using FormsClipboard = System.Windows.Forms.Clipboard;
-using Telerik.Windows.Controls.Navigation;
-using Telerik.Windows.Controls.TransitionEffects;
 using System.Security.Cryptography;
-using Telerik.Windows.Controls.Calculator;
 
 namespace yaanp.ViewModels
 {

@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Threading;
-using AnpLib.Calculation;
 using AnpLib.Common;
 using AnpLib.DataStructure;
 using Common.Settings;

@@ -10,8 +10,6 @@ using System.Windows;
 using System.Windows.Media;
 using yaanp.Models;
 using yaanp.Views;
-using yaanp.Extensions;
-using yaanp.Tools;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Common.Settings;

@@ -3,10 +3,8 @@ using System.ComponentModel;
 using Caliburn.Micro;
 using yaanp.Models;
 using System.Windows;
-using yaanp.Common;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls;
-using yaanp.Util;
 using Telerik.Windows.Diagrams.Core;
 
 namespace yaanp.ViewModels

@@ -12,18 +12,15 @@ using System.Windows.Media;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.Diagrams.Extensions;
 using Telerik.Windows.Documents.Fixed;
-using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
-using yaanp.Utilities;
 using yaanp.Views;
 using MenuItem = Telerik.Windows.Controls.RadMenuItem;
 using MessageBox = Telerik.Windows.Controls.RadWindow;
 using Size = System.Windows.Size;
 using Telerik.Documents.SpreadsheetStreaming;
-using Microsoft.WindowsAPICodePack.Dialogs;
 
 #pragma warning disable 169
 

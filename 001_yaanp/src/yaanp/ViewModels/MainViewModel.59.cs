@@ -15,7 +15,6 @@ using Telerik.Windows.Diagrams.Core;
 using AnpLib.DataStructure;
 using Caliburn.Micro;
 using Telerik.Windows.Data;
-using Telerik.Windows.Documents.Fixed.Model.Editing.Tables;
 
 namespace yaanp.ViewModels
 {

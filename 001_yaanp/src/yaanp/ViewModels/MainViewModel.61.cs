@@ -6,7 +6,6 @@ using System.Windows.Media;
 
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
-using AnpLib.Utility;
 
 using Caliburn.Micro;
 
@@ -19,7 +18,6 @@ using yaanp.Properties;
 
 using Color = System.Windows.Media.Color;
 using MessageBox = System.Windows.MessageBox;
-using Selection = Telerik.Windows.Diagrams.Core.Selection;
 
 namespace yaanp.ViewModels
 {

@@ -8,7 +8,6 @@ namespace yaanp.ViewModels {
     using AnpLib.DataStructures;
     using AnpLib.JudgementMatrix;
     using Jace;
-    using Microsoft.WindowsAPICodePack.Dialogs;
     using System;
     using System.Collections.Generic;
     using System.IO;
@@ -19,20 +18,14 @@ namespace yaanp.ViewModels {
     using System.Windows.Controls;
     using System.Windows.Documents;
     using Telerik.Windows.Controls;
-    using Telerik.Windows.Controls.Chart;
     using Telerik.Windows.Controls.Diagrams;
     using Telerik.Windows.Controls.GridView;
-    using Telerik.Windows.Controls.Input;
-    using Telerik.Windows.Controls.TreeListView;
     using Telerik.Windows.Controls.VirtualGrid;
     using Telerik.Windows.Data;
     using Telerik.Windows.Diagrams.Core;
     using Common;
     using Telerik.Windows.Documents.Spreadsheet.FormatProviders;
     using Telerik.Windows.Documents.Spreadsheet.Model;
-    using Telerik.Windows.Documents.Spreadsheet.PropertySystem;
-    using Telerik.Windows.Documents.Spreadsheet.Expressions.Functions;
-    using yaanp.Helpers;
     using yaanp.Models;
     using yaanp.Views;
     using yaanp.Properties;

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Telerik.Windows.Controls;
 using Telerik.Windows;
 using System.Linq;
@@ -11,20 +10,10 @@ using System.Collections.Generic;
 using AnpLib.Exceptions;
 using AnpLib;
 using AnpLib.Common;
-using Telerik.Windows.Documents.Fixed.Model;
-using Telerik.Windows.Documents.Fixed.Model.Annotations;
-using Telerik.Windows.Documents.Fixed.Model.Data;
-using Telerik.Windows.Documents.Fixed.Model.Editing;
-using Telerik.Windows.Documents.Fixed.Model.Editing.Flow;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
-using Telerik.Windows.Documents.Spreadsheet.PropertyEditors.ConditionalFormatting;
 using Telerik.Documents.SpreadsheetStreaming;
 using System.Windows.Shapes;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
-using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx.Styles;
-using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx.Theming;
-using Telerik.Windows.Documents.Spreadsheet.Theming;
 using Microsoft.Win32;
 using FensaZa;
 using yaanp.CustomDiagramShapes;
@@ -33,7 +22,6 @@ using Telerik.Windows.Controls.Docking;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Models;
-using Telerik.Windows.Controls.FixedDocumentViewers;
 
 namespace yaanp.ViewModels
 {

@@ -1,6 +1,5 @@
 using AnpLib.DataStructure;
 using Caliburn.Micro;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -9,14 +8,12 @@ using System.Windows.Media;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.Docking;
-using Telerik.Windows.Controls.Input;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Models;
 using yaanp.Views;
 using yaanp.Helper;
 using Newtonsoft.Json;
 using System.Windows.Threading;
-using Telerik.Windows.Controls.Docking.Preview;
 
 namespace yaanp.ViewModels
 {

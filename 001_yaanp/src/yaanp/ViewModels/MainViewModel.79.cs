@@ -12,15 +12,11 @@ using yaanp.Models;
 using yaanp.Controls;
 using yaanp.Controls.ViewModels;
 using yaanp.Properties;
-using Point = Telerik.Windows.Diagrams.Core.Point;
 using System.Linq;
 using System.Windows.Input;
 using System.Windows.Markup;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Chart;
-using Telerik.Windows.Controls.Input;
 using Telerik.Windows.Documents.Fixed.FormatProviders;
-using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
 
 namespace yaanp.ViewModels
 {

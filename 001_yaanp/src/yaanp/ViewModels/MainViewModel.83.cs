@@ -20,15 +20,12 @@ using System.Windows.Controls.Primitives;
 using Telerik.Windows.Media.Imaging;
 using System.Windows.Media;
 using yaanp.Controls;
-using Telerik.Windows.Controls.TabView;
 using System.Windows.Threading;
-using Telerik.Windows.Controls.GridView.ColumnVirtualizationPresenter;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System.Windows.Forms;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Runtime.CompilerServices;
 
 namespace yaanp.ViewModels

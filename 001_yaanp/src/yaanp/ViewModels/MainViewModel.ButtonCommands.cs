@@ -14,13 +14,11 @@ using yaanp.FunctionDialogs;
 using yaanp.UiUtilities;
 using Action = System.Action;
 using Clipboard = System.Windows.Clipboard;
-using Connection = Telerik.Windows.Diagrams.Core.Connection;
 using DataFormats = System.Windows.DataFormats;
 using MessageBox = System.Windows.MessageBox;
 using MessageBoxButton = System.Windows.MessageBoxButton;
 using MessageBoxImage = System.Windows.MessageBoxImage;
 using MessageBoxResult = System.Windows.MessageBoxResult;
-using Shape = Telerik.Windows.Diagrams.Core.Shape;
 
 #endregion
 

@@ -10,15 +10,12 @@ namespace yaanp.ViewModels
     using AnpLib.Base;
     using AnpLib.DataStructures;
     using yaanp.FunctionDialogs;
-    using yaanp.Tools;
     using yaanp.Models;
     using System.Windows;
     using System.Security.Cryptography;
     using Microsoft.Win32;
     using Telerik.Windows.Documents.Spreadsheet.Model;
-    using Telerik.Windows.Documents.Spreadsheet.History;
     using System.Windows.Controls;
-    using AnpLib.IO;
 
 
     public partial class MainViewModel : Screen

@@ -25,6 +25,7 @@ using yaanp.FunctionDialogs;
 using yaanp.Models;
 using yaanp.Models.CalcRelated;
 using NPOI.SS.UserModel;
+using FontFamily = System.Windows.Media.FontFamily;
 
 
 namespace yaanp.ViewModels

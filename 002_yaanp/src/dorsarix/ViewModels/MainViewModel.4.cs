@@ -11,7 +11,6 @@ using System.Windows.Threading;
 using Caliburn.Micro;
 using NPOI.SS.UserModel;
 using Telerik.Documents.SpreadsheetStreaming;
-using Telerik.Windows.Documents.Spreadsheet.History;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Shapes;
 using FuzzyComprehensiveEvaluation.Model;

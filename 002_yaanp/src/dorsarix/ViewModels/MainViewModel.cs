@@ -15,18 +15,16 @@ using System.Linq;
 using NPOI.HSSF.Util;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.DataStructures;
-using static dorsarix.DataStructures.ObjectiveCriterionSetting;
+using static yaanp.DataStructures.ObjectiveCriterionSetting;
 using FuzzyComprehensiveEvaluation;
 using Telerik.Windows.Data;
 using DataFormats = System.Windows.DataFormats;
 using Newtonsoft.Json;
-using FloatingPoint = Telerik.Windows.Documents.Spreadsheet.Model.FloatingPoint;
 using Newtonsoft.Json.Serialization;
 using Telerik.Windows;
 using MessageBox = System.Windows.MessageBox;
 using System.Diagnostics.Contracts;
 using System.Security.Policy;
-using Color = Telerik.Windows.Documents.Spreadsheet.Model.Color;
 
 namespace yaanp.ViewModels
 {

@@ -12,9 +12,7 @@ using Caliburn.Micro;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.Ribbon;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
 
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
@@ -30,11 +28,9 @@ using FuzzyComprehensiveEvaluation;
 using FuzzyComprehensiveEvaluation.Model;
 
 using yaanp.Models;
-using yaanp.Common;
 using yaanp.DataStructures;
 using yaanp.Views;
 
-using Fce.Jace;
 
 
 

@@ -13,7 +13,6 @@ using yaanp.DataStructures;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
 using yaanp.UiUtilities;
-using yaanp.Utilities;
 
 namespace yaanp.ViewModels
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
-using yaanp.Common.Settings;
 using yaanp.Models;
 using yaanp.UiUtilities;
 using yaanp.Views;

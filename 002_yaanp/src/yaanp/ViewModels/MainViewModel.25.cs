@@ -15,8 +15,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.Pdf;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Theming;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
 using Application = System.Windows.Forms.Application;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;

@@ -4,14 +4,9 @@ using System.Windows;
 using Telerik.Windows.Controls;
 using System.Runtime.CompilerServices;
 using Telerik.Windows.Controls.Docking;
-using Alrolio.Settings;
-using yaanp.AppPlatform;
-using yaanp.Controllers;
-using yaanp.EventArguments;
 using System.Diagnostics;
 using System.Windows.Threading;
 using yaanp.FunctionDialogs;
-using yaanp.ViewModels.SubRegion;
 
 using Telerik.Windows.Controls.Diagrams;
 using yaanp.Models;

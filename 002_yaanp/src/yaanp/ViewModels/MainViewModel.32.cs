@@ -10,7 +10,6 @@ using yaanp.FunctionDialogs;
 using yaanp.XlsxHelper;
 using FuzzyComprehensiveEvaluation.Model;
 using Microsoft.WindowsAPICodePack.Taskbar;
-using Const = yaanp.DataStructures.Const;
 using Workbook = Telerik.Windows.Documents.Spreadsheet.Model.Workbook;
 using Worksheet = Telerik.Windows.Documents.Spreadsheet.Model.Worksheet;
 

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using FuzzyComprehensiveEvaluation;
 using FuzzyComprehensiveEvaluation.Model;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using NPOI.HSSF.UserModel;
 using System;
 using System.Collections.Generic;
@@ -21,9 +20,7 @@ using yaanp.Algorithms;
 using yaanp.Models;
 using yaanp.UiUtilities;
 using Telerik.Windows.Controls.Diagrams;
-using Telerik.Windows.Controls.FixedDocumentViewers;
 using Telerik.Windows.Data;
-using Fce.Jace;
 
 namespace yaanp.ViewModels
 {

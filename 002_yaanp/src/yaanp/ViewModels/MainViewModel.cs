@@ -21,18 +21,15 @@ using NPOI.SS.Formula.Functions;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
-using Telerik.Windows.Controls.DragDrop;
 using Telerik.Windows.Diagrams.Core;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
 using yaanp.Controls;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs;
 using yaanp.Importer;
 using yaanp.Models;
 using yaanp.UiUtilities;
-using WindowStartupLocation = Telerik.Windows.Controls.WindowStartupLocation;
 
 namespace yaanp.ViewModels
 {
