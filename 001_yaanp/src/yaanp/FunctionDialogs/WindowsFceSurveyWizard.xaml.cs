@@ -112,14 +112,14 @@ namespace yaanp.FunctionDialogs
                     {
                         var strHelpText = Application.Current.Resources["Str.FceWizard.Welcome.InfoFilename"].ToString();
                         PdfHelpWndHelper.ShowHelpWnd(this, strHelpText,
-                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalWelcome, pageNumber: Urls.HelpPageOfFceNormalWelcome);
+                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalWelcome, page: Urls.HelpPageOfFceNormalWelcome);
                     }
                     break;
                 case 1: //选择模式界面
                     {
                         var strHelpText = Application.Current.Resources["Str.FceWizard.SelectModeStep.InfoFilename"].ToString();
                         PdfHelpWndHelper.ShowHelpWnd(this, strHelpText, 
-                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalGenSecondStep, pageNumber: Urls.HelpPageOfFceNormalGenSecondStep);
+                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalGenSecondStep, page: Urls.HelpPageOfFceNormalGenSecondStep);
                     }
                     break;
                 case 2: //问卷格式设置
@@ -130,7 +130,7 @@ namespace yaanp.FunctionDialogs
                     {
                         var strHelpText = Application.Current.Resources["Str.FceWizard.FceExcelSettingInfoFilename"].ToString();
                         PdfHelpWndHelper.ShowHelpWnd(this, strHelpText, 
-                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalGenThirdStep, pageNumber: Urls.HelpPageOfFceNormalGenThirdStep);
+                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalGenThirdStep, page: Urls.HelpPageOfFceNormalGenThirdStep);
                     }
                     else //问卷星数据导入
                     {
@@ -141,14 +141,14 @@ namespace yaanp.FunctionDialogs
                         // the same document and page.
                         var strHelpText = RbWjxQuickMode.IsChecked == true ? strQuickModeHelp : strAdvModeHelp;
                         PdfHelpWndHelper.ShowHelpWnd(this, strHelpText, 
-                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalWjxSettingData, pageNumber: Urls.HelpPageOfFceNormalWjxSettingData);
+                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalWjxSettingData, page: Urls.HelpPageOfFceNormalWjxSettingData);
                     }
                     break;
                 case 3: //问卷评价指标设置
                     {
                         var strHelpText = Application.Current.Resources["Str.FceWizard.FceAdvSetting.InfoFilename"].ToString();
                         PdfHelpWndHelper.ShowHelpWnd(this, strHelpText, 
-                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalAdvSetting, pageNumber: Urls.HelpPageOfFceNormalAdvSetting);
+                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalAdvSetting, page: Urls.HelpPageOfFceNormalAdvSetting);
                     }
                     break;
                 case 4: //问卷调查生成向导 问卷生成预览界面
@@ -156,7 +156,7 @@ namespace yaanp.FunctionDialogs
                         var strHelpText = Application.Current.Resources["Str.FceWizard.FceSummaryPageInfoFilename"]
                             .ToString();
                         PdfHelpWndHelper.ShowHelpWnd(this, strHelpText, 
-                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalSummary, pageNumber:Urls.HelpPageOfFceNormalSummary);
+                            Const.DocumentsFolderPath + Urls.HelpFilenameOfFceNormalSummary, page: Urls.HelpPageOfFceNormalSummary);
                     }
                     break;
             }
@@ -165,16 +165,6 @@ namespace yaanp.FunctionDialogs
 
         private void wizard_Cancel(object sender, NavigationButtonsEventArgs e)
         {
-        }
-
-        /// <summary>
-        /// 问卷调查的考核结果要求的ahp结果
-        /// </summary>
-        private string GetAhpModelXml(List<ModelElement> elements, List<ModelConnection> connections)
-        {
-            // The elements and connections parameters go unused; the XML always comes from the
-            // diagram given to the constructor, which may be null.
-            return DiagramXmlHelper.GetDiagramDataString(_diagramAhp);
         }
 
         private void wizard_Previous(object sender, NavigationButtonsEventArgs e)
