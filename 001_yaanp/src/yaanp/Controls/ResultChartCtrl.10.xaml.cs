@@ -70,31 +70,31 @@ namespace yaanp.Controls
             // this matrix even if it is rejected below.
             _currentMatrix = jm;
             // 列数为0，不显示
-            if (jm.LowerElementsId == null || jm.LowerElementsId.Length <= 0)
+            if (jm.LowerElementsId == null || jm.LowerElementsId.Count <= 0)
             {
                 ClearJudgementList();
                 return;
             }
             // The row count of the values must match the element count, otherwise the flags and
             // grid would index past the values.
-            if (_currentMatrix.LowerElementsId.Length != _currentMatrix.Matrix.Values.Length)
+            if (_currentMatrix.LowerElementsId.Count != _currentMatrix.CalcResultMatrix.LowerElementsId.Length)
             {
                 MessageBox.Show("Invalid judgement matrix.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
             }
             // The flag array is square, one row and one column per lower element, indexed the same
             // way as Matrix.Values.
-            _adjustOrFillFlagOfMatrix = new AdjustOrFill[jm.LowerElementsId.Length][];
-            for (int c = 0; c < jm.LowerElementsId.Length; c++)
+            _adjustOrFillFlagOfMatrix = new AdjustOrFill[jm.LowerElementsId.Count][];
+            for (int c = 0; c < jm.LowerElementsId.Count; c++)
             {
-                _adjustOrFillFlagOfMatrix[c] = new AdjustOrFill[jm.LowerElementsId.Length];
+                _adjustOrFillFlagOfMatrix[c] = new AdjustOrFill[jm.LowerElementsId.Count];
             }
-            for (var i = 0; i < jm.LowerElementsId.Length; i++)
+            for (var i = 0; i < jm.LowerElementsId.Count; i++)
             {
-                for (var j = 0; j < jm.LowerElementsId.Length; j++)
+                for (var j = 0; j < jm.LowerElementsId.Count; j++)
                 {
                     // 填充矩阵
-                    if (_currentExpertInfo.ExpertId == "<expert-key>")
+                    if (_currentExpertInfo.Id == "<expert-key>")
                     {
                         _adjustOrFillFlagOfMatrix[i][j] = AdjustOrFill.None;
                         _adjustOrFillFlagOfMatrix[j][i] = AdjustOrFill.None;
@@ -112,8 +112,8 @@ namespace yaanp.Controls
                         continue;
                     }
 
-                    var adjustedValue = _currentMatrix.Matrix.Values[i][j];
-                    var originalValue = _currentMatrix.Matrix.OriginalValues[i][j];
+                    var adjustedValue = _currentMatrix.CalcResultMatrix.GetMatrixValueByIndex(i, j);
+                    var originalValue = _currentMatrix.CalcResultMatrix.GetNoAdjustedMatrixValueByIndex(i, j);
                     // Values within 1e-8 of the original count as unchanged, so rounding noise
                     // from the adjustment does not mark a cell as adjusted.
                     if (Math.Abs(adjustedValue - originalValue) > 1e-8)
@@ -135,9 +135,9 @@ namespace yaanp.Controls
                         uj = jm.LowerElementsId[j];
                         // A negative expert value means the expert gave no judgement; if the
                         // matrix now holds a positive value there, the cell was filled in.
-                        if (jm.GetExpertValue(ui, uj) < 0)
+                        if (jm.GetRelative(ui, uj) < 0)
                         {
-                            if (_currentMatrix.Matrix.Values[i][j] > 0)
+                            if (_currentMatrix.CalcResultMatrix.GetMatrixValueByIndex(i, j) > 0)
                             {
                                 // Fill is set after the Adjust check, so a filled cell shows as
                                 // filled even when its value also differs from the original.
@@ -154,8 +154,8 @@ namespace yaanp.Controls
             }
             // One extra column beyond the header column and one extra row for the header, so a
             // 4-element matrix gives a 6-column, 5-row grid.
-            VirtualGridMatrix.ResetColumnCount(jm.LowerElementsId.Length + 2);
-            VirtualGridMatrix.ResetRowCount(jm.LowerElementsId.Length + 1);
+            VirtualGridMatrix.ResetColumnCount(jm.LowerElementsId.Count + 2);
+            VirtualGridMatrix.ResetRowCount(jm.LowerElementsId.Count + 1);
             VirtualGridMatrix.ColumnWidth = 19;
             VirtualGridMatrix.RowMinHeight = 0;
             VirtualGridMatrix.Refresh();
@@ -242,7 +242,7 @@ namespace yaanp.Controls
                 UIServices.SetBusyState();
                 // Grouping the sheet changes in one update scope lets the before and after
                 // callbacks run once around the whole rebuild.
-                using (new UpdateScope(RunBeforeChange, RunAfterChange))
+                using (new UpdateScope(SuspendWeightIntegrationUpdate, ResumeWeightIntegrationUpdate))
                 {
                     SpreadsheetWeightIntegration.Workbook.ActiveWorksheet.Name =
                         Application.Current.Resources[Const.ResourceKeySheetIntegration].ToString();

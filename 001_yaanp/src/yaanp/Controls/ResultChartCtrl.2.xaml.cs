@@ -44,7 +44,7 @@ namespace yaanp.Controls
         {
             if (DataContext is ResultChartCtrlViewModel viewModel)
             {
-                viewModel.ProgressBarValue = 100;
+                viewModel.ProgressValue = 100;
                 if (_taskbarManager is null)
                 {
                     // The taskbar manager is fetched lazily on first use and cached for later
@@ -74,7 +74,7 @@ namespace yaanp.Controls
         {
             if (DataContext is ResultChartCtrlViewModel viewModel)
             {
-                viewModel.ProgressBarValue = val;
+                viewModel.ProgressValue = val;
                 if (_taskbarManager is null)
                 {
                     _taskbarManager = TaskbarManager.Instance;
@@ -89,7 +89,7 @@ namespace yaanp.Controls
         {
             if (DataContext is ResultChartCtrlViewModel viewModel)
             {
-                viewModel.IndicatorText = text;
+                viewModel.BusyContentString = text;
             }
         }
 
@@ -98,7 +98,7 @@ namespace yaanp.Controls
         {
             if (DataContext is ResultChartCtrlViewModel viewModel)
             {
-                viewModel.SubProgressBarValue = val;
+                viewModel.ProgressValueSub = val;
             }
         }
 
@@ -107,7 +107,7 @@ namespace yaanp.Controls
         {
             if (DataContext is ResultChartCtrlViewModel viewModel)
             {
-                viewModel.SubIndicatorText = text;
+                viewModel.SubBusyContentString = text;
             }
         }
 
@@ -116,7 +116,7 @@ namespace yaanp.Controls
         {
             if (DataContext is ResultChartCtrlViewModel viewModel)
             {
-                viewModel.IsSubProgressBarIndeterminate = isIndeterminate;
+                viewModel.IsSubProgressIndeterminate = isIndeterminate;
             }
         }
 
@@ -125,8 +125,8 @@ namespace yaanp.Controls
         {
             if (DataContext is ResultChartCtrlViewModel viewModel)
             {
-                viewModel.IsStopBtnEnables = isEnabled;
-                viewModel.IsSuspendBtnEnables = isEnabled;
+                viewModel.IsStopButtonEnabled = isEnabled;
+                viewModel.IsSuspendButtonEnabled = isEnabled;
             }
         }
 

@@ -1,6 +1,6 @@
-// Out of the build: members of ResultChartCtrl moved here unchanged. The full-data report (all-data tab, report export)
-// takes its texts from GlobalSetting.SaveData.CurrentLanguage.GetXObject, SmartSimTr.Language, StringResources.ID_*,
-// YAANP.Util.Diagram.DocumentManager and Project.Instance, which nothing declares; members that only start or call them go with them.
+// Out of the build: members of ResultChartCtrl.5 moved here unchanged. GenModelImage places the model diagrams in the
+// full-data report through InsertImageToWorksheet (out: YAANP.Util.Diagram.DocumentManager, Project.Instance, declared
+// nowhere). GenFullDataViewNew, called by nothing, writes through IWorkbookExporter.WriteCell/IWorksheetExporter.FreezePanes, which don't exist.
 using System;
 using System.IO;
 using System.Windows;
@@ -232,6 +232,42 @@ namespace yaanp.Controls
                 _genAllDataGrid = false;
                 TabMain.SelectedItem = selectedTab;
                 _genAllDataGrid = true;
+            }
+        }
+
+        private void GenFullDataViewNew()
+        {
+            // A new temporary file is created for each call.
+            string tempFile = Path.GetTempFileName();
+            int curRow = 0;
+
+            using (FileStream stream = File.Create(tempFile))
+            {
+                using (IWorkbookExporter exporter = SpreadExporter.CreateWorkbookExporter(SpreadDocumentFormat.Xlsx, stream))
+                {
+                    // A null OptionalTitle falls back to the localized result caption. That text
+                    // is used both as the sheet name and as the title cell.
+                    string shtName = ((AnpModel)_viewModel.Model).OptionalTitle != null
+                                         ? (string)((AnpModel)_viewModel.Model).OptionalTitle
+                                         : Application.Current.FindResource("CaptionResult").ToString();
+                    using (IWorksheetExporter worksheetExporter = exporter.CreateWorksheetExporter(shtName))
+                    {
+                        using (IRowExporter rowExporter = worksheetExporter.CreateRowExporter())
+                        {
+                            using (ICellExporter cellExporter = rowExporter.CreateCellExporter())
+                            {
+                                cellExporter.SetValue(shtName);
+                                exporter.WriteCell(cellExporter, Styles.MainTitleStyle);
+                            }
+                        }
+                        // Merges the title across row 0 up to ReportTitleWidthColumns, so the main
+                        // title spans the report width.
+                        worksheetExporter.MergeCells(curRow, 0, curRow, Styles.ReportTitleWidthColumns);//From ROW 1;
+                        // Skips the title row and one spacer row.
+                        curRow += 2;
+                        worksheetExporter.FreezePanes(2);
+                    }
+                }
             }
         }
     }

@@ -51,47 +51,11 @@ namespace yaanp.Controls
             worksheet.Shapes.Clear();
         }
 
-        private void GenFullDataViewNew()
-        {
-            // A new temporary file is created for each call.
-            string tempFile = Path.GetTempFileName();
-            int curRow = 0;
-
-            using (FileStream stream = File.Create(tempFile))
-            {
-                using (IWorkbookExporter exporter = SpreadExporter.CreateWorkbookExporter(SpreadDocumentFormat.Xlsx, stream))
-                {
-                    // A null OptionalTitle falls back to the localized result caption. That text
-                    // is used both as the sheet name and as the title cell.
-                    string shtName = ((AnpModel)_viewModel.Model).OptionalTitle != null
-                                         ? (string)((AnpModel)_viewModel.Model).OptionalTitle
-                                         : QmToolsBasic.GetApp().FindResource("CaptionResult").ToString();
-                    using (IWorksheetExporter worksheetExporter = exporter.CreateWorksheetExporter(shtName))
-                    {
-                        using (IRowExporter rowExporter = worksheetExporter.CreateRowExporter())
-                        {
-                            using (ICellExporter cellExporter = rowExporter.CreateCellExporter())
-                            {
-                                cellExporter.SetValue(shtName);
-                                exporter.WriteCell(cellExporter, Styles.MainTitleStyle);
-                            }
-                        }
-                        // Merges the title across row 0 up to ReportTitleWidthColumns, so the main
-                        // title spans the report width.
-                        worksheetExporter.MergeCells(curRow, 0, curRow, Styles.ReportTitleWidthColumns);//From ROW 1;
-                        // Skips the title row and one spacer row.
-                        curRow += 2;
-                        worksheetExporter.FreezePanes(2);
-                    }
-                }
-            }
-        }
-
         private void CancelGenButtonClicked(object sender, RoutedEventArgs e)
         {
-            string cap = QmToolsBasic.GetApp().FindResource("CaptionReminder").ToString();
+            string cap = Application.Current.FindResource("CaptionReminder").ToString();
             if (
-                MessageBox.Show(QmToolsBasic.GetApp().FindResource("MsgIsCancellingConfirm").ToString(), cap,
+                MessageBox.Show(Application.Current.FindResource("MsgIsCancellingConfirm").ToString(), cap,
                                 MessageBoxButton.YesNo, MessageBoxImage.Question) ==
                 MessageBoxResult.Yes)
             {
@@ -109,7 +73,7 @@ namespace yaanp.Controls
 
             // Set releases a worker waiting on the reset event. Reset makes it block the next time
             // it waits. The direction follows IsSuspended as it is when the button is clicked.
-            if (_viewModel.IsSuspended)
+            if (_viewModel.IsCalcThreadSuspended)
             {
                 _manualReset.Set();
             }

@@ -180,7 +180,7 @@ namespace yaanp.Controls
                 _groupByCluster = value;
                 // Passed on to the result list directly; no change notification is raised for this
                 // property.
-                this.ResultListCtrl.GroupByCluster = value;
+                this.ResultListCtrl.GroupByCluster(value);
             }
         }
 
@@ -252,8 +252,8 @@ namespace yaanp.Controls
             InitializeComponent();
 
             // Titles are cleared to null first and set to an empty string below.
-            FensaZaControlBarVertical.Title = null;
-            FensaZaControlBarHorizonal.Title = null;
+            FensaZaControlBarVertical.AxisTitleHorizontal = null;
+            FensaZaControlBarHorizonal.AxisTitleHorizontal = null;
 
             // One empty list is shared by all four charts and the view model, so every view starts
             // from the same result set; the loop below therefore adds nothing until data is
@@ -274,38 +274,38 @@ namespace yaanp.Controls
             // Throws if the application resources hold no "ResultChartAxisTitle" entry.
             var axisTitle = Application.Current.Resources["ResultChartAxisTitle"].ToString();
 
-            FensaZaControlBarHorizonal.ValueAxisTitle = axisTitle;
-            FensaZaControlBarVertical.ValueAxisTitle = axisTitle;
-            FensaZaControlBarHorizonal.Title = "";
-            FensaZaControlBarVertical.Title = "";
+            FensaZaControlBarHorizonal.AxisTitleVerical = axisTitle;
+            FensaZaControlBarVertical.AxisTitleVerical = axisTitle;
+            FensaZaControlBarHorizonal.AxisTitleHorizontal = "";
+            FensaZaControlBarVertical.AxisTitleHorizontal = "";
 
-            FensaZaControlBarHorizonalMatrix.ValueAxisTitle = axisTitle;
-            FensaZaControlBarVerticalMatrix.ValueAxisTitle = axisTitle;
-            FensaZaControlBarHorizonalMatrix.Title = "";
-            FensaZaControlBarVerticalMatrix.Title = "";
+            FensaZaControlBarHorizonalMatrix.AxisTitleVerical = axisTitle;
+            FensaZaControlBarVerticalMatrix.AxisTitleVerical = axisTitle;
+            FensaZaControlBarHorizonalMatrix.AxisTitleHorizontal = "";
+            FensaZaControlBarVerticalMatrix.AxisTitleHorizontal = "";
 
             // The view model is taken from the DataContext set in XAML; if that is not a
             // ResultChartCtrlViewModel the cast fails, and if it is null the next line throws.
             _viewModel = (ResultChartCtrlViewModel)DataContext;
             // The view model palette is set to Windows8 separately from the combo box value given
             // to the charts above, so the two can differ at start-up.
-            _viewModel.ChartPalette = ChartPalettes.Windows8;
-            _viewModel.ChartProp = new ChartProp();
+            _viewModel.Palette = ChartPalettes.Windows8;
+            _viewModel.ChartProperties = new ChartProp();
             _viewModel.AlternativesWeightResult = data;
-            _viewModel.ListBoxMatrices = ListBoxMatrices;
-            _viewModel.ListBoxExperts = ListBoxExperts;
+            _viewModel.MatrixListBox = ListBoxMatrices;
+            _viewModel.ExpertListBox = ListBoxExperts;
 
             var weightInfos = new ObservableCollection<RealtimeWeightInfo>();
             foreach (var baseData in data)
             {
                 // Each entry starts with a factor of 1 and a trailing value of 0.
-                var weightInfo = new RealtimeWeightInfo(baseData.Id, baseData.Name, baseData.Value,
-                    baseData.Percentage, 1d, 0);
+                var weightInfo = new RealtimeWeightInfo(baseData.ElementName, baseData.ClusterName, baseData.Val,
+                    baseData.ValOfCluster, 1d, 0);
                 weightInfos.Add(weightInfo);
             }
 
-            var resultListViewModel = new ResultListCtrlViewModel(weightInfos, _viewModel.Project);
-            _viewModel.ResultListCtrlViewModel = resultListViewModel;
+            var resultListViewModel = new ResultListCtrlViewModel(weightInfos, _viewModel.ShowWeightOfClusterColumn);
+            _viewModel.ResultListCtrlVm = resultListViewModel;
 
             // Empty context menus replace the spreadsheets' built-in menus so no editing command
             // is offered.

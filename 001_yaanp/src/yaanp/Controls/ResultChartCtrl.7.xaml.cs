@@ -22,8 +22,8 @@ namespace yaanp.Controls
             else
             {
                 this.CbWeightsSortDescend.IsChecked = false;
-                this.FensaZaControlBarVertical.ResetSort();
-                this.FensaZaControlBarHorizonal.ResetSort();
+                this.FensaZaControlBarVertical.NoSort();
+                this.FensaZaControlBarHorizonal.NoSort();
             }
         }
 
@@ -52,8 +52,8 @@ namespace yaanp.Controls
             else
             {
                 this.CbMatrixSortDescend.IsChecked = false;
-                this.FensaZaControlBarVerticalMatrix.ResetSort();
-                this.FensaZaControlBarHorizonalMatrix.ResetSort();
+                this.FensaZaControlBarVerticalMatrix.NoSort();
+                this.FensaZaControlBarHorizonalMatrix.NoSort();
             }
         }
 
@@ -71,13 +71,13 @@ namespace yaanp.Controls
         {
             if (this.CbMatrixShowLabel.IsChecked == true)
             {
-                this.FensaZaControlBarVerticalMatrix.ShowLabel(true);
-                this.FensaZaControlBarHorizonalMatrix.ShowLabel(true);
+                this.FensaZaControlBarVerticalMatrix.ShowLabel = true;
+                this.FensaZaControlBarHorizonalMatrix.ShowLabel = true;
             }
             else
             {
-                this.FensaZaControlBarVerticalMatrix.ShowLabel(false);
-                this.FensaZaControlBarHorizonalMatrix.ShowLabel(false);
+                this.FensaZaControlBarVerticalMatrix.ShowLabel = false;
+                this.FensaZaControlBarHorizonalMatrix.ShowLabel = false;
             }
         }
 
@@ -88,23 +88,23 @@ namespace yaanp.Controls
             {
                 // The vertical chart shows Y grid lines and the horizontal chart shows X grid
                 // lines, so in both charts the lines run across the value axis.
-                var propR = this.FensaZaControlBarVerticalMatrix.GetProp();
+                var propR = this.FensaZaControlBarVerticalMatrix.ChartProperties;
                 propR.MajorLinesVisibility = Telerik.Windows.Controls.ChartView.GridLineVisibility.Y;
-                this.FensaZaControlBarVerticalMatrix.SetProp(propR);
-                var propL = this.FensaZaControlBarHorizonalMatrix.GetProp();
+                this.FensaZaControlBarVerticalMatrix.ChartProperties = propR;
+                var propL = this.FensaZaControlBarHorizonalMatrix.ChartProperties;
                 propL.MajorLinesVisibility = Telerik.Windows.Controls.ChartView.GridLineVisibility.X;
-                this.FensaZaControlBarHorizonalMatrix.SetProp(propL);
+                this.FensaZaControlBarHorizonalMatrix.ChartProperties = propL;
             }
             else
             {
                 // Turning grid lines off hides them on both matrix charts, whatever axis each one
                 // used.
-                var propR = this.FensaZaControlBarVerticalMatrix.GetProp();
+                var propR = this.FensaZaControlBarVerticalMatrix.ChartProperties;
                 propR.MajorLinesVisibility = Telerik.Windows.Controls.ChartView.GridLineVisibility.None;
-                this.FensaZaControlBarVerticalMatrix.SetProp(propR);
-                var propL = this.FensaZaControlBarHorizonalMatrix.GetProp();
+                this.FensaZaControlBarVerticalMatrix.ChartProperties = propR;
+                var propL = this.FensaZaControlBarHorizonalMatrix.ChartProperties;
                 propL.MajorLinesVisibility = Telerik.Windows.Controls.ChartView.GridLineVisibility.None;
-                this.FensaZaControlBarHorizonalMatrix.SetProp(propL);
+                this.FensaZaControlBarHorizonalMatrix.ChartProperties = propL;
             }
         }
 
@@ -131,13 +131,13 @@ namespace yaanp.Controls
             if (TabMain.SelectedIndex == 0 || TabMain.SelectedIndex == 2 || TabMain.SelectedIndex == 3 ||
                 TabMain.SelectedIndex == 5 || TabMain.SelectedIndex == 6)
             {
-                var title = LocalizationStrings.Instance.GetString("AnpFuncSaveAsAllChartsTitle").ToString();
-                MessageBox.Show(LocalizationStrings.Instance.GetString("AnpFuncSelectFloderFailed").ToString(),
+                var title = Application.Current.Resources["AnpFuncSaveAsAllChartsTitle"].ToString();
+                MessageBox.Show(Application.Current.Resources["AnpFuncSelectFloderFailed"].ToString(),
                     title, MessageBoxButton.OK, MessageBoxImage.Error);
                 return null;
             }
 
-            var defaultName = LocalizationStrings.Instance.GetString("AnpFuncFloderDefaultName").ToString();
+            var defaultName = Application.Current.Resources["AnpFuncFloderDefaultName"].ToString();
             var sfd = new SaveFileDialog();
             sfd.DefaultExt = ".png";
             sfd.FileName = defaultName;
@@ -166,31 +166,31 @@ namespace yaanp.Controls
                     if (TileBar.Visibility == Visibility.Visible)
                     {
                         rtnStr = TileBar.Header.ToString();
-                        FensaZaControlBarVertical.SaveChartToPng(fileName);
+                        FensaZaControlBarVertical.ExportToPng(fileName);
                         saved = true;
                     }
                     else if (TileBelt.Visibility == Visibility.Visible)
                     {
                         rtnStr = TileBelt.Header.ToString();
-                        FensaZaControlBarHorizonal.SaveChartToPng(fileName);
+                        FensaZaControlBarHorizonal.ExportToPng(fileName);
                         saved = true;
                     }
                     else if (TilePie.Visibility == Visibility.Visible)
                     {
                         rtnStr = TilePie.Header.ToString();
-                        FensaZaControlPie.SaveChartToPng(fileName);
+                        FensaZaControlPie.ExportToPng(fileName);
                         saved = true;
                     }
                     else if (TileDoughnut.Visibility == Visibility.Visible)
                     {
                         rtnStr = TileDoughnut.Header.ToString();
-                        FensaZaControlDoughnut.SaveChartToPng(fileName);
+                        FensaZaControlDoughnut.ExportToPng(fileName);
                         saved = true;
                     }
                     else
                     {
-                        var title = LocalizationStrings.Instance.GetString("AnpFuncSaveAsAllChartsTitle").ToString();
-                        MessageBox.Show(LocalizationStrings.Instance.GetString("AnpFuncSelectFloderFailed").ToString(),
+                        var title = Application.Current.Resources["AnpFuncSaveAsAllChartsTitle"].ToString();
+                        MessageBox.Show(Application.Current.Resources["AnpFuncSelectFloderFailed"].ToString(),
                             title, MessageBoxButton.OK, MessageBoxImage.Error);
                         return null;
                     }
@@ -200,31 +200,31 @@ namespace yaanp.Controls
                     if (TileBarMatrix.Visibility == Visibility.Visible)
                     {
                         rtnStr = TileBarMatrix.Header.ToString();
-                        FensaZaControlBarVerticalMatrix.SaveChartToPng(fileName);
+                        FensaZaControlBarVerticalMatrix.ExportToPng(fileName);
                         saved = true;
                     }
                     else if (TileBeltMatrix.Visibility == Visibility.Visible)
                     {
                         rtnStr = TileBeltMatrix.Header.ToString();
-                        FensaZaControlBarHorizonalMatrix.SaveChartToPng(fileName);
+                        FensaZaControlBarHorizonalMatrix.ExportToPng(fileName);
                         saved = true;
                     }
                     else if (TilePieMatrix.Visibility == Visibility.Visible)
                     {
                         rtnStr = TilePieMatrix.Header.ToString();
-                        FensaZaControlPieMatrix.SaveChartToPng(fileName);
+                        FensaZaControlPieMatrix.ExportToPng(fileName);
                         saved = true;
                     }
                     else if (TileDoughnutMatrix.Visibility == Visibility.Visible)
                     {
                         rtnStr = TileDoughnutMatrix.Header.ToString();
-                        FensaZaControlDoughnutMatrix.SaveChartToPng(fileName);
+                        FensaZaControlDoughnutMatrix.ExportToPng(fileName);
                         saved = true;
                     }
                     else
                     {
-                        var title = LocalizationStrings.Instance.GetString("AnpFuncSaveAsAllChartsTitle").ToString();
-                        MessageBox.Show(LocalizationStrings.Instance.GetString("AnpFuncSelectFloderFailed").ToString(),
+                        var title = Application.Current.Resources["AnpFuncSaveAsAllChartsTitle"].ToString();
+                        MessageBox.Show(Application.Current.Resources["AnpFuncSelectFloderFailed"].ToString(),
                             title, MessageBoxButton.OK, MessageBoxImage.Error);
                         return null;
                     }
@@ -232,9 +232,9 @@ namespace yaanp.Controls
             }
             catch (Exception e)
             {
-                var errTitle = LocalizationStrings.Instance.GetString("ErrWindowsTitle").ToString();
-                var errMsg = LocalizationStrings.Instance.GetString("AnpFuncFailedWithErrorMsg").ToString();
-                var errDetail = LocalizationStrings.Instance.GetString("AnpFuncErrorDetail").ToString();
+                var errTitle = Application.Current.Resources["ErrWindowsTitle"].ToString();
+                var errMsg = Application.Current.Resources["AnpFuncFailedWithErrorMsg"].ToString();
+                var errDetail = Application.Current.Resources["AnpFuncErrorDetail"].ToString();
                 MessageBox.Show(errMsg + ":    \r\n" + errDetail + ":    \r\n" + e.ToString(), errTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 return null;
             }
@@ -246,9 +246,9 @@ namespace yaanp.Controls
                 return rtnStr;
             }
 
-            var alertTitle = LocalizationStrings.Instance.GetString("AnpFuncSaveAsAllChartsTitle").ToString();
-            var successMsg = LocalizationStrings.Instance.GetString("AnpFuncSaveChartSucceed").ToString();
-            var fileNameLabel = LocalizationStrings.Instance.GetString("AnpFuncFileName").ToString();
+            var alertTitle = Application.Current.Resources["AnpFuncSaveAsAllChartsTitle"].ToString();
+            var successMsg = Application.Current.Resources["AnpFuncSaveChartSucceed"].ToString();
+            var fileNameLabel = Application.Current.Resources["AnpFuncFileName"].ToString();
             // The success alert stays for 5000 ms and shows the chosen path, so the user can find
             // the written file.
             yaanp.UiUtilities.UiUtilities.ShowDesktopAlert(alertTitle, successMsg + fileNameLabel + fileName, 5000, null,

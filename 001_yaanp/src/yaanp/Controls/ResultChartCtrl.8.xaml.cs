@@ -33,11 +33,11 @@ namespace yaanp.Controls
                 return;
             }
 
-            FensaZaControlBarVerticalMatrix.ChartEx.Palette = palette;
-            FensaZaControlBarHorizonalMatrix.ChartEx.Palette = palette;
+            FensaZaControlBarVerticalMatrix.Palette = palette;
+            FensaZaControlBarHorizonalMatrix.Palette = palette;
 
-            FensaZaControlPieMatrix.ChartEx.Palette = palette;
-            FensaZaControlDoughnutMatrix.ChartEx.Palette = palette;
+            FensaZaControlPieMatrix.Palette = palette;
+            FensaZaControlDoughnutMatrix.Palette = palette;
 
             this.PaletteMatrixChart = palette;
 
@@ -54,11 +54,11 @@ namespace yaanp.Controls
                 return;
             }
 
-            FensaZaControlBarVertical.ChartEx.Palette = palette;
-            FensaZaControlBarHorizonal.ChartEx.Palette = palette;
+            FensaZaControlBarVertical.Palette = palette;
+            FensaZaControlBarHorizonal.Palette = palette;
 
-            FensaZaControlPie.ChartEx.Palette = palette;
-            FensaZaControlDoughnut.ChartEx.Palette = palette;
+            FensaZaControlPie.Palette = palette;
+            FensaZaControlDoughnut.Palette = palette;
 
             this.PaletteMainChart = palette;
         }
@@ -66,8 +66,8 @@ namespace yaanp.Controls
 
         public void ShowLabel(bool isShow)
         {
-            FensaZaControlBarVertical.SetCellLabelVisibility(isShow);
-            FensaZaControlBarHorizonal.SetCellLabelVisibility(isShow);
+            FensaZaControlBarVertical.ShowLabel = isShow;
+            FensaZaControlBarHorizonal.ShowLabel = isShow;
         }
 
         public void ShowGrid(bool isShow)
@@ -79,27 +79,27 @@ namespace yaanp.Controls
                 // Vertical bars show horizontal grid lines (Y), horizontal bars show vertical ones
                 // (X), so each line runs across the value axis. Each property set is read,
                 // changed, and written back, so other settings are kept.
-                p = (ChartProp)FensaZaControlBarVertical.GetChartProperty();                
-                p.CategoryAxisPropX.MajorGridLineVisibility = GridLineVisibility.Y;
-                p.ValueAxisPropY.MajorGridLineVisibility = GridLineVisibility.Y;
-                FensaZaControlBarVertical.SetChartProperty(p);
+                p = FensaZaControlBarVertical.ChartProperties;                
+                p.MajorLinesVisibility = GridLineVisibility.Y;
+                p.MajorLinesVisibility = GridLineVisibility.Y;
+                FensaZaControlBarVertical.ChartProperties = p;
 
-                p = (ChartProp)FensaZaControlBarHorizonal.GetChartProperty();
-                p.CategoryAxisPropY.MajorGridLineVisibility = GridLineVisibility.X;
-                p.ValueAxisPropX.MajorGridLineVisibility = GridLineVisibility.X;
-                FensaZaControlBarHorizonal.SetChartProperty(p);
+                p = FensaZaControlBarHorizonal.ChartProperties;
+                p.MajorLinesVisibility = GridLineVisibility.X;
+                p.MajorLinesVisibility = GridLineVisibility.X;
+                FensaZaControlBarHorizonal.ChartProperties = p;
             }
             else
             {
-                p = (ChartProp)FensaZaControlBarVertical.GetChartProperty();                
-                p.CategoryAxisPropX.MajorGridLineVisibility = GridLineVisibility.None;
-                p.ValueAxisPropY.MajorGridLineVisibility = GridLineVisibility.None;
-                FensaZaControlBarVertical.SetChartProperty(p);
+                p = FensaZaControlBarVertical.ChartProperties;                
+                p.MajorLinesVisibility = GridLineVisibility.None;
+                p.MajorLinesVisibility = GridLineVisibility.None;
+                FensaZaControlBarVertical.ChartProperties = p;
 
-                p = (ChartProp)FensaZaControlBarHorizonal.GetChartProperty();
-                p.CategoryAxisPropY.MajorGridLineVisibility = GridLineVisibility.None;
-                p.ValueAxisPropX.MajorGridLineVisibility = GridLineVisibility.None;
-                FensaZaControlBarHorizonal.SetChartProperty(p);
+                p = FensaZaControlBarHorizonal.ChartProperties;
+                p.MajorLinesVisibility = GridLineVisibility.None;
+                p.MajorLinesVisibility = GridLineVisibility.None;
+                FensaZaControlBarHorizonal.ChartProperties = p;
             }
         }
 
@@ -115,8 +115,8 @@ namespace yaanp.Controls
             }
             else
             {
-                FensaZaControlBarVertical.UnSort();
-                FensaZaControlBarHorizonal.UnSort();
+                FensaZaControlBarVertical.NoSort();
+                FensaZaControlBarHorizonal.NoSort();
             }
         }
 
@@ -128,12 +128,12 @@ namespace yaanp.Controls
         public void ResetPieAndDoughnutLabelStrategy()
         {
             TabMain.SelectedItem = TabChart;
-            FensaZaControlPie.ResetLabelStrategy();
-            FensaZaControlDoughnut.ResetLabelStrategy();
+            FensaZaControlPie.ResetStrategyRadioButton();
+            FensaZaControlDoughnut.ResetStrategyRadioButton();
 
             TabMain.SelectedItem = TabJudgementMatrices;
-            FensaZaControlPieMatrix.ResetLabelStrategy();
-            FensaZaControlDoughnutMatrix.ResetLabelStrategy();
+            FensaZaControlPieMatrix.ResetStrategyRadioButton();
+            FensaZaControlDoughnutMatrix.ResetStrategyRadioButton();
 
             TabMain.SelectedItem = TabList;
         }
@@ -163,144 +163,6 @@ namespace yaanp.Controls
 
         #endregion
 
-        /// <summary>
-        /// Finds the judgement matrix matching _currentMatrixInfo in the expert's data, shows its
-        /// header and list, and charts its priority vector. Each failure shows an error box and
-        /// returns, leaving the previous chart in place.
-        /// </summary>
-        void RebindMatrixToMatrixView(Expert expert)
-        {
-            string title;
-            JudgementMatrix tarMatrix;
-            bool fundMatrix, isDef = true;
-            List<BaseData> datas;
-
-            if (expert == null)
-            {
-                MessageBox.Show("属性框中没有选定专家，请在图论模型编辑器中选取", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
-                return;
-            }
-
-            tarMatrix = null;
-            fundMatrix = false;
-            foreach (JudgementMatrix jm in expert.JudgementMatrices.ControlMatrices)
-            {
-                if (jm.Identification == _currentMatrixInfo.Identification)
-                {
-                    tarMatrix = jm;
-                    fundMatrix = true;
-                    break;
-                }
-            }
-
-            // Searches control matrices first, then cluster matrices, then node matrices, stopping
-            // at the first match. fundMatrix is true only for a control-matrix match and is passed
-            // on to the header text.
-            if (tarMatrix == null)
-            {
-                foreach (var item in expert.JudgementMatrices.NetworkClusterMatrices)
-                {
-                    foreach (var jmatrix in item.Matrices)
-                    {
-                        if (jmatrix.Identification == _currentMatrixInfo.Identification)
-                        {
-                            tarMatrix = jmatrix;
-                            break;
-                        }
-                    }
-                    if (tarMatrix != null) break;
-                }
-            }
-            if (tarMatrix == null)
-            {
-                foreach (var item in expert.JudgementMatrices.NetworkNodeMatrices)
-                {
-                    foreach (var jmatrix in item.Matrices)
-                    {
-                        if (jmatrix.Identification == _currentMatrixInfo.Identification)
-                        {
-                            // Node matrices also need the same set of lower element ids, since the
-                            // identification alone is not enough to match here. The check is by
-                            // count plus membership, so order may differ; with duplicate ids a
-                            // different set can still pass.
-                            bool flag = true;
-                            if (_currentMatrixInfo.LowerElementIds.Count == jmatrix.LowerElementsId.Count)
-                            {
-                                foreach (var lowerId in _currentMatrixInfo.LowerElementIds)
-                                {
-                                    if (jmatrix.LowerElementsId.IndexOf(lowerId) >= 0) continue;
-                                    else
-                                    {
-                                        flag = false;
-                                        break;
-                                    }
-                                }
-                                if (flag)
-                                {
-                                    tarMatrix = jmatrix;
-                                    // This break only leaves the inner loop; the check after it
-                                    // leaves the outer one.
-                                    break;
-                                }
-                            }
-                        }
-                    }
-                    if (tarMatrix != null) break;
-                }
-            }
-
-            if (tarMatrix == null)
-            {
-                MessageBox.Show("当前判断矩阵中没有选中的矩阵数据-1", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
-                return;
-            }
-
-            if (tarMatrix.GetPriorityVector() == null)
-            {
-                MessageBox.Show("当前判断矩阵中没有选中的矩阵数据-2", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
-                return;
-            }
-
-            title = GetMatrixHeaderText(true, tarMatrix, fundMatrix, false, isDef);
-
-            _viewModel.MatrixData = title;
-
-            // The list is rebound before the length check below, so it still updates when the
-            // chart step is rejected.
-            RebindDataToMatrixList(tarMatrix);
-
-            // Each lower element pairs with the priority at the same index. With a length mismatch
-            // the chart is not rebound, because indexing the vector would go out of range or drop
-            // elements.
-            if (tarMatrix.LowerElementsId.Count != tarMatrix.GetPriorityVector().Length)
-            {
-                MessageBox.Show("当前判断矩阵中没有选中的矩阵数据-3", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
-                return;
-            }
-
-            datas = new List<BaseData>();
-
-            for (int i = 0; i < tarMatrix.LowerElementsId.Count; ++i)
-            {
-                string label;
-                try
-                {
-                    // A name lookup that throws gives an empty label instead of aborting the whole
-                    // chart.
-                    label = (string)_viewModel.GetNameFromId(tarMatrix.LowerElementsId[i]);
-                }
-                catch (Exception)
-                {
-                    label = "";
-                }
-                
-                BaseData jm = new BaseData(label, "", "", tarMatrix.GetPriorityVector()[i], -1, null, 0, 0);
-                datas.Add(jm);
-            }
-
-            RebindDataToMatrixWeightChart(datas);
-        }
-
         #region Event handlers
 
         /// <summary>
@@ -310,8 +172,8 @@ namespace yaanp.Controls
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
 
-            FensaZaControlBarVertical.SetCellLabelVisibility(true);
-            FensaZaControlBarHorizonal.SetCellLabelVisibility(true);
+            FensaZaControlBarVertical.ShowLabel = true;
+            FensaZaControlBarHorizonal.ShowLabel = true;
 
             ShowLabel(true);
             ShowGrid(true);
@@ -319,12 +181,12 @@ namespace yaanp.Controls
 
         private void OnMatrixFilterBoxTextChanged(object sender, TextChangedEventArgs e)
         {
-            this._viewModel.MatrixFilter = (sender as TextBox).Text;     
+            this._viewModel.MatrixFilterText = (sender as TextBox).Text;     
         }
 
         private void OnExpertFilterBoxTextChanged(object sender, TextChangedEventArgs e)
         {
-            this._viewModel.ExpertFilter = (sender as TextBox).Text;
+            this._viewModel.ExpertFilterText = (sender as TextBox).Text;
         }
 
         #endregion

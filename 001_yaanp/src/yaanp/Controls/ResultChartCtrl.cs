@@ -627,25 +627,25 @@ namespace yaanp.Controls
                 // The bar charts' Tag must already hold a ChartProp, or this cast fails. The
                 // vertical chart uses Y grid lines and the horizontal one uses X, so the lines run
                 // across the value axis in both.
-                ChartProp chartPropVertical = (ChartProp)FensaZaControlBarVertical.Tag;
-                chartPropVertical.GridLineVisibility = GridLineVisibility.Y;
+                ChartProp chartPropVertical = FensaZaControlBarVertical.ChartProperties;
+                chartPropVertical.MajorLinesVisibility = GridLineVisibility.Y;
                 // The Tag is assigned again after the change, so anything listening for a Tag
                 // change sees the update.
-                FensaZaControlBarVertical.Tag = chartPropVertical;
+                FensaZaControlBarVertical.ChartProperties = chartPropVertical;
 
-                ChartProp chartPropHorizonal = (ChartProp)FensaZaControlBarHorizonal.Tag;
-                chartPropHorizonal.GridLineVisibility = GridLineVisibility.X;
-                FensaZaControlBarHorizonal.Tag = chartPropHorizonal;
+                ChartProp chartPropHorizonal = FensaZaControlBarHorizonal.ChartProperties;
+                chartPropHorizonal.MajorLinesVisibility = GridLineVisibility.X;
+                FensaZaControlBarHorizonal.ChartProperties = chartPropHorizonal;
             }
             else
             {
-                ChartProp chartPropVertical = (ChartProp)FensaZaControlBarVertical.Tag;
-                chartPropVertical.GridLineVisibility = GridLineVisibility.None;
-                FensaZaControlBarVertical.Tag = chartPropVertical;
+                ChartProp chartPropVertical = FensaZaControlBarVertical.ChartProperties;
+                chartPropVertical.MajorLinesVisibility = GridLineVisibility.None;
+                FensaZaControlBarVertical.ChartProperties = chartPropVertical;
 
-                ChartProp chartPropHorizonal = (ChartProp)FensaZaControlBarHorizonal.Tag;
-                chartPropHorizonal.GridLineVisibility = GridLineVisibility.None;
-                FensaZaControlBarHorizonal.Tag = chartPropHorizonal;
+                ChartProp chartPropHorizonal = FensaZaControlBarHorizonal.ChartProperties;
+                chartPropHorizonal.MajorLinesVisibility = GridLineVisibility.None;
+                FensaZaControlBarHorizonal.ChartProperties = chartPropHorizonal;
             }
         }
     }

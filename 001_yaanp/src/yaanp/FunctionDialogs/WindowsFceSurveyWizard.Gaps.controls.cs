@@ -1,5 +1,6 @@
 using System.Windows;
 using Telerik.Windows.Controls;
+using yaanp.FunctionDialogs.ViewModels;
 
 namespace yaanp.FunctionDialogs
 {

@@ -317,7 +317,7 @@ namespace yaanp.Controls.ViewModels
                             // in the model, so they map to the control-layer label instead of a
                             // lookup. A null network id maps to the same label.
                             var networkName = matrix.NetworkId != null
-                                ? (matrix.NetworkId.Equals(CommonConsts.NetworkType_PerformanceControlLevel) || matrix.NetworkId.Equals(CommonConsts.NetworkType_Goal) ? System.Windows.Application.Current.Resources["ControlLayerName"].ToString() : _anpModelData.GetElementById(matrix.NetworkId).MainText)
+                                ? (matrix.NetworkId.Equals(AnpLib.Const.DefaultControlCriterionId) || matrix.NetworkId.Equals(AnpLib.Const.DefaultGoalId) ? System.Windows.Application.Current.Resources["ControlLayerName"].ToString() : _anpModelData.GetElementById(matrix.NetworkId).MainText)
                                 : System.Windows.Application.Current.Resources["ControlLayerName"].ToString();
                             var mInfo = new MatrixInfo()
                             {
@@ -356,7 +356,7 @@ namespace yaanp.Controls.ViewModels
                                 ? _anpModelData.GetElementById(matrix.OwnerClusterId).MainText
                                 : "";
                             var networkName = matrix.NetworkId != null
-                                ? (matrix.NetworkId.Equals(CommonConsts.NetworkType_PerformanceControlLevel) || matrix.NetworkId.Equals(CommonConsts.NetworkType_Goal) ? System.Windows.Application.Current.Resources["ControlLayerName"].ToString() : _anpModelData.GetElementById(matrix.NetworkId).MainText)
+                                ? (matrix.NetworkId.Equals(AnpLib.Const.DefaultControlCriterionId) || matrix.NetworkId.Equals(AnpLib.Const.DefaultGoalId) ? System.Windows.Application.Current.Resources["ControlLayerName"].ToString() : _anpModelData.GetElementById(matrix.NetworkId).MainText)
                                 : System.Windows.Application.Current.Resources["ControlLayerName"].ToString();
                             // Only node matrices carry their lower element ids. The ids are copied
                             // into a new list so the entry does not share the matrix's own

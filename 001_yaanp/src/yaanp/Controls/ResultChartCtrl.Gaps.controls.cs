@@ -1,0 +1,36 @@
+using Telerik.Windows.Controls.ChartView;
+
+namespace yaanp.Controls
+{
+    // Members of ResultChartCtrl that its pieces use and no piece declares: the backing fields of the
+    // export-option, row-limit and palette properties (ResultChartCtrl.5 and .6).
+    public partial class ResultChartCtrl
+    {
+        private int qr;
+        private bool qs;
+        private bool qt;
+        private bool qu;
+        private bool qv;
+        private bool qw;
+        private bool qx;
+        private bool qy;
+        private bool qz;
+        private bool ra;
+        private ChartPalette rb;
+        private ChartPalette rd;
+    }
+}
+
+namespace Anp
+{
+    /// <summary>
+    /// The shared messages ResultChartCtrl shows (ResultChartCtrl.cs: a null weight list, a result matrix that no
+    /// judgement matrix of the expert takes).
+    /// </summary>
+    internal static class SharedResource
+    {
+        public static string NullParamHit => "The parameter must not be null.";
+        public static string NoCalcResultMatrixFound => "No judgement matrix was found for a calculated result matrix.";
+        public static string Warning => "Warning";
+    }
+}
