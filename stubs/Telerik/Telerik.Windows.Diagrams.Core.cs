@@ -97,7 +97,7 @@ namespace Telerik.Windows.Diagrams.Core
 
     public enum MouseTool { PointerTool, PanTool, PencilTool, PathTool, TextTool, ConnectorTool }
 
-    public enum ConnectionType { Spline }
+    public enum ConnectionType { Spline, Directed, Reflexive, Undirected }
 
     public enum CapType { None, Arrow1Filled }
 

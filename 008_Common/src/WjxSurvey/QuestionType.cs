@@ -9,6 +9,14 @@ namespace Common.WjxSurvey
     {
         Proportion,
         AbsoluteMatrix,
-        SingleChoice
+        SingleChoice,
+        // names the view-model pieces use for the kinds above
+        percentage_number = Proportion,
+        ChoiceOrConsist = AbsoluteMatrix,
+        Single = SingleChoice,
+        // column kinds of an imported survey sheet (MainViewModel.26)
+        WjxSingle,
+        WjxMultiple,
+        MutasiPairwise
     }
 }

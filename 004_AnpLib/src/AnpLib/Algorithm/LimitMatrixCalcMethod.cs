@@ -24,6 +24,14 @@ namespace AnpLib.Algorithm
         /// <summary>
         /// 含Sink节点的公式，标准化极限矩阵的列（CalcLimitMatrixSinks, normalizeLimitB = true）
         /// </summary>
-        SinksFormulaNormalizeLimitB
+        SinksFormulaNormalizeLimitB,
+        // names the supermatrix view uses
+        Normal = Calculus,
+        Standard = Calculus,
+        // methods the supermatrix view names that have no value above
+        LMD,
+        LMDEVF,
+        LMDPower,
+        LSM
     }
 }

@@ -15,7 +15,9 @@ namespace AnpLib.DataStructure
         One,
         Two,
         Three,
-        LackInformation
+        LackInformation,
+        // kinds the model check names
+        CfgFile
     }
 
     /// <summary>

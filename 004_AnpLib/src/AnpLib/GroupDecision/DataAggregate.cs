@@ -25,7 +25,19 @@ namespace AnpLib.GroupDecision
         /// <summary>
         /// 各专家权重向量的加权算术平均（集结个体排序）
         /// </summary>
-        WeightedAverageOfArithmeticMean
+        WeightedAverageOfArithmeticMean,
+        // names the result charts use for the four methods above
+        GeometricMeanOfIndividualMatrix = WeightedGeometricMean,
+        ArithmeticMeanOfIndividualMatrix = WeightedArithmeticMean,
+        GeometricMeanOfIndividual = WeightedAverageOfGeometricMean,
+        ArithmeticMeanOfIndividual = WeightedAverageOfArithmeticMean,
+        GeometricMean = WeightedGeometricMean,
+        // methods the result charts name that have no value above (aggregated as the weighted arithmetic mean of the matrices)
+        GeometricMeanAlgebraic,
+        Average,
+        Multiplication,
+        整数化聚合,
+        无权重专家判断
     }
 
     /// <summary>

@@ -16,7 +16,15 @@ namespace AnpLib.JudgementMatrix
         /// <summary>
         /// 和积法
         /// </summary>
-        Sum
+        Sum,
+        // names the program's settings and view-model pieces use
+        PowerMethod = Power,
+        EIGENVALUE = Power,
+        EigenValue = Power,
+        RootMethod = Root,
+        SumMethod = Sum,
+        Nrmcol = Sum,
+        Dsum
     }
 
     /// <summary>
@@ -39,7 +47,13 @@ namespace AnpLib.JudgementMatrix
         /// <summary>
         /// 不调整（计算时不调整矩阵）
         /// </summary>
-        None
+        None,
+        // names the program's settings and view-model pieces use
+        AutoAdjust = Auto,
+        AlgorithmBasedOnMaxChangeDirection = OptimalDirection,
+        AlgorithmBasedOnMinimumChange = MinimumChange,
+        NoneAdjust = None,
+        AdjustThenCalc
     }
 
     /// <summary>
@@ -49,7 +63,11 @@ namespace AnpLib.JudgementMatrix
     {
         Low,
         Medium,
-        High
+        High,
+        // names the program's settings use
+        Rough = Low,
+        Middle = Medium,
+        Fine = High
     }
 
     /// <summary>
@@ -79,7 +97,10 @@ namespace AnpLib.JudgementMatrix
         /// <summary>
         /// 网络层节点判断矩阵
         /// </summary>
-        NetworkNode
+        NetworkNode,
+        // matrices the view-model pieces name
+        OutsourceUpperElementMatrix,
+        OutsourceLowerElementMatrix
     }
 
     /// <summary>
@@ -120,7 +141,22 @@ namespace AnpLib.JudgementMatrix
         // states the program's calculation preprocess names (MultiThreadCalc/Preprocess)
         Default,
         Filling,
-        Inconsistent
+        Inconsistent,
+        // names the view-model pieces use for the states and tree-node kinds above
+        Consistent = FullFilledAndConsistent,
+        // the last state of a matrix (the tree-node kinds follow it: MainViewModel.3 SearchFirstMatrix relies on the order)
+        Unmodifiable = FullFilledAndConsistent,
+        ControlGroupNode = CtrlTreeRoot,
+        CONTROL_LAYER_ROOT = CtrlTreeRoot,
+        NETWORK = NetworkRoot,
+        ClusterGroupNode = ClusterTreeRoot,
+        NodeGroupNode = NodeTreeRoot,
+        // states and tree-node kinds the view-model pieces name that have no value above
+        ZeroElementExists,
+        GroupNode,
+        elementNode,
+        CONTROL_LAYER,
+        CLUSTER_COMMON
     }
 
     /// <summary>
@@ -140,6 +176,41 @@ namespace AnpLib.JudgementMatrix
         Number1to9,
         Ratio1to10,
         Ratio10to1to10,
-        Ratio1to10to1to10
+        Ratio1to10to1to10,
+        // names the view-model pieces use for the scales above
+        ScaleType19 = Scale19,
+        ScaleType15 = Scale15,
+        ScaleType13 = Scale13,
+        ScaleType12 = Scale12,
+        T19 = Scale19,
+        T15 = Scale15,
+        T13 = Scale13,
+        T12 = Scale12,
+        OneTo9 = Scale19,
+        OneTo5 = Scale15,
+        OneTo3 = Scale13,
+        Scale1To9 = Scale19,
+        Scale1To5 = Scale15,
+        Scale1To3 = Scale13,
+        Scale1To2 = Scale12,
+        Saaty1To9 = Scale19,
+        T1To5 = Scale15,
+        T1To3 = Scale13,
+        T1To2 = Scale12,
+        // the 1-9, 1-5, 1-3 and 1-2 layouts of the Excel sheets and the slider ranges (MainViewModel.23, .80)
+        XLS_JISUAN2 = Scale15,
+        XLS_JISUAN = Scale13,
+        XLS_JISUAN3 = Scale12,
+        _scale19_9 = Scale19,
+        _scale9_5 = Scale15,
+        _scale9_3 = Scale13,
+        _scale5_2 = Scale12,
+        Linear9 = Scale19,
+        OneNine = Number1to9,
+        // scales the view-model pieces name that have no value above
+        Multiplier2n,
+        Multiplier3n,
+        Quaternary,
+        UnKnown
     }
 }
