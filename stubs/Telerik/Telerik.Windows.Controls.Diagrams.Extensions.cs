@@ -3,6 +3,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Controls;
+using Telerik.Windows.Diagrams.Core;
 
 namespace Telerik.Windows.Controls.Diagrams.Extensions
 {
@@ -28,7 +29,11 @@ namespace Telerik.Windows.Controls.Diagrams.Extensions
     {
         public bool IsOpen { get; set; }
 
-        public IEnumerable<object> ContextItems { get; set; } = new List<object>();
+        public bool IsExpanded { get; set; }
+
+        public double Position { get; set; }
+
+        public IEnumerable<IDiagramItem> ContextItems { get; set; } = new List<IDiagramItem>();
     }
 
     public class SettingsPaneBase : ContentControl

@@ -17,6 +17,8 @@ namespace Telerik.Windows.Controls
 
     public class RadRibbonView : ItemsControl
     {
+        public int SelectedIndex { get; set; }
+
         public static readonly DependencyProperty BackstageProperty =
             DependencyProperty.Register(nameof(Backstage), typeof(RadRibbonBackstage), typeof(RadRibbonView),
                 new PropertyMetadata(null, OnBackstageChanged));

@@ -79,6 +79,8 @@ namespace Telerik.Windows.Controls
 
     public class RadTreeView : TreeView
     {
+        public new object SelectedItem { get; set; }
+
         public IList SelectedItems { get; } = new List<object>();
     }
 
@@ -417,6 +419,10 @@ namespace Telerik.Windows.Controls
 
         public double Zoom { get; set; } = 1d;
 
+        public void ZoomIn(double zoomFactor, Point? zoomPoint = null, bool animate = false) { }
+
+        public void ZoomOut(double zoomFactor, Point? zoomPoint = null, bool animate = false) { }
+
         public RadDiagramCopyFormat CopyFormat { get; set; }
 
         public RadDiagramCopyPastePreview CopyPastePreview { get; set; }
@@ -582,6 +588,10 @@ namespace Telerik.Windows.Controls
         public IShape Source { get; set; }
 
         public IShape Target { get; set; }
+
+        public object GraphSource { get; set; }
+
+        public object GraphTarget { get; set; }
 
         public string SourceConnectorPosition { get; set; }
 

@@ -76,6 +76,16 @@ namespace Telerik.Windows.Diagrams.Core
         ConnectionType ConnectionType { get; set; }
         IShape Source { get; set; }
         IShape Target { get; set; }
+        object GraphSource { get; set; }
+        object GraphTarget { get; set; }
+    }
+
+    public static class EnumerableExtensions
+    {
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (var item in source) action(item);
+        }
     }
 
     public interface IGroupable

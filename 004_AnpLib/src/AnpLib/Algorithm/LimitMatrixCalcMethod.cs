@@ -32,6 +32,16 @@ namespace AnpLib.Algorithm
         LMD,
         LMDEVF,
         LMDPower,
-        LSM
+        LSM,
+        // names the sensitivity-analysis dialog uses for the methods above
+        MatrixPowerMethod = Calculus,
+        NewMethodIndecomponible = HierarchyWithLimit,
+        NewHierarchyStart = HierarchyWithLimit,
+        NewMethodDecomponible = HierarchyWithoutLimit,
+        NewHierarchyEnd = HierarchyWithoutLimit,
+        SinksMethod = SinksFormulaStraightNormalize,
+        SinksStart = SinksFormulaStraightNormalize,
+        SinksMethodEnhanced = SinksFormulaNormalizeLimitB,
+        SinksEnd = SinksFormulaNormalizeLimitB
     }
 }

@@ -85,6 +85,15 @@ namespace AnpLib.Common
         Unknown,
         WithoutAlternative,
         wps,
-        独立网络
+        独立网络,
+        // names the sensitivity-analysis dialog uses
+        AHP = AHPNetwork,
+        AHPCLUSTER,
+        Info,
+        Multiple,
+        MixedAhp,
+        MixedAnp,
+        Rir,
+        Rafsir
     }
 }

@@ -64,5 +64,25 @@ namespace AnpLib.DataStructure
 
             return null;
         }
+
+        /// <summary>
+        /// The cluster of a network whose elements hold the node with this id; null when there is none.
+        /// </summary>
+        public ModelElement GetClusterOfNode(string nodeId)
+        {
+            foreach (AnpNetwork network in Networks)
+            {
+                foreach (ModelElement cluster in network.Clusters)
+                {
+                    foreach (ModelElement node in cluster.ElementsOfCluster)
+                    {
+                        if (node.Id == nodeId)
+                            return cluster;
+                    }
+                }
+            }
+
+            return null;
+        }
     }
 }

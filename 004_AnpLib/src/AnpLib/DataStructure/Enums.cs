@@ -57,7 +57,12 @@ namespace AnpLib.DataStructure
         /// <summary>
         /// 最优方向法未能调整成功
         /// </summary>
-        OptimalDirectionFailed
+        OptimalDirectionFailed,
+        // algorithms the matrix-check dialogs name
+        Original,
+        AbnormalAdjust,
+        MatrixAdjustOptimalDirectionMultipleNoMoreThan2AdjustNoConsistent,
+        MatrixAdjustOptimalDirectionMediumThresholdMultipleNoMoreThan2AdjustNoConsistent
     }
 
     /// <summary>
@@ -70,7 +75,27 @@ namespace AnpLib.DataStructure
         MaxOptimalDirectionChangeOne,
         MaxOptimalDirectionChangeMulti,
         MinChangeConsistence,
-        MinChangeInconsistence
+        MinChangeInconsistence,
+        // names the matrix-check dialogs use for the results above
+        AcceptableNoConsistent = IsAcceptableNoConsistent,
+        OptimalDirectionChange_Inconsistency = MaxOptimalDirectionChangeInconsistence,
+        OptimalDirectionChange_One = MaxOptimalDirectionChangeOne,
+        OptimalDirectionChange_Many = MaxOptimalDirectionChangeMulti,
+        MinChangeConsistent = MinChangeConsistence,
+        MinChangeInconsistent = MinChangeInconsistence,
+        // results the matrix-check dialogs name that have no value above
+        CiMoreThanThreshold,
+        RecognitionMoreThanThreshold,
+        ESSIsNotNormalDistributed,
+        NumberOfUnknownRelationIsTooLarge,
+        KS_TestIsFail,
+        SD_TestIsFail,
+        StructureInconsistency,
+        StructureNeedAdjust,
+        BASShould1AndNotEqual,
+        RelativeImportanceAdjacentEstimateTooBig,
+        StructureOptimalDirectionNeedAdjust,
+        StructureConsistencyJudgementSystemCantUse
     }
 
     /// <summary>
@@ -84,7 +109,8 @@ namespace AnpLib.DataStructure
         // grades the program's converters name
         A,
         B,
-        C
+        C,
+        OK
     }
 
     /// <summary>

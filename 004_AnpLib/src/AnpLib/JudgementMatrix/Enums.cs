@@ -53,7 +53,8 @@ namespace AnpLib.JudgementMatrix
         AlgorithmBasedOnMaxChangeDirection = OptimalDirection,
         AlgorithmBasedOnMinimumChange = MinimumChange,
         NoneAdjust = None,
-        AdjustThenCalc
+        AdjustThenCalc,
+        DivMaxValue
     }
 
     /// <summary>
