@@ -15,6 +15,10 @@ namespace Telerik.Documents.SpreadsheetStreaming
         SpreadCellStyleCollection CellStyles { get; }
 
         IWorksheetExporter CreateWorksheetExporter(string name);
+
+        void Write(ICellExporter cellExporter, string styleName);
+
+        void WriteCell(ICellExporter cellExporter, string styleName);
     }
 
     public interface IWorksheetExporter : IDisposable
@@ -26,6 +30,8 @@ namespace Telerik.Documents.SpreadsheetStreaming
         void SkipRows(int count);
 
         void MergeCells(int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex);
+
+        void FreezePanes(int rowsCount);
     }
 
     public interface IWorksheetViewExporter : IDisposable
@@ -107,6 +113,12 @@ namespace Telerik.Documents.SpreadsheetStreaming
         public void MergeCells(int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex) { }
 
         public void SetFreezePanes(int rowsCount, int columnsCount) { }
+
+        public void FreezePanes(int rowsCount) { }
+
+        public void Write(ICellExporter cellExporter, string styleName) { }
+
+        public void WriteCell(ICellExporter cellExporter, string styleName) { }
 
         public void SetValue(string value) { }
 

@@ -419,6 +419,22 @@ namespace Telerik.Windows.Controls
 
         public double Zoom { get; set; } = 1d;
 
+        public bool CanAddBkLines { get; set; }
+
+        public bool CanAddCrossWord { get; set; }
+
+        public bool CanAddNote { get; set; }
+
+        public bool CanAddTextInTextAreaDirectly { get; set; }
+
+        public bool CanChangeModelName { get; set; }
+
+        public bool CanChangeModelWeight { get; set; }
+
+        public bool CanEditConnectors { get; set; }
+
+        public void Refresh() { }
+
         public void ZoomIn(double zoomFactor, Point? zoomPoint = null, bool animate = false) { }
 
         public void ZoomOut(double zoomFactor, Point? zoomPoint = null, bool animate = false) { }
