@@ -190,4 +190,12 @@ namespace Telerik.Windows.Controls.Diagrams
     {
         public IShape Shape { get; set; }
     }
+
+    public static class BackgroundGrid
+    {
+        public static readonly DependencyProperty LineStrokeProperty =
+            DependencyProperty.RegisterAttached("LineStroke", typeof(Brush), typeof(BackgroundGrid));
+
+        public static void SetLineStroke(DependencyObject element, Brush value) => element.SetValue(LineStrokeProperty, value);
+    }
 }

@@ -435,6 +435,10 @@ namespace Telerik.Windows.Controls
 
         public void Refresh() { }
 
+        public void ZoomIn() { }
+
+        public void ZoomOut() { }
+
         public void ZoomIn(double zoomFactor, Point? zoomPoint = null, bool animate = false) { }
 
         public void ZoomOut(double zoomFactor, Point? zoomPoint = null, bool animate = false) { }
@@ -486,6 +490,8 @@ namespace Telerik.Windows.Controls
         }
 
         public void RemoveShape(IShape shape, bool isUndoable = false) => Items.Remove(shape);
+
+        public void RemoveConnection(IConnection connection, bool isUndoable = false) => Items.Remove(connection);
 
         public IShape GetShapeById(string id) => Shapes.FirstOrDefault(s => s.Id == id);
 
@@ -565,6 +571,8 @@ namespace Telerik.Windows.Controls
 
     public class RadDiagramContainerShape : RadDiagramShapeBase
     {
+        public bool IsCollapsible { get; set; }
+
         public IList<object> Items { get; } = new List<object>();
 
         public IList<object> Children { get; } = new List<object>();
@@ -743,6 +751,18 @@ namespace Telerik.Windows.Controls
 
         public double MinRowHeight { get; set; }
 
+        public double RowMinHeight { get; set; }
+
+        public double ColumnDecorationHeight { get; set; }
+
+        public double RowDecorationWidth { get; set; }
+
+        public void ResetColumnCount(int columnCount) { }
+
+        public void ResetRowCount(int rowCount) { }
+
+        public void Refresh() { }
+
         public static readonly DependencyProperty ItemsSourceProperty =
             DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(RadVirtualGrid));
 
@@ -870,7 +890,16 @@ namespace Telerik.Windows.Controls
             OnPropertyChanged(((System.Linq.Expressions.MemberExpression)propertyExpression.Body).Member.Name);
     }
 
-    public class RadMenuItem : MenuItem { }
+    public class RadMenuItem : MenuItem
+    {
+        public new event RadRoutedEventHandler Click;
+
+        protected override void OnClick()
+        {
+            base.OnClick();
+            Click?.Invoke(this, new RadRoutedEventArgs(MenuItem.ClickEvent, this));
+        }
+    }
 
     public class AutoGeneratingTileEventArgs : EventArgs
     {

@@ -62,7 +62,8 @@ namespace AnpLib.DataStructure
         Original,
         AbnormalAdjust,
         MatrixAdjustOptimalDirectionMultipleNoMoreThan2AdjustNoConsistent,
-        MatrixAdjustOptimalDirectionMediumThresholdMultipleNoMoreThan2AdjustNoConsistent
+        MatrixAdjustOptimalDirectionMediumThresholdMultipleNoMoreThan2AdjustNoConsistent,
+        AbsoluteDeviation
     }
 
     /// <summary>

@@ -152,10 +152,10 @@ namespace AnpLib.JudgementMatrix
         NETWORK = NetworkRoot,
         ClusterGroupNode = ClusterTreeRoot,
         NodeGroupNode = NodeTreeRoot,
+        elementNode = TreeNode,
         // states and tree-node kinds the view-model pieces name that have no value above
         ZeroElementExists,
         GroupNode,
-        elementNode,
         CONTROL_LAYER,
         CLUSTER_COMMON
     }
@@ -208,10 +208,15 @@ namespace AnpLib.JudgementMatrix
         _scale5_2 = Scale12,
         Linear9 = Scale19,
         OneNine = Number1to9,
+        // the table widths of MainViewModel.18 and the answer counts of MainViewModel.28 (9/5/3/2)
+        Scale9 = Scale19,
+        Scale5 = Scale15,
+        Scale3 = Scale13,
+        Scale1 = Scale12,
+        Quaternary = Scale12,
         // scales the view-model pieces name that have no value above
         Multiplier2n,
         Multiplier3n,
-        Quaternary,
         UnKnown
     }
 }
