@@ -63,19 +63,19 @@ namespace yaanp.ViewModels
         {
             // Either missing model or missing networks aborts before the grid or the stored
             // relations are touched.
-            if (_model.AnpModel == null)
+            if (_model.AnpModelData == null)
             {
                 MessageBox.Show("数据初始化失败！", "错误", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
             }
-            if (_model.AnpModel.Networks == null)
+            if (_model.AnpModelData.Networks == null)
             {
                 MessageBox.Show("数据初始化失败！", "错误", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
             }
 
             List<ElementRelation> itemRelations = new List<ElementRelation>();
-            foreach (AnpNetwork network in _model.AnpModel.Networks)
+            foreach (AnpNetwork network in _model.AnpModelData.Networks)
             {
                 if (network.Clusters != null && network.Clusters.Count > 0)
                 {
@@ -123,7 +123,7 @@ namespace yaanp.ViewModels
             foreach (ElementRelation relation in itemRelations)
             {
                 relation.RelationItemsOfNetwork = new List<RelationItemOfNetwork>();
-                foreach (AnpNetwork network in _model.AnpModel.Networks)
+                foreach (AnpNetwork network in _model.AnpModelData.Networks)
                 {
                     if (network.Clusters != null && network.Clusters.Count > 0)
                     {
@@ -145,7 +145,7 @@ namespace yaanp.ViewModels
                                     // aborting the grid build.
                                     try
                                     {
-                                        item.ControlCriterion = _model.AnpModel.GetControlCriterion(item.NetworkName).Name;
+                                        item.ControlCriterion = _model.AnpModelData.GetControlCriterion(item.NetworkName).Name;
                                     }
                                     catch (Exception)
                                     {
@@ -212,7 +212,7 @@ namespace yaanp.ViewModels
                 string ret;
                 // Membership projects show the control-criterion label, all others the
                 // control-layer label.
-                if (_model.ProjectType == ProjectType.Membership)
+                if (_model.ModelType == ProjectType.Membership)
                 {
                     ret = Application.Current.Resources["控制准则"].ToString();
                 }
@@ -230,7 +230,7 @@ namespace yaanp.ViewModels
                 string ret;
                 // The tooltip picks the opposite resource key to the label text for each project
                 // type.
-                if (_model.ProjectType == ProjectType.Membership)
+                if (_model.ModelType == ProjectType.Membership)
                 {
                     ret = Application.Current.Resources["选中以按控制层导出影响相对重要度"].ToString();
                 }
@@ -258,11 +258,11 @@ namespace yaanp.ViewModels
                 {
                     // Hiding the diagram redraws the canvas immediately, while showing it again
                     // only flips visibility and leaves the redraw to another path.
-                    _resultChartMain.DiagramVisibility = false;
-                    _resultChartMain.RefreshDrawingCanvas();
+                    _resultChartMain.IsExportWithDiagram = false;
+                    _resultChartMain.ReGenFullDataView();
                 }else
                 {
-                    _resultChartMain.DiagramVisibility = true;
+                    _resultChartMain.IsExportWithDiagram = true;
                 }
                 NotifyOfPropertyChange(() => IsResultExportNoDiagram);
                 // Diagram orientation availability depends on this choice, so its binding is
@@ -283,14 +283,14 @@ namespace yaanp.ViewModels
                 _isResultExportOriDiagram = value;
                 if (_isResultExportOriDiagram)
                 {
-                    _resultChartMain.DiagramVisibility = true;
+                    _resultChartMain.IsExportWithDiagram = true;
                     // The original diagram uses type false and the weighted one type true;
                     // clearing either flag switches to the other type without a redraw.
-                    _resultChartMain.SetDiagramType(false);
-                    _resultChartMain.RefreshDrawingCanvas();
+                    _resultChartMain.UsingWeightedDiagram = false;
+                    _resultChartMain.ReGenFullDataView();
                 }else
                 {
-                    _resultChartMain.SetDiagramType(true);
+                    _resultChartMain.UsingWeightedDiagram = true;
                 }
                 NotifyOfPropertyChange(() => IsResultExportOriDiagram);
                 NotifyOfPropertyChange(() => IsModelDiagramOrientationEnabled);
@@ -309,13 +309,13 @@ namespace yaanp.ViewModels
                 _isResultExportWeightedDiagram = value;
                 if (_isResultExportWeightedDiagram)
                 {
-                    _resultChartMain.DiagramVisibility = true;
-                    _resultChartMain.SetDiagramType(true);
-                    _resultChartMain.RefreshDrawingCanvas();
+                    _resultChartMain.IsExportWithDiagram = true;
+                    _resultChartMain.UsingWeightedDiagram = true;
+                    _resultChartMain.ReGenFullDataView();
                 }
                 else
                 {
-                    _resultChartMain.SetDiagramType(false);
+                    _resultChartMain.UsingWeightedDiagram = false;
                 }
                 NotifyOfPropertyChange(() => IsResultExportWeightedDiagram);
                 NotifyOfPropertyChange(() => IsModelDiagramOrientationEnabled);
@@ -335,11 +335,11 @@ namespace yaanp.ViewModels
                 // the flag.
                 if (_isResultExportDiagramHorizonOrientation)
                 {
-                    _resultChartMain.IsDiagramOrientationHorizon = true;
-                    _resultChartMain.RefreshDrawingCanvas();
+                    _resultChartMain.IsDiagramHorizonInReport = true;
+                    _resultChartMain.ReGenFullDataView();
                 } else
                 {
-                    _resultChartMain.IsDiagramOrientationHorizon = false;
+                    _resultChartMain.IsDiagramHorizonInReport = false;
                 }
                 NotifyOfPropertyChange(() => IsResultExportDiagramHorizonOrientation);
             }

@@ -30,8 +30,8 @@ namespace yaanp.ViewModels
                 // the flag but leaves the chart's horizontal setting untouched.
                 if (_isResultExportDiagramVerticalOrientation)
                 {
-                    _resultChartMain.IsDiagramHorizontalOrientation = false;
-                    _resultChartMain.RefreshData(); //refresh the data to use the new setting.
+                    _resultChartMain.IsDiagramHorizonInReport = false;
+                    _resultChartMain.ReGenFullDataView(); //refresh the data to use the new setting.
                 }
                 NotifyOfPropertyChange(() => IsResultExportDiagramVerticalOrientation);
             }
@@ -45,8 +45,8 @@ namespace yaanp.ViewModels
                 // Unlike the other setters there is no equality check, so assigning the same color
                 // still refreshes the chart and raises the change notice.
                 _resultExportDiagramBkgColor = value;
-                _resultChartMain.DiagramChartBackground = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.BkgroundOfDiagram = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => ResultExportDiagramBkgColor);
             }
         }
@@ -60,8 +60,8 @@ namespace yaanp.ViewModels
                 _isResultExportAlternatives = value;
                 // Each export flag is copied to the chart and followed by RefreshData so the chart
                 // is rebuilt with the new table set before the view is notified.
-                _resultChartMain.Alternatives = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportAlternatives = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportAlternatives);
             }
         }
@@ -76,8 +76,8 @@ namespace yaanp.ViewModels
             {
                 if (_isResultExportCriteria == value) return;
                 _isResultExportCriteria = value;
-                _resultChartMain.Criteria = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportCriteria = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportCriteria);
             }
         }
@@ -88,8 +88,8 @@ namespace yaanp.ViewModels
             {
                 if (_isResultExportWeightsIntegration == value) return;
                 _isResultExportWeightsIntegration = value;
-                _resultChartMain.WeightsIntegration = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportWeightsIntegration = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportWeightsIntegration);
             }
         }
@@ -100,8 +100,8 @@ namespace yaanp.ViewModels
             {
                 if (_isResultExportAggregateJm == value) return;
                 _isResultExportAggregateJm = value;
-                _resultChartMain.AggregateJm = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportAggregateJm = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportAggregateJm);
             }
         }
@@ -113,8 +113,8 @@ namespace yaanp.ViewModels
             {
                 if (_isResultExportJms == value) return;
                 _isResultExportJms = value;
-                _resultChartMain.Jms = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportJms = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportJms);
             }
         }
@@ -129,8 +129,8 @@ namespace yaanp.ViewModels
             {
                 if (_isResultExportClusterWeightedMatrix == value) return;
                 _isResultExportClusterWeightedMatrix = value;
-                _resultChartMain.ClusterWeightedMatrix = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportClusterWeightedMatrix = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportClusterWeightedMatrix);
             }
         }
@@ -142,8 +142,8 @@ namespace yaanp.ViewModels
             {
                 if (_isResultExportUnweightedSupermatrix == value) return;
                 _isResultExportUnweightedSupermatrix = value;
-                _resultChartMain.Supermatrix = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportUnweightedSupermatrix = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportUnweightedSupermatrix);
             }
         }
@@ -155,8 +155,8 @@ namespace yaanp.ViewModels
             {
                 if (_isResultExportWeightedSupermatrix == value) return;
                 _isResultExportWeightedSupermatrix = value;
-                _resultChartMain.WeightedSupermatrix = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportWeightedSupermatrix = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportWeightedSupermatrix);
             }
         }
@@ -168,8 +168,8 @@ namespace yaanp.ViewModels
             {
                 if (_isResultExportLimitSupermatrix == value) return;
                 _isResultExportLimitSupermatrix = value;
-                _resultChartMain.LimitSupermatrix = value;
-                _resultChartMain.RefreshData();
+                _resultChartMain.IsResultExportLimitSupermatrix = value;
+                _resultChartMain.ReGenFullDataView();
                 NotifyOfPropertyChange(() => IsResultExportLimitSupermatrix);
             }
         }
@@ -178,13 +178,13 @@ namespace yaanp.ViewModels
         {
             // A null filename means no image was saved, and then no status text or notice is
             // shown.
-            string filename = _resultChartMain.SaveSvgToPngEx();
+            string filename = _resultChartMain.SaveChartToPng();
             if (filename == null) return;
 
             // When status text changes are turned off, the desktop notice is skipped too, even
             // after a successful save.
             if (!_isChangeStatusText) return;
-            _model.LeftTextOfStatusBar = "<status text>";
+            _model.StatusLeftText = "<status text>";
             ApplyChangeToLeftTextOfStatusBar();
 
             // The message parts are read from application resources so they follow the loaded
@@ -198,7 +198,7 @@ namespace yaanp.ViewModels
             UiUtilities.UiUtilities.ShowDesktopAlert(info1,
                 info2 + Environment.NewLine + filename + Environment.NewLine + info3,
                 5000, Urls.RenvaTorOfficalWeb,
-                MessageLevel.Information, true, true, _model.MainWindow, _popAlterInfoPosition);
+                MessageLevel.Information, true, true, _model.AppWindowMain, _popAlterInfoPosition);
         }
 
         /// <summary>
@@ -211,15 +211,15 @@ namespace yaanp.ViewModels
             get
             {
                 if (IsResultExportNoDiagram) return false;
-                if (_model.ProjType == ProjectType.Normal) return false;
-                if (_model.ProjType == ProjectType.Ahp) return false;
-                if (_model.AnpModel == null) return false;
-                if (_model.AnpModel.Networks == null) return false;
+                if (_model.ModelType == ProjectType.Normal) return false;
+                if (_model.ModelType == ProjectType.Ahp) return false;
+                if (_model.AnpModelData == null) return false;
+                if (_model.AnpModelData.Networks == null) return false;
 
                 // Counts networks, not nodes: three networks with 4, 0 and 2 nodes give a count of
                 // 2, while one network with many nodes gives 1.
                 int nodesAvailableCount = 0;
-                foreach (var network in _model.AnpModel.Networks)
+                foreach (var network in _model.AnpModelData.Networks)
                 {
                     // Networks with a null or empty node list are skipped rather than failing the
                     // whole check.

@@ -58,18 +58,6 @@ namespace yaanp.ViewModels
         #endregion
 
         #region プライベートフィールド
-        /// ビュー向けのプロパティ定義
-        public string JudgementMatrixButtonTextOfResultList
-        {
-            get
-            {
-                // The caption is the numbering for the plain judgement matrix unless group
-                // calculation is on, in which case the aggregated numbering replaces it.
-                string tmp = _model.Settings.SupportMethodNumbering(AppSettings.NumVersion.Judgement).ToString();
-                if (_isGroupCalc) tmp = _model.Settings.SupportMethodNumbering(AppSettings.NumVersion.JudgementAggregated).ToString();
-                return tmp; 
-            }
-        }
 
         /// コンテキストメニューに絡んだボタンの有効状態を更新する
         private void RefreshResultListFunctionButtonStatus()
@@ -85,14 +73,14 @@ namespace yaanp.ViewModels
             NotifyOfPropertyChange(() => IsResultExportWeightedSupermatrix);
             NotifyOfPropertyChange(() => IsResultExportUnweightedSupermatrix);
             NotifyOfPropertyChange(() => IsResultExportLimitSupermatrix);
-            NotifyOfPropertyChange(() => IsResultExportWeightedMatrix);
+            NotifyOfPropertyChange(() => IsResultExportWeightedSupermatrix);
             // The caption depends on group calculation too, so it is refreshed alongside the
             // enabled states.
-            NotifyOfPropertyChange(() => JudgementMatrixButtonTextOfResultList);
+            NotifyOfPropertyChange("JudgementMatrixButtonTextOfResultList");
             NotifyOfPropertyChange(() => IsResultExportWeightsIntegration);
             NotifyOfPropertyChange(() => IsAhpCriteriaButtonEnabled);
             NotifyOfPropertyChange(() => IsResultExportClusterWeightedMatrix);
-            NotifyOfPropertyChange(() => IsResultExportUnweightedMatrix);
+            NotifyOfPropertyChange(() => IsResultExportUnweightedSupermatrix);
         }
         #endregion
     }

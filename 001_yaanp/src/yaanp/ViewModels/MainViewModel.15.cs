@@ -36,7 +36,7 @@ namespace yaanp.ViewModels
             _elementsInSensitiveTree = new List<string>();
             List<MatrixItemOfTree> matrixList = new List<MatrixItemOfTree>();
 
-            if (_model.GetProjectType() == ProjectType.TO_GOAL)
+            if (_model.ModelType == ProjectType.TO_GOAL)
             {
                 if (_model.DbModelOfControlLayer == null) {
                     MessageBox.Show(LanguageHelper.GetString("A16").ToString(), messageTemp, MessageBoxButton.OK, MessageBoxImage.Error);
@@ -83,7 +83,7 @@ namespace yaanp.ViewModels
                     matrixList.Add(ctrlItem);
                 }
             }
-            else if (_model.GetProjectType() == ProjectType.TO_INFLUECNCE)
+            else if (_model.ModelType == ProjectType.TO_INFLUECNCE)
             {
                 if (_model.Networks == null) {
                     MessageBox.Show(LanguageHelper.GetString("A15").ToString(), messageTemp, MessageBoxButton.OK, MessageBoxImage.Error);

@@ -1,4 +1,5 @@
 using AnpLib;
+using JudgementMatrix = AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;

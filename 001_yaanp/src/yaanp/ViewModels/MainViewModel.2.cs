@@ -235,19 +235,19 @@ namespace yaanp.ViewModels
             switch (scaleType)
             {
                 case ScaleType.ScaleType19:
-                    _model.Scale = new PairwiseScale(ScaleType.ScaleType19);
+                    _model.PairwiseScaleType = new PairwiseScale(ScaleType.ScaleType19);
                     break;
                 case ScaleType.ScaleType15:
-                    _model.Scale = new PairwiseScale(ScaleType.ScaleType15);
+                    _model.PairwiseScaleType = new PairwiseScale(ScaleType.ScaleType15);
                     break;
                 case ScaleType.ScaleType13:
-                    _model.Scale = new PairwiseScale(ScaleType.ScaleType13);
+                    _model.PairwiseScaleType = new PairwiseScale(ScaleType.ScaleType13);
                     break;
                 case ScaleType.ScaleType12:
-                    _model.Scale = new PairwiseScale(ScaleType.ScaleType12);
+                    _model.PairwiseScaleType = new PairwiseScale(ScaleType.ScaleType12);
                     break;
                 default:
-                    _model.Scale = new PairwiseScale(ScaleType.ScaleType19);
+                    _model.PairwiseScaleType = new PairwiseScale(ScaleType.ScaleType19);
                     break;
             }
             // Clearing the document name and marking the model dirty makes the next save ask for a
@@ -353,10 +353,10 @@ namespace yaanp.ViewModels
                         // the status bar and the desktop alert are left alone.
                         if (_isChangeStatusText)
                         {
-                            _model.TextOnStatusBarOfResults = Strings.TextCannotCalcPlzCheckMatrixData;
+                            _model.StatusCenterText = Strings.TextCannotCalcPlzCheckMatrixData;
                             ApplyChangeToLeftTextOfStatusBar();
 // ReSharper disable once PossibleNullReferenceException
-                            UiUtilities.UiUtilities.ShowDesktopAlert(Application.Current.Resources[Strings.TextLabelDesk].ToString(), Application.Current.Resources[Strings.TextCannotCalcPlzCheckMatrixData].ToString(), 5000, Urls.CannotCalcPlzCheckMatrixData, MessageLevel.Information, true, true, _model.MainWindow, _popAlterInfoPosition);
+                            UiUtilities.UiUtilities.ShowDesktopAlert(Application.Current.Resources[Strings.TextLabelDesk].ToString(), Application.Current.Resources[Strings.TextCannotCalcPlzCheckMatrixData].ToString(), 5000, Urls.CannotCalcPlzCheckMatrixData, MessageLevel.Information, true, true, _model.AppWindowMain, _popAlterInfoPosition);
                         }
                         return false; ;
                     }
@@ -373,7 +373,7 @@ namespace yaanp.ViewModels
                 // caller only sees false.
                 if (_isChangeStatusText)
                 {
-                    _model.TextOnStatusBarOfResults = Strings.TextFatalError;
+                    _model.StatusCenterText = Strings.TextFatalError;
                     ApplyChangeToLeftTextOfStatusBar();
                     string title = Application.Current.Resources[Strings.TextLabelDesk].ToString();
                     MessageBox.Show(Application.Current.Resources[Strings.TextFatalError].ToString(), title, MessageBoxButton.OK, MessageBoxImage.Hand);

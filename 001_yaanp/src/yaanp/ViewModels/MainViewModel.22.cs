@@ -288,11 +288,11 @@ namespace yaanp.ViewModels
                     // differ only in that column are told apart.
                     if (relativeColString.Length > 0)
                     {
-                        expert = new Expert(expertName + Resources.RelativeToCol + relativeColString);
+                        expert = new Expert(expertName + Resources.RelativeToCol + relativeColString, true, 0);
                     }
                     else
                     {
-                        expert = new Expert(expertName);
+                        expert = new Expert(expertName, true, 0);
                     }
 
                     int repeatCount = 0;
@@ -361,7 +361,7 @@ namespace yaanp.ViewModels
                         // The matrices are built from the model that is already parsed, so the
                         // model must be loaded before any expert file is read. Without a parser,
                         // the file is rejected.
-                        judgementMatrices = _modelParser.ConstructJudgementMatrices(MinimumChangeAdjustPrecise);
+                        judgementMatrices = _modelParser.GenMatrices(MinimumChangeAdjustPrecise);
                     }
                     else
                     {
@@ -434,7 +434,7 @@ namespace yaanp.ViewModels
                     }
 
                     // The expert is built only after every container's matrices are filled.
-                    expert.Construct(judgementMatrices);
+                    expert.Matrices = judgementMatrices;
                     errors = errorList;
                     return expert;
                 }

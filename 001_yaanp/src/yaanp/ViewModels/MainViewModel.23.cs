@@ -46,7 +46,7 @@ namespace yaanp.ViewModels {
             double value = -1;
             bool isValidId = false;
             bool isPassedMiddle = false;
-            AhpSurveyColorIndexNumber surveyColorCode = AhpSurveyColorIndexNumber.Unset;
+            int surveyColorCode = -1;
 
             // 拆分上级和责任元素ID
             int separatorIndex = upperAndOwnerId.IndexOf("_");
@@ -117,17 +117,17 @@ namespace yaanp.ViewModels {
                 int minScale = Const.XlsScaleMinScale19;
 
                 // Scale types not listed here keep the 1–9 column layout set above.
-                if (_model.ModelScale.ScaleType == ScaleType.XLS_JISUAN2) {
+                if (_model.PairwiseScaleType.TypeOfScale == ScaleType.XLS_JISUAN2) {
                     middleIndex = Const.XlsScaleMiddleIndex15;
                     endIndex = Const.XlsScaleEndIndex15;
                     startIndex = Const.XlsScaleStartIndex15;
                     minScale = Const.XlsScaleMinScale15;
-                } else if (_model.ModelScale.ScaleType == ScaleType.XLS_JISUAN) {
+                } else if (_model.PairwiseScaleType.TypeOfScale == ScaleType.XLS_JISUAN) {
                     middleIndex = Const.XlsScaleMiddleIndex13;
                     endIndex = Const.XlsScaleEndIndex13;
                     startIndex = Const.XlsScaleStartIndex13;
                     minScale = Const.XlsScaleMinScale13;
-                } else if (_model.ModelScale.ScaleType == ScaleType.XLS_JISUAN3) {
+                } else if (_model.PairwiseScaleType.TypeOfScale == ScaleType.XLS_JISUAN3) {
                     middleIndex = Const.XlsScaleMiddleIndex12;
                     endIndex = Const.XlsScaleEndIndex12;
                     startIndex = Const.XlsScaleStartIndex12;
@@ -145,7 +145,7 @@ namespace yaanp.ViewModels {
                     }
 
                     // The chosen rating is read from the cell's fill colour, not from its text.
-                    surveyColorCode = (AhpSurveyColorIndexNumber)s.CellStyle.FillForegroundColor;
+                    surveyColorCode = s.CellStyle.FillForegroundColor;
 
                     // Cells in the Ori colour are skipped. Once the scan is past the middle
                     // column, the first Ori cell ends the scan, and its position gives the rating
@@ -208,92 +208,12 @@ namespace yaanp.ViewModels {
                 if (lessIndex == -1) {
                     value = -1;
                 } else {
-                    value = _model.ModelScale.GetScaleValue(lessIndex);
+                    value = _model.PairwiseScaleType.GetScaleLevelValueByIndex(lessIndex);
                 }
 
-                jms.AddAijFromXls_2003(upperId, ownerId, lId, rId, value);
+                jms.SetMatrixItemRelativeValue(upperId, ownerId, lId, rId, value);
             }
 
-        }
-
-        /// <summary>
-        /// 生产判断矩阵集合并拷贝老的判断矩阵集合中的用户的调整后的数据
-        /// </summary>        
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool GenMatrixAndCopyData() {
-
-            bool ret = false;
-
-            JudgementMatrices jms = null;
-
-            // The fresh matrices are rebuilt from the current model so that they follow any change
-            // to its structure.
-            jms = _modelParser.Calculate(MinimumChangeAdjustPrecise);
-
-            _model.TmpElementId = jms.TmpElementId;
-
-            // 如果第一位专家已有判断矩阵，以其作为模型的判断矩阵
-            if (_model.Experts != null && _model.Experts.Count >= 1 && _model.Experts[0].JudgementMatrices != null) {
-                // Once this assignment is made, the first expert's matrices and the model's
-                // matrices are the same object until RestoreMatricesData replaces them.
-                _model.JudgementMatrices = Experts[0].JudgementMatrices;
-            }
-
-            // A null here means there are no earlier matrices to keep. In that case the fresh set
-            // becomes the model's and a default expert is created.
-            if (_model.JudgementMatrices == null) {
-
-                _model.JudgementMatrices = jms;
-
-                InitMatricesTree(_modelParser.ModelData,
-                                               jms.ControlMatrices,
-                                               jms.NetworkClusterMatrices,
-                                               jms.NetworkNodeMatrices);
-
-                NewExpert("默认专家-1");
-
-                if (_model.Experts == null || _model.Experts.Count < 1) {
-                    return ret;
-                }
-
-                _gridViewExpertList.SelectedItem = _model.Experts[0];
-
-                ret = true;
-                return ret;
-            }
-
-            if (_model.Experts != null && _model.Experts.Count >= 1) {
-
-                foreach(var exp in _model.Experts) {
-                    // Each expert's earlier adjustments are carried into the new structure built
-                    // from jms.
-                    exp.JudgementMatrices = RestoreMatricesData(jms, exp.JudgementMatrices);
-                }
-
-                _model.JudgementMatrices = RestoreMatricesData(jms, _model.JudgementMatrices);
-            }
-
-            InitMatricesTree(_modelParser.ModelData,
-                                           jms.ControlMatrices,
-                                           jms.NetworkClusterMatrices,
-                                           jms.NetworkNodeMatrices);
-
-            // Setting Experts to null goes through the property setter. The code below reads
-            // _model.Experts, not this property.
-            Experts = null;
-
-            if (_model.Experts == null || _model.Experts.Count < 1) {
-                return ret;
-            }
-
-            _gridViewExpertList.SelectedItem = _model.Experts[0];
-
-            // The selection handler is called directly so that the first expert's matrices are
-            // loaded even when SelectedItem did not change.
-            GridViewExpertListSelectionChanged(new SelectionChangeEventArgs(new List<Object>() { _model.Experts[0] }, new List<Object>()));
-
-            ret = true;
-            return ret;
         }
 
 

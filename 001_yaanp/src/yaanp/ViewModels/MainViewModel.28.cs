@@ -31,9 +31,9 @@ namespace yaanp.ViewModels
                         var networkNumber = GetNetworkNumber();
                         var names = new List<string>();
 
-                        if (_model.Model.CtrlLayerElements != null)
+                        if (_model.AnpModelData.CtrlLayerElements != null)
                         {
-                            foreach (var ctrl in _model.Model.CtrlLayerElements)
+                            foreach (var ctrl in _model.AnpModelData.CtrlLayerElements)
                             {
                                 if (ctrl == null) continue;
 
@@ -51,9 +51,9 @@ namespace yaanp.ViewModels
                             }
                         }
 
-                        if (_model.Model.Networks != null)
+                        if (_model.AnpModelData.Networks != null)
                         {
-                            foreach (var an in _model.Model.Networks)
+                            foreach (var an in _model.AnpModelData.Networks)
                             {
                                 if (an?.Clusters == null) continue;
                                 foreach (var cls in an.Clusters)
@@ -74,7 +74,7 @@ namespace yaanp.ViewModels
                                         // across networks and be reported as duplicates below.
                                         try
                                         {
-                                            networkName = _model.Model.GetElementById(an.ControlElementId).Name;
+                                            networkName = _model.AnpModelData.GetElementById(an.ControlElementId).Name;
                                             if (!CheckReservedTextOfName(networkName))
                                             {
                                                 IsBackstageOpen = false;
@@ -178,10 +178,10 @@ namespace yaanp.ViewModels
                             return;
                         }
 
-                        // The null check on _model.Model comes after the name scan, which already
-                        // dereferences _model.Model. So it only guards the calls below, not the
+                        // The null check on _model.AnpModelData comes after the name scan, which already
+                        // dereferences _model.AnpModelData. So it only guards the calls below, not the
                         // loops above.
-                        if (_model.Model == null)
+                        if (_model.AnpModelData == null)
                         {
                             MessageBox.Show("未载入任何模型, 请载入后重试", "无可用模型", MessageBoxButton.OK, MessageBoxImage.Stop);
                             return;
@@ -213,7 +213,7 @@ namespace yaanp.ViewModels
                         // Maps the model's rating scale to the count passed to the generator. For
                         // example, OneTo9 gives 9 and OneTo3 gives 3. Quaternary gives 2. Any
                         // other scale falls back to 5, the same as OneTo5.
-                        switch (GetScaleType(_model.Model))
+                        switch (GetScaleType(_model.AnpModelData))
                         {
                             case ScaleType.OneTo9:
                                 count = 9;
@@ -271,7 +271,7 @@ namespace yaanp.ViewModels
                         // step 0. It therefore reflects any edits made since.
                         if (_jmsToWjxSurvey == null) return;
 
-                        if (_model.Model == null)
+                        if (_model.AnpModelData == null)
                         {
                             MessageBox.Show("未载入任何模型, 请载入后重试", "无可用模型", MessageBoxButton.OK, MessageBoxImage.Stop);
                             return;
@@ -305,7 +305,7 @@ namespace yaanp.ViewModels
                         var surveyType = " " + Application.Current.Resources["LanguageHandledContent:BackstageReportSetWjxSurveyType"];
 
                         int count;
-                        switch (GetScaleType(_model.Model))
+                        switch (GetScaleType(_model.AnpModelData))
                         {
                             case ScaleType.OneTo9:
                                 count = 9;

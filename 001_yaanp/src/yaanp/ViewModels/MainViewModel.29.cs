@@ -157,7 +157,7 @@ namespace yaanp.ViewModels
                 if (!(i is IdTextPairWithQuestionType))
                     continue;
 
-                (i as IdTextPairWithQuestionType).QuestionType = QuestionType.Proportion;
+                (i as IdTextPairWithQuestionType).QuesType = QuestionType.Proportion;
             }
 
             // JmsToWjxSurvey is replaced with a new list holding only the current selection, so
@@ -201,7 +201,7 @@ namespace yaanp.ViewModels
                 if (!(i is IdTextPairWithQuestionType))
                     continue;
 
-                (i as IdTextPairWithQuestionType).QuestionType = QuestionType.ChoiceOrConsist;
+                (i as IdTextPairWithQuestionType).QuesType = QuestionType.ChoiceOrConsist;
             }
 
             var jmsId = _gridViewQuesType.SelectedItems;
@@ -251,7 +251,7 @@ namespace yaanp.ViewModels
                 if (!(i is IdTextPairWithQuestionType))
                     continue;
 
-                (i as IdTextPairWithQuestionType).QuestionType = QuestionType.Single;
+                (i as IdTextPairWithQuestionType).QuesType = QuestionType.Single;
             }
 
             var jmsId = _gridViewQuesType.SelectedItems;
@@ -267,15 +267,5 @@ namespace yaanp.ViewModels
             UiUtilities.UiUtilities.ShowDesktopAlert(title, message);
         }
 
-        // 启动演示试题
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void WjxQuestionTypeDemoClicked()
-        {
-            // The window gets the shared view model from _model, so its state carries over between
-            // openings. ShowDialog blocks until the demo window closes.
-            var w = new WindowWjxQuestionTypeDemo();
-            w.DataContext = _model.WjxQuestionTypeDemoViewModel;
-            w.ShowDialog();
-        }
     }
 }

@@ -40,32 +40,32 @@ namespace yaanp.ViewModels
                     // ones left over from the previous expert.
                     if (SelectTheFirstMatrix())
                     {
-                        _model.JudgementMatrices = value.JudgementMatrices;
+                        _model.JudgementMatricesData = value.Matrices;
 
                         // Each matrix recomputes its status and copies it onto the tree node found
                         // by UpperId and OwnerClusterId. Matrices with no matching node are
                         // skipped.
-                        foreach (JudgementMatrix m in _model.JudgementMatrices.ControlMatrices)
+                        foreach (JudgementMatrix m in _model.JudgementMatricesData.ControlMatrices)
                         {
                             m.RefreshStatus();
-                            RefreshTreeNodeStatus(m.Status, m.UpperId, m.OwnerClusterId);
+                            RefreshTreeNodeStatus(m.Status, m.UpperElementId, m.OwnerClusterId);
                         }
 
-                        foreach (var ncm in _model.JudgementMatrices.NetworkClusterMatrices)
+                        foreach (var ncm in _model.JudgementMatricesData.NetworkClusterMatrices)
                         {
                             foreach (var m in ncm.Matrices)
                             {
                                 m.RefreshStatus();
-                                RefreshTreeNodeStatus(m.Status, m.UpperId, m.OwnerClusterId);
+                                RefreshTreeNodeStatus(m.Status, m.UpperElementId, m.OwnerClusterId);
                             }
                         }
 
-                        foreach (var nnm in _model.JudgementMatrices.NetworkNodeMatrices)
+                        foreach (var nnm in _model.JudgementMatricesData.NetworkNodeMatrices)
                         {
                             foreach (var m in nnm.Matrices)
                             {
                                 m.RefreshStatus();
-                                RefreshTreeNodeStatus(m.Status, m.UpperId, m.OwnerClusterId);
+                                RefreshTreeNodeStatus(m.Status, m.UpperElementId, m.OwnerClusterId);
                             }
                         }
 
@@ -107,13 +107,13 @@ namespace yaanp.ViewModels
             
             // The panel is full when the count reaches ExpertsNumber. For example, with a limit of
             // 5 and 5 experts, the add is refused and a message shows the limit.
-            if (_model.Experts.Count >= _model.ExpertsNumber)
+            if (_model.Experts.Count >= _model.MaxExpertNumber)
             {
                 l1 = Application.Current.Resources["LocalizeDictionary_5"].ToString();
                 l2 = Application.Current.Resources["LocalizeDictionary_32"].ToString();
                 l3 = Application.Current.Resources["LocalizeDictionary_6"].ToString();
                 l4 = Application.Current.Resources["LocalizeDictionary_4"].ToString();
-                MessageBox.Show(l1 + _model.ExpertsNumber + l2 + @"(" + l3, l4, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                MessageBox.Show(l1 + _model.MaxExpertNumber + l2 + @"(" + l3, l4, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
             }
 
@@ -127,12 +127,12 @@ namespace yaanp.ViewModels
                 return;
             }
 
-            if (window.NewExpertName == null)
+            if (window.ExpertName == null)
             {
                 return;
             }
 
-            NewExpert(window.NewExpertName);
+            NewExpert(window.ExpertName);
             // Assigning null appears to only trigger a refresh of the displayed count.
             ExpertsNumberString = null;
         }
@@ -235,7 +235,7 @@ namespace yaanp.ViewModels
 
             // Any finished cell edit stamps the row's expert and marks the document as changed,
             // even if the value did not change.
-            expert.LastModified = DateTime.Now;
+            expert.LastModifyDatetime = DateTime.Now;
             Dirty = true;
         }
 

@@ -163,7 +163,7 @@ namespace yaanp.ViewModels
                         continue;
                     // One matrix that is not ready in any of the three groups is enough to block
                     // the single-expert check.
-                    if (!jm.IsReady)
+                    if (jm.NaCount > 0)
                         return false;
                 }
 
@@ -177,7 +177,7 @@ namespace yaanp.ViewModels
                     {
                         if (jm == null)
                             continue;
-                        if (!jm.IsReady)
+                        if (jm.NaCount > 0)
                             return false;
                     }
                 }
@@ -192,7 +192,7 @@ namespace yaanp.ViewModels
                     {
                         if (jm == null)
                             continue;
-                        if (!jm.IsReady)
+                        if (jm.NaCount > 0)
                             return false;
                     }
                 }
@@ -344,8 +344,8 @@ namespace yaanp.ViewModels
             // The ratio and Ci read here are the "before" pair and those read after the second
             // call are the "after" pair. Ci is read from AdjustInfo straight after each call, so
             // each read must stay directly after its own CalcCr.
-            double consistencyRatio = matrix.CalcCr(null, AdjustMethod.AdjustThenCalc, false);
-            double ci = matrix.AdjustInfo.Ci;
+            double consistencyRatio = matrix.Calculate(null, AdjustMethod.Auto, false);
+            double ci = matrix.CalcResultMatrix.CI;
             // Matrices whose ratio is not above 0.1 pass the consistency check and yield no
             // result, so the returned list holds only inconsistent matrices. A NaN ratio also
             // fails the "> 0.1" test and is treated as passing.
@@ -365,7 +365,7 @@ namespace yaanp.ViewModels
             string parentNodeId;
             try
             {
-                parentNodeId = (string) _model.Network.FindElement(matrix.Id).Name;
+                parentNodeId = _model.AnpModelData.GetElementById(matrix.UpperElementId).MainText;
             }
             catch (Exception)
             {
@@ -376,8 +376,8 @@ namespace yaanp.ViewModels
             try
             {
                 // A null or empty LowerClusterId skips the lookup and yields an empty name.
-                if (matrix.LowerClusterId != null && matrix.LowerClusterId.Length > 0)
-                    lowerId = (string) _model.Network.FindElement(matrix.LowerClusterId).Name;
+                if (matrix.OwnerClusterId != null && matrix.OwnerClusterId.Length > 0)
+                    lowerId = _model.AnpModelData.GetElementById(matrix.OwnerClusterId).MainText;
                 else
                     lowerId = "";
             }
@@ -388,33 +388,33 @@ namespace yaanp.ViewModels
 
             // This second call updates matrix.AdjustInfo, so AdjustedData, OriginalData and
             // AdjustAlgorithm used below reflect this call, not the first one.
-            double adjustedConsistencyRatio = matrix.CalcCr(null, AdjustMethod.AdjustThenCalc, true);
-            double adjustedCi = matrix.AdjustInfo.Ci;
+            double adjustedConsistencyRatio = matrix.Calculate(null, AdjustMethod.Auto, true);
+            double adjustedCi = matrix.CalcResultMatrix.CI;
 
             int changedCount = 0;
             // Changed entries are counted only for the AbsoluteDeviation algorithm. For any other
             // algorithm the reported count stays 0.
-            if (matrix.AdjustInfo.AdjustAlgorithm == AnpLib.JudgementMatrix.MatrixAdjustAlgorithm.AbsoluteDeviation)
+            if (matrix.CalcResultMatrix.AdjustAlgorithm == AnpLib.DataStructure.MatrixAdjustAlgorithm.AbsoluteDeviation)
             {
                 //统计调整前后上三角部分发生变化的元素个数
-                for (int i = 0; i < matrix.AdjustInfo.AdjustedData.Length; i++)
+                for (int i = 0; i < matrix.CalcResultMatrix.InnerMatrix.Length; i++)
                 {
                     // Only the upper triangle (j > i) is compared, so each reciprocal pair is
                     // counted once and the diagonal is skipped. For a 4x4 matrix that is at most 6
                     // entries. The bounds use AdjustedData.Length for both indices, so the rows
                     // are assumed to be square.
-                    for (int j = i + 1; j < matrix.AdjustInfo.AdjustedData.Length; j++)
+                    for (int j = i + 1; j < matrix.CalcResultMatrix.InnerMatrix.Length; j++)
                     {
                         // Entries differing by no more than 1e-6 count as unchanged, which keeps
                         // floating-point noise from being reported as an adjustment.
-                        if (Math.Abs(matrix.AdjustInfo.AdjustedData[i][j] - matrix.AdjustInfo.OriginalData[i][j]) > 1e-6)
+                        if (Math.Abs(matrix.CalcResultMatrix.InnerMatrix[i][j] - matrix.CalcResultMatrix.OriMatrix[i][j]) > 1e-6)
                             changedCount++;
                     }
                 }
             }
 
-            return new MatrixCheckResult(expertId, matrix.JmId, matrix, parentNodeId, lowerId,
-                matrix.LowerElementsId.Count, matrix.AdjustInfo.AdjustAlgorithm, consistencyRatio,
+            return new MatrixCheckResult(expertId, matrix.NetworkId, matrix, parentNodeId, lowerId,
+                matrix.LowerElementsId.Count, matrix.CalcResultMatrix.AdjustAlgorithm, consistencyRatio,
                 adjustedConsistencyRatio, ci, adjustedCi, changedCount, isZeroArrAlert);
         }
         #endregion

@@ -82,12 +82,12 @@ namespace yaanp.ViewModels
             {
                 // RunWorkerCompleted may arrive off the UI thread, so UI updates are marshalled
                 // through the main window's dispatcher.
-                if (_model.MainWindow.Dispatcher != null)
-                    _model.MainWindow.Dispatcher.Invoke(new Action(EndOfMatrixCheckTerminated));
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.Invoke(new Action(EndOfMatrixCheckTerminated));
             }
-            else if (_model.MainWindow.Dispatcher != null)
+            else if (_model.AppWindowMain.Dispatcher != null)
             {
-                _model.MainWindow.Dispatcher.Invoke(new Action(EndOfMatrixCheckCalcNormally));
+                _model.AppWindowMain.Dispatcher.Invoke(new Action(EndOfMatrixCheckCalcNormally));
             }
         }
 
@@ -115,7 +115,7 @@ namespace yaanp.ViewModels
             }
 
             WindowMatrixCheck dlg = new WindowMatrixCheck(_resultsOfMatrixCheck, _model);
-            dlg.Owner = _model.MainWindow;
+            dlg.Owner = _model.AppWindowMain;
 
             // Cancelling the dialog, or choosing no experts, leaves every expert enabled.
             if (dlg.ShowDialog() != true)
@@ -145,7 +145,7 @@ namespace yaanp.ViewModels
                     {
                         // Disabling is temporary: the expert stays in the model and is only
                         // excluded from the computation.
-                        expert.IsEnabled = false;
+                        expert.Enabled = false;
                         break;
                     }
                 }

@@ -112,9 +112,9 @@ namespace yaanp.ViewModels
                         return;
                     }
 
-                    if (expert.JudgementMatrices == null) continue;
+                    if (expert.Matrices == null) continue;
 
-                    var matrices = CollectMatrices(expert.JudgementMatrices);
+                    var matrices = CollectMatrices(expert.Matrices);
                     var count = matrices.Count;
 
                     if (count == 0) continue;
@@ -126,7 +126,7 @@ namespace yaanp.ViewModels
                     {
                         index++;
 
-                        var name = GetElementName(jm.TopComparisonElement, jm.LeftComparisonElement);
+                        var name = GetElementName(jm.UpperElementId, jm.OwnerClusterId);
 
                         var subIndicatorText = status4 + " (" + index + "/" + count + ") " + name;
 
@@ -156,7 +156,7 @@ namespace yaanp.ViewModels
 
                         // Incomplete matrices still count toward the index and the progress, but
                         // they are not checked and add no result.
-                        if (jm == null || !jm.IsComplete) continue;
+                        if (jm == null || jm.NaCount > 0) continue;
 
                         var result = CheckMatrix(expert.Name, jm);
 
@@ -172,9 +172,9 @@ namespace yaanp.ViewModels
                 // run does not switch experts partway through.
                 var currentExpert = _currentExpert;
 
-                if (currentExpert == null || currentExpert.JudgementMatrices == null) return;
+                if (currentExpert == null || currentExpert.Matrices == null) return;
 
-                var matrices = CollectMatrices(currentExpert.JudgementMatrices);
+                var matrices = CollectMatrices(currentExpert.Matrices);
                 var count = matrices.Count;
 
                 // When there are no matrices, the method returns before any indicator or progress
@@ -188,7 +188,7 @@ namespace yaanp.ViewModels
                 {
                     index++;
 
-                    var name = GetElementName(jm.TopComparisonElement, jm.LeftComparisonElement);
+                    var name = GetElementName(jm.UpperElementId, jm.OwnerClusterId);
 
                     var indicatorText = status0 + " " + currentExpert.Name + " " + status1 + " (" + index + "/" + count + ") " + name;
 
@@ -214,7 +214,7 @@ namespace yaanp.ViewModels
                         return;
                     }
 
-                    if (jm == null || !jm.IsComplete) continue;
+                    if (jm == null || jm.NaCount > 0) continue;
 
                     var result = CheckMatrix(currentExpert.Name, jm);
 

@@ -108,7 +108,7 @@ namespace yaanp.ViewModels
                 // without querying the model.
                 if (upperId != null && upperId.Trim().Length > 0)
                 {
-                    beforeName = _model.AnpModel.GetElementById(upperId).MainText;
+                    beforeName = _model.AnpModelData.GetElementById(upperId).MainText;
                 }
                 else
                 {
@@ -124,7 +124,7 @@ namespace yaanp.ViewModels
             {
                 if (ownerId != null && ownerId.Trim().Length > 0)
                 {
-                    behindName = _model.AnpModel.GetElementById(ownerId).MainText;
+                    behindName = _model.AnpModelData.GetElementById(ownerId).MainText;
                 }
                 else
                 {

@@ -1011,8 +1011,8 @@ namespace yaanp.ViewModels
             IsControlLayerDiagramMaxiumed = true;
             // Both diagrams are reset to a zoom of 1, not only the one being shown. This way,
             // switching back to the other diagram also starts from a zoom of 1.
-            _model.NetworkDiagram.Zoom = 1d;
-            _model.ControlDiagram.Zoom = 1d;
+            _model.DiagramMain.Zoom = 1d;
+            _model.DiagramControlLayer.Zoom = 1d;
         }
 
         /// <summary>
@@ -1037,8 +1037,8 @@ namespace yaanp.ViewModels
             IsControlLayerDiagramMaxiumed = false;
             // The zoom of both diagrams is reset here as well, which keeps the two methods
             // symmetric.
-            _model.NetworkDiagram.Zoom = 1d;
-            _model.ControlDiagram.Zoom = 1d;
+            _model.DiagramMain.Zoom = 1d;
+            _model.DiagramControlLayer.Zoom = 1d;
         }
     }
 }
