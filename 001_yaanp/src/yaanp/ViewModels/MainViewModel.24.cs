@@ -77,7 +77,7 @@ namespace yaanp.ViewModels
                                     // A reversed pair with a value of zero or less is also
                                     // skipped, leaving the new value as it was.
                                     if (relv2 != null && relv2.RelativeValueNumeric > 0)
-                                        relv.RelativeValueNumeric = _model.PairwiseScaleType.GetReciprocal(relv2.RelativeValueNumeric);
+                                        relv.RelativeValueNumeric = _model.Scale.GetReciprocal(relv2.RelativeValueNumeric);
                                 }
                             }
 
@@ -163,7 +163,7 @@ namespace yaanp.ViewModels
                                             }
 
                                             if(relv2 != null &&  relv2.RelativeValueNumeric > 0)
-                                            relv.RelativeValueNumeric = _model.PairwiseScaleType.GetReciprocal(relv2.RelativeValueNumeric);
+                                            relv.RelativeValueNumeric = _model.Scale.GetReciprocal(relv2.RelativeValueNumeric);
                                         }
                                     }
 
@@ -250,7 +250,7 @@ namespace yaanp.ViewModels
                                             }
 
                                             if (relv2 != null && relv2.RelativeValueNumeric > 0)
-                                                relv.RelativeValueNumeric = _model.PairwiseScaleType.GetReciprocal(relv2.RelativeValueNumeric);
+                                                relv.RelativeValueNumeric = _model.Scale.GetReciprocal(relv2.RelativeValueNumeric);
                                         }
                                     }
 

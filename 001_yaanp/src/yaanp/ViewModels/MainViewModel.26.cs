@@ -102,19 +102,19 @@ namespace yaanp.ViewModels
                 case 1:
                     // Any scale value not matched by a named case uses the widest, 9-point mapping
                     // in the inner default branches.
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 2;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 res = 3;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 5;
                                 break;
@@ -129,19 +129,19 @@ namespace yaanp.ViewModels
                 case 2:
                     // On Scale2_1 only answers 1 and 3 carry a preference (2 and 0.5); every other
                     // answer there yields 1.
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 res = 2;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 4;
                                 break;
@@ -154,19 +154,19 @@ namespace yaanp.ViewModels
                     }
                     break;
                 case 3:
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 0.5;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 3;
                                 break;
@@ -181,19 +181,19 @@ namespace yaanp.ViewModels
                 case 4:
                     // On Scale3_1 the values run 3, 2, 1, 0.5, 1/3 for answers 1 to 5, and answers
                     // 6 to 9 yield 1.
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 res = 0.5;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 2;
                                 break;
@@ -206,21 +206,21 @@ namespace yaanp.ViewModels
                     }
                     break;
                 case 5:
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 // Stored as a decimal literal, so the product with the answer-1
                                 // value of 3 is 1 only to floating-point precision, not exactly.
                                 res = 0.3333333333333333;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 1;
                                 break;
@@ -235,19 +235,19 @@ namespace yaanp.ViewModels
                 case 6:
                     // On Scale5_1 the values run 5, 4, 3, 2, 1, 1/2, 1/3, 1/4, 1/5 for answers 1
                     // to 9, so answer 6 is the reciprocal of answer 4.
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 0.5;
                                 break;
@@ -260,19 +260,19 @@ namespace yaanp.ViewModels
                     }
                     break;
                 case 7:
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 0.3333333333333333;
                                 break;
@@ -285,19 +285,19 @@ namespace yaanp.ViewModels
                     }
                     break;
                 case 8:
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 0.25;
                                 break;
@@ -310,19 +310,19 @@ namespace yaanp.ViewModels
                     }
                     break;
                 case 9:
-                    switch (pairwiseScale)
+                    switch (pairwiseScale.TypeOfScale)
                     {
-                        case PairwiseScale.Scale2_1:
+                        case ScaleType.Scale12:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale3_1:
+                        case ScaleType.Scale13:
                             {
                                 res = 1;
                                 break;
                             }
-                        case PairwiseScale.Scale5_1:
+                        case ScaleType.Scale15:
                             {
                                 res = 0.2;
                                 break;

@@ -40,14 +40,14 @@ namespace yaanp.ViewModels
                                 // Any name holding reserved text aborts the whole step. The
                                 // backstage closes and the first ribbon tab is selected, so the
                                 // user goes back to editing the model.
-                                if (!CheckReservedTextOfName(ctrl.Name))
+                                if (!CheckReservedTextOfName(ctrl.MainText))
                                 {
                                     IsBackstageOpen = false;
                                     _ribbonViewMain.SelectedIndex = 0;
                                     return;
                                 }
 
-                                names.Add(ctrl.Name);
+                                names.Add(ctrl.MainText);
                             }
                         }
 
@@ -74,7 +74,7 @@ namespace yaanp.ViewModels
                                         // across networks and be reported as duplicates below.
                                         try
                                         {
-                                            networkName = _model.AnpModelData.GetElementById(an.ControlElementId).Name;
+                                            networkName = _model.AnpModelData.GetElementById(an.CtrlCriterionId).MainText;
                                             if (!CheckReservedTextOfName(networkName))
                                             {
                                                 IsBackstageOpen = false;
@@ -88,13 +88,13 @@ namespace yaanp.ViewModels
                                         }
 
                                         str = networkName == null
-                                            ? cls.Name
-                                            : $"{networkName}::{cls.Name}";
+                                            ? cls.MainText
+                                            : $"{networkName}::{cls.MainText}";
 
                                         // The cluster name is checked for reserved text only in
                                         // the multi-network branch. A single-network cluster name
                                         // is added unchecked.
-                                        if (!CheckReservedTextOfName(cls.Name))
+                                        if (!CheckReservedTextOfName(cls.MainText))
                                         {
                                             IsBackstageOpen = false;
                                             _ribbonViewMain.SelectedIndex = 0;
@@ -104,7 +104,7 @@ namespace yaanp.ViewModels
                                     else
                                     {
                                         networkName = null;
-                                        str = cls.Name;
+                                        str = cls.MainText;
                                     }
 
                                     names.Add(str);
@@ -115,7 +115,7 @@ namespace yaanp.ViewModels
                                         {
                                             if (elm == null) continue;
 
-                                            if (!CheckReservedTextOfName(elm.Name))
+                                            if (!CheckReservedTextOfName(elm.MainText))
                                             {
                                                 IsBackstageOpen = false;
                                                 _ribbonViewMain.SelectedIndex = 0;
@@ -127,11 +127,11 @@ namespace yaanp.ViewModels
                                                 // The "::" separator joins the levels of a qualified
                                                 // name. A reserved-text check on each part runs
                                                 // before these joins.
-                                                names.Add($"{cls.Name}::{elm.Name}");
+                                                names.Add($"{cls.MainText}::{elm.MainText}");
                                                 continue;
                                             }
 
-                                            names.Add($"{networkName}::{cls.Name}::{elm.Name}");
+                                            names.Add($"{networkName}::{cls.MainText}::{elm.MainText}");
                                         }
                                     }
                                 }
@@ -213,7 +213,7 @@ namespace yaanp.ViewModels
                         // Maps the model's rating scale to the count passed to the generator. For
                         // example, OneTo9 gives 9 and OneTo3 gives 3. Quaternary gives 2. Any
                         // other scale falls back to 5, the same as OneTo5.
-                        switch (GetScaleType(_model.AnpModelData))
+                        switch (_model.PairwiseScaleType.TypeOfScale)
                         {
                             case ScaleType.OneTo9:
                                 count = 9;
@@ -259,7 +259,7 @@ namespace yaanp.ViewModels
                             // selected matrix is asked as a single-choice question.
                             if (!(item is IdTextPairWithSelection)) continue;
                             var temp = (IdTextPairWithSelection) item;
-                            tempList.Add(new IdTextPairWithQuestionType(temp.Id, temp.JmType, temp.Text, QuestionType.SingleChoice));
+                            tempList.Add(new IdTextPairWithQuestionType(temp.Id, temp.Text, temp.Prefix, QuestionType.SingleChoice));
                         }
 
                         JmsToWjxSurvey = tempList;
@@ -287,12 +287,12 @@ namespace yaanp.ViewModels
                         {
                             foreach (var jm in _jmsToWjxSurvey)
                             {
-                                // Matches by network-level text, ordinal comparison. Each pairwise
-                                // entry takes the Id of the first selected matrix with equal text,
+                                // Matches by matrix id, ordinal comparison. Each pairwise
+                                // entry takes the question type of the first selected matrix with equal id,
                                 // then stops. Entries with no match are dropped, so an empty
                                 // selection yields an empty survey.
-                                if (!string.Equals(pwi.NetworkLevel, jm.Text)) continue;
-                                var temp = new PairwiseInformation(jm.Id, pwi.NetworkLevel, pwi.CurCriterionLevel, pwi.CurElement, pwi.ParentsName);
+                                if (!string.Equals(pwi.JudgmentMatrixUuid, jm.Id)) continue;
+                                var temp = new PairwiseInformation(jm.QuesType, jm.Id, pwi.JudgmentMatrixName, pwi.Element1Name, pwi.Element2Name);
                                 pwiToWjxSurvey.Add(temp);
                                 break;
                             }
@@ -305,7 +305,7 @@ namespace yaanp.ViewModels
                         var surveyType = " " + Application.Current.Resources["LanguageHandledContent:BackstageReportSetWjxSurveyType"];
 
                         int count;
-                        switch (GetScaleType(_model.AnpModelData))
+                        switch (_model.PairwiseScaleType.TypeOfScale)
                         {
                             case ScaleType.OneTo9:
                                 count = 9;

@@ -35,25 +35,25 @@ namespace yaanp.ViewModels
         /// </summary>
         private MatrixItemOfTree GetChildNodeByUpperIdAndOwnerClusterId(MatrixItemOfTree node, string upperid, string ownerClusterId)
         {
-            if (node.UpperId != null)
+            if (node.Id != null)
             {
                 // A null ownerClusterId matches on UpperId alone; otherwise both UpperId and
                 // ClusterId must be equal.
                 if (ownerClusterId == null)
                 {
-                    if (node.UpperId == upperid)
+                    if (node.Id == upperid)
                     {
                         return node;
                     }
                 }
-                else if (node.UpperId == upperid && node.ClusterId == ownerClusterId)
+                else if (node.Id == upperid && node.IdOfOwner == ownerClusterId)
                 {
                     return node;
                 }
             }
             foreach (var n in node.Children)
             {
-                if (n.UpperId == null)
+                if (n.Id == null)
                 {
                     // Children that have no children of their own are skipped here without
                     // recursing, because a null or empty Children collection has nothing more to
@@ -67,7 +67,7 @@ namespace yaanp.ViewModels
                 }
                 else if (ownerClusterId == null)
                 {
-                    if (n.UpperId == upperid)
+                    if (n.Id == upperid)
                     {
                         return n;
                     }
@@ -80,7 +80,7 @@ namespace yaanp.ViewModels
                 }
                 else
                 {
-                    if (n.UpperId == upperid && n.ClusterId == ownerClusterId)
+                    if (n.Id == upperid && n.IdOfOwner == ownerClusterId)
                     {
                         return n;
                     }
@@ -113,13 +113,13 @@ namespace yaanp.ViewModels
         private MatrixItemOfTree GetChildNodeByUuid(MatrixItemOfTree node, string uuid)
         {
             // The null check keeps a null uuid argument from matching nodes that have no UUID.
-            if (node.UUID != null && node.UUID == uuid)
+            if (node.Uuid != null && node.Uuid == uuid)
             {
                 return node;
             }
             foreach (var n in node.Children)
             {
-                if (n.UUID == null)
+                if (n.Uuid == null)
                 {
                     if (n.Children == null || n.Children.Count <= 0) continue;
                     var f = GetChildNodeByUuid(n, uuid);
@@ -130,7 +130,7 @@ namespace yaanp.ViewModels
                 }
                 else
                 {
-                    if (n.UUID == uuid)
+                    if (n.Uuid == uuid)
                     {
                         return n;
                     }
@@ -159,115 +159,5 @@ namespace yaanp.ViewModels
         }
 
 
-        /// <summary>
-        /// Each help button builds the help file path from the application root and the help
-        /// folder, then opens the named PDF at its page. The operating-system number is passed as
-        /// text.
-        /// </summary>
-        public void HelpButtonIntegerFormulaClick()
-        {
-            var operatingSystemNumber = CmmFunctions.GetOperatingSystemNumber().ToString();
-            var applicationBasePath = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-            PdfHelpWndHelper.ShowHelpWnd(_model, operatingSystemNumber, applicationBasePath + Urls.HelpFilenameOfIntegerFormula, Urls.HelpPageOfIntegerFormula);
-        }
-
-        public void HelpButtonAlternativesClick()
-        {
-            var operatingSystemNumber = CmmFunctions.GetOperatingSystemNumber().ToString();
-            var applicationBasePath = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-            PdfHelpWndHelper.ShowHelpWnd(_model, operatingSystemNumber, applicationBasePath + Urls.HelpFilenameOfAlternatives, Urls.HelpPageOfAlternatives);
-        }
-
-        public void HelpButtonRelationSettingClick()
-        {
-            var operatingSystemNumber = CmmFunctions.GetOperatingSystemNumber().ToString();
-            var applicationBasePath = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-            PdfHelpWndHelper.ShowHelpWnd(_model, operatingSystemNumber, applicationBasePath + Urls.HelpFilenameOfRelationSettings, Urls.HelpPageOfRelationSetting);
-        }
-
-        public void RibbonCommentOfLimitMatrixCalcMethodsClick()
-        {
-            var operatingSystemNumber = CmmFunctions.GetOperatingSystemNumber().ToString();
-            var applicationBasePath = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-            PdfHelpWndHelper.ShowHelpWnd(_model, operatingSystemNumber, applicationBasePath + Urls.HelpFilenameOfLimitMatrixCalcMethods, Urls.HelpPageOfLimitMatrixCalcMethods);
-        }
-
-        /// <summary>
-        /// Maps the wizard page that is open to its help PDF and page. Indexes 0 to 5 and 7 have
-        /// help; any other index, including 6, opens nothing.
-        /// </summary>
-        public void WjxWizardHelp(NavigationButtonsEventArgs e)
-        {
-            if (e.SelectedPageIndex == 0)
-            {
-                var sn = CmmFunctions.GetOperatingSystemNumber().ToString();
-                var ap = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-                PdfHelpWndHelper.ShowHelpWnd(_model, sn, ap + Urls.HelpFilenameOfFceNormalGenFirstStep, Urls.HelpPageOfFceNormalGenFirstStep);
-                return;
-            }
-            if (e.SelectedPageIndex == 1)
-            {
-                var sn = CmmFunctions.GetOperatingSystemNumber().ToString();
-                var ap = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-                PdfHelpWndHelper.ShowHelpWnd(_model, sn, ap + Urls.HelpFilenameOfFceNormalGenSecondStep, Urls.HelpPageOfFceNormalGenSecondStep);
-                return;
-            }
-            if (e.SelectedPageIndex == 2)
-            {
-                var sn = CmmFunctions.GetOperatingSystemNumber().ToString();
-                var ap = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-                PdfHelpWndHelper.ShowHelpWnd(_model, sn, ap + Urls.HelpFilenameOfFceNormalGenThirdStep, Urls.HelpPageOfFceNormalGenThirdStep);
-                return;
-            }
-            if (e.SelectedPageIndex == 3)
-            {
-                var sn = CmmFunctions.GetOperatingSystemNumber().ToString();
-                var ap = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-                // Pages 2 and 3 both open the third-step help.
-                PdfHelpWndHelper.ShowHelpWnd(_model, sn, ap + Urls.HelpFilenameOfFceNormalGenThirdStep, Urls.HelpPageOfFceNormalGenThirdStep);
-                return;
-            }
-            if (e.SelectedPageIndex == 4)
-            {
-                var sn = CmmFunctions.GetOperatingSystemNumber().ToString();
-                var ap = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-                PdfHelpWndHelper.ShowHelpWnd(_model, sn, ap + Urls.HelpFilenameOfFceNormalAdvSetting, Urls.HelpPageOfFceNormalAdvSetting);
-                return;
-            }
-            if (e.SelectedPageIndex == 5)
-            {
-                var sn = CmmFunctions.GetOperatingSystemNumber().ToString();
-                var ap = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-                PdfHelpWndHelper.ShowHelpWnd(_model, sn, ap + Urls.HelpFilenameOfFceNormalSummary, Urls.HelpPageOfFceNormalSummary);
-                return;
-            }
-            if (e.SelectedPageIndex == 7)
-            {
-                var sn = CmmFunctions.GetOperatingSystemNumber().ToString();
-                var ap = CmmFunctions.GetApplicationRootPath() + Urls.HelpFolderUri;
-                PdfHelpWndHelper.ShowHelpWnd(_model, sn, ap + Urls.HelpFilenameOfFceNormalWjxSettingData, Urls.HelpPageOfFceNormalWjxSettingData);
-            }
-        }
-        
-        /// <summary>
-        /// Opens a bundled example project from the inner folder. The two false arguments are
-        /// passed the same way for every example.
-        /// </summary>
-        public void ExamplesGuoHeShouYiAhp()
-        {
-            OpenInner(InnerFolderUri + @"\兵士国家守卫战(AHP).apwj", false, false);
-        }
-        public void ExamplesGuoHeShouYiAnp()
-        {
-            OpenInner(InnerFolderUri + @"\兵士国家守卫战(ANP).apwj", false, false);
-        }
-        public void ExamplesYiDongTaoCan()
-        {
-            OpenInner(InnerFolderUri + @"\移动套餐选择.apwj", false, false);
-        }
-        public void ExamplesWaiBaoKaiFa()
-        {
-            OpenInner(InnerFolderUri + @"\软件外包开发.apwj", false, false);
-        }
     }
 }
