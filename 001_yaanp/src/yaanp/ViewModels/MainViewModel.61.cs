@@ -36,7 +36,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowGrid"];
-                IsShowGrid = value.ToBoolean();
+                IsShowGrid = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -46,7 +46,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpSnap2Grid"];
-                IsSnap2Grid = value.ToBoolean();
+                IsSnap2Grid = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -56,7 +56,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpSnap2Item"];
-                IsSnap2Item = value.ToBoolean();
+                IsSnap2Item = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -66,7 +66,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowScrollBar"];
-                IsShowScrollBar = value.ToBoolean();
+                IsShowScrollBar = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -76,7 +76,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowGallery"];
-                IsShowGallery = value.ToBoolean();
+                IsShowGallery = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -86,7 +86,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowNavigation"];
-                IsShowNavigation = value.ToBoolean();
+                IsShowNavigation = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -96,7 +96,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowOutline"];
-                IsShowOutline = value.ToBoolean();
+                IsShowOutline = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -106,7 +106,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowHorizontalRuler"];
-                IsShowHorizontalRuler = value.ToBoolean();
+                IsShowHorizontalRuler = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -116,7 +116,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowVerticalRuler"];
-                IsShowVerticalRuler = value.ToBoolean();
+                IsShowVerticalRuler = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -160,7 +160,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpCheckBaseConsistent"];
-                CheckBaseConsistent = value.ToBoolean();
+                CheckBaseConsistent = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -242,7 +242,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpConfirmBeforeMultiConnection"];
-                ConfirmBeforeMultiConnection = value.ToBoolean();
+                ConfirmBeforeMultiConnection = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -263,7 +263,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpConnectionRoundedConner"];
-                IsConnectionRoundedConner = value.ToBoolean();
+                IsConnectionRoundedConner = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
@@ -276,11 +276,11 @@ namespace yaanp.ViewModels
             try
             {
                 string value = (string)Settings.Default["AnpConnectionBridge"];
-                var showNone = value.ToBoolean();
+                var showNone = Convert.ToBoolean(value);
                 value = (string)Settings.Default["AnpConnectionBridgeBow"];
-                var showBow = value.ToBoolean();
+                var showBow = Convert.ToBoolean(value);
                 value = (string)Settings.Default["AnpConnectionBridgeGap"];
-                var showGap = value.ToBoolean();
+                var showGap = Convert.ToBoolean(value);
                 if (showNone)
                 {
                     IsConnectionBridgeNone = true;
@@ -358,11 +358,11 @@ namespace yaanp.ViewModels
             // The status bar keys come from the model, so the model must be set before this runs.
             try
             {
-                LeftMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.LeftMessageTextOfStatusBar).Equals(_model.LeftMessageTextOfStatusBar) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.LeftMessageTextOfStatusBar);
-                CenterMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.DynamicHintTextOfStatusBar).Equals(_model.DynamicHintTextOfStatusBar) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.DynamicHintTextOfStatusBar);
+                LeftMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.StatusLeftText).Equals(_model.StatusLeftText) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.StatusLeftText);
+                CenterMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.StatusCenterText).Equals(_model.StatusCenterText) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.StatusCenterText);
                 // The conditional binds before the +, so the version is appended only when the
                 // text is translated. An untranslated key leaves the whole entry empty.
-                VersionMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.VersionMessageTextOfStatusBar).Equals(_model.VersionMessageTextOfStatusBar) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.VersionMessageTextOfStatusBar) + App.GetVersion();
+                VersionMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.StatusVersionText).Equals(_model.StatusVersionText) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.StatusVersionText) + Utility.GetProductVersion();
             }
             catch (Exception ex)
             {
@@ -377,7 +377,7 @@ namespace yaanp.ViewModels
         {
             try
             {
-                LeftMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.LeftMessageTextOfStatusBar).Equals(_model.LeftMessageTextOfStatusBar) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.LeftMessageTextOfStatusBar);
+                LeftMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.StatusLeftText).Equals(_model.StatusLeftText) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.StatusLeftText);
                 // The previous timer is stopped before it is replaced, so an earlier message
                 // cannot restore the base text early. Only the newest timer stays running.
                 if (_dispatcherTimer != null)
@@ -406,7 +406,7 @@ namespace yaanp.ViewModels
                 // The model is reset first, so the lookup below reads the restored key and not the
                 // transient one.
                 _model.RestoreBaseLeftMessageTextOfStatusBar("RestoreStatusTextLangString");
-                LeftMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.LeftMessageTextOfStatusBar).Equals(_model.LeftMessageTextOfStatusBar) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.LeftMessageTextOfStatusBar);
+                LeftMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.StatusLeftText).Equals(_model.StatusLeftText) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.StatusLeftText);
                 // Stopping the timer makes the restore happen once per message instead of on every
                 // interval.
                 _dispatcherTimer?.Stop();
@@ -424,7 +424,7 @@ namespace yaanp.ViewModels
         {
             try
             {
-                CenterMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.DynamicHintTextOfStatusBar).Equals(_model.DynamicHintTextOfStatusBar) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.DynamicHintTextOfStatusBar);
+                CenterMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.StatusCenterText).Equals(_model.StatusCenterText) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.StatusCenterText);
             }
             catch (Exception ex)
             {

@@ -131,9 +131,9 @@ namespace yaanp.ViewModels
             }
             catch (Exception ex)
             {
-                string title = RM.Instance.GetString("Warning").ToString();
-                string message = RM.Instance.GetString("ImageExportWarnning").ToString();
-                string ok = RM.Instance.GetString("GlobalOk").ToString();
+                string title = UiLanguageResourceManager.ResourceManager.GetString("Warning").ToString();
+                string message = UiLanguageResourceManager.ResourceManager.GetString("ImageExportWarnning").ToString();
+                string ok = UiLanguageResourceManager.ResourceManager.GetString("GlobalOk").ToString();
                 // The localized message receives the exception text as its first format argument.
                 MessageBox.Show(string.Format(message, ex.Message), title, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 CanExport2Image = false;
@@ -150,30 +150,30 @@ namespace yaanp.ViewModels
         {
             string saveFileName = null;
             Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog();
-            saveFileDialog.Title = RM.Instance.GetString("SaveImage");
-            saveFileDialog.Filter = RM.Instance.GetString("PNGFileFilter");
+            saveFileDialog.Title = UiLanguageResourceManager.ResourceManager.GetString("SaveImage");
+            saveFileDialog.Filter = UiLanguageResourceManager.ResourceManager.GetString("PNGFileFilter");
             BitmapEncoder encoder = null;
             switch (fileType)
             {
                 case ImageFileType.Png:
                     encoder = new PngBitmapEncoder();
-                    saveFileDialog.Filter = RM.Instance.GetString("PNGFileFilter");
+                    saveFileDialog.Filter = UiLanguageResourceManager.ResourceManager.GetString("PNGFileFilter");
                     break;
                 case ImageFileType.Jpeg:
                     encoder = new JpegBitmapEncoder();
-                    saveFileDialog.Filter = RM.Instance.GetString("JPGFileFilter");
+                    saveFileDialog.Filter = UiLanguageResourceManager.ResourceManager.GetString("JPGFileFilter");
                     break;
                 case ImageFileType.Tiff:
                     encoder = new TiffBitmapEncoder();
-                    saveFileDialog.Filter = RM.Instance.GetString("TIFFileFilter");
+                    saveFileDialog.Filter = UiLanguageResourceManager.ResourceManager.GetString("TIFFileFilter");
                     break;
                 case ImageFileType.Bitmap:
                     encoder = new BmpBitmapEncoder();
-                    saveFileDialog.Filter = RM.Instance.GetString("BMPFileFilter");
+                    saveFileDialog.Filter = UiLanguageResourceManager.ResourceManager.GetString("BMPFileFilter");
                     break;
             }
 
-            var filterString = RM.Instance.GetString("UnknowFileFilter");
+            var filterString = UiLanguageResourceManager.ResourceManager.GetString("UnknowFileFilter");
             // An extra filter is appended after the format-specific one.
             saveFileDialog.Filter = saveFileDialog.Filter + "|" + filterString;
             // The default name is the document name, or "TempName", followed by the enum name as

@@ -37,9 +37,9 @@ namespace yaanp.ViewModels
         /// </summary>
         private void InitTools()
         {
-            // Both the main diagram and the current diagram go back to the pointer tool.
-            _model.Diagram.MouseTool = MouseTool.PointerTool;
-            _model.CurrentDiagram.MouseTool = MouseTool.PointerTool;
+            // Both diagrams, the network diagram and the control-layer diagram, go back to the pointer tool.
+            _model.DiagramMain.ActiveTool = MouseTool.PointerTool;
+            _model.DiagramControlLayer.ActiveTool = MouseTool.PointerTool;
             this.PointerToolChecked = true;
             // All other tool flags are cleared so that only the pointer shows as selected.
             this.PanToolSelected = false;
@@ -70,7 +70,7 @@ namespace yaanp.ViewModels
                         {
                             if (matrix == null) continue;
                             // Each matrix takes the method held in _matrixCalcMethod.
-                            matrix.EmMethod = _matrixCalcMethod;
+                            matrix.MatrixEmMethod = _matrixCalcMethod;
                         }
                     }
                     if (expert.Matrices.NetworkClusterMatrices != null)
@@ -81,7 +81,7 @@ namespace yaanp.ViewModels
                             foreach (var matrix in matrices.Matrices)
                             {
                                 if (matrix == null) continue;
-                                matrix.EmMethod = _matrixCalcMethod;
+                                matrix.MatrixEmMethod = _matrixCalcMethod;
                             }
                         }
                     }
@@ -93,7 +93,7 @@ namespace yaanp.ViewModels
                             foreach (var matrix in matrices.Matrices)
                             {
                                 if (matrix == null) continue;
-                                matrix.EmMethod = _matrixCalcMethod;
+                                matrix.MatrixEmMethod = _matrixCalcMethod;
                             }
                         }
                     }
@@ -114,7 +114,7 @@ namespace yaanp.ViewModels
             // A null argument means the main diagram on the model.
             if (diagram == null)
             {
-                _diagram = (YaanpDiagram)_model.Diagram;
+                _diagram = (YaanpDiagram)_model.DiagramMain;
             }
             else
             {
@@ -147,7 +147,7 @@ namespace yaanp.ViewModels
             bool _inCluster = false;
             // Both checks are substring matches and case-sensitive, so a cluster text or node text
             // only has to contain the given text, not equal it.
-            if (alternativeCluster.Text.Contains(clusterText))
+            if (alternativeCluster.ClusterName.Contains(clusterText))
             {
                 foreach (var item in alternativeCluster.NodeIds)
                 {
@@ -155,11 +155,11 @@ namespace yaanp.ViewModels
                     // bad id does not stop the search.
                     try
                     {
-                        var modelElement = _model.LinkedElements[item] as ModelElement;
-                        // Linked elements that are not model elements are ignored.
+                        var modelElement = _model.AnpModelData.GetElementById(item);
+                        // Ids with no element in the model are ignored.
                         if (modelElement != null)
                         {
-                            if (modelElement.Text.Contains(text))
+                            if (modelElement.MainText.Contains(text))
                             {
                                 _inCluster = true;
                                 // The first matching node is enough to answer true.

@@ -17,11 +17,11 @@ namespace yaanp.ViewModels
         /// </summary>
         private void SwitchNetworkDiagramSortIndexEditMode(bool isSortIndexEditMode)
         {
-            if (_model.NetworkDiagram != null)
+            if (_model.DiagramMain != null)
             {
                 // Both modes begin with the pointer tool active and every other tool unselected,
                 // so no connector, pan or text tool stays active across the switch.
-                _model.NetworkDiagram.ActiveTool = MouseTool.PointerTool;
+                _model.DiagramMain.ActiveTool = MouseTool.PointerTool;
                 PointerToolChecked = true;
 
                 ConnectorUnidirectToolSelected = false;
@@ -32,7 +32,7 @@ namespace yaanp.ViewModels
 
                 // Selection is cleared so that no selected item stays open to editing once the
                 // flags below lock the diagram.
-                _model.NetworkDiagram.DeselectAll();
+                _model.DiagramMain.DeselectAll();
 
                 if (isSortIndexEditMode)
                 {
@@ -40,7 +40,7 @@ namespace yaanp.ViewModels
                     // them with ZIndex 902 are recoloured and recorded as well.
                     AddConnectionsBetweenClusters();
 
-                    foreach (IConnection connection in _model.NetworkDiagram.Connections)
+                    foreach (IConnection connection in _model.DiagramMain.Connections)
                     {
                         if (connection is RadDiagramConnection rdc)
                         {
@@ -61,27 +61,27 @@ namespace yaanp.ViewModels
                     ShowOrHideC2CConnections(true, true);
 
                     // Existing numbers are cleared so that numbering starts again from 1.
-                    ResetSortIndex(_model.NetworkDiagram);
+                    ResetSortIndex(_model.DiagramMain);
                     NextNetworkSortIndexNumber = 1;
 
                     IsNextNetworkSortIndexNumberVisible = true;
 
-                    _model.CtrlDiagram.IsEnabled = false;
+                    _model.DiagramControlLayer.IsEnabled = false;
 
                     IsCtrlSortIndexButtonEnabled = false;
 
                     CtrlShapeToolEnabled = false;
                     CtrlOtherToolEnabled = false;
 
-                    _model.NetworkDiagram.AllowCopy = false;
-                    _model.NetworkDiagram.AllowCut = false;
-                    _model.NetworkDiagram.AllowDelete = false;
-                    _model.NetworkDiagram.AllowPaste = false;
-                    _model.NetworkDiagram.IsDraggingEnabled = false;
-                    _model.NetworkDiagram.IsResizingEnabled = false;
-                    _model.NetworkDiagram.IsRotationEnabled = false;
-                    _model.NetworkDiagram.IsConnectorsManipulationEnabled = false;
-                    _model.NetworkDiagram.IsEditable = false;
+                    _model.DiagramMain.AllowCopy = false;
+                    _model.DiagramMain.AllowCut = false;
+                    _model.DiagramMain.AllowDelete = false;
+                    _model.DiagramMain.AllowPaste = false;
+                    _model.DiagramMain.IsDraggingEnabled = false;
+                    _model.DiagramMain.IsResizingEnabled = false;
+                    _model.DiagramMain.IsRotationEnabled = false;
+                    _model.DiagramMain.IsConnectorsManipulationEnabled = false;
+                    _model.DiagramMain.IsEditable = false;
 
                     NetworkShapeToolEnabled = false;
                     NetworkOtherToolEnabled = false;
@@ -95,7 +95,7 @@ namespace yaanp.ViewModels
                     NotifyOfPropertyChange(() => NetworkDiagramHeaderBrush);
                     NotifyOfPropertyChange(() => IsDiagramCheckAndConnToolEnabled);
 
-                    CreateSortIndexShapeForDiagram(_model.NetworkDiagram);
+                    CreateSortIndexShapeForDiagram(_model.DiagramMain);
                 }
                 else
                 {
@@ -104,14 +104,14 @@ namespace yaanp.ViewModels
                     // loop stops at the first Id match.
                     foreach (ItemStrokeProps item in _bidirectConnectionsInDiagramReviewMode)
                     {
-                        foreach (IConnection connection in _model.NetworkDiagram.Connections)
+                        foreach (IConnection connection in _model.DiagramMain.Connections)
                         {
-                            if (connection.Id == item.Id)
+                            if (connection.Id == item.ItemId)
                             {
                                 if (connection is RadDiagramConnection rdc)
                                 {
-                                    rdc.Stroke = item.Stroke;
-                                    rdc.Foreground = item.Foreground;
+                                    rdc.Stroke = item.StrokeBrush;
+                                    rdc.Foreground = item.BackGround;
                                 }
 
                                 break;
@@ -128,29 +128,29 @@ namespace yaanp.ViewModels
 
                     ShowOrHideNormalConnections(true);
 
-                    DeleteSortIndexShapeFromDiagram(_model.NetworkDiagram);
+                    DeleteSortIndexShapeFromDiagram(_model.DiagramMain);
                     // The counter is reset on exit too, so the next entry always shows 1, even
                     // before ResetSortIndex runs.
                     NextNetworkSortIndexNumber = 1;
 
                     IsNextNetworkSortIndexNumberVisible = false;
 
-                    _model.CtrlDiagram.IsEnabled = true;
+                    _model.DiagramControlLayer.IsEnabled = true;
 
                     IsCtrlSortIndexButtonEnabled = true;
 
                     CtrlShapeToolEnabled = true;
                     CtrlOtherToolEnabled = true;
 
-                    _model.NetworkDiagram.AllowCopy = true;
-                    _model.NetworkDiagram.AllowCut = true;
-                    _model.NetworkDiagram.AllowDelete = true;
-                    _model.NetworkDiagram.AllowPaste = true;
-                    _model.NetworkDiagram.IsDraggingEnabled = true;
-                    _model.NetworkDiagram.IsResizingEnabled = true;
-                    _model.NetworkDiagram.IsRotationEnabled = true;
-                    _model.NetworkDiagram.IsConnectorsManipulationEnabled = true;
-                    _model.NetworkDiagram.IsEditable = true;
+                    _model.DiagramMain.AllowCopy = true;
+                    _model.DiagramMain.AllowCut = true;
+                    _model.DiagramMain.AllowDelete = true;
+                    _model.DiagramMain.AllowPaste = true;
+                    _model.DiagramMain.IsDraggingEnabled = true;
+                    _model.DiagramMain.IsResizingEnabled = true;
+                    _model.DiagramMain.IsRotationEnabled = true;
+                    _model.DiagramMain.IsConnectorsManipulationEnabled = true;
+                    _model.DiagramMain.IsEditable = true;
 
                     NetworkShapeToolEnabled = true;
                     NetworkOtherToolEnabled = true;
@@ -173,9 +173,9 @@ namespace yaanp.ViewModels
         /// </summary>
         private void SwitchCtrlDiagramSortIndexEditMode(bool isSortIndexEditMode)
         {
-            if (_model.CtrlDiagram != null)
+            if (_model.DiagramControlLayer != null)
             {
-                _model.CtrlDiagram.ActiveTool = MouseTool.PointerTool;
+                _model.DiagramControlLayer.ActiveTool = MouseTool.PointerTool;
                 PointerToolChecked = true;
 
                 ConnectorUnidirectToolSelected = false;
@@ -184,18 +184,18 @@ namespace yaanp.ViewModels
                 PanToolSelected = false;
                 TextToolSelected = false;
 
-                _model.CtrlDiagram.DeselectAll();
+                _model.DiagramControlLayer.DeselectAll();
 
                 if (isSortIndexEditMode)
                 {
-                    ResetSortIndex(_model.CtrlDiagram);
+                    ResetSortIndex(_model.DiagramControlLayer);
                     NextCtrlSortIndexNumber = 1;
 
                     IsNextCtrlSortIndexNumberVisible = true;
 
                     // The other diagram is disabled so that only one diagram can be numbered at a
                     // time.
-                    _model.NetworkDiagram.IsEnabled = false;
+                    _model.DiagramMain.IsEnabled = false;
 
                     IsElementInfluenceModeEnabled = false;
 
@@ -206,15 +206,15 @@ namespace yaanp.ViewModels
                     NetworkShapeToolEnabled = false;
                     NetworkOtherToolEnabled = false;
 
-                    _model.CtrlDiagram.AllowCopy = false;
-                    _model.CtrlDiagram.AllowCut = false;
-                    _model.CtrlDiagram.AllowDelete = false;
-                    _model.CtrlDiagram.AllowPaste = false;
-                    _model.CtrlDiagram.IsDraggingEnabled = false;
-                    _model.CtrlDiagram.IsResizingEnabled = false;
-                    _model.CtrlDiagram.IsRotationEnabled = false;
-                    _model.CtrlDiagram.IsConnectorsManipulationEnabled = false;
-                    _model.CtrlDiagram.IsEditable = false;
+                    _model.DiagramControlLayer.AllowCopy = false;
+                    _model.DiagramControlLayer.AllowCut = false;
+                    _model.DiagramControlLayer.AllowDelete = false;
+                    _model.DiagramControlLayer.AllowPaste = false;
+                    _model.DiagramControlLayer.IsDraggingEnabled = false;
+                    _model.DiagramControlLayer.IsResizingEnabled = false;
+                    _model.DiagramControlLayer.IsRotationEnabled = false;
+                    _model.DiagramControlLayer.IsConnectorsManipulationEnabled = false;
+                    _model.DiagramControlLayer.IsEditable = false;
 
                     CtrlShapeToolEnabled = false;
                     CtrlOtherToolEnabled = false;
@@ -223,17 +223,17 @@ namespace yaanp.ViewModels
                     NotifyOfPropertyChange(() => IsDiagramCheckAndConnToolEnabled);
 
                     // The numbering shape is created last, after editing is locked.
-                    CreateSortIndexShapeForDiagram(_model.CtrlDiagram);
+                    CreateSortIndexShapeForDiagram(_model.DiagramControlLayer);
                 }
                 else
                 {
                     // The numbering shape is removed before editing is unlocked again.
-                    DeleteSortIndexShapeFromDiagram(_model.CtrlDiagram);
+                    DeleteSortIndexShapeFromDiagram(_model.DiagramControlLayer);
                     NextCtrlSortIndexNumber = 1;
 
                     IsNextCtrlSortIndexNumberVisible = false;
 
-                    _model.NetworkDiagram.IsEnabled = true;
+                    _model.DiagramMain.IsEnabled = true;
 
                     IsElementInfluenceModeEnabled = true;
 
@@ -244,15 +244,15 @@ namespace yaanp.ViewModels
                     NetworkShapeToolEnabled = true;
                     NetworkOtherToolEnabled = true;
 
-                    _model.CtrlDiagram.AllowCopy = true;
-                    _model.CtrlDiagram.AllowCut = true;
-                    _model.CtrlDiagram.AllowDelete = true;
-                    _model.CtrlDiagram.AllowPaste = true;
-                    _model.CtrlDiagram.IsDraggingEnabled = true;
-                    _model.CtrlDiagram.IsResizingEnabled = true;
-                    _model.CtrlDiagram.IsRotationEnabled = true;
-                    _model.CtrlDiagram.IsConnectorsManipulationEnabled = true;
-                    _model.CtrlDiagram.IsEditable = true;
+                    _model.DiagramControlLayer.AllowCopy = true;
+                    _model.DiagramControlLayer.AllowCut = true;
+                    _model.DiagramControlLayer.AllowDelete = true;
+                    _model.DiagramControlLayer.AllowPaste = true;
+                    _model.DiagramControlLayer.IsDraggingEnabled = true;
+                    _model.DiagramControlLayer.IsResizingEnabled = true;
+                    _model.DiagramControlLayer.IsRotationEnabled = true;
+                    _model.DiagramControlLayer.IsConnectorsManipulationEnabled = true;
+                    _model.DiagramControlLayer.IsEditable = true;
 
                     CtrlShapeToolEnabled = true;
                     CtrlOtherToolEnabled = true;

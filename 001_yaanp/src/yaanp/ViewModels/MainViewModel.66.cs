@@ -65,7 +65,7 @@ namespace yaanp.ViewModels
                     if (item is RadDiagramShape)
                     {
                         RadDiagramShape shape = item as RadDiagramShape;
-                        if (shape.ShapeType == 301)
+                        if (shape.ZIndex == 301)
                         {
                             shapes.Add(shape);
                         }
@@ -136,7 +136,7 @@ namespace yaanp.ViewModels
                 sortIndexShape.RotationAngle = shape.RotationAngle;
                 // 301 is the marker that DeleteSortIndexShapeFromDiagram uses to find badges, so
                 // both methods must use the same value.
-                sortIndexShape.ShapeType = 301;
+                sortIndexShape.ZIndex = 301;
                 // Each badge is recorded in _sortIndexShapes as well as added to the diagram.
                 _sortIndexShapes.Add(sortIndexShape);
                 diagram.Items.Add(sortIndexShape);
@@ -160,7 +160,7 @@ namespace yaanp.ViewModels
                 sortIndexShape.Position = container.Position;
                 sortIndexShape.Visibility = container.Visibility;
                 sortIndexShape.RotationAngle = container.RotationAngle;
-                sortIndexShape.ShapeType = 301;
+                sortIndexShape.ZIndex = 301;
                 _sortIndexShapes.Add(sortIndexShape);
                 diagram.Items.Add(sortIndexShape);
             }

@@ -12,18 +12,18 @@ namespace yaanp.ViewModels
     public partial class MainViewModel: Screen
     {
         /// <summary>
-        /// Does nothing when no network diagram is open; CtrlImageViewModel is then used without a
+        /// Does nothing when no network diagram is open; the control-layer diagram is then used without a
         /// null check.
         /// </summary>
         void SwitchNetworkDiagramReviewMode(bool isReview)
         {
             //Проверяем, что текущий документ это сеть
-            if(_model.NetworkImageViewModel != null)
+            if(_model.DiagramMain != null)
             {
                 // Both entering and leaving review reset the active tool to the pointer and
                 // uncheck every connector, pan and text tool, so no drawing tool stays active
                 // across the switch.
-                _model.NetworkImageViewModel.ActiveTool = MouseTool.PointerTool;
+                _model.DiagramMain.ActiveTool = MouseTool.PointerTool;
                 PointerToolChecked = true;
                 ConnectorUnidirectToolSelected = false;
                 ConnectorBidirectToolSelected = false;
@@ -33,17 +33,17 @@ namespace yaanp.ViewModels
                 if(isReview)
                 {
                     //Отключаем редактирование схемы управления и сети
-                    _model.CtrlImageViewModel.IsEnabled = false;
+                    _model.DiagramControlLayer.IsEnabled = false;
                     IsCtrlSortIndexButtonEnabled = false;
                     CtrlShapeToolEnabled = false;
                     CtrlOtherToolEnabled = false;
-                    _model.NetworkImageViewModel.AllowDelete = false;
-                    _model.NetworkImageViewModel.AllowCopy = false;
-                    _model.NetworkImageViewModel.AllowCut = false;
-                    _model.NetworkImageViewModel.AllowPaste = false;
-                    _model.NetworkImageViewModel.IsDraggingEnabled = false;
-                    _model.NetworkImageViewModel.IsResizingEnabled = false;
-                    _model.NetworkImageViewModel.IsRotationEnabled = false;
+                    _model.DiagramMain.AllowDelete = false;
+                    _model.DiagramMain.AllowCopy = false;
+                    _model.DiagramMain.AllowCut = false;
+                    _model.DiagramMain.AllowPaste = false;
+                    _model.DiagramMain.IsDraggingEnabled = false;
+                    _model.DiagramMain.IsResizingEnabled = false;
+                    _model.DiagramMain.IsRotationEnabled = false;
                     NetworkShapeToolEnabled = false;
                     NetworkOtherToolEnabled = false;
                     IsElementInfluenceModeEnabled = false;
@@ -52,7 +52,7 @@ namespace yaanp.ViewModels
                     // ZIndex 902 would also be recoloured and recorded.
                     AddConnectionsBetweenClusters();
                     //Сохраняем исходное состояние двунаправленных связей и раскрашиваем их
-                    foreach (var item in _model.NetworkImageViewModel.Connections)
+                    foreach (var item in _model.DiagramMain.Connections)
                     {
                         if(item is RadDiagramConnection)
                         {
@@ -83,17 +83,17 @@ namespace yaanp.ViewModels
                 else
                 {
                     //Осуществляем выход из режима просмотра сети
-                    _model.CtrlImageViewModel.IsEnabled = true;
+                    _model.DiagramControlLayer.IsEnabled = true;
                     IsCtrlSortIndexButtonEnabled = true;
                     CtrlShapeToolEnabled = true;
                     CtrlOtherToolEnabled = true;
-                    _model.NetworkImageViewModel.AllowDelete = true;
-                    _model.NetworkImageViewModel.AllowCopy = true;
-                    _model.NetworkImageViewModel.AllowCut = true;
-                    _model.NetworkImageViewModel.AllowPaste = true;
-                    _model.NetworkImageViewModel.IsDraggingEnabled = true;
-                    _model.NetworkImageViewModel.IsResizingEnabled = true;
-                    _model.NetworkImageViewModel.IsRotationEnabled = true;
+                    _model.DiagramMain.AllowDelete = true;
+                    _model.DiagramMain.AllowCopy = true;
+                    _model.DiagramMain.AllowCut = true;
+                    _model.DiagramMain.AllowPaste = true;
+                    _model.DiagramMain.IsDraggingEnabled = true;
+                    _model.DiagramMain.IsResizingEnabled = true;
+                    _model.DiagramMain.IsRotationEnabled = true;
                     NetworkShapeToolEnabled = true;
                     NetworkOtherToolEnabled = true;
                     IsElementInfluenceModeEnabled = true;
@@ -101,17 +101,17 @@ namespace yaanp.ViewModels
                     //Восстанавливаем исходное состояние двунаправленных связей
                     foreach (ItemStrokeProps item in _bidirectConnectionsInDiagramReviewMode)
                     {
-                        foreach (var conn in _model.NetworkImageViewModel.Connections)
+                        foreach (var conn in _model.DiagramMain.Connections)
                         {
                             if(conn is RadDiagramConnection)
                             {
                                 // Restoring matches by Name and stops at the first connection with
                                 // that name, so links sharing a name get only one restored.
-                                if(((RadDiagramConnection)conn).Name == item.Name)
+                                if(((RadDiagramConnection)conn).Name == item.ItemId)
                                 {
                                     RadDiagramConnection temp = (RadDiagramConnection)conn;
-                                    temp.Stroke = item.Stroke;
-                                    temp.BidirectionalStroke = item.BidirectionalStroke;
+                                    temp.Stroke = item.StrokeBrush;
+                                    temp.BidirectionalStroke = item.BackGround;
                                     break;
                                 }
                             }
@@ -142,7 +142,7 @@ namespace yaanp.ViewModels
             // Matches are collected first and removed afterwards, because removing from
             // Connections while enumerating it would invalidate the enumeration.
             List<RadDiagramConnection> clusterConnections = new List<RadDiagramConnection>();
-            foreach (IConnection item in _model.NetworkImageViewModel.Connections)
+            foreach (IConnection item in _model.DiagramMain.Connections)
             {
                 if(item is RadDiagramConnection && ((RadDiagramConnection)item).ZIndex == 910)
                 {
@@ -151,7 +151,7 @@ namespace yaanp.ViewModels
             }
             foreach (RadDiagramConnection conn in clusterConnections)
             {
-                _model.NetworkImageViewModel.RemoveConnection(conn, false);
+                _model.DiagramMain.RemoveConnection(conn, false);
             }
         }
     }

@@ -18,7 +18,7 @@ namespace yaanp.ViewModels
         private void AddConnectionsBetweenClusters()
         {
             var clItems = new List<RadDiagramContainerShape>();
-            foreach (IShape s in _model.Diagram.Shapes)
+            foreach (IShape s in _model.DiagramMain.Shapes)
             {
                 if (s is RadDiagramContainerShape)
                     clItems.Add(s as RadDiagramContainerShape);
@@ -43,7 +43,7 @@ namespace yaanp.ViewModels
                     c.Stroke = new SolidColorBrush(Const.GetConnectionColor());
                     c.SourceCapType = CapType.Arrow1Filled;
                     c.TargetCapType = CapType.None;
-                    _model.Diagram.AddConnection(c, false);
+                    _model.DiagramMain.AddConnection(c, false);
                 }
             }
 
@@ -59,7 +59,7 @@ namespace yaanp.ViewModels
                 {
                     List<RadDiagramConnection> con = new List<RadDiagramConnection>();
 
-                    foreach (IConnection ic in _model.Diagram.Connections)
+                    foreach (IConnection ic in _model.DiagramMain.Connections)
                     {
                         var conn = ic as RadDiagramConnection;
                         if (conn == null)
@@ -124,7 +124,7 @@ namespace yaanp.ViewModels
                         c.TargetCapType = CapType.Arrow1Filled;
                         c.Background = new SolidColorBrush(Const.ReviewBidirectConnectionColor);
                         c.Foreground = new SolidColorBrush(Const.ReviewBidirectConnectionColor);
-                        _model.Diagram.AddConnection(c, false);
+                        _model.DiagramMain.AddConnection(c, false);
                         continue;
                     }
 
@@ -153,7 +153,7 @@ namespace yaanp.ViewModels
                         c.TargetCapType = CapType.Arrow1Filled;
                         c.Background = new SolidColorBrush(Const.ReviewBidirectConnectionColor);
                         c.Foreground = new SolidColorBrush(Const.ReviewBidirectConnectionColor);
-                        _model.Diagram.AddConnection(c, false);
+                        _model.DiagramMain.AddConnection(c, false);
                     }
                     else if (first == 1)
                     {
@@ -164,7 +164,7 @@ namespace yaanp.ViewModels
                         c.Stroke = new SolidColorBrush(Const.GetConnectionColor());
                         c.SourceCapType = CapType.None;
                         c.TargetCapType = CapType.Arrow1Filled;
-                        _model.Diagram.AddConnection(c, false);
+                        _model.DiagramMain.AddConnection(c, false);
                     }
                     else
                     {
@@ -177,7 +177,7 @@ namespace yaanp.ViewModels
                         c.Stroke = new SolidColorBrush(Const.GetConnectionColor());
                         c.SourceCapType = CapType.None;
                         c.TargetCapType = CapType.Arrow1Filled;
-                        _model.Diagram.AddConnection(c, false);
+                        _model.DiagramMain.AddConnection(c, false);
                     }
                 }
             }
@@ -190,7 +190,7 @@ namespace yaanp.ViewModels
             // IsShapesInACluster with this group and the check returns true. A diagram with no
             // links returns false.
             List<RadDiagramShape> shsInCluster;
-            foreach (IConnection c in _model.Diagram.Connections)
+            foreach (IConnection c in _model.DiagramMain.Connections)
             {
                 if (c.Source is RadDiagramShape && c.Target is RadDiagramShape)
                 {

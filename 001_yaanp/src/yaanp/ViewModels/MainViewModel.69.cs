@@ -55,9 +55,9 @@ namespace yaanp.ViewModels
                     // review highlight.
                     foreach (ItemStrokeProps props in _relatedShapesInDiagramReviewMode)
                     {
-                        if (rShape.Id.Equals(props.Id))
+                        if (rShape.Id.Equals(props.ItemId))
                         {
-                            rShape.Stroke = props.Stroke;
+                            rShape.Stroke = props.StrokeBrush;
                             rShape.BorderBrush = props.BorderBrush;
                             rShape.StrokeThickness = props.StrokeThickness;
                             break;

@@ -190,8 +190,8 @@ namespace yaanp.ViewModels
                 {
                     foreach (var s in (_currentFocusDiagram).Shapes)
                     {
-                        // Shapes of type 301 are left out of the shape count.
-                        if (s is RadDiagramShape && ((RadDiagramShape) s).getShapeType() == 301) continue;
+                        // Shapes with ZIndex 301 are left out of the shape count.
+                        if (s is RadDiagramShape && ((RadDiagramShape) s).ZIndex == 301) continue;
                         shapes++;
                     }
                 }
@@ -206,9 +206,9 @@ namespace yaanp.ViewModels
                     foreach (var c in _currentFocusDiagram.Connections)
                     {
                         if (!(c is RadDiagramConnection)) continue;
-                        // Connections of type 910, and anything that is not a
+                        // Connections with ZIndex 910, and anything that is not a
                         // RadDiagramConnection, are left out of the link count.
-                        if (((RadDiagramConnection) c).getConnectionType() == 910) continue;
+                        if (((RadDiagramConnection) c).ZIndex == 910) continue;
                         conns++;
                     }
                 }

@@ -101,7 +101,7 @@ namespace yaanp.ViewModels {
                         }
                         continue;
                     }
-                    selected = (RadDiagramContainerShape)node;
+                    selected = (RadDiagramContainerShape)(IShape)node;
                 }
                 Dirty = true;
                 return true;
@@ -149,7 +149,7 @@ namespace yaanp.ViewModels {
                         // changes which shapes later iterations match.
                         if (selectedShape.Id != node.ParentDiagramShape.Id)
                             continue;
-                        selectedShape = (RadDiagramContainerShape)node;
+                        selectedShape = (RadDiagramContainerShape)(IShape)node;
                     }
                 }
 
@@ -216,48 +216,6 @@ namespace yaanp.ViewModels {
             }
             return null;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddChildrenToItem4Sensitive(AhpTreeNode node, MatrixItemOfTree miParent, bool isAhp) {
-            if (node == null)
-                return;
-
-            List<AhpTreeNode> children = _model.AhpTree.GetChildren(node);
-            if (children == null || children.Count <= 0)
-                return;
-            
-            foreach (AhpTreeNode t in children) {
-                // In AHP mode, alternatives are left out of the sensitivity tree.
-                if (isAhp && t.IsAlternative()) {
-                    continue;
-                }
-                bool found = false;
-                foreach (string intree in _elementsInSensitiveTree) {
-                    if (intree.Equals(t.ElementId)) {
-                        found = true;
-                        break;
-                    }
-                }
-
-                if (!found) {
-                    string name;
-                    // A missing translation key or resource results in an empty name, not a
-                    // failure.
-                    try {
-                        name = (string) Properties.Resources.ResourceManager.GetObject(_model.TranslationTable[t.ElementId]);
-                    } catch (Exception) {
-                        name = "";
-                    }
-
-                    MatrixItemOfTree newChild = new MatrixItemOfTree((string) t.ElementId, (string) node.ElementId, null, name, -1, MatrixStatus.Consistent);
-                    newChild.SetItemName(name);
-                    // The element is recorded before recursing, so a descendant that refers back
-                    // to it is skipped.
-                    _elementsInSensitiveTree.Add((string) t.ElementId);
-                    AddChildrenToItem4Sensitive(t, newChild, isAhp);
-                    miParent.Children.Add(newChild);
-                }
-            }
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool InvalidateLicenseDeleteFile() {
@@ -271,18 +229,6 @@ namespace yaanp.ViewModels {
                 }
             }
             return retVal;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private string InvalidateLicense() {
-            string licenseFile = null;
-
-            try {
-                licenseFile = (string)ResimportSerializer.LoadInvalidLicense(_invalidLicenseFileName);
-            } catch (Exception) {
-                // do nothing
-            }
-            return licenseFile;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -344,7 +290,7 @@ namespace yaanp.ViewModels {
                 if (net.Clusters == null || net.Clusters.Count <= 0)
                     continue;
 
-                if (net.Id.Equals(elementId)) {
+                if (net.CtrlCriterionId.Equals(elementId)) {
                     return true;
                 }
                 foreach (ModelElement cluster in net.Clusters) {

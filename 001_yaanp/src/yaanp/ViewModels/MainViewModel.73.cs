@@ -38,9 +38,9 @@ namespace yaanp.ViewModels
             NetworkShapeToolEnabled = true;
             NetworkOtherToolEnabled = true;
 
-            // _model.NetworkDiagrams must be non-null here. Unlike the clear path, this method has
+            // The network diagram must be set here. Unlike the clear path, this method has
             // no null guard.
-            _model.NetworkDiagrams.IsEnabled = true;
+            _model.DiagramMain.IsEnabled = true;
         }
 
         /// <summary>
@@ -62,11 +62,10 @@ namespace yaanp.ViewModels
             if (networkDiagramCount <= 1)
                 return;
 
-            // Only the diagram list is emptied. NetworkDiagrams stays non-null, so setting
-            // IsEnabled on the next line is valid.
-            _model.ClearNetworkDiagrams();
+            // Only the diagram list is emptied; the network diagram itself is then disabled.
+            _model.NetworkDiagrams.Clear();
 
-            _model.NetworkDiagrams.IsEnabled = false;
+            _model.DiagramMain.IsEnabled = false;
 
             CheckNetworkEnabled = false;
             NetworkLayerNavigationPaneEnabled = false;
@@ -90,7 +89,7 @@ namespace yaanp.ViewModels
             {
                 IsNetworkDiagramReview = false;
             }
-            _model.SaveAllNetworkDiagrams();
+            _model.SaveNetwork();
         }
 
         /// <summary>
@@ -102,7 +101,7 @@ namespace yaanp.ViewModels
             // Review mode is always turned off before loading, even if it was already off.
             IsNetworkDiagramReview = false;
 
-            _model.LoadAllNetworkDiagrams(ctrlCriterionId);
+            _model.LoadNetwork(ctrlCriterionId);
         }
 
         /// <summary>
@@ -111,7 +110,7 @@ namespace yaanp.ViewModels
         /// <param name="ctrlAlternativeShapeText"></param>
         public void InitCtrlGoalOfNetwork(string ctrlAlternativeShapeText)
         {
-            _model.InitCtrlGoalNode(ctrlAlternativeShapeText);
+            _model.InitCtrlGoalOfNetwork(ctrlAlternativeShapeText);
         }
 
         /// <summary>
@@ -126,8 +125,8 @@ namespace yaanp.ViewModels
             {
                 if (shape is RadDiagramShape)
                 {
-                    // TypeNumber is compared as int against the ShapeType enum value.
-                    if ((int)((RadDiagramShape)shape).TypeNumber == (int)ShapeType.GOAL)
+                    // TypeNumber is compared against the node type code.
+                    if ((int)((RadDiagramShape)shape).TypeNumber == (int)AnpLib.NodeType.AnpCtrlGoal)
                     {
                         flag = true;
                         break;
@@ -148,7 +147,7 @@ namespace yaanp.ViewModels
             {
                 if (shape is RadDiagramShape)
                 {
-                    if ((int)((RadDiagramShape)shape).TypeNumber == (int)ShapeType.CRITERION)
+                    if ((int)((RadDiagramShape)shape).TypeNumber == (int)AnpLib.NodeType.AnpCtrlCriterion)
                     {
                         flag = true;
                         break;
@@ -198,7 +197,7 @@ namespace yaanp.ViewModels
             {
                 // Unlike the two Is...ExistedControlLayer checks, this casts every shape without
                 // an is-test. A non-RadDiagramShape item in Shapes throws here.
-                if ((int)((RadDiagramShape)shape).TypeNumber == (int)ShapeType.CRITERION)
+                if ((int)((RadDiagramShape)shape).TypeNumber == (int)AnpLib.NodeType.AnpCtrlCriterion)
                 {
                     ctrlCriterionNum++;
                 }
@@ -367,9 +366,9 @@ namespace yaanp.ViewModels
 
                 // Only goal-to-goal, goal-to-criterion and criterion-to-criterion connections
                 // count. Links to any other shape type are ignored.
-                if (s_item.TypeNumber == (int)ShapeType.GOAL || s_item.TypeNumber == (int)ShapeType.CRITERION)
+                if (s_item.TypeNumber == (int)AnpLib.NodeType.AnpCtrlGoal || s_item.TypeNumber == (int)AnpLib.NodeType.AnpCtrlCriterion)
                 {
-                    if (t_item.TypeNumber == (int)ShapeType.GOAL || t_item.TypeNumber == (int)ShapeType.CRITERION)
+                    if (t_item.TypeNumber == (int)AnpLib.NodeType.AnpCtrlGoal || t_item.TypeNumber == (int)AnpLib.NodeType.AnpCtrlCriterion)
                     {
                         // Both directions are tested, so a node is connected if it is either end
                         // of a connection whose other end is in layer.
@@ -412,17 +411,17 @@ namespace yaanp.ViewModels
         RadDiagramShape GetFirstSelectedShape(YaanpDiagram dia)
         {
             RadDiagramShape shape = null;
-            // Reads _model.CurrentDiagram. The dia argument is not used.
-            if (_model.CurrentDiagram != null)
+            // Reads _currentFocusDiagram. The dia argument is not used.
+            if (_currentFocusDiagram != null)
             {
-                foreach (var item in _model.CurrentDiagram.SelectedItems)
+                foreach (var item in _currentFocusDiagram.SelectedItems)
                 {
                     if (item is RadDiagramShape)
                     {
                         // Goal, criterion and alternative shapes are all accepted. The first one
                         // found in SelectedItems order is returned, even when more than one is
                         // selected.
-                        if (!(((RadDiagramItem)item).TypeNumber == (int)ShapeType.GOAL || ((RadDiagramItem)item).TypeNumber == (int)ShapeType.CRITERION || ((RadDiagramItem)item).TypeNumber == (int)ShapeType.ALTERNATIVE))
+                        if (!(((RadDiagramItem)item).TypeNumber == (int)AnpLib.NodeType.AnpCtrlGoal || ((RadDiagramItem)item).TypeNumber == (int)AnpLib.NodeType.AnpCtrlCriterion || ((RadDiagramItem)item).TypeNumber == (int)AnpLib.NodeType.AhpBottom))
                         {
                             continue;
                         }

@@ -94,17 +94,17 @@ namespace yaanp.ViewModels
                 int currentTypeNumber = 0;
                 if (_model != null)
                 {
-                    if (_model.NetworkDiagram != null)
+                    if (_model.DiagramMain != null)
                     {
-                        if (_model.NetworkDiagram.SelectedItems.Any())
+                        if (_model.DiagramMain.SelectedItems.Any())
                         {
                             // Only a single selection yields a type number; with two or more items
                             // selected the result stays 0 even if they share a type.
-                            if (_model.NetworkDiagram.SelectedItems.Count() == 1)
+                            if (_model.DiagramMain.SelectedItems.Count() == 1)
                             {
-                                if (_model.NetworkDiagram.SelectedItem is RadDiagramItem)
+                                if (_model.DiagramMain.SelectedItem is RadDiagramItem)
                                 {
-                                    var diagramItem = _model.NetworkDiagram.SelectedItem as RadDiagramItem;
+                                    var diagramItem = _model.DiagramMain.SelectedItem as RadDiagramItem;
                                     currentTypeNumber = diagramItem.GetTypeNumber();
                                 }
                             }
@@ -238,13 +238,13 @@ namespace yaanp.ViewModels
                 // Reads _model without a null check, unlike CurrentTypeNumber, so _model must be
                 // assigned before anything binds to or reads this property while
                 // CtrlOtherToolEnabled is true.
-                if (_model.CtrlDiagram != null
-                    && _model.CtrlDiagram.SelectedItems != null
-                    && _model.CtrlDiagram.SelectedItems.Count() > 0)
+                if (_model.DiagramControlLayer != null
+                    && _model.DiagramControlLayer.SelectedItems != null
+                    && _model.DiagramControlLayer.SelectedItems.Count() > 0)
                 {
                     var count = 0;
                     var hasSpecialShape = false;
-                    foreach (var item in _model.CtrlDiagram.SelectedItems)
+                    foreach (var item in _model.DiagramControlLayer.SelectedItems)
                     {
                         var selectedShape = item as RadDiagramShape;
                         // Non-shape items such as connections are skipped and do not count toward

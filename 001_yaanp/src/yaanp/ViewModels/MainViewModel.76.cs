@@ -16,7 +16,7 @@ namespace yaanp.ViewModels
         /// </summary>
         private bool CheckModelAllUsingDiagram()
         {
-            _model.ControlDiagram.DeselectAll();
+            _model.DiagramControlLayer.DeselectAll();
             foreach (var anpNetworkDiagram in _model.NetworkDiagrams)
             {
                 _model.DisActiveItems(anpNetworkDiagram.TheNet);
@@ -36,12 +36,12 @@ namespace yaanp.ViewModels
                     lst.Add(lstError);
                     continue;
                 }
-                foreach (RadDiagramItem radDiagramItem in _model.ControlDiagram.Items)
+                foreach (RadDiagramItem radDiagramItem in _model.DiagramControlLayer.Items)
                     if (radDiagramItem.Id == (string) controlNodeInfo.Id)
                     {
                         hasDiagram = true;
                         // Clearing first leaves only the matched item selected.
-                        _model.ControlDiagram.DeselectAll();
+                        _model.DiagramControlLayer.DeselectAll();
                         radDiagramItem.IsSelected = true;
                         break;
                     }

@@ -32,14 +32,14 @@ namespace yaanp.ViewModels
             IdTextPair[] idTextPairs;
             bool[,] directRelationships;
             lstIdTextPairs = new List<IdTextPair>();
-            if (_model.Diagram == null)
+            if (_model.DiagramMain == null)
             {
                 string txtNotification = Application.Current.Resources["PlzOpenNetworkFirst"].ToString();
                 string txtCaption = Application.Current.Resources["LabelOfWarning"].ToString();
                 MessageBox.Show(txtNotification, txtCaption, MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
             }
-            foreach (var item in _model.Diagram.Shapes)
+            foreach (var item in _model.DiagramMain.Shapes)
             {
                 if (item is RadDiagramContainerShape || item is RadDiagramTextShape) continue;
                 if (!(item is RadDiagramShape)) continue;
@@ -67,7 +67,7 @@ namespace yaanp.ViewModels
                 }
             }
 
-            foreach (var item in _model.Diagram.Connections)
+            foreach (var item in _model.DiagramMain.Connections)
             {
                 if (!(item is RadDiagramConnection)) continue;
                 var connection = (RadDiagramConnection)item;
@@ -114,10 +114,10 @@ namespace yaanp.ViewModels
             bool isChanged = false;
             // The returned map must be square and match the element list passed in. Otherwise row
             // and column indices would not line up with idTextPairs.
-            if (dlg.NodeIds == null || dlg.NetworkInfluenceMap == null ||
-                dlg.NodeIds.Length - 1 != dlg.NetworkInfluenceMap.GetUpperBound(0) ||
-                dlg.NodeIds.Length - 1 != dlg.NetworkInfluenceMap.GetUpperBound(1) ||
-                dlg.NodeIds.Length != idTextPairs.Length)
+            if (dlg.IdOfNodes == null || dlg.InfluenceMatrix == null ||
+                dlg.IdOfNodes.Length - 1 != dlg.InfluenceMatrix.GetUpperBound(0) ||
+                dlg.IdOfNodes.Length - 1 != dlg.InfluenceMatrix.GetUpperBound(1) ||
+                dlg.IdOfNodes.Length != idTextPairs.Length)
             {
                 string txtNotification = "Please analyse the network first.\rThen click on this button again.";
                 MessageBox.Show(txtNotification, "Notification", MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -138,7 +138,7 @@ namespace yaanp.ViewModels
                     // An influence that existed but was cleared in the dialog is scheduled for
                     // removal.
                     if (directRelationships[rowPosition, colPosition] &&
-                        !dlg.NetworkInfluenceMap[rowPosition, colPosition])
+                        !dlg.InfluenceMatrix[rowPosition, colPosition])
                     {
                         cRatio = new Connection2Operate(idTextPairs[rowPosition], idTextPairs[colPosition],
                                                                      false);
@@ -147,7 +147,7 @@ namespace yaanp.ViewModels
                     // Only influences that are new in the dialog are scheduled for adding.
                     // Unchanged cells fall through both checks.
                     if (directRelationships[rowPosition, colPosition] ||
-                        !dlg.NetworkInfluenceMap[rowPosition, colPosition]) continue;
+                        !dlg.InfluenceMatrix[rowPosition, colPosition]) continue;
                     var confrimedConnection = new Connection2Operate(idTextPairs[rowPosition], idTextPairs[colPosition],
                                                                      true);
                     lstRedundancyConstraintBuildUpConnections.Add(confrimedConnection);
@@ -155,18 +155,18 @@ namespace yaanp.ViewModels
             }
 
             // Removals are collected here and applied after the scan, because removing a link
-            // while enumerating Diagram.Connections would change the collection being iterated.
+            // while enumerating the diagram's Connections would change the collection being iterated.
             var lstConnections2Remove = new List<RadDiagramConnection>();
             foreach (var item in lstRedundancyConstraintBreakUpConnections)
             {
-                foreach (var diagramConnection in _model.Diagram.Connections)
+                foreach (var diagramConnection in _model.DiagramMain.Connections)
                 {
                     if (!(diagramConnection is RadDiagramConnection)) continue;
                     var connection = (RadDiagramConnection)diagramConnection;
                     if (connection.Source == null || connection.Target == null) continue;
                     if (connection.Source is RadDiagramTextShape || connection.Target is RadDiagramTextShape) continue;
-                    if (Equals(connection.Source.Content, item.Source.Id) &&
-                        Equals(connection.Target.Content, item.Target.Id))
+                    if (Equals(connection.Source.Content, item.SourceNode.Id) &&
+                        Equals(connection.Target.Content, item.TargetNode.Id))
                     {
                         if (connection.ZIndex == 901)
                         {
@@ -191,8 +191,8 @@ namespace yaanp.ViewModels
                     // dropping that cap and setting 901 leaves the opposite one-way influence
                     // intact. A one-way link in this direction never carried it, so it is left
                     // untouched.
-                    if (!Equals(connection.Source.Content, item.Target.Id) ||
-                        !Equals(connection.Target.Content, item.Source.Id)) continue;
+                    if (!Equals(connection.Source.Content, item.TargetNode.Id) ||
+                        !Equals(connection.Target.Content, item.SourceNode.Id)) continue;
                     if (connection.ZIndex == 902)
                     {
                         connection.ZIndex = 901;
@@ -205,7 +205,7 @@ namespace yaanp.ViewModels
 
             foreach (var connection in lstConnections2Remove)
             {
-                _model.Diagram.RemoveConnection(connection, false);
+                _model.DiagramMain.RemoveConnection(connection, false);
                 isChanged = true;
             }
 
@@ -213,16 +213,16 @@ namespace yaanp.ViewModels
             {
                 RadDiagramShape source = null;
                 RadDiagramShape target = null;
-                foreach (var shape in _model.Diagram.Shapes)
+                foreach (var shape in _model.DiagramMain.Shapes)
                 {
                     if (shape is RadDiagramContainerShape || shape is RadDiagramTextShape) continue;
                     if (!(shape is RadDiagramShape)) continue;
-                    if (Equals(shape.Content, item.Source.Id)) source = (RadDiagramShape)shape;
-                    if (Equals(shape.Content, item.Target.Id)) target = (RadDiagramShape)shape;
+                    if (Equals(shape.Content, item.SourceNode.Id)) source = (RadDiagramShape)shape;
+                    if (Equals(shape.Content, item.TargetNode.Id)) target = (RadDiagramShape)shape;
                 }
 
                 bool isConnected = false;
-                foreach (var diagramConnection in _model.Diagram.Connections)
+                foreach (var diagramConnection in _model.DiagramMain.Connections)
                 {
                     if (!(diagramConnection is RadDiagramConnection)) continue;
                     var connection = (RadDiagramConnection)diagramConnection;
@@ -252,10 +252,10 @@ namespace yaanp.ViewModels
                 connector.ZIndex = 901;
                 connector.Source = source;
                 connector.Target = target;
-                connector.Stroke = new SolidColorBrush(TelerikRes.ColorOfCallout);
+                connector.Stroke = new SolidColorBrush(Const.GetConnectionColor());
                 connector.SourceCapType = CapType.None;
                 connector.TargetCapType = CapType.Arrow1Filled;
-                _model.Diagram.AddConnection(connector, false);
+                _model.DiagramMain.AddConnection(connector, false);
                 isChanged = true;
             }
             // The document is marked changed only when at least one link was removed, reversed,
