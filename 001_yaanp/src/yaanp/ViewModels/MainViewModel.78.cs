@@ -1,4 +1,5 @@
 using AnpLib.DataStructure;
+using Common.Anp;
 using Caliburn.Micro;
 using Common;
 using Jace;
@@ -42,29 +43,29 @@ namespace yaanp.ViewModels
             if (sender is RadListBox listBox && listBox.SelectedItem is CheckErrorOfModel)
             {
                 //聚焦到相应的组件
-                if (((CheckErrorOfModel)listBox.SelectedItem).ErrorType == ErrorType.CfgFile)
+                if (((CheckErrorOfModel)listBox.SelectedItem).EType == ErrorType.CfgFile)
                 {
                     // The help window is keyed by the FileMissing error code followed by a colon,
                     // so the code and the help page must stay in step.
                     var errorCode = ((int)ActError.FileMissing).ToString() + ":";
                     string filename = Path.Combine(Directory.GetCurrentDirectory(), Urls.HelpFilenameOfLicense);
-                    PdfHelpWndHelper.ShowHelpWnd((Window)_model.MainWindow, errorCode, filename, Urls.HelpPageOfLicense);
+                    PdfHelpWndHelper.ShowHelpWnd((Window)_model.AppWindowMain, errorCode, filename, Urls.HelpPageOfLicense);
                     return;
                 }
 
                 var isSelected = false;
-                var message = ((CheckErrorOfModel)listBox.SelectedItem).ErrorContent;
+                var message = ((CheckErrorOfModel)listBox.SelectedItem).ItemId;
                 // Without an error content there is nothing to match against item ids, so the
                 // click does nothing.
                 if (message == null) return;
 
                 // Errors about top-level items are resolved on the main diagram alone, and no
                 // sub-diagram is switched.
-                foreach (RadDiagramItem item in _model.MainDiagram.Items)
+                foreach (RadDiagramItem item in _model.DiagramControlLayer.Items)
                 {
                     if (item.ItemId == message)
                     {
-                        _model.MainDiagram.DeselectAll();
+                        _model.DiagramControlLayer.DeselectAll();
                         item.IsSelected = true;
                         isSelected = true;
                         break;
@@ -74,7 +75,7 @@ namespace yaanp.ViewModels
 
                 // Reached only when no main-diagram item matched, so the earlier selection is
                 // cleared before the sub-diagrams are searched.
-                _model.MainDiagram.DeselectAll();
+                _model.DiagramControlLayer.DeselectAll();
 
                 AnpNetworkDiagram diagram = null;
                 foreach (var iDiagram in _model.NetworkDiagrams)
@@ -82,10 +83,10 @@ namespace yaanp.ViewModels
                     var isMatch = false;
                     // Each diagram is switched to while it is searched. If nothing matches, the
                     // last diagram in NetworkDiagrams stays current.
-                    _model.SwitchDiagram(iDiagram.DiagramId);
+                    _model.LoadNetwork(iDiagram.CriterionId);
                     // Clusters are checked first, then nodes, then connections, and the first id
                     // match wins. An id found in two diagrams resolves to the earlier one.
-                    foreach (var cluster in iDiagram.AnpNetwork.Clusters)
+                    foreach (var cluster in iDiagram.Network.Clusters)
                     {
                         if (cluster.Id == message)
                         {
@@ -95,7 +96,7 @@ namespace yaanp.ViewModels
                     }
                     if (!isMatch)
                     {
-                        foreach (var node in iDiagram.AnpNetwork.Nodes)
+                        foreach (var node in iDiagram.Network.Nodes)
                         {
                             if (node.Id == message)
                             {
@@ -106,7 +107,7 @@ namespace yaanp.ViewModels
                     }
                     if (!isMatch)
                     {
-                        foreach (var connection in iDiagram.AnpNetwork.Connections)
+                        foreach (var connection in iDiagram.Network.Connections)
                         {
                             if (connection.Id == message)
                             {
@@ -130,11 +131,11 @@ namespace yaanp.ViewModels
 
                 // Selects the main-diagram item that stands for the matched network diagram, so
                 // the user sees which sub-diagram holds the error.
-                foreach (RadDiagramItem item in _model.MainDiagram.Items)
+                foreach (RadDiagramItem item in _model.DiagramControlLayer.Items)
                 {
-                    if (item.ItemId == diagram.DiagramId)
+                    if (item.ItemId == diagram.CriterionId)
                     {
-                        _model.MainDiagram.DeselectAll();
+                        _model.DiagramControlLayer.DeselectAll();
                         item.IsSelected = true;
                         break;
                     }
@@ -142,13 +143,13 @@ namespace yaanp.ViewModels
 
                 // The switch above may leave no current diagram or one with no graph source. In
                 // that case only the main-diagram selection is shown.
-                if (_model.CurrentDiagram == null || _model.CurrentDiagram.GraphSource == null) return;
+                if (_model.DiagramMain == null || _model.DiagramMain.GraphSource == null) return;
 
-                foreach (RadDiagramItem item in _model.CurrentDiagram.Items)
+                foreach (RadDiagramItem item in _model.DiagramMain.Items)
                 {
                     if (item.ItemId == message)
                     {
-                        _model.CurrentDiagram.DeselectAll();
+                        _model.DiagramMain.DeselectAll();
                         item.IsSelected = true;
                         return;
                     }
@@ -163,24 +164,24 @@ namespace yaanp.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ErrorMatrixMessageDoubleClick(object sender)
         {
-            // Handles a double-click on the matrix error list. Selects the expert whose file
-            // matches the error, then the matrix, then colours the inconsistent entries.
+            // Handles a double-click on the matrix error list. Selects the expert of the error,
+            // then the matrix, then the cell of the compared pair of elements.
             if (sender is RadListBox listBox && listBox.SelectedItem is CheckErrorOfMatrix)
             {
                 //待选中框的内容
-                var message = ((CheckErrorOfMatrix)listBox.SelectedItem).InconsistentMatrixId;
-                var matrixOwnerId = ((CheckErrorOfMatrix)listBox.SelectedItem).MatrixOwnerId;
-                var inconsistentPairs = ((CheckErrorOfMatrix)listBox.SelectedItem).InconsistentPairs;
-                var inconsistentElements = ((CheckErrorOfMatrix)listBox.SelectedItem).InconsistentElements;
-                var filePath = ((CheckErrorOfMatrix)listBox.SelectedItem).FilePath;
-                // Errors without a file path are ignored, since the expert cannot be found without
+                var message = ((CheckErrorOfMatrix)listBox.SelectedItem).MatrixId;
+                var matrixOwnerId = ((CheckErrorOfMatrix)listBox.SelectedItem).OwnerId;
+                var element1Id = ((CheckErrorOfMatrix)listBox.SelectedItem).Element1Id;
+                var element2Id = ((CheckErrorOfMatrix)listBox.SelectedItem).Element2Id;
+                var expertId = ((CheckErrorOfMatrix)listBox.SelectedItem).ExpertId;
+                // Errors without an expert id are ignored, since the expert cannot be found without
                 // one.
-                if (filePath!=null) {
+                if (expertId!=null) {
                     foreach (var item in Experts)
                     {
-                        // Every expert whose displayed raw data equals the path is selected in
+                        // Every expert whose id equals the error's expert id is selected in
                         // turn, so with duplicates the last match stays selected.
-                        if (item.ExpertColDisplayRawData == filePath)
+                        if (item.Id == expertId)
                         {
                             // The expert is selected only when the model holds at least one
                             // expert.
@@ -192,13 +193,13 @@ namespace yaanp.ViewModels
                         }
                     }
                     // Without a matrix id, the matrix selection is kept as it is, but the
-                    // colouring below still runs on the current input.
+                    // cell selection below still runs on the current input.
                     if (message!=null)
                     {
                     //选中对应矩阵
                         SelectMatrixByMatrixId(message, matrixOwnerId);
                     }
-                    _normalMatrixInput.ColorUnconsistentElement(inconsistentPairs, inconsistentElements);
+                    _normalMatrixInput.SelectCellByElementsId(element1Id, element2Id);
                 }
             }
         }

@@ -218,8 +218,8 @@ namespace yaanp.ViewModels
             else if (this._currentJudgementMatrix != null)
             {
                 string lowerElementId = this._currentJudgementMatrix.LowerElementsId[index - 1];
-                ModelElement lowerElement = (ModelElement)this._model.CommonData.GetItemById(lowerElementId);
-                e.Value = lowerElement.Name;
+                ModelElement lowerElement = this._model.AnpModelData.GetElementById(lowerElementId);
+                e.Value = lowerElement.MainText;
             }
         }
 
@@ -228,8 +228,8 @@ namespace yaanp.ViewModels
             if (e.ColumnIndex == 0 && this._currentJudgementMatrix != null)
             {
                 string lowerElementId = this._currentJudgementMatrix.LowerElementsId[e.RowIndex];
-                ModelElement lowerElement = (ModelElement)this._model.CommonData.GetItemById(lowerElementId);
-                e.Value = lowerElement.Name;
+                ModelElement lowerElement = this._model.AnpModelData.GetElementById(lowerElementId);
+                e.Value = lowerElement.MainText;
             }
 
             // This covers the diagonal, the lower triangle and the name column, since column 0
@@ -443,7 +443,7 @@ namespace yaanp.ViewModels
                 MaxInfluencedItem maxInfluencedItem = (MaxInfluencedItem)e.AddedItems[0];
                 // The new count changes which lower-level items are bound, so the grid binding is
                 // refreshed.
-                this._maxInfluencedItemsCount = maxInfluencedItem.Count;
+                this._maxInfluencedItemsCount = maxInfluencedItem.ShowCount;
                 this.RebindNormalMatrixLowerLevel();
             }
         }
@@ -504,16 +504,16 @@ namespace yaanp.ViewModels
             // A value of -100 or less means there is no usable current cell. In that case the
             // first upper-triangle cell (0, 1) is selected and the slider follows it if it holds a
             // value.
-            if (this._normalMatrixInput.CurrentCellValue > -100d)
+            if (this._normalMatrixInput.SelectedCellValue > -100d)
             {
-                this._normalSlider.ScaleValue = this._normalMatrixInput.CurrentCellValue;
+                this._normalSlider.SetValue(this._normalMatrixInput.SelectedCellValue);
             }
             else
             {
                 this._normalMatrixInput.SelectCell(0, 1);
-                if (this._normalMatrixInput.CurrentCellValue > -100d)
+                if (this._normalMatrixInput.SelectedCellValue > -100d)
                 {
-                    this._normalSlider.ScaleValue = this._normalMatrixInput.CurrentCellValue;
+                    this._normalSlider.SetValue(this._normalMatrixInput.SelectedCellValue);
                 }
             }
 

@@ -42,12 +42,12 @@ namespace yaanp.ViewModels
                 return false;
             }
 
-            if (_currentJudgementMatrix.Result == null)
+            if (_currentJudgementMatrix.CalcResultMatrix == null)
             {
                 return false;
             }
 
-            if (_currentJudgementMatrix.Result.WeightVector == null)
+            if (_currentJudgementMatrix.CalcResultMatrix.WeightinessScales == null)
             {
                 return false;
             }
@@ -56,14 +56,14 @@ namespace yaanp.ViewModels
             // the weights without changing the matrix.
             if (isRecalcJudgematrix)
             {
-                consistent = _currentJudgementMatrix.CalculateConsistentRatio(null, AdjustMethod.None, false);
+                consistent = _currentJudgementMatrix.Calculate(null, AdjustMethod.None, false);
 
                 //binding
                 CurrentMatrixConsistentString = consistent.ToString("F4");
                 CurrentMatrixConsistentValue = consistent;
             }
 
-            weightVector = _currentJudgementMatrix.Result.WeightVector;
+            weightVector = _currentJudgementMatrix.CalcResultMatrix.WeightinessScales;
 
             // An empty weight vector still counts as a successful rebind. The panel keeps its old
             // model, because the code below would index element 0.
@@ -105,13 +105,13 @@ namespace yaanp.ViewModels
                 {
                     // LowerElementsId must line up index for index with the weight vector, since
                     // the same index picks the name for each weight.
-                    modelElement = (ModelElement)_model.Project.GetBaseElement(_currentJudgementMatrix.LowerElementsId[i1]);
-                    realtimeWeightInfo = new RealtimeWeightInfo(modelElement.Name, "", weightVector[i1], -1, 1, 0);
+                    modelElement = _model.AnpModelData.GetElementById(_currentJudgementMatrix.LowerElementsId[i1]);
+                    realtimeWeightInfo = new RealtimeWeightInfo(modelElement.MainText, "", weightVector[i1], -1, 1, 0);
                 }
                 else
                 {
-                    modelElement = (ModelElement)_model.Project.GetBaseElement(_currentJudgementMatrix.LowerElementsId[i1]);
-                    realtimeWeightInfo = new RealtimeWeightInfo(modelElement.Name, "", normedWeightVector[i1], -1, 1, 0);
+                    modelElement = _model.AnpModelData.GetElementById(_currentJudgementMatrix.LowerElementsId[i1]);
+                    realtimeWeightInfo = new RealtimeWeightInfo(modelElement.MainText, "", normedWeightVector[i1], -1, 1, 0);
                 }
 
                 currentCollection.Add(realtimeWeightInfo);
@@ -131,17 +131,17 @@ namespace yaanp.ViewModels
             RowColumn blockLevelItem, blockInteriorItem, elementInteriorItem;
 
             if (_currentJudgementMatrix == null) return;
-            if (_currentJudgementMatrix.Result == null) return;
-            if (_currentJudgementMatrix.Result.WeightVector == null) return;
+            if (_currentJudgementMatrix.CalcResultMatrix == null) return;
+            if (_currentJudgementMatrix.CalcResultMatrix.WeightinessScales == null) return;
 
             // This finds the entries that most upset consistency at three levels: block, inside a
             // block, and inside an element. If the returned influence is 0.1 or less, any earlier
             // highlight is cleared and nothing new is marked.
-            if (_currentJudgementMatrix.GetMaxInfluenceItemPostion(ref maxBlockLevelRow, ref maxBlockLevelCol,
-                 ref maxBlockInteriorRow, ref maxBlockInteriorCol, ref maxElementInteriorRow,
-                    ref maxElementInteriorCol, EmMethod.EIGENVALUE, 1e-08) <= 0.1)
+            if (_currentJudgementMatrix.GetMaxInfluenceItemPostion(out maxBlockLevelRow, out maxBlockLevelCol,
+                 out maxBlockInteriorRow, out maxBlockInteriorCol, out maxElementInteriorRow,
+                    out maxElementInteriorCol, EmMethod.EIGENVALUE, 1e-08) <= 0.1)
             {
-                _normalMatrixInput.ClearFocus();
+                _normalMatrixInput.ResetCellLowerLevel();
                 return;
             }
 
@@ -150,7 +150,7 @@ namespace yaanp.ViewModels
             elementInteriorItem = new RowColumn(maxElementInteriorRow, maxElementInteriorCol);
 
             //clear previous style 
-            _normalMatrixInput.ClearFocus();
+            _normalMatrixInput.ResetCellLowerLevel();
 
             // _maxInfluencedItemsCount decides how many levels get their own style: 1 marks the
             // block, 2 also the block interior, 3 all three. With 0, all three get style 0. Any
@@ -158,24 +158,24 @@ namespace yaanp.ViewModels
             switch (_maxInfluencedItemsCount)
             {
                 case 0:
-                    _normalMatrixInput.SetItemStyle(blockLevelItem, 0);
-                    _normalMatrixInput.SetItemStyle(blockInteriorItem, 0);
-                    _normalMatrixInput.SetItemStyle(elementInteriorItem, 0);
+                    _normalMatrixInput.SetCellLowerLevel(blockLevelItem, 0);
+                    _normalMatrixInput.SetCellLowerLevel(blockInteriorItem, 0);
+                    _normalMatrixInput.SetCellLowerLevel(elementInteriorItem, 0);
                     break;
                 case 1:
-                    _normalMatrixInput.SetItemStyle(blockLevelItem, 1);
-                    _normalMatrixInput.SetItemStyle(blockInteriorItem, 0);
-                    _normalMatrixInput.SetItemStyle(elementInteriorItem, 0);
+                    _normalMatrixInput.SetCellLowerLevel(blockLevelItem, 1);
+                    _normalMatrixInput.SetCellLowerLevel(blockInteriorItem, 0);
+                    _normalMatrixInput.SetCellLowerLevel(elementInteriorItem, 0);
                     break;
                 case 2:
-                    _normalMatrixInput.SetItemStyle(blockLevelItem, 1);
-                    _normalMatrixInput.SetItemStyle(blockInteriorItem, 2);
-                    _normalMatrixInput.SetItemStyle(elementInteriorItem, 0);
+                    _normalMatrixInput.SetCellLowerLevel(blockLevelItem, 1);
+                    _normalMatrixInput.SetCellLowerLevel(blockInteriorItem, 2);
+                    _normalMatrixInput.SetCellLowerLevel(elementInteriorItem, 0);
                     break;
                 case 3:
-                    _normalMatrixInput.SetItemStyle(blockLevelItem, 1);
-                    _normalMatrixInput.SetItemStyle(blockInteriorItem, 2);
-                    _normalMatrixInput.SetItemStyle(elementInteriorItem, 3);
+                    _normalMatrixInput.SetCellLowerLevel(blockLevelItem, 1);
+                    _normalMatrixInput.SetCellLowerLevel(blockInteriorItem, 2);
+                    _normalMatrixInput.SetCellLowerLevel(elementInteriorItem, 3);
                     break;
             }
         }
@@ -197,14 +197,14 @@ namespace yaanp.ViewModels
             {
                 // A node matches on the current matrix's upper id. If the matrix has no cluster
                 // id, any cluster matches.
-                if (tRoot.UpperId != null && _currentJudgementMatrix.UppperId.Equals(tRoot.UpperId))
+                if (tRoot.Id != null && _currentJudgementMatrix.UpperElementId.Equals(tRoot.Id))
                 {
-                    if (_currentJudgementMatrix.ClusterId == null)
+                    if (_currentJudgementMatrix.OwnerClusterId == null)
                     {
                         return tRoot;
                     }
 
-                    if (_currentJudgementMatrix.ClusterId.Equals(tRoot.ClusterId))
+                    if (_currentJudgementMatrix.OwnerClusterId.Equals(tRoot.IdOfOwner))
                     {
                         return tRoot;
                     }
@@ -231,14 +231,14 @@ namespace yaanp.ViewModels
 
             foreach (var item in root.Children)
             {
-                if (item.UpperId != null && _currentJudgementMatrix.UppperId.Equals(item.UpperId))
+                if (item.Id != null && _currentJudgementMatrix.UpperElementId.Equals(item.Id))
                 {
-                    if (_currentJudgementMatrix.ClusterId == null)
+                    if (_currentJudgementMatrix.OwnerClusterId == null)
                     {
                         return item;
                     }
 
-                    if (_currentJudgementMatrix.ClusterId.Equals(item.ClusterId))
+                    if (_currentJudgementMatrix.OwnerClusterId.Equals(item.IdOfOwner))
                     {
                         return item;
                     }
