@@ -19,7 +19,7 @@ namespace yaanp.ViewModels
             _model.DiagramControlLayer.DeselectAll();
             foreach (var anpNetworkDiagram in _model.NetworkDiagrams)
             {
-                _model.DisActiveItems(anpNetworkDiagram.TheNet);
+                _model.DiagramMain.DeselectAll();
             }
             List<CheckErrorOfModel> lst0 = CheckControlLayerUsingDiagram();
             var lst = new List<List<CheckErrorOfModel>>();

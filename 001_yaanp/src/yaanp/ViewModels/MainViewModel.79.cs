@@ -32,12 +32,12 @@ namespace yaanp.ViewModels
                 // empty labels, so nothing from the previous matrix stays visible.
                 if (!_isMatrixInputEnabled)
                 {
-                    _normalMatrixInput.Reset();
+                    _normalMatrixInput.ClearMatrix();
                     _normalSlider.TextLower = "";
                     _normalSlider.TextUpper = "";
                     _normalSlider.SetValue(-1.0);
-                    _questionMatrixInput.Clear();
-                    _directMatrixInput.Clear();
+                    _questionMatrixInput.ClearMatrix();
+                    _directMatrixInput.ClearMatrix();
                 }
                 NotifyOfPropertyChange(() => IsMatrixInputEnabled);
             }
@@ -101,9 +101,9 @@ namespace yaanp.ViewModels
                             // A tree item with neither an id nor a cluster or criteria id is a
                             // grouping row, not a matrix; the editors are cleared by switching
                             // input off, and a prompt is shown in place of the caption.
-                            if (curren7tSelectedMatrixItem.Id == null && curren7tSelectedMatrixItem.ElementIdOfClusterOrCriteria == null)
+                            if (curren7tSelectedMatrixItem.Id == null && curren7tSelectedMatrixItem.IdOfOwner == null)
                             {
-                                var msg = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_请选择判断矩阵.ToString();
+                                var msg = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_请选择判断矩阵");
                                 CurrentSelectedMatrixUpperElementText = msg;
                                 PairwiseComparisonsWithRespectToText = "";
                                 CurrentSelectedMatrixQuestionaryPromotMsgFull = "";
@@ -136,7 +136,7 @@ namespace yaanp.ViewModels
                                         // element; the first match found wins.
                                         if (modelElement != null && modelElement.Id.Contains(currentSelectedMatrixElementId))
                                         {
-                                            networkName = network.Name;
+                                            networkName = network.CtrlCriterionId;
                                             // This break only leaves the cluster loop; the node
                                             // loop still runs and may overwrite networkName with a
                                             // later match in the same network.
@@ -148,7 +148,7 @@ namespace yaanp.ViewModels
                                     {
                                         if (modelElement != null && modelElement.Id.Contains(currentSelectedMatrixElementId))
                                         {
-                                            networkName = network.Name;
+                                            networkName = network.CtrlCriterionId;
                                             break;
                                         }
                                     }
@@ -161,14 +161,14 @@ namespace yaanp.ViewModels
 
                                 if (networkName != null)
                                 {
-                                    foreach (AhpTreeNode item in _model.AnpModelData.AhpTree.GetAllNode())
+                                    foreach (AhpTreeNode item in _model.AnpModelData.ControlLayerTree.GetAllNode())
                                     {
-                                        // The first tree node whose parent id contains the network
-                                        // name supplies the caption, so the order returned by
-                                        // GetAllNode decides which parent is used.
-                                        if (item != null && item.Parent.Id.Contains(networkName))
+                                        // The first control-layer tree node whose id contains the
+                                        // network's criterion id supplies the caption, so the order
+                                        // returned by GetAllNode decides which node is used.
+                                        if (item != null && item.Element.Id.Contains(networkName))
                                         {
-                                            upperElementId = item.Parent.MainText;
+                                            upperElementId = item.Element.MainText;
                                             break;
                                         }
                                     }
@@ -177,55 +177,55 @@ namespace yaanp.ViewModels
 
                             if (upperElementId != null)
                             {
-                                CurrentSelectedMatrixUpperElementText = (string)((string)curren7tSelectedMatrixItem.DisplayText + Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_网络层对) + ((string)upperElementId + Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_关于);
+                                CurrentSelectedMatrixUpperElementText = (string)((string)curren7tSelectedMatrixItem.Text + UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_网络层对")) + ((string)upperElementId + UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_关于"));
                             }
                             else
                             {
-                                CurrentSelectedMatrixUpperElementText = (string)curren7tSelectedMatrixItem.DisplayText;
+                                CurrentSelectedMatrixUpperElementText = (string)curren7tSelectedMatrixItem.Text;
                             }
 
-                            string pairwiseComparisonsWithRespectToText = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_与下列元素相关的成对比较.ToString();
+                            string pairwiseComparisonsWithRespectToText = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_与下列元素相关的成对比较");
                             PairwiseComparisonsWithRespectToText = pairwiseComparisonsWithRespectToText;
 
-                            var tip1First = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_问卷调查提示_前面.ToString();
-                            var tip1Last = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_问卷调查提示_后面.ToString();
-                            CurrentSelectedMatrixQuestionaryPromotMsgFull = tip1First + (string)curren7tSelectedMatrixItem.DisplayText + tip1Last;
+                            var tip1First = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_问卷调查提示_前面");
+                            var tip1Last = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_问卷调查提示_后面");
+                            CurrentSelectedMatrixQuestionaryPromotMsgFull = tip1First + (string)curren7tSelectedMatrixItem.Text + tip1Last;
 
-                            var tip2First = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_直接输入比例提示_前面.ToString();
-                            var tip2Last = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_直接输入比例提示_后面.ToString();
+                            var tip2First = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_直接输入比例提示_前面");
+                            var tip2Last = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_直接输入比例提示_后面");
                             // This assignment replaces the questionnaire prompt set just above
                             // with the direct-input prompt text.
-                            CurrentSelectedMatrixQuestionaryPromotMsgFull = tip2First + (string)curren7tSelectedMatrixItem.DisplayText + tip2Last;
+                            CurrentSelectedMatrixQuestionaryPromotMsgFull = tip2First + (string)curren7tSelectedMatrixItem.Text + tip2Last;
 
-                            var tip3First = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_直接输入比例提示_前面.ToString();
-                            var tip3Last = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_直接输入比例提示_后面.ToString();
-                            CurrentSelectedMatrixDirectPromotMsgFull = tip3First + (string)curren7tSelectedMatrixItem.DisplayText + tip3Last;
+                            var tip3First = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_直接输入比例提示_前面");
+                            var tip3Last = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_直接输入比例提示_后面");
+                            CurrentSelectedMatrixDirectPromotMsgFull = tip3First + (string)curren7tSelectedMatrixItem.Text + tip3Last;
 
                             JudgementMatrix selectedJudgementMatrix = null;
-                            // Without a cluster or criteria id the matrix is first looked up by
-                            // the node's own id and then by its child ids; with one, both ids are
-                            // passed together in a single lookup.
-                            if (curren7tSelectedMatrixItem.ElementIdOfClusterOrCriteria==null)
+                            // Without an owner cluster id the node's id is looked up as the upper
+                            // element of a control matrix, then of a cluster matrix; with one, both
+                            // ids pick the node matrix, all in the current expert's matrices.
+                            if (curren7tSelectedMatrixItem.IdOfOwner==null)
                             {
-                                selectedJudgementMatrix = _model.AnpModelData.GetCriteriaMatrixByElementId(currentSelectedMatrixElementId);//这是使用该节点Id在JudgementMatrices里面进行Key匹配查找
+                                selectedJudgementMatrix = _currentExpert.Matrices.GetMatrixByUpperOfControlMatrix(currentSelectedMatrixElementId);//这是使用该节点Id在JudgementMatrices里面进行Key匹配查找
                                 if (selectedJudgementMatrix == null)
                                 {
-                                    selectedJudgementMatrix = _model.AnpModelData.GetCriteriaMatrixBySubElementId(currentSelectedMatrixElementId);//这是使用该节点下面的子节点Id在JudgementMatrices里面进行Key匹配查找
+                                    selectedJudgementMatrix = _currentExpert.Matrices.GetMatrixByUpperOfClusterMatrix(currentSelectedMatrixElementId);//这是使用该节点下面的子节点Id在JudgementMatrices里面进行Key匹配查找
                                     if (selectedJudgementMatrix == null)
                                     {
-                                        var msg = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_未选择正确的判断矩阵.ToString();
-                                        MessageBox.Show(Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_该判断矩阵未找到.ToString(), msg, MessageBoxButton.OK, MessageBoxImage.Hand);
+                                        var msg = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_未选择正确的判断矩阵");
+                                        MessageBox.Show(UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_该判断矩阵未找到"), msg, MessageBoxButton.OK, MessageBoxImage.Hand);
                                         return;
                                     }
                                 }
                             }
                             else
                             {
-                                selectedJudgementMatrix = _model.AnpModelData.GetCriteriaMatrixByElementId(currentSelectedMatrixElementId, curren7tSelectedMatrixItem.ElementIdOfClusterOrCriteria);
+                                selectedJudgementMatrix = _currentExpert.Matrices.GetMatricesByUpperAnClusterIDOfNodeMatrix(currentSelectedMatrixElementId, curren7tSelectedMatrixItem.IdOfOwner);
                                 if (selectedJudgementMatrix == null)
                                 {
-                                    var msg = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_未选择正确的判断矩阵.ToString();
-                                    MessageBox.Show(Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_该判断矩阵未找到.ToString(), msg, MessageBoxButton.OK, MessageBoxImage.Hand);
+                                    var msg = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_未选择正确的判断矩阵");
+                                    MessageBox.Show(UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_该判断矩阵未找到"), msg, MessageBoxButton.OK, MessageBoxImage.Hand);
                                     return;
                                 }
                             }
@@ -248,78 +248,76 @@ namespace yaanp.ViewModels
                                 lowerElementTexts.Add(lowerElementText);
                             }
 
-                            // RelativeMatrix is built on demand, so a matrix that was never opened
-                            // is filled before its values are copied; everything below assumes it
-                            // is non-null after this call.
-                            if (_currentJudgementMatrix.RelativeMatrix == null)
+                            // A matrix without relative values has them generated from its
+                            // absolute values before they are copied.
+                            if (_currentJudgementMatrix.RelativeValues == null)
                             {
-                                _currentJudgementMatrix.GenerateRelativeValues();
+                                _currentJudgementMatrix.GenRelativesByAbsolutes();
                             }
-                            // RelativeMatrix is treated as square: its row count is used for both
-                            // dimensions, so a row shorter than the row count would throw inside
-                            // the copy loop.
-                            var relativeValues = new double[_currentJudgementMatrix.RelativeMatrix.Values.Length][];
-                            for (int i = 0; i < _currentJudgementMatrix.RelativeMatrix.Values.Length; i++)
+                            // The matrix is square over LowerElementsId; each cell is read with
+                            // GetRelative.
+                            var relativeValues = new double[_currentJudgementMatrix.LowerElementsId.Count][];
+                            for (int i = 0; i < _currentJudgementMatrix.LowerElementsId.Count; i++)
                             {
-                                relativeValues[i] = new double[_currentJudgementMatrix.RelativeMatrix.Values.Length];
+                                relativeValues[i] = new double[_currentJudgementMatrix.LowerElementsId.Count];
                             }
 
-                            for (int row = 0; row < _currentJudgementMatrix.RelativeMatrix.Values.Length; row++)
+                            for (int row = 0; row < _currentJudgementMatrix.LowerElementsId.Count; row++)
                             {
-                                for (int column = 0; column < _currentJudgementMatrix.RelativeMatrix.Values.Length; column++)
+                                for (int column = 0; column < _currentJudgementMatrix.LowerElementsId.Count; column++)
                                 {
-                                    relativeValues[row][column] = _currentJudgementMatrix.RelativeMatrix.Values[row][column];
+                                    relativeValues[row][column] = _currentJudgementMatrix.GetRelative(_currentJudgementMatrix.LowerElementsId[row], _currentJudgementMatrix.LowerElementsId[column]);
                                 }
                             }
 
-                            // The grid is cleared before the new labels and values are set, and
-                            // Recover runs last, after SetValues, so the editor is rebuilt from
-                            // the new matrix rather than the previous one.
-                            _normalMatrixInput.Clear();
+                            // The grid is cleared before the new labels and values are set; setting
+                            // MatrixData rebuilds the editor from the new matrix, and the selected
+                            // cell is selected again last.
+                            _normalMatrixInput.ClearMatrix();
                             _normalMatrixInput.LowerElementTexts = lowerElementTexts;
                             _normalMatrixInput.LowerElementIds = lowerElementIds;
-                            _normalMatrixInput.SetValues(relativeValues);
-                            _normalMatrixInput.Recover();
+                            _normalMatrixInput.MatrixData = relativeValues;
+                            _normalMatrixInput.ReSelectCurrentCell();
 
                             _mainViewWindow.Cursor = Cursors.Arrow;
-                            _questionMatrixInput.PairwiseQuestionnare = _model.QuestionMatrixInput;
+                            _questionMatrixInput.MatrixScale = _model.PairwiseScaleType;
                             var pairwiseValues = new List<PairwiseValue>();
                             foreach (var relativeValue in _currentJudgementMatrix.RelativeValues)
                             {
-                                string lowElementId = relativeValue.LowerElementIdA;
+                                string lowElementId = relativeValue.Element1Id;
                                 string lowElementText = null;
 
-                                string highElementId = relativeValue.HigherElementIdB;
+                                string highElementId = relativeValue.Element2Id;
                                 string highElementText = null;
 
                                 double changedValue;
                                 int valueIndex;
                                 PairwiseValue pwv;
-                                if (!_model.QuestionMatrixInput.IsReciprocal)
+                                if (!_model.PairwiseScaleType.IsReciprocal)
                                 {
-                                    lowElementText = (string)_model.AnpModelData.GetElementById(relativeValue.LowerElementIdA).MainText;
-                                    highElementText = (string)_model.AnpModelData.GetElementById(relativeValue.HigherElementIdB).MainText;
+                                    lowElementText = (string)_model.AnpModelData.GetElementById(relativeValue.Element1Id).MainText;
+                                    highElementText = (string)_model.AnpModelData.GetElementById(relativeValue.Element2Id).MainText;
 
                                     // In non-reciprocal mode a pair is stored as a share of one,
                                     // so the questionnaire value is its complement; for example, a
                                     // relative value of 0.3 gives 0.7 before being mapped to a
                                     // scale index.
-                                    changedValue = 1.0 - relativeValue.RelativeValue;
-                                    valueIndex = _model.QuestionMatrixInput.GetIndexFromValue(changedValue);
+                                    changedValue = 1.0 - relativeValue.Value;
+                                    valueIndex = _model.PairwiseScaleType.GetSimilarIndexByDoubleValue(changedValue);
                                     pwv = new PairwiseValue(lowElementId, highElementId, lowElementText, highElementText, valueIndex);
                                     pairwiseValues.Add(pwv);
                                 }
                                 else
                                 {
-                                    lowElementText = (string)_model.AnpModelData.GetElementById(relativeValue.LowerElementIdA).MainText;
-                                    highElementText = (string)_model.AnpModelData.GetElementById(relativeValue.HigherElementIdB).MainText;
+                                    lowElementText = (string)_model.AnpModelData.GetElementById(relativeValue.Element1Id).MainText;
+                                    highElementText = (string)_model.AnpModelData.GetElementById(relativeValue.Element2Id).MainText;
 
                                     // In reciprocal mode the questionnaire value is the inverse of
                                     // the stored ratio; for example, 0.2 gives 5.0. A relative
                                     // value of zero yields infinity here, and GetIndexFromValue
                                     // receives it as is.
-                                    changedValue = 1.0 / relativeValue.RelativeValue;
-                                    valueIndex = _model.QuestionMatrixInput.GetIndexFromValue(changedValue);
+                                    changedValue = 1.0 / relativeValue.Value;
+                                    valueIndex = _model.PairwiseScaleType.GetSimilarIndexByDoubleValue(changedValue);
                                     pwv = new PairwiseValue(lowElementId, highElementId, lowElementText, highElementText, valueIndex);
 
                                     pairwiseValues.Add(pwv);
@@ -346,7 +344,7 @@ namespace yaanp.ViewModels
                             // initialisation and does not mark the model dirty; they are lowered
                             // again in reverse order, so the setter must not throw between the
                             // pairs or the flags stay raised.
-                            if (_currentJudgementMatrix.IsInverseMode)
+                            if (_currentJudgementMatrix.IsInversely)
                             {
                                 _isChangeCurrentMatrixInitDirectOrInverseFlag = true;
                                 _isSetToDirtyWhenScaleDirectChanged = false;
@@ -376,8 +374,8 @@ namespace yaanp.ViewModels
             else
             {
                 IsMatrixTreeEnabled = false;
-                var msg = Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_未选择正确的判断矩阵.ToString();
-                MessageBox.Show(Resource.MainViewModel_MatrixTreeMouseLeftButtonUp_需要先分配专家权重_可以使用专家自动分配权重.ToString(), msg, MessageBoxButton.OK, MessageBoxImage.Hand);
+                var msg = UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_未选择正确的判断矩阵");
+                MessageBox.Show(UiLanguageResourceManager.ResourceManager.GetString("MainViewModel_MatrixTreeMouseLeftButtonUp_需要先分配专家权重_可以使用专家自动分配权重"), msg, MessageBoxButton.OK, MessageBoxImage.Hand);
             }
         }
 

@@ -1,9 +1,7 @@
 using Common.Settings;
 using Caliburn.Micro;
 using yaanp.Models;
-using DiagramDomain.Models;
 using AnpLib.Utilities;
-using NodeDefault = AnpLib.Utilities.AnpDiagramHelper.NodeDefault;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using yaanp.UiUtilities;
 using Telerik.Windows.Controls;
@@ -12,11 +10,8 @@ using AnpLib.JudgementMatrix;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
 using Telerik.Windows.Controls.Diagrams.Extensions;
-using Telerik.Windows.Extensions;
 using AnpLib.DataStructures;
 using Telerik.Windows;
-using JModel = AnpLib.JudgementMatrix.JudgementModel;
-using static AnpLib.Utilities.AnpDiagramHelper;
 using System.Windows;
 
 namespace yaanp.ViewModels
