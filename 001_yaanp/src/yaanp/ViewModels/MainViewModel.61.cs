@@ -242,11 +242,11 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpConfirmBeforeMultiConnection"];
-                ConfirmBeforeMultiConnection = Convert.ToBoolean(value);
+                _confirmBeforeMultiConnection = Convert.ToBoolean(value);
             }
             catch (Exception)
             {
-                ConfirmBeforeMultiConnection = true;
+                _confirmBeforeMultiConnection = true;
             }
 
             // If the saved table cannot be read or built, _ri is left null. Code that uses it has

@@ -45,12 +45,6 @@ namespace yaanp.ViewModels
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ChartReGenFullDataView(object chart)
-        {
-            ((ResultChartCtrl)chart).ReGenFullDataView();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetChartUsingWeightedDiagram(object chart, bool value)
         {
             ((ResultChartCtrl)chart).UsingWeightedDiagram = value;
@@ -193,12 +187,6 @@ namespace yaanp.ViewModels
         internal static int GetMatrixItemsCount(object items)
         {
             return ((List<MatrixItemOfTree>)items).Count;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ChartExportFullReport(object chart, int reportFileType)
-        {
-            ((ResultChartCtrl)chart).ExportFullReport(reportFileType);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
