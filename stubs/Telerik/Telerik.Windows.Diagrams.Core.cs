@@ -27,6 +27,7 @@ namespace Telerik.Windows.Diagrams.Core
     {
         double Width { get; set; }
         double Height { get; set; }
+        object GetValue(DependencyProperty dp);
     }
 
     public enum ShapeType { Rectangle, Ellipse, Database, Diamond, MultipleLines, Container }
@@ -76,6 +77,16 @@ namespace Telerik.Windows.Diagrams.Core
         ConnectionType ConnectionType { get; set; }
         IShape Source { get; set; }
         IShape Target { get; set; }
+        object GraphSource { get; set; }
+        object GraphTarget { get; set; }
+    }
+
+    public static class EnumerableExtensions
+    {
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (var item in source) action(item);
+        }
     }
 
     public interface IGroupable
@@ -97,7 +108,7 @@ namespace Telerik.Windows.Diagrams.Core
 
     public enum MouseTool { PointerTool, PanTool, PencilTool, PathTool, TextTool, ConnectorTool }
 
-    public enum ConnectionType { Spline }
+    public enum ConnectionType { Spline, Directed, Reflexive, Undirected }
 
     public enum CapType { None, Arrow1Filled }
 
