@@ -63,7 +63,7 @@ namespace yaanp.ViewModels
                 // sub-diagram is switched.
                 foreach (RadDiagramItem item in _model.DiagramControlLayer.Items)
                 {
-                    if (item.ItemId == message)
+                    if (item.Id == message)
                     {
                         _model.DiagramControlLayer.DeselectAll();
                         item.IsSelected = true;
@@ -133,7 +133,7 @@ namespace yaanp.ViewModels
                 // the user sees which sub-diagram holds the error.
                 foreach (RadDiagramItem item in _model.DiagramControlLayer.Items)
                 {
-                    if (item.ItemId == diagram.CriterionId)
+                    if (item.Id == diagram.CriterionId)
                     {
                         _model.DiagramControlLayer.DeselectAll();
                         item.IsSelected = true;
@@ -147,7 +147,7 @@ namespace yaanp.ViewModels
 
                 foreach (RadDiagramItem item in _model.DiagramMain.Items)
                 {
-                    if (item.ItemId == message)
+                    if (item.Id == message)
                     {
                         _model.DiagramMain.DeselectAll();
                         item.IsSelected = true;
