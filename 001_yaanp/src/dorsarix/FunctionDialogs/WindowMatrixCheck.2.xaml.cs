@@ -7,13 +7,12 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.VirtualGrid;
-using dorsarix.Controls.Models;
-using dorsarix.Converters;
-using dorsarix.DataStructures;
-using dorsarix.FunctionDialogs.ViewModels;
-using dorsarix.Models;
+using yaanp.Controls.Models;
+using yaanp.DataStructures;
+using yaanp.FunctionDialogs.ViewModels;
+using yaanp.Models;
 
-namespace dorsarix.FunctionDialogs
+namespace yaanp.FunctionDialogs
 {
     /// <summary>
     /// WindowMatrixCheck.xaml 的交互逻辑

@@ -6,14 +6,13 @@ using System.Windows.Controls;
 using AnpLib.Common;
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Telerik.Windows.Controls;
-using dorsarix.Controls.Models;
-using dorsarix.DataStructures;
-using dorsarix.FunctionDialogs.ViewModels;
-using dorsarix.Models;
+using yaanp.Controls.Models;
+using yaanp.DataStructures;
+using yaanp.FunctionDialogs.ViewModels;
+using yaanp.Models;
 
-namespace dorsarix.FunctionDialogs
+namespace yaanp.FunctionDialogs
 {
     /// <summary>
     /// 功能：【查看判断矩阵一致性】

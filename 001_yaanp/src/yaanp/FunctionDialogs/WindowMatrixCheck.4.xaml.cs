@@ -1,6 +1,4 @@
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Input;
-using Telerik.Windows.Controls.MaskedInput;
 using Telerik.Windows.Controls.VirtualGrid;
 using System.Security.Cryptography;
 using System.Windows;

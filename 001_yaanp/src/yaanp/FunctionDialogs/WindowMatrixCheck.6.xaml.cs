@@ -5,13 +5,11 @@ using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Controls;
 using System.Diagnostics.Contracts;
 using Telerik.Windows.Controls.Primitives;
-using Telerik.Windows.Documents.Spreadsheet.Search;
 using Caliburn.Micro;
 using System.Windows.Resources;
 using System.Windows.Controls.Primitives;
 using Telerik.Windows.Data;
 using System.Windows.Interop;
-using Telerik.Windows.Controls.TabControl;
 
 namespace yaanp.FunctionDialogs
 {

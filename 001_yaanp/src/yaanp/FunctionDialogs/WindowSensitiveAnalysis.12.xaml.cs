@@ -15,7 +15,6 @@ using Telerik.Windows.Documents.Spreadsheet.FormatProviders;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using Telerik.Windows.Documents.Spreadsheet.Model;
 using Telerik.Windows.Documents.Spreadsheet.Model.Shapes;
-using Telerik.Windows.Documents.Spreadsheet.Theming;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs.ViewModels;
 using yaanp.XlsxHelper;

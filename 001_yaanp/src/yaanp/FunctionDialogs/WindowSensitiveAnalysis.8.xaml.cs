@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Microsoft.Win32;
 using System.Windows.Threading;
-using Caliburn.Micro.Platform;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 using System.Windows.Interop;

@@ -17,11 +17,6 @@ namespace yaanp.FunctionDialogs
 	public partial class WindowSensitiveAnalysis : Window
 	{
 		/// <summary>
-		/// 敏感性排序发生变化的临界点数据
-		/// </summary>
-		private List<ChangePointData> _changePointsData;
-
-		/// <summary>
 		/// 纵向权重变化计算完成后的处理
 		/// </summary>
 		/// <param name="sender"></param>

@@ -29,19 +29,19 @@ namespace yaanp.FunctionDialogs
                 // The four rows are always built in this fixed order: combined scale, base scale,
                 // rank changes, top change.
                 var temp = new List<StringTripleWithFlag>(4);
-                var string1 = (string) (Mission.TheApp.Current.Resources["label12300"]);
+                var string1 = (string) (Application.Current.Resources["label12300"]);
                 var string2 = _sensitiveSettings.IntergateScale.ToString("F3");
                 // Both value columns show the same figure, rounded to three decimals.
                 var string3 = _sensitiveSettings.IntergateScale.ToString("F3");
                 // Only the first row is created with the flag set to true.
                 var item = new StringTripleWithFlag(string1, string2, string3, true);
                 temp.Add(item);
-                var string2_1 = (string) (Mission.TheApp.Current.Resources["label12302"]);
+                var string2_1 = (string) (Application.Current.Resources["label12302"]);
                 string2 = _sensitiveSettings.BaseScale.ToString("F3");
                 string3 = _sensitiveSettings.BaseScale.ToString("F3");
                 item = new StringTripleWithFlag(string2_1, string2, string3);
                 temp.Add(item);
-                var string3_1 = (string) (Mission.TheApp.Current.Resources["label12304"]);
+                var string3_1 = (string) (Application.Current.Resources["label12304"]);
                 string2 = _sensitiveSettings.ChangePointNumber + "/" + _sensitiveSettings.AlternativeNumber;
                 // Double division, so zero alternatives gives NaN or infinity rather than an
                 // exception. For example, 3 of 8 shows "3/8" and "0.375".
@@ -49,15 +49,15 @@ namespace yaanp.FunctionDialogs
                 string3 = x.ToString("F3");
                 item = new StringTripleWithFlag(string3_1, string2, string3);
                 temp.Add(item);
-                string1 = (string) (Mission.TheApp.Current.Resources["label12306"]);
+                string1 = (string) (Application.Current.Resources["label12306"]);
                 // The same IsTopChanged value picks separate labels for the second and third
                 // columns.
                 var string4 = _sensitiveSettings.IsTopChanged
-                    ? ((string) Mission.TheApp.Current.Resources["label12538"])
-                    : ((string) Mission.TheApp.Current.Resources["label12540"]);
+                    ? ((string) Application.Current.Resources["label12538"])
+                    : ((string) Application.Current.Resources["label12540"]);
 
 
-                string2 = _sensitiveSettings.IsTopChanged ? ((string) Mission.TheApp.Current.Resources["label12550"]) : ((string) Mission.TheApp.Current.Resources["label12552"]);
+                string2 = _sensitiveSettings.IsTopChanged ? ((string) Application.Current.Resources["label12550"]) : ((string) Application.Current.Resources["label12552"]);
                 item = new StringTripleWithFlag(string1, string4, string2);
                 temp.Add(item);
                 // The whole collection is replaced on every load rather than added to.
