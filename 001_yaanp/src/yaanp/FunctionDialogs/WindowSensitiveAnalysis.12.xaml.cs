@@ -44,8 +44,8 @@ namespace yaanp.FunctionDialogs
                     // Custom styles are reset and re-registered against this workbook before any
                     // SetStyleName call; a failure here is swallowed, so the export continues and
                     // later style names may not resolve.
-                    Styles.ResetCustomCellStyles();
-                    Styles.InitCellStyles(SpreadsheetVerticle.Workbook);
+                    XlsxHelper.Styles.ResetCustomCellStyles();
+                    XlsxHelper.Styles.InitCellStyles(SpreadsheetVerticle.Workbook);
                 }
                 catch (Exception ex) { }
 
@@ -72,7 +72,7 @@ namespace yaanp.FunctionDialogs
                 // the same span.
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 15));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, titletext);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.TitleHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.TitleHeaderCellStyle);
 
                 // Leaves one empty row between the title and the chart.
                 rowIndex += 2;
@@ -170,7 +170,7 @@ namespace yaanp.FunctionDialogs
                     // columns 6 and 7; both value columns are set to width 81.
                     WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 7));
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, title1);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.SeperatorLineCenterStyle);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.SeperatorLineCenterStyle);
 
                     #region "原数据"
                     rowIndex++;
@@ -181,14 +181,14 @@ namespace yaanp.FunctionDialogs
 
                     WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 5));
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, originalName);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                     columnIndex += 6;
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, columnHeader1);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                     WorksheetHelper.SetColumnWidth(ws, columnIndex, 81);
                     columnIndex++;
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, columnHeader2);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                     WorksheetHelper.SetColumnWidth(ws, columnIndex, 81);
                     columnIndex = 0;
                     rowIndex++;
@@ -199,15 +199,15 @@ namespace yaanp.FunctionDialogs
                     normalText = Application.Current.Resources["strToward"].ToString();
                     WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 5));
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, normalText);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellLeftBlueText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellLeftBlueText);
                     columnIndex += 6;
 
                     // Both value cells show the same number, formatted to three decimals.
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, integrateVal.ToString("f3"));
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterBlueText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterBlueText);
                     columnIndex++;
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, integrateVal.ToString("f3"));
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterBlueText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterBlueText);
                     columnIndex = 0;
                     rowIndex++;
 
@@ -215,14 +215,14 @@ namespace yaanp.FunctionDialogs
                     normalText = Application.Current.Resources["strIndicatorsWeightValue"].ToString();
                     WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 5));
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, normalText);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalStyle);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalStyle);
                     columnIndex += 6;
 
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, bestVal.ToString("f3"));
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                     columnIndex++;
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, bestVal.ToString("f3"));
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                     columnIndex = 0;
                     rowIndex++;
 
@@ -230,17 +230,17 @@ namespace yaanp.FunctionDialogs
                     normalText = Application.Current.Resources["strPointDeclineNumberValue"].ToString();
                     WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 5));
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, normalText);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalStyle);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalStyle);
                     columnIndex += 6;
 
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, $"{changePointNumber}:{alternativesCount}");
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                     columnIndex++;
                     // Ratio of change points to alternatives, for example 3 and 8 give 3:8 and
                     // 0.375. With no alternatives the division is by zero, which gives infinity or
                     // NaN as text and does not throw.
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, ((double)changePointNumber / (double)alternativesCount).ToString("f3"));
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                     columnIndex = 0;
                     rowIndex++;
 
@@ -250,16 +250,16 @@ namespace yaanp.FunctionDialogs
                     string no = Application.Current.Resources["strNo"].ToString();
                     WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 5));
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, normalText);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalStyle);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalStyle);
                     columnIndex += 6;
 
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, isBestAlternativeChanged ? yes : no);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                     columnIndex++;
                     // The second cell is a fixed score of 0.500 when the best alternative changed
                     // and 0.000 when it did not.
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, (isBestAlternativeChanged ? 0.5 : 0).ToString("f3"));
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                     columnIndex = 0;
                     rowIndex++;
 
@@ -271,7 +271,7 @@ namespace yaanp.FunctionDialogs
                     // moves by 2.
                     WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex + 1, 15));
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, strExcess);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellLeftGrayWrapText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellLeftGrayWrapText);
                     rowIndex += 2;
 
                     //准确性
@@ -280,7 +280,7 @@ namespace yaanp.FunctionDialogs
                     // blank row after it.
                     WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 15));
                     WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, chicanery);
-                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellLeftGrayWrapText);
+                    WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellLeftGrayWrapText);
                     rowIndex += 2;
 
                     #endregion
@@ -299,7 +299,7 @@ namespace yaanp.FunctionDialogs
                 string title3 = title2 + " " + dfposs + " " + title2;
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 15));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, title3);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.SeperatorLineCenterStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.SeperatorLineCenterStyle);
                 rowIndex++;
 
                 //表头
@@ -313,22 +313,22 @@ namespace yaanp.FunctionDialogs
                 // then min, original and max values in columns 13, 14 and 15, each width 81.
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 5));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, indicatorName);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                 columnIndex += 6;
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 6), new CellIndex(rowIndex, 12));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, indicatorsDeclineValue);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                 columnIndex += 7;
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, prefValueKey);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                 WorksheetHelper.SetColumnWidth(ws, columnIndex, 81);
                 columnIndex++;
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, subPrefValueKey);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                 WorksheetHelper.SetColumnWidth(ws, columnIndex, 81);
                 columnIndex++;
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, devValueKey);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                 WorksheetHelper.SetColumnWidth(ws, columnIndex, 81);
                 rowIndex++;
                 columnIndex = 0;
@@ -340,20 +340,20 @@ namespace yaanp.FunctionDialogs
                     {
                         WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 5));
                         WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, item.AlternativeName);
-                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellLeftBlueText);
+                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellLeftBlueText);
                         columnIndex += 6;
                         WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 6), new CellIndex(rowIndex, 12));
                         WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, item.WeightChangeDesc);
-                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalStyle);
+                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalStyle);
                         columnIndex += 7;
                         WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, item.MinValue);
-                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                         columnIndex++;
                         WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, item.OriValue);
-                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                         columnIndex++;
                         WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, item.MaxValue);
-                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                         rowIndex++;
                         columnIndex = 0;
                     }
@@ -366,7 +366,7 @@ namespace yaanp.FunctionDialogs
                 // Two-row wrapped note, followed by one blank row, so rowIndex moves by 3.
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex + 1, 15));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, title4);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellLeftGrayWrapText);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellLeftGrayWrapText);
                 rowIndex += 3;
 
                 var sortAlt = Application.Current.Resources["strAlternative1"].ToString();
@@ -374,7 +374,7 @@ namespace yaanp.FunctionDialogs
                 string title5 = sortAlt + " " + sortChangeTitle + " " + sortAlt;
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 15));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, title5);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.SeperatorLineCenterStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.SeperatorLineCenterStyle);
                 rowIndex++;
 
                 //表头
@@ -386,15 +386,15 @@ namespace yaanp.FunctionDialogs
                 // and 8, after text in columns 9 to 15.
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 6));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, pointsDecayChangeDesc);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                 columnIndex += 7;
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 7), new CellIndex(rowIndex, 8));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, ImportAlternativeChangeValue);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                 columnIndex += 2;
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 9), new CellIndex(rowIndex, 15));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, changeThePoint);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NodeRowHeaderCellStyle);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NodeRowHeaderCellStyle);
                 rowIndex++;
                 columnIndex = 0;
 
@@ -405,15 +405,15 @@ namespace yaanp.FunctionDialogs
                     {
                         WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex, 6));
                         WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, item.BeforeDesc);
-                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellRightBlueText);
+                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellRightBlueText);
                         columnIndex += 7;
                         WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 7), new CellIndex(rowIndex, 8));
                         WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, item.ChangeValue);
-                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellCenterText);
+                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellCenterText);
                         columnIndex += 2;
                         WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 9), new CellIndex(rowIndex, 15));
                         WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, item.AfterDesc);
-                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellLeftRedText);
+                        WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellLeftRedText);
                         rowIndex++;
                         columnIndex = 0;
                     }
@@ -428,7 +428,7 @@ namespace yaanp.FunctionDialogs
                 string title6 = stra + _selectedItemText + strba + _selectedItemText + strca;
                 WorksheetHelper.Merge(ws, new CellIndex(rowIndex, 0), new CellIndex(rowIndex + 1, 15));
                 WorksheetHelper.SetValueAsText(ws, rowIndex, columnIndex, title6);
-                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, Styles.NormalCellLeftGrayWrapText);
+                WorksheetHelper.SetStyleName(ws, rowIndex, columnIndex, XlsxHelper.Styles.NormalCellLeftGrayWrapText);
                 #endregion
             }
             else

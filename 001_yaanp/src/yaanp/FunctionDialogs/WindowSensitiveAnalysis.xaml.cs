@@ -323,7 +323,7 @@ namespace yaanp.FunctionDialogs
         /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
         private void WindowSensitiveAnalysis_OnLoaded(object sender, RoutedEventArgs e)
         {
-            string strAppend = Resource.ResourceManager.GetObject("AppendPluginInNewGraphData").ToString();
+            string strAppend = Properties.Resources.ResourceManager.GetObject("AppendPluginInNewGraphData").ToString();
 
             var viewModel = (WindowSensitiveAnalysisViewModel)this.DataContext;
             viewModel.VerticalMaskDescription = strAppend;
@@ -345,19 +345,19 @@ namespace yaanp.FunctionDialogs
                 // This assumes _alternatives is not null once Alternatives has to be built.
                 foreach (var alterItem in this._alternatives)
                 {
-                    if (alterItem.Name != null)
+                    if (alterItem.ElementName != null)
                     {
-                        viewModel.Alternatives.Add(alterItem.Name);
+                        viewModel.Alternatives.Add(alterItem.ElementName);
                         continue;
                     }
 
                     // An alternative without a name is shown by its X and Y values instead.
-                    viewModel.Alternatives.Add("【" + alterItem.X.ToString() + "," + alterItem.Y);
+                    viewModel.Alternatives.Add("【" + alterItem.XAxisVal.ToString() + "," + alterItem.Val);
                 }
             }
 
-            strAppend = Resource.ResourceManager.GetObject("HorizalMask_Up").ToString() + Environment.NewLine +
-                        Resource.ResourceManager.GetObject("HorizalMask_2").ToString();
+            strAppend = Properties.Resources.ResourceManager.GetObject("HorizalMask_Up").ToString() + Environment.NewLine +
+                        Properties.Resources.ResourceManager.GetObject("HorizalMask_2").ToString();
             viewModel.HorizalMaskDescription = strAppend;
 
             // This sets a private field of the busy indicators by name; the field name must match
@@ -425,42 +425,5 @@ namespace yaanp.FunctionDialogs
             }
         }
 
-        /// <summary>
-        /// Combos the box vertical weight chart palette selection changed.
-        /// </summary>
-        /// <param name="sender">The source of the event.</param>
-        /// <param name="e">The <see cref="SelectionChangedEventArgs"/> instance containing the event data.</param>
-        private void ComboBox_VerticalWeightChartPaletteSelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            // The selection can change while XAML is still loading, before the chart field exists;
-            // the null check skips that early call, and the constructor applies the palette
-            // afterwards.
-            if (this.FensaZaControlLinear != null)
-            {
-                this.UpdateUiRadToggleButton();
-                this.FensaZaControlLinear.Palette = ((ChartPalette)this.ComboBoxVerticalPalette.SelectedItem);
-            }
-        }
-
-        /// <summary>
-        /// Combos the box horizal weight chart palette selection changed.
-        /// </summary>
-        /// <param name="sender">The source of the event.</param>
-        /// <param name="e">The <see cref="SelectionChangedEventArgs"/> instance containing the event data.</param>
-        private void ComboBox_HorizalWeightChartPaletteSelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            // Same guard as for the vertical palette: this can fire during InitializeComponent,
-            // before the chart fields are assigned.
-            if (this.FensaZaControlBar != null)
-            {
-                this.UpdateUiRadToggleButton();
-                this.FensaZaControlBar.Palette = ((ChartPalette)this.ComboBoxHorizalPalette.SelectedItem);
-
-                // The range chart is not null-checked separately; this relies on it being created
-                // along with the bar chart.
-                this.FensaZaControlRange.Palette = ((ChartPalette)this.ComboBoxHorizalPalette.SelectedItem);
-            }
-        }
-       
     }
 }

@@ -14,7 +14,7 @@ namespace yaanp.FunctionDialogs.ViewModels
     /// View model for the sensitivity-analysis window. Every setter that notifies raises the event
     /// even when the new value equals the old one, except Palette and Palettes.
     /// </summary>
-    public class WindowSensitiveAnalysisViewModel : INotifyPropertyChanged
+    public partial class WindowSensitiveAnalysisViewModel : INotifyPropertyChanged
     {
         string _messageStringVertical;
         /// <summary>
