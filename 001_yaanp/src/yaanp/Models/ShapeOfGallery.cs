@@ -9,7 +9,7 @@ namespace yaanp.Models
     /// Holds one toolbox entry and its default styling, and builds a diagram shape from it on
     /// demand.
     /// </summary>
-    public class ShapeOfGallery
+    public partial class ShapeOfGallery
     {
         /// <summary>
         /// set UseGeometry true if you want to set Shape Geometry

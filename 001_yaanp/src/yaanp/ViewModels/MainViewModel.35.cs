@@ -30,7 +30,7 @@ namespace yaanp.ViewModels
             get { 
                 // Falls back to 666 before a model exists. Otherwise the list is 206 less than the
                 // window, so a 900-high window gives 694.
-                double height = (_model == null) ? 666 : _model.HeightOfMainWindow - 206;
+                double height = (_model == null) ? 666 : _model.AppWindowMain.ActualHeight - 206;
                 return height;
             }
             // Call this with any value after the window is resized so bindings fetch the new
@@ -44,7 +44,7 @@ namespace yaanp.ViewModels
         {
             get {
                 // Leaves 249 for surrounding chrome, so a 900-high window gives 651.
-                double height = (_model == null) ? 666 : _model.HeightOfMainWindow - 249;
+                double height = (_model == null) ? 666 : _model.AppWindowMain.ActualHeight - 249;
                 return height;
             }
             // The value is ignored. The setter only triggers a re-read of the derived height.
@@ -58,7 +58,7 @@ namespace yaanp.ViewModels
             get {
                 // The largest reserved margin: a 900-high window gives 364. Windows shorter than
                 // 536 produce a negative result.
-                double height = (_model == null) ? 666 : _model.HeightOfMainWindow - 536;
+                double height = (_model == null) ? 666 : _model.AppWindowMain.ActualHeight - 536;
                 return height;
             }
             // The value is ignored. The setter only triggers a re-read of the derived height.
@@ -87,7 +87,7 @@ namespace yaanp.ViewModels
             get {
             // Width keeps 223 for the side area, so a 1200-wide window gives 977. The fallback is
             // 366 when no model exists.
-            return (_model == null) ? 366 : _model.WidthOfMainWindow - 223;
+            return (_model == null) ? 366 : _model.AppWindowMain.ActualWidth - 223;
             }
             set
             {
@@ -99,7 +99,7 @@ namespace yaanp.ViewModels
         {
             get {
                 // A 900-high window gives 734.
-                return (_model == null) ? 666 : _model.HeightOfMainWindow - 166;
+                return (_model == null) ? 666 : _model.AppWindowMain.ActualHeight - 166;
             }
             set
             {

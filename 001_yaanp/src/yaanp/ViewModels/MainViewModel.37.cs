@@ -33,10 +33,10 @@ namespace yaanp.ViewModels
 
 
         // Result Chart - 문서 이름
-        _resultChartMain.SetProjectName(_model.CurrentDocumentName);
+        _resultChartMain.CurrentDocumentName = _model.CurrentDocumentName;
         // The chart is refreshed after the name is set, so a rename redraws the result chart with
         // the new project name.
-        _resultChartMain.SetChartData();
+        _resultChartMain.ReGenFullDataView();
       }
     }
 
@@ -49,7 +49,7 @@ namespace yaanp.ViewModels
       get
       {
         // 문서가 없으면 항상 false 
-        if (_model.CurrentDocument == null)
+        if (_model.CurrentDocumentName == null)
           return false;
 
         return _model.Dirty;

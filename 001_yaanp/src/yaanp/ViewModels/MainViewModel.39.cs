@@ -249,7 +249,7 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange(() => MatrixAdjustAlgorithm);
                 // Each method turns on exactly one of the three check flags. Any value not listed
                 // falls back to the same state as AHPLowest, with the auto option checked.
-                if (_matrixAdjustAlgorithm == JudgementMatrix.AdjustMethod.AHPLowest)
+                if (_matrixAdjustAlgorithm == AnpLib.JudgementMatrix.AdjustMethod.AHPLowest)
                 {
                     // The flags are set after this property's own notification, so bound controls
                     // see the new method before the check marks change.
@@ -258,14 +258,14 @@ namespace yaanp.ViewModels
                     IsMatrixAdjustMaxChangeDirectionChecked = false;
                     System.Diagnostics.Debug.WriteLine("MatrixAdjustAlgorithm: " + "Default");
                 }
-                else if (_matrixAdjustAlgorithm == JudgementMatrix.AdjustMethod.BetterMinChange)
+                else if (_matrixAdjustAlgorithm == AnpLib.JudgementMatrix.AdjustMethod.BetterMinChange)
                 {
                     IsMatrixAdjustAutoChecked = false;
                     IsMatrixAdjustMinChangeChecked = true;
                     IsMatrixAdjustMaxChangeDirectionChecked = false;
                     System.Diagnostics.Debug.WriteLine("MatrixAdjustAlgorithm: " + "BetterMinChange");
                 }
-                else if (_matrixAdjustAlgorithm == JudgementMatrix.AdjustMethod.MaxChangeDirection)
+                else if (_matrixAdjustAlgorithm == AnpLib.JudgementMatrix.AdjustMethod.MaxChangeDirection)
                 {
                     IsMatrixAdjustAutoChecked = false;
                     IsMatrixAdjustMinChangeChecked = false;

@@ -281,11 +281,11 @@ namespace yaanp.ViewModels
 
                 if (_selectedAggregateMethod == 0)
                 {
-                    text = Localization.ResourceService.Instance.Get("AverageGeometricAggregationMethod").ToString();
+                    text = Application.Current.Resources["AverageGeometricAggregationMethod"].ToString();
                 }
                 else
                 {
-                    text = Localization.ResourceService.Instance.Get("AverageArithmeticAggregationMethod").ToString();
+                    text = Application.Current.Resources["AverageArithmeticAggregationMethod"].ToString();
                 }
 
                 return text;
@@ -300,11 +300,11 @@ namespace yaanp.ViewModels
 
                 if (_selectedAggregateMethod == 0)
                 {
-                    text = Localization.ResourceService.Instance.Get("AverageFinalConsistecy_GMGM").ToString();
+                    text = Application.Current.Resources["AverageFinalConsistecy_GMGM"].ToString();
                 }
                 else
                 {
-                    text = Localization.ResourceService.Instance.Get("AverageFinalConsistecy_AMAM").ToString();
+                    text = Application.Current.Resources["AverageFinalConsistecy_AMAM"].ToString();
                 }
 
                 return text;

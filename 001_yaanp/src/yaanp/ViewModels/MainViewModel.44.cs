@@ -125,7 +125,7 @@ namespace yaanp.ViewModels
                 if (this._model.AnpModelData != null) {
                     // When model data exists, the formula text always comes from the model, and
                     // the code below does not run.
-                    return this._model.AnpModelData.CalcIntegerFormula();
+                    return this._model.CtrlCriteriaFormulaInfo?.FullFormula;
                 }
 
                 var resultString = Application.Current.Resources["ANP_DETECTDEP003"].ToString();
@@ -143,7 +143,7 @@ namespace yaanp.ViewModels
                 }
 
                 foreach (var ctrl in this._model.AnpModelData.ControlLayers[this._model.AnpModelData.ControlLayers.Count - 1]) {
-                    var itl = new IdTextPair(ctrl.Id, ctrl.MainText, "");
+                    var itl = new IdTextPair(ctrl.Id, ctrl.Text, "");
 
                     itls.Add(itl);
                 }

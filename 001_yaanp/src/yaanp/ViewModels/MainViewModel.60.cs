@@ -143,7 +143,7 @@ namespace yaanp.ViewModels
             // Set settings
             try
             {
-                Common.Settings.Settings settings = new Common.Settings.Settings(Anp20.SETTING_FILEPATH);
+                Common.Settings.Settings settings = new Common.Settings.Settings(Const.ConfigFilePathname);
                 // The settings file stores "CN" rather than the culture name, matching what
                 // LoadLangSettings recognises.
                 if (langStr.Equals("zh-cn"))
@@ -196,7 +196,7 @@ namespace yaanp.ViewModels
             string langStr = "";
             try
             {
-                langStr = (string)anp.Settings.GetPreference("language");
+                langStr = (string)new Common.Settings.Settings(Const.ConfigFilePathname).GetValueByKey("language");
                 // A missing preference returns false without applying any language; a failure
                 // while reading falls back to Chinese instead.
                 if (langStr == null)

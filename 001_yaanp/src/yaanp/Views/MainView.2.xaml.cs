@@ -156,12 +156,12 @@ namespace yaanp.Views
         /// </summary>
         public void SaveLayout()
         {
-            using (FileStream anpMainStream = new FileStream(Const.MAIN_VIEW_LAYOUT_B, FileMode.Create))
+            using (FileStream anpMainStream = new FileStream(Const.LayoutModelFilePathname, FileMode.Create))
             {
                 DockingMain.SaveLayout(anpMainStream);
             }
             
-            using (FileStream anpMatrixTreeStream = new FileStream(Const.MAIN_VIEW_MATRIX_LAYOUT_B, FileMode.Create))
+            using (FileStream anpMatrixTreeStream = new FileStream(Const.LayoutMatrixFilePathname, FileMode.Create))
             {
                 DockingMatrixMain.SaveLayout(anpMatrixTreeStream);
             }
@@ -174,12 +174,12 @@ namespace yaanp.Views
         /// </summary>
         public void LoadLayout()
         {
-            using (FileStream anpMainStream = new FileStream(Const.MAIN_VIEW_LAYOUT_B, FileMode.Open))
+            using (FileStream anpMainStream = new FileStream(Const.LayoutModelFilePathname, FileMode.Open))
             {
                 DockingMain.LoadLayout(anpMainStream);
             }
             
-            using (FileStream anpMatrixTreeStream = new FileStream(Const.MAIN_VIEW_MATRIX_LAYOUT_B, FileMode.Open))
+            using (FileStream anpMatrixTreeStream = new FileStream(Const.LayoutMatrixFilePathname, FileMode.Open))
             {
                 DockingMatrixMain.LoadLayout(anpMatrixTreeStream);
             }

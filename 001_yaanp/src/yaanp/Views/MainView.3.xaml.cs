@@ -46,8 +46,8 @@ namespace yaanp.Views
 
             // Both layers get the same tool so that the mode does not depend on which layer
             // receives the mouse.
-            DiagramMain.MouseTool = MouseTool.ConnectorTool;
-            DiagramControlLayer.MouseTool = MouseTool.ConnectorTool;
+            DiagramMain.ActiveTool = MouseTool.ConnectorTool;
+            DiagramControlLayer.ActiveTool = MouseTool.ConnectorTool;
 
             // Clearing the select toggle keeps only one ribbon tool shown as active.
             RibbonSelectTool.IsChecked = false;
@@ -57,8 +57,8 @@ namespace yaanp.Views
         [SuppressMessage("ReSharper", "UnusedParameter.Local")]
         private void PanTool_Click(object sender, RoutedEventArgs e)
         {
-            DiagramMain.MouseTool = MouseTool.PanTool;
-            DiagramControlLayer.MouseTool = MouseTool.PanTool;
+            DiagramMain.ActiveTool = MouseTool.PanTool;
+            DiagramControlLayer.ActiveTool = MouseTool.PanTool;
             RibbonSelectTool.IsChecked = false;
         }
 
@@ -78,8 +78,8 @@ namespace yaanp.Views
             }
             else
             {
-                DiagramMain.MouseTool = MouseTool.TextTool;
-                DiagramControlLayer.MouseTool = MouseTool.TextTool;
+                DiagramMain.ActiveTool = MouseTool.TextTool;
+                DiagramControlLayer.ActiveTool = MouseTool.TextTool;
                 RibbonSelectTool.IsChecked = false;
             }
         }
@@ -87,16 +87,16 @@ namespace yaanp.Views
         [SuppressMessage("ReSharper", "UnusedParameter.Local")]
         private void PathTool_Click(object sender, RoutedEventArgs e)
         {
-            DiagramMain.MouseTool = MouseTool.PathTool;
-            DiagramControlLayer.MouseTool = MouseTool.PathTool;
+            DiagramMain.ActiveTool = MouseTool.PathTool;
+            DiagramControlLayer.ActiveTool = MouseTool.PathTool;
             RibbonSelectTool.IsChecked = false;
         }
 
         [SuppressMessage("ReSharper", "UnusedParameter.Local")]
         private void PencilTool_Click(object sender, RoutedEventArgs e)
         {
-            DiagramMain.MouseTool = MouseTool.PencilTool;
-            DiagramControlLayer.MouseTool = MouseTool.PencilTool;
+            DiagramMain.ActiveTool = MouseTool.PencilTool;
+            DiagramControlLayer.ActiveTool = MouseTool.PencilTool;
             RibbonSelectTool.IsChecked = false;
         }
         #endregion
@@ -214,7 +214,7 @@ namespace yaanp.Views
                         var message = dataObject.GetData(DataFormats.Text).ToString();
                         var clipboardItem = new ClipboardItem(GlobalizedMessages.JsonClassName, message);
                         //Set to internal clipboard so it works across modeller
-                        Clipboard.SetData(clipboardItem.Type, clipboardItem);
+                        Clipboard.SetData(clipboardItem.Name, clipboardItem);
                     }
                 }
             }

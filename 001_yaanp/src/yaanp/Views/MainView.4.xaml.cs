@@ -90,7 +90,7 @@ namespace yaanp.Views
                 }
                 if (ctrl && e.Key == Key.I) // import
                 {
-                    ((MainViewModel)this.DataContext).Import();
+                    ((MainViewModel)this.DataContext).ImportDataFromExcel();
                 }
 
                 // Unlike the connector and text shortcuts, the pan tool is selected without
@@ -182,9 +182,9 @@ namespace yaanp.Views
                 if (!ctrl && e.Key == Key.F && !CannotUseShortcutsKey() && this.DataContext is MainViewModel)
                 {
                     MainViewModel an = (MainViewModel)this.DataContext;
-                    if (an.ActiveDocument != null)
+                    if (an.CurrentFocusDiagram != null)
                     {
-                        an.ActiveDocument.Refresh();
+                        an.RefreshOutline();
                     }
                 }
                 if (!ctrl && e.Key == Key.Z && !CannotUseShortcutsKey())

@@ -31,7 +31,7 @@ namespace yaanp.Views
             // that item.
             foreach (var o in DiagramControlLayer.SelectedItems)
             {
-                if (((RadDiagramItem)o).IsEditing)
+                if (((RadDiagramItem)o).IsInEditMode)
                 {
                     return true;
                 }
@@ -39,12 +39,12 @@ namespace yaanp.Views
 
             // In pan mode the whole main diagram is scanned, not just the selection, because an
             // item can be in edit mode while panning without being selected.
-            if (DiagramMain.MouseTool == MouseTool.PanTool)
+            if (DiagramMain.ActiveTool == MouseTool.PanTool)
             {
                 foreach (var o in DiagramMain.Items)
                 {
                     {
-                        if (((RadDiagramItem)o).IsEditing)
+                        if (((RadDiagramItem)o).IsInEditMode)
                         {
                             return true;
                         }
@@ -161,9 +161,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.White),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.White),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s1);
 
@@ -171,9 +171,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s2);
 
@@ -181,9 +181,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s3);
 
@@ -191,9 +191,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s4);
 
@@ -201,9 +201,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s5);
 
@@ -211,9 +211,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s6);
 
@@ -221,9 +221,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s7);
 
@@ -231,9 +231,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s8);
 
@@ -241,9 +241,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s9);
 
@@ -251,9 +251,9 @@ namespace yaanp.Views
                                       {
                                           Type = "std:Shape",
                                           Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                          BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                          FontColor = new SolidColorBrush(Colors.Black),
-                                          StrokeColor = new SolidColorBrush(Colors.Black)
+                                          DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                          DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                          DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                       };
                             test.Add(s10);
 

@@ -35,7 +35,7 @@ namespace yaanp.Views
     {
         private void GridAnpModel_OnSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            switch (((MainViewModel) DataContext).ProjectType)
+            switch (((MainViewModel) DataContext).ModelType)
             {
                 case ProjectType.FullAnpModel:
                 case ProjectType.BocrModel:
@@ -75,7 +75,7 @@ namespace yaanp.Views
         /// </summary>
         private void Control_OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            switch (((MainViewModel)DataContext).ProjectType)
+            switch (((MainViewModel)DataContext).ModelType)
             {
                 case ProjectType.FullAnpModel:
                 case ProjectType.BocrModel:

@@ -174,7 +174,7 @@ namespace yaanp.Views {
         /// it before calling UndoInDiagram.
         /// </summary>
         internal static bool UndoRedoServiceCanUndo(object service) {
-            return ((IUndoRedoService)service).CanUndo();
+            return ((IUndoRedoService)service).CanUndo;
         }
 
         internal static void UndoInDiagram(object diagram) {
@@ -185,7 +185,7 @@ namespace yaanp.Views {
         /// This pairs with RedoInDiagram the same way CanUndo pairs with UndoInDiagram.
         /// </summary>
         internal static bool UndoRedoServiceCanRedo(object service) {
-            return ((IUndoRedoService)service).CanRedo();
+            return ((IUndoRedoService)service).CanRedo;
         }
 
         internal static void RedoInDiagram(object diagram) {
@@ -565,7 +565,7 @@ namespace yaanp.Views {
         }
 
         internal static object GetConfigFilePathname() {
-            return Const.ConfigFilePathname;
+            return yaanp.Const.ConfigFilePathname;
         }
 
         internal static object GetSettingValueByKey(object settings, object key) {
