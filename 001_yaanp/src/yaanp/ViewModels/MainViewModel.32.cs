@@ -427,19 +427,19 @@ namespace yaanp.ViewModels
             // normal completion.
             if (e.Cancelled)
             {
-                if (_model.MainWindow.Dispatcher != null)
+                if (_model.AppWindowMain.Dispatcher != null)
                 {
                     // The UI state and alerts belong to the main window, so the end handlers run
                     // through its dispatcher; if the window has no dispatcher, neither handler
                     // runs and the busy state is not cleared here.
-                    _model.MainWindow.Dispatcher.Invoke(new Action(EndWjxImportTerminated));
+                    _model.AppWindowMain.Dispatcher.Invoke(new Action(EndWjxImportTerminated));
                 }
                 return;
             }
 
-            if (_model.MainWindow.Dispatcher != null)
+            if (_model.AppWindowMain.Dispatcher != null)
             {
-                _model.MainWindow.Dispatcher.Invoke(new Action(EndWjxImportNormally));
+                _model.AppWindowMain.Dispatcher.Invoke(new Action(EndWjxImportNormally));
             }
         }
 
@@ -463,7 +463,7 @@ namespace yaanp.ViewModels
                 //生成错误处理窗口
                 var errDialog = new FunctionDialogs.WindowsErrorsList(_errorMsgsOfImportFromWjx);
                 // Owned by the main window so the modal list stays in front of it.
-                errDialog.Owner = _model.MainWindow;
+                errDialog.Owner = _model.AppWindowMain;
                 errDialog.ShowDialog();
                 return;
             }

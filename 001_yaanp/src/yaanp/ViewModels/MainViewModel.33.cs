@@ -36,7 +36,7 @@ namespace yaanp.ViewModels
             {
                 // The last flag is true only when imported values are neither mapped to levels nor
                 // clamped to the scale range.
-                expertsData = ImportWjx(path, _model.PairwiseScale,
+                expertsData = ImportWjx(path, _model.PairwiseScaleType,
                     !_isWjsImportedValueToLevel && !_limitValueToScaleRange, e);
             }
             catch (CheckWjxSurveyException ex)
@@ -72,20 +72,20 @@ namespace yaanp.ViewModels
                         continue;
                     // Names are cleaned before the model comparison below, so a name split across
                     // lines in the export still matches the model name.
-                    if (pairwise.CriterionName.Contains(Consts.EnterNewLineChars))
-                        pairwise.CriterionName = pairwise.CriterionName.Replace(Consts.EnterNewLineChars, string.Empty);
-                    if (pairwise.FirstElementName.Contains(Consts.EnterNewLineChars))
-                        pairwise.FirstElementName = pairwise.FirstElementName.Replace(Consts.EnterNewLineChars, string.Empty);
-                    if (pairwise.SecondElementName.Contains(Consts.EnterNewLineChars))
-                        pairwise.SecondElementName = pairwise.SecondElementName.Replace(Consts.EnterNewLineChars, string.Empty);
+                    if (pairwise.JudgmentMatrixName.Contains(Consts.EnterNewLineChars))
+                        pairwise.JudgmentMatrixName = pairwise.JudgmentMatrixName.Replace(Consts.EnterNewLineChars, string.Empty);
+                    if (pairwise.Element1Name.Contains(Consts.EnterNewLineChars))
+                        pairwise.Element1Name = pairwise.Element1Name.Replace(Consts.EnterNewLineChars, string.Empty);
+                    if (pairwise.Element2Name.Contains(Consts.EnterNewLineChars))
+                        pairwise.Element2Name = pairwise.Element2Name.Replace(Consts.EnterNewLineChars, string.Empty);
                     if (!isFirstPairwise)
                         continue;
-                    if (!StringHelper.ExistedInStringList(elementsNameInSurvey, pairwise.CriterionName))
-                        elementsNameInSurvey.Add(pairwise.CriterionName);
-                    if (!StringHelper.ExistedInStringList(elementsNameInSurvey, pairwise.FirstElementName))
-                        elementsNameInSurvey.Add(pairwise.FirstElementName);
-                    if (!StringHelper.ExistedInStringList(elementsNameInSurvey, pairwise.SecondElementName))
-                        elementsNameInSurvey.Add(pairwise.SecondElementName);
+                    if (!StringHelper.ExistedInStringList(elementsNameInSurvey, pairwise.JudgmentMatrixName))
+                        elementsNameInSurvey.Add(pairwise.JudgmentMatrixName);
+                    if (!StringHelper.ExistedInStringList(elementsNameInSurvey, pairwise.Element1Name))
+                        elementsNameInSurvey.Add(pairwise.Element1Name);
+                    if (!StringHelper.ExistedInStringList(elementsNameInSurvey, pairwise.Element2Name))
+                        elementsNameInSurvey.Add(pairwise.Element2Name);
                     isFirstPairwise = false;
                 }
             }
@@ -162,17 +162,17 @@ namespace yaanp.ViewModels
                 // 4 experts, the third gives 80 + 20 * 2 / 4 = 90.
                 int progressValue = 80 + (int)(20.0 * (readExpertNumber - 1) / allExpertDataNumber);
                 // Without a main window the import still runs, only without progress display.
-                if (ZHelper.GetMainWindow(_model) != null)
+                if (_model.AppWindowMain != null)
                 {
                     // The text and the bar belong to the UI, so updates are marshalled to its
                     // thread. The text changes on every expert.
-                    ZHelper.CallInUIThread(ZHelper.GetMainWindow(_model), new Action<string>(SetIndicatorText), textProgressShow);
+                    _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), textProgressShow);
                     // Only rising values are sent, which avoids repeated calls for the same
                     // percentage.
                     if (progressValue > updateProgressValue)
                     {
                         updateProgressValue = progressValue;
-                        ZHelper.CallInUIThread(ZHelper.GetMainWindow(_model), new Action<int>(SetProgressValue), progressValue);
+                        _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), progressValue);
                     }
                 }
                 // 如果progressDebug模式下，等待1秒
@@ -275,8 +275,8 @@ namespace yaanp.ViewModels
                 _resultChartMain = value;
                 // The chart receives these values once, when it is assigned. Later changes to the
                 // window, document name or IsFree are not passed on by this setter.
-                _resultChartMain.AppWindow = AppWindowMain;
-                _resultChartMain.DocumentName = CurrentDocumentName;
+                _resultChartMain.MainWnd = AppWindowMain;
+                _resultChartMain.CurrentDocumentName = CurrentDocumentName;
                 _resultChartMain.IsFree = IsFree;
             }
         }

@@ -175,28 +175,6 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Nothing in these accessors raises a change notice for this value. Bindings read it again
-        /// only when some other code raises its notice.
-        /// </summary>
-        public bool IsPrintAndExportEnable
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get
-            {
-                // ItemsSource must be null or an ObservableCollection<BaseDiagramItem>; any other
-                // collection type makes this cast throw. A null source and an empty collection
-                // both count as nothing to print or export.
-                if (_model.Diagram.ItemsSource != null && ((ObservableCollection<BaseDiagramItem>)_model.Diagram.ItemsSource).Count > 0)
-                {
-                    return true;
-                }
-                else
-                {
-                    return false;
-                }
-            }
-        }
-        /// <summary>
         /// The background, border and foreground defaults are stored as given, with no null check.
         /// </summary>
         public Brush DefaultShapeBackGroundBrush

@@ -224,8 +224,8 @@ namespace yaanp.ViewModels
                 _isSnap2Grid = value;
                 // Both diagrams get the same setting so the main view and the two-way view snap
                 // alike. `Diagram` and `TwoWayDiagram` must both be non-null when this runs.
-                _model.Diagram.SnapDiagramToGrid = _isSnap2Grid;
-                _model.TwoWayDiagram.SnapDiagramToGrid = _isSnap2Grid;
+                _model.DiagramMain.SnapDiagramToGrid = _isSnap2Grid;
+                _model.DiagramControlLayer.SnapDiagramToGrid = _isSnap2Grid;
                 NotifyOfPropertyChange(() => IsSnap2Grid);
                 LogHelper.LogDebug("贴近网格 ", _isSnap2Grid.ToString());
             }
@@ -240,8 +240,8 @@ namespace yaanp.ViewModels
                 _isSnap2Item = value;
                 // The item-snap setting is mirrored to both diagrams, the same way as grid
                 // snapping.
-                _model.Diagram.SnapDiagramToItem = _isSnap2Item;
-                _model.TwoWayDiagram.SnapDiagramToItem = _isSnap2Item;
+                _model.DiagramMain.SnapDiagramToItem = _isSnap2Item;
+                _model.DiagramControlLayer.SnapDiagramToItem = _isSnap2Item;
                 NotifyOfPropertyChange(() => IsSnap2Item);
                 LogHelper.LogDebug("贴近图形 ", _isSnap2Item.ToString());
             }

@@ -127,7 +127,7 @@ namespace yaanp.ViewModels
                 // The flag is saved on every assignment, including when it is loaded or set to the
                 // same value. The value is stored as the bool's text ("True" or "False"), so
                 // whatever reads it back must parse that text.
-                new Settings().Add("IsShowOutline", _isShowOutline.ToString());
+                Properties.Settings.Default.AnpShowOutline = _isShowOutline.ToString();
 
                 /* Refresh the outline of the current diagram */
                 if (_isShowOutline && _currentFocusDiagram != null)
@@ -157,7 +157,7 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange(() => this.IsShowHorizontalRuler);
 
                 /* save the settings */
-                new Settings().Add("IsShowHorizontalRuler", _isShowHorizontalRuler.ToString());
+                Properties.Settings.Default.AnpShowHorizontalRuler = _isShowHorizontalRuler.ToString();
             }
         }
 
@@ -176,9 +176,8 @@ namespace yaanp.ViewModels
 
                 NotifyOfPropertyChange(() => this.IsShowVerticalRuler);
 
-                // Each setter creates a new Settings object per save. The key strings must match
-                // the ones used when the settings are read back at start-up.
-                new Settings().Add("IsShowVerticalRuler", _isShowVerticalRuler.ToString());
+                // The key is the one LoadSettings reads back at start-up.
+                Properties.Settings.Default.AnpShowVerticalRuler = _isShowVerticalRuler.ToString();
             }
         }
 
@@ -206,7 +205,7 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange(() => this.CanvasBackgroundBrush);
 
                 // Save the settings.
-                new Settings().Add("backgroundColor", _canvasBackgroundColor.ToString());
+                Properties.Settings.Default.AnpCanvasBackColor = _canvasBackgroundColor.ToString();
             }
         }
 
@@ -248,7 +247,7 @@ namespace yaanp.ViewModels
                 CanvasGridLineBrush = new SolidColorBrush(_canvasGridLineColor);
 
                 // Save the settings.
-                new Settings().Add("gridlineColor", _canvasGridLineColor.ToString());
+                Properties.Settings.Default.AnpCanvasGridLineColor = _canvasGridLineColor.ToString();
             }
 
         }
@@ -266,8 +265,8 @@ namespace yaanp.ViewModels
                 // _model must be set, and both diagrams must be RadDiagram instances, before a
                 // grid colour is assigned. The cast throws on any other type, and a null model
                 // throws before anything is drawn.
-                BackgroundGrid.SetLineStroke((RadDiagram)this._model.MainDiagram, _canvasGridLineBrush);
-                BackgroundGrid.SetLineStroke((RadDiagram)this._model.MainDesignDiagram, _canvasGridLineBrush);
+                BackgroundGrid.SetLineStroke((RadDiagram)this._model.DiagramMain, _canvasGridLineBrush);
+                BackgroundGrid.SetLineStroke((RadDiagram)this._model.DiagramControlLayer, _canvasGridLineBrush);
 
                 NotifyOfPropertyChange(() => this.CanvasGridLineBrush);
             }
@@ -436,7 +435,7 @@ namespace yaanp.ViewModels
                 try
                 {
                     //Save the global setting
-                    new Settings().Add(UIObjectsAndValueName.ROUNDED_CORNER_ELEMENTID, _isConnectionRoundedConner.ToString());
+                    Properties.Settings.Default.AnpConnectionRoundedConner = _isConnectionRoundedConner.ToString();
 
                     NotifyOfPropertyChange(() => this.IsConnectionRoundedConner);
                 }
@@ -462,13 +461,12 @@ namespace yaanp.ViewModels
                 // again, so the changed scroll bar setting takes effect. _model and both diagrams
                 // must exist before this property is set.
                 NotifyOfPropertyChange(() => this.IsShowScrollBar);
-                ((RadDiagram)this._model.MainDesignDiagram).ZoomIn();
-                ((RadDiagram)this._model.MainDesignDiagram).ZoomOut();
-                ((RadDiagram)this._model.MainDiagram).ZoomIn();
-                ((RadDiagram)this._model.MainDiagram).ZoomOut();
-                // Unlike the rulers and outline, the key comes from UIObjectsAndValueName. Any
-                // reader of this setting must use the same constant.
-                new Settings().Add(UIObjectsAndValueName.ISSHOWSCROLLBAR_ELEMENTID, _isShowScrollBar.ToString());
+                ((RadDiagram)this._model.DiagramControlLayer).ZoomIn();
+                ((RadDiagram)this._model.DiagramControlLayer).ZoomOut();
+                ((RadDiagram)this._model.DiagramMain).ZoomIn();
+                ((RadDiagram)this._model.DiagramMain).ZoomOut();
+                // The key is the one LoadSettings reads back at start-up.
+                Properties.Settings.Default.AnpShowScrollBar = _isShowScrollBar.ToString();
                                     
             }
         }

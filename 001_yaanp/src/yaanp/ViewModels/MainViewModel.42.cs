@@ -29,7 +29,7 @@ namespace yaanp.ViewModels
 				this.IsDeleteAllPointersOfConnectionEnabled = false;
 				// Delete-all stays enabled only when routing is off and at least one connection is
 				// non-null. With no connections the loop never runs and the flag stays false.
-				foreach (var item in this._model.Diagram.Connections)
+				foreach (var item in this._model.DiagramMain.Connections)
 				{
 					if (this.CanRoutingConnection)
 					{
@@ -52,12 +52,12 @@ namespace yaanp.ViewModels
 				// With routing on or nothing selected, deleting pointers is disabled. Otherwise
 				// any selected IConnection enables it; if none is a connection the last loop pass
 				// leaves it false.
-				if (this._model.Diagram.SelectedItems == null || (!(this._model.Diagram.SelectedItems.Any())))
+				if (this._model.DiagramMain.SelectedItems == null || (!(this._model.DiagramMain.SelectedItems.Any())))
 				{
 					this.IsDeletePointersOfConnectionEnabled = false;
 					return;
 				}
-				foreach (var item2 in this._model.Diagram.SelectedItems)
+				foreach (var item2 in this._model.DiagramMain.SelectedItems)
 				{
 					if ((!(item2 is IConnection)))
 					{
@@ -109,8 +109,8 @@ namespace yaanp.ViewModels
 				}
 				// Both diagrams always get the same bridge style, so switching here keeps them
 				// consistent.
-				_model.Diagram.ConnectionBridge = BridgeType.None;
-				_model.SecondaryDiagram.ConnectionBridge = BridgeType.None;
+				_model.DiagramMain.ConnectionBridge = BridgeType.None;
+				_model.DiagramControlLayer.ConnectionBridge = BridgeType.None;
 				try
 				{
 					// Settings are written only when this option is turned on; clearing it changes
@@ -142,8 +142,8 @@ namespace yaanp.ViewModels
 				{
 					return;
 				}
-				_model.Diagram.ConnectionBridge = BridgeType.Bow;
-				_model.SecondaryDiagram.ConnectionBridge = BridgeType.Bow;
+				_model.DiagramMain.ConnectionBridge = BridgeType.Bow;
+				_model.DiagramControlLayer.ConnectionBridge = BridgeType.Bow;
 				try
 				{
 					Settings settings = new Settings(GetSettingsFilePath());
@@ -170,8 +170,8 @@ namespace yaanp.ViewModels
 				{
 					return;
 				}
-				_model.Diagram.ConnectionBridge = BridgeType.Gap;
-				_model.SecondaryDiagram.ConnectionBridge = BridgeType.Gap;
+				_model.DiagramMain.ConnectionBridge = BridgeType.Gap;
+				_model.DiagramControlLayer.ConnectionBridge = BridgeType.Gap;
 				try
 				{
 					Settings settings = new Settings(GetSettingsFilePath());

@@ -31,7 +31,7 @@ namespace yaanp.ViewModels {
       }
 
       //** (3) 每次重繪元件時的共同元件操作
-      if (diagram.MouseTool == MouseTool.PathTool) {
+      if (diagram.ActiveTool == MouseTool.PathTool) {
         IsPathDrawing = false;
 
         if (_currentFocusDiagram != null)
@@ -40,8 +40,8 @@ namespace yaanp.ViewModels {
 
       // Checked after the path-tool step; switching back to the pointer keeps the text tool from
       // staying active after redraw.
-      if (diagram.MouseTool == MouseTool.TextTool) {
-        diagram.MouseTool = MouseTool.PointerTool;
+      if (diagram.ActiveTool == MouseTool.TextTool) {
+        diagram.ActiveTool = MouseTool.PointerTool;
         PointerToolChecked = true;
         TextToolSelected = false;
       }

@@ -41,12 +41,12 @@ namespace yaanp.ViewModels
             // NetworkDiagram is treated as the control diagram.
             if (((YaanpDiagram) e.Source).Name == NetworkDiagramName)
             {
-                diagram = (YaanpDiagram) _model.NetworkDiagram;
+                diagram = (YaanpDiagram) _model.DiagramMain;
                 isNetworkDiagram = true;
             }
             else
             {
-                diagram = (YaanpDiagram) _model.ControlDiagram;
+                diagram = (YaanpDiagram) _model.DiagramControlLayer;
                 isNetworkDiagram = false;
             }
 
@@ -326,18 +326,18 @@ namespace yaanp.ViewModels
                     {
                         SaveNetworkAndReportMissingData();
                         NetworkFunction.Reset();
-                        _model.NetworkDiagram.Clear();
-                        _model.NetworkDiagram.Items.Clear();
-                        _model.LoadNetwork(shape.Name, _model.NetworkDiagram.Tag);
-                        _model.NetworkDiagram.Tag = shape.Name;
+                        _model.DiagramMain.Clear();
+                        _model.DiagramMain.Items.Clear();
+                        _model.LoadNetwork(shape.Name, _model.DiagramMain.Tag);
+                        _model.DiagramMain.Tag = shape.Name;
                     }
                     else
                     {
                         // A new criterion gets both a model record and its own network, created
                         // from the network currently tagged. The tag is then pointed at it.
                         _model.AddCriterion(CriterionCategoryName, shape.Name);
-                        _model.CreateNetwork(shape.Name, _model.NetworkDiagram.Tag);
-                        _model.NetworkDiagram.Tag = shape.Name;
+                        _model.CreateNetwork(shape.Name, _model.DiagramMain.Tag);
+                        _model.DiagramMain.Tag = shape.Name;
                     }
                 }
             }
@@ -349,7 +349,7 @@ namespace yaanp.ViewModels
             {
                 SaveNetworkAndReportMissingData();
                 if (GetCtrlCriterionNumber() > 1)
-                    _model.NetworkDiagram.Tag = null;
+                    _model.DiagramMain.Tag = null;
             }
         }
 

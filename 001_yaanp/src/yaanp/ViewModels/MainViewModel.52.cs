@@ -132,14 +132,6 @@ namespace yaanp.ViewModels
             _ribbonViewMain.Backstage.SelectedIndex = 1;
         }
 
-        /// <summary>
-        /// Opens by way of OpenInner with no path and both flags false.
-        /// </summary>
-        public void OpenButtonClicked()
-        {
-            OpenInner(null, false, false);
-        }
-
         #endregion
     }
 }

@@ -18,36 +18,6 @@ namespace yaanp.ViewModels
     {
         #region ÊÂ¼þ
         /// <summary>
-        /// 最近文件列表选选项改变，打开文件
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        public void RecentListSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
-        {
-            if (e.AddedItems == null) return;
-            if (e.AddedItems.Count != 1) return;
-            if (!(e.AddedItems[0] is RecentFileInfo)) return;
-
-            RecentFileInfo recentFileSelected = e.AddedItems[0] as RecentFileInfo;
-
-            // The path is built as FullName + "\" + Name, so FullName is expected to hold the
-            // folder, not the full file path; the hover preview builds the same path from the two
-            // text blocks.
-            string dirName = String.Format("{0}\\{1}", recentFileSelected?.FullName,
-                (e.AddedItems[0] as RecentFileInfo)?.Name);     //获取路径
-
-            //恢复选择状态
-            if (sender is RadListBox)
-                ((RadListBox)sender).SelectedItem = null;
-
-            OpenInner(dirName, false, false);
-
-            // 关闭文件操作界面
-            if (IsBackstageOpen)
-                IsBackstageOpen = false;
-        }
-
-        /// <summary>
         /// 网络图只读（预览）时的选择改变，标记事件为已处理
         /// </summary>
         /// <param name="e"></param>
@@ -55,8 +25,8 @@ namespace yaanp.ViewModels
         {
             // Selection changes are swallowed only while the network diagram is read-only, i.e. in
             // preview.
-            if (_model.DiagramNetwork == null) return;
-            if (!_model.DiagramNetwork.IsReadOnly) return;
+            if (_model.DiagramMain == null) return;
+            if (!_model.DiagramMain.IsReadOnly) return;
 
             e.Handled = true;
         }
@@ -69,31 +39,7 @@ namespace yaanp.ViewModels
             // The control diagram shares the copy-enabled check with export; both are skipped when
             // it is false.
             if (CanControlCopyImageToClipboard)
-                CopyImageToClipboard((YaanpDiagram)_model.DiagramControl);
-        }
-
-        /// <summary>
-        /// 功能区导出控制信息为图像
-        /// </summary>
-        public void DiaToolControlExportImage()
-        {
-            // Export uses the same enabled check as copying to the clipboard.
-            if (CanControlCopyImageToClipboard)
-            {
-                WindowDiagramExportSetting wds = new WindowDiagramExportSetting
-                {
-                    DiagramType2Export = DiagramType.Control
-                };
-                wds.SetOwner(_mainViewWindow);
-                wds.SetDiagram(_model.DiagramControl);
-                // The dialog is told the edition so it can limit the free version's export
-                // options.
-                wds.SetIsProVersion(!IsFree);
-                // Both export handlers pass the network status text, including the control diagram
-                // export.
-                wds.SetStatusText(_model.CurrentStatusText2Network);
-                wds.ShowDialog();
-            }
+                CopyImageToClipboard((YaanpDiagram)_model.DiagramControlLayer);
         }
 
         /// <summary>
@@ -102,26 +48,7 @@ namespace yaanp.ViewModels
         public void DiaToolNetworkCopyImage()
         {
             if (CanNetworkCopyImageToClipboard)
-                CopyImageToClipboard((YaanpDiagram)_model.DiagramNetwork);
-        }
-
-        /// <summary>
-        /// 功能区导出网络图为图像
-        /// </summary>
-        public void DiaToolNetworkExportImage()
-        {
-            if (CanNetworkCopyImageToClipboard)
-            {
-                WindowDiagramExportSetting wds = new WindowDiagramExportSetting
-                {
-                    DiagramType2Export = DiagramType.Network
-                };
-                wds.SetOwner(_mainViewWindow);
-                wds.SetDiagram(_model.DiagramNetwork);
-                wds.SetIsProVersion(!IsFree);
-                wds.SetStatusText(_model.CurrentStatusText2Network);
-                wds.ShowDialog();
-            }
+                CopyImageToClipboard((YaanpDiagram)_model.DiagramMain);
         }
 
         /// <summary>
@@ -145,7 +72,7 @@ namespace yaanp.ViewModels
                 MemoryStream todo = new MemoryStream();
                 // An empty Size and a 10-unit margin are passed; the DPI comes from the model's
                 // export setting, not from the backstage export DPI used by Export2Image.
-                diagram.ExportToImage(todo, null, null, new Size(), diagram.Background, new Thickness(10), _model.ImageExportDpiValue);
+                diagram.ExportToImage(todo, null, null, new Size(), diagram.Background, new Thickness(10), _model.CopyImageDpi);
 
                 BitmapImage bi = new BitmapImage();
                 bi.BeginInit();
@@ -162,7 +89,7 @@ namespace yaanp.ViewModels
 
                     var fileName = Application.Current.Resources["MsgInformation"].ToString();
                     var copyInformation = Application.Current.Resources["InfoCopied"].ToString();
-                    UiUtilities.UiUtilities.ShowDesktopAlert(fileName, copyInformation, 5000, null, MessageLevel.Information, true, true, (Window)_model.MyOwner, _popAlterInfoPosition);
+                    UiUtilities.UiUtilities.ShowDesktopAlert(fileName, copyInformation, 5000, null, MessageLevel.Information, true, true, (Window)_model.AppWindowMain, _popAlterInfoPosition);
                 }
             }
             catch (Exception)
@@ -200,7 +127,7 @@ namespace yaanp.ViewModels
             if (IsFree && _export2ImageDpiValue > Const.NoProDpiofExportImage)
             {
                 WindowProfessional wp = new WindowProfessional(1);
-                wp.SetOwner(_mainViewWindow);
+                wp.Owner = _mainViewWindow;
                 bool? result = wp.ShowDialog();
                 if (true == result)
                     Process.Start("https://yaanp.example/professional");
@@ -269,7 +196,7 @@ namespace yaanp.ViewModels
             BitmapImage bi = null;
             try
             {
-                todo = _model.RecentFilePreview(fileNameString);
+                todo = _model.GetFiledataPreviewImage(fileNameString);
                 bi = new BitmapImage();
                 bi.BeginInit();
                 bi.StreamSource = todo;
@@ -316,7 +243,7 @@ namespace yaanp.ViewModels
             printDiag.Header = diagName;
             RadDiagramPrintPreview diagPrintPreview = new RadDiagramPrintPreview
             {
-                Diagram = _model.DiagramNetwork
+                Diagram = _model.DiagramMain
             };
             printDiag.Content = diagPrintPreview;
             printDiag.ResizeMode = ResizeMode.NoResize;

@@ -87,24 +87,24 @@ namespace yaanp.ViewModels
         public void RibbonMoveToOrigin()
         {
             // 0. 다이어그램 객체가 없다면 리턴
-            if (_model.Diagram == null)
+            if (_model.DiagramMain == null)
                 return;
 
             double minLeft = 999999;
             double minTop = 999999;
 
             // 1. 첫번째 객체의 left, top 값을 기준으로 삼는다
-            if (_model.Diagram.Items.Count > 0 && _model.Diagram.Items[0] is RadDiagramItem)
+            if (_model.DiagramMain.Items.Count > 0 && _model.DiagramMain.Items[0] is RadDiagramItem)
             {
                 // Seeding the minimum from the first item keeps the search correct even when every
                 // shape lies beyond the large starting value. With no items, neither loop runs and
                 // nothing moves.
-                minLeft = YaanpHelper.getLeft((RadDiagramItem)_model.Diagram.Items[0]);
-                minTop = YaanpHelper.getTop((RadDiagramItem)_model.Diagram.Items[0]);
+                minLeft = YaanpHelper.getLeft((RadDiagramItem)_model.DiagramMain.Items[0]);
+                minTop = YaanpHelper.getTop((RadDiagramItem)_model.DiagramMain.Items[0]);
             }
 
             // 2. 모든 개체의 가장 작은 left, top 값을 구하고
-            foreach (var item in _model.Diagram.Items)
+            foreach (var item in _model.DiagramMain.Items)
             {
                 // Only RadDiagramItem entries have positions read or shifted. Other entries in
                 // Items are ignored in both the minimum search and the move.
@@ -128,7 +128,7 @@ namespace yaanp.ViewModels
             double dy_offset = Const.OriginPointTopForItemMove - minTop;
 
             // 4. offset 값을 모든 개체에 적용한다.
-            foreach (var item in _model.Diagram.Items)
+            foreach (var item in _model.DiagramMain.Items)
             {
                 if (item is RadDiagramItem)
                 {
@@ -172,7 +172,7 @@ namespace yaanp.ViewModels
         {
             // Every connection is cast to RadDiagramConnection, so a different IConnection type in
             // Connections throws here.
-            foreach (var connection in _model.Diagram.Connections)
+            foreach (var connection in _model.DiagramMain.Connections)
             {
                 ((RadDiagramConnection)connection).ShouldRoute = true;
             }
@@ -197,7 +197,7 @@ namespace yaanp.ViewModels
         public void DeletePointersOfConnection()
         {
             // 선택된 연결선의 경유점을 삭제한다
-            foreach (var item in _model.Diagram.SelectedItems)
+            foreach (var item in _model.DiagramMain.SelectedItems)
             {
                 // Only connections are affected. Selected shapes are skipped.
                 if (item is IConnection)

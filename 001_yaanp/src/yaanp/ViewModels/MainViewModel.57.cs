@@ -48,7 +48,7 @@ namespace yaanp.ViewModels
         /// </summary>
         public void DeleteAllPointersOfConnection()
         {
-            foreach (var i in _model.Diagram.Items)
+            foreach (var i in _model.DiagramMain.Items)
             {
                 if (i is IConnection)
                 {
@@ -58,7 +58,7 @@ namespace yaanp.ViewModels
             }
             // The selection is cleared after the points are removed, and the status text is set
             // only when status updates are enabled.
-            _model.Diagram.ClearSelection();
+            _model.DiagramMain.ClearSelection();
             Dirty = true;
             ModelDirty = true;
             if (_isChangeStatusText)

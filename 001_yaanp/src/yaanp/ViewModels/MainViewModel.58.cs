@@ -55,7 +55,7 @@ namespace yaanp.ViewModels
                 alternativeClustersSelected = new List<AlternativeCluster>(_model.AlternativeClusters);
 
             var win = new WindowAlternativesSettingWithoutWizard(_model.AnpModel as AnpModel, alternativeClustersSelected);
-            win.Owner = _model.MainWindow;
+            win.Owner = _model.AppWindowMain;
             bool? showDialogResult = win.ShowDialog();
 
             // Only an explicit OK result applies the dialog's clusters; null or false leaves the
@@ -155,9 +155,9 @@ namespace yaanp.ViewModels
 
             int cntPossibleSelected = 0;
             bool hasExcludedShapeSelected = false;
-            if (_model.Diagram != null && _model.Diagram.SelectedItems != null && _model.Diagram.SelectedItems.Count() > 0)
+            if (_model.DiagramMain != null && _model.DiagramMain.SelectedItems != null && _model.DiagramMain.SelectedItems.Count() > 0)
             {
-                foreach (object selectedItem in _model.Diagram.SelectedItems)
+                foreach (object selectedItem in _model.DiagramMain.SelectedItems)
                 {
                     if (selectedItem is RadDiagramShape)
                     {
@@ -191,7 +191,7 @@ namespace yaanp.ViewModels
                 return;
 
             //筛选出满足条件的Shape, 存入shapes
-            foreach (object selectedItem in _model.Diagram.SelectedItems)
+            foreach (object selectedItem in _model.DiagramMain.SelectedItems)
             {
                 if (selectedItem is RadDiagramShape)
                 {
@@ -227,7 +227,7 @@ namespace yaanp.ViewModels
 
                 // Each connection starts at its source shape and has no target yet; it is also
                 // kept in the temporary list for the connect step that follows.
-                _model.Diagram.AddConnection(conn, false);
+                _model.DiagramMain.AddConnection(conn, false);
 
                 _ctrlMultiTempConnections.Add(conn);
             }

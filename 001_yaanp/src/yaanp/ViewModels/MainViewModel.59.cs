@@ -26,10 +26,10 @@ namespace yaanp.ViewModels
         {
             if (IsCtrlMultiConnecting)
             {
-                var pos = e.GetPosition(_model.CtrlDiagram);
-                var scale = _model.CtrlDiagram.Scale;
+                var pos = e.GetPosition(_model.DiagramControlLayer);
+                var scale = _model.DiagramControlLayer.Scale;
 
-                var rect = _model.CtrlDiagram.Viewport;
+                var rect = _model.DiagramControlLayer.Viewport;
 
                 var offsetY = rect.Top;
                 var offsetX = rect.Left;
@@ -61,7 +61,7 @@ namespace yaanp.ViewModels
 
             IsOutlineEnabled = false;
 
-            _model.NetworkDiagram.IsEnabled = false;
+            _model.DiagramMain.IsEnabled = false;
 
             IsElementInfluenceModeEnabled = false;
             IsNetworkSortIndexButtonEnabled = false;
@@ -73,15 +73,15 @@ namespace yaanp.ViewModels
             NetworkOtherToolEnabled = false;
 
             // 禁用控件库图的编辑操作
-            _model.CtrlDiagram.IsDraggingEnabled = false;
-            _model.CtrlDiagram.IsResizingEnabled = false;
-            _model.CtrlDiagram.IsRotationEnabled = false;
-            _model.CtrlDiagram.IsEditable = false;
-            _model.CtrlDiagram.IsConnectorsManipulationEnabled = false;
-            _model.CtrlDiagram.AllowDelete = false;
-            _model.CtrlDiagram.AllowCopy = false;
-            _model.CtrlDiagram.AllowCut = false;
-            _model.CtrlDiagram.AllowPaste = false;
+            _model.DiagramControlLayer.IsDraggingEnabled = false;
+            _model.DiagramControlLayer.IsResizingEnabled = false;
+            _model.DiagramControlLayer.IsRotationEnabled = false;
+            _model.DiagramControlLayer.IsEditable = false;
+            _model.DiagramControlLayer.IsConnectorsManipulationEnabled = false;
+            _model.DiagramControlLayer.AllowDelete = false;
+            _model.DiagramControlLayer.AllowCopy = false;
+            _model.DiagramControlLayer.AllowCut = false;
+            _model.DiagramControlLayer.AllowPaste = false;
 
             // 禁用控件库工具栏
             CtrlShapeToolEnabled = false;
@@ -107,7 +107,7 @@ namespace yaanp.ViewModels
                     tempConn.Target = conn.Source;
                     tempConn.SourceCapType = CapType.None;
                     tempConn.TargetCapType = CapType.Arrow1Filled;
-                    AddNewConnectionByType((YaanpDiagram)_model.CtrlDiagram, tempConn, (string)tempConn.GetValue(AnpDiagram.IdProperty), (string)source.GetValue(AnpDiagram.IdProperty), targetId);
+                    AddNewConnectionByType((YaanpDiagram)_model.DiagramControlLayer, tempConn, (string)tempConn.GetValue(AnpDiagram.IdProperty), (string)source.GetValue(AnpDiagram.IdProperty), targetId);
                 }
 
                 // This removes the temporary lines and restores editing only after all real links
@@ -126,7 +126,7 @@ namespace yaanp.ViewModels
             {
                 foreach (var conn in _ctrlMultiTempConnections)
                 {
-                    _model.CtrlDiagram.RemoveConnection(conn, false);
+                    _model.DiagramControlLayer.RemoveConnection(conn, false);
                 }
 
                 _ctrlMultiTempConnections.Clear();
@@ -140,7 +140,7 @@ namespace yaanp.ViewModels
 
             IsOutlineEnabled = true;
 
-            _model.NetworkDiagram.IsEnabled = true;
+            _model.DiagramMain.IsEnabled = true;
 
             IsElementInfluenceModeEnabled = true;
             IsNetworkSortIndexButtonEnabled = true;
@@ -152,15 +152,15 @@ namespace yaanp.ViewModels
             NetworkOtherToolEnabled = true;
 
             // 开启控件库图的编辑操作
-            _model.CtrlDiagram.IsDraggingEnabled = true;
-            _model.CtrlDiagram.IsResizingEnabled = true;
-            _model.CtrlDiagram.IsRotationEnabled = true;
-            _model.CtrlDiagram.IsEditable = true;
-            _model.CtrlDiagram.IsConnectorsManipulationEnabled = true;
-            _model.CtrlDiagram.AllowDelete = true;
-            _model.CtrlDiagram.AllowCopy = true;
-            _model.CtrlDiagram.AllowCut = true;
-            _model.CtrlDiagram.AllowPaste = true;
+            _model.DiagramControlLayer.IsDraggingEnabled = true;
+            _model.DiagramControlLayer.IsResizingEnabled = true;
+            _model.DiagramControlLayer.IsRotationEnabled = true;
+            _model.DiagramControlLayer.IsEditable = true;
+            _model.DiagramControlLayer.IsConnectorsManipulationEnabled = true;
+            _model.DiagramControlLayer.AllowDelete = true;
+            _model.DiagramControlLayer.AllowCopy = true;
+            _model.DiagramControlLayer.AllowCut = true;
+            _model.DiagramControlLayer.AllowPaste = true;
 
             // 开启控件库工具栏
             CtrlShapeToolEnabled = true;
@@ -235,7 +235,7 @@ namespace yaanp.ViewModels
         public void UserManual()
         {
             var filename = YaanpFileHelper.CurrentLanguagePath(Helper.PATH_TO_USER_GUIDE).ToString();
-            PdfHelpWndHelper.ShowHelpWnd(_model.MainWindow, filename, Urls.HelpFilenameDefault);
+            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, filename, Urls.HelpFilenameDefault);
         }
 
         public void VideoDemo()
@@ -259,7 +259,7 @@ namespace yaanp.ViewModels
         {
             var window = new LicenseHelper.WindowLicense()
             {
-                Owner = _model.MainWindow,
+                Owner = _model.AppWindowMain,
                 Left = _model.MainWindowLeft,
                 Top = _model.MainWindowTop,
                 Width = _model.MainWindowWidth,
@@ -279,7 +279,7 @@ namespace yaanp.ViewModels
 
         public void AboutVersionInfoImageMouseLeftButtonUp()
         {
-            var wndVersionCompare = new WindowVersionCompare() {Owner = _model.MainWindow };
+            var wndVersionCompare = new WindowVersionCompare() {Owner = _model.AppWindowMain };
             wndVersionCompare.ShowDialog();
         }
         #endregion
@@ -289,7 +289,7 @@ namespace yaanp.ViewModels
         {
             var filename = YaanpFileHelper.CurrentLanguagePath(Helper.PATH_TO_USER_GUIDE).ToString();
             // This opens the same user guide as UserManual, but at the licence-transfer page.
-            PdfHelpWndHelper.ShowHelpWnd(_model.MainWindow, filename, Urls.HelpFilenameOfTransferLicense,
+            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, filename, Urls.HelpFilenameOfTransferLicense,
                 Urls.HelpPageOfTransferLicense);
         }
         #endregion

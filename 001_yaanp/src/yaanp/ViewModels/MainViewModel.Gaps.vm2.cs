@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Runtime.CompilerServices;
+using Telerik.Windows.Diagrams.Core;
 
 namespace yaanp.ViewModels
 {
@@ -24,6 +26,46 @@ namespace yaanp.ViewModels
         public void Copy()
         {
             _currentFocusDiagram?.Copy();
+        }
+
+        /// <summary>
+        /// Keys and values of the connection-bridge choice (.42), as LoadSettings reads them back: one
+        /// key per style, "True" for the chosen one.
+        /// </summary>
+        private const string ConnectionBridgeNoneSettingKey = "AnpConnectionBridge";
+        private const string ConnectionBridgeBowSettingKey = "AnpConnectionBridgeBow";
+        private const string ConnectionBridgeGapSettingKey = "AnpConnectionBridgeGap";
+        private const string CheckedSettingValue = "True";
+        private const string UncheckedSettingValue = "False";
+
+        /// <summary>
+        /// The program's settings file (.42 writes the bridge choice there).
+        /// </summary>
+        private static string GetSettingsFilePath()
+        {
+            return Const.ConfigFilePathname;
+        }
+
+        /// <summary>
+        /// Same size / width / height / angle of the ribbon (.55): the selected shapes of the focused
+        /// diagram take the width, height or rotation of the first selected shape.
+        /// </summary>
+        private void SameSize(bool withWidth, bool withHeight, bool withAngle)
+        {
+            if (_currentFocusDiagram == null) return;
+            var shapes = _currentFocusDiagram.SelectedItems.OfType<IShape>().ToList();
+            if (shapes.Count < 2) return;
+
+            var first = shapes[0];
+            foreach (var shape in shapes.Skip(1))
+            {
+                if (withWidth) shape.Width = first.Width;
+                if (withHeight) shape.Height = first.Height;
+                if (withAngle && shape is ISupportRotation rotated && first is ISupportRotation firstRotated)
+                    rotated.RotationAngle = firstRotated.RotationAngle;
+            }
+
+            Dirty = true;
         }
     }
 }

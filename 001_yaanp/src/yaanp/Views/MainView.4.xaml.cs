@@ -70,12 +70,6 @@ namespace yaanp.Views
                         ((MainViewModel)this.DataContext).Copy();
                     }
                 }
-                // Save runs only when the view model allows it. Open, new and import below have no
-                // such guard.
-                if (ctrl && e.Key == Key.S && ((MainViewModel)this.DataContext).CanSave) // save
-                {
-                    ((MainViewModel)this.DataContext).Save();
-                }
                 if (ctrl && e.Key == Key.O) // open
                 {
                     // Backstage index 1 is the open page.

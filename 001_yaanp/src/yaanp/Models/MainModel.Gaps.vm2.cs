@@ -1,0 +1,18 @@
+namespace yaanp.Models
+{
+    /// <summary>
+    /// Members of MainModel that the MainViewModel pieces .31-.60 call and the first commit declares nowhere,
+    /// written from their callers.
+    /// </summary>
+    public partial class MainModel
+    {
+        /// <summary>
+        /// Sets the status bar's left text key (MainViewModel.55: "InfoCopied", "InfoSized" …); the view model
+        /// then looks the key up (ApplyChangeToLeftTextOfStatusBar).
+        /// </summary>
+        public void SetCurrentStatusText(string textKey)
+        {
+            StatusLeftText = textKey;
+        }
+    }
+}
