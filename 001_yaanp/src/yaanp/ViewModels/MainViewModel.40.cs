@@ -119,34 +119,34 @@ namespace yaanp.ViewModels
                     foreach (var expert in _model.Experts)
                     {
                         if (expert == null) continue;
-                        if (expert.JudgementMatrices == null) continue;
-                        if (expert.JudgementMatrices.ControlMatrices != null)
-                            foreach (var m in expert.JudgementMatrices.ControlMatrices)
+                        if (expert.Matrices == null) continue;
+                        if (expert.Matrices.ControlMatrices != null)
+                            foreach (var m in expert.Matrices.ControlMatrices)
                             {
                                 if (m == null) continue;
-                                // `m.Adjuster` is used without a check, so every non-null control
-                                // matrix must already have an adjuster.
+                                // `m.PsoArguments` is used without a check, so every non-null control
+                                // matrix must already have its PSO arguments (the constructors set them).
                                 switch (_minimumChangeAdjustPrecise)
                                 {
                                     case MinimumChangePrecise.High:
-                                        m.Adjuster.MinimumChangeMetric = 5;
+                                        m.PsoArguments.AdjustPrecise = 5;
                                         break;
                                     case MinimumChangePrecise.Medium:
-                                        m.Adjuster.MinimumChangeMetric = 4;
+                                        m.PsoArguments.AdjustPrecise = 4;
                                         break;
                                     case MinimumChangePrecise.Low:
-                                        m.Adjuster.MinimumChangeMetric = 3;
+                                        m.PsoArguments.AdjustPrecise = 3;
                                         break;
                                     default:
-                                        m.Adjuster.MinimumChangeMetric = 3;
+                                        m.PsoArguments.AdjustPrecise = 3;
                                         break;
 
                                 }
                             }
                         // Cluster matrices are grouped, so each group's `Matrices` is walked, with
                         // the same null skips as above.
-                        if (expert.JudgementMatrices.NetworkClusterMatrices != null)
-                            foreach (var mm in expert.JudgementMatrices.NetworkClusterMatrices)
+                        if (expert.Matrices.NetworkClusterMatrices != null)
+                            foreach (var mm in expert.Matrices.NetworkClusterMatrices)
                                 if (mm != null)
                                     if (mm.Matrices != null)
                                         foreach (var m in mm.Matrices)
@@ -154,23 +154,23 @@ namespace yaanp.ViewModels
                                                 switch (_minimumChangeAdjustPrecise)
                                                 {
                                                     case MinimumChangePrecise.High:
-                                                        m.Adjuster.MinimumChangeMetric = 5;
+                                                        m.PsoArguments.AdjustPrecise = 5;
                                                         break;
                                                     case MinimumChangePrecise.Medium:
-                                                        m.Adjuster.MinimumChangeMetric = 4;
+                                                        m.PsoArguments.AdjustPrecise = 4;
                                                         break;
                                                     case MinimumChangePrecise.Low:
-                                                        m.Adjuster.MinimumChangeMetric = 3;
+                                                        m.PsoArguments.AdjustPrecise = 3;
                                                         break;
                                                     default:
-                                                        m.Adjuster.MinimumChangeMetric = 3;
+                                                        m.PsoArguments.AdjustPrecise = 3;
                                                         break;
 
                                                 }
                         // Node matrices have the same grouped layout and get the same metric as
                         // the control and cluster matrices.
-                        if (expert.JudgementMatrices.NetworkNodeMatrices != null)
-                            foreach (var mm in expert.JudgementMatrices.NetworkNodeMatrices)
+                        if (expert.Matrices.NetworkNodeMatrices != null)
+                            foreach (var mm in expert.Matrices.NetworkNodeMatrices)
                                 if (mm != null)
                                     if (mm.Matrices != null)
                                         foreach (var m in mm.Matrices)
@@ -178,16 +178,16 @@ namespace yaanp.ViewModels
                                                 switch (_minimumChangeAdjustPrecise)
                                                 {
                                                     case MinimumChangePrecise.High:
-                                                        m.Adjuster.MinimumChangeMetric = 5;
+                                                        m.PsoArguments.AdjustPrecise = 5;
                                                         break;
                                                     case MinimumChangePrecise.Medium:
-                                                        m.Adjuster.MinimumChangeMetric = 4;
+                                                        m.PsoArguments.AdjustPrecise = 4;
                                                         break;
                                                     case MinimumChangePrecise.Low:
-                                                        m.Adjuster.MinimumChangeMetric = 3;
+                                                        m.PsoArguments.AdjustPrecise = 3;
                                                         break;
                                                     default:
-                                                        m.Adjuster.MinimumChangeMetric = 3;
+                                                        m.PsoArguments.AdjustPrecise = 3;
                                                         break;
 
                                                 }

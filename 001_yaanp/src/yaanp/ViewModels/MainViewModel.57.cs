@@ -63,7 +63,7 @@ namespace yaanp.ViewModels
             ModelDirty = true;
             if (_isChangeStatusText)
             {
-                _model.Message = "Delete all connection points";
+                _model.StatusLeftText = "Delete all connection points";
                 ApplyChangeToLeftTextOfStatusBar();
             }
         }
@@ -75,7 +75,7 @@ namespace yaanp.ViewModels
             _currentFocusDiagram.SelectAll();
             if (_isChangeStatusText)
             {
-                _model.Message = "Select all";
+                _model.StatusLeftText = "Select all";
                 ApplyChangeToLeftTextOfStatusBar();
             }
         }
@@ -87,7 +87,7 @@ namespace yaanp.ViewModels
 
             if (_isChangeStatusText)
             {
-                _model.Message = "Select none";
+                _model.StatusLeftText = "Select none";
                 ApplyChangeToLeftTextOfStatusBar();
             }
         }
@@ -115,7 +115,7 @@ namespace yaanp.ViewModels
             }
             if (_isChangeStatusText)
             {
-                _model.Message = "Select all shapes";
+                _model.StatusLeftText = "Select all shapes";
                 ApplyChangeToLeftTextOfStatusBar();
             }
         }
@@ -141,7 +141,7 @@ namespace yaanp.ViewModels
             }
             if (_isChangeStatusText)
             {
-                _model.Message = "Select all connections";
+                _model.StatusLeftText = "Select all connections";
                 ApplyChangeToLeftTextOfStatusBar();
             }
         }
@@ -169,7 +169,7 @@ namespace yaanp.ViewModels
                     // selection; later selections show the professional-edition window and mark
                     // the gallery as not enabled.
                     WindowProfessional window=new WindowProfessional(2);
-                    window.ShowOnCenter(_mainViewWindow);
+                    window.SetDefaultWindowSettings();
                     if (window.ShowDialog()==true)
                     {
                         MessageBox.Alert("The professional edition is required for the user gallery.");
@@ -181,12 +181,12 @@ namespace yaanp.ViewModels
                 IsEnableCurrentGallery = true;
             // The chosen gallery name is saved even when the gallery was refused, so the next load
             // reselects it.
-            string gName= s.Name;
+            string gName= s.Header;
             // A failure to write settings is swallowed so a gallery switch never fails because of
             // an unreadable or locked settings file.
             try
             {
-                new Common.Settings.Settings(AppPaths.SettingsFilePath).WriteValue("User Gallery", gName);
+                new Common.Settings.Settings(Const.ConfigFilePathname).SetValueByKey("User Gallery", gName);
             }
             catch (Exception)
             {
@@ -203,10 +203,10 @@ namespace yaanp.ViewModels
                 bool hasGallery = false;
                 // Reads the value that ToolboxSelectionChanged writes under the same key; if no
                 // gallery matches that name, the first gallery is selected instead.
-                string galleryCheck = Common.Settings.Settings.ReadValue("User Gallery").ToString();
+                string galleryCheck = new Common.Settings.Settings(Const.ConfigFilePathname).GetValueByKey("User Gallery").ToString();
                 foreach (ToolboxGallery i in sender.Galleries)
                 {
-                    if (i.Name == galleryCheck)
+                    if (i.Header == galleryCheck)
                     {
                         sender.SelectedItem = i;
                         hasGallery = true;
@@ -258,11 +258,11 @@ namespace yaanp.ViewModels
         public void LicenseClicked()
         {
             WindowSnInput window = new WindowSnInput();
-            window.ShowOnCenter(_mainViewWindow);
+            window.SetDefaultWindowSettings();
             window.ShowDialog();
             // Only a confirmed entry closes this screen and restarts the application, so a new
             // licence takes effect on restart.
-            if (window.IsClickOk)
+            if (window.IsRestart)
             {
                 TryCloseAsync();
                 Restart();

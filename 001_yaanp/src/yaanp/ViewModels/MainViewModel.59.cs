@@ -27,7 +27,7 @@ namespace yaanp.ViewModels
             if (IsCtrlMultiConnecting)
             {
                 var pos = e.GetPosition(_model.DiagramControlLayer);
-                var scale = _model.DiagramControlLayer.Scale;
+                var scale = _model.DiagramControlLayer.Zoom;
 
                 var rect = _model.DiagramControlLayer.Viewport;
 
@@ -88,33 +88,6 @@ namespace yaanp.ViewModels
             CtrlOtherToolEnabled = false;
         }
 
-        private void EndCtrlMultiConn(RadDiagramShape source)
-        {
-            if (IsCtrlMultiConnecting)
-            {
-                var tempConn = default(RadDiagramConnection);
-                foreach (var conn in _ctrlMultiTempConnections)
-                {
-                    // Each temporary connection's Source is a shape chosen before the mode
-                    // started. The real link runs from the clicked shape to that shape, with the
-                    // arrow at the target end.
-                    var targetId = (string) conn.Source.GetValue(AnpDiagram.IdProperty);
-                    // This skips the shape the user clicked on, so no shape is linked to itself.
-                    if (targetId == (string) source.GetValue(AnpDiagram.IdProperty)) continue;
-                    tempConn = new RadDiagramConnection();
-                    tempConn.ZIndex = 901;
-                    tempConn.Source = source;
-                    tempConn.Target = conn.Source;
-                    tempConn.SourceCapType = CapType.None;
-                    tempConn.TargetCapType = CapType.Arrow1Filled;
-                    AddNewConnectionByType((YaanpDiagram)_model.DiagramControlLayer, tempConn, (string)tempConn.GetValue(AnpDiagram.IdProperty), (string)source.GetValue(AnpDiagram.IdProperty), targetId);
-                }
-
-                // This removes the temporary lines and restores editing only after all real links
-                // are added. It runs once, even when every candidate was skipped.
-                ClearCtrlMultiConn();
-            }
-        }
         #endregion
         
         #region ========== 主界面显示更新 ==========
@@ -180,12 +153,12 @@ namespace yaanp.ViewModels
                 // Returning here leaves RandomIndexes unchanged, so the grid keeps its previous
                 // rows.
                 if (_ri == null) return;
-                for (var i = 0; i < _ri.GetElementValue().Length; i++)
+                for (var i = 0; i < _ri.ArrayRi.Length; i++)
                 {
                     // The table is read by 1-based index. Row keys run from 1 to the array length,
                     // and they are parsed back in GridViewRiSettings_CellEditEnded.
                     var index = i + 1;
-                    var value = _ri.GetElementValue(index);
+                    var value = _ri.GetRiByNFromMem(index);
                     var item = new RiItem4SettingGrid(index.ToString(), value);
                     items.Add(item);
                 }
@@ -208,7 +181,7 @@ namespace yaanp.ViewModels
                     if (gridView.SelectedItems.Count == 1 && gridView.SelectedItems[0] is RiItem4SettingGrid)
                     {
                         var index = gridView.SelectedItems[0] as RiItem4SettingGrid;
-                        var key = index.Key;
+                        var key = index.Name;
                         int result;
 
                         try
@@ -223,7 +196,7 @@ namespace yaanp.ViewModels
                         }
 
                         // The edited value is written straight into the stored table.
-                        _ri.SetElementValue(result, value);
+                        _ri.SetRiByN(result, value);
 
                     }
                 }
@@ -232,12 +205,6 @@ namespace yaanp.ViewModels
         #endregion
 
         #region ========== 帮助菜单事件处理 ==========
-        public void UserManual()
-        {
-            var filename = YaanpFileHelper.CurrentLanguagePath(Helper.PATH_TO_USER_GUIDE).ToString();
-            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, filename, Urls.HelpFilenameDefault);
-        }
-
         public void VideoDemo()
         {
             try
@@ -260,17 +227,17 @@ namespace yaanp.ViewModels
             var window = new LicenseHelper.WindowLicense()
             {
                 Owner = _model.AppWindowMain,
-                Left = _model.MainWindowLeft,
-                Top = _model.MainWindowTop,
-                Width = _model.MainWindowWidth,
-                Height = _model.MainWindowHeight,
-                ExpireDate = _expireDate,
+                Left = _model.AppWindowMain.Left,
+                Top = _model.AppWindowMain.Top,
+                Width = _model.AppWindowMain.Width,
+                Height = _model.AppWindowMain.Height,
+                ExpiredDate = _expireDate,
             };
 
             window.ShowDialog();
             // The licence window reports whether the new licence needs a restart. This window
             // closes before the new instance starts.
-            if (window.IsRestartApp)
+            if (window.IsRestart)
             {
                 TryCloseAsync();
                 Restart();
@@ -285,13 +252,6 @@ namespace yaanp.ViewModels
         #endregion
 
         #region ========== 软件授权转让手引文件帮助 ==========
-        public void LicenseTransferHelp()
-        {
-            var filename = YaanpFileHelper.CurrentLanguagePath(Helper.PATH_TO_USER_GUIDE).ToString();
-            // This opens the same user guide as UserManual, but at the licence-transfer page.
-            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, filename, Urls.HelpFilenameOfTransferLicense,
-                Urls.HelpPageOfTransferLicense);
-        }
         #endregion
     }
 }
