@@ -31,7 +31,7 @@ namespace yaanp.Views
             // that item.
             foreach (var o in DiagramControlLayer.SelectedItems)
             {
-                if (((RadDiagramItem)o).IsEditing)
+                if (((RadDiagramItem)o).IsInEditMode)
                 {
                     return true;
                 }
@@ -39,12 +39,12 @@ namespace yaanp.Views
 
             // In pan mode the whole main diagram is scanned, not just the selection, because an
             // item can be in edit mode while panning without being selected.
-            if (DiagramMain.MouseTool == MouseTool.PanTool)
+            if (DiagramMain.ActiveTool == MouseTool.PanTool)
             {
                 foreach (var o in DiagramMain.Items)
                 {
                     {
-                        if (((RadDiagramItem)o).IsEditing)
+                        if (((RadDiagramItem)o).IsInEditMode)
                         {
                             return true;
                         }
@@ -79,45 +79,6 @@ namespace yaanp.Views
         }
 
         #region 拖拽文件
-
-        /// <summary>
-        /// The DiagramMain_ OnDrop event handler.
-        /// </summary>
-        /// <param name="sender">
-        /// The sender.
-        /// </param>
-        /// <param name="e">
-        /// The e.
-        /// </param>
-        private void DiagramMain_OnDrop(object sender, DragEventArgs e)
-        {
-            string filePath;
-
-            // Only a file drop is handled; other data yields null here and the drop is ignored.
-            var dragdropData = e.Data.GetData(DataFormats.FileDrop) as Array;
-            if (dragdropData == null)
-            {
-                filePath = null;
-            }
-            else
-            {
-                // Only the first dropped file is opened; any further files in the same drop are
-                // ignored.
-                filePath = dragdropData.GetValue(0).ToString();
-            }
-
-            if (filePath != null)
-            {
-                // The extension is lower-cased before comparing, so "MODEL.YAANP"-style names
-                // still match; any other file type is silently ignored.
-                if (Path.GetExtension(filePath).ToLower() != Publics.YaanpExtension)
-                {
-                    return;
-                }
-
-                ((MainViewModel)DataContext).OpenInner(filePath, false, false);
-            }
-        }
 
         /// <summary>
         /// The DiagramMain_ OnDrag enter.
@@ -161,9 +122,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.White),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.White),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s1);
 
@@ -171,9 +132,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s2);
 
@@ -181,9 +142,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s3);
 
@@ -191,9 +152,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s4);
 
@@ -201,9 +162,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s5);
 
@@ -211,9 +172,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s6);
 
@@ -221,9 +182,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s7);
 
@@ -231,9 +192,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s8);
 
@@ -241,9 +202,9 @@ namespace yaanp.Views
                                      {
                                          Type = "std:Shape",
                                          Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                         BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                         FontColor = new SolidColorBrush(Colors.Black),
-                                         StrokeColor = new SolidColorBrush(Colors.Black)
+                                         DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                         DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                         DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                      };
                             test.Add(s9);
 
@@ -251,9 +212,9 @@ namespace yaanp.Views
                                       {
                                           Type = "std:Shape",
                                           Path = "/CommonHS.Online.MEHVD/Shapes/Equipment/Battery.svg",
-                                          BackgroundColor = new SolidColorBrush(Colors.Gray),
-                                          FontColor = new SolidColorBrush(Colors.Black),
-                                          StrokeColor = new SolidColorBrush(Colors.Black)
+                                          DefaultShapeBackGroundBrush = new SolidColorBrush(Colors.Gray),
+                                          DefaultShapeForegroundBrush = new SolidColorBrush(Colors.Black),
+                                          DefaultShapeBordBrush = new SolidColorBrush(Colors.Black)
                                       };
                             test.Add(s10);
 
