@@ -25,9 +25,9 @@ namespace yaanp.ViewModels
         {
             var result = false;
 
-            if (_model?.Diagram?.Connections != null)
+            if (_model?.DiagramMain?.Connections != null)
             {
-                var connections = _model.Diagram.Connections;
+                var connections = _model.DiagramMain.Connections;
 
                 if (connections.Count > 0)
                 {

@@ -7,7 +7,7 @@ namespace yaanp.Properties
     /// messages of MainViewModel.22 (format arguments: file name, the error-code label, the code, and the item),
     /// the resource keys MainViewModel.80 looks up, the tab header it compares, the busy/suspend texts of MainViewModel.10, and the default dependency name of MainModel.GenSerialData.
     /// </summary>
-    internal class Resources
+    internal partial class Resources
     {
         private static ResourceManager resourceMan;
 

@@ -362,7 +362,7 @@ namespace yaanp.ViewModels
                 WeightVector[] wvs = fceModel.WeightVector;
                 for (int i = 0; i < wvs.Length; i++)
                 {
-                    weightSum += wvs[i].Weight;
+                    weightSum += wvs[i].Value;
                 }
 
                 fceModelsForCalc.Add(new FceModelForCalc(weightSum, fceModel));

@@ -16,7 +16,7 @@ namespace yaanp.ViewModels
         {
             // The value is recomputed by the model each time the property is read; it is not
             // cached here.
-            get { return _model.MaxSurveyNumberAndRecoveryPeriod().ToString(); }
+            get { return _model.MaxSurveyNumber.ToString(); }
         }
 
         //显示评价对象.

@@ -281,7 +281,7 @@ namespace yaanp.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDiagram(object control)
         {
-            return ((dorsarix.Controls.WeightDistributionDiagramCtrl)control).GetDiagram();
+            return ((yaanp.Controls.WeightDistributionDiagramCtrl)control).GetDiagram();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -335,7 +335,7 @@ namespace yaanp.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetCellExporterStyleName(object workbookExporter, object cellExporter, object styleName)
         {
-            WorksheetSteamHelper.SetStyleName((IWorkbookExporter)workbookExporter, (ICellExporter)cellExporter, (string)styleName);
+            dorsarix.XlsxHelper.WorksheetSteamHelper.SetStyleName((IWorkbookExporter)workbookExporter, (ICellExporter)cellExporter, (string)styleName);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -343,7 +343,7 @@ namespace yaanp.ViewModels
         {
             // Merged ranges use the row and column indexes passed in. The range is expected from
             // the top-left to the bottom-right cell.
-            WorksheetSteamHelper.Merge((IWorksheetExporter)worksheetExporter, fromRowIndex, fromColumnIndex, toRowIndex, toColumnIndex);
+            dorsarix.XlsxHelper.WorksheetSteamHelper.Merge((IWorksheetExporter)worksheetExporter, fromRowIndex, fromColumnIndex, toRowIndex, toColumnIndex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

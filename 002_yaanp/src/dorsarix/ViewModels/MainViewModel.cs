@@ -45,16 +45,16 @@ namespace yaanp.ViewModels
             {
                 var score = scores[i];
                 // Unset scores keep their current level and are never matched against a setting.
-                if (!score.IsSet) continue;
+                if (!score.IsObjective) continue;
 
                 foreach (var item in _model.ObjectiveCriterionSettings)
                 {
                     // Only the first setting with a matching name is used; the break after it
                     // stops the search.
-                    if (item.Name != score.Item) continue;
+                    if (item.Name != score.ID) continue;
                     if (item.TransType != ObjectiveTransType.Fuzzy)
                     {
-                        checkList.Add(score.Item);
+                        checkList.Add(score.ID);
                         break;
                     }
 
@@ -64,21 +64,21 @@ namespace yaanp.ViewModels
                         var fuzzySetting = item.FuzzySettings[j];
                         // Ranges are open below and closed above, so a value on a shared boundary
                         // falls in the lower-indexed range.
-                        if (score.Value > fuzzySetting.Lower && score.Value <= fuzzySetting.Upper)
+                        if (score.Value > fuzzySetting.Min && score.Value <= fuzzySetting.Max)
                         {
                             re = fuzzySetting.Name;
                             break;
                         }
                         // The first range has no upper limit: any value above its lower bound
                         // matches it, even if it exceeds its upper bound.
-                        if (j == 0 && score.Value > fuzzySetting.Lower)
+                        if (j == 0 && score.Value > fuzzySetting.Min)
                         {
                             re = fuzzySetting.Name;
                             break;
                         }
                         // The last range has no lower limit, catching values at or below its lower
                         // bound.
-                        if (j == item.FuzzySettings.Count - 1 && score.Value <= fuzzySetting.Upper)
+                        if (j == item.FuzzySettings.Count - 1 && score.Value <= fuzzySetting.Max)
                         {
                             re = fuzzySetting.Name;
                             break;
@@ -92,19 +92,19 @@ namespace yaanp.ViewModels
                     }
 
                     int k = 0;
-                    while (k < _model.FceDataImported[0].LevelTypes[0].Levles.Length)
+                    while (k < _model.FceDataImported[0].LevelTypes[0].Levles.Count)
                     {
                         var ra = _model.FceDataImported[0].LevelTypes[0].Levles[k];
-                        if (ra.Name == re)
+                        if (ra.Text == re)
                         {
                             // Levels are 1-based: the third level name gives Level 3.
-                            score.Level = k + 1;
+                            score.Value = k + 1;
                             // The level type is copied from the first unset score; if every score
                             // is set, LevelType is left as it was.
                             var levelTypeName = GetLevelTypeName(es);
                             if (levelTypeName != null)
                             {
-                                score.LevelType = levelTypeName;
+                                score.LevelTypeName = levelTypeName;
                             }
                             break;
                         }
@@ -120,7 +120,7 @@ namespace yaanp.ViewModels
             for (int i = 0; i < scores.Length; i++)
             {
                 var s = scores[i];
-                if (!temp.Contains(s.Item))
+                if (!temp.Contains(s.ID))
                 {
                     // Scores that are kept are stored as clones, so the array handed back holds
                     // new objects.
@@ -142,9 +142,9 @@ namespace yaanp.ViewModels
             for (int i = 0; i < scores.Length; i++)
             {
                 var s = scores[i];
-                if (!s.IsSet)
+                if (!s.IsObjective)
                 {
-                    return s.LevelType;
+                    return s.LevelTypeName;
                 }
             }
             return null;

@@ -75,7 +75,7 @@ namespace yaanp.ViewModels
 			// Unmatched elements keep their old values, so TotalWeight below can be other than 1.
 			foreach (FceModelForCalc drm in _model.FceCalcData)
 			{
-				WeightVector[] elementWeights = drm.FCEModel.ElementWeights;
+				WeightVector[] elementWeights = drm.Models.WeightVectors;
 
 				for (int i = 0; i < elementWeights.Length; i++)
 				{
@@ -83,9 +83,9 @@ namespace yaanp.ViewModels
 
 					foreach (WeightVector wv in _normalizedWeights)
 					{
-						if (ew.Name.Equals(wv.Name))
+						if (ew.Text.Equals(wv.Text))
 						{
-							drm.FCEModel.SetWeight(null, ew.Name, wv.Value);
+							drm.Models.SetWeightVector(null, ew.Text, wv.Value);
 						}
 					}
 				}
@@ -96,7 +96,7 @@ namespace yaanp.ViewModels
 			foreach (FceModelForCalc drm in _model.FceCalcData)
 			{
 				double totalWeight = 0;
-				WeightVector[] elementWeights = drm.FCEModel.ElementWeights;
+				WeightVector[] elementWeights = drm.Models.WeightVectors;
 
 				for (int i = 0; i < elementWeights.Length; i++)
 				{
@@ -119,7 +119,7 @@ namespace yaanp.ViewModels
 			{
 				foreach (WeightVector wv in _normalizedWeights)
 				{
-					if (wv.Name.Equals(settingName))
+					if (wv.Text.Equals(settingName))
 					{
 						return wv.Value;
 					}
@@ -349,11 +349,11 @@ namespace yaanp.ViewModels
 			// A grade label is given only when there is exactly one calculation model. With
 			// several models it returns null, and the membership text is left empty.
 			if (this._model.FceCalcData != null && this._model.FceCalcData.Count == 1
-				&& this._model.FceCalcData[0].FCEModel != null
-				&& this._model.FceCalcData[0].FCEModel.Level0 != null
-				&& this._model.FceCalcData[0].FCEModel.Level0.Length > index)
+				&& this._model.FceCalcData[0].Models != null
+				&& this._model.FceCalcData[0].Models.LevelValues != null
+				&& this._model.FceCalcData[0].Models.LevelValues.Length > index)
 			{
-				return (string)this._model.FceCalcData[0].FCEModel.Level0[index];
+				return this._model.FceCalcData[0].Models.LevelValues[index].Text;
 			}
 
 			return null;

@@ -17,8 +17,8 @@ namespace yaanp.ViewModels
 
         public bool IsGenFullReport
         {
-            get { return cs; }
-            set { cs = value; }
+            get { return _isGenFullReport; }
+            set { _isGenFullReport = value; }
         }
 
 
@@ -126,7 +126,7 @@ namespace yaanp.ViewModels
             dialog.Filter = filterText + "|*.xls;*.xlsx";
             dialog.Multiselect = true;
             dialog.Title = Application.Current.Resources["LanguageResources.MainView_ImportDataFromExcel_DialogTitle"].ToString();
-            if (dialog.ShowDialog((Window)_model.MainView) != true)
+            if (dialog.ShowDialog(_model.AppWindowMain) != true)
             {
                 return;
             }
@@ -164,7 +164,7 @@ namespace yaanp.ViewModels
 
             // The dialog's results are copied into fields because the import step reads them from
             // there, not from the window.
-            _filenameOfToImport = window.FileName;
+            _filenameOfToImport = window.XlsFileName;
             _fceModelTemplate = window.FceModelTemplate;
             _isSingleTestee = window.IsSingleTestee;
             _singleTesteeName = window.SingleTesteeName;
@@ -181,7 +181,7 @@ namespace yaanp.ViewModels
             TextPair pair = item as TextPair;
             // The match is a case-insensitive substring test using current-culture lowercasing. An
             // empty filter text accepts every TextPair, and any other item type is rejected.
-            return pair != null && pair.Text.ToLower().Contains(TesteeFilterText.ToLower());
+            return pair != null && pair.Name.ToLower().Contains(TesteeFilterText.ToLower());
         }
 
         private void TesteeFilterResult(object sender, FilterEventArgs e)
@@ -194,7 +194,7 @@ namespace yaanp.ViewModels
             FceResultForTesteeListItem listItem = item as FceResultForTesteeListItem;
             // This follows the same rule as the subject filter, but it matches the subject name of
             // a result list item.
-            return listItem != null && listItem.TesteeName.ToLower().Contains(TesteeFilterTextResult.ToLower());
+            return listItem != null && listItem.Name.ToLower().Contains(TesteeFilterTextResult.ToLower());
         }
 
         private void ExpertFilter(object sender, FilterEventArgs e)
@@ -205,7 +205,7 @@ namespace yaanp.ViewModels
         private bool ExpertFilter(object item)
         {
             TextPair pair = item as TextPair;
-            return pair != null && pair.Text.ToLower().Contains(ExpertFilterText.ToLower());
+            return pair != null && pair.Name.ToLower().Contains(ExpertFilterText.ToLower());
         }
 
         private void StartFullDataExport(int reportFileType)
@@ -242,12 +242,12 @@ namespace yaanp.ViewModels
 
         private void WorkerFullDataExportDoWorkRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (_model.MainView.Dispatcher != null)
+            if (_model.AppWindowMain.Dispatcher != null)
             {
                 // RunWorkerCompleted may not be on the UI thread, so ending the export is queued
                 // on the main view's dispatcher. If there is no dispatcher, the end step never
                 // runs.
-                _model.MainView.Dispatcher.BeginInvoke(new System.Action(EndFullDataExport), new object[0]);
+                _model.AppWindowMain.Dispatcher.BeginInvoke(new System.Action(EndFullDataExport), new object[0]);
             }
         }
     }

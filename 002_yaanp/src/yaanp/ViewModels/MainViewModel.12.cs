@@ -244,7 +244,7 @@ namespace yaanp.ViewModels
             {
                 // The worker runs off the UI thread, so the message box is marshalled to the
                 // dispatcher. If _model is null the failure goes unreported.
-                _model?.Dispatcher.InvokeOnUiThread(ShowErrorMsgOfExportFullData);
+                _model?.AppWindowMain.Dispatcher.Invoke(new Action(ShowErrorMsgOfExportFullData));
             }
         }
 
@@ -409,7 +409,7 @@ namespace yaanp.ViewModels
                 }
                 // With no model there is no dispatcher, so neither end handler runs and the busy
                 // state is left as it is.
-                _model.Dispatcher.InvokeOnUiThread(EndGenFullDataTerminated);
+                _model.AppWindowMain.Dispatcher.Invoke(new Action(EndGenFullDataTerminated));
             }
             else
             {
@@ -417,7 +417,7 @@ namespace yaanp.ViewModels
                 {
                     return;
                 }
-                _model.Dispatcher.InvokeOnUiThread(EndGenFullDataNormally);
+                _model.AppWindowMain.Dispatcher.Invoke(new Action(EndGenFullDataNormally));
             }
         }
         #endregion

@@ -33,8 +33,8 @@ namespace yaanp.ViewModels
             _currentWorkbook = workbook;
             Worksheet worksheet = workbook.Worksheets.Add();
             _currentWorksheet = worksheet;
-            yaanp.XlsxHelper.Styles.Init();
-            yaanp.XlsxHelper.Styles.AddStyles(_currentWorkbook);
+            yaanp.XlsxHelper.Styles.ResetCustomCellStyles();
+            yaanp.XlsxHelper.Styles.InitCellStyles(_currentWorkbook);
             // Undo history and layout updates are switched off while thousands of cells are
             // written. Layout is suspended here and never resumed in this method, so whatever
             // consumes the workbook is left to do that.
@@ -64,8 +64,8 @@ namespace yaanp.ViewModels
             _currentWorksheet.Name = title;
 
             string status = localize("Main.WorkerGenFullDataDoWork.StatusFinishedReportTitle");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
 
             // The title is merged across ReportTitleWidthColumns and is always written at cell
             // (0,0), regardless of _curRow.
@@ -79,9 +79,9 @@ namespace yaanp.ViewModels
             // algorithm.
             if (ShowResultScoreDistribution && IsAhp
                 && _currentFceFuzzyIntegrationAlgoruthm == FceFuzzyIntegrationAlgoruthm.WeightedAverage
-                && _model.View.Dispatcher != null)
+                && _model.AppWindowMain.Dispatcher != null)
             {
-                _model.View.Dispatcher.Invoke(new Action(GenModelImage));
+                _model.AppWindowMain.Dispatcher.Invoke(new Action(GenModelImage));
             }
 
             // Pause point. While _manualReset is reset, the worker blocks here. Cancellation is
@@ -92,8 +92,8 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 status = localize("Main.WorkerGenFullDataDoWork.StatusCancelled");
-                if (_model.View.Dispatcher != null)
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
                 // The cancelled status is posted with BeginInvoke, not Invoke, so the UI update
                 // does not block. The short sleep gives the UI time to show the message before the
                 // worker completes.
@@ -101,11 +101,11 @@ namespace yaanp.ViewModels
                 return;
             }
             allProgress += modelImagePer;
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
             status = localize("Main.WorkerGenFullDataDoWork.StatusFinishedReportTitle");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
 
             string algorithmName;
             string algorithmDescription;
@@ -154,7 +154,7 @@ namespace yaanp.ViewModels
                 _curColumn += 2;
                 string testeeDescription;
                 if (_currentSelectedTestee != null)
-                    testeeDescription = _currentSelectedTestee.Description;
+                    testeeDescription = _currentSelectedTestee.EvaValueString;
                 else
                     testeeDescription = "";
                 XlsSetValueAsText(_curRow, _curColumn, testeeDescription);
@@ -168,7 +168,7 @@ namespace yaanp.ViewModels
                 if (_scoresOfAllElementOfAhp != null && _scoresOfAllElementOfAhp.Count > 0)
                 {
                     int groupIndex = 1;
-                    string groupName = _scoresOfAllElementOfAhp[0].ParentName;
+                    string groupName = _scoresOfAllElementOfAhp[0].LayerName;
                     _curColumn = 0;
                     XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + yaanp.XlsxHelper.Styles.ReportTitleWidthColumns));
                     XlsSetValueAsText(_curRow, _curColumn, groupIndex.ToString() + ". " + groupName);
@@ -185,9 +185,9 @@ namespace yaanp.ViewModels
 
                     foreach (AhpElementScore l in ScoresOfAllElementOfAhp)
                     {
-                        if (groupName != l.ParentName)
+                        if (groupName != l.LayerName)
                         {
-                            groupName = l.ParentName;
+                            groupName = l.LayerName;
                             _curColumn = 0;
                             XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + yaanp.XlsxHelper.Styles.ReportTitleWidthColumns));
                             XlsSetValueAsText(_curRow, _curColumn, groupIndex.ToString() + ". " + groupName);
@@ -224,22 +224,22 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 status = localize("Main.WorkerGenFullDataDoWork.StatusCancelled");
-                if (_model.View.Dispatcher != null)
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
                 Thread.Sleep(300);
                 return;
             }
             allProgress += addPer;
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
             status = localize("Main.WorkerGenFullDataDoWork.StatusMembership");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
 
             // Unlike the score section, this dereferences _currentSelectedTestee with no null
             // check. A report run with no subject selected throws here, even though the title code
             // above allows for null.
-            if (_currentSelectedTestee.IsEvaluated && ShowResultMembership)
+            if (_currentSelectedTestee.IsShowMembership && ShowResultMembership)
             {
                 _curColumn = 0;
                 XlsMerge(new CellIndex(_curRow, 0), new CellIndex(_curRow, yaanp.XlsxHelper.Styles.ReportSeperatorWidthColumns));
@@ -260,7 +260,7 @@ namespace yaanp.ViewModels
                     // Every row is assumed to have the same number of levels as that first entry.
                     for (int i = 0; i < _membershipResultsOfTestee[0].Values.Length; i++)
                     {
-                        s = _membershipResultsOfTestee[0].Values[i].LevelName;
+                        s = _membershipResultsOfTestee[0].Values[i].Name;
                         XlsSetValueAsText(_curRow, _curColumn, s);
                         XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NodeRowHeaderCellStyle);
                         ++_curColumn;
@@ -296,13 +296,13 @@ namespace yaanp.ViewModels
                         {
                             s = result.Values[i].Value.ToString("F" + _oriDataDigitalNumber.ToString());
                             XlsSetValueAsText(_curRow, _curColumn, s);
-                            if (result.Values[i].IsMax)
+                            if (result.Values[i].IsMaxValue)
                                 XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.MaxMembershipCellStyle);
                             else
                                 XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellCenterText);
                             ++_curColumn;
                         }
-                        XlsSetValueAsText(_curRow, _curColumn, result.MaxLevelName);
+                        XlsSetValueAsText(_curRow, _curColumn, result.ResultOfMaxMembership);
                         XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.MaxMembershipCellStyle);
                         ++_curRow;
                         ++resultIndex;
@@ -316,17 +316,17 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 status = localize("Main.WorkerGenFullDataDoWork.StatusCancelled");
-                if (_model.View.Dispatcher != null)
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
                 Thread.Sleep(300);
                 return;
             }
             allProgress += minddPer;
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
             status = localize("Main.WorkerGenFullDataDoWork.StatusWeightVector");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
 
             if (ShowResultWeightVector && _currentWeightVectors != null)
             {
@@ -373,7 +373,7 @@ namespace yaanp.ViewModels
                         WeightVector wv = _currentWeightVectors[i];
                         _curColumn = 0;
                         XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + 1));
-                        XlsSetValueAsText(_curRow, _curColumn, wv.Name);
+                        XlsSetValueAsText(_curRow, _curColumn, wv.Text);
                         XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellLeftBlackText);
                         _curColumn += 2;
                         XlsSetValueAsText(_curRow, _curColumn, wv.Value.ToString("F" + _oriDataDigitalNumber.ToString()));
@@ -389,17 +389,17 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 status = localize("Main.WorkerGenFullDataDoWork.StatusCancelled");
-                if (_model.View.Dispatcher != null)
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
                 Thread.Sleep(300);
                 return;
             }
             allProgress += weightVectorPer;
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
             status = localize("Main.WorkerGenFullDataDoWork.StatusFuzzyEvaluationScore");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
 
             if (ShowResultLevelScore && _currentLevelTypes != null)
             {
@@ -443,7 +443,7 @@ namespace yaanp.ViewModels
                         {
                             _curColumn = 0;
                             XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + 1));
-                            XlsSetValueAsText(_curRow, _curColumn, level.Name);
+                            XlsSetValueAsText(_curRow, _curColumn, level.Text);
                             XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellLeftBlackText);
                             _curColumn += 2;
                             XlsSetValueAsText(_curRow, _curColumn, level.Value.ToString("F" + _oriDataDigitalNumber.ToString()));
@@ -460,17 +460,17 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 status = localize("Main.WorkerGenFullDataDoWork.StatusCancelled");
-                if (_model.View.Dispatcher != null)
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
                 Thread.Sleep(300);
                 return;
             }
             allProgress += addPer;
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
             status = localize("Main.WorkerGenFullDataDoWork.StatusParams");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
 
             if (_model.ObjectiveCriterionSettings != null && _model.ObjectiveCriterionSettings.Count > 0 && _showResultObjectiveSettings)
             {
@@ -509,12 +509,12 @@ namespace yaanp.ViewModels
                     // Names are full paths. The text after the last divider is the subject name.
                     // The +2 assumes CriterionFullPathDivider is two characters long. The first
                     // match ends the search.
-                    int i = values.Name.LastIndexOf(ViewModel.CriterionFullPathDivider);
+                    int i = values.TesteeName.LastIndexOf(Properties.Settings.Default.criterionSeparator);
                     string name;
                     if (i < 0)
-                        name = values.Name;
+                        name = values.TesteeName;
                     else
-                        name = values.Name.Substring(i + 2);
+                        name = values.TesteeName.Substring(i + 2);
                     if (name == _currentSelectedTestee.Name)
                     {
                         testeeValues = values;
@@ -528,7 +528,7 @@ namespace yaanp.ViewModels
                     {
                         ObjectiveCriterionSetting setting = _model.ObjectiveCriterionSettings[i];
                         _curColumn = 0;
-                        string criterionPath = setting.CriterionFullPath;
+                        string criterionPath = setting.Name;
                         XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + 1));
                         XlsSetValueAsText(_curRow, _curColumn, criterionPath);
                         XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellLeftBlackText);
@@ -540,7 +540,7 @@ namespace yaanp.ViewModels
                         TextDoubleTriple criterionValue = null;
                         foreach (TextDoubleTriple dt in testeeValues.Values)
                         {
-                            if (dt.Text == criterionPath)
+                            if (dt.Name == criterionPath)
                             {
                                 criterionValue = dt;
                                 break;
@@ -548,13 +548,13 @@ namespace yaanp.ViewModels
                         }
                         if (criterionValue != null)
                         {
-                            XlsSetValueAsText(_curRow, _curColumn, criterionValue.DoubleValue.ToString("F" + _oriDataDigitalNumber.ToString()));
+                            XlsSetValueAsText(_curRow, _curColumn, criterionValue.OriValue.ToString("F" + _oriDataDigitalNumber.ToString()));
                             XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellCenterText);
                         }
                         ++_curColumn;
                         if (criterionValue != null)
                         {
-                            XlsSetValueAsText(_curRow, _curColumn, criterionValue.OriginalText);
+                            XlsSetValueAsText(_curRow, _curColumn, criterionValue.FinalValueString);
                             XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellCenterText);
                         }
                         ++_curColumn;
@@ -567,47 +567,47 @@ namespace yaanp.ViewModels
                         {
                             case ObjectiveTransType.OptimalInterval:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeOptimalInterval");
-                                description.Append(transMethodName + ViewModel.CriterionFullPathDivider);
+                                description.Append(transMethodName + Properties.Settings.Default.criterionSeparator);
                                 description.Append("(");
-                                description.Append(setting.IntervalLowerLimit.ToString("F" + _oriDataDigitalNumber.ToString()));
+                                description.Append(setting.TolerateMin.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(", ");
-                                description.Append(setting.IntervalLowerOptimal.ToString("F" + _oriDataDigitalNumber.ToString()));
+                                description.Append(setting.BestMin.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(", ");
-                                description.Append(setting.IntervalUpperOptimal.ToString("F" + _oriDataDigitalNumber.ToString()));
+                                description.Append(setting.BestMax.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(", ");
-                                description.Append(setting.IntervalUpperLimit.ToString("F" + _oriDataDigitalNumber.ToString()));
+                                description.Append(setting.TolerateMax.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(")");
                                 break;
                             case ObjectiveTransType.Linear:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeLinear");
-                                description.Append(transMethodName + ViewModel.CriterionFullPathDivider);
+                                description.Append(transMethodName + Properties.Settings.Default.criterionSeparator);
                                 description.Append("(");
-                                description.Append(setting.LinearMin.ToString("F" + _oriDataDigitalNumber.ToString()));
+                                description.Append(setting.MinLinear.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(", ");
-                                description.Append(setting.LinearMax.ToString("F" + _oriDataDigitalNumber.ToString()));
+                                description.Append(setting.MaxLinear.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append("), ");
-                                if (setting.LinearIsPositive)
+                                if (setting.IsBenifitLinear)
                                     description.Append(positiveText);
                                 else
                                     description.Append(negativeText);
                                 break;
                             case ObjectiveTransType.Std01:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeStd01");
-                                description.Append(transMethodName + ViewModel.CriterionFullPathDivider);
+                                description.Append(transMethodName + Properties.Settings.Default.criterionSeparator);
                                 description.Append("(");
-                                description.Append(setting.Std01Min.ToString("F" + _oriDataDigitalNumber.ToString()));
+                                description.Append(setting.MinZeroOne.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(", ");
-                                description.Append(setting.Std01Max.ToString("F" + _oriDataDigitalNumber.ToString()));
+                                description.Append(setting.MaxZeroOne.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append("), ");
-                                if (setting.Std01IsPositive)
+                                if (setting.IsBenifitZeroOne)
                                     description.Append(positiveText);
                                 else
                                     description.Append(negativeText);
                                 break;
                             case ObjectiveTransType.CustomFormula:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeCustomFormula");
-                                description.Append(transMethodName + ViewModel.CriterionFullPathDivider);
-                                description.Append(setting.CustomFormula);
+                                description.Append(transMethodName + Properties.Settings.Default.criterionSeparator);
+                                description.Append(setting.Formula);
                                 break;
                             case ObjectiveTransType.Fuzzy:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeFuzzy");
@@ -619,7 +619,7 @@ namespace yaanp.ViewModels
                                         first = false;
                                     else
                                         description.Append("; ");
-                                    description.Append(fs.Text);
+                                    description.Append(fs.Name);
                                     description.Append(": ");
                                     description.Append(fs.Min.ToString("F" + _oriDataDigitalNumber.ToString()));
                                     description.Append(" ~ ");
@@ -647,17 +647,17 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 status = localize("Main.WorkerGenFullDataDoWork.StatusCancelled");
-                if (_model.View.Dispatcher != null)
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
                 Thread.Sleep(300);
                 return;
             }
             allProgress += objectiveSettingsPer;
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
             status = localize("Main.WorkerGenFullDataDoWork.StatusMembershipVector");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
 
             // Counts objective criteria that do not use the Fuzzy transform. If any exist, the
             // fuzzy vector section also lists the grouped inner inputs, even when there is only
@@ -694,15 +694,15 @@ namespace yaanp.ViewModels
                     // numbered title is written. Otherwise the grade type is matched to the result
                     // by name, always searching FceCalcData[0]. A result with no matching type is
                     // skipped except for a blank row.
-                    if (_model.FceCalcResults.Count == 1 && _model.FceCalcData[0].Model.LevelTypes.Count == 1)
+                    if (_model.FceCalcResults.Count == 1 && _model.FceCalcData[0].Models.LevelTypes.Count == 1)
                     {
-                        levelTypes = _model.FceCalcData[0].Model.LevelTypes[0];
+                        levelTypes = _model.FceCalcData[0].Models.LevelTypes[0];
                     }
                     else
                     {
                         StringBuilder titleBuilder = new StringBuilder();
                         titleBuilder.Append((resultIndex + 1).ToString() + ". " + resultName);
-                        foreach (EvalLevelTypes lt in _model.FceCalcData[0].Model.LevelTypes)
+                        foreach (EvalLevelTypes lt in _model.FceCalcData[0].Models.LevelTypes)
                         {
                             if (lt.Name == resultName)
                             {
@@ -727,7 +727,7 @@ namespace yaanp.ViewModels
                         {
                             for (int k = 0; k < levelTypes.Levles.Count; k++)
                             {
-                                XlsSetValueAsText(_curRow, _curColumn, levelTypes.Levles[k].Name);
+                                XlsSetValueAsText(_curRow, _curColumn, levelTypes.Levles[k].Text);
                                 XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NodeRowHeaderCellStyle);
                                 ++_curColumn;
                             }
@@ -737,7 +737,7 @@ namespace yaanp.ViewModels
                         foreach (FCEResult result in _model.FceCalcResults[resultIndex].Results)
                         {
                             _curColumn = 0;
-                            int idx = result.Name.LastIndexOf(ViewModel.CriterionFullPathDivider);
+                            int idx = result.Name.LastIndexOf(Properties.Settings.Default.criterionSeparator);
                             string tName;
                             if (idx >= 0)
                                 tName = result.Name.Substring(idx + 2);
@@ -745,11 +745,11 @@ namespace yaanp.ViewModels
                                 tName = result.Name;
                             // A vector is written only if its length equals the number of levels.
                             // A mismatched result is silently omitted.
-                            if (tName == _currentSelectedTestee.Name && result.Values.Length == levelTypes.Levles.Count)
+                            if (tName == _currentSelectedTestee.Name && result.EvaVector.Length == levelTypes.Levles.Count)
                             {
-                                for (int j = 0; j < result.Values.Length; j++)
+                                for (int j = 0; j < result.EvaVector.Length; j++)
                                 {
-                                    s = result.Values[j].ToString("F" + _oriDataDigitalNumber.ToString());
+                                    s = result.EvaVector[j].ToString("F" + _oriDataDigitalNumber.ToString());
                                     XlsSetValueAsText(_curRow, _curColumn, s);
                                     XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellCenterText);
                                     _curColumn++;
@@ -767,7 +767,7 @@ namespace yaanp.ViewModels
 
                                     // FceCalcData is indexed by resultIndex here, so it is assumed
                                     // to run parallel to FceCalcResults. Unequal counts throw.
-                                    WeightVector[] f1 = _model.FceCalcData[resultIndex].Model.WeightVectors;
+                                    WeightVector[] f1 = _model.FceCalcData[resultIndex].Models.WeightVectors;
 
                                     for (int j = 0; j < f1.Length; j++)
                                     {
@@ -777,7 +777,7 @@ namespace yaanp.ViewModels
                                         // get the full-name marker appended in parentheses.
                                         foreach (ObjectiveCriterionSetting ocs in _model.ObjectiveCriterionSettings)
                                         {
-                                            if (ocs.CriterionFullPath == f1[j].Name)
+                                            if (ocs.Name == f1[j].Text)
                                             {
                                                 if (ocs.TransType == ObjectiveTransType.Fuzzy)
                                                 {
@@ -791,11 +791,11 @@ namespace yaanp.ViewModels
                                         string ss;
                                         if (add)
                                         {
-                                            ss = f1[j].Name + "(" + ddj + ")";
+                                            ss = f1[j].Text + "(" + ddj + ")";
                                         }
                                         else
                                         {
-                                            ss = f1[j].Name;
+                                            ss = f1[j].Text;
                                         }
                                         XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + 2));
                                         XlsSetValueAsText(_curRow, _curColumn, ss);
@@ -815,17 +815,17 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 status = localize("Main.WorkerGenFullDataDoWork.StatusCancelled");
-                if (_model.View.Dispatcher != null)
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
                 Thread.Sleep(300);
                 return;
             }
             allProgress += fuzzyVectorPer;
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
             status = localize("Main.WorkerGenFullDataDoWork.StatusFuzzyMatrix");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
 
             if (_model.FceCalcResults != null && _model.FceCalcResults.Count > 0
                 && _model.FceCalcData != null && _model.FceCalcData.Count > 0
@@ -845,15 +845,15 @@ namespace yaanp.ViewModels
                     string resultName = _model.FceCalcResults[resultIndex].Name;
                     EvalLevelTypes levelTypes = null;
                     string levelTitle = null;
-                    if (_model.FceCalcResults.Count == 1 && _model.FceCalcData[0].Model.LevelTypes.Count == 1)
+                    if (_model.FceCalcResults.Count == 1 && _model.FceCalcData[0].Models.LevelTypes.Count == 1)
                     {
-                        levelTypes = _model.FceCalcData[0].Model.LevelTypes[0];
+                        levelTypes = _model.FceCalcData[0].Models.LevelTypes[0];
                     }
                     else
                     {
                         StringBuilder titleBuilder = new StringBuilder();
                         titleBuilder.Append((resultIndex + 1).ToString() + ". " + resultName);
-                        foreach (EvalLevelTypes lt in _model.FceCalcData[0].Model.LevelTypes)
+                        foreach (EvalLevelTypes lt in _model.FceCalcData[0].Models.LevelTypes)
                         {
                             if (lt.Name == resultName)
                             {
@@ -883,7 +883,7 @@ namespace yaanp.ViewModels
                             _curColumn += 2;
                             for (int k = 0; k < levelTypes.Levles.Count; k++)
                             {
-                                XlsSetValueAsText(_curRow, _curColumn, levelTypes.Levles[k].Name);
+                                XlsSetValueAsText(_curRow, _curColumn, levelTypes.Levles[k].Text);
                                 XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NodeRowHeaderCellStyle);
                                 ++_curColumn;
                             }
@@ -893,7 +893,7 @@ namespace yaanp.ViewModels
                         FCEResult testeeResult = null;
                         foreach (FCEResult result in _model.FceCalcResults[resultIndex].Results)
                         {
-                            int idx = result.Name.LastIndexOf(ViewModel.CriterionFullPathDivider);
+                            int idx = result.Name.LastIndexOf(Properties.Settings.Default.criterionSeparator);
                             string tName;
                             if (idx < 0)
                                 tName = result.Name;
@@ -910,23 +910,23 @@ namespace yaanp.ViewModels
                         {
                             try
                             {
-                                WeightVector[] weightVectors = _model.FceCalcData[resultIndex].Model.WeightVectors;
+                                WeightVector[] weightVectors = _model.FceCalcData[resultIndex].Models.WeightVectors;
                                 // Matrix rows are written only when there is one row per weight
                                 // vector. Any exception while writing the matrix is swallowed, so
                                 // a malformed matrix leaves this block partly written, and the
                                 // report still continues.
-                                if (weightVectors.Length == testeeResult.Matrix.Length)
+                                if (weightVectors.Length == testeeResult.EvaMatrix.Length)
                                 {
                                     for (int row = 0; row < weightVectors.Length; row++)
                                     {
                                         _curColumn = 0;
                                         XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + 1));
-                                        XlsSetValueAsText(_curRow, _curColumn, weightVectors[row].Name);
+                                        XlsSetValueAsText(_curRow, _curColumn, weightVectors[row].Text);
                                         XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellLeftBlackText);
                                         _curColumn += 2;
-                                        for (int col = 0; col < testeeResult.Matrix[row].Length; col++)
+                                        for (int col = 0; col < testeeResult.EvaMatrix[row].Length; col++)
                                         {
-                                            s = testeeResult.Matrix[row][col].ToString("F" + _oriDataDigitalNumber.ToString());
+                                            s = testeeResult.EvaMatrix[row][col].ToString("F" + _oriDataDigitalNumber.ToString());
                                             XlsSetValueAsText(_curRow, _curColumn, s);
                                             XlsSetStyleName(_curRow, _curColumn, yaanp.XlsxHelper.Styles.NormalCellLeftBlackText);
                                             ++_curColumn;
@@ -949,24 +949,24 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 status = localize("Main.WorkerGenFullDataDoWork.StatusCancelled");
-                if (_model.View.Dispatcher != null)
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
+                if (_model.AppWindowMain.Dispatcher != null)
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), new object[] { status });
                 Thread.Sleep(300);
                 return;
             }
             allProgress += fuzzyMatrixPer;
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), new object[] { allProgress });
             status = localize("Main.WorkerGenFullDataDoWork.StatusProtecting");
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), new object[] { status });
             // Pauses so the protecting status is visible before protection runs.
             Thread.Sleep(300);
 
             // Protection runs on the UI thread after all cells are written. A cancelled run
             // returns earlier and never reaches this point, so it leaves the workbook unprotected.
-            if (_model.View.Dispatcher != null)
-                _model.View.Dispatcher.Invoke(new Action(ProtectFullReport), new object[0]);
+            if (_model.AppWindowMain.Dispatcher != null)
+                _model.AppWindowMain.Dispatcher.Invoke(new Action(ProtectFullReport), new object[0]);
         }
     }
 }

@@ -150,7 +150,7 @@ namespace yaanp.ViewModels
                     string worksheetName;
                     if (_currentSelectedTestee != null)
                     {
-                        worksheetName = _currentSelectedTestee.TesteeName;
+                        worksheetName = _currentSelectedTestee.Name;
                     }
                     else
                     {

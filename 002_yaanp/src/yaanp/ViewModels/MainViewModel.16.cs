@@ -11,6 +11,7 @@ using Telerik.Windows.Documents.Spreadsheet.Model;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Caliburn.Micro;
+using Common.WjxSurvey;
 using FuzzyComprehensiveEvaluation.Model;
 using yaanp.DataStructures;
 using yaanp.FunctionDialogs;
@@ -359,8 +360,8 @@ namespace yaanp.ViewModels
                 string testee;
                 try
                 {
-                    expert = worksheet.Cells[rowIndx, WjxConsts.ExpertNameColumnIndex,
-                        rowIndx, WjxConsts.ExpertNameColumnIndex].GetValue().Value.RawValue;
+                    expert = worksheet.Cells[rowIndx, WjxConsts.ExpertColumnIndex,
+                        rowIndx, WjxConsts.ExpertColumnIndex].GetValue().Value.RawValue;
                     // One counter is shared by all repeated names: "A", "A", "B", "B" become "A",
                     // "A_1", "B", "B_2".
                     if (names.Contains(expert))
@@ -529,7 +530,7 @@ namespace yaanp.ViewModels
                 5000,
                 null,
                 MessageLevel.Information, true, true, null,
-                default(Telerik.Windows.Controls.AlertScreenPosition), -1d);
+                default(Telerik.Windows.Controls.AlertScreenPosition));
         }
 
         // 显示导入Excel完成之后的处理过程中的异常情况

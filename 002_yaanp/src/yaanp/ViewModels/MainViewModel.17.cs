@@ -247,7 +247,7 @@ namespace yaanp.ViewModels
 
                 foreach (FCEModel model in models)
                 {
-                    if (model.LevelTypes == null || model.LevelTypes.Length <= 0)
+                    if (model.LevelTypes == null || model.LevelTypes.Count <= 0)
                     {
                         var tmp = System.Windows.Application.Current.Resources["ErrorTip_NoEvalLvlTypes"].ToString();
                         errors.Add(tmp);
@@ -259,7 +259,7 @@ namespace yaanp.ViewModels
                     // later model must match both, position by position.
                     if (evallvltypeIdx < 0)
                     {
-                        evallvltypeIdx = model.LevelTypes.Length;
+                        evallvltypeIdx = model.LevelTypes.Count;
                         foreach (EvalLevelTypes evaltype in model.LevelTypes)
                         {
                             evallvltypes.Add(evaltype.ToString());
@@ -268,7 +268,7 @@ namespace yaanp.ViewModels
                         continue;
                     }
 
-                    if (model.LevelTypes.Length != evallvltypeIdx)
+                    if (model.LevelTypes.Count != evallvltypeIdx)
                     {
                         var tmp = System.Windows.Application.Current.Resources["ErrorTip_NotSameEvalLvlTypes"].ToString();
                         errors.Add(tmp);
@@ -280,7 +280,7 @@ namespace yaanp.ViewModels
 
                     // This break only leaves the inner loop. The passCheck test below then ends
                     // the outer loop.
-                    for (int i = 0; i < model.LevelTypes.Length; i++)
+                    for (int i = 0; i < model.LevelTypes.Count; i++)
                     {
                         if (model.LevelTypes[i].ToString() != evallvltypes[i])
                         {

@@ -78,8 +78,8 @@ namespace yaanp.ViewModels
         public void FceFuzzyIntAlgorithmHelpClicked()
         {
             string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
-            PdfHelpWndHelper.ShowHelpWnd((Window)_model, localizationPath, 
-                Urls.RootUrl + Urls.HelpFilenameOfFceFuzzyIntegration, Urls.HelpPageOfFceFuzzyIntegration);
+            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath, 
+                Const.DocumentsFolderPath + Urls.HelpFilenameOfFceFuzzyIntegration, Urls.HelpPageOfFceFuzzyIntegration);
         }
 
         #endregion

@@ -53,7 +53,7 @@ namespace yaanp.ViewModels
 
             string selectedGroup = null;
             if (_listBoxTestee.SelectedItem != null && _listBoxTestee.SelectedItem is TextPair)
-                selectedGroup = ((TextPair)_listBoxTestee.SelectedItem).Text;
+                selectedGroup = ((TextPair)_listBoxTestee.SelectedItem).Name;
 
             if (selectedGroup is null)
             {
@@ -84,7 +84,7 @@ namespace yaanp.ViewModels
                     continue;
 
                 var testees = item.Testees[0];
-                if (testees == null || testees.TesteeGroups is null || testees.TesteeGroups.Length != 1)
+                if (testees == null || testees.ExaminerScores is null || testees.ExaminerScores.Length != 1)
                     continue;
                 try
                 {
@@ -97,7 +97,7 @@ namespace yaanp.ViewModels
                     else
                         fceGroup = testees.Name;
 
-                    testeeName = testees.TesteeGroups[0].Name.ToString();
+                    testeeName = testees.ExaminerScores[0].Name.ToString();
                     // A record matches when its group name equals the expert name, or equals the
                     // expert name minus its last two characters. If the expert name is shorter
                     // than two characters, Substring throws and the empty catch skips that record.
@@ -142,7 +142,7 @@ namespace yaanp.ViewModels
 
                     if (name1 == selectedGroup)
                     {
-                        foreach (var i in item.TesteeGroups)
+                        foreach (var i in item.ExaminerScores)
                         {
                             if (!remainingNames.Contains(i.Name.ToString()))
                                 remainingNames.Add(i.Name.ToString());

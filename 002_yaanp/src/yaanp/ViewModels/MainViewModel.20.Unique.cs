@@ -70,7 +70,7 @@ namespace yaanp.ViewModels
             SetTouchMode(false);
             // The model keeps the selected theme for other code to read; it must be set with the
             // palette or the two will disagree.
-            _model.UiTheme = yaanp.Models.UiTheme.Office2016Blue;
+            _model.CurrentUiTheme = yaanp.Models.UiTheme.Office2016Blue;
         }
 
         public void SetThemeOffice2016Ocean()
@@ -82,7 +82,7 @@ namespace yaanp.ViewModels
             Office2016Palette.Palette.AccentFocusedColor = Const.AccentFocusedColorOcean;
             AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
             SetTouchMode(false);
-            _model.UiTheme = yaanp.Models.UiTheme.Office2016Ocean;
+            _model.CurrentUiTheme = yaanp.Models.UiTheme.Office2016Ocean;
         }
 
         public void SetThemeOffice2016Green()
@@ -94,7 +94,7 @@ namespace yaanp.ViewModels
             Office2016Palette.Palette.AccentFocusedColor = Const.AccentFocusedColorGreen;
             AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
             SetTouchMode(false);
-            _model.UiTheme = yaanp.Models.UiTheme.Office2016Green;
+            _model.CurrentUiTheme = yaanp.Models.UiTheme.Office2016Green;
         }
     }
 }

@@ -75,7 +75,7 @@ namespace yaanp.ViewModels
           _isRefreshOriDataGridView = false;
           // This runs after the grid refresh, so the standard values are rebuilt with the new
           // digit count. The full FceOriData is passed so each survey can look at all rows.
-          RefreshCriterionStdValueOfCurrentSurvey(o.Survey, FceOriData);
+          RefreshCriterionStdValueOfCurrentSurvey(o.Text, FceOriData);
         }
 
         NotifyOfPropertyChange(() => OriDataDigitalNumber);
@@ -84,18 +84,6 @@ namespace yaanp.ViewModels
         NotifyOfPropertyChange(() => DataFormatStringOfWeights);
       }
     }
-
-    /// <summary>
-    ///   FceResultLeftPaneDataGridView 的 header
-    /// </summary>
-    public string FceResultLeftPaneHeader => Model.CurrentSetting.LanguageSettingModel
-      .GetTranslation(@"_一层准则的权重").ToString();
-
-    /// <summary>
-    ///   FceResultRightPaneDataGridView 的 header
-    /// </summary>
-    public string FceResultRightPaneHeader => Model.CurrentSetting.LanguageSettingModel
-      .GetTranslation(@"_二层准则的权重").ToString();
 
     /// <summary>
     ///   是否准备好开始计算了，显示计算结果
@@ -137,7 +125,7 @@ namespace yaanp.ViewModels
           var s = 0d;
           foreach (var o in _currentWeightVectors)
           {
-            s += o.Weights;
+            s += o.Value;
           }
 
           // A tolerance of 1e-6 absorbs floating-point drift. For example, weights 0.1, 0.2 and
@@ -176,31 +164,6 @@ namespace yaanp.ViewModels
       {
         _levelTypesForFce = value;
         NotifyOfPropertyChange(() => LevelTypesForFce);
-      }
-    }
-
-    /// <summary>
-    ///   用于第一次显示时候的结果显示的表格头
-    /// </summary>
-    public string WeightsText
-    {
-      get
-      {
-        string s;
-        // The header text switches on the private field, not the IsAhp property. Setting IsAhp
-        // notifies only IsAhp, so bindings to WeightsText are not refreshed by that setter.
-        if (_isAhp)
-        {
-          s = Model.CurrentSetting.LanguageSettingModel
-            .GetTranslation(@"WeightsEquations_Premise_ApplicationOfAhp").ToString();
-        }
-        else
-        {
-          s = Model.CurrentSetting.LanguageSettingModel.GetTranslation(@"WeightsEquations_Premise_NotApplicationOfAhp")
-            .ToString();
-        }
-
-        return s;
       }
     }
 

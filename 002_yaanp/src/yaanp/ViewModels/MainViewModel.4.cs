@@ -46,19 +46,19 @@ namespace yaanp.ViewModels
 
 			// The maximum membership is added to the summary only when the testee has membership
 			// results.
-			if(testee.HasMembership)
+			if(testee.IsShowMembership)
 			{
 				SelectedTesteeOfResult = string.Concat(new string[]
 				{
-					fceTitle, testee.Testee, " (", fceTitle2, testee.EvaResult,
-					", ", fceTitle1, testee.MaxMembership, ")"
+					fceTitle, testee.Name, " (", fceTitle2, testee.EvaValue,
+					", ", fceTitle1, testee.EvaStringOfMembership, ")"
 				});
 			}
 			else
 			{
 				SelectedTesteeOfResult = string.Concat(new string[]
 				{
-					fceTitle, testee.Testee, " (", fceTitle2, testee.EvaResult, ")"
+					fceTitle, testee.Name, " (", fceTitle2, testee.EvaValue, ")"
 				});
 			}
 
@@ -88,19 +88,19 @@ namespace yaanp.ViewModels
 							// repeated below for each collection, so the formats have to stay in
 							// step.
 							int pos
-								= t.HeadInfo.IndexOf(": ", StringComparison.CurrentCulture);
+								= t.Name.IndexOf(": ", StringComparison.CurrentCulture);
 							string name;
 							if(pos < 0)
 							{
-								name = t.HeadInfo;
+								name = t.Name;
 							}
 							else
 							{
 								name
-									= t.HeadInfo.Substring(pos + 2);
+									= t.Name.Substring(pos + 2);
 							}
 
-							if(testee.Testee == name)
+							if(testee.Name == name)
 							{
 								foreach(EvaScore t1 in t.Scores)
 								{
@@ -203,18 +203,18 @@ namespace yaanp.ViewModels
 
 					foreach(FceResultsOfUnit unit in _model.FceCalcAlternativesResults)
 					{
-						int pos = unit.HeadInfo.IndexOf(": ", StringComparison.CurrentCulture);
+						int pos = unit.Name.IndexOf(": ", StringComparison.CurrentCulture);
 						string name;
 						if(pos >= 0)
 						{
-							name = unit.HeadInfo.Substring(pos + 2);
+							name = unit.Name.Substring(pos + 2);
 						}
 						else
 						{
-							name = unit.HeadInfo;
+							name = unit.Name;
 						}
 
-						if(testee.Testee == name)
+						if(testee.Name == name)
 						{
 							foreach(FCEResult unitResult in unit.Results)
 							{
@@ -237,10 +237,10 @@ namespace yaanp.ViewModels
 					FceModelForCalc calcItem
 						= _model.FceCalcData[0];
 
-					if(calcItem.CalcModel.MiddleWeights != null)
+					if(calcItem.Models.MiddleWeights != null)
 					{
 						MiddleWeight[] midWeights
-							= (MiddleWeight[]) calcItem.CalcModel.MiddleWeights;
+							= (MiddleWeight[]) calcItem.Models.MiddleWeights;
 						for(int j = 0; j < midWeights.Length; j++)
 						{
 							MiddleWeight worker = midWeights[j];
@@ -275,18 +275,18 @@ namespace yaanp.ViewModels
 					{
 						foreach(FceResultOfAllAhpElement t in _model.ElementsScoreOfTestees)
 						{
-							int pos = t.HeadInfo.IndexOf(": ", StringComparison.CurrentCulture);
+							int pos = t.Name.IndexOf(": ", StringComparison.CurrentCulture);
 							string name;
 							if(pos >= 0)
 							{
-								name = t.HeadInfo.Substring(pos + 2);
+								name = t.Name.Substring(pos + 2);
 							}
 							else
 							{
-								name = t.HeadInfo;
+								name = t.Name;
 							}
 
-							if(testee.Testee == name)
+							if(testee.Name == name)
 							{
 								foreach(AhpElementScore elementScore in allElementsScoreList)
 								{
@@ -298,7 +298,7 @@ namespace yaanp.ViewModels
 									{
 										foreach(EvaScore evaScore in t.Scores)
 										{
-											if(elementScore.Name == evaScore.Name)
+											if(elementScore.ElementName == evaScore.Name)
 											{
 												elementScore.Score = evaScore.Score;
 											}
@@ -349,11 +349,11 @@ namespace yaanp.ViewModels
 			}
 
 			//隶属度计算
-			if(testee.HasMembership
+			if(testee.IsShowMembership
 			   && _model.FceCalcResults != null
-			   && _model.FceCalcResults.Length == 1
+			   && _model.FceCalcResults.Count == 1
 			   && _model.FceCalcData != null
-			   && _model.FceCalcData.Length == 1)
+			   && _model.FceCalcData.Count == 1)
 			{
 				//从所有被试的集合中找出该被试的隶属度查询结果
 				foreach(FCEResult result in _model.FceCalcResults[0].Results)
@@ -365,7 +365,7 @@ namespace yaanp.ViewModels
 						head = head.Substring(left + 2);
 					}
 
-					if(head != testee.Testee)
+					if(head != testee.Name)
 					{
 						continue;
 					}
@@ -376,7 +376,7 @@ namespace yaanp.ViewModels
 					double[] fuzzyCalcResult
 						= (double[]) result.Results;
 					object[] evaLevelNames
-						= (object[]) _model.FceCalcData[0].CalcModel.EvaLevelNames;
+						= (object[]) _model.FceCalcData[0].Models.EvaLevelNames;
 
 					// The level names label the membership values by position, so a length
 					// mismatch cannot be shown. The tab is hidden and the search goes on with the
@@ -402,7 +402,7 @@ namespace yaanp.ViewModels
 						}
 					}
 
-					string itemName = testee.Testee;
+					string itemName = testee.Name;
 					string maxLevelName = "";
 					List<ValueOfEvaLevel> range
 						= new List<ValueOfEvaLevel>(fuzzyCalcResult.Length);
@@ -423,7 +423,7 @@ namespace yaanp.ViewModels
 					membershipResultsOfTestee.Add(resultItem);
 
 					object[] elementNames
-						= (object[]) _model.FceCalcData[0].CalcModel.ElementNames;
+						= (object[]) _model.FceCalcData[0].Models.ElementNames;
 					// The memberships are expected to line up with ElementNames by index. Each
 					// entry is a double[] over the same levels as the overall result.
 					object[] memberships = (object[]) result.Memberships;
@@ -469,7 +469,7 @@ namespace yaanp.ViewModels
 						{
 							//设置虚拟列数量
 							_virtualGridMaxMembership.InitialColumnCount
-								= 2 + _membershipResultsOfTestee[0].Results.Length;
+								= 2 + _membershipResultsOfTestee[0].Values.Length;
 							_virtualGridMaxMembership.InitialRowCount
 								= _membershipResultsOfTestee.Count + 1;
 							_virtualGridMaxMembership.MinColumnWidth = 99.0;
@@ -482,7 +482,7 @@ namespace yaanp.ViewModels
 						}
 					}
 
-					SelectedTesteeMaxMembershipOfResult = fceTitle1 + testee.MaxMembership;
+					SelectedTesteeMaxMembershipOfResult = fceTitle1 + testee.EvaStringOfMembership;
 
 					_tabItemMembershipOfResult.Visibility = Visibility.Visible;
 				}

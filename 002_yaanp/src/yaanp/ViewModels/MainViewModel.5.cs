@@ -34,15 +34,15 @@ namespace yaanp.ViewModels
                 return;
 
             item = (TextPair)e.AddedItems[0];
-            string itemMember = string.Concat(item.Text, "-", item.Id);
+            string itemMember = string.Concat(item.Name, "-", item.Comment);
 
             TextPair testeeTemp = (TextPair)_listBoxTestee.SelectedItem;
             // The testee key is "Id:Text". When Id is empty the joined string starts with ':', so
             // the key falls back to the bare Text, e.g. Id "" and Text "A" give "A" rather than
             // ":A".
-            string testeeItemId = string.Concat(testeeTemp.Id, ":", testeeTemp.Text);
+            string testeeItemId = string.Concat(testeeTemp.Comment, ":", testeeTemp.Name);
             if (testeeItemId[0] == ':')
-                testeeItemId = testeeTemp.Text;
+                testeeItemId = testeeTemp.Name;
 
             // The expert key is "Text-Id". It is reduced to the bare Text only when the joined
             // string ends in "--", e.g. Text "B-" with an empty Id gives "B--" and becomes "B-".
@@ -50,13 +50,13 @@ namespace yaanp.ViewModels
             // two rules must stay alike.
             if (itemMember[itemMember.Length - 1] == '-' &&
                 itemMember[itemMember.Length - 2] == '-')
-                itemMember = item.Text;
+                itemMember = item.Name;
 
             try
             {
                 List<FceCriterionDataForGridView> fceOriData = GetFceOriDataByExpertAndTestee(itemMember, testeeItemId);
                 FceOriData = new ObservableCollection<FceCriterionDataForGridView>(fceOriData);
-                OriDataCurrentSelectedTestee = (string)testeeTemp.Text;
+                OriDataCurrentSelectedTestee = (string)testeeTemp.Name;
                 OriDataCurrentSelectedExpert = itemMember;
             }
             catch (Exception x)
@@ -105,7 +105,7 @@ namespace yaanp.ViewModels
             // Cells whose rows disallow evaluation are made read-only by cancelling the edit here.
             if (e.Cell.Value is FceCriterionDataForGridView)
             {
-                if (!((FceCriterionDataForGridView)e.Cell.Value).EvaluateIsAllowed)
+                if (!((FceCriterionDataForGridView)e.Cell.Value).IsObjectiveValue)
                     e.Cancel = true;
             }
         }
@@ -165,22 +165,22 @@ namespace yaanp.ViewModels
             // edited.
             var item = gridView.SelectedItem;
             if (item is FceCriterionDataForGridView)
-                criterion = ((FceCriterionDataForGridView)item).Criteria;
+                criterion = ((FceCriterionDataForGridView)item).Text;
 
             if (_listBoxExperts.SelectedItem is TextPair)
             {
                 TextPair expertPair = (TextPair)_listBoxExperts.SelectedItem;
-                expert = string.Concat(expertPair.Text, "-", expertPair.Id);
+                expert = string.Concat(expertPair.Name, "-", expertPair.Comment);
                 if (expert[expert.Length - 1] == '-' && expert[expert.Length - 2] == '-')
-                    expert = expertPair.Text;
+                    expert = expertPair.Name;
             }
 
             if (_listBoxTestee.SelectedItem is TextPair)
             {
                 TextPair testeePair = (TextPair)_listBoxTestee.SelectedItem;
-                testee = string.Concat(testeePair.Id, ":", testeePair.Text);
+                testee = string.Concat(testeePair.Comment, ":", testeePair.Name);
                 if (testee[0] == ':')
-                    testee = testeePair.Text;
+                    testee = testeePair.Name;
             }
 
             // All three keys are needed to locate the score. A missing expert, testee or row stops
@@ -220,7 +220,7 @@ namespace yaanp.ViewModels
                     msgOf, criterion
                 });
                 UiUtilities.UiUtilities.ShowDesktopAlert(msg, info, 3000, null, MessageLevel.Information, true, true, null,
-                    Telerik.Windows.Controls.AlertScreenPosition.TopLeft, 136d);
+                    Telerik.Windows.Controls.AlertScreenPosition.TopLeft);
             }
             catch (Exception x)
             {
@@ -278,9 +278,9 @@ namespace yaanp.ViewModels
                 // lowered.
                 foreach (FceCriterionDataForGridView item in FceOriData)
                 {
-                    if (item.EvaluateIsAllowed)
+                    if (item.IsObjectiveValue)
                     {
-                        RefreshCriterionStdValueOfCurrentSurvey(item.Criteria, FceOriData);
+                        RefreshCriterionStdValueOfCurrentSurvey(item.Text, FceOriData);
                         _isRefreshOriDataGridView = false;
                         _gridViewOriData.UpdateLayout();
                         _isRefreshOriDataGridView = true;
@@ -290,7 +290,7 @@ namespace yaanp.ViewModels
                 var msg = Application.Current.MainWindow.FindResource("msgCongradute").ToString();
                 var item1 = Application.Current.MainWindow.FindResource("msgSetUpObjectives").ToString();
                 UiUtilities.UiUtilities.ShowDesktopAlert(msg, item1, 5000, null, MessageLevel.Information, true, true, null,
-                    Telerik.Windows.Controls.AlertScreenPosition.TopLeft, -1d);
+                    Telerik.Windows.Controls.AlertScreenPosition.TopLeft);
             }
         }
 
@@ -303,9 +303,9 @@ namespace yaanp.ViewModels
         {
             foreach (var item in FceOriData)
             {
-                if (item.EvaluateIsAllowed)
+                if (item.IsObjectiveValue)
                 {
-                    RefreshCriterionStdValueOfCurrentSurvey(item.Criteria, FceOriData);
+                    RefreshCriterionStdValueOfCurrentSurvey(item.Text, FceOriData);
                     _isRefreshOriDataGridView = false;
                     _gridViewOriData.UpdateLayout();
                     _isRefreshOriDataGridView = true;

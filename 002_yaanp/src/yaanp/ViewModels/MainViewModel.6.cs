@@ -48,15 +48,15 @@ namespace yaanp.ViewModels
                         // Testee ids may carry a prefix before the separator; only the part after
                         // it is compared with the dialog's ids. The skip of two characters assumes
                         // the separator is two characters long.
-                        int index = testee.Id.IndexOf(Settings.Default.separator);
+                        int index = testee.ID.IndexOf(Settings.Default.separator);
                         string testeeId = "";
                         if (index >= 0)
                         {
-                            testeeId = testee.Id.Substring(index + 2);
+                            testeeId = testee.ID.Substring(index + 2);
                         }
                         else
                         {
-                            testeeId = testee.Id;
+                            testeeId = testee.ID;
                         }
 
                         // Scores are written only to testees with exactly one objective criterion
@@ -79,7 +79,7 @@ namespace yaanp.ViewModels
                                     // overwritten; subjective scores with the same level keep
                                     // their values. Every matching entry in the array is updated,
                                     // not just the first.
-                                    if (scoreOri.Level == score.Text && scoreOri.IsObjective)
+                                    if (scoreOri.Level == score.Name && scoreOri.IsObjective)
                                     {
                                         scoreOri.Value = score.Value;
                                         // Set once per changed score, so Dirty stays false when no
@@ -101,27 +101,27 @@ namespace yaanp.ViewModels
             if (_listBoxExperts.SelectedItem is TextPair)
             {
                 TextPair criterion = (TextPair)_listBoxExperts.SelectedItem;
-                currentSelectedCriterion = criterion.Text + Settings.Default.criterionSeparator + criterion.Value;
+                currentSelectedCriterion = criterion.Name + Settings.Default.criterionSeparator + criterion.Comment;
                 int positionOfEnd = currentSelectedCriterion.Length;
                 // A criterion whose combined text ends in "--" is looked up by its text alone.
                 // This needs at least two characters, which the appended separator normally
                 // supplies.
                 if (currentSelectedCriterion[positionOfEnd - 1] == '-' && currentSelectedCriterion[positionOfEnd - 2] == '-')
                 {
-                    currentSelectedCriterion = criterion.Text;
+                    currentSelectedCriterion = criterion.Name;
                 }
             }
 
             if (_listBoxTestee.SelectedItem is TextPair)
             {
                 TextPair selectedTestee = (TextPair)_listBoxTestee.SelectedItem;
-                currentSelectedTesteeText = selectedTestee.Text;
-                currentSelectedTestee = selectedTestee.Value + Settings.Default.separator + selectedTestee.Text;
+                currentSelectedTesteeText = selectedTestee.Name;
+                currentSelectedTestee = selectedTestee.Comment + Settings.Default.separator + selectedTestee.Name;
                 // An empty testee value leaves the key starting with ':', in which case the text
                 // alone is used as the key.
                 if (currentSelectedTestee[0] == ':')
                 {
-                    currentSelectedTestee = selectedTestee.Text;
+                    currentSelectedTestee = selectedTestee.Name;
                 }
             }
 
@@ -200,7 +200,7 @@ namespace yaanp.ViewModels
                 WeightVector newWeightVector = (WeightVector)vector.Clone();
                 if (vector.Source == editedWeightVector.Source)
                 {
-                    newWeightVector.Weights = editedWeightVector.Weights;
+                    newWeightVector.Value = editedWeightVector.Value;
                 }
                 newWeightVectors.Add(newWeightVector);
             }
@@ -239,10 +239,10 @@ namespace yaanp.ViewModels
             {
                 // Level values are cloned per model so the edit reaches only the list passed to
                 // FceCalc.
-                LevelValue[] lvs = new LevelValue[fceModel.FceModel.LevelValues.Length];
-                for (int i = 0; i < fceModel.FceModel.LevelValues.Length; i++)
+                LevelValue[] lvs = new LevelValue[fceModel.Models.LevelValues.Length];
+                for (int i = 0; i < fceModel.Models.LevelValues.Length; i++)
                 {
-                    lvs[i] = (LevelValue)fceModel.FceModel.LevelValues[i].Clone();
+                    lvs[i] = (LevelValue)fceModel.Models.LevelValues[i].Clone();
                 }
 
                 lvsFinal.Add(lvs);
@@ -251,9 +251,9 @@ namespace yaanp.ViewModels
             var index = -1;
             // The level type index found in the first model is then used as an index into the list
             // of models (lvsFinal), so the two orderings must match.
-            for (var j = 0; j < _model.FceCalcData[0].FceModel.LevelTypes.Length; j++)
+            for (var j = 0; j < _model.FceCalcData[0].Models.LevelTypes.Count; j++)
             {
-                if (_model.FceCalcData[0].FceModel.LevelTypes[j].Id == fceLevelType.Id)
+                if (_model.FceCalcData[0].Models.LevelTypes[j].Id == fceLevelType.Id)
                 {
                     index = j;
                     break;
@@ -314,23 +314,23 @@ namespace yaanp.ViewModels
             {
                 if (e.ColumnIndex == 0)
                 {
-                    e.Value = _membershipResultsOfTestee[e.RowIndex].Testee;
+                    e.Value = _membershipResultsOfTestee[e.RowIndex].Name;
                     return;
                 }
 
-                int columnLength = _membershipResultsOfTestee[e.RowIndex].Memberships.Length;
+                int columnLength = _membershipResultsOfTestee[e.RowIndex].Values.Length;
                 // Column 0 is the testee, columns 1 to n are the n memberships, and any column
                 // after that shows the grade flag. With 4 memberships, column 5 shows the flag.
                 if (e.ColumnIndex < 1 + columnLength)
                 {
-                    double value = _membershipResultsOfTestee[e.RowIndex].Memberships[e.ColumnIndex - 1];
+                    double value = _membershipResultsOfTestee[e.RowIndex].Values[e.ColumnIndex - 1];
                     // Memberships are formatted with the same number of decimals as the original
                     // data, for example "F3" gives 0.125.
                     e.Value = value.ToString("F" + _oriDataDigitalNumber);
                 }
                 else
                 {
-                    e.Value = _membershipResultsOfTestee[e.RowIndex].MaximumAffiliationDegreeGradeFlag;
+                    e.Value = _membershipResultsOfTestee[e.RowIndex].ResultOfMaxMembership;
                 }
             }
             else if (e.RowIndex == 1)
@@ -341,19 +341,19 @@ namespace yaanp.ViewModels
             {
                 if (e.ColumnIndex == 0)
                 {
-                    e.Value = _membershipResultsOfTestee[e.RowIndex - 1].Testee;
+                    e.Value = _membershipResultsOfTestee[e.RowIndex - 1].Name;
                     return;
                 }
 
-                int columnLength = _membershipResultsOfTestee[e.RowIndex - 1].Memberships.Length;
+                int columnLength = _membershipResultsOfTestee[e.RowIndex - 1].Values.Length;
                 if (e.ColumnIndex < 1 + columnLength)
                 {
-                    double value = _membershipResultsOfTestee[e.RowIndex - 1].Memberships[e.ColumnIndex - 1];
+                    double value = _membershipResultsOfTestee[e.RowIndex - 1].Values[e.ColumnIndex - 1];
                     e.Value = value.ToString("F" + _oriDataDigitalNumber);
                 }
                 else
                 {
-                    e.Value = _membershipResultsOfTestee[e.RowIndex - 1].MaximumAffiliationDegreeGradeFlag;
+                    e.Value = _membershipResultsOfTestee[e.RowIndex - 1].ResultOfMaxMembership;
                 }
             }
         }

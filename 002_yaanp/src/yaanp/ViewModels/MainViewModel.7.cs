@@ -42,7 +42,7 @@ namespace yaanp.ViewModels
                 // Data column n shows the header value at n - 1, because column 0 holds the row
                 // headers; with four values, columns 1 to 4 show values 0 to 3 and column 5
                 // onwards gets the extra title.
-                var s = _membershipResultsOfTestee[0].Values[e.Index - 1].ToString();
+                var s = _membershipResultsOfTestee[0].Values[e.Index - 1].Name;
                 e.Value = s;
             }
         }
@@ -103,13 +103,13 @@ namespace yaanp.ViewModels
             else if (e.RowIndex == 0)
             {
                 //set cell color as maximum value or not
-                var hasMaxValue = Convert.ToBoolean(_membershipResultsOfTestee[e.RowIndex].Values[e.ColumnIndex - 1]);
+                var hasMaxValue = Convert.ToBoolean(_membershipResultsOfTestee[e.RowIndex].Values[e.ColumnIndex - 1].IsMaxValue);
                 isNormalCellStyle = !hasMaxValue;
             }
             else
             {
                 //set cell color as maximum value or not
-                var hasMaxValue = Convert.ToBoolean(_membershipResultsOfTestee[e.RowIndex - 1].Values[e.ColumnIndex - 1]);
+                var hasMaxValue = Convert.ToBoolean(_membershipResultsOfTestee[e.RowIndex - 1].Values[e.ColumnIndex - 1].IsMaxValue);
                 isNormalCellStyle = !hasMaxValue;
             }
 
@@ -149,7 +149,7 @@ namespace yaanp.ViewModels
                 // regenerates the data; any other tab turns reloading off.
                 if (tabItemTitle.StartsWith("测评"))
                 {
-                    BkgroundOfDiagram = _diagramAhpCtrl.ColorPickerCanvasBkg;
+                    BkgroundOfDiagram = _diagramAhpCtrl.ColorPickerCanvasBkg.SelectedColor;
                     // Clearing the export flag makes the regenerated data serve the preview rather
                     // than a report.
                     _isExportReport = false;

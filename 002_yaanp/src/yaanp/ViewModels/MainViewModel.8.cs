@@ -33,7 +33,7 @@ namespace yaanp.ViewModels
                 {
                     // The first setting whose ScoreID matches decides the result. Later duplicates
                     // are never reached because of the break at the end of this block.
-                    if (oneCriterion.ScoreID == scoreScoreId)
+                    if (oneCriterion.Name == scoreScoreId)
                     {
                         switch (oneCriterion.TransType)
                         {
@@ -83,14 +83,14 @@ namespace yaanp.ViewModels
                                 {
                                     // Here NaN maps to BestMin and infinity maps to
                                     // ValueAllowHigh, not to the pair used by the other types.
-                                    double dTmp = StandardOrFuzzy.OptimalRange(objectiveValue, oneCriterion.BestMin, oneCriterion.BestMax, oneCriterion.ValueAllowlow, oneCriterion.ValueAllowHigh, IsCentesimalGrade);
+                                    double dTmp = StandardOrFuzzy.OptimalRange(objectiveValue, oneCriterion.BestMin, oneCriterion.BestMax, oneCriterion.TolerateMin, oneCriterion.TolerateMax, IsCentesimalGrade);
                                     if (double.IsNaN(dTmp))
                                     {
                                         dTmp = oneCriterion.BestMin;
                                     }
                                     if (double.IsInfinity(dTmp))
                                     {
-                                        dTmp = oneCriterion.ValueAllowHigh;
+                                        dTmp = oneCriterion.TolerateMax;
                                     }
                                     objectiveValueStandard = dTmp.ToString("{0:D" + digitalNumber + "}");
                                 }
@@ -131,19 +131,19 @@ namespace yaanp.ViewModels
                                 for (int i = 0; i < oneCriterion.FuzzySettings.Count; i++)
                                 {
                                     ObjectiveFuzzySettings objectiveFuzzySettings = oneCriterion.FuzzySettings[i];
-                                    if (objectiveValue > objectiveFuzzySettings.Mininum && objectiveValue <= objectiveFuzzySettings.Maximun)
+                                    if (objectiveValue > objectiveFuzzySettings.Min && objectiveValue <= objectiveFuzzySettings.Max)
                                     {
-                                        objectiveValueStandard = objectiveFuzzySettings.LevelName;
+                                        objectiveValueStandard = objectiveFuzzySettings.Name;
                                         break;
                                     }
-                                    else if (i == 0 && objectiveValue > objectiveFuzzySettings.Mininum)
+                                    else if (i == 0 && objectiveValue > objectiveFuzzySettings.Min)
                                     {
-                                        objectiveValueStandard = objectiveFuzzySettings.LevelName;
+                                        objectiveValueStandard = objectiveFuzzySettings.Name;
                                         break;
                                     }
-                                    else if (i == oneCriterion.FuzzySettings.Count - 1 && objectiveValue <= objectiveFuzzySettings.Maximun)
+                                    else if (i == oneCriterion.FuzzySettings.Count - 1 && objectiveValue <= objectiveFuzzySettings.Max)
                                     {
-                                        objectiveValueStandard = objectiveFuzzySettings.LevelName;
+                                        objectiveValueStandard = objectiveFuzzySettings.Name;
                                         break;
                                     }
                                 }
@@ -184,7 +184,7 @@ namespace yaanp.ViewModels
                         {
                             foreach (FceCriterionDataForGridView oneData in _fceOriData)
                             {
-                                if (oneData.ScoreID == scoreScoreId)
+                                if (oneData.Text == scoreScoreId)
                                 {
                                     oneData.ValueString = objectiveValueStandard;
                                     break;
@@ -246,9 +246,9 @@ namespace yaanp.ViewModels
                             for (int oneScore = 0; oneScore < tmpScores.Length; oneScore++)
                             {
                                 Score tmpScore = tmpScores[oneScore];
-                                if (tmpScore.Name == criterionName)
+                                if (tmpScore.ID == criterionName)
                                 {
-                                    tmpScore.ValueChange(oriValue);
+                                    tmpScore.OriObjectiveValue = oriValue;
                                     tmpCount++;
                                 }
                             }

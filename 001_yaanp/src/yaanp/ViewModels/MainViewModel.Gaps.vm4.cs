@@ -1,0 +1,41 @@
+#pragma warning disable 1591
+
+namespace yaanp.ViewModels
+{
+    /// <summary>
+    /// Members that the 002 MainViewModel pieces (the FCE side) and the dorsarix pieces use and no piece
+    /// declares, written from their callers.
+    /// </summary>
+    public partial class MainViewModel : Caliburn.Micro.Screen
+    {
+        /// <summary>
+        /// Whether the full FCE report is being generated (002 .11 IsGenFullReport; set by the report and
+        /// import workers of .11, .12, .15, .16, cleared by .13).
+        /// </summary>
+        private bool _isGenFullReport;
+
+        /// <summary>
+        /// Switches the touch (large-density) variant of the theme on or off; the 002 theme setters (.20)
+        /// turn it off with every theme change. The Telerik stand-ins have no touch variant, so there is
+        /// nothing more to switch here.
+        /// </summary>
+        private void SetTouchMode(bool isTouchMode)
+        {
+        }
+
+        /// <summary>
+        /// The brushes of the maximum-membership grid (002 .7: overlay brushes, and the cell decorations:
+        /// light blue for a normal cell, green with orange text for the level of maximum membership, light grey
+        /// with red text for the second header row).
+        /// </summary>
+        private static System.Windows.Media.Brush MaxMemLightBlueBrushIns() => System.Windows.Media.Brushes.LightBlue;
+
+        private static System.Windows.Media.Brush MaxMemGreenBrushIns() => System.Windows.Media.Brushes.Green;
+
+        private static System.Windows.Media.Brush MaxMemOrangeBrushIns() => System.Windows.Media.Brushes.Orange;
+
+        private static System.Windows.Media.Brush MaxMemLightGreyBrushIns() => System.Windows.Media.Brushes.LightGray;
+
+        private static System.Windows.Media.Brush MaxMemRedBrushIns() => System.Windows.Media.Brushes.Red;
+    }
+}
