@@ -124,7 +124,7 @@ namespace yaanp.ViewModels
             // The file name may be null at this point; an empty string is appended in its place.
             var s = Main_Strings.ErrorGenFullSheet.ToString() + Environment.NewLine + (_currentExportFileName ?? "");
 
-            Global.ShowMessage(s, caption,
+            MessageBox.Show(s, caption,
                 System.Windows.MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
@@ -399,7 +399,7 @@ namespace yaanp.ViewModels
         {
             // The report is finalised before checking for cancellation, so a stopped run still
             // passes its partial workbook through this step.
-            CoreFuzzyEvalCalcProcess.FinishAGenFinishReport(_currentWorkbook);
+            _currentWorkbook.ResumeLayoutUpdate();
 
             if (e.Cancelled)
             {

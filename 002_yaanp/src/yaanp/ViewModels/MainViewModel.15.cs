@@ -96,7 +96,7 @@ namespace yaanp.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void GenModelImage()
         {
-            RadDiagram diagram = _diagramAhpCtrl.RdgrmAhpTree;
+            RadDiagram diagram = _diagramAhpCtrl.GetDiagram();
 
             Size szOfAhpTreePicInPixel;
             if (diagram != null)
@@ -130,62 +130,6 @@ namespace yaanp.ViewModels
             // image with a standard row height of 20 gives 100/20 + 1 = 6 rows, so _curRow
             // advances by 7.
             _curRow += numRowsInsert + 1;
-        }
-
-        /// <summary>
-        /// 循环生成完整数据视图
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        [SuppressMessage("ReSharper", "RedundantUsingDirective")]
-        private void GenFullDataViewNew()
-        {
-            string fileStringTemp = @ViewModelHelper.GetTempXlsx4FceRasterWorksheet();
-
-            using (FileStream fs = File.Create(fileStringTemp))
-            {
-                using (
-                    IWorkbookExporter workbook =
-                        WorkbookExporterFactory.Create(SpreadDocumentFormat.Xlsx, fs))
-                {
-                    string worksheetName;
-                    if (_currentSelectedTestee != null)
-                    {
-                        worksheetName = _currentSelectedTestee.Name;
-                    }
-                    else
-                    {
-                        // The title count is the qualified testees plus each distinct tag plus one
-                        // for the all-testees entry. With 10 testees and 3 tags the title shows
-                        // 14.
-                        int numAll = this.Model.TesteeStatisticsView.QualifiedTestees.Count
-                                     + this.Model.TesteeStatisticsView.ClassificationModeData.DifferentTags.Count + 1;
-
-                        worksheetName = $"{Const.NameOfAllTestees}（共{numAll}个）";
-                    }
-                    using (IWorksheetExporter worksheetExporter = workbook.CreateWorksheetExporter(worksheetName))
-                    {
-                        using (IRowExporter rowExporter = worksheetExporter.CreateRowExporter())
-                        {
-                            using (ICellExporter cellExporter = rowExporter.CreateCellExporter())
-                            {
-                                // 写大标题
-                                cellExporter.SetValue(worksheetName);
-                                workbook.Write(cellExporter, Styles.MainTitleStyle);
-                            }
-                        }
-
-                        // 大标题行横向合并单元格
-                        worksheetExporter.MergeCells(0, 0, 0, Styles.ReportTitleWidthColumns);
-
-                        // 写完大标题之后，实例级数据区域的写入行定位到大标题占2行
-                        // 为什么是+2呢？请参阅函数GetFullReport4SpecificIndex()
-                        int rowIndex = 0 + 2;
-
-                        // 大标题占2行
-                        worksheetExporter.SkipRows(2);
-                    }
-                }
-            }
         }
 
         /// <summary>
@@ -409,16 +353,16 @@ namespace yaanp.ViewModels
             if (e.Cancelled)
             {
                 // 线程被取消之后
-                if (_model.OwnerMainWindow.Dispatcher != null)
+                if (_model.AppWindowMain.Dispatcher != null)
                 {
-                    _model.OwnerMainWindow.Dispatcher.BeginInvoke(new Action(EndImportWjxTerminated));
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action(EndImportWjxTerminated));
                 }
             }
             else
             {
-                if (_model.OwnerMainWindow.Dispatcher != null)
+                if (_model.AppWindowMain.Dispatcher != null)
                 {
-                    _model.OwnerMainWindow.Dispatcher.BeginInvoke(new Action(EndImportWjxNormally));
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action(EndImportWjxNormally));
                 }
             }
         }
@@ -465,8 +409,7 @@ namespace yaanp.ViewModels
                 true,
                 true,
                 null,
-                default(AlertScreenPosition),
-                -1.0);
+                default(AlertScreenPosition));
         }
 
         /// <summary>
@@ -485,7 +428,7 @@ namespace yaanp.ViewModels
                         ViewModelHelper.GetLocalizedString(@"YAAHP.Strings.FceOptmizationReport").ToString(), _errors);
                 // Setting the owner keeps the modal report centred over and tied to the main
                 // window.
-                box.Owner = _model.OwnerMainWindow;
+                box.Owner = _model.AppWindowMain;
                 box.ShowDialog();
             }
             else if (isExcepted)

@@ -83,31 +83,31 @@ namespace yaanp.ViewModels
                             bool needSave;
                             fceModelInfo = GetFceInfoFromExcel(filename, out currentFilenameOpen, out isPassCheck, out needSave);
 
-                            if (fceModelInfo?.Assessments != null
-                            && fceModelInfo.Assessments.Length == 1
-                            && fceModelInfo.Assessments[0] != null
-                            && fceModelInfo.Assessments[0].Testees != null
-                            && fceModelInfo.Assessments[0].Testees.Length == 1
-                            && fceModelInfo.Assessments[0].Testees[0] != null)
+                            if (fceModelInfo?.Testees != null
+                            && fceModelInfo.Testees.Length == 1
+                            && fceModelInfo.Testees[0] != null
+                            && fceModelInfo.Testees[0].ExaminerScores != null
+                            && fceModelInfo.Testees[0].ExaminerScores.Length == 1
+                            && fceModelInfo.Testees[0].ExaminerScores[0] != null)
                             {
                                 // Only the first occurrence of an assessment/testee name pair goes
                                 // into quesNameInfos. Later matches are renamed using the count
                                 // returned here and are not added, so the list keeps original
                                 // names only.
                                 var cntDup = GetNumberIfDuplicate(quesNameInfos,
-                                    fceModelInfo.Assessments[0].Name,
-                                    fceModelInfo.Assessments[0].Testees[0].Name);
+                                    fceModelInfo.Testees[0].Name,
+                                    fceModelInfo.Testees[0].ExaminerScores[0].Name);
                                 if (cntDup < 0)
                                 {
                                     quesNameInfos.Add(new QuesNameInfo(
-                                        fceModelInfo.Assessments[0].Name,
-                                        fceModelInfo.Assessments[0].Testees[0].Name,
+                                        fceModelInfo.Testees[0].Name,
+                                        fceModelInfo.Testees[0].ExaminerScores[0].Name,
                                         0));
                                 }
                                 else
                                 {
-                                    var splitIndex = fceModelInfo.Assessments[0].Testees[0].Name.LastIndexOf("_");
-                                    var name1 = fceModelInfo.Assessments[0].Testees[0].Name.Substring(0, splitIndex);
+                                    var splitIndex = fceModelInfo.Testees[0].ExaminerScores[0].Name.LastIndexOf("_");
+                                    var name1 = fceModelInfo.Testees[0].ExaminerScores[0].Name.Substring(0, splitIndex);
                                     // The duplicate respondent name is rebuilt from the text
                                     // before its last underscore, the duplicate count, and the
                                     // text from two characters after that underscore, so the
@@ -116,9 +116,9 @@ namespace yaanp.ViewModels
                                     // contain an underscore. Otherwise LastIndexOf returns -1,
                                     // Substring throws, and the whole import ends through the
                                     // outer catch.
-                                    var name2 = fceModelInfo.Assessments[0].Testees[0].Name.Substring(splitIndex + 2);
+                                    var name2 = fceModelInfo.Testees[0].ExaminerScores[0].Name.Substring(splitIndex + 2);
 
-                                    fceModelInfo.Assessments[0].Testees[0].Name = name1 + "_" + cntDup + "_" + name2;
+                                    fceModelInfo.Testees[0].ExaminerScores[0].Name = name1 + "_" + cntDup + "_" + name2;
                                 }
                             }
 
@@ -127,7 +127,7 @@ namespace yaanp.ViewModels
                             // fileNamesReaded, although any rename above has already happened.
                             if (needSave == true)
                             {
-                                var filenameFce = PathUtil.RemoveExtentFilename(filename) + ".xml"
+                                var filenameFce = System.IO.Path.ChangeExtension(filename, null) + ".xml"
                                     + System.Windows.Application.Current.Resources["InfoTip_ExcelNeedSave"].ToString();
 
                                 errors.Add(filenameFce);
@@ -140,9 +140,9 @@ namespace yaanp.ViewModels
                                 {
                                     e.Cancel = true;
                                     indicatorText = System.Windows.Application.Current.Resources["InfoTip_ImportCancelled"].ToString();
-                                    if (_model.View.Dispatcher != null)
+                                    if (_model.AppWindowMain.Dispatcher != null)
                                     {
-                                        _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), indicatorText);
+                                        _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), indicatorText);
                                     }
 
                                     // The cancel message is queued with BeginInvoke. The short
@@ -153,12 +153,12 @@ namespace yaanp.ViewModels
                                 }
 
                                 progressValue = progressValue + step;
-                                if (_model.View.Dispatcher != null)
+                                if (_model.AppWindowMain.Dispatcher != null)
                                 {
                                     // Invoke blocks until the UI thread has applied the value,
                                     // which keeps progress updates in step with the files
                                     // processed.
-                                    _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), (int)progressValue);
+                                    _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), (int)progressValue);
                                 }
 
                                 var tmpstr1 = System.Windows.Application.Current.Resources["InfoTip_Opennin"].ToString();
@@ -167,9 +167,9 @@ namespace yaanp.ViewModels
 
                                 cntOpen += 1;
 
-                                if (_model.View.Dispatcher != null)
+                                if (_model.AppWindowMain.Dispatcher != null)
                                 {
-                                    _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), indicatorText);
+                                    _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), indicatorText);
                                 }
 
                                 continue;
@@ -211,9 +211,9 @@ namespace yaanp.ViewModels
                     {
                         e.Cancel = true;
                         indicatorText = System.Windows.Application.Current.Resources["InfoTip_ImportCancelled"].ToString();
-                        if (_model.View.Dispatcher != null)
+                        if (_model.AppWindowMain.Dispatcher != null)
                         {
-                            _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), indicatorText);
+                            _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), indicatorText);
                         }
 
                         Thread.Sleep(300);
@@ -221,9 +221,9 @@ namespace yaanp.ViewModels
                     }
 
                     progressValue = progressValue + step;
-                    if (_model.View.Dispatcher != null)
+                    if (_model.AppWindowMain.Dispatcher != null)
                     {
-                        _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), (int)progressValue);
+                        _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), (int)progressValue);
                     }
 
                     var tmpstr3 = System.Windows.Application.Current.Resources["InfoTip_Opennin"].ToString();
@@ -233,9 +233,9 @@ namespace yaanp.ViewModels
 
                     cntOpen += 1;
 
-                    if (_model.View.Dispatcher != null)
+                    if (_model.AppWindowMain.Dispatcher != null)
                     {
-                        _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), indicatorText);
+                        _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), indicatorText);
                     }
                 }
 
@@ -304,8 +304,8 @@ namespace yaanp.ViewModels
                 {
                     foreach (FCEModel model in models)
                     {
-                        if (model.Assessments == null ||
-                            model.Assessments.Length != 1)
+                        if (model.Testees == null ||
+                            model.Testees.Length != 1)
                         {
                             var tmp = System.Windows.Application.Current.Resources["InfoTip_NoWeightsInExcel"].ToString();
                             errors.Add(tmp);
@@ -313,9 +313,9 @@ namespace yaanp.ViewModels
                             break;
                         }
 
-                        var firstAssessment = model.Assessments[0];
+                        var firstAssessment = model.Testees[0];
 
-                        if (firstAssessment.Testees == null || firstAssessment.Testees.Length != 1)
+                        if (firstAssessment.ExaminerScores == null || firstAssessment.ExaminerScores.Length != 1)
                         {
                             var tmp = System.Windows.Application.Current.Resources["ErrorTip_NoWeightsInExcel"].ToString();
                             errors.Add(tmp);
@@ -323,7 +323,7 @@ namespace yaanp.ViewModels
                             break;
                         }
 
-                        if (firstAssessment.Testees[0].Weights == null || firstAssessment.Testees[0].Weights.Length == 0)
+                        if (firstAssessment.ExaminerScores[0].Scores == null || firstAssessment.ExaminerScores[0].Scores.Length == 0)
                         {
                             var tmp = System.Windows.Application.Current.Resources["ErrorTip_NoWeightsInExcel"].ToString();
                             errors.Add(tmp);
@@ -336,11 +336,11 @@ namespace yaanp.ViewModels
                         // against it.
                         if (levelCompareIdx <= 0)
                         {
-                            levelCompareIdx = firstAssessment.Testees[0].Weights.Length;
+                            levelCompareIdx = firstAssessment.ExaminerScores[0].Scores.Length;
                             continue;
                         }
 
-                        if (firstAssessment.Testees[0].Weights.Length != levelCompareIdx)
+                        if (firstAssessment.ExaminerScores[0].Scores.Length != levelCompareIdx)
                         {
                             var tmp = System.Windows.Application.Current.Resources["ErrorTip_NotSameEvalLvlTypes"].ToString();
                             errors.Add(tmp);
@@ -358,13 +358,13 @@ namespace yaanp.ViewModels
                         // Indexing without checks relies on the previous pass having confirmed
                         // exactly one assessment, one testee and non-empty weights for every
                         // model. That pass ran because passCheck is still true.
-                        var weights = model.Assessments[0].Testees[0].Weights;
+                        var weights = model.Testees[0].ExaminerScores[0].Scores;
 
                         if (itemNames.Count == 0)
                         {
                             for (int h = 0; h < weights.Length; h++)
                             {
-                                itemNames.Add(weights[h].Name);
+                                itemNames.Add(weights[h].ID);
                             }
 
                             continue;
@@ -374,7 +374,7 @@ namespace yaanp.ViewModels
                         // array to the same length as the first one.
                         for (int h = 0; h < weights.Length; h++)
                         {
-                            if (weights[h].Name != itemNames[h])
+                            if (weights[h].ID != itemNames[h])
                             {
                                 var tmp = System.Windows.Application.Current.Resources["InfoTip_NotSameWeightVectorItem"].ToString();
                                 errors.Add(tmp);
@@ -430,9 +430,9 @@ namespace yaanp.ViewModels
             {
                 e.Cancel = true;
                 indicatorText = System.Windows.Application.Current.Resources["InfoTip_ImportCancelled"].ToString();
-                if (_model.View.Dispatcher != null)
+                if (_model.AppWindowMain.Dispatcher != null)
                 {
-                    _model.View.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), indicatorText);
+                    _model.AppWindowMain.Dispatcher.BeginInvoke(new Action<string>(SetIndicatorText), indicatorText);
                 }
 
                 Thread.Sleep(300);
@@ -441,16 +441,16 @@ namespace yaanp.ViewModels
 
             progressValue = percentMax;
 
-            if (_model.View.Dispatcher != null)
+            if (_model.AppWindowMain.Dispatcher != null)
             {
-                _model.View.Dispatcher.Invoke(new Action<int>(SetProgressValue), (int)progressValue);
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<int>(SetProgressValue), (int)progressValue);
             }
 
             indicatorText = System.Windows.Application.Current.Resources["InfoTip_OpenningProject"].ToString();
 
-            if (_model.View.Dispatcher != null)
+            if (_model.AppWindowMain.Dispatcher != null)
             {
-                _model.View.Dispatcher.Invoke(new Action<string>(SetIndicatorText), indicatorText);
+                _model.AppWindowMain.Dispatcher.Invoke(new Action<string>(SetIndicatorText), indicatorText);
             }
 
             return;

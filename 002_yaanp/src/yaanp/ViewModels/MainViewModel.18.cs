@@ -13,6 +13,7 @@ using yaanp.DataStructures;
 using yaanp.FunctionDialogs;
 using yaanp.Models;
 using yaanp.UiUtilities;
+using yaanp.Utilities;
 
 namespace yaanp.ViewModels
 {
@@ -28,7 +29,7 @@ namespace yaanp.ViewModels
             if (_errors != null && _errors.Count > 0)
             {
                 WindowListboxMessageBox errorBox = new WindowListboxMessageBox(CultureOperator.GetString("CBoxErrorText").ToString(), _errors);
-                errorBox.Owner = _model.Owner;
+                errorBox.Owner = _model.AppWindowMain;
                 errorBox.ShowDialog();
                 return;
             }
@@ -52,9 +53,9 @@ namespace yaanp.ViewModels
 
             #region Limit the number of sets
 
-            // Sets beyond MaximumSetCount are dropped, keeping the first ones in import order.
+            // Sets beyond MaxSurveyNumber are dropped, keeping the first ones in import order.
             // With a limit of 10 and 14 imported sets, sets 0 to 9 are kept and 4 are discarded.
-            if (_models.Count <= _model.MaximumSetCount)
+            if (_models.Count <= _model.MaxSurveyNumber)
             {
                 _model.FceDataImported = _models;
             }
@@ -63,11 +64,11 @@ namespace yaanp.ViewModels
                 string limitCaption = CultureOperator.GetString("CSMessageText").ToString();
                 string limitText = CultureOperator.GetString("CBoxSetLimitText").ToString();
                 string limitHint = CultureOperator.GetString("CBoxSetLimitHint").ToString();
-                MessageBox.Show(_mainViewWindow, limitText + _model.MaximumSetCount.ToString() + @" " + limitHint, limitCaption,
+                MessageBox.Show(_mainViewWindow, limitText + _model.MaxSurveyNumber.ToString() + @" " + limitHint, limitCaption,
                                 MessageBoxButton.OK, MessageBoxImage.Asterisk);
 
-                _model.FceDataImported = new List<FCEModel>(_model.MaximumSetCount);
-                for (int i = 0; i < _model.MaximumSetCount; i++)
+                _model.FceDataImported = new List<FCEModel>(_model.MaxSurveyNumber);
+                for (int i = 0; i < _model.MaxSurveyNumber; i++)
                 {
                     _model.FceDataImported.Add(_models[i]);
                 }
@@ -198,13 +199,13 @@ namespace yaanp.ViewModels
 
             #endregion
 
-            _model.IsImported = true;
+            _model.IsOpenOrLoadOrImportFile = true;
 
             // Status bar text and the FceDataImported notification are updated only when
             // _isChangeStatusText is set.
             if (_isChangeStatusText)
             {
-                _model.NotifyOfPropertyChange("FceDataImported");
+                NotifyOfPropertyChange("FceDataImported");
                 ApplyChangeToLeftTextOfStatusBar();
             }
 

@@ -61,16 +61,16 @@ namespace yaanp.ViewModels
 
                         // Scores are written only to testees with exactly one objective criterion
                         // value; testees with none or several are left as they are.
-                        if (testeeId == item.TesteeId && testee.ObjectiveCriterionValue != null && testee.ObjectiveCriterionValue.Length == 1)
+                        if (testeeId == item.TesteeName && testee.ExaminerScores != null && testee.ExaminerScores.Length == 1)
                         {
                             foreach (TextDoublePair score in item.Scores)
                             {
-                                if (testee.ObjectiveCriterionValue[0].Scores == null)
+                                if (testee.ExaminerScores[0].Scores == null)
                                 {
                                     continue;
                                 }
 
-                                Score[] scoresOri = testee.ObjectiveCriterionValue[0].Scores;
+                                Score[] scoresOri = testee.ExaminerScores[0].Scores;
                                 int i = 0;
                                 for (; i < scoresOri.Length; i++)
                                 {
@@ -79,9 +79,9 @@ namespace yaanp.ViewModels
                                     // overwritten; subjective scores with the same level keep
                                     // their values. Every matching entry in the array is updated,
                                     // not just the first.
-                                    if (scoreOri.Level == score.Name && scoreOri.IsObjective)
+                                    if (scoreOri.ID == score.Name && scoreOri.IsObjective)
                                     {
-                                        scoreOri.Value = score.Value;
+                                        scoreOri.OriObjectiveValue = score.Value;
                                         // Set once per changed score, so Dirty stays false when no
                                         // level matched.
                                         Dirty = true;
@@ -198,7 +198,7 @@ namespace yaanp.ViewModels
                 // Every vector is cloned so the current vectors stay unchanged if the calculation
                 // is run with the edited copy.
                 WeightVector newWeightVector = (WeightVector)vector.Clone();
-                if (vector.Source == editedWeightVector.Source)
+                if (vector.ID == editedWeightVector.ID)
                 {
                     newWeightVector.Value = editedWeightVector.Value;
                 }
@@ -253,7 +253,7 @@ namespace yaanp.ViewModels
             // of models (lvsFinal), so the two orderings must match.
             for (var j = 0; j < _model.FceCalcData[0].Models.LevelTypes.Count; j++)
             {
-                if (_model.FceCalcData[0].Models.LevelTypes[j].Id == fceLevelType.Id)
+                if (_model.FceCalcData[0].Models.LevelTypes[j].Name == fceLevelType.TypeName)
                 {
                     index = j;
                     break;
@@ -265,7 +265,7 @@ namespace yaanp.ViewModels
                 LevelValue[] lvsSelected = lvsFinal[index];
                 for (int i = 0; i < lvsSelected.Length; i++)
                 {
-                    if (lvsSelected[i].Level == fceLevelType.Level)
+                    if (lvsSelected[i].Text == fceLevelType.TypeLevelName)
                     {
                         lvsSelected[i].Value = fceLevelType.Value;
                         break;
@@ -323,7 +323,7 @@ namespace yaanp.ViewModels
                 // after that shows the grade flag. With 4 memberships, column 5 shows the flag.
                 if (e.ColumnIndex < 1 + columnLength)
                 {
-                    double value = _membershipResultsOfTestee[e.RowIndex].Values[e.ColumnIndex - 1];
+                    double value = _membershipResultsOfTestee[e.RowIndex].Values[e.ColumnIndex - 1].Value;
                     // Memberships are formatted with the same number of decimals as the original
                     // data, for example "F3" gives 0.125.
                     e.Value = value.ToString("F" + _oriDataDigitalNumber);
@@ -348,7 +348,7 @@ namespace yaanp.ViewModels
                 int columnLength = _membershipResultsOfTestee[e.RowIndex - 1].Values.Length;
                 if (e.ColumnIndex < 1 + columnLength)
                 {
-                    double value = _membershipResultsOfTestee[e.RowIndex - 1].Values[e.ColumnIndex - 1];
+                    double value = _membershipResultsOfTestee[e.RowIndex - 1].Values[e.ColumnIndex - 1].Value;
                     e.Value = value.ToString("F" + _oriDataDigitalNumber);
                 }
                 else

@@ -10,6 +10,7 @@ using FuzzyComprehensiveEvaluation.Model;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.VirtualGrid;
 
+using yaanp.Properties;
 using yaanp.DataStructures;
 using yaanp.Models;
 
