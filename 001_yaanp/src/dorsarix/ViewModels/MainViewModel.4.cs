@@ -54,7 +54,7 @@ namespace yaanp.ViewModels
                     if (cluster.Items.Count == 0 || clusterVisibleDiagramItemCount == 0) continue;
                     DiagramItem clusterDiagramItem = new DiagramItem();
                     clusterDiagramItem.Position = cluster.Position;
-                    clusterDiagramItem.Foreground = Colors.Black;
+                    clusterDiagramItem.TextColor = Colors.Black;
                     // The direct cast throws if a container's Tag holds a non-string value.
                     string clusterTag = (string)cluster.Tag;
                     var clusterItemCountInCluster = 0;
@@ -76,7 +76,7 @@ namespace yaanp.ViewModels
                             // blank title.
                             if (diagramTitle != null && diagramTitle.EndsWith("IMAGE"))
                             {
-                                diagramTitle = ((ANPData)DataFacade.GetData(ANPData.InstanceID)).SelectDictionaryValue(Const.ShapeImageTitleText).ToString();
+                                diagramTitle = System.Windows.Application.Current.Resources[Const.ShapeImageTitleText].ToString();
                             }
                             // A non-null, non-empty title on a shape that is not an IShape leaves
                             // diagramItem.Title unset.
@@ -84,23 +84,23 @@ namespace yaanp.ViewModels
                             {
                                 if (radDiagramShapeBase is IShape)
                                 {
-                                    string shapeDefaultText = ((ANPData)DataFacade.GetData(ANPData.InstanceID)).SelectDictionaryValue(Const.ShapeDefaultText).ToString();
-                                    diagramItem.Title = "\"" + shapeDefaultText + "\"";
+                                    string shapeDefaultText = System.Windows.Application.Current.Resources[Const.ShapeDefaultText].ToString();
+                                    diagramItem.Text = "\"" + shapeDefaultText + "\"";
                                 }
                                 else
                                 {
-                                    diagramItem.Title = "空白";
+                                    diagramItem.Text = "空白";
                                 }
                             }
                             else if (radDiagramShapeBase is IShape)
                             {
                                 // The shape text is cut to Const.OutlineShapeTextMaxLength and
                                 // wrapped in quotes.
-                                diagramItem.Title = "\"" + diagramTitle.SafeSubstring(Const.OutlineShapeTextMaxLength) + "\"";
+                                diagramItem.Text = "\"" + diagramTitle.SafeSubstring(Const.OutlineShapeTextMaxLength) + "\"";
                             }
                             if (radDiagramShapeBase.Background is SolidColorBrush)
                             {
-                                diagramItem.Background = (radDiagramShapeBase.Background as SolidColorBrush).Color;
+                                diagramItem.BkgColor = (radDiagramShapeBase.Background as SolidColorBrush).Color;
                             }
                             else if (radDiagramShapeBase.Background is GradientBrush)
                             {
@@ -109,12 +109,12 @@ namespace yaanp.ViewModels
                                 // starts with.
                                 if ((radDiagramShapeBase.Background as GradientBrush).GradientStops.Count >= 1)
                                 {
-                                    diagramItem.Background = (radDiagramShapeBase.Background as GradientBrush).GradientStops[0].Color;
+                                    diagramItem.BkgColor = (radDiagramShapeBase.Background as GradientBrush).GradientStops[0].Color;
                                 }
                             }
                             else
                             {
-                                diagramItem.Background = Colors.White;
+                                diagramItem.BkgColor = Colors.White;
                             }
                             if (radDiagramShapeBase.Foreground != null)
                             {
@@ -122,25 +122,25 @@ namespace yaanp.ViewModels
                                 // SolidColorBrush.
                                 if (((SolidColorBrush)radDiagramShapeBase.Foreground).Color == Colors.White)
                                 {
-                                    diagramItem.Foreground = highLightItemsBrush;
+                                    diagramItem.TextColor = highLightItemsBrush;
                                 }
                                 else
                                 {
-                                    diagramItem.Foreground = ((SolidColorBrush)radDiagramShapeBase.Foreground).Color;
+                                    diagramItem.TextColor = ((SolidColorBrush)radDiagramShapeBase.Foreground).Color;
                                 }
                             }
                             else
                             {
-                                diagramItem.Foreground = Colors.Black;
+                                diagramItem.TextColor = Colors.Black;
                             }
                             if (radDiagramShapeBase.BorderBrush != null)
                             {
-                                diagramItem.BordBrush = ((SolidColorBrush)radDiagramShapeBase.BorderBrush).Color;
+                                diagramItem.BorderColor = ((SolidColorBrush)radDiagramShapeBase.BorderBrush).Color;
                             }
                             else
                             {
                                 // With no border brush, the fallback is RGB 103, 124, 147.
-                                diagramItem.BordBrush = Color.FromRgb(103, 124, 147);
+                                diagramItem.BorderColor = Color.FromRgb(103, 124, 147);
                             }
                             diagramItem.Tag = radDiagramShapeBase.Tag;
                             diagramItem.Position = radDiagramShapeBase.Position;
@@ -158,7 +158,7 @@ namespace yaanp.ViewModels
                     }
                     string modelPageNumber = cluster.Content.ToString();
                     // A container with content "P1" and three visible shapes is titled "P1 (3)".
-                    clusterDiagramItem.Title = string.Concat(modelPageNumber, " (", clusterItemCountInCluster.ToString(), ")");
+                    clusterDiagramItem.Text = string.Concat(modelPageNumber, " (", clusterItemCountInCluster.ToString(), ")");
                     clusterDiagramItem.Tag = clusterTag;
                     clusterDiagramItem.Children = shapeOfClusterList;
                     diagramItemList.Add(clusterDiagramItem);
@@ -208,19 +208,19 @@ namespace yaanp.ViewModels
                             // replaced here.
                             if (diagramTitle.EndsWith("IMAGE") || diagramTitle.EndsWith("快捷方式"))
                             {
-                                diagramTitle = ((ANPData)DataFacade.GetData(ANPData.InstanceID)).SelectDictionaryValue(Const.ShapeImageTitleText).ToString();
+                                diagramTitle = System.Windows.Application.Current.Resources[Const.ShapeImageTitleText].ToString();
                             }
                         }
                         if (diagramTitle == null || diagramTitle.Length <= 0)
                         {
                             if ((radDiagramItem as IShape) != null)
                             {
-                                string shapeDefaultText = ((ANPData)DataFacade.GetData(ANPData.InstanceID)).SelectDictionaryValue(Const.ShapeDefaultText).ToString();
-                                diagramItem.Title = "\"" + shapeDefaultText + "\"";
+                                string shapeDefaultText = System.Windows.Application.Current.Resources[Const.ShapeDefaultText].ToString();
+                                diagramItem.Text = "\"" + shapeDefaultText + "\"";
                             }
                             else
                             {
-                                diagramItem.Title = "空白";
+                                diagramItem.Text = "空白";
                             }
                         }
                         else
@@ -229,11 +229,11 @@ namespace yaanp.ViewModels
                             {
                                 // A container title gets an opening quote and a trailing "..."
                                 // instead of a closing quote.
-                                diagramItem.Title = "\"" + diagramTitle.SafeSubstring(Const.OutlineShapeTextMaxLength) + "...";
+                                diagramItem.Text = "\"" + diagramTitle.SafeSubstring(Const.OutlineShapeTextMaxLength) + "...";
                             }
                             else if (radDiagramItem is IShape)
                             {
-                                diagramItem.Title = "\"" + diagramTitle.SafeSubstring(Const.OutlineShapeTextMaxLength) + "\"";
+                                diagramItem.Text = "\"" + diagramTitle.SafeSubstring(Const.OutlineShapeTextMaxLength) + "\"";
                             }
                         }
                         if (radDiagramItem.Background == null)
@@ -243,51 +243,51 @@ namespace yaanp.ViewModels
                             // stop exists.
                             if (_defaultShapeBackGroundBrush is SolidColorBrush)
                             {
-                                diagramItem.Background = (_defaultShapeBackGroundBrush as SolidColorBrush).Color;
+                                diagramItem.BkgColor = (_defaultShapeBackGroundBrush as SolidColorBrush).Color;
                             }
                             else if (_defaultShapeBackGroundBrush is GradientBrush)
                             {
-                                diagramItem.Background = (_defaultShapeBackGroundBrush as GradientBrush).GradientStops[0].Color;
+                                diagramItem.BkgColor = (_defaultShapeBackGroundBrush as GradientBrush).GradientStops[0].Color;
                             }
                         }
                         else if (radDiagramItem.Background is SolidColorBrush)
                         {
-                            diagramItem.Background = (radDiagramItem.Background as SolidColorBrush).Color;
+                            diagramItem.BkgColor = (radDiagramItem.Background as SolidColorBrush).Color;
                         }
                         else if (radDiagramItem.Background is GradientBrush)
                         {
                             if ((radDiagramItem.Background as GradientBrush).GradientStops.Count >= 1)
                             {
-                                diagramItem.Background = (radDiagramItem.Background as GradientBrush).GradientStops[0].Color;
+                                diagramItem.BkgColor = (radDiagramItem.Background as GradientBrush).GradientStops[0].Color;
                             }
                         }
                         else
                         {
-                            diagramItem.Background = Colors.White;
+                            diagramItem.BkgColor = Colors.White;
                         }
                         if (radDiagramItem.Foreground == null)
                         {
-                            diagramItem.Foreground = _defaultShapeForegroundBrush.Color;
+                            diagramItem.TextColor = _defaultShapeForegroundBrush.Color;
                         }
                         else
                         {
-                            diagramItem.Foreground = ((SolidColorBrush)radDiagramItem.Foreground).Color;
+                            diagramItem.TextColor = ((SolidColorBrush)radDiagramItem.Foreground).Color;
                         }
                         //高亮出大纲项
-                        if (diagramItem.Foreground == Colors.White)
+                        if (diagramItem.TextColor == Colors.White)
                         {
-                            diagramItem.Foreground = highLightItemsBrush;
+                            diagramItem.TextColor = highLightItemsBrush;
                         }
 
                         if (radDiagramItem.BorderBrush == null)
                         {
                             // The default border brush must be a SolidColorBrush, or the cast
                             // throws.
-                            diagramItem.BordBrush = ((SolidColorBrush)_defaultShapeBordBrush).Color;
+                            diagramItem.BorderColor = ((SolidColorBrush)_defaultShapeBordBrush).Color;
                         }
                         else
                         {
-                            diagramItem.BordBrush = ((SolidColorBrush)radDiagramItem.BorderBrush).Color;
+                            diagramItem.BorderColor = ((SolidColorBrush)radDiagramItem.BorderBrush).Color;
                         }
                         diagramItem.Tag = radDiagramItem.Tag;
                         diagramItem.Position = radDiagramItem.Position;

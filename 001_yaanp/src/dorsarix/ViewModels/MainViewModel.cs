@@ -44,7 +44,7 @@ namespace yaanp.ViewModels
             var list = new List<StringStringDoubleTriple>(_data2View.Count);
             // AHP projects skip the duplicate check, so their labels are always the bare
             // Category1.
-            if (_model.ProjectType != ProjectType.Ahp)
+            if (_model.ModelType != ProjectType.Ahp)
             {
                 var list2 = new List<string>(_data2View.Count);
                 foreach (var element in _data2View)
@@ -54,7 +54,7 @@ namespace yaanp.ViewModels
                     // the row count.
                     foreach (var text in list2)
                     {
-                        if (text != element.Category1)
+                        if (text != element.ElementName)
                             continue;
                         flag = true;
                         break;
@@ -63,7 +63,7 @@ namespace yaanp.ViewModels
                     {
                         break;
                     }
-                    list2.Add(element.Category1);
+                    list2.Add(element.ElementName);
                 }
             }
             foreach (var data2View in _data2View)
@@ -71,18 +71,18 @@ namespace yaanp.ViewModels
                 // When any Category1 repeats (only possible outside AHP), every label gets
                 // Category3 in parentheses so rows that share a name stay distinguishable in the
                 // survey, e.g. "Cost(Plan A)".
-                var text2 = flag ? data2View.Category1 + "(" + data2View.Category3 + ")" : data2View.Category1;
+                var text2 = flag ? data2View.ElementName + "(" + data2View.ClusterName + ")" : data2View.ElementName;
                 var text3 = "";
                 // A null result or zero matches leaves the XML text empty, but the row is still
                 // added with its label and weight.
-                var enumerable = ((AnpModel) _model.Model).GetElementIdByElementMainText(data2View.Category1);
+                var enumerable = ((AnpModel) _model.AnpModelData).GetElementIdByElementMainText(data2View.ElementName);
                 if (enumerable != null)
                 {
                     // A single element with this main text is taken directly; Category3 is not
                     // consulted.
                     if (enumerable.Count() == 1)
                     {
-                        var modelElement = ((AnpModel) _model.Model).GetElementById(enumerable.First());
+                        var modelElement = ((AnpModel) _model.AnpModelData).GetElementById(enumerable.First());
                         if (modelElement != null)
                         {
                             text3 = modelElement.ToXmlString();
@@ -97,14 +97,14 @@ namespace yaanp.ViewModels
                         while (enumerator2.MoveNext())
                         {
                             var id = enumerator2.Current;
-                            var modelElement2 = ((AnpModel) _model.Model).GetElementById(id);
-                            var basicJudgementMatrix = ((AnpModel) _model.Model).GetJudgementMatrixById(id);
+                            var modelElement2 = ((AnpModel) _model.AnpModelData).GetElementById(id);
+                            var basicJudgementMatrix = ((AnpModel) _model.AnpModelData).GetJudgementMatrixById(id);
                             // Elements without a judgement matrix are skipped rather than matched.
                             if (basicJudgementMatrix == null)
                             {
                                 continue;
                             }
-                            if (data2View.Category3 != basicJudgementMatrix.JmMetaData)
+                            if (data2View.ClusterName != basicJudgementMatrix.JmMetaData)
                             {
                                 continue;
                             }
@@ -125,20 +125,20 @@ namespace yaanp.ViewModels
                 }
                 // One triple per row, in _data2View order: display label, element XML, and
                 // normalized weight.
-                var item = new StringStringDoubleTriple(text2, text3, data2View.NormalizedWeight);
+                var item = new StringStringDoubleTriple(text2, text3, data2View.Val);
                 list.Add(item);
             }
             WindowsFceSurveyWizard dialog;
             // Outside AHP, the wizard gets no diagram, model or AHP results; only the AHP branch
             // passes the model and the results of this calculation.
-            if (_model.ProjectType != ProjectType.Ahp)
+            if (_model.ModelType != ProjectType.Ahp)
             {
-                dialog = new WindowsFceSurveyWizard(list, ColorOfAccentBrush, _model.ProjectType, null, null, null, null);
+                dialog = new WindowsFceSurveyWizard(list, ColorOfAccentBrush, _model.ModelType, null, null, null, null);
             }
             else
             {
-                dialog = new WindowsFceSurveyWizard(list, ColorOfAccentBrush, _model.ProjectType, DiagramControlLayer,
-                    (AnpModel) _model.Model, _resultMatricesOfAhpOfThisCalculation, _finalResultsOfAhpOfThisCalculation);
+                dialog = new WindowsFceSurveyWizard(list, ColorOfAccentBrush, _model.ModelType, DiagramControlLayer,
+                    (AnpModel) _model.AnpModelData, _resultMatricesOfAhpOfThisCalculation, _finalResultsOfAhpOfThisCalculation);
             }
             // Setting Owner before ShowDialog keeps the modal wizard centred on and blocking the
             // main window.
@@ -203,7 +203,7 @@ namespace yaanp.ViewModels
                     {
                         foreach (var data2View in _data2View)
                         {
-                            file = data2View.Category1;
+                            file = data2View.ElementName;
                             // Occurrences of this marker in an element name are swapped for the
                             // shared newline characters before writing, so the name is written
                             // with line breaks in place of the marker.
@@ -214,7 +214,7 @@ namespace yaanp.ViewModels
                             // Each line holds the name, the shared separator, then the weight
                             // written through the current culture's default number formatting.
                             streamWriter.WriteLine(file + Const.WeightsDataFileSeparator +
-                                                   data2View.NormalizedWeight);
+                                                   data2View.Val);
                         }
                     }
                     finally
@@ -243,8 +243,8 @@ namespace yaanp.ViewModels
             var text = rm.GetString("ExportWeightsSucceed");
             var text2 = rm.GetString("MetaDecMokCanbeImported");
             // The success alert shows the saved path and stays for 5000 ms.
-            UiUtilities.ShowDesktopAlert(text, text2 + "UnreadableText4" + defaultFileName, 5000, Urls.MetaDecisionOfficalWeb,
-                dorsarix.UiUtilities.MessageLevel.Information, true, true, (Window) _model.MainWindow, _popAlterInfoPosition);
+            UiUtilities.UiUtilities.ShowDesktopAlert(text, text2 + "UnreadableText4" + defaultFileName, 5000, Urls.RenvaTorOfficalWeb,
+                UiUtilities.MessageLevel.Information, true, true, _model.AppWindowMain, _popAlterInfoPosition);
         }
 
         public void ButtonWeightedCalc()
@@ -260,7 +260,8 @@ namespace yaanp.ViewModels
             }
             set
             {
-                cq = value;
+                cq.Clear();
+                cq.AddRange(value);
             }
         }
 
@@ -272,7 +273,8 @@ namespace yaanp.ViewModels
             }
             set
             {
-                cr = value;
+                cr.Clear();
+                cr.AddRange(value);
             }
         }
 
@@ -284,7 +286,8 @@ namespace yaanp.ViewModels
             }
             set
             {
-                cs = value;
+                cs.Clear();
+                cs.AddRange(value);
             }
         }
 

@@ -4,7 +4,7 @@ using System.Windows.Media;
 
 namespace yaanp.Models
 {
-    public class DiagramItem : IComparable
+    public partial class DiagramItem : IComparable
     {
         public string Id { get; set; }
         public string Text { get; set; }

@@ -37,5 +37,26 @@ namespace yaanp.ViewModels
         private static System.Windows.Media.Brush MaxMemLightGreyBrushIns() => System.Windows.Media.Brushes.LightGray;
 
         private static System.Windows.Media.Brush MaxMemRedBrushIns() => System.Windows.Media.Brushes.Red;
+
+        /// <summary>
+        /// The UI-string lookup of the dorsarix pieces (001 dorsarix MainViewModel.cs: rm.GetString(key)); the same
+        /// lookup the 001 pieces reach as UiLanguageResourceManager.ResourceManager.
+        /// </summary>
+        private static System.Resources.ResourceManager rm => UiLanguageResourceManager.ResourceManager;
+
+        /// <summary>
+        /// Number of the cluster's shapes that are in the visual tree (dorsarix .4: a cluster without any gets no
+        /// outline entry; the shapes counted are the ones its outline entry lists).
+        /// </summary>
+        private static int GetVisibleDiagramItemCountOfCluster(Telerik.Windows.Controls.RadDiagramContainerShape cluster)
+        {
+            int count = 0;
+            foreach (var item in cluster.Items)
+            {
+                if (item is Telerik.Windows.Controls.Diagrams.RadDiagramShapeBase shape && shape.IsInVisualTree)
+                    count++;
+            }
+            return count;
+        }
     }
 }

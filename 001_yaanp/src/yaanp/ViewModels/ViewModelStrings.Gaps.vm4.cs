@@ -1,0 +1,31 @@
+using System;
+using System.Collections;
+
+namespace yaanp.ViewModels
+{
+    /// <summary>
+    /// string.SafeSubstring of the outline (dorsarix MainViewModel.4): the first length characters of a text, or
+    /// the whole text when it is shorter.
+    /// </summary>
+    internal static class StringSafeSubstringExtensions
+    {
+        internal static string SafeSubstring(this string text, int length)
+        {
+            if (text == null || text.Length <= length)
+                return text;
+            return text.Substring(0, length);
+        }
+    }
+
+    /// <summary>
+    /// The null check the outline (dorsarix MainViewModel.4) makes on a list before it reads it.
+    /// </summary>
+    internal static class NullPointerHelper
+    {
+        internal static void CheckList_NPE(IList list)
+        {
+            if (list == null)
+                throw new NullReferenceException();
+        }
+    }
+}
