@@ -124,7 +124,7 @@ namespace yaanp.ViewModels
             // The file name may be null at this point; an empty string is appended in its place.
             var s = Main_Strings.ErrorGenFullSheet.ToString() + Environment.NewLine + (_currentExportFileName ?? "");
 
-            Global.ShowMessage(s, caption,
+            MessageBox.Show(s, caption,
                 System.Windows.MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
@@ -244,7 +244,7 @@ namespace yaanp.ViewModels
             {
                 // The worker runs off the UI thread, so the message box is marshalled to the
                 // dispatcher. If _model is null the failure goes unreported.
-                _model?.Dispatcher.InvokeOnUiThread(ShowErrorMsgOfExportFullData);
+                _model?.AppWindowMain.Dispatcher.Invoke(new Action(ShowErrorMsgOfExportFullData));
             }
         }
 
@@ -399,7 +399,7 @@ namespace yaanp.ViewModels
         {
             // The report is finalised before checking for cancellation, so a stopped run still
             // passes its partial workbook through this step.
-            CoreFuzzyEvalCalcProcess.FinishAGenFinishReport(_currentWorkbook);
+            _currentWorkbook.ResumeLayoutUpdate();
 
             if (e.Cancelled)
             {
@@ -409,7 +409,7 @@ namespace yaanp.ViewModels
                 }
                 // With no model there is no dispatcher, so neither end handler runs and the busy
                 // state is left as it is.
-                _model.Dispatcher.InvokeOnUiThread(EndGenFullDataTerminated);
+                _model.AppWindowMain.Dispatcher.Invoke(new Action(EndGenFullDataTerminated));
             }
             else
             {
@@ -417,7 +417,7 @@ namespace yaanp.ViewModels
                 {
                     return;
                 }
-                _model.Dispatcher.InvokeOnUiThread(EndGenFullDataNormally);
+                _model.AppWindowMain.Dispatcher.Invoke(new Action(EndGenFullDataNormally));
             }
         }
         #endregion
