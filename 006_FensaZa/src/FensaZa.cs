@@ -32,6 +32,14 @@ namespace FensaZa
 			_valXAxis = valXAxis;
 		}
 
+		/// <summary>
+		/// A copy of this data point (without the change listeners).
+		/// </summary>
+		public object Clone()
+		{
+			return new BaseData(_name, _clusterName, _networkName, _val, _valOfCluster, _color, _clusterIndex, _valXAxis);
+		}
+
 		public string RepresentativeName {
 			get {
 				// Names that are null or only whitespace come back as an empty string. Other names

@@ -482,6 +482,10 @@ namespace Telerik.Windows.Controls
 
         public void BringIntoView(Rect bounds, bool animate = true) { }
 
+        public void BringIntoView(object item, double zoom, bool animate) { }
+
+        public object GraphSource { get; set; }
+
         public IConnection AddConnection(IConnection connection, bool isUndoable = false)
         {
             Items.Add(connection);

@@ -79,6 +79,7 @@ namespace Telerik.Windows.Diagrams.Core
         IShape Target { get; set; }
         object GraphSource { get; set; }
         object GraphTarget { get; set; }
+        IList<Point> ConnectionPoints { get; }
     }
 
     public static class EnumerableExtensions

@@ -8,6 +8,10 @@ namespace Common.WjxSurvey
     public class WjxConsts
     {
         public static int ExpertColumnIndex;
+        /// <summary>
+        /// The column of the testee name in an FCE survey export: the one after the expert.
+        /// </summary>
+        public static int TesteeNameColumnIndex;
         public static string EmptyString1;
         public static string EmptyString2;
         public static string EmptyString3;
@@ -46,6 +50,7 @@ namespace Common.WjxSurvey
             WjxConsts.EmptyString4 = "　";
             WjxConsts.EmptyString3 = "#EMPTY";
             WjxConsts.ExpertColumnIndex = 6;
+            WjxConsts.TesteeNameColumnIndex = WjxConsts.ExpertColumnIndex + 1;
         }
     }
 }
