@@ -25,5 +25,13 @@ namespace AnpLib.DataStructure
         {
             get { return Children.Count == 0; }
         }
+
+        /// <summary>
+        /// Whether the node is an alternative: an element of the bottom level of the AHP tree.
+        /// </summary>
+        public bool IsAlternative()
+        {
+            return Element != null && Element.TypeNumber == NodeType.AhpBottom;
+        }
     }
 }
