@@ -419,6 +419,8 @@ namespace Telerik.Windows.Controls
 
         public double Zoom { get; set; } = 1d;
 
+        public bool IsReadOnly { get; set; }
+
         public bool CanAddBkLines { get; set; }
 
         public bool CanAddCrossWord { get; set; }
@@ -620,6 +622,8 @@ namespace Telerik.Windows.Controls
         public object GraphSource { get; set; }
 
         public object GraphTarget { get; set; }
+
+        public void Update(bool isManipulating) { }
 
         public string SourceConnectorPosition { get; set; }
 

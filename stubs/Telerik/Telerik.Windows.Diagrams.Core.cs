@@ -80,6 +80,7 @@ namespace Telerik.Windows.Diagrams.Core
         object GraphSource { get; set; }
         object GraphTarget { get; set; }
         IList<Point> ConnectionPoints { get; }
+        void Update(bool isManipulating);
     }
 
     public static class EnumerableExtensions

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Xml;
 using System.Runtime.CompilerServices;
 
 namespace AnpLib.DataStructure {
@@ -44,6 +45,22 @@ namespace AnpLib.DataStructure {
                     return 0;
                 else
                     return -1;
+        }
+
+            ///<summary>
+            ///  The element as the text of an "Element" node (Id, TypeNumber, MainText, ShortText, Comment)
+            ///</summary>
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ToXmlString() {
+            XmlDocument xmlDoc = new XmlDocument();
+            XmlElement xmlNewElement = xmlDoc.CreateElement("Element");
+            xmlNewElement.SetAttribute("Id", Id);
+            xmlNewElement.SetAttribute("TypeNumber", TypeNumber.ToString());
+            xmlNewElement.SetAttribute("MainText", MainText);
+            xmlNewElement.SetAttribute("ShortText", ShortText);
+            xmlNewElement.SetAttribute("Comment", Comment);
+            return xmlNewElement.OuterXml;
         }
     }
 }
