@@ -421,6 +421,10 @@ namespace Telerik.Windows.Controls
 
         public bool IsReadOnly { get; set; }
 
+        public bool SnapDiagramToGrid { get; set; }
+
+        public bool SnapDiagramToItem { get; set; }
+
         public bool CanAddBkLines { get; set; }
 
         public bool CanAddCrossWord { get; set; }

@@ -66,6 +66,36 @@ namespace AnpLib.DataStructure
         }
 
         /// <summary>
+        /// The ids of the elements (control layer, network clusters and nodes) whose main text is this text.
+        /// </summary>
+        public IEnumerable<string> GetElementIdByElementMainText(string mainText)
+        {
+            var ids = new List<string>();
+            foreach (ModelElement element in CtrlLayerElements)
+            {
+                if (element.MainText == mainText)
+                    ids.Add(element.Id);
+            }
+
+            foreach (AnpNetwork network in Networks)
+            {
+                foreach (ModelElement cluster in network.Clusters)
+                {
+                    if (cluster.MainText == mainText)
+                        ids.Add(cluster.Id);
+                }
+
+                foreach (ModelElement node in network.Nodes)
+                {
+                    if (node.MainText == mainText)
+                        ids.Add(node.Id);
+                }
+            }
+
+            return ids;
+        }
+
+        /// <summary>
         /// The cluster of a network whose elements hold the node with this id; null when there is none.
         /// </summary>
         public ModelElement GetClusterOfNode(string nodeId)
