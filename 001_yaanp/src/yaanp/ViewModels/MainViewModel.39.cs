@@ -28,31 +28,6 @@ namespace yaanp.ViewModels
             }
         }
         /// <summary>
-        /// 当前选择的标签
-        /// </summary>
-        public int CurrentSelectedIndex
-        {
-            get => _currentSelectedIndex; 
-            set 
-            {
-                // Index 6 opens the setup view before the index is stored. The index is stored
-                // either way, so the tab stays selected after the view is shown.
-                if (value == 6)
-                {
-                    ShowSetupView();
-                }
-
-                _currentSelectedIndex = value;
-
-                // A negative index is still stored but raises no change notification. A binding
-                // that passes -1 while the tabs are rebuilt therefore does not echo back.
-                if (_currentSelectedIndex >= 0)
-                {
-                    NotifyOfPropertyChange(() => CurrentSelectedIndex);
-                }
-            }
-        }   
-        /// <summary>
         /// 信息面板宽度
         /// </summary>
         public int InfoPaneWidth
@@ -249,7 +224,7 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange(() => MatrixAdjustAlgorithm);
                 // Each method turns on exactly one of the three check flags. Any value not listed
                 // falls back to the same state as AHPLowest, with the auto option checked.
-                if (_matrixAdjustAlgorithm == JudgementMatrix.AdjustMethod.AHPLowest)
+                if (_matrixAdjustAlgorithm == AnpLib.JudgementMatrix.AdjustMethod.AHPLowest)
                 {
                     // The flags are set after this property's own notification, so bound controls
                     // see the new method before the check marks change.
@@ -258,14 +233,14 @@ namespace yaanp.ViewModels
                     IsMatrixAdjustMaxChangeDirectionChecked = false;
                     System.Diagnostics.Debug.WriteLine("MatrixAdjustAlgorithm: " + "Default");
                 }
-                else if (_matrixAdjustAlgorithm == JudgementMatrix.AdjustMethod.BetterMinChange)
+                else if (_matrixAdjustAlgorithm == AnpLib.JudgementMatrix.AdjustMethod.BetterMinChange)
                 {
                     IsMatrixAdjustAutoChecked = false;
                     IsMatrixAdjustMinChangeChecked = true;
                     IsMatrixAdjustMaxChangeDirectionChecked = false;
                     System.Diagnostics.Debug.WriteLine("MatrixAdjustAlgorithm: " + "BetterMinChange");
                 }
-                else if (_matrixAdjustAlgorithm == JudgementMatrix.AdjustMethod.MaxChangeDirection)
+                else if (_matrixAdjustAlgorithm == AnpLib.JudgementMatrix.AdjustMethod.MaxChangeDirection)
                 {
                     IsMatrixAdjustAutoChecked = false;
                     IsMatrixAdjustMinChangeChecked = false;

@@ -24,105 +24,6 @@ namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void RibbonAlternativeSettingClick()
-        {
-            string tipMessage = "筹划方案设置成功！";
-
-            string tipCaption = "筹划方案设置不成功！";
-
-            // Alternative settings apply only to FAHP, FANP and ANP models; the method ends here
-            // for other model types.
-            if (ModelType != ProjectType.Fahp && ModelType != ProjectType.FAnp && ModelType != ProjectType.Anp)
-            {
-                MessageBox.Show(tipMessage, tipCaption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
-                return;
-            }
-
-            // A model without at least one network has no nodes to choose alternatives from.
-            if (_model == null || (_model.AnpModel as AnpModel).Networks == null || (_model.AnpModel as AnpModel).Networks.Count <= 0)
-            {
-                MessageBox.Show(tipMessage, tipCaption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
-                return;
-            }
-
-            List<AlternativeCluster> alternativeClustersSelected;
-            // The dialog receives a copy of the current clusters, so cancelling the dialog leaves
-            // the model's list untouched.
-            if (_model.AlternativeClusters == null || _model.AlternativeClusters.Count <= 0)
-                alternativeClustersSelected = new List<AlternativeCluster>();
-            else
-                alternativeClustersSelected = new List<AlternativeCluster>(_model.AlternativeClusters);
-
-            var win = new WindowAlternativesSettingWithoutWizard(_model.AnpModel as AnpModel, alternativeClustersSelected);
-            win.Owner = _model.MainWindow;
-            bool? showDialogResult = win.ShowDialog();
-
-            // Only an explicit OK result applies the dialog's clusters; null or false leaves the
-            // model unchanged.
-            if (showDialogResult.GetValueOrDefault() != true || !showDialogResult.HasValue)
-                return;
-
-            _model.AlternativeClusters = win.AlternativeClusters;
-            NotifyOfPropertyChange(() => AlternativesOfModel);
-
-            List<string> alternativeNamesSelected = new List<string>();
-            if (_model.AlternativeClusters != null && _model.AlternativeClusters.Count > 0)
-            {
-                foreach (var alt in _model.AlternativeClusters)
-                {
-                    if (alt.NodeIds != null && alt.NodeIds.Count > 0)
-                    {
-                        foreach (var id in alt.NodeIds)
-                        {
-                            var node = ((_model.AnpModel as AnpModel).GetNode(id));
-
-                            string nodeName = "";
-                            if (node == null)
-                                continue;
-                            // Entries are keyed as node number plus evaluation name, which must
-                            // match the Header of an item relation exactly for it to be marked as
-                            // an alternative.
-                            nodeName = $"{node.Number} {alt.NameOfEvaluation}";
-                            // A node listed under more than one cluster with the same evaluation
-                            // name yields one entry, not duplicates.
-                            if (alternativeNamesSelected.IndexOf(nodeName) < 0)
-                            {
-                                alternativeNamesSelected.Add(nodeName);
-                            }
-                        }
-                    }
-                }
-            }
-
-            if (_itemRelations != null)
-            {
-                // Every relation is rewritten, so a relation that was an alternative before the
-                // dialog but is no longer selected is reset to false.
-                foreach (var itemRelation in _itemRelations)
-                {
-                    bool isRelationOk = false;
-                    foreach (var alternativeName in alternativeNamesSelected)
-                    {
-                        if (itemRelation.Header == alternativeName)
-                        {
-                            isRelationOk = true;
-                            break;
-                        }
-                    }
-                    if (isRelationOk)
-                    {
-                        itemRelation.ForAlternative = true;
-                    }
-                    else
-                    {
-                        itemRelation.ForAlternative = false;
-                    }
-                }
-            }
-            Dirty = true;
-        }
-
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -155,9 +56,9 @@ namespace yaanp.ViewModels
 
             int cntPossibleSelected = 0;
             bool hasExcludedShapeSelected = false;
-            if (_model.Diagram != null && _model.Diagram.SelectedItems != null && _model.Diagram.SelectedItems.Count() > 0)
+            if (_model.DiagramMain != null && _model.DiagramMain.SelectedItems != null && _model.DiagramMain.SelectedItems.Count() > 0)
             {
-                foreach (object selectedItem in _model.Diagram.SelectedItems)
+                foreach (object selectedItem in _model.DiagramMain.SelectedItems)
                 {
                     if (selectedItem is RadDiagramShape)
                     {
@@ -191,7 +92,7 @@ namespace yaanp.ViewModels
                 return;
 
             //筛选出满足条件的Shape, 存入shapes
-            foreach (object selectedItem in _model.Diagram.SelectedItems)
+            foreach (object selectedItem in _model.DiagramMain.SelectedItems)
             {
                 if (selectedItem is RadDiagramShape)
                 {
@@ -227,7 +128,7 @@ namespace yaanp.ViewModels
 
                 // Each connection starts at its source shape and has no target yet; it is also
                 // kept in the temporary list for the connect step that follows.
-                _model.Diagram.AddConnection(conn, false);
+                _model.DiagramMain.AddConnection(conn, false);
 
                 _ctrlMultiTempConnections.Add(conn);
             }

@@ -70,12 +70,6 @@ namespace yaanp.Views
                         ((MainViewModel)this.DataContext).Copy();
                     }
                 }
-                // Save runs only when the view model allows it. Open, new and import below have no
-                // such guard.
-                if (ctrl && e.Key == Key.S && ((MainViewModel)this.DataContext).CanSave) // save
-                {
-                    ((MainViewModel)this.DataContext).Save();
-                }
                 if (ctrl && e.Key == Key.O) // open
                 {
                     // Backstage index 1 is the open page.
@@ -90,7 +84,7 @@ namespace yaanp.Views
                 }
                 if (ctrl && e.Key == Key.I) // import
                 {
-                    ((MainViewModel)this.DataContext).Import();
+                    ((MainViewModel)this.DataContext).ImportDataFromExcel();
                 }
 
                 // Unlike the connector and text shortcuts, the pan tool is selected without
@@ -182,9 +176,9 @@ namespace yaanp.Views
                 if (!ctrl && e.Key == Key.F && !CannotUseShortcutsKey() && this.DataContext is MainViewModel)
                 {
                     MainViewModel an = (MainViewModel)this.DataContext;
-                    if (an.ActiveDocument != null)
+                    if (an.CurrentFocusDiagram != null)
                     {
-                        an.ActiveDocument.Refresh();
+                        an.RefreshOutline();
                     }
                 }
                 if (!ctrl && e.Key == Key.Z && !CannotUseShortcutsKey())
