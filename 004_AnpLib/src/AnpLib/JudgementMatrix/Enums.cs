@@ -53,6 +53,9 @@ namespace AnpLib.JudgementMatrix
         AlgorithmBasedOnMaxChangeDirection = OptimalDirection,
         AlgorithmBasedOnMinimumChange = MinimumChange,
         NoneAdjust = None,
+        AHPLowest = Auto,
+        BetterMinChange = MinimumChange,
+        MaxChangeDirection = OptimalDirection,
         AdjustThenCalc,
         DivMaxValue
     }
