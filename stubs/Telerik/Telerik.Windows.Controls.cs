@@ -82,6 +82,17 @@ namespace Telerik.Windows.Controls
         public new object SelectedItem { get; set; }
 
         public IList SelectedItems { get; } = new List<object>();
+
+        public event RadSelectionChangedEventHandler SelectionChanged;
+
+        protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
+        {
+            base.OnSelectedItemChanged(e);
+            SelectedItem = e.NewValue;
+            var removed = e.OldValue == null ? new List<object>() : new List<object> { e.OldValue };
+            var added = e.NewValue == null ? new List<object>() : new List<object> { e.NewValue };
+            SelectionChanged?.Invoke(this, new RadSelectionChangedEventArgs(Selector.SelectionChangedEvent, removed, added));
+        }
     }
 
     public delegate void RadSelectionChangedEventHandler(object sender, RadSelectionChangedEventArgs e);
