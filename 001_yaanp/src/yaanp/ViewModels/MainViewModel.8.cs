@@ -158,7 +158,7 @@ namespace yaanp.ViewModels
                         // they are not checked and add no result.
                         if (jm == null || jm.NaCount > 0) continue;
 
-                        var result = CheckMatrix(expert.Name, jm);
+                        var result = CheckMatrix(expert.Id, jm);
 
                         if (result is null) continue;
 
@@ -216,7 +216,7 @@ namespace yaanp.ViewModels
 
                     if (jm == null || jm.NaCount > 0) continue;
 
-                    var result = CheckMatrix(currentExpert.Name, jm);
+                    var result = CheckMatrix(currentExpert.Id, jm);
 
                     if (result is null) continue;
 
