@@ -79,6 +79,8 @@ namespace Telerik.Windows.Controls
 
     public class RadTreeView : TreeView
     {
+        public new object SelectedItem { get; set; }
+
         public IList SelectedItems { get; } = new List<object>();
     }
 
@@ -417,6 +419,30 @@ namespace Telerik.Windows.Controls
 
         public double Zoom { get; set; } = 1d;
 
+        public bool CanAddBkLines { get; set; }
+
+        public bool CanAddCrossWord { get; set; }
+
+        public bool CanAddNote { get; set; }
+
+        public bool CanAddTextInTextAreaDirectly { get; set; }
+
+        public bool CanChangeModelName { get; set; }
+
+        public bool CanChangeModelWeight { get; set; }
+
+        public bool CanEditConnectors { get; set; }
+
+        public void Refresh() { }
+
+        public void ZoomIn() { }
+
+        public void ZoomOut() { }
+
+        public void ZoomIn(double zoomFactor, Point? zoomPoint = null, bool animate = false) { }
+
+        public void ZoomOut(double zoomFactor, Point? zoomPoint = null, bool animate = false) { }
+
         public RadDiagramCopyFormat CopyFormat { get; set; }
 
         public RadDiagramCopyPastePreview CopyPastePreview { get; set; }
@@ -464,6 +490,8 @@ namespace Telerik.Windows.Controls
         }
 
         public void RemoveShape(IShape shape, bool isUndoable = false) => Items.Remove(shape);
+
+        public void RemoveConnection(IConnection connection, bool isUndoable = false) => Items.Remove(connection);
 
         public IShape GetShapeById(string id) => Shapes.FirstOrDefault(s => s.Id == id);
 
@@ -543,6 +571,8 @@ namespace Telerik.Windows.Controls
 
     public class RadDiagramContainerShape : RadDiagramShapeBase
     {
+        public bool IsCollapsible { get; set; }
+
         public IList<object> Items { get; } = new List<object>();
 
         public IList<object> Children { get; } = new List<object>();
@@ -582,6 +612,10 @@ namespace Telerik.Windows.Controls
         public IShape Source { get; set; }
 
         public IShape Target { get; set; }
+
+        public object GraphSource { get; set; }
+
+        public object GraphTarget { get; set; }
 
         public string SourceConnectorPosition { get; set; }
 
@@ -717,6 +751,18 @@ namespace Telerik.Windows.Controls
 
         public double MinRowHeight { get; set; }
 
+        public double RowMinHeight { get; set; }
+
+        public double ColumnDecorationHeight { get; set; }
+
+        public double RowDecorationWidth { get; set; }
+
+        public void ResetColumnCount(int columnCount) { }
+
+        public void ResetRowCount(int rowCount) { }
+
+        public void Refresh() { }
+
         public static readonly DependencyProperty ItemsSourceProperty =
             DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(RadVirtualGrid));
 
@@ -844,7 +890,16 @@ namespace Telerik.Windows.Controls
             OnPropertyChanged(((System.Linq.Expressions.MemberExpression)propertyExpression.Body).Member.Name);
     }
 
-    public class RadMenuItem : MenuItem { }
+    public class RadMenuItem : MenuItem
+    {
+        public new event RadRoutedEventHandler Click;
+
+        protected override void OnClick()
+        {
+            base.OnClick();
+            Click?.Invoke(this, new RadRoutedEventArgs(MenuItem.ClickEvent, this));
+        }
+    }
 
     public class AutoGeneratingTileEventArgs : EventArgs
     {
