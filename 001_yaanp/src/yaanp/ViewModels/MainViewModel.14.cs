@@ -59,29 +59,6 @@ namespace yaanp.ViewModels
 
         #region プライベートフィールド
 
-        /// コンテキストメニューに絡んだボタンの有効状態を更新する
-        private void RefreshResultListFunctionButtonStatus()
-        {
-            // Caliburn.Micro only re-reads a bound property when notified, so every state derived
-            // from the model or from group calculation must be raised here after those change.
-            NotifyOfPropertyChange(() => IsAggregatedJmEnabled);
-            NotifyOfPropertyChange(() => IsSupermatrixEnabled);
-            NotifyOfPropertyChange(() => IsModelDiagramOrientationEnabled);
-            NotifyOfPropertyChange(() => IsWeightsIntegrationEnabled);
-            NotifyOfPropertyChange(() => IsResultExportAggregateJm);
-            NotifyOfPropertyChange(() => IsResultExportCriteria);
-            NotifyOfPropertyChange(() => IsResultExportWeightedSupermatrix);
-            NotifyOfPropertyChange(() => IsResultExportUnweightedSupermatrix);
-            NotifyOfPropertyChange(() => IsResultExportLimitSupermatrix);
-            NotifyOfPropertyChange(() => IsResultExportWeightedSupermatrix);
-            // The caption depends on group calculation too, so it is refreshed alongside the
-            // enabled states.
-            NotifyOfPropertyChange("JudgementMatrixButtonTextOfResultList");
-            NotifyOfPropertyChange(() => IsResultExportWeightsIntegration);
-            NotifyOfPropertyChange(() => IsAhpCriteriaButtonEnabled);
-            NotifyOfPropertyChange(() => IsResultExportClusterWeightedMatrix);
-            NotifyOfPropertyChange(() => IsResultExportUnweightedSupermatrix);
-        }
         #endregion
     }
 }
