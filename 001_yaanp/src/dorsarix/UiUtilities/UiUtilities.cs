@@ -17,7 +17,7 @@ using Telerik.Windows;
 using Telerik.Windows.Controls;
 
 namespace yaanp.UiUtilities {
-    public class UiUtilities {
+    public partial class UiUtilities {
 
         //激活提醒的超链接地址; 
         private static string _url;

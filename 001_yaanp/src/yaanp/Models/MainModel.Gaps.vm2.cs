@@ -14,5 +14,13 @@ namespace yaanp.Models
         {
             StatusLeftText = textKey;
         }
+
+        /// <summary>
+        /// Window position values MainViewModel.34 (SetOtherRunEnv) stores on the licensed and free paths.
+        /// </summary>
+        public int MainWindowX { get; set; }
+        public int MainWindowY { get; set; }
+        public int RectWindowX { get; set; }
+        public int RectWindowY { get; set; }
     }
 }

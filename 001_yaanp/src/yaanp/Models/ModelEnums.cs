@@ -21,7 +21,7 @@ namespace yaanp.Models
     }
 
     /// <summary>
-    /// Explicit values from 0 to 10 keep persisted theme choices mapped if members move.
+    /// Explicit values from 0 to 11 keep persisted theme choices mapped if members move.
     /// </summary>
     public enum UiTheme
     {
@@ -35,7 +35,8 @@ namespace yaanp.Models
         Office2016Green = 7,
         Office2016Red = 8,
         Office2016Purple = 9,
-        Windows7 = 10
+        Windows7 = 10,
+        SystemDefault = 11
     }
 
     /// <summary>

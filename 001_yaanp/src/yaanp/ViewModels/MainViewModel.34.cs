@@ -47,7 +47,7 @@ namespace yaanp.ViewModels
         {
             // Every theme setter follows the same order: application theme, then palette, then
             // button foreground, then disabling the Windows theme, and last recording the choice
-            // through ThemeManager.
+            // on the model (CurrentUiTheme).
             StyleManager.ApplicationTheme = new Office2016Theme();
 
             // for red toolbar theme
@@ -61,7 +61,7 @@ namespace yaanp.ViewModels
             // follows the Telerik theme just applied.
             RadRibbonWindow.IsWindowsThemeEnabled = false;
 
-            ThemeManager.SetTheme(_model, UiTheme.Office2016Red);
+            _model.CurrentUiTheme = UiTheme.Office2016Red;
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace yaanp.ViewModels
 
             RadRibbonWindow.IsWindowsThemeEnabled = false;
 
-            ThemeManager.SetTheme(_model, UiTheme.Office2016Purple);
+            _model.CurrentUiTheme = UiTheme.Office2016Purple;
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace yaanp.ViewModels
 
             RadRibbonWindow.IsWindowsThemeEnabled = false;
 
-            ThemeManager.SetTheme(_model, UiTheme.Material);
+            _model.CurrentUiTheme = UiTheme.Material;
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace yaanp.ViewModels
 
             RadRibbonWindow.IsWindowsThemeEnabled = false;
 
-            ThemeManager.SetTheme(_model, UiTheme.FluentLight);
+            _model.CurrentUiTheme = UiTheme.FluentLight;
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace yaanp.ViewModels
 
             RadRibbonWindow.IsWindowsThemeEnabled = false;
 
-            ThemeManager.SetTheme(_model, UiTheme.FluentDark);
+            _model.CurrentUiTheme = UiTheme.FluentDark;
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace yaanp.ViewModels
 
             RadRibbonWindow.IsWindowsThemeEnabled = false;
 
-            ThemeManager.SetTheme(_model, UiTheme.GreenLight);
+            _model.CurrentUiTheme = UiTheme.GreenLight;
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace yaanp.ViewModels
 
             RadRibbonWindow.IsWindowsThemeEnabled = false;
 
-            ThemeManager.SetTheme(_model, UiTheme.GreenDark);
+            _model.CurrentUiTheme = UiTheme.GreenDark;
         }
 
         /// <summary>
@@ -180,14 +180,14 @@ namespace yaanp.ViewModels
                     StyleManager.ApplicationTheme = new Office2016Theme();
                     AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
                     RadRibbonWindow.IsWindowsThemeEnabled = false;
-                    ThemeManager.SetTheme(_model, UiTheme.Office2016Blue);
+                    _model.CurrentUiTheme = UiTheme.Office2016Blue;
                 }
                 else
                 {
                     StyleManager.ApplicationTheme = new Windows7Theme();
                     AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.Black);
                     RadRibbonWindow.IsWindowsThemeEnabled = false;
-                    ThemeManager.SetTheme(_model, UiTheme.Windows7);
+                    _model.CurrentUiTheme = UiTheme.Windows7;
 
                     // This path is reached only when advanced theming was requested but the OS is
                     // older than the cutoff, so the user is told which theme was applied instead.
@@ -204,7 +204,7 @@ namespace yaanp.ViewModels
                 StyleManager.ApplicationTheme = new Windows7Theme();
                 AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.Black);
                 RadRibbonWindow.IsWindowsThemeEnabled = false;
-                ThemeManager.SetTheme(_model, UiTheme.Windows7);
+                _model.CurrentUiTheme = UiTheme.Windows7;
             }
         }
 
@@ -217,7 +217,7 @@ namespace yaanp.ViewModels
             _isChangeStatusText = false;
 
             // A new model is built on every call, so theme and window values held by the previous
-            // instance are dropped. The theme setters pass this instance to ThemeManager.
+            // instance are dropped. The theme setters record the theme on this instance.
             _model = new MainModel();
 
             var result = LoadLangSettings();
@@ -359,35 +359,6 @@ namespace yaanp.ViewModels
             }
 
             return result;
-        }
-
-        /// <summary>
-        /// on view loaded.
-        /// </summary>
-        /// <param name="view">view to load</param>
-        protected override void OnViewLoaded(object view)
-        {
-            RadRibbonWindow.IsWindowsThemeEnabled = false;
-
-            try
-            {
-                // A cast fails if the view is not a MainView or its Ribbon is not a RadRibbonView.
-                // A warning is then shown, and _ribbonViewMain keeps its previous value.
-                _ribbonViewMain = (RadRibbonView)((MainView)view).Ribbon;
-            }
-            catch (Exception)
-            {
-                UiUtilities.UiUtilities.ShowDesktopAlert((string)Application.Current.Resources["WarningMessageTitle"],
-                (string)Application.Current.Resources["MainViewRibbonException"],
-                9000, (string)Application.Current.FindResource("WarningMessageTitle"),
-                MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
-            }
-
-            base.OnViewLoaded(view);
-
-            // The login attempt runs only after the base class has finished its own view-loaded
-            // handling.
-            tryShowLogin(this);
         }
 
         public override System.Threading.Tasks.Task<bool> CanCloseAsync(System.Threading.CancellationToken cancellationToken = default)

@@ -19,27 +19,6 @@ namespace yaanp.ViewModels
 {
   public partial class MainViewModel : Screen
   {
-    public string CurrentDocumentName
-    {
-      get { return _model.CurrentDocumentName; }
-      set
-      {
-        _model.CurrentDocumentName = value;
-
-        NotifyOfPropertyChange(() => CurrentDocumentName);
-        // The title text combines the name and dirty state, so it must be re-raised whenever
-        // either changes.
-        NotifyOfPropertyChange(() => AppTitleCurrentDocumentName);
-
-
-        // Result Chart - 문서 이름
-        _resultChartMain.CurrentDocumentName = _model.CurrentDocumentName;
-        // The chart is refreshed after the name is set, so a rename redraws the result chart with
-        // the new project name.
-        _resultChartMain.ReGenFullDataView();
-      }
-    }
-
     /// <summary>
     /// 변경여부
     /// </summary>

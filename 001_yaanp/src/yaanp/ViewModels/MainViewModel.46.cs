@@ -122,19 +122,19 @@ namespace yaanp.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (this._model.GetModelType() == ProjectType.wps)
+                if (this.ModelType == ProjectType.wps)
                 {
                     return false;
                 }
-                if (this._model.GetNetworkDiagram() == null)
+                if (this._model.DiagramMain == null)
                 {
                     return false;
                 }
                 // A null selection collection is treated like an empty selection.
-                if (((RadDiagram)this._model.GetNetworkDiagram()).SelectedItems != null)
+                if (((RadDiagram)this._model.DiagramMain).SelectedItems != null)
                 {
                     int containerCount = 0;
-                    foreach (object item in ((RadDiagram)this._model.GetNetworkDiagram()).SelectedItems)
+                    foreach (object item in ((RadDiagram)this._model.DiagramMain).SelectedItems)
                     {
                         if (item is RadDiagramContainerShape)
                         {
@@ -148,56 +148,12 @@ namespace yaanp.ViewModels
                     // Reaching here means no containers were selected, so this and the
                     // fall-through below both return false; selecting only plain nodes never
                     // enables regrouping.
-                    if (((RadDiagram)this._model.GetNetworkDiagram()).SelectedItems.Count<object>() > 0)
+                    if (((RadDiagram)this._model.DiagramMain).SelectedItems.Count<object>() > 0)
                     {
                         return false;
                     }
                 }
                 return false;
-            }
-        }
-
-        /// <summary>
-        /// The hint always starts with the undone-operation keyword; wps projects append the
-        /// area-split keyword, other projects the no-undone keyword.
-        /// </summary>
-        public string ContextMenuCheckCtrlModelText
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get
-            {
-                // Each keyword object is converted with ToString, so the lookup is expected to
-                // return a non-null member for every key.
-                string hasUndoneText = EXTENDWORD.GetInstance().GetMemberName("KEYWORD_HAS_UNDONE_OPERATION").ToString();
-                string noUndoneText = EXTENDWORD.GetInstance().GetMemberName("KEYWORD_NO_UNDONE_OPERATION").ToString();
-                string nonAreaSplitText = EXTENDWORD.GetInstance().GetMemberName("KEYWORD_NON_AREA_SPLIT_IN_PRESPACE").ToString();
-                if (this._model.GetModelType() == ProjectType.wps)
-                {
-                    // Template models put the second keyword on its own line; non-template models
-                    // join both keywords directly with no separator.
-                    if (this._model.GetIsTemplateModel())
-                    {
-                        this._contextMenuCheckCtrlModelText = hasUndoneText + System.Environment.NewLine + nonAreaSplitText;
-                    }
-                    else
-                    {
-                        this._contextMenuCheckCtrlModelText = hasUndoneText + nonAreaSplitText;
-                    }
-                }
-                else
-                {
-                    if (this._model.GetIsTemplateModel())
-                    {
-                        this._contextMenuCheckCtrlModelText = hasUndoneText + System.Environment.NewLine + noUndoneText;
-                    }
-                    else
-                    {
-                        this._contextMenuCheckCtrlModelText = hasUndoneText + noUndoneText;
-                    }
-                }
-                // The computed text is cached in the backing field but rebuilt on every get, so
-                // changes to model type or template state show on the next read.
-                return this._contextMenuCheckCtrlModelText;
             }
         }
 
@@ -399,15 +355,15 @@ namespace yaanp.ViewModels
                 base.NotifyOfPropertyChange<double>(() => this.MaxSpreadsheetRowToShow);
                 // The chart is told the new limit before the setting is written, so a failed save
                 // still leaves the viewer using the new value.
-                this._resultChartMain.SetMaxDataPoint_InTaskRCPSV((int) this.MaxSpreadsheetRowToShow);
+                this._resultChartMain.MaxSpreadsheetRowToShow = (int) this.MaxSpreadsheetRowToShow;
                 // The cast truncates toward zero, so a slider value of 99.7 is stored as 99, the
                 // same number the chart received above.
                 int maxRows = (int) this._maxSpreadsheetRowToShow;
-                // Any failure writing the settings file is swallowed; the in-memory limit and the
-                // chart keep the new value, but it is not persisted for the next start.
+                // The limit is kept under the key LoadSettings reads back at start-up; any failure
+                // is swallowed, and the in-memory limit and the chart keep the new value.
                 try
                 {
-                    new Common.Settings.Settings(Constant.SETTING_FILE_PATH).Modify("ViewerMaxData", maxRows.ToString());
+                    Properties.Settings.Default.AnpMaxRowsToShow = maxRows.ToString();
                 }
                 catch (Exception)
                 {

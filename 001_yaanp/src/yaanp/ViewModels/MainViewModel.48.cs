@@ -92,33 +92,6 @@ namespace yaanp.ViewModels
 
         #region 判断矩阵标度类型视图相关属性
 
-        public string CurrentScaleTypeText
-        {
-            // Built from the current judgement matrix on every read, not from the backing field. A
-            // null model or matrix, or an unlisted scale, shows the 1-9 text (ScaleType0).
-            get => _model?.CurrentJm == null
-                ? LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "ScaleType0").ToString()
-                : (_model.CurrentJm.CurrentScaleType switch
-                {
-                    ScaleType.T19 => LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "ScaleType0")
-                        .ToString(),
-                    ScaleType.T15 => LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "ScaleType1")
-                        .ToString(),
-                    ScaleType.T13 => LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "ScaleType2")
-                        .ToString(),
-                    ScaleType.T12 => LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "ScaleType3")
-                        .ToString(),
-                    _ => LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "ScaleType0").ToString()
-                });
-            // Assigning any value raises the change notification, which makes bindings re-read the
-            // text derived in the getter.
-            set
-            {
-                _currentScaleTypeText = value;
-                NotifyOfPropertyChange(() => CurrentScaleTypeText);
-            }
-        }
-
         #endregion 判断矩阵标度类型视图相关属性
 
         #region 方案敏感性分析相关属性
@@ -138,7 +111,7 @@ namespace yaanp.ViewModels
         /// WithoutAlternative.
         /// </summary>
         public bool IsSensitiveAnalysisWithAlternativesEnabled =>
-            _model.CurrentProjectType == ProjectType.WithoutAlternative ? false : true;
+            _model.ModelType == ProjectType.WithoutAlternative ? false : true;
 
         #endregion 方案敏感性分析相关属性
 
@@ -158,34 +131,32 @@ namespace yaanp.ViewModels
         public string SoftwareExpireDateString =>
             _expireDate.Year > 1999
                 ? _expireDate.ToShortDateString()
-                : LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "ExpiredDateText1").ToString();
+                : Application.Current.Resources["ExpiredDateText1"].ToString();
 
         /// <summary>
         /// The free edition's label takes precedence over any stored version string. A null version
         /// string falls back to the unknown text.
         /// </summary>
         public string SoftwareVersionString => IsFree
-            ? LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "SoftwareVersionStringFree").ToString()
-            : _versionString ?? LanguageHelper.ReadLanguage(BasicDelegate.CurrentLanguage, "TextUnknow").ToString();
+            ? Application.Current.Resources["SoftwareVersionStringFree"].ToString()
+            : _versionString ?? Application.Current.Resources["TextUnknow"].ToString();
 
-        public string SoftwareVersionNumberString => LanguageHelper
-            .ReadLanguage(BasicDelegate.CurrentLanguage, "VersionText0").ToString() + " " +
+        public string SoftwareVersionNumberString => Application.Current.Resources["VersionText0"].ToString() + " " +
                                                      System.Reflection.Assembly.GetExecutingAssembly().GetName()
                                                          ?.Version;
 
         /// <summary>
         /// The year comes from the clock at each read, not from the build.
         /// </summary>
-        public string SoftwareCopyrightString => LanguageHelper
-            .ReadLanguage(BasicDelegate.CurrentLanguage, "VersionText1").ToString() + " " + DateTime.Now.Year;
+        public string SoftwareCopyrightString => Application.Current.Resources["VersionText1"].ToString() + " " + DateTime.Now.Year;
 
-        public string SoftwareCtrlNumberString => _model.ControlNumber.ToString();
+        public string SoftwareCtrlNumberString => _model.MaxElementNumberOfCtrlLayer.ToString();
 
-        public string SoftwareNetworkNumberString => _model.NetworkNumber.ToString();
+        public string SoftwareNetworkNumberString => _model.MaxNetworkNumber.ToString();
 
-        public string SoftwareElementNumberOfNetworkString => _model.AmountOfElementsOfNetwork.ToString();
+        public string SoftwareElementNumberOfNetworkString => _model.MaxElementNumberOfNetwork.ToString();
 
-        public string SoftwareExpertString => _model.AmountOfExpert.ToString();
+        public string SoftwareExpertString => _model.MaxExpertNumber.ToString();
 
         #endregion 界面绑定字符串属性
 

@@ -31,21 +31,15 @@ namespace yaanp.Views
         }
 
         /// <summary>
-        /// The view model can cancel the delete; the flag it sets is handed back to AfterDeleteItem.
+        /// Deletes the selection. MainViewModel's BeforeDeleteItem/AfterDeleteItem (another program's decision-matrix
+        /// upkeep, out of the build: MainViewModel.72.Out.cs) let every delete of this program's diagrams through and
+        /// do nothing after it, so they are not called.
         /// </summary>
         public void OnDiagramDeleteCommandExecute(object sender, ExecutedRoutedEventArgs e)
         {
             var diagram = (YaanpDiagram)sender;
-            var model = (MainViewModel)DataContext;
-            bool deleteDoneAndMultiCriterionBeforeDelete = false;
-            if (!model.BeforeDeleteItem(diagram, ref deleteDoneAndMultiCriterionBeforeDelete))
-            {
-                return;
-            }
-
             CommandManager.InvalidateRequerySuggested();
             DeleteFromDiagram(diagram);
-            model.AfterDeleteItem(diagram, ref deleteDoneAndMultiCriterionBeforeDelete);
         }
 
         public void OnDiagramUndoCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
