@@ -51,7 +51,7 @@ namespace yaanp.ViewModels
                 return null;
             }
 
-            jms = (JudgementMatrices)_modelParser.ParseJudgementMatrices(MinimumChangeAdjustPrecise);
+            jms = (JudgementMatrices)_modelParser.GenMatrices(MinimumChangeAdjustPrecise);
 
             if (jms == null)
             {
@@ -71,7 +71,7 @@ namespace yaanp.ViewModels
                         string elementName = null;
                         try
                         {
-                            elementName = (string)_model.GetValue(GetIdOfElement(jmt));
+                            elementName = (string)_model.AnpModelData.GetElementById((string)GetIdOfElement(jmt)).MainText;
                         }
                         catch (Exception)
                         {
@@ -88,7 +88,7 @@ namespace yaanp.ViewModels
 
                             try
                             {
-                                element1 = (string)_model.GetValue(GetLeftElementIdForRelativeValue(rv));
+                                element1 = (string)_model.AnpModelData.GetElementById((string)GetLeftElementIdForRelativeValue(rv)).MainText;
                             }
                             catch (Exception)
                             {
@@ -97,7 +97,7 @@ namespace yaanp.ViewModels
                             }
                             try
                             {
-                                element2 = (string)_model.GetValue(GetRightElementIdForRelativeValue(rv));
+                                element2 = (string)_model.AnpModelData.GetElementById((string)GetRightElementIdForRelativeValue(rv)).MainText;
                             }
                             catch (Exception)
                             {
@@ -111,7 +111,7 @@ namespace yaanp.ViewModels
                                 // The first matching row wins because of the break, so duplicate
                                 // rows for the same criterion and pair are ignored after the
                                 // first, whichever orientation it has.
-                                if (pairwiseInfo.Criterion == elementName && pairwiseInfo.Source == element1 && pairwiseInfo.Target == element2)
+                                if (pairwiseInfo.JudgmentMatrixName == elementName && pairwiseInfo.Element1Name == element1 && pairwiseInfo.Element2Name == element2)
                                 {
                                     if (_isWjsImportedValueToLevel)
                                     {
@@ -126,7 +126,7 @@ namespace yaanp.ViewModels
                                             // it, so the matrix only ever holds scale values when
                                             // _isWjsImportedValueToLevel is set. Negative survey
                                             // values skip this and become -1 instead.
-                                            rv.Value = Scale.Instance.FromAhpValue(Scale.Instance.ToAhpValue(pairwiseInfo.Value));
+                                            rv.Value = _model.PairwiseScaleType.GetScaleLevelValueByIndex(_model.PairwiseScaleType.GetSimilarIndexByDoubleValue(pairwiseInfo.Value));
                                         }
                                     }
                                     else
@@ -143,7 +143,7 @@ namespace yaanp.ViewModels
                                     hasRecordFound = true;
                                     break;
                                 }
-                                else if (pairwiseInfo.Criterion == elementName && pairwiseInfo.Source == element2 && pairwiseInfo.Target == element1)
+                                else if (pairwiseInfo.JudgmentMatrixName == elementName && pairwiseInfo.Element1Name == element2 && pairwiseInfo.Element2Name == element1)
                                 {
                                     if (_isWjsImportedValueToLevel)
                                     {
@@ -156,7 +156,7 @@ namespace yaanp.ViewModels
                                             // The reciprocal is taken before snapping, so the
                                             // level chosen is the one nearest to 1/value, not the
                                             // reciprocal of the level nearest to value.
-                                            rv.Value = Scale.Instance.FromAhpValue(Scale.Instance.ToAhpValue(1.0 / pairwiseInfo.Value));
+                                            rv.Value = _model.PairwiseScaleType.GetScaleLevelValueByIndex(_model.PairwiseScaleType.GetSimilarIndexByDoubleValue(1.0 / pairwiseInfo.Value));
                                         }
                                     }
                                     else
@@ -212,7 +212,7 @@ namespace yaanp.ViewModels
                                 // but the leading comma is still added below, giving keys such as
                                 // ",Criterion" that will usually match no survey row and so end up
                                 // -1.
-                                prefix = (string)_model.GetValue(GetNetworkIdOfElement(jmt));
+                                prefix = (string)_model.AnpModelData.GetElementById((string)GetNetworkIdOfElement(jmt)).MainText;
                             }
                             catch (Exception)
                             {
@@ -227,7 +227,7 @@ namespace yaanp.ViewModels
                             string elementName = null;
                             try
                             {
-                                elementName = (string)_model.GetValue(GetIdOfElement(jmt));
+                                elementName = (string)_model.AnpModelData.GetElementById((string)GetIdOfElement(jmt)).MainText;
                             }
                             catch (Exception)
                             {
@@ -247,7 +247,7 @@ namespace yaanp.ViewModels
 
                                 try
                                 {
-                                    element1 = (string)_model.GetValue(GetLeftElementIdForRelativeValue(rv));
+                                    element1 = (string)_model.AnpModelData.GetElementById((string)GetLeftElementIdForRelativeValue(rv)).MainText;
                                 }
                                 catch (Exception)
                                 {
@@ -256,7 +256,7 @@ namespace yaanp.ViewModels
                                 }
                                 try
                                 {
-                                    element2 = (string)_model.GetValue(GetRightElementIdForRelativeValue(rv));
+                                    element2 = (string)_model.AnpModelData.GetElementById((string)GetRightElementIdForRelativeValue(rv)).MainText;
                                 }
                                 catch (Exception)
                                 {
@@ -274,7 +274,7 @@ namespace yaanp.ViewModels
                                 bool hasRecordFound = false;
                                 foreach (PairwiseInformation pairwiseInfo in pwOfExpert.Pairwises)
                                 {
-                                    if (pairwiseInfo.Criterion == elementName && pairwiseInfo.Source == element1 && pairwiseInfo.Target == element2)
+                                    if (pairwiseInfo.JudgmentMatrixName == elementName && pairwiseInfo.Element1Name == element1 && pairwiseInfo.Element2Name == element2)
                                     {
                                         if (_isWjsImportedValueToLevel)
                                         {
@@ -284,7 +284,7 @@ namespace yaanp.ViewModels
                                             }
                                             else
                                             {
-                                                rv.Value = Scale.Instance.FromAhpValue(Scale.Instance.ToAhpValue(pairwiseInfo.Value));
+                                                rv.Value = _model.PairwiseScaleType.GetScaleLevelValueByIndex(_model.PairwiseScaleType.GetSimilarIndexByDoubleValue(pairwiseInfo.Value));
                                             }
                                         }
                                         else
@@ -301,7 +301,7 @@ namespace yaanp.ViewModels
                                         hasRecordFound = true;
                                         break;
                                     }
-                                    else if (pairwiseInfo.Criterion == elementName && pairwiseInfo.Source == element2 && pairwiseInfo.Target == element1)
+                                    else if (pairwiseInfo.JudgmentMatrixName == elementName && pairwiseInfo.Element1Name == element2 && pairwiseInfo.Element2Name == element1)
                                     {
                                         if (_isWjsImportedValueToLevel)
                                         {
@@ -311,7 +311,7 @@ namespace yaanp.ViewModels
                                             }
                                             else
                                             {
-                                                rv.Value = Scale.Instance.FromAhpValue(Scale.Instance.ToAhpValue(1.0 / pairwiseInfo.Value));
+                                                rv.Value = _model.PairwiseScaleType.GetScaleLevelValueByIndex(_model.PairwiseScaleType.GetSimilarIndexByDoubleValue(1.0 / pairwiseInfo.Value));
                                             }
                                         }
                                         else
@@ -355,7 +355,7 @@ namespace yaanp.ViewModels
                         {
                             try
                             {
-                                prefix = (string)_model.GetValue(GetNetworkIdOfElement(jmt));
+                                prefix = (string)_model.AnpModelData.GetElementById((string)GetNetworkIdOfElement(jmt)).MainText;
                             }
                             catch (Exception)
                             {
@@ -369,13 +369,13 @@ namespace yaanp.ViewModels
                             // the criterion by its own cluster, and the compared elements by the
                             // other cluster. For example, with two networks the criterion key
                             // becomes "N1,C1,e1" and each side "N1,C2,e2".
-                            string clusterId = GetClusterIdOfElement(GetIdOfElement(jmt));
+                            string clusterId = GetClusterIdOfElement((string)GetIdOfElement(jmt));
                             string clusterName = null;
                             if (clusterId != null)
                             {
                                 try
                                 {
-                                    clusterName = (string)_model.GetValue(clusterId);
+                                    clusterName = (string)_model.AnpModelData.GetElementById((string)clusterId).MainText;
                                 }
                                 catch (Exception)
                                 {
@@ -393,7 +393,7 @@ namespace yaanp.ViewModels
                             string theOtherClusterName = null;
                             try
                             {
-                                theOtherClusterName = GetTheOtherClusterId(jmt) == null ? "" : (string)_model.GetValue(GetTheOtherClusterId(jmt));
+                                theOtherClusterName = GetTheOtherClusterId(jmt) == null ? "" : (string)_model.AnpModelData.GetElementById((string)GetTheOtherClusterId(jmt)).MainText;
                             }
                             catch (Exception)
                             {
@@ -402,7 +402,7 @@ namespace yaanp.ViewModels
                             string elementName = null;
                             try
                             {
-                                elementName = (string)_model.GetValue(GetIdOfElement(jmt));
+                                elementName = (string)_model.AnpModelData.GetElementById((string)GetIdOfElement(jmt)).MainText;
                             }
                             catch (Exception)
                             {
@@ -429,7 +429,7 @@ namespace yaanp.ViewModels
 
                                 try
                                 {
-                                    element1 = (string)_model.GetValue(GetLeftElementIdForRelativeValue(rv));
+                                    element1 = (string)_model.AnpModelData.GetElementById((string)GetLeftElementIdForRelativeValue(rv)).MainText;
                                 }
                                 catch (Exception)
                                 {
@@ -438,7 +438,7 @@ namespace yaanp.ViewModels
                                 }
                                 try
                                 {
-                                    element2 = (string)_model.GetValue(GetRightElementIdForRelativeValue(rv));
+                                    element2 = (string)_model.AnpModelData.GetElementById((string)GetRightElementIdForRelativeValue(rv)).MainText;
                                 }
                                 catch (Exception)
                                 {
@@ -460,7 +460,7 @@ namespace yaanp.ViewModels
                                 bool hasRecordFound = false;
                                 foreach (PairwiseInformation pairwiseInfo in pwOfExpert.Pairwises)
                                 {
-                                    if (pairwiseInfo.Criterion == elementName && pairwiseInfo.Source == element1 && pairwiseInfo.Target == element2)
+                                    if (pairwiseInfo.JudgmentMatrixName == elementName && pairwiseInfo.Element1Name == element1 && pairwiseInfo.Element2Name == element2)
                                     {
                                         if (_isWjsImportedValueToLevel)
                                         {
@@ -470,7 +470,7 @@ namespace yaanp.ViewModels
                                             }
                                             else
                                             {
-                                                rv.Value = Scale.Instance.FromAhpValue(Scale.Instance.ToAhpValue(pairwiseInfo.Value));
+                                                rv.Value = _model.PairwiseScaleType.GetScaleLevelValueByIndex(_model.PairwiseScaleType.GetSimilarIndexByDoubleValue(pairwiseInfo.Value));
                                             }
                                         }
                                         else
@@ -487,7 +487,7 @@ namespace yaanp.ViewModels
                                         hasRecordFound = true;
                                         break;
                                     }
-                                    else if (pairwiseInfo.Criterion == elementName && pairwiseInfo.Source == element2 && pairwiseInfo.Target == element1)
+                                    else if (pairwiseInfo.JudgmentMatrixName == elementName && pairwiseInfo.Element1Name == element2 && pairwiseInfo.Element2Name == element1)
                                     {
                                         if (_isWjsImportedValueToLevel)
                                         {
@@ -497,7 +497,7 @@ namespace yaanp.ViewModels
                                             }
                                             else
                                             {
-                                                rv.Value = Scale.Instance.FromAhpValue(Scale.Instance.ToAhpValue(1.0 / pairwiseInfo.Value));
+                                                rv.Value = _model.PairwiseScaleType.GetScaleLevelValueByIndex(_model.PairwiseScaleType.GetSimilarIndexByDoubleValue(1.0 / pairwiseInfo.Value));
                                             }
                                         }
                                         else
@@ -529,8 +529,8 @@ namespace yaanp.ViewModels
             // The Expert is created with the survey's expert name and the fixed arguments true and
             // 0.0, and receives the matrices after all values have been written, so the -1 entries
             // are passed on as part of the applied judgements.
-            Expert exp = new Expert(pwOfExpert.Expert, true, 0.0);
-            exp.ApplyJudgementMatrices(jms);
+            Expert exp = new Expert(pwOfExpert.ExpertName, true, 0.0);
+            exp.Matrices = jms;
             errors = errs;
             return exp;
 
