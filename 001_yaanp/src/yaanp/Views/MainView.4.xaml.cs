@@ -82,10 +82,6 @@ namespace yaanp.Views
                     RibbonViewMain.IsBackstageOpen = true;
                     RibbonViewMain.Backstage.SelectedIndex = 0;
                 }
-                if (ctrl && e.Key == Key.I) // import
-                {
-                    ((MainViewModel)this.DataContext).ImportDataFromExcel();
-                }
 
                 // Unlike the connector and text shortcuts, the pan tool is selected without
                 // checking whether the model is busy.

@@ -14,6 +14,8 @@ namespace yaanp.Views
     /// RadRibbonWindow_DataContextChanged (MainView.2) with its timer tick, the file-drop handler DiagramMain_OnDrop
     /// (MainView.5; MainView.xaml's Drop join dropped with it) and the Ctrl+S statement of RadRibbonWindow_PreviewKeyUp
     /// (MainView.4). Cuts: opening a model given on the command line or dropped on the diagram, saving by Ctrl+S.
+    /// Also the Ctrl+I statement (as ImportOnCtrlI): MainViewModel.Import is declared nowhere, and the view model's imports
+    /// (ImportDataFromExcel, ImportDataFromWjx, ImportSurvey) are out (foreign Excel reader, Save, the hidden-string decoder).
     /// </summary>
     public partial class MainView
     {
@@ -114,6 +116,14 @@ namespace yaanp.Views
                 if (ctrl && e.Key == Key.S && ((MainViewModel)this.DataContext).CanSave) // save
                 {
                     ((MainViewModel)this.DataContext).Save();
+                }
+        }
+
+        private void ImportOnCtrlI(bool ctrl, KeyEventArgs e)
+        {
+                if (ctrl && e.Key == Key.I) // import
+                {
+                    ((MainViewModel)this.DataContext).Import();
                 }
         }
     }
