@@ -180,7 +180,7 @@ namespace yaanp.Views
 
             // 901 marks connections drawn with the unidirectional tool. The bidirectional tool
             // uses 902.
-            viewModel.MainModel.CurrentConnTool = 901;
+            viewModel.Model.CurrentConnTool = 901;
         }
 
         private void RibbonBidirectConnectorTool_OnClick(object sender, RoutedEventArgs e)
@@ -207,7 +207,7 @@ namespace yaanp.Views
             RibbonUndirectConnectorTool.IsChecked = false;
             RibbonBidirectConnectorTool.IsChecked = true;
 
-            viewModel.MainModel.CurrentConnTool = 902;
+            viewModel.Model.CurrentConnTool = 902;
         }
     }
 }

@@ -51,7 +51,7 @@ namespace yaanp.Views
 
             // Clearing the select toggle keeps only one ribbon tool shown as active.
             RibbonSelectTool.IsChecked = false;
-            model.MainModel.CurrentConnTool = 900;
+            model.Model.CurrentConnTool = 900;
         }
 
         [SuppressMessage("ReSharper", "UnusedParameter.Local")]

@@ -46,7 +46,7 @@ namespace yaanp.Views
                         // or clicks on one layer would act differently from the other.
                         DiagramMain.ActiveTool = MouseTool.PointerTool;
                         DiagramControlLayer.ActiveTool = MouseTool.PointerTool;
-                        ((MainViewModel)this.DataContext).MainModel.CurrentConnTool = 901;
+                        ((MainViewModel)this.DataContext).Model.CurrentConnTool = 901;
                     }
                     // This is checked after the tool reset, so Escape cancels the operation even
                     // when no tool changed.
@@ -91,7 +91,7 @@ namespace yaanp.Views
                     DiagramControlLayer.ActiveTool = MouseTool.PanTool;
                     RibbonPanTool.IsChecked = true;
                     RibbonSelectTool.IsChecked = false;
-                    ((MainViewModel)this.DataContext).MainModel.CurrentConnTool = 901;
+                    ((MainViewModel)this.DataContext).Model.CurrentConnTool = 901;
                 }
                 if (!ctrl && e.Key == Key.Q && !CannotUseShortcutsKey()) // select the unidirectional connector
                 {
@@ -111,7 +111,7 @@ namespace yaanp.Views
                     ((MainViewModel)this.DataContext).ConnectorUnidirectToolSelected = true;
                     ((MainViewModel)this.DataContext).ConnectorBidirectToolSelected = false;
                     ((MainViewModel)this.DataContext).ConnectorUndirectToolSelected = false;
-                    ((MainViewModel)this.DataContext).MainModel.CurrentConnTool = 901;
+                    ((MainViewModel)this.DataContext).Model.CurrentConnTool = 901;
                     RibbonSelectTool.IsChecked = false;
                 }
                 if (!ctrl && e.Key == Key.W && !CannotUseShortcutsKey()) // select the bidirectional connector
@@ -130,7 +130,7 @@ namespace yaanp.Views
                     ((MainViewModel)this.DataContext).ConnectorUnidirectToolSelected = false;
                     ((MainViewModel)this.DataContext).ConnectorBidirectToolSelected = true;
                     ((MainViewModel)this.DataContext).ConnectorUndirectToolSelected = false;
-                    ((MainViewModel)this.DataContext).MainModel.CurrentConnTool = 902;
+                    ((MainViewModel)this.DataContext).Model.CurrentConnTool = 902;
                     RibbonSelectTool.IsChecked = false;
                 }
                 if (!ctrl && e.Key == Key.E && !CannotUseShortcutsKey()) // select the undirected connector
@@ -149,7 +149,7 @@ namespace yaanp.Views
                     ((MainViewModel)this.DataContext).ConnectorUnidirectToolSelected = false;
                     ((MainViewModel)this.DataContext).ConnectorBidirectToolSelected = false;
                     ((MainViewModel)this.DataContext).ConnectorUndirectToolSelected = true;
-                    ((MainViewModel)this.DataContext).MainModel.CurrentConnTool = 900;
+                    ((MainViewModel)this.DataContext).Model.CurrentConnTool = 900;
                     RibbonSelectTool.IsChecked = false;
                 }
                 if (!ctrl && e.Key == Key.T && !CannotUseShortcutsKey()) // select the text tool
@@ -166,7 +166,7 @@ namespace yaanp.Views
                     DiagramControlLayer.ActiveTool = MouseTool.TextTool;
                     RibbonTextTool.IsChecked = true;
                     RibbonSelectTool.IsChecked = false;
-                    ((MainViewModel)this.DataContext).MainModel.CurrentConnTool = 901;
+                    ((MainViewModel)this.DataContext).Model.CurrentConnTool = 901;
                 }
                 // F refreshes the active document. It does nothing when no document is open.
                 if (!ctrl && e.Key == Key.F && !CannotUseShortcutsKey() && this.DataContext is MainViewModel)
