@@ -62,7 +62,7 @@ namespace yaanp.Views
                 bool shift = Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift);
 
                 // Ctrl+Shift+C copies. The checks below test only Ctrl, so they also fire when
-                // Shift is held, for example Ctrl+Shift+S still saves.
+                // Shift is held, for example Ctrl+Shift+O still opens the backstage.
                 if (ctrl & shift)
                 {
                     if (e.Key == Key.C && ((MainViewModel)this.DataContext).CanCopy) // copy
