@@ -14,8 +14,9 @@ namespace yaanp.Views
     /// RadRibbonWindow_DataContextChanged (MainView.2) with its timer tick, the file-drop handler DiagramMain_OnDrop
     /// (MainView.5; MainView.xaml's Drop join dropped with it) and the Ctrl+S statement of RadRibbonWindow_PreviewKeyUp
     /// (MainView.4). Cuts: opening a model given on the command line or dropped on the diagram, saving by Ctrl+S.
-    /// Also the Ctrl+I statement (as ImportOnCtrlI): MainViewModel.Import is declared nowhere, and the view model's imports
-    /// (ImportDataFromExcel, ImportDataFromWjx, ImportSurvey) are out (foreign Excel reader, Save, the hidden-string decoder).
+    /// Also MainView.7's SaveModel helper (calls Save; nothing calls it), and the Ctrl+I statement (as ImportOnCtrlI):
+    /// MainViewModel.Import is declared nowhere, and the view model's imports (ImportDataFromExcel, ImportDataFromWjx,
+    /// ImportSurvey) are out (foreign Excel reader, Save, the hidden-string decoder).
     /// </summary>
     public partial class MainView
     {
@@ -125,6 +126,10 @@ namespace yaanp.Views
                 {
                     ((MainViewModel)this.DataContext).Import();
                 }
+        }
+
+        internal static void SaveModel(object model) {
+            ((MainViewModel)model).Save();
         }
     }
 }
