@@ -82,6 +82,17 @@ namespace Telerik.Windows.Controls
         public new object SelectedItem { get; set; }
 
         public IList SelectedItems { get; } = new List<object>();
+
+        public event RadSelectionChangedEventHandler SelectionChanged;
+
+        protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
+        {
+            base.OnSelectedItemChanged(e);
+            SelectedItem = e.NewValue;
+            var removed = e.OldValue == null ? new List<object>() : new List<object> { e.OldValue };
+            var added = e.NewValue == null ? new List<object>() : new List<object> { e.NewValue };
+            SelectionChanged?.Invoke(this, new RadSelectionChangedEventArgs(Selector.SelectionChangedEvent, removed, added));
+        }
     }
 
     public delegate void RadSelectionChangedEventHandler(object sender, RadSelectionChangedEventArgs e);
@@ -419,6 +430,12 @@ namespace Telerik.Windows.Controls
 
         public double Zoom { get; set; } = 1d;
 
+        public bool IsReadOnly { get; set; }
+
+        public bool SnapDiagramToGrid { get; set; }
+
+        public bool SnapDiagramToItem { get; set; }
+
         public bool CanAddBkLines { get; set; }
 
         public bool CanAddCrossWord { get; set; }
@@ -481,6 +498,10 @@ namespace Telerik.Windows.Controls
         public Rect Viewport { get; set; }
 
         public void BringIntoView(Rect bounds, bool animate = true) { }
+
+        public void BringIntoView(object item, double zoom, bool animate) { }
+
+        public object GraphSource { get; set; }
 
         public IConnection AddConnection(IConnection connection, bool isUndoable = false)
         {
@@ -616,6 +637,8 @@ namespace Telerik.Windows.Controls
         public object GraphSource { get; set; }
 
         public object GraphTarget { get; set; }
+
+        public void Update(bool isManipulating) { }
 
         public string SourceConnectorPosition { get; set; }
 
