@@ -70,14 +70,14 @@ namespace yaanp.ViewModels
                         values[i] = levelType.Levles[i].Clone();
                     }
 
-                    FceModelMerged.SetLevelValue(values);
+                    FceModelMerged.LevelValues = values;
 
                     // Import 0 is the base of the merge. Imports 1..n are folded into it in order.
                     for (int i = 1; i < _model.FceDataImported.Count; i++)
                     {
                         Testee[] testees
 
-                            = _model.FceDataImported[i];
+                            = _model.FceDataImported[i].Testees;
 
 
                         for (int j = 0; j < testees.Length; j++)
@@ -87,10 +87,9 @@ namespace yaanp.ViewModels
                             Testee teeseeM = null;
 
 
-                            // The model, the testee and the examiner score are read as arrays
-                            // through conversions on those types, so these loops walk whatever the
-                            // conversions return.
-                            Testee[] ts = FceModelMerged;
+                            // The model's testees and each testee's examiner scores are walked as
+                            // arrays.
+                            Testee[] ts = FceModelMerged.Testees;
                             for (int m = 0; m < ts.Length; m++)
                             {
                                 Testee t = ts[m];
@@ -108,7 +107,7 @@ namespace yaanp.ViewModels
 
                             if (teeseeM != null)
                             {
-                                ExaminerScore[] testeeScores = testee;
+                                ExaminerScore[] testeeScores = testee.ExaminerScores;
 
                                 for (int k = 0; k < testeeScores.Length; k++)
                                 {
@@ -127,12 +126,12 @@ namespace yaanp.ViewModels
                     }//end for
 
                     Testee[] mergedTestees
-                        = FceModelMerged;
+                        = FceModelMerged.Testees;
 
 
                     for (int j = 0; j < mergedTestees.Length; j++)
                     {
-                        ExaminerScore[] ess = mergedTestees[j];
+                        ExaminerScore[] ess = mergedTestees[j].ExaminerScores;
 
                         for (int k = 0; k < ess.Length; k++)
                         {
@@ -149,9 +148,9 @@ namespace yaanp.ViewModels
                                 Score score = scores[l];
 
 
-                                // Only scores whose Content equals this level type's name survive.
+                                // Only scores whose LevelTypeName equals this level type's name survive.
                                 // Each examiner is left with the score items of one dimension.
-                                if (score.Content == levelName)
+                                if (score.LevelTypeName == levelName)
                                 {
                                     int i = -1;
 
@@ -161,7 +160,7 @@ namespace yaanp.ViewModels
                                         if (levelName == evalLevel.Name)
                                         {
 
-                                            // LevelIndex is set to the number of levels in the
+                                            // LevelNumber is set to the number of levels in the
                                             // matching type, read from import 0.
                                             i = evalLevel.Levles.Count;
                                             break;
@@ -173,7 +172,7 @@ namespace yaanp.ViewModels
                                         throw new Exception("意料之外错误，你应该不会看到这里");
                                     }
 
-                                    score.LevelIndex
+                                    score.LevelNumber
                                         = i;
 
 
@@ -184,7 +183,7 @@ namespace yaanp.ViewModels
 
 
                             // The kept scores replace the originals. Since score objects are
-                            // reused, LevelIndex changes show through any other holder of them.
+                            // reused, LevelNumber changes show through any other holder of them.
                             es.Scores
                                 = scClone.ToArray();
                         }// end for
@@ -198,28 +197,27 @@ namespace yaanp.ViewModels
                     List<string> level2sClone
                         = new List<string>();
 
-                    ExaminerScore[] firstScores = mergedTestees[0];
+                    ExaminerScore[] firstScores = mergedTestees[0].ExaminerScores;
                     Score[] firstScoreItems = firstScores[0].Scores;
                     for (int i = 0; i < firstScoreItems.Length; i++)
                     {
                         Score score = firstScoreItems[i];
 
-                        // A Score is added to a string list and a WeightVector is tested against
-                        // it, so both rely on conversions to string. A weight survives only if its
-                        // string equals one of the score strings.
-                        level2sClone.Add(score);
+                        // A weight survives only if its text equals the ID (the criterion) of one
+                        // of these scores.
+                        level2sClone.Add(score.ID);
                     }
 
                     List<WeightVector> clone
 
-                        = new List<WeightVector>(FceModelMerged.WeightVector.Length);
+                        = new List<WeightVector>(FceModelMerged.WeightVectors.Length);
 
-                    WeightVector[] wvs = FceModelMerged.WeightVector;
+                    WeightVector[] wvs = FceModelMerged.WeightVectors;
                     for (int i = 0; i < wvs.Length; i++)
                     {
                         WeightVector weightV = wvs[i];
 
-                        if (level2sClone.Contains(weightV))
+                        if (level2sClone.Contains(weightV.Text))
                         {
                             clone.Add(weightV);
                         }
@@ -228,7 +226,7 @@ namespace yaanp.ViewModels
 
                     // Weights are filtered but not renormalised. Their total is summed later into
                     // FceModelForCalc.
-                    FceModelMerged.WeightVector
+                    FceModelMerged.WeightVectors
                         = clone.ToArray();
                     #endregion
 
@@ -249,13 +247,13 @@ namespace yaanp.ViewModels
                     values[i] = FceModelMerged.LevelTypes[0].Levles[i].Clone();
                 }
 
-                FceModelMerged.SetLevelValue(values);
+                FceModelMerged.LevelValues = values;
 
                 for (int i = 1; i < _model.FceDataImported.Count; i++)
                 {
                     Testee[] testees
 
-                        = _model.FceDataImported[i];
+                        = _model.FceDataImported[i].Testees;
 
 
                     for (int j = 0; j < testees.Length; j++)
@@ -265,7 +263,7 @@ namespace yaanp.ViewModels
                         Testee teeseeM = null;
 
 
-                        Testee[] ts = FceModelMerged;
+                        Testee[] ts = FceModelMerged.Testees;
                         for (int m = 0; m < ts.Length; m++)
                         {
                             Testee t = ts[m];
@@ -280,7 +278,7 @@ namespace yaanp.ViewModels
 
                         if (teeseeM != null)
                         {
-                            ExaminerScore[] testeeScores = testee;
+                            ExaminerScore[] testeeScores = testee.ExaminerScores;
 
                             for (int k = 0; k < testeeScores.Length; k++)
                             {
@@ -297,11 +295,11 @@ namespace yaanp.ViewModels
                 }//end for
 
                 Testee[] mergedTestees
-                    = FceModelMerged;
+                    = FceModelMerged.Testees;
 
                 for (int j = 0; j < mergedTestees.Length; j++)
                 {
-                    ExaminerScore[] ess = mergedTestees[j];
+                    ExaminerScore[] ess = mergedTestees[j].ExaminerScores;
 
                     for (int k = 0; k < ess.Length; k++)
                     {
@@ -318,32 +316,32 @@ namespace yaanp.ViewModels
 
                 // Same rule as in the per-type branch: the first examiner of the first testee
                 // defines which weights stay.
-                ExaminerScore[] firstScores = mergedTestees[0];
+                ExaminerScore[] firstScores = mergedTestees[0].ExaminerScores;
                 Score[] ts2 = firstScores[0].Scores;
                 for (int i = 0; i < ts2.Length; i++)
                 {
                     Score score = ts2[i];
 
-                    level2sClone.Add(score);
+                    level2sClone.Add(score.ID);
                 }
 
                 List<WeightVector> clone
 
-                    = new List<WeightVector>(FceModelMerged.WeightVector.Length);
+                    = new List<WeightVector>(FceModelMerged.WeightVectors.Length);
 
-                WeightVector[] wvs = FceModelMerged.WeightVector;
+                WeightVector[] wvs = FceModelMerged.WeightVectors;
                 for (int i = 0; i < wvs.Length; i++)
                 {
                     WeightVector weightV = wvs[i];
 
-                    if (level2sClone.Contains(weightV))
+                    if (level2sClone.Contains(weightV.Text))
                     {
                         clone.Add(weightV);
                     }
 
                 }
 
-                FceModelMerged.WeightVector
+                FceModelMerged.WeightVectors
                     = clone.ToArray();
                 #endregion
 
@@ -359,7 +357,7 @@ namespace yaanp.ViewModels
                 // beside the model, not applied to it.
                 double weightSum = 0;
 
-                WeightVector[] wvs = fceModel.WeightVector;
+                WeightVector[] wvs = fceModel.WeightVectors;
                 for (int i = 0; i < wvs.Length; i++)
                 {
                     weightSum += wvs[i].Value;

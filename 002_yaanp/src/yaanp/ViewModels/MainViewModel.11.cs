@@ -99,43 +99,6 @@ namespace yaanp.ViewModels
             StartGenFullData();
         }
 
-        public void ImportDataFromExcel()
-        {
-            if (Dirty)
-            {
-                string caption = Application.Current.Resources["LanguageResources.MainView_Import_SaveChanges_Caption"].ToString();
-                string text = Application.Current.Resources["LanguageResources.MainView_Import_SaveChanges_Text"].ToString();
-                MessageBoxResult result = MessageBox.Show(_mainViewWindow, text, caption, MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
-                // Cancel abandons the import. No imports without saving and discards the unsaved
-                // changes. Yes saves first and then imports.
-                if (result == MessageBoxResult.Cancel)
-                {
-                    return;
-                }
-                if (result == MessageBoxResult.Yes)
-                {
-                    Save();
-                }
-            }
-
-            // This is cleared before the file dialog opens, so it stays null even if the user
-            // cancels.
-            _currentLevelTypes = null;
-            string filterText = Application.Current.Resources["LanguageResources.MainView_ImportDataFromExcel_FilterText"].ToString();
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = filterText + "|*.xls;*.xlsx";
-            dialog.Multiselect = true;
-            dialog.Title = Application.Current.Resources["LanguageResources.MainView_ImportDataFromExcel_DialogTitle"].ToString();
-            if (dialog.ShowDialog(_model.AppWindowMain) != true)
-            {
-                return;
-            }
-
-            // Several files can be chosen, and they are all queued for one import run.
-            _filenamesOfToImport = new List<string>(dialog.FileNames);
-            StartImportXls();
-        }
-
         public void ImportDataFromWjx()
         {
             if (Dirty)

@@ -455,33 +455,6 @@ namespace yaanp.ViewModels
             return ret;
         }
 
-        // 导入xls的逻辑
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void StartImportXls()
-        {
-            // 后台导入xls数据的线程
-            _workerImportXls = new BackgroundWorker();
-            // Cancellation support is required for CancelAsync and CancellationPending in the
-            // worker.
-            _workerImportXls.WorkerSupportsCancellation = true;
-            _workerImportXls.DoWork += WorkerImportXlsDataDoWork;
-            _workerImportXls.RunWorkerCompleted += WorkerImportXlsDoWorkRunWorkerCompleted;
-            BusyContentString = Application.Current.Resources["任务进行中"].ToString();
-            IsSubProgressBarShow = false;
-            IsIndeterminate = false;
-            IsProgressIndicatorTextShow = true;
-            IsBusy = true;
-            EnableStopAndSuspendButton(true);
-            // Lets the shared stop and suspend buttons act on this worker.
-            _currentBkWorker = _workerImportXls;
-            IsGenFullReport = true;
-            IsBusy = true;
-
-            // Starts DoWork on a pool thread. Every UI change from there goes through the main
-            // window's Dispatcher.
-            _workerImportXls.RunWorkerAsync();
-        }
-
         // 导入xls的任务的收尾工作.
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void WorkerImportXlsDoWorkRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
