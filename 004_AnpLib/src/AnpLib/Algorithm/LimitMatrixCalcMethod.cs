@@ -24,6 +24,24 @@ namespace AnpLib.Algorithm
         /// <summary>
         /// 含Sink节点的公式，标准化极限矩阵的列（CalcLimitMatrixSinks, normalizeLimitB = true）
         /// </summary>
-        SinksFormulaNormalizeLimitB
+        SinksFormulaNormalizeLimitB,
+        // names the supermatrix view uses
+        Normal = Calculus,
+        Standard = Calculus,
+        // methods the supermatrix view names that have no value above
+        LMD,
+        LMDEVF,
+        LMDPower,
+        LSM,
+        // names the sensitivity-analysis dialog uses for the methods above
+        MatrixPowerMethod = Calculus,
+        NewMethodIndecomponible = HierarchyWithLimit,
+        NewHierarchyStart = HierarchyWithLimit,
+        NewMethodDecomponible = HierarchyWithoutLimit,
+        NewHierarchyEnd = HierarchyWithoutLimit,
+        SinksMethod = SinksFormulaStraightNormalize,
+        SinksStart = SinksFormulaStraightNormalize,
+        SinksMethodEnhanced = SinksFormulaNormalizeLimitB,
+        SinksEnd = SinksFormulaNormalizeLimitB
     }
 }
