@@ -79,9 +79,88 @@ namespace yaanp.ViewModels
         {
             string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
             PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath, 
-                Const.DocumentsFolderPath + Urls.HelpFilenameOfFceFuzzyIntegration, Urls.HelpPageOfFceFuzzyIntegration);
+                System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfFceFuzzyIntegration, Urls.HelpPageOfFceFuzzyIntegration);
         }
 
         #endregion
+
+        /// <summary>
+        /// Help button in integer-space FCE
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HelpButtonIntegerFormulaClick()
+        {
+            // The deploy path is read from the application resources, so it can vary with the
+            // loaded resource dictionary. A missing key throws.
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath, System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfIntegerFormula, Urls.HelpPageOfIntegerFormula);
+        }
+
+        /// <summary>
+        /// Help button in integer-space FCE
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HelpButtonAlternativesClick()
+        {
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath, System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfAlternatives, Urls.HelpPageOfAlternatives);
+        }
+
+        /// <summary>
+        /// Help button in integer-space FCE.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HelpButtonRelationSettingClick()
+        {
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath,
+                System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfRelationSettings, Urls.HelpPageOfRelationSetting);
+        }
+
+        /// <summary>
+        /// Help button in limit matrix calculation.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RibbonCommentOfLimitMatrixCalcMethodsClick()
+        {
+            string localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+            PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath, 
+                System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfLimitMatrixCalcMethods, Urls.HelpPageOfLimitMatrixCalcMethods);
+        }
+
+        // 问卷输入向导中弹出与之相应的帮助
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WjxWizardHelp(NavigationButtonsEventArgs e)
+        {
+            string localizationPath;
+            switch (e.SelectedPageIndex)
+            {
+                case 0:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath,
+                        System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfFceNormalGenFirstStep, Urls.HelpPageOfFceNormalGenFirstStep);
+                    break;
+                case 1:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath,
+                        System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfFceNormalGenSecondStep, Urls.HelpPageOfFceNormalGenSecondStep);
+                    break;
+                case 2:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath,
+                        System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfFceNormalGenThirdStep, Urls.HelpPageOfFceNormalGenThirdStep);
+                    break;
+                case 3:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath,
+                        System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfFceNormalAdvSetting, Urls.HelpPageOfFceNormalAdvSetting);
+                    break;
+                case 4:
+                    localizationPath = Application.Current.Resources["HelpDeployPath"].ToString();
+                    PdfHelpWndHelper.ShowHelpWnd(_model.AppWindowMain, localizationPath,
+                        System.Windows.Forms.Application.StartupPath + Urls.HelpFilenameOfFceNormalSummary, Urls.HelpPageOfFceNormalSummary);
+                    break;
+            }
+        }
     }
 }
