@@ -90,21 +90,21 @@ namespace yaanp.ViewModels
                     }
                     else if (enumerable.Count() > 1)
                     {
-                        // Several elements share this main text, so only those whose judgement
-                        // matrix metadata equals the row's Category3 are kept.
+                        // Several elements share this main text, so only those whose cluster's
+                        // name equals the row's cluster name are kept.
                         var list3 = new List<string>();
                         var enumerator2 = enumerable.GetEnumerator();
                         while (enumerator2.MoveNext())
                         {
                             var id = enumerator2.Current;
                             var modelElement2 = ((AnpModel) _model.AnpModelData).GetElementById(id);
-                            var basicJudgementMatrix = ((AnpModel) _model.AnpModelData).GetJudgementMatrixById(id);
-                            // Elements without a judgement matrix are skipped rather than matched.
+                            var basicJudgementMatrix = ((AnpModel) _model.AnpModelData).GetClusterOfNode(id);
+                            // Elements outside any cluster are skipped rather than matched.
                             if (basicJudgementMatrix == null)
                             {
                                 continue;
                             }
-                            if (data2View.ClusterName != basicJudgementMatrix.JmMetaData)
+                            if (data2View.ClusterName != basicJudgementMatrix.MainText)
                             {
                                 continue;
                             }
