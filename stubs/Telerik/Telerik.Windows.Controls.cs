@@ -638,6 +638,8 @@ namespace Telerik.Windows.Controls
 
         public object GraphTarget { get; set; }
 
+        public bool ShouldRoute { get; set; }
+
         public void Update(bool isManipulating) { }
 
         public string SourceConnectorPosition { get; set; }
