@@ -52,7 +52,7 @@ namespace yaanp.ViewModels
             {
                 if (item is RadDiagramShape shape)
                 {
-                    if (shape.TypeNumber == AnpLib.NodeType.AnpCtrlCriterion)
+                    if (shape.TypeNumber == (int)GalleryPositions.CriterionControlLayer)
                     {
                         count += 1;
                     }
@@ -67,7 +67,7 @@ namespace yaanp.ViewModels
             {
                 if (obj is RadDiagramShape)
                 {
-                    if (((RadDiagramShape)obj).TypeNumber == AnpLib.NodeType.AnpCtrlCriterion)
+                    if (((RadDiagramShape)obj).TypeNumber == (int)GalleryPositions.CriterionControlLayer)
                     {
                         // The shape content is cast straight to string. The criterion's displayed
                         // text is used as the key for its matrix row and column.
@@ -117,7 +117,7 @@ namespace yaanp.ViewModels
             }
             return true;
         }
-    
+
 
         /// <summary>
         /// tasks that should be performed after the deletion of items 
@@ -142,7 +142,7 @@ namespace yaanp.ViewModels
             {
                 if (item is RadDiagramShape rdShape)
                 {
-                    if (rdShape.TypeNumber == AnpLib.NodeType.AnpCtrlCriterion)
+                    if (rdShape.TypeNumber == (int)GalleryPositions.CriterionControlLayer)
                     {
                         ctrlCriterionCount += 1;
                     }

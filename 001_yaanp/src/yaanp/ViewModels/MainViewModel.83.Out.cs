@@ -40,7 +40,7 @@ namespace yaanp.ViewModels
         {
             ((ResultChartCtrl)chart).ReGenFullDataView();
         }
-    
+
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ChartExportFullReport(object chart, int reportFileType)

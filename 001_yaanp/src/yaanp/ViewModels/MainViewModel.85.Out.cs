@@ -67,7 +67,7 @@ namespace yaanp.ViewModels
             _model.CurrentFileSaveStatus = MainModel.FileSaveStatuses.Saved;      //新建文件后认为保存
             _model.OpenRecentFigure = null;   //关闭最近的图片
         }
-    
+
 
         /// <summary>
         ///     清空图纸
@@ -91,7 +91,7 @@ namespace yaanp.ViewModels
                 DeleteTheMdCriterion(1);
             }
         }
-    
+
 
         private void BlockMatrixDelete()
         {
@@ -126,7 +126,7 @@ namespace yaanp.ViewModels
                 RemoveBlockMatrix(indexblock);
             }
         }
-    
+
 
         /// <summary>
         ///     打开文档
@@ -177,7 +177,7 @@ namespace yaanp.ViewModels
 
             return true;
         }
-    
+
 
         /// <summary>
         ///     执行打开Ahp文件
@@ -212,7 +212,7 @@ namespace yaanp.ViewModels
                 return false;
             }
         }
-    
+
 
         /// <summary>
         ///     执行典径打开Ahp文件
@@ -229,7 +229,7 @@ namespace yaanp.ViewModels
                 return FunctionOpenInner(MainModel.LastUsedFilePath);
             }
         }
-    
+
 
         /// <summary>
         ///     保存文档
@@ -267,7 +267,7 @@ namespace yaanp.ViewModels
 
             _model.SaveCommand();
         }
-    
+
 
         /// <summary>
         ///     导出无差异图
@@ -300,7 +300,7 @@ namespace yaanp.ViewModels
                 DpiY = _model.CopyImageDpi
             });
         }
-    
+
 
         /// <summary>
         ///     导出模型为图片
@@ -380,7 +380,7 @@ namespace yaanp.ViewModels
                 DpiY = _model.CopyImageDpi
             });
         }
-    
+
 
         /// <summary>
         ///     用于Anp模型到SuperDecision版本的转换 -- 导出cluster.csv, element.csv, case.csv
@@ -405,7 +405,7 @@ namespace yaanp.ViewModels
                 NotificationService.ShowError("Error:\n" + ex.StackTrace);
             }
         }
-    
+
 
         /// <summary>
         ///     新建AHP模型或工程
@@ -430,7 +430,7 @@ namespace yaanp.ViewModels
             _model.SaveCommand();
             _viewModelstack.Push(_model);
         }
-    
+
 
         public void AhpAroundPackage()
         {
@@ -440,7 +440,7 @@ namespace yaanp.ViewModels
                 return;
             }
         }
-    
+
 
         /// <summary>
         /// 执行导出
@@ -453,7 +453,7 @@ namespace yaanp.ViewModels
                 return;
             }
         }
-    
+
 
         /// <summary>
         /// 刷新数据
@@ -470,7 +470,7 @@ namespace yaanp.ViewModels
                 UserControlHelper.UpdateAllUserControl();
             }
         }
-    
+
 
         /// <summary>
         ///     保存工程（.yaanp文件）
@@ -509,7 +509,7 @@ namespace yaanp.ViewModels
                 }
             }
         }
-    
+
 
         /// <summary>
         /// These overloads take the path directly and show no dialog or success message.
@@ -525,7 +525,7 @@ namespace yaanp.ViewModels
 
             _model.YaanpSave(path);
         }
-    
+
 
         private void YaanpSave_Other(string path)
         {
@@ -538,7 +538,7 @@ namespace yaanp.ViewModels
 
             _model.YaanpSave_other(path);
         }
-    
+
 
         /// <summary>
         ///     加载工程（.yaanp文件）
@@ -562,7 +562,7 @@ namespace yaanp.ViewModels
                 }
             }
         }
-    
+
 
         /// <summary>
         ///     加载工程（.yaanp文件）
@@ -577,7 +577,7 @@ namespace yaanp.ViewModels
             }
             //flag事flase的情况下，报错信息已经在外面导入函数中输出了，在这里要去掉报错信息
         }
-    
+
 
         /// <summary>
         ///     加载未汇总工程（.yaanp文件）
@@ -590,7 +590,7 @@ namespace yaanp.ViewModels
 
             //flag事flase的情况下，报错信息已经在外面导入函数中输出了，在这里要去掉报错信息
         }
-    
+
 
         /// <summary>
         ///     加载工程（.yaanp文件），并且为每一个判断矩阵增加一个空的判断矩阵
@@ -612,7 +612,7 @@ namespace yaanp.ViewModels
                 new RecentFiles().InsertRecentFile(filedata);
             }
         }
-    
+
 
         /// <summary>
         ///     加载工程（.yaanp文件），并且为每一个判断矩阵增加一个空的判断矩阵
