@@ -79,6 +79,8 @@ namespace Telerik.Windows.Diagrams.Core
         IShape Target { get; set; }
         object GraphSource { get; set; }
         object GraphTarget { get; set; }
+        IList<Point> ConnectionPoints { get; }
+        void Update(bool isManipulating);
     }
 
     public static class EnumerableExtensions
