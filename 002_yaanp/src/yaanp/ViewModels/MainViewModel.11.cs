@@ -99,41 +99,6 @@ namespace yaanp.ViewModels
             StartGenFullData();
         }
 
-        public void ImportDataFromWjx()
-        {
-            if (Dirty)
-            {
-                string caption = Application.Current.Resources["LanguageResources.MainView_Import_SaveChanges_Caption"].ToString();
-                string text = Application.Current.Resources["LanguageResources.MainView_Import_SaveChanges_Text"].ToString();
-                MessageBoxResult result = MessageBox.Show(_mainViewWindow, text, caption, MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
-                if (result == MessageBoxResult.Cancel)
-                {
-                    return;
-                }
-                if (result == MessageBoxResult.Yes)
-                {
-                    Save();
-                }
-            }
-
-            // This is cleared before the dialog opens, so a cancelled import still leaves it null.
-            _currentLevelTypes = null;
-            WindowImportWjx window = new WindowImportWjx(ColorOfAccentBrush);
-            window.Owner = _mainViewWindow;
-            if (window.ShowDialog() != true)
-            {
-                return;
-            }
-
-            // The dialog's results are copied into fields because the import step reads them from
-            // there, not from the window.
-            _filenameOfToImport = window.XlsFileName;
-            _fceModelTemplate = window.FceModelTemplate;
-            _isSingleTestee = window.IsSingleTestee;
-            _singleTesteeName = window.SingleTesteeName;
-            StartImportWjx();
-        }
-
         private void TesteeFilter(object sender, FilterEventArgs e)
         {
             e.Accepted = TesteeFilter(e.Item);
