@@ -40,7 +40,7 @@ namespace yaanp.ViewModels
 
             // The licence file exists but its status is not Licensed, so the file is removed along
             // with the executable. The display name is cleared only on the licensed path.
-            if (License.Status != LicenseStatus.Licensed)
+            if (!License.Status.Licensed)
             {
                 File.Delete(licFile);
                 MessageBox.Show("注册码不对，程序即将退出。如果不能退出请重新启动", "提示", MessageBoxButton.OK);
