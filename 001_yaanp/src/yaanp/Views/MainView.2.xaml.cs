@@ -97,7 +97,9 @@ namespace yaanp.Views
 
             viewModel.InitStatusBar();
             viewModel.SetTitle(Application.Current.Resources[@"MainTitle"].ToString());
-            string statusInfo = Application.Current.Resources[@"ReadyInfo"].ToString();
+            // The status bar holds a text key that the view model looks up in the current language
+            // (ApplyChangeToLeftTextOfStatusBar), so the key is handed over, not its text.
+            string statusInfo = @"ReadyInfo";
             viewModel.SetStatusInfo(statusInfo);
         }
 
