@@ -271,13 +271,13 @@ namespace yaanp.ViewModels
                             }
 
                             // The grid is cleared before the new labels and values are set; setting
-                            // MatrixData rebuilds the editor from the new matrix, and the selected
-                            // cell is selected again last.
+                            // MatrixData rebuilds the editor from the new matrix, and its first cell
+                            // is selected last (no cell of the previous matrix is carried over).
                             _normalMatrixInput.ClearMatrix();
                             _normalMatrixInput.LowerElementTexts = lowerElementTexts;
                             _normalMatrixInput.LowerElementIds = lowerElementIds;
                             _normalMatrixInput.MatrixData = relativeValues;
-                            _normalMatrixInput.ReSelectCurrentCell();
+                            _normalMatrixInput.SelectFirstCell();
 
                             _mainViewWindow.Cursor = Cursors.Arrow;
                             _questionMatrixInput.MatrixScale = _model.PairwiseScaleType;
