@@ -15,10 +15,6 @@ namespace Telerik.Documents.SpreadsheetStreaming
         SpreadCellStyleCollection CellStyles { get; }
 
         IWorksheetExporter CreateWorksheetExporter(string name);
-
-        void Write(ICellExporter cellExporter, string styleName);
-
-        void WriteCell(ICellExporter cellExporter, string styleName);
     }
 
     public interface IWorksheetExporter : IDisposable
@@ -30,8 +26,6 @@ namespace Telerik.Documents.SpreadsheetStreaming
         void SkipRows(int count);
 
         void MergeCells(int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex);
-
-        void FreezePanes(int rowsCount);
     }
 
     public interface IWorksheetViewExporter : IDisposable
@@ -113,12 +107,6 @@ namespace Telerik.Documents.SpreadsheetStreaming
         public void MergeCells(int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex) { }
 
         public void SetFreezePanes(int rowsCount, int columnsCount) { }
-
-        public void FreezePanes(int rowsCount) { }
-
-        public void Write(ICellExporter cellExporter, string styleName) { }
-
-        public void WriteCell(ICellExporter cellExporter, string styleName) { }
 
         public void SetValue(string value) { }
 

@@ -436,22 +436,6 @@ namespace Telerik.Windows.Controls
 
         public bool SnapDiagramToItem { get; set; }
 
-        public bool CanAddBkLines { get; set; }
-
-        public bool CanAddCrossWord { get; set; }
-
-        public bool CanAddNote { get; set; }
-
-        public bool CanAddTextInTextAreaDirectly { get; set; }
-
-        public bool CanChangeModelName { get; set; }
-
-        public bool CanChangeModelWeight { get; set; }
-
-        public bool CanEditConnectors { get; set; }
-
-        public void Refresh() { }
-
         public void ZoomIn() { }
 
         public void ZoomOut() { }
@@ -637,8 +621,6 @@ namespace Telerik.Windows.Controls
         public object GraphSource { get; set; }
 
         public object GraphTarget { get; set; }
-
-        public bool ShouldRoute { get; set; }
 
         public void Update(bool isManipulating) { }
 
