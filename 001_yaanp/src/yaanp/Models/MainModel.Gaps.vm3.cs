@@ -6,15 +6,6 @@ namespace yaanp.Models
     /// </summary>
     public partial class MainModel
     {
-        /// <summary>
-        /// Puts the status bar's left text back to the given base text key (MainViewModel.61's timer tick, which
-        /// then looks the key up).
-        /// </summary>
-        public void RestoreBaseLeftMessageTextOfStatusBar(string baseTextKey)
-        {
-            StatusLeftText = baseTextKey;
-        }
-
         private static MainModel _instance;
 
         /// <summary>

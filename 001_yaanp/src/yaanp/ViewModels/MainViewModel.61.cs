@@ -405,7 +405,7 @@ namespace yaanp.ViewModels
             {
                 // The model is reset first, so the lookup below reads the restored key and not the
                 // transient one.
-                _model.RestoreBaseLeftMessageTextOfStatusBar("RestoreStatusTextLangString");
+                _model.SetCurrentStatusText("RestoreStatusTextLangString");
                 LeftMessageTextOfStatusBar = UiLanguageResourceManager.ResourceManager.GetString(_model.StatusLeftText).Equals(_model.StatusLeftText) ? "" : UiLanguageResourceManager.ResourceManager.GetString(_model.StatusLeftText);
                 // Stopping the timer makes the restore happen once per message instead of on every
                 // interval.

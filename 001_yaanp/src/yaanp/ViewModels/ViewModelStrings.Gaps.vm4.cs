@@ -5,15 +5,13 @@ namespace yaanp.ViewModels
 {
     /// <summary>
     /// string.SafeSubstring of the outline (dorsarix MainViewModel.4): the first length characters of a text, or
-    /// the whole text when it is shorter.
+    /// the whole text when it is shorter: AnpLib's GetSimplifiedString.
     /// </summary>
     internal static class StringSafeSubstringExtensions
     {
         internal static string SafeSubstring(this string text, int length)
         {
-            if (text == null || text.Length <= length)
-                return text;
-            return text.Substring(0, length);
+            return AnpLib.Utilities.Utilities.GetSimplifiedString(text, length);
         }
     }
 
