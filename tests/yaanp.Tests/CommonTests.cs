@@ -8,6 +8,9 @@ using Common.Utilities;
 using Common.WjxSurvey;
 using Xunit;
 
+// Mono's class loader can crash when test classes run side by side, so they run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace yaanp.Tests
 {
     /// <summary>
