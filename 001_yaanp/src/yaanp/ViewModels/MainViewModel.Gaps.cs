@@ -4,14 +4,15 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Diagrams.Core;
 using yaanp.Controls;
 using yaanp.Views;
-
-#pragma warning disable 1591
+using Caliburn.Micro;
+using System.Linq;
+using System.Runtime.CompilerServices;
 
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// Members that the MainViewModel pieces use and no piece declares, written from their callers
-    /// (issue 8). The accessors keep the style of the NoInlining helpers in yaanp/MainViewModel.cs.
+    /// Members that the MainViewModel pieces use and no piece declares, written from their callers.
+    /// The accessors keep the style of the NoInlining helpers in yaanp/MainViewModel.cs.
     /// </summary>
     public partial class MainViewModel : Caliburn.Micro.Screen
     {
@@ -335,5 +336,135 @@ namespace yaanp.ViewModels
         public bool CanSave => !IsBusy;
 
         #endregion
+
+        /// <summary>
+        /// 导入专家数据时的错误代码（MainViewModel.22 writes the number of the code into the import error message）
+        /// </summary>
+        private enum ErrorCode
+        {
+            UnknownError,
+            NoSurvey,
+            BadDataFormat,
+            LackNameSurvey,
+            NoMatrix,
+            ImportGetPaiWDataError
+        }
+
+        /// <summary>
+        /// MainViewModel members that pieces .31-.60 use and no piece declares, written from their callers.
+        /// </summary>
+        /// <summary>
+        /// Switches the current judgement matrix between direct and inverse order (.43 IsScaleDirect /
+        /// IsScaleInverse); the matrix regenerates its relative values when the order changes.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ChangeCurrentJudgementMatrixInitDirectOrInverse(bool isInverse)
+        {
+            _currentJudgementMatrix.IsInversely = isInverse;
+        }
+
+        /// <summary>
+        /// Ctrl+Shift+C in the main window (MainView.4, guarded by CanCopy): copies the selection of the
+        /// diagram that has the focus.
+        /// </summary>
+        public void Copy()
+        {
+            _currentFocusDiagram?.Copy();
+        }
+
+        /// <summary>
+        /// Keys and values of the connection-bridge choice (.42), as LoadSettings reads them back: one
+        /// key per style, "True" for the chosen one.
+        /// </summary>
+        private const string ConnectionBridgeNoneSettingKey = "AnpConnectionBridge";
+        private const string ConnectionBridgeBowSettingKey = "AnpConnectionBridgeBow";
+        private const string ConnectionBridgeGapSettingKey = "AnpConnectionBridgeGap";
+        private const string CheckedSettingValue = "True";
+        private const string UncheckedSettingValue = "False";
+
+        /// <summary>
+        /// The program's settings file (.42 writes the bridge choice there).
+        /// </summary>
+        private static string GetSettingsFilePath()
+        {
+            return Const.ConfigFilePathname;
+        }
+
+        /// <summary>
+        /// Same size / width / height / angle of the ribbon (.55): the selected shapes of the focused
+        /// diagram take the width, height or rotation of the first selected shape.
+        /// </summary>
+        private void SameSize(bool withWidth, bool withHeight, bool withAngle)
+        {
+            if (_currentFocusDiagram == null) return;
+            var shapes = _currentFocusDiagram.SelectedItems.OfType<IShape>().ToList();
+            if (shapes.Count < 2) return;
+
+            var first = shapes[0];
+            foreach (var shape in shapes.Skip(1))
+            {
+                if (withWidth) shape.Width = first.Width;
+                if (withHeight) shape.Height = first.Height;
+                if (withAngle && shape is ISupportRotation rotated && first is ISupportRotation firstRotated)
+                    rotated.RotationAngle = firstRotated.RotationAngle;
+            }
+
+            Dirty = true;
+        }
+
+        /// <summary>
+        /// Members that the 002 MainViewModel pieces (the FCE side) and the dorsarix pieces use and no piece
+        /// declares, written from their callers.
+        /// </summary>
+        /// <summary>
+        /// Whether the full FCE report is being generated (002 .11 IsGenFullReport; set by the report and
+        /// import workers of .11, .12, .15, .16, cleared by .13).
+        /// </summary>
+        private bool _isGenFullReport;
+
+        /// <summary>
+        /// Switches the touch (large-density) variant of the theme on or off; the 002 theme setters (.20)
+        /// turn it off with every theme change. The Telerik stand-ins have no touch variant, so there is
+        /// nothing more to switch here.
+        /// </summary>
+        private void SetTouchMode(bool isTouchMode)
+        {
+        }
+
+        /// <summary>
+        /// The brushes of the maximum-membership grid (002 .7: overlay brushes, and the cell decorations:
+        /// light blue for a normal cell, green with orange text for the level of maximum membership, light grey
+        /// with red text for the second header row).
+        /// </summary>
+        private static System.Windows.Media.Brush MaxMemLightBlueBrushIns() => System.Windows.Media.Brushes.LightBlue;
+
+        private static System.Windows.Media.Brush MaxMemGreenBrushIns() => System.Windows.Media.Brushes.Green;
+
+        private static System.Windows.Media.Brush MaxMemOrangeBrushIns() => System.Windows.Media.Brushes.Orange;
+
+        private static System.Windows.Media.Brush MaxMemLightGreyBrushIns() => System.Windows.Media.Brushes.LightGray;
+
+        private static System.Windows.Media.Brush MaxMemRedBrushIns() => System.Windows.Media.Brushes.Red;
+
+        /// <summary>
+        /// The UI-string lookup of the dorsarix pieces (001 dorsarix MainViewModel.cs: rm.GetString(key)); the same
+        /// lookup the 001 pieces reach as UiLanguageResourceManager.ResourceManager.
+        /// </summary>
+        private static System.Resources.ResourceManager rm => UiLanguageResourceManager.ResourceManager;
+
+        /// <summary>
+        /// Number of the cluster's shapes that are in the visual tree (dorsarix .4: a cluster without any gets no
+        /// outline entry; the shapes counted are the ones its outline entry lists).
+        /// </summary>
+        private static int GetVisibleDiagramItemCountOfCluster(Telerik.Windows.Controls.RadDiagramContainerShape cluster)
+        {
+            int count = 0;
+            foreach (var item in cluster.Items)
+            {
+                if (item is Telerik.Windows.Controls.Diagrams.RadDiagramShapeBase shape && shape.IsInVisualTree)
+                    count++;
+            }
+            return count;
+        }
     }
 }

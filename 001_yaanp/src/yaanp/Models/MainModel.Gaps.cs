@@ -1,3 +1,4 @@
+
 namespace yaanp.Models
 {
     /// <summary>
@@ -22,5 +23,22 @@ namespace yaanp.Models
         public int MainWindowY { get; set; }
         public int RectWindowX { get; set; }
         public int RectWindowY { get; set; }
+
+        /// <summary>
+        /// Members of MainModel that the MainViewModel pieces .61-.89 call and the first commit declares nowhere,
+        /// written from their callers.
+        /// </summary>
+        private static MainModel _instance;
+
+        /// <summary>
+        /// The shared model as MainViewModel.87 reads it (MainModel.Instance: its constructor and MainModel property);
+        /// made on first use.
+        /// </summary>
+        public static MainModel Instance => _instance ?? (_instance = new MainModel());
+
+        /// <summary>
+        /// The network name shown for the model; MainViewModel.87's constructor clears it on the licensed path.
+        /// </summary>
+        public string DisplayNetName { get; set; }
     }
 }

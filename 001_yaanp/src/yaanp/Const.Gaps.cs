@@ -1,3 +1,4 @@
+
 namespace yaanp
 {
     /// <summary>
@@ -7,5 +8,11 @@ namespace yaanp
     public partial class Const
     {
         public static string ResourceKeySheetIntegration = "SheetIntegration";
+
+        /// <summary>
+        /// Name of the FCE set-guide grid in TabMain's template; the FCE side of MainView finds it
+        /// by this name and collapses it (HideFceSetGuideCtrl).
+        /// </summary>
+        public const string GridFceSetGuideCtrl = "GridFceSetGuideCtrl";
     }
 }
