@@ -54,13 +54,13 @@ namespace yaanp.Tests
         {
             var text = Path.Combine(_dir, "notes.anp");
             File.WriteAllText(text, "just some notes");
-            Assert.Contains("<<XML 文件格式错误>>",
+            Assert.Contains("<<无法访问文件>>",
                 Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(text, "ANP-2.0", "AnpModel", Key, Iv)).Message);
 
             // A file of another kind (other header) is refused before anything is decrypted.
             var other = Path.Combine(_dir, "other.fce");
             XmlCrypter.EncryptXmlStringAndSave("<Model />", "FCE-1.0", "AnpModel", Key, Iv, other);
-            Assert.Contains("<<XML 文件已损坏>>",
+            Assert.Contains("<<文件版本错误>>",
                 Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(other, "ANP-2.0", "AnpModel", Key, Iv)).Message);
 
             // Changed encrypted text no longer matches its MD5.

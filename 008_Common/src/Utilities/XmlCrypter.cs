@@ -9,6 +9,7 @@ using Common.Anp;
 using AnpLib.Exceptions;
 using AnpLib.JudgementMatrix;
 using AnpLib.Utilities;
+using Common.Exceptions;
 
 namespace Common.Utilities
 {
@@ -50,7 +51,7 @@ namespace Common.Utilities
                 dataString = xmlString;
             encryptString = aesCrypter.Encrypt(dataString.Trim());
             string md5String = Md5Crypter.MD5OfStringUTF8(encryptString);
-            string encryptXmlString = Program.XmlFileHeadString + "<" + rootElementName + " " + Program.FileTypeName + "=\"" + fileHeaderString + "\" " + Program.ElementName + "=\"" + rootElementName + "\">" + Program.XmlFileEndString;
+            string encryptXmlString = Program.XmlFileHeadString + "<" + rootElementName + " " + Program.FileTypeName + "=\"" + fileHeaderString + "\" " + Program.ElementName + "=\"" + rootElementName + "\">" + Program.XmlFileEndString + rootElementName + ">";
             XmlDocument containEncryptXmlDocument = new XmlDocument();
             containEncryptXmlDocument.LoadXml(encryptXmlString);
             try
@@ -125,7 +126,7 @@ namespace Common.Utilities
             string dataText = xmlString;
             string encryptedText = aesCrypter.Encrypt(dataText.Trim());
             string md5Text = AnpLib.Utilities.Md5Crypter.MD5OfStringUTF8(encryptedText);
-            string encryptXmlString = Program.XmlFileHeadString + "<" + rootElementName + " " + Program.FileTypeName + "=\"" + fileHeaderString + "\" " + Program.ElementName + "=\"" + rootElementName + "\">" + Program.XmlFileEndString;
+            string encryptXmlString = Program.XmlFileHeadString + "<" + rootElementName + " " + Program.FileTypeName + "=\"" + fileHeaderString + "\" " + Program.ElementName + "=\"" + rootElementName + "\">" + Program.XmlFileEndString + rootElementName + ">";
             XmlDocument containEncryptXmlDocument = new XmlDocument();
             containEncryptXmlDocument.LoadXml(encryptXmlString);
             try
@@ -329,7 +330,7 @@ namespace Common.Utilities
             {
                 throw new Exception(ex.Message + Program.CantAccessFileString);
             }
-            if (!document[rootElementName][Program.CityHashOfEncryptedTextElementName].InnerText.Trim().Equals(fileHeaderString))
+            if (!document[rootElementName].GetAttribute(Program.FileTypeName).Trim().Equals(fileHeaderString))
                 throw new Exception(Program.FileVersionWrongString);
             string encryptString;
             //MD5验证
@@ -390,7 +391,7 @@ namespace Common.Utilities
             {
                 throw new Exception(ex.Message + Program.CantAccessFileString);
             }
-            if (!document[rootElementName][Program.CityHashOfEncryptedTextElementName].InnerText.Trim().Equals(fileHeaderString))
+            if (!document[rootElementName].GetAttribute(Program.FileTypeName).Trim().Equals(fileHeaderString))
                 throw new Exception(Program.FileVersionWrongString);
             try
             {

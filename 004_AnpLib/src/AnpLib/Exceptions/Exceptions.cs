@@ -126,4 +126,23 @@ namespace AnpLib.Exceptions
         {
         }
     }
+
+    /// <summary>
+    /// 范例库文件的类型不对
+    /// </summary>
+    public enum GalleryTypeWrongType
+    {
+        NotProgramGalleryFile,
+        NotUserGalleryFile
+    }
+
+    /// <summary>
+    /// 打开的范例库文件不是所要的那种范例库（程序的或用户的）的文件
+    /// </summary>
+    public class GalleryTypeWrongException : Exception
+    {
+        public GalleryTypeWrongException(GalleryTypeWrongType wrongType, string filename) : base(wrongType + ": " + filename)
+        {
+        }
+    }
 }
