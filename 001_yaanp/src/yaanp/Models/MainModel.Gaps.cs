@@ -40,5 +40,13 @@ namespace yaanp.Models
         /// The network name shown for the model; MainViewModel.87's constructor clears it on the licensed path.
         /// </summary>
         public string DisplayNetName { get; set; }
+
+        /// <summary>
+        /// The network diagram of the criterion that the main diagram shows (its Tag, as LoadNetwork sets it);
+        /// null when none is shown. The model check (MainViewModel.75) reads it.
+        /// </summary>
+        public Common.Anp.AnpNetworkDiagram CurrentSelectedNetworkDiagram =>
+            DiagramMain?.Tag == null || NetworkDiagrams == null ? null
+                : NetworkDiagrams.Find(d => d.CriterionId == DiagramMain.Tag.ToString());
     }
 }

@@ -15,11 +15,8 @@ using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Documents.Fixed;
 using Telerik.Windows.Documents;
 using Telerik.Windows.Documents.Spreadsheet.Model;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
-using Microsoft.WindowsAPICodePack.Dialogs;
 #region Specific component
 
-using yaanp.Events;
 
 using AnpLib.DataStructure;
 using AnpLib.Common;
@@ -48,10 +45,10 @@ namespace yaanp.ViewModels
 
             try
             {
-                string plainStr = _model.ModelTextEditor.Text;
+                string plainStr = _model.GenSerialData();
 
-                ModelParser modelParser = new ModelParser(_model.AnpModelType, plainStr,false, _model.CalculateWHenGenSer,
-                    _model.CntsOfComparsionForOneElementDuDiKeFuLi, _model.CntsOfComparisonBeCompared, _model.CR_CriterionName);
+                ModelParser modelParser = new ModelParser(_model.ModelType, plainStr,false, _model.MaxElementNumberOfCtrlLayer,
+                    _model.MaxNetworkNumber, _model.MaxElementNumberOfNetwork, _model.MaxExpertNumber);
                 CheckModelAll( modelParser);
             }
             catch (AnpLib.Exceptions.AnpModelParseException ex)
@@ -169,7 +166,7 @@ namespace yaanp.ViewModels
             // pane is changed.
             try
             {
-                modelString = _model.ModelTextEditor.Text;
+                modelString = _model.GenSerialData();
             }
             catch (Exception)
             {
@@ -181,8 +178,8 @@ namespace yaanp.ViewModels
 
             try
             {
-                ModelParser modelParser = new ModelParser(this.ModelType, modelString,false, _model.CalculateWHenGenSer,
-                   _model.CntsOfComparsionForOneElementDuDiKeFuLi, _model.CntsOfComparisonBeCompared, _model.CR_CriterionName);
+                ModelParser modelParser = new ModelParser(this.ModelType, modelString,false, _model.MaxElementNumberOfCtrlLayer,
+                   _model.MaxNetworkNumber, _model.MaxElementNumberOfNetwork, _model.MaxExpertNumber);
                 // Only the control layer is checked here. Networks are not regenerated and the
                 // model data is not replaced.
                 List<CheckErrorOfModel> errorsOfModel = modelParser.CheckControlLayer();
@@ -275,7 +272,7 @@ namespace yaanp.ViewModels
                 string modelString;
                 try
                 {
-                    modelString = _model.ModelTextEditor.Text;
+                    modelString = _model.GenSerialData();
                     // LoadNetwork shares this try block, so a failure in it shows the same message
                     // box and stops the check.
                     LoadNetwork(criterionId);
@@ -291,8 +288,8 @@ namespace yaanp.ViewModels
                 {
                     // The parser's result replaces the list. An empty result leads to the pane
                     // being cleared below.
-                    errorsOfModel = new ModelParser(ModelType, modelString,false, _model.CalculateWHenGenSer,
-                        _model.CntsOfComparsionForOneElementDuDiKeFuLi, _model.CntsOfComparisonBeCompared, _model.CR_CriterionName)
+                    errorsOfModel = new ModelParser(ModelType, modelString,false, _model.MaxElementNumberOfCtrlLayer,
+                        _model.MaxNetworkNumber, _model.MaxElementNumberOfNetwork, _model.MaxExpertNumber)
                         .CheckNetworkLayer(criterionId);
                 }
                 catch (AnpLib.Exceptions.AnpModelParseException ex)

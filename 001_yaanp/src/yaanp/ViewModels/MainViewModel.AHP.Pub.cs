@@ -40,18 +40,12 @@ namespace yaanp.ViewModels
 	using Views;
 
 
-	using static DataStructures.ExistsUuidInfos;
-	using static Extension.MessageBoxExtensions;
-	using static Common.Anp.AnpModelData;
 	using static LogHelper;
-	using static YaanpReportDoc.WordHelper;
-	using static NetWorkLayerHelper;
 	using static Const;
 	
 	/*xls操作所需要使用的命名空间*/
 
 	using System.Drawing;
-	using Microsoft.WindowsAPICodePack.Shell;
 
 	partial class MainViewModel
 	{

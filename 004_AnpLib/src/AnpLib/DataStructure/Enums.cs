@@ -17,7 +17,12 @@ namespace AnpLib.DataStructure
         Three,
         LackInformation,
         // kinds the model check names
-        CfgFile
+        CfgFile,
+        Normal,
+        /// <summary>
+        /// 数量超越（控制层元素、网络、网络中元素的数量超过允许的最大值）
+        /// </summary>
+        InitialNumberOut
     }
 
     /// <summary>
