@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace AnpLib.Utilities
 {
     /// <summary>
@@ -13,6 +15,14 @@ namespace AnpLib.Utilities
             if (text == null || length < 0 || text.Length <= length)
                 return text;
             return text.Substring(0, length);
+        }
+
+        /// <summary>
+        /// The document's XML as text.
+        /// </summary>
+        public static string XmlToString(XmlDocument xmlDocument)
+        {
+            return xmlDocument.OuterXml;
         }
     }
 }
