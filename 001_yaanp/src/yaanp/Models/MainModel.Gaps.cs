@@ -40,5 +40,24 @@ namespace yaanp.Models
         /// The network name shown for the model; MainViewModel.87's constructor clears it on the licensed path.
         /// </summary>
         public string DisplayNetName { get; set; }
+
+        /// <summary>
+        /// The model's judgement matrices as MainViewModel.23 and the sensitivity analysis read them: those with data.
+        /// </summary>
+        public AnpLib.JudgementMatrix.JudgementMatrices JudgementMatrices
+        {
+            get { return JudgementMatricesData; }
+            set { JudgementMatricesData = value; }
+        }
+
+        /// <summary>
+        /// The pairwise scale of the model (MainViewModel.24 takes reciprocals on it).
+        /// </summary>
+        public AnpLib.JudgementMatrix.PairwiseScale Scale => PairwiseScaleType;
+
+        /// <summary>
+        /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
+        /// </summary>
+        public string TmpElementId { get; set; }
     }
 }

@@ -217,6 +217,150 @@ namespace yaanp.ViewModels {
         }
 
 
+
+        /// <summary>
+        /// 生产判断矩阵集合并拷贝老的判断矩阵集合中的用户的调整后的数据
+        /// </summary>        
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool GenMatrixAndCopyData() {
+
+            bool ret = false;
+
+            JudgementMatrices jms = null;
+
+            // The fresh matrices are rebuilt from the current model so that they follow any change
+            // to its structure.
+            jms = _modelParser.Calculate(MinimumChangeAdjustPrecise);
+
+            _model.TmpElementId = jms.TmpElementId;
+
+            // The fresh matrices, without judgements, are what a new expert starts from (MainModel.AddExpert).
+            _model.JudgementMatricesWithoutData = jms;
+
+            // 如果第一位专家已有判断矩阵，以其作为模型的判断矩阵
+            if (_model.Experts != null && _model.Experts.Count >= 1 && _model.Experts[0].JudgementMatrices != null) {
+                // Once this assignment is made, the first expert's matrices and the model's
+                // matrices are the same object until RestoreMatricesData replaces them.
+                _model.JudgementMatrices = Experts[0].JudgementMatrices;
+            }
+
+            // A null here means there are no earlier matrices to keep. In that case the fresh set
+            // becomes the model's and a default expert is created.
+            if (_model.JudgementMatrices == null) {
+
+                _model.JudgementMatrices = jms;
+
+                InitMatricesTree(_modelParser.ModelData,
+                                               jms.ControlMatrices,
+                                               jms.NetworkClusterMatrices,
+                                               jms.NetworkNodeMatrices);
+
+                NewExpert("默认专家-1");
+
+                if (_model.Experts == null || _model.Experts.Count < 1) {
+                    return ret;
+                }
+
+                _gridViewExpertList.SelectedItem = _model.Experts[0];
+
+                ret = true;
+                return ret;
+            }
+
+            if (_model.Experts != null && _model.Experts.Count >= 1) {
+
+                foreach(var exp in _model.Experts) {
+                    // Each expert's earlier adjustments are carried into the new structure built
+                    // from jms.
+                    exp.JudgementMatrices = RestoreMatricesData(jms, exp.JudgementMatrices);
+                }
+
+                _model.JudgementMatrices = RestoreMatricesData(jms, _model.JudgementMatrices);
+            }
+
+            InitMatricesTree(_modelParser.ModelData,
+                                           jms.ControlMatrices,
+                                           jms.NetworkClusterMatrices,
+                                           jms.NetworkNodeMatrices);
+
+            // Setting Experts to null goes through the property setter. The code below reads
+            // _model.Experts, not this property.
+            Experts = null;
+
+            if (_model.Experts == null || _model.Experts.Count < 1) {
+                return ret;
+            }
+
+            _gridViewExpertList.SelectedItem = _model.Experts[0];
+
+            // The selection handler is called directly so that the first expert's matrices are
+            // loaded even when SelectedItem did not change.
+            GridViewExpertListSelectionChanged(new SelectionChangeEventArgs(new List<Object>() { _model.Experts[0] }, new List<Object>()));
+
+            ret = true;
+            return ret;
+        }
+
+
+        /// <summary>
+        /// 检查模型的有效性
+        /// </summary>
+        /// <param name="parser">AnpLib库的模型解析器</param>       
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List<CheckErrorOfModel> CheckModelBeforeSwitchTab(string currentNetworkCriterionId, out ModelParser parser) {
+
+            var result = new List<CheckErrorOfModel>();
+
+            try {
+
+                // The model is serialised and parsed again so that the check always runs on the
+                // current state, not on an earlier parser.
+                string modelSerial = _model.GenSerialData();
+
+                parser = new ModelParser(ModelType, modelSerial, false,
+                    _model.MaxElementNumberOfCtrlLayer,
+                    _model.MaxNetworkNumber,
+                    _model.MaxElementNumberOfNetwork,
+                    _model.MaxExpertNumber);
+
+                result = CheckModelAll(parser);
+
+            } catch(AnpModelParseException ex) {
+
+                // 如果网络结构模型保存失败则提示失败信息
+                if(ex.Errors.Count > 0) {
+
+                    ModelCheckErrors = new ObservableCollection<CheckErrorOfModel>(ex.Errors);
+                    IsModelMessageActived = true;
+                    // The header deliberately shows only "(" followed by the count, with no
+                    // closing bracket added.
+                    PaneModelMessageHeader = _paneMessageHeaderBase + "(" + ModelCheckErrors.Count;
+
+                } else {
+
+                    ModelCheckErrors = new ObservableCollection<CheckErrorOfModel>();
+                    // The parser failed without reporting any errors, so a generic entry is added
+                    // to keep the message pane from being empty.
+                    ModelCheckErrors.Add(new CheckErrorOfModel(null, "", "解析器解析发生其他错误：", ErrorType.NORMAL));
+                    IsModelMessageActived = true;
+                    PaneModelMessageHeader = _paneMessageHeaderBase + "(" + ModelCheckErrors.Count;
+                }
+
+                // On any failure, parser is null and the returned list is empty. The errors appear
+                // only in ModelCheckErrors, so callers must check parser for null.
+                parser = null;
+            } catch(Exception ex) {
+                ModelCheckErrors = new ObservableCollection<CheckErrorOfModel>();
+                ModelCheckErrors.Add(new CheckErrorOfModel(null, "", "分析器解析发生未知错误：" + ex.Message, ErrorType.NORMAL));
+                IsModelMessageActived = true;
+                PaneModelMessageHeader = _paneMessageHeaderBase + "(" + ModelCheckErrors.Count;
+
+                parser = null;
+            }        
+
+            return result;
+        }
+
     }
 
 }

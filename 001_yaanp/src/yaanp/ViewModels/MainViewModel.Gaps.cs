@@ -466,5 +466,20 @@ namespace yaanp.ViewModels
             }
             return count;
         }
+    
+
+        /// <summary>
+        /// The model check that MainViewModel.75 makes in full (its owner builds it; this copy leaves when it is built):
+        /// the parser checks the model, and its control layers, tree and networks become the model's.
+        /// </summary>
+        private System.Collections.Generic.List<AnpLib.DataStructure.CheckErrorOfModel> CheckModelAll(AnpLib.Algorithm.ModelParser modelParser)
+        {
+            var errors = modelParser.CheckAll(ModelType != AnpLib.Common.ProjectType.ANP);
+            _model.ControlLayers = modelParser.AnpModelData.ControlLayers;
+            _model.ControlTree = modelParser.AnpModelData.ControlLayerTree;
+            _model.Networks = modelParser.AnpModelData.Networks;
+            _model.AnpModelData = modelParser.AnpModelData;
+            return errors;
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace AnpLib.Algorithm
     /// <summary>
     /// Xml 模型解析工具。
     /// </summary>
-    public class ModelParser
+    public partial class ModelParser
     {
         private AnpModel _anpModelData;
         private ProjectType _modelType;

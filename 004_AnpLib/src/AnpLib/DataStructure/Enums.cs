@@ -17,7 +17,9 @@ namespace AnpLib.DataStructure
         Three,
         LackInformation,
         // kinds the model check names
-        CfgFile
+        CfgFile,
+        // an error of the parser itself (MainViewModel.23)
+        NORMAL = Error
     }
 
     /// <summary>

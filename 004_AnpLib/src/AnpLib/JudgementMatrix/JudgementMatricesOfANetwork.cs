@@ -9,7 +9,7 @@ namespace AnpLib.JudgementMatrix
     /// Pairwise comparison tables of one network, ordered by SortIndex so a list of networks can be
     /// sorted into a fixed sequence.
     /// </summary>
-    public class JudgementMatricesOfANetwork : IComparable
+    public partial class JudgementMatricesOfANetwork : IComparable
     {
         #region Constructor Destructor
         public JudgementMatricesOfANetwork()

@@ -8,7 +8,7 @@ namespace AnpLib.JudgementMatrix
     /// EqualScaleString marking the centre level; the methods below re-split ScalesValueString on
     /// every call, so edits to it take effect at once.
     /// </summary>
-    public class PairwiseScale
+    public partial class PairwiseScale
     {
         #region variable
         /// <summary>

@@ -11,7 +11,7 @@ namespace AnpLib.JudgementMatrix
     /// One pairwise comparison: how strongly the element with Element1Id is judged against the
     /// element with Element2Id.
     /// </summary>
-    public class RelativeValue
+    public partial class RelativeValue
     {
         private string _elementId1, _elementId2;
         private double _value;

@@ -1,0 +1,18 @@
+using AnpLib.DataStructure;
+using AnpLib.JudgementMatrix;
+
+namespace AnpLib.Algorithm
+{
+    /// <summary>
+    /// Names under which MainViewModel.23 calls the parser: its matrices (GenMatrices) and its model (AnpModelData).
+    /// </summary>
+    public partial class ModelParser
+    {
+        public JudgementMatrices Calculate(MinimumChangePrecise precise)
+        {
+            return GenMatrices(precise);
+        }
+
+        public AnpModel ModelData => AnpModelData;
+    }
+}
