@@ -48,5 +48,22 @@ namespace yaanp.Models
         public Common.Anp.AnpNetworkDiagram CurrentSelectedNetworkDiagram =>
             DiagramMain?.Tag == null || NetworkDiagrams == null ? null
                 : NetworkDiagrams.Find(d => d.CriterionId == DiagramMain.Tag.ToString());
+        /// The model's judgement matrices as MainViewModel.23 and the sensitivity analysis read them: those with data.
+        /// </summary>
+        public AnpLib.JudgementMatrix.JudgementMatrices JudgementMatrices
+        {
+            get { return JudgementMatricesData; }
+            set { JudgementMatricesData = value; }
+        }
+
+        /// <summary>
+        /// The pairwise scale of the model (MainViewModel.24 takes reciprocals on it).
+        /// </summary>
+        public AnpLib.JudgementMatrix.PairwiseScale Scale => PairwiseScaleType;
+
+        /// <summary>
+        /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
+        /// </summary>
+        public string TmpElementId { get; set; }
     }
 }
