@@ -1,19 +1,13 @@
 using System.Windows;
 using Caliburn.Micro;
 using Common;
-using Data;
 using LicenseHelper;
 using FensaZa;
-using RenvaTorPlugin;
-using RenvaTorPlugin.Theme;
 using Microsoft.Win32;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams;
 using yaanp.Properties;
 using yaanp.ViewModels;
-using yaanp.ViewModels.Activities;
-using yaanp.ViewModels.ExpertSystem;
-using yaanp.ViewModels.Wizard;
 
 
 namespace yaanp

@@ -19,6 +19,8 @@ namespace yaanp.Models
     public MainModel()
     {
       #region Constructor
+      // The model made last (MainViewModel.SetOtherRunEnv makes the view model's model) is MainModel.Instance.
+      _instance = this;
       MaxElementNumberOfCtrlLayer = 18;
       MaxNetworkNumber = 2;
       MaxElementNumberOfNetwork = 18;

@@ -31,8 +31,8 @@ namespace yaanp.Models
         private static MainModel _instance;
 
         /// <summary>
-        /// The shared model as MainViewModel.87 reads it (MainModel.Instance: its constructor and MainModel property);
-        /// made on first use.
+        /// The shared model as MainViewModel.87 reads it (MainModel.Instance: the constructor's licence check and the
+        /// MainModel property): the model made last, which is the one SetOtherRunEnv gives the view model.
         /// </summary>
         public static MainModel Instance => _instance ?? (_instance = new MainModel());
 

@@ -24,33 +24,6 @@ namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
-        /// <summary>
-        /// Without a licence file the user is warned and the running executable is deleted; the
-        /// constructor then returns without touching the model.
-        /// </summary>
-        public MainViewModel()
-        {
-            String licFile = LicenseConsts.LicenseFilePathname;
-            if (File.Exists(licFile) == false)
-            {
-                MessageBox.Show("没有注册", "提示", MessageBoxButton.OK);
-                File.Delete(EXEName);
-                return;
-            }
-
-            // The licence file exists but its status is not Licensed, so the file is removed along
-            // with the executable. The display name is cleared only on the licensed path.
-            if (!License.Status.Licensed)
-            {
-                File.Delete(licFile);
-                MessageBox.Show("注册码不对，程序即将退出。如果不能退出请重新启动", "提示", MessageBoxButton.OK);
-                File.Delete(EXEName);
-            }
-            else
-                MainModel.Instance.DisplayNetName = "";
-
-        }
-
         #region public fields and props
 
         public MainModel MainModel { get { return MainModel.Instance; } }

@@ -466,5 +466,75 @@ namespace yaanp.ViewModels
             }
             return count;
         }
+
+        /// <summary>
+        /// The starting state the constructor (002 .20 and dorsarix .2 joined) reads and sets, written from it.
+        /// The row limit of the data grids; the constructor sets it.
+        /// </summary>
+        public int MaxRowCount { get; set; }
+
+        /// <summary>
+        /// The constructor's first step after the defaults: the defaults above and SetOtherRunEnv after it set the
+        /// whole starting state, so no other step is left for it (the callers show none).
+        /// </summary>
+        private static void InitializeViewModel(MainViewModel viewModel)
+        {
+        }
+
+        /// <summary>
+        /// Hidden strings of the constructor: they go through the hidden-strings stand-in.
+        /// </summary>
+        private static string DecryptString(int n)
+        {
+            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
+        }
+
+        private static string GetResourceString(int n)
+        {
+            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
+        }
+
+        /// <summary>
+        /// The save button's first-stage colour, as ResetLastSaveDateTime sets it.
+        /// </summary>
+        private static System.Windows.Media.Color GetSaveButtonForegroundColor()
+        {
+            return Const.SavePromptTimerStageWhiteColor;
+        }
+
+        /// <summary>
+        /// The default font colour and the light button foreground of the Office 2016 themes.
+        /// </summary>
+        private static System.Windows.Media.Color GetDefaultFontColor()
+        {
+            return System.Windows.Media.Colors.Black;
+        }
+
+        private static System.Windows.Media.Color GetLightColor()
+        {
+            return System.Windows.Media.Colors.White;
+        }
+
+        /// <summary>
+        /// This machine's hardware id shown for the licence request: the hex of the key LicenseCrypto makes from the
+        /// machine's processor, base board and BIOS.
+        /// </summary>
+        private static string GetHardwareId()
+        {
+            return new global::Licensing.LicenseCrypto().GetKeyHex();
+        }
+
+        /// <summary>
+        /// A setting of the program's settings file by its key, and its text.
+        /// </summary>
+        private static object GetSettingEntry(string key)
+        {
+            return new Common.Settings.Settings(Const.ConfigFilePathname).GetValueByKey(key);
+        }
+
+        private static string GetSettingValue(object entry)
+        {
+            return (string)entry;
+        }
     }
 }

@@ -1,61 +1,23 @@
+using AnpLib.DataStructure;
+using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using FuzzyComprehensiveEvaluation.Model;
+using LicenseHelper;
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
 using System.Threading;
 using System.Windows;
 using System.Windows.Media;
 using Telerik.Windows.Controls;
+using yaanp.DataStructures;
+using yaanp.Models;
 
 namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
-        #region pseudo properties
-
-        public bool IsFree { get; set; }
-
-        public Telerik.Windows.Diagrams.Core.AStarRouter Router { get; set; }
-
-        public bool IsPasteItems { get; set; }
-
-
-        public yaanp.Models.MainModel Model { get => _model;  }
-
-        /// <summary>
-        /// Write-only view references are handed in by the view after it loads, so they are empty
-        /// during construction and must not be used there.
-        /// </summary>
-        public System.Windows.Window MainViewWindow { set => _mainViewWindow = value; }
-
-        public Telerik.Windows.Controls.RadRibbonView RibbonViewMain { set => _ribbonViewMain = value; }
-
-
-
-
-
-
-
-
-
-
-
-        /// <summary>
-        /// Passes through to the model, so the window is stored once and shared with code that
-        /// reads it there.
-        /// </summary>
-        public System.Windows.Window AppWindowMain { 
-            get => _model.AppWindowMain as Window; 
-            set => _model.AppWindowMain = value; 
-        }
-
-
-
-
-
-
-
-        #endregion
-
         public MainViewModel()
         {
             _isRefreshOriDataGridView = true;
@@ -133,6 +95,175 @@ namespace yaanp.ViewModels
             _isResultHasObjectiveCriteria = true;
             _bkgroundOfDiagram = Colors.White;
             this.lang = "en-US";
+            _lineWidthOfPathAndPencil = 2;
+            _currentConsistentOfJudgementMatrix = "";
+
+            // The save prompt starts at its first, white-font stage size.
+            _timeToLastSaveFontSize = Const.SavePromptTimerStageWhiteFontsize;
+
+            // The save button starts with Ocean colours, which match the theme used when no other
+            // theme is restored.
+            _timeToLastSaveButtonForeground = new SolidColorBrush(GetSaveButtonForegroundColor());
+            _timeToLastSaveButtonBackground = new SolidColorBrush(Const.AccentColorOcean);
+            _timeToLastSaveButtonShadowOpacity = 1;
+
+            _isShowGrid = true;
+
+            _diagramData = new ObservableCollection<DiagramItem>();
+            _galleryImageFileList = new ObservableCollection<string>();
+            _matricesData = new ObservableCollection<MatrixItemOfTree>();
+            _customInfosOfSurvey = new ObservableCollection<CustomInfoOfSurvey>();
+
+            _canExport2Image = true;
+            _isNormalWeight = true; //baseWeighted
+            _isGroupCalc = true;
+            // Adjustment and supermatrix calculation both default to float precision, and
+            // judgement matrices are weighted by the eigenvalue method.
+            _minimumChangeAdjustPrecise = MinimumChangePrecise.Float;
+            _matrixCalcMethod = EmMethod.EigenValue;
+
+            _isScaleDirect = true;
+
+            _surveyCreateDate = DateTime.Now;
+
+            #region  other user setting------------------------------
+
+            _isResultExportWeightedSupermatrix = true;
+            _isResultExportLimitSupermatrix = true;
+            _supermatrixCalcPreciseOfCalc = SupermatrixCalcPrecise.Float;
+
+            _defaultShapeForegroundBrush = new SolidColorBrush(GetDefaultFontColor());
+
+            _defaultShapeBordBrush = new SolidColorBrush(Color.FromRgb(103, 124, 147));
+            _defaultShapeBackGroundBrush = new SolidColorBrush(Color.FromRgb(160, 194, 231));
+            // The pencil and path colours are the same as the default shape border (103,124,147)
+            // and fill (160,194,231), so drawn paths match new shapes.
+            _pathPencileLineColor = Color.FromRgb(103, 124, 147);
+            _pathPencileFillColor = Color.FromRgb(160, 194, 231);
+
+            // Default sizes in device-independent units. A network shape is 99 x 39, and a cluster
+            // is 269 x 169, large enough to hold several shapes.
+            _anpShapeWidth = 99;
+            _anpShapeHeight = 39;
+            _clusterShapeWidth = 269;
+            _clusterShapeHeight = 169;
+
+            _connectorButtonWidth = 60;
+
+            _gridSplitterEnabled = true;
+            _isAdjustLineHeightOfSurvey = true;
+            _isShowOutline = true;
+
+            _showDiagramSizeButton = true;
+            _isShowScrollBar = true;
+
+            _isChinese = true;
+            _networkLayerNavigationPaneEnabled = true;
+
+            _anpClusterBackGround = Color.FromRgb(248, 249, 249);
+
+            _isResultExportWeightsIntegration = true;
+            _isWeightsIntegrationEnabled = true;
+            _isAvgExpertWeight = true;
+
+            _canvasGridLineColor = Color.FromRgb(242, 242, 242);
+
+            #endregion
+
+            _createUserGalleryDate = DateTime.Now;
+            _isEnableCurrentGallery = true;
+
+            _isNetworkReviewButtonEnabled = true;
+
+            _showModelSettingTab = true;
+
+            _isWjsImportedValueToLevel = true;
+            _isNewOrOpenFile = true;
+            _settingPaneSizeEnabled = true;
+            _isMatrixTreeEnabled = true;
+            _onlyShowDefaultNetwork = true;
+            _isElementInfluenceModeEnabled = true;
+            _isNetworkDiagramReviewC2CMode = true;
+
+            _surveyTitle = "";
+            _surveyDescript = "";
+            _surveyDescriptSubTitle = "";
+            _surveyContentSubTitle = "";
+            _surveyThanksText = "";
+            _surveyCustomCommentText = "";
+            _surveySummaryText = "";
+            _surveySummarySubTitle = "";
+
+            _blackSurveyCustomCommentTextColor = true;
+
+            _relatedShapesInDiagramReviewMode = new List<ItemStrokeProps>();
+            _bidirectConnectionsInDiagramReviewMode = new List<ItemStrokeProps>();
+            _sortIndexShapes = new List<RadDiagramShape>();
+            _ctrlMultiTempConnections = new List<RadDiagramConnection>();
+
+            // Sort index numbering for network and control shapes starts at 1. The lists above
+            // collect the shapes and the temporary connections used while numbering.
+            _nextNetworkSortIndexNumber = 1;
+            _nextCtrlSortIndexNumber = 1;
+
+            _confirmBeforeMultiConnection = true;
+
+            _avoidShapes = true;
+            _avoidConnectionOverlap = true;
+            _isSnap2Item = true;
+            _isSnap2Grid = true;
+            _isAutoRefreshOutline = true;
+
+            _checkNetworkEnabled = true;
+            _checkHierarchyEnabled = true;
+
+            _isResultExportAlternatives = true;
+            _isResultExportCriteria = true;
+            _isResultExportClusterWeightedMatrix = true;
+            _isResultExportUnweightedSupermatrix = true;
+
+            _isResultExportJms = true;
+
+            _isResultExportAggregateJm = true;
+
+            _isResultExportDiagramVerticalOrientation = true;
+
+            // At most three influenced items are the default.
+            _maxInfluencedItemsCount = 3;
+
+            _isResultExportWeightedDiagram = true;
+            // Export starts at 72 dpi, the WPF screen baseline. The upper limit comes from
+            // Const.MaxDpiofExportImage.
+            _export2ImageDpiValue = 72;
+            _maxDpiNumber = Const.MaxDpiofExportImage;
+            _resultExportDiagramBkgColor = GetLightColor();
+
+            _sensitiveAnalysisWithAlternatives = true;
+
+            _isWjxDefaultSetting = true;
+
+            _currentScaleTypeText = GetResourceString(26654);
+
+            _pointerToolChecked = true;
+            _scale19Checked = true;
+
+            _isDiagramCheckAndConnToolEnabled = true;
+            _isCtrlSortIndexButtonEnabled = true;
+            _isNetworkSortIndexButtonEnabled = true;
+
+            _isConnectionBridgeBow = true;
+
+            _isSurveyModelDiagramVertical = true;
+
+            _ctrlShapeToolEnabled = true;
+            _networkOtherToolEnabled = true;
+            _ctrlOtherToolEnabled = true;
+            _networkShapeToolEnabled = true;
+
+            _surveyWriteDataSuccessed = true;
+
+            _isSurveyWithModelDiagram = true;
+
             // Runs after all defaults are assigned, so initialisation sees these values rather
             // than the type defaults.
             InitializeViewModel(this);
@@ -182,81 +313,33 @@ namespace yaanp.ViewModels
                     SetThemeOffice2016Ocean();
                     break;
             }
-        }
 
-        /// <summary>
-        /// Stop and suspend are always enabled or disabled together.
-        /// </summary>
-        private void EnableStopAndSuspendButton(bool isEnabled)
-        {
-            this.IsStopButtonEnabled = isEnabled;
-            this.IsSuspendButtonEnabled = isEnabled;
-        }
+            AnpNetworkShapeModels = GetAnpNetworkGalleryShapes();
+            AnpControlShapeModels = GetAnpControlGalleryShapes();
 
-        /// <summary>
-        /// 计算线程挂起或继续
-        /// </summary>
-        public void CalcThreadSuspendOrResumeClick()
-        {
-            // Toggles on _isCalcThreadSuspended, which this method never changes, so whatever
-            // flips it must run between clicks or every click takes the same branch.
-            if (_isCalcThreadSuspended) // is suspending, clicked, going to resume the running thread
+            // The last-save time is reset before the timer is created, so the first reminder
+            // counts from start-up and not from an older value.
+            ResetLastSaveDateTime();
+            NewSaveTimer();
+
+            String licFile = LicenseConsts.LicenseFilePathname;
+            if (File.Exists(licFile) == false)
             {
-                // With an indeterminate sub-progress bar the bar is hidden while running and shown
-                // while paused; the show check avoids redundant property change notifications.
-                if (this.IsSubProgressIndeterminate && this.IsSubProgressBarShow)
-                {
-                    this.IsSubProgressBarShow = false;
-                }
-                // Set leaves the event signalled, so every thread waiting on it runs on until the
-                // next Reset; resuming releases the worker and does not restart it.
-                _manualReset.Set(); // resume calc thread
+                MessageBox.Show("没有注册", "提示", MessageBoxButton.OK);
+                File.Delete(EXEName);
+                return;
             }
-            else // is runnning, going to suspend it when clicked
+
+            // The licence file exists but its status is not Licensed, so the file is removed along
+            // with the executable. The display name is cleared only on the licensed path.
+            if (!License.Status.Licensed)
             {
-                if (this.IsSubProgressIndeterminate && !this.IsSubProgressBarShow)
-                {
-                    this.IsSubProgressBarShow = true;
-                }
-                // Reset does not stop the worker by itself; it only blocks at its next wait on
-                // this event. Work between wait points still finishes before the pause takes
-                // effect.
-                _manualReset.Reset(); // suspend calc thread
+                File.Delete(licFile);
+                MessageBox.Show("注册码不对，程序即将退出。如果不能退出请重新启动", "提示", MessageBoxButton.OK);
+                File.Delete(EXEName);
             }
+            else
+                MainModel.Instance.DisplayNetName = "";
         }
-
-        /// <summary>
-        /// 关闭计算线程
-        /// </summary>
-        public void CalcThreadStopClick()
-        {
-            string hint = Application.Current.Resources[DecryptString(8658)].ToString();
-
-            // Anything but Yes, including closing the box, leaves the calculation running.
-            if (MessageBox.Show(Application.Current.Resources[DecryptString(15122)].ToString(), hint, MessageBoxButton.YesNo,
-                MessageBoxImage.Question) != MessageBoxResult.Yes)
-                return;
-
-            // Checked after the confirmation, so with no running worker the user is still asked
-            // and then nothing happens.
-            if (this._currentBkWorker == null)
-                return;
-
-            // CancelAsync only requests cancellation; the worker must poll CancellationPending and
-            // end itself, and a worker paused on _manualReset cannot see the request until it is
-            // resumed.
-            this._currentBkWorker.CancelAsync();
-        }
-
-        public void SetStatusText(string text)
-        {
-            // The model holds the text; the following call pushes it to the bound status bar, so
-            // both steps are needed for the label to change.
-            this._model.ChangeLeftTextOfStatusBar(text);
-            this.ApplyChangeToLeftTextOfStatusBar();
-        }
-
-
-
     }
 }

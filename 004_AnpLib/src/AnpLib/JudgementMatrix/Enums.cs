@@ -71,7 +71,9 @@ namespace AnpLib.JudgementMatrix
         // names the program's settings use
         Rough = Low,
         Middle = Medium,
-        Fine = High
+        Fine = High,
+        // the double (floating-point) precision the program starts with
+        Float = High
     }
 
     /// <summary>
