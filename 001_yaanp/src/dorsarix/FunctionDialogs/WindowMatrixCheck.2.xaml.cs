@@ -50,7 +50,7 @@ namespace yaanp.FunctionDialogs
                     // aborting the whole list.
                     try
                     {
-                        badMatrixName = _mainModel.Network.GetNodeById(item.NodeId).Name;
+                        badMatrixName = _mainModel.AnpModelData.GetElementById(item.NodeId).MainText;
                     }
                     catch (Exception)
                     {
@@ -138,7 +138,7 @@ namespace yaanp.FunctionDialogs
                 return;
             }
 
-            if (m.LowerElementsId == null || m.LowerElementsId.Length <= 0)
+            if (m.LowerElementsId == null || m.LowerElementsId.Count <= 0)
             {
                 e.Value = "";
                 return;
@@ -147,7 +147,7 @@ namespace yaanp.FunctionDialogs
             // The grid is laid out as count + 2 columns. Row 0 and column 0 hold labels, cells
             // 1..count hold the matrix, and column count + 1 holds the weight. With 3 elements,
             // cell (2,2) is Data[1][1] and cell (1,4) is Weights[0].
-            int count = m.LowerElementsId.Length;
+            int count = m.LowerElementsId.Count;
 
             //矩阵右侧附加列
             if (e.RowIndex >= count + 1 || e.ColumnIndex >= count + 1)
@@ -185,7 +185,7 @@ namespace yaanp.FunctionDialogs
                 }
                 try
                 {
-                    string t = _mainModel.Network.GetNodeById(m.LowerElementsId[e.ColumnIndex - 1]).Name;
+                    string t = _mainModel.AnpModelData.GetElementById(m.LowerElementsId[e.ColumnIndex - 1]).MainText;
                     e.Value = t;
                 }
                 catch (Exception)
@@ -200,7 +200,7 @@ namespace yaanp.FunctionDialogs
             {
                 try
                 {
-                    string t = _mainModel.Network.GetNodeById(m.LowerElementsId[e.RowIndex - 1]).Name;
+                    string t = _mainModel.AnpModelData.GetElementById(m.LowerElementsId[e.RowIndex - 1]).MainText;
                     e.Value = t;
                 }
                 catch (Exception)

@@ -5,7 +5,7 @@ namespace yaanp.DataStructures
   /// <summary>
   /// Read-only after construction.
   /// </summary>
-  public class MatrixInfoForCheck
+  public partial class MatrixInfoForCheck
   {
     private readonly string _id, _name, _expertId, _expertName, _netName;
     private readonly MatrixCheckResultLevel _level;

@@ -120,30 +120,30 @@ namespace yaanp.FunctionDialogs
             // current one while the grid is cleared.
             _currentMatrixOfViewByType = jm;
 
-            if (jm.LowerElementsId == null || jm.LowerElementsId.Length <= 0)
+            if (jm.LowerElementsId == null || jm.LowerElementsId.Count <= 0)
             {
                 ClearJudgementList(virtualGrid);
                 return;
             }
             // The flag table and grid are sized from LowerElementsId, so a checker result of
             // another length cannot be mapped cell by cell; the grid is left as it was.
-            if (_currentMatrixOfViewByType.LowerElementsId.Length != _currentMatrixOfViewByType.JudgementResult.Length)
+            if (_currentMatrixOfViewByType.LowerElementsId.Count != _currentMatrixOfViewByType.JudgementResult.Length)
             {
                 System.Windows.MessageBox.Show(ResourcesHelper.GetString("CanNotAdjust"), ResourcesHelper.GetString("Hint"), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
                 return;
             }
 
-            this._adjustOrFillFlagOfMatrix = new AdjustOrFill[jm.LowerElementsId.Length][];
-            for (int i = 0; i < jm.LowerElementsId.Length; i++)
+            this._adjustOrFillFlagOfMatrix = new AdjustOrFill[jm.LowerElementsId.Count][];
+            for (int i = 0; i < jm.LowerElementsId.Count; i++)
             {
-                this._adjustOrFillFlagOfMatrix[i] = new AdjustOrFill[jm.LowerElementsId.Length];
+                this._adjustOrFillFlagOfMatrix[i] = new AdjustOrFill[jm.LowerElementsId.Count];
             }
 
-            for (int i = 0; i < jm.LowerElementsId.Length; i++)
+            for (int i = 0; i < jm.LowerElementsId.Count; i++)
             {
                 // Only the upper triangle is visited, and each flag is mirrored to [j][i], so both
                 // cells of a reciprocal pair always carry the same mark.
-                for (int j = i; j < jm.LowerElementsId.Length; j++)
+                for (int j = i; j < jm.LowerElementsId.Count; j++)
                 {
                     if (i == j)
                     {
@@ -192,8 +192,8 @@ namespace yaanp.FunctionDialogs
 
             // One extra row holds headers and two extra columns hold the labels; for 4 elements
             // the grid is 5 rows by 6 columns.
-            virtualGrid.InitialColumnCount = jm.LowerElementsId.Length + 2;
-            virtualGrid.InitialRowCount = jm.LowerElementsId.Length + 1;
+            virtualGrid.InitialColumnCount = jm.LowerElementsId.Count + 2;
+            virtualGrid.InitialRowCount = jm.LowerElementsId.Count + 1;
             virtualGrid.RowHeight = 19;
             virtualGrid.MinRowHeight = 0;
             // Reset is called after the counts are set so that the new sizes take effect.

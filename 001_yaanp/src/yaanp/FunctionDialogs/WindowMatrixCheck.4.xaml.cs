@@ -204,7 +204,38 @@ namespace yaanp.FunctionDialogs
             root.Children.Add(disabledPanel);
             root.Children.Add(TabMain);
 
+            // The view model and the bindings of the lists, toggles and tab headers to it.
+            DataContext = new ViewModels.WindowMatrixCheckViewModel();
+            Bind(ButtonViewByExpert, ToggleButton.IsCheckedProperty, "ViewByExpert");
+            Bind(ButtonViewByType, ToggleButton.IsCheckedProperty, "ViewByType");
+            Bind((RadTabItem)TabMain.Items[0], System.Windows.Controls.TabItem.IsSelectedProperty, "ViewByExpert");
+            Bind((RadTabItem)TabMain.Items[1], System.Windows.Controls.TabItem.IsSelectedProperty, "ViewByType");
+            Bind(ButtonOnlyShowAbnormalExpert, ToggleButton.IsCheckedProperty, "OnlyShowAbnormalMatrix");
+            Bind(RadioButtonFraction, ToggleButton.IsCheckedProperty, "IsFractionValueInMatrix");
+            Bind(ListBoxExpertsOfViewByExpert, System.Windows.Controls.ItemsControl.ItemsSourceProperty, "ExpertsOfViewByExpert", "Text");
+            Bind(ListBoxMatricesOfViewByExpert, System.Windows.Controls.ItemsControl.ItemsSourceProperty, "MatricesOfViewByExpert", "Name");
+            Bind(ListBoxDisabledExperts, System.Windows.Controls.ItemsControl.ItemsSourceProperty, "DisabledExperts", "Text");
+            string[] types = { "MinChangeConsistent", "MinChangeInconsistent", "OptimalDirectionChangeOne", "OptimalDirectionChangeMulti", "OptimalDirectionChangeInconsistence", "AcceptableNoConsistent" };
+            string[] headers = { "MinChangeConsistence", "MinChangeInconsistence", "MaxOptimalDirectionChangeOne", "MaxOptimalDirectionChangeMulti", "MaxOptimalDirectionChangeInconsistence", "IsAcceptableNoConsistent" };
+            for (int i = 0; i < types.Length; i++)
+            {
+                var tab = (RadTabItem)TabControlViewByType.Items[i];
+                Bind(tab, HeaderedContentControl.HeaderProperty, "ViewByTypeTabHeaderString" + headers[i]);
+                Bind((RadListBox)((System.Windows.Controls.DockPanel)tab.Content).Children[0], System.Windows.Controls.ItemsControl.ItemsSourceProperty, "MatricesOfViewByType" + types[i], "Name");
+            }
+
             Content = root;
+        }
+
+        /// <summary>
+        /// Binds a property of an element to the view model's property of that name, both ways; a list also shows
+        /// its items by the given member.
+        /// </summary>
+        private static void Bind(FrameworkElement element, DependencyProperty property, string path, string displayMemberPath = null)
+        {
+            element.SetBinding(property, new System.Windows.Data.Binding(path) { Mode = System.Windows.Data.BindingMode.TwoWay });
+            if (displayMemberPath != null)
+                ((System.Windows.Controls.ItemsControl)element).DisplayMemberPath = displayMemberPath;
         }
 
         /// <summary>
@@ -226,6 +257,7 @@ namespace yaanp.FunctionDialogs
         {
             var button = new RadRadioButton();
             button.Checked += RadioButtonFractionViewByType_OnChecked;
+            Bind(button, ToggleButton.IsCheckedProperty, "IsFractionValueInMatrix");
             return button;
         }
 

@@ -40,5 +40,11 @@ namespace yaanp.Models
         /// The network name shown for the model; MainViewModel.87's constructor clears it on the licensed path.
         /// </summary>
         public string DisplayNetName { get; set; }
+
+        /// <summary>
+        /// The main window (AppWindowMain, set when the main view is attached), whose dispatcher the matrix check and
+        /// the calculation hand their ends to, and which owns their dialogs.
+        /// </summary>
+        public System.Windows.Window MainWindow => AppWindowMain;
     }
 }

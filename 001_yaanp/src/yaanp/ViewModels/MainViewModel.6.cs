@@ -389,5 +389,34 @@ namespace yaanp.ViewModels
                 adjustedConsistencyRatio, ci, adjustedCi, changedCount, isZeroArrAlert);
         }
         #endregion
+
+        /// <summary>
+        /// Group check runs over every expert without a readiness precondition. Matrices that are
+        /// not ready are skipped one by one inside MatricesCheck.
+        /// </summary>
+        public void RibbonCheckMatrixGroupClick()
+        {
+            StartMatrixCheckOfCalc(true);
+        }
+
+        public void RibbonCheckMatrixSingleClick()
+        {
+            string caption = (string) Application.Current.Resources["P_MatrixCheckTitle"];
+            // The single check needs a selected expert whose matrices are all ready. Otherwise the
+            // user is told why and no calculation starts.
+            if (_currentExpert == null)
+            {
+                MessageBox.Show((string) Application.Current.Resources["P_NoExpertSelected"], caption,
+                    MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+            if (!IsReady4SingleMatrixCheck(_currentExpert))
+            {
+                MessageBox.Show((string) Application.Current.Resources["P_ExpertMatricesNotReady"], caption,
+                    MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+            StartMatrixCheckOfCalc(false);
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// 矩阵校验结果及修正后的矩阵.
     /// </summary>
-    public class MatrixCheckResult
+    public partial class MatrixCheckResult
     {
         #region 属性设置.
 

@@ -7,6 +7,8 @@ namespace yaanp.Controls.Models
     {
         Adjust = 0,
         Fill = 1,
-        None = 2
+        None = 2,
+        // the name the matrix-check report's grids give to a judgement left as it was
+        NotChange = None
     }
 }

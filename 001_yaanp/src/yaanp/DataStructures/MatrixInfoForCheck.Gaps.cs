@@ -1,0 +1,27 @@
+using AnpLib.DataStructure;
+
+namespace yaanp.DataStructures
+{
+  /// <summary>
+  /// Members of MatrixInfoForCheck that the matrix-check report reads and the first commit declares nowhere,
+  /// written from their callers: the report's lists by result type give the matrix's name, description, the
+  /// matrix id, the expert's name, the element's name and a detail text.
+  /// </summary>
+  public partial class MatrixInfoForCheck
+  {
+    private readonly string _description;
+
+    public string ShortType => Id;
+    public string Type => Name;
+    public string SourceId => ExpertId;
+    public string SourceName => ExpertName;
+    public string Description => _description;
+
+    public MatrixInfoForCheck(string id, string name, string expertId, string expertName, string networkName,
+        string description)
+      : this(id, name, expertId, expertName, networkName, MatrixCheckResultLevel.High)
+    {
+      _description = description;
+    }
+  }
+}

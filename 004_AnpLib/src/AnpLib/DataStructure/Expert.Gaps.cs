@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// Members of Expert that the matrix check and the calculation read and the first commit declares nowhere,
+    /// written from their callers.
+    /// </summary>
+    public partial class Expert
+    {
+        /// <summary>
+        /// Whether the expert takes part in the calculation; the matrix-check report turns it off.
+        /// </summary>
+        public bool IsEnabled
+        {
+            get => Enabled;
+            set => Enabled = value;
+        }
+
+        /// <summary>
+        /// The expert's judgement matrices by id: control, cluster and node matrices.
+        /// </summary>
+        public Dictionary<string, JudgementMatrix.JudgementMatrix> JudgementMatrixIdDictionry
+        {
+            get
+            {
+                var dict = new Dictionary<string, JudgementMatrix.JudgementMatrix>();
+                if (Matrices == null) return dict;
+                var all = new List<JudgementMatrix.JudgementMatrix>();
+                if (Matrices.ControlMatrices != null) all.AddRange(Matrices.ControlMatrices);
+                if (Matrices.NetworkClusterMatrices != null)
+                    foreach (var ofNetwork in Matrices.NetworkClusterMatrices)
+                        if (ofNetwork?.Matrices != null) all.AddRange(ofNetwork.Matrices);
+                if (Matrices.NetworkNodeMatrices != null)
+                    foreach (var ofNetwork in Matrices.NetworkNodeMatrices)
+                        if (ofNetwork?.Matrices != null) all.AddRange(ofNetwork.Matrices);
+                foreach (var jm in all)
+                    if (jm != null && !dict.ContainsKey(jm.Uuid)) dict.Add(jm.Uuid, jm);
+                return dict;
+            }
+        }
+    }
+}
