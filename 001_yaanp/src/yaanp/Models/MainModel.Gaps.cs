@@ -65,5 +65,9 @@ namespace yaanp.Models
         /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
         /// </summary>
         public string TmpElementId { get; set; }
+        /// The main window (AppWindowMain, set when the main view is attached), whose dispatcher the matrix check and
+        /// the calculation hand their ends to, and which owns their dialogs.
+        /// </summary>
+        public System.Windows.Window MainWindow => AppWindowMain;
     }
 }
