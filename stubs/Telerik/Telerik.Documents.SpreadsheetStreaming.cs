@@ -1,10 +1,13 @@
 // Stand-in for Telerik Document Processing, namespace Telerik.Documents.SpreadsheetStreaming (streaming
-// workbook export): only the members the program calls. The exporters accept the calls and write
-// nothing to the stream; no file format is produced.
+// workbook export): only the members the program calls. The exporters write the sheets, rows, cell values and
+// merged ranges as XLSX through NPOI when the workbook exporter is disposed.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using NPOI.SS.UserModel;
+using NPOI.SS.Util;
+using NPOI.XSSF.UserModel;
 
 namespace Telerik.Documents.SpreadsheetStreaming
 {
@@ -82,37 +85,87 @@ namespace Telerik.Documents.SpreadsheetStreaming
 
     public static class SpreadExporter
     {
-        public static IWorkbookExporter CreateWorkbookExporter(SpreadDocumentFormat format, Stream stream) => new WorkbookExporter();
+        public static IWorkbookExporter CreateWorkbookExporter(SpreadDocumentFormat format, Stream stream) => new WorkbookExporter(stream);
     }
 
     public static class WorkbookExporterFactory
     {
-        public static IWorkbookExporter Create(SpreadDocumentFormat format, Stream stream) => new WorkbookExporter();
+        public static IWorkbookExporter Create(SpreadDocumentFormat format, Stream stream) => new WorkbookExporter(stream);
     }
 
-    internal class WorkbookExporter : IWorkbookExporter, IWorksheetExporter, IWorksheetViewExporter, IRowExporter, ICellExporter
+    internal class WorkbookExporter : IWorkbookExporter
     {
+        private readonly Stream _stream;
+        private readonly XSSFWorkbook _book = new XSSFWorkbook();
+
+        public WorkbookExporter(Stream stream)
+        {
+            _stream = stream;
+        }
+
         public SpreadCellStyleCollection CellStyles { get; } = new SpreadCellStyleCollection();
 
-        public IWorksheetExporter CreateWorksheetExporter(string name) => this;
+        public IWorksheetExporter CreateWorksheetExporter(string name) =>
+            new WorksheetExporter(_book.CreateSheet(WorkbookUtil.CreateSafeSheetName(name)));
 
-        public IRowExporter CreateRowExporter() => this;
+        public void Dispose() => _book.Write(_stream, true);
+    }
+
+    // Rows are written one after another from the first; SkipRows leaves rows empty.
+    internal class WorksheetExporter : IWorksheetExporter, IWorksheetViewExporter
+    {
+        private readonly ISheet _sheet;
+        private int _nextRow;
+
+        public WorksheetExporter(ISheet sheet)
+        {
+            _sheet = sheet;
+        }
+
+        public IRowExporter CreateRowExporter() => new RowExporter(_sheet.CreateRow(_nextRow++));
 
         public IWorksheetViewExporter CreateWorksheetViewExporter() => this;
 
-        public ICellExporter CreateCellExporter() => this;
+        public void SkipRows(int count) => _nextRow += count;
 
-        public void SkipRows(int count) { }
+        public void MergeCells(int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex) =>
+            _sheet.AddMergedRegion(new CellRangeAddress(fromRowIndex, toRowIndex, fromColumnIndex, toColumnIndex));
 
-        public void MergeCells(int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex) { }
+        public void SetFreezePanes(int rowsCount, int columnsCount) => _sheet.CreateFreezePane(columnsCount, rowsCount);
 
-        public void SetFreezePanes(int rowsCount, int columnsCount) { }
+        public void Dispose() { }
+    }
 
-        public void SetValue(string value) { }
+    // Cells are written one after another from the first column.
+    internal class RowExporter : IRowExporter
+    {
+        private readonly IRow _row;
+        private int _nextColumn;
 
-        public void SetValue(double value) { }
+        public RowExporter(IRow row)
+        {
+            _row = row;
+        }
 
-        public void SetFormula(string value) { }
+        public ICellExporter CreateCellExporter() => new CellExporter(_row.CreateCell(_nextColumn++));
+
+        public void Dispose() { }
+    }
+
+    internal class CellExporter : ICellExporter
+    {
+        private readonly ICell _cell;
+
+        public CellExporter(ICell cell)
+        {
+            _cell = cell;
+        }
+
+        public void SetValue(string value) => _cell.SetCellValue(value);
+
+        public void SetValue(double value) => _cell.SetCellValue(value);
+
+        public void SetFormula(string value) => _cell.SetCellValue(value);
 
         public void SetFormat(SpreadCellFormat cellFormat) { }
 

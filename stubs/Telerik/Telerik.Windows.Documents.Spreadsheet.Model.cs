@@ -1,9 +1,10 @@
 // Stand-in for Telerik Document Processing, namespace Telerik.Windows.Documents.Spreadsheet.Model
 // (workbook, worksheets, cell selections, styles, sizes): only the members the program calls. It keeps
-// the workbook's sheets, names and styles as plain objects; it holds no cell values, calculates nothing
-// and lays nothing out.
+// the workbook's sheets, names and styles, and each worksheet's cell values, merged ranges, column widths
+// and row heights as the program writes them; it calculates no formula and draws nothing.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Media;
 using Telerik.Windows.Documents.Spreadsheet.Model.Protection;
@@ -85,24 +86,51 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
 
     public class Worksheet : Sheet
     {
+        // What the program writes: cell values by (row, column), merged ranges, column widths and row heights.
+        internal readonly Dictionary<(int Row, int Column), ICellValue> Values = new Dictionary<(int Row, int Column), ICellValue>();
+        internal readonly List<CellRange> MergedRanges = new List<CellRange>();
+        internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
+        internal readonly Dictionary<int, double> RowHeights = new Dictionary<int, double>();
+
         public Worksheet(Workbook workbook)
         {
             Workbook = workbook;
+            Cells = new Cells(this);
+            Columns = new Columns(this);
+            Rows = new Rows(this);
         }
 
         public Workbook Workbook { get; }
 
-        public Cells Cells { get; } = new Cells();
+        public Cells Cells { get; }
 
-        public Columns Columns { get; } = new Columns();
+        public Columns Columns { get; }
 
-        public Rows Rows { get; } = new Rows();
+        public Rows Rows { get; }
 
         public List<FloatingImage> Images { get; } = new List<FloatingImage>();
 
         public ShapeCollection Shapes { get; } = new ShapeCollection();
 
-        public CellRange UsedCellRange { get; } = new CellRange(0, 0, 0, 0);
+        // From the first cell to the last row and column that hold a value or a merged range.
+        public CellRange UsedCellRange
+        {
+            get
+            {
+                int lastRow = 0, lastColumn = 0;
+                foreach (var key in Values.Keys)
+                {
+                    lastRow = Math.Max(lastRow, key.Row);
+                    lastColumn = Math.Max(lastColumn, key.Column);
+                }
+                foreach (var range in MergedRanges)
+                {
+                    lastRow = Math.Max(lastRow, range.ToIndex.RowIndex);
+                    lastColumn = Math.Max(lastColumn, range.ToIndex.ColumnIndex);
+                }
+                return new CellRange(0, 0, lastRow, lastColumn);
+            }
+        }
 
         public WorksheetViewState ViewState { get; } = new WorksheetViewState();
 
@@ -133,6 +161,13 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public void MergeCells(CellIndex fromIndex, CellIndex toIndex) => Cells[fromIndex, toIndex].Merge();
 
         public void AutoFitWidth(int columnIndex) => Columns[columnIndex].AutoFitWidth();
+
+        // The cell's value, or null when it holds none.
+        internal ICellValue GetCellValue(int rowIndex, int columnIndex)
+        {
+            Values.TryGetValue((rowIndex, columnIndex), out ICellValue value);
+            return value;
+        }
     }
 
     public class WorksheetViewState
@@ -161,8 +196,8 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
     {
         public CellRange(int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex)
         {
-            FromIndex = new CellIndex(fromRowIndex, fromColumnIndex);
-            ToIndex = new CellIndex(toRowIndex, toColumnIndex);
+            FromIndex = new CellIndex(Math.Min(fromRowIndex, toRowIndex), Math.Min(fromColumnIndex, toColumnIndex));
+            ToIndex = new CellIndex(Math.Max(fromRowIndex, toRowIndex), Math.Max(fromColumnIndex, toColumnIndex));
         }
 
         public CellIndex FromIndex { get; }
@@ -172,17 +207,34 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public int RowCount => ToIndex.RowIndex - FromIndex.RowIndex + 1;
 
         public int ColumnCount => ToIndex.ColumnIndex - FromIndex.ColumnIndex + 1;
+
+        internal bool Contains(int rowIndex, int columnIndex) =>
+            rowIndex >= FromIndex.RowIndex && rowIndex <= ToIndex.RowIndex &&
+            columnIndex >= FromIndex.ColumnIndex && columnIndex <= ToIndex.ColumnIndex;
+
+        internal bool IntersectsWith(CellRange other) =>
+            other.FromIndex.RowIndex <= ToIndex.RowIndex && other.ToIndex.RowIndex >= FromIndex.RowIndex &&
+            other.FromIndex.ColumnIndex <= ToIndex.ColumnIndex && other.ToIndex.ColumnIndex >= FromIndex.ColumnIndex;
     }
 
     public class Cells
     {
-        public CellSelection this[int rowIndex, int columnIndex] => new CellSelection();
+        private readonly Worksheet _worksheet;
 
-        public CellSelection this[int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex] => new CellSelection();
+        internal Cells(Worksheet worksheet)
+        {
+            _worksheet = worksheet;
+        }
 
-        public CellSelection this[CellIndex fromIndex, CellIndex toIndex] => new CellSelection();
+        public CellSelection this[int rowIndex, int columnIndex] => this[rowIndex, columnIndex, rowIndex, columnIndex];
 
-        public CellSelection this[CellRange cellRange] => new CellSelection();
+        public CellSelection this[int fromRowIndex, int fromColumnIndex, int toRowIndex, int toColumnIndex] =>
+            this[new CellRange(fromRowIndex, fromColumnIndex, toRowIndex, toColumnIndex)];
+
+        public CellSelection this[CellIndex fromIndex, CellIndex toIndex] =>
+            this[fromIndex.RowIndex, fromIndex.ColumnIndex, toIndex.RowIndex, toIndex.ColumnIndex];
+
+        public CellSelection this[CellRange cellRange] => new CellSelection(_worksheet, cellRange);
     }
 
     public abstract class SelectionBase
@@ -198,25 +250,63 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public void ClearFormat() { }
     }
 
+    // A rectangle of cells of one worksheet: values written through it are kept by the worksheet.
     public class CellSelection : SelectionBase
     {
-        public void SetValue(string value) { }
+        private readonly Worksheet _worksheet;
+        private readonly CellRange _range;
 
-        public void SetValue(double value) { }
+        internal CellSelection(Worksheet worksheet, CellRange range)
+        {
+            _worksheet = worksheet;
+            _range = range;
+        }
 
-        public void SetValueAsText(string value) { }
+        // A text that reads as a number is kept as a number, like a typed cell value.
+        public void SetValue(string value)
+        {
+            if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double number))
+                SetValue(number);
+            else
+                SetValueAsText(value);
+        }
 
-        public void SetValueAsFormula(string value) { }
+        public void SetValue(double value) => Fill(new NumberCellValue(value));
+
+        public void SetValueAsText(string value) => Fill(new TextCellValue(value ?? string.Empty));
+
+        public void SetValueAsFormula(string value) => Fill(new TextCellValue(value ?? string.Empty));
 
         public void SetFormat(CellValueFormat value) { }
 
-        public void ClearValue() { }
+        public void ClearValue()
+        {
+            foreach (var key in _worksheet.Values.Keys.Where(k => _range.Contains(k.Row, k.Column)).ToList())
+                _worksheet.Values.Remove(key);
+        }
 
-        public bool Merge() => true;
+        // A range that overlaps a merged range is not merged.
+        public bool Merge()
+        {
+            if (_range.RowCount == 1 && _range.ColumnCount == 1) return false;
+            if (_worksheet.MergedRanges.Any(r => r.IntersectsWith(_range))) return false;
+            _worksheet.MergedRanges.Add(_range);
+            return true;
+        }
 
-        public void Unmerge() { }
+        public void Unmerge() => _worksheet.MergedRanges.RemoveAll(r => r.IntersectsWith(_range));
 
-        public RangePropertyValue<ICellValue> GetValue() => new RangePropertyValue<ICellValue>(new TextCellValue(string.Empty));
+        // The value of the selection's first cell; an empty text when it holds none.
+        public RangePropertyValue<ICellValue> GetValue() =>
+            new RangePropertyValue<ICellValue>(_worksheet.GetCellValue(_range.FromIndex.RowIndex, _range.FromIndex.ColumnIndex)
+                                               ?? new TextCellValue(string.Empty));
+
+        private void Fill(ICellValue value)
+        {
+            for (int row = _range.FromIndex.RowIndex; row <= _range.ToIndex.RowIndex; row++)
+                for (int column = _range.FromIndex.ColumnIndex; column <= _range.ToIndex.ColumnIndex; column++)
+                    _worksheet.Values[(row, column)] = value;
+        }
     }
 
     public class RangePropertyValue<T>
@@ -244,28 +334,83 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public string RawValue { get; }
     }
 
+    public class NumberCellValue : ICellValue
+    {
+        public NumberCellValue(double value)
+        {
+            Value = value;
+        }
+
+        public double Value { get; }
+
+        public string RawValue => Value.ToString(CultureInfo.InvariantCulture);
+    }
+
     public class Columns
     {
-        public ColumnSelection this[int index] => new ColumnSelection();
+        private readonly Worksheet _worksheet;
+
+        internal Columns(Worksheet worksheet)
+        {
+            _worksheet = worksheet;
+        }
+
+        public ColumnSelection this[int index] => new ColumnSelection(_worksheet, index);
     }
 
     public class ColumnSelection : SelectionBase
     {
-        public void AutoFitWidth() { }
+        // The width a column has until the program sets one, in device-independent pixels.
+        internal const double DefaultWidth = 65;
 
-        public void SetWidth(ColumnWidth value) { }
+        private readonly Worksheet _worksheet;
+        private readonly int _index;
 
-        public RangePropertyValue<ColumnWidth> GetWidth() => new RangePropertyValue<ColumnWidth>(new ColumnWidth(0, false));
+        internal ColumnSelection(Worksheet worksheet, int index)
+        {
+            _worksheet = worksheet;
+            _index = index;
+        }
+
+        // Wide enough for the longest text of the column, at about 7 pixels a character.
+        public void AutoFitWidth()
+        {
+            int longest = _worksheet.Values.Where(v => v.Key.Column == _index)
+                .Select(v => v.Value.RawValue.Length).DefaultIfEmpty(0).Max();
+            _worksheet.ColumnWidths[_index] = Math.Max(DefaultWidth, longest * 7 + 10);
+        }
+
+        public void SetWidth(ColumnWidth value) => _worksheet.ColumnWidths[_index] = value.Value;
+
+        public RangePropertyValue<ColumnWidth> GetWidth() =>
+            new RangePropertyValue<ColumnWidth>(new ColumnWidth(
+                _worksheet.ColumnWidths.TryGetValue(_index, out double width) ? width : DefaultWidth, false));
     }
 
     public class Rows
     {
-        public RowSelection this[int index] => new RowSelection();
+        private readonly Worksheet _worksheet;
+
+        internal Rows(Worksheet worksheet)
+        {
+            _worksheet = worksheet;
+        }
+
+        public RowSelection this[int index] => new RowSelection(_worksheet, index);
     }
 
     public class RowSelection : SelectionBase
     {
-        public void SetHeight(RowHeight value) { }
+        private readonly Worksheet _worksheet;
+        private readonly int _index;
+
+        internal RowSelection(Worksheet worksheet, int index)
+        {
+            _worksheet = worksheet;
+            _index = index;
+        }
+
+        public void SetHeight(RowHeight value) => _worksheet.RowHeights[_index] = value.Value;
     }
 
     public class ColumnWidth
