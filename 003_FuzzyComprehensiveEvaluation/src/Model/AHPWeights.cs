@@ -11,7 +11,7 @@ namespace FuzzyComprehensiveEvaluation.Model
 	/// 递归模型中有一个目标层，有一个权重向量列表，用于保存各评判指标的权重
 	/// 循环模型中允许有多个指标中间层，每个中间层有自己的权重向量列表
 	/// </summary>
-	public class AHPWeights
+	public partial class AHPWeights
 	{
 		private string _goalId;
 		private List<WeightVector> _weightVectors;

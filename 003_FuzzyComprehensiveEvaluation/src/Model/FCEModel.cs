@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace FuzzyComprehensiveEvaluation.Model
 {
-	public class FCEModel
+	public partial class FCEModel
 	{
 		/// <summary>
 		/// The counts only set the initial list capacities. Every list starts empty.

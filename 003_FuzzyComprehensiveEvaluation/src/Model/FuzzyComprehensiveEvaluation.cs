@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace FuzzyComprehensiveEvaluation.Model
 {
-	public class ExaminerScore
+	public partial class ExaminerScore
 	{
 		private string _id;
 

@@ -40,5 +40,12 @@ namespace yaanp.Models
         /// The network name shown for the model; MainViewModel.87's constructor clears it on the licensed path.
         /// </summary>
         public string DisplayNetName { get; set; }
+
+        /// <summary>
+        /// The main window under the names the FCE import pieces read it (002 MainViewModel.17: View.Dispatcher,
+        /// .11: the owner of the file dialog): the window kept in AppWindowMain.
+        /// </summary>
+        public System.Windows.Window View => AppWindowMain;
+        public System.Windows.Window MainView => AppWindowMain;
     }
 }

@@ -466,5 +466,18 @@ namespace yaanp.ViewModels
             }
             return count;
         }
+
+        /// <summary>
+        /// The hidden-string accessor under the name 002 MainViewModel.cs (RemoveTestee) calls it: hands on to the stand-in.
+        /// </summary>
+        private static string GetString(int n) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
+
+        /// <summary>
+        /// Stands for the project save of MainViewModel.54 (Save), which the FCE imports (002 .11) offer before importing
+        /// and which is not built yet; it goes when .54 is built.
+        /// </summary>
+        public void Save()
+        {
+        }
     }
 }

@@ -178,5 +178,77 @@ namespace yaanp.ViewModels
                 _model.AppWindowMain.Dispatcher.BeginInvoke(new System.Action(EndFullDataExport), new object[0]);
             }
         }
+
+        public void ImportDataFromExcel()
+        {
+            if (Dirty)
+            {
+                string caption = Application.Current.Resources["LanguageResources.MainView_Import_SaveChanges_Caption"].ToString();
+                string text = Application.Current.Resources["LanguageResources.MainView_Import_SaveChanges_Text"].ToString();
+                MessageBoxResult result = MessageBox.Show(_mainViewWindow, text, caption, MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
+                // Cancel abandons the import. No imports without saving and discards the unsaved
+                // changes. Yes saves first and then imports.
+                if (result == MessageBoxResult.Cancel)
+                {
+                    return;
+                }
+                if (result == MessageBoxResult.Yes)
+                {
+                    Save();
+                }
+            }
+
+            // This is cleared before the file dialog opens, so it stays null even if the user
+            // cancels.
+            _currentLevelTypes = null;
+            string filterText = Application.Current.Resources["LanguageResources.MainView_ImportDataFromExcel_FilterText"].ToString();
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = filterText + "|*.xls;*.xlsx";
+            dialog.Multiselect = true;
+            dialog.Title = Application.Current.Resources["LanguageResources.MainView_ImportDataFromExcel_DialogTitle"].ToString();
+            if (dialog.ShowDialog((Window)_model.MainView) != true)
+            {
+                return;
+            }
+
+            // Several files can be chosen, and they are all queued for one import run.
+            _filenamesOfToImport = new List<string>(dialog.FileNames);
+            StartImportXls();
+        }
+
+        public void ImportDataFromWjx()
+        {
+            if (Dirty)
+            {
+                string caption = Application.Current.Resources["LanguageResources.MainView_Import_SaveChanges_Caption"].ToString();
+                string text = Application.Current.Resources["LanguageResources.MainView_Import_SaveChanges_Text"].ToString();
+                MessageBoxResult result = MessageBox.Show(_mainViewWindow, text, caption, MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
+                if (result == MessageBoxResult.Cancel)
+                {
+                    return;
+                }
+                if (result == MessageBoxResult.Yes)
+                {
+                    Save();
+                }
+            }
+
+            // This is cleared before the dialog opens, so a cancelled import still leaves it null.
+            _currentLevelTypes = null;
+            WindowImportWjx window = new WindowImportWjx(ColorOfAccentBrush);
+            window.Owner = _mainViewWindow;
+            if (window.ShowDialog() != true)
+            {
+                return;
+            }
+
+            // The dialog's results are copied into fields because the import step reads them from
+            // there, not from the window.
+            _filenameOfToImport = window.XlsFileName;
+            _fceModelTemplate = window.FceModelTemplate;
+            _isSingleTestee = window.IsSingleTestee;
+            _singleTesteeName = window.SingleTesteeName;
+            StartImportWjx();
+        }
     }
 }

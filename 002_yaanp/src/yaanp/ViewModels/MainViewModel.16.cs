@@ -546,5 +546,33 @@ namespace yaanp.ViewModels
 
 
         #endregion Methods
+
+        // 导入xls的逻辑
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void StartImportXls()
+        {
+            // 后台导入xls数据的线程
+            _workerImportXls = new BackgroundWorker();
+            // Cancellation support is required for CancelAsync and CancellationPending in the
+            // worker.
+            _workerImportXls.WorkerSupportsCancellation = true;
+            _workerImportXls.DoWork += WorkerImportXlsDataDoWork;
+            _workerImportXls.RunWorkerCompleted += WorkerImportXlsDoWorkRunWorkerCompleted;
+            BusyContentString = Application.Current.Resources["任务进行中"].ToString();
+            IsSubProgressBarShow = false;
+            IsIndeterminate = false;
+            IsProgressIndicatorTextShow = true;
+            IsBusy = true;
+            EnableStopAndSuspendButton(true);
+            // Lets the shared stop and suspend buttons act on this worker.
+            _currentBkWorker = _workerImportXls;
+            IsGenFullReport = true;
+            IsBusy = true;
+
+            // Starts DoWork on a pool thread. Every UI change from there goes through the main
+            // window's Dispatcher.
+            _workerImportXls.RunWorkerAsync();
+        }
+
     }
 }

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+
+namespace FuzzyComprehensiveEvaluation.Model
+{
+	/// <summary>
+	/// Members that the FCE workbook reader (MainViewModel.Read) calls and the library lacked, written from that caller.
+	/// </summary>
+	public partial class FCEModel
+	{
+		/// <summary>
+		/// The method-name cell of the workbook (V2: "WITHOUTAHP" or the method).
+		/// </summary>
+		public string MethodName { get; set; }
+
+		/// <summary>
+		/// The requirement text of the workbook; also the name of the assessment when several workbooks are imported.
+		/// </summary>
+		public string ProjectName { get; set; }
+
+		/// <summary>
+		/// The examiner-count cell of the workbook, as written there.
+		/// </summary>
+		public string ExaminerNumber { get; set; }
+
+		/// <summary>
+		/// Starts the top-level weights afresh: one weight of 0 per item name (comma separated), to be filled by SetWeight.
+		/// </summary>
+		public void InitWeightVectors(string itemNames)
+		{
+			this._weightVectors.Clear();
+			if (string.IsNullOrEmpty(itemNames))
+			{
+				return;
+			}
+			foreach (string name in itemNames.Split(','))
+			{
+				this._weightVectors.Add(new WeightVector(null, name, 0.0));
+			}
+		}
+
+		/// <summary>
+		/// Gives the weight named text (or with this id) its id and value; a weight not yet listed is added.
+		/// </summary>
+		public void SetWeight(string id, string text, double val)
+		{
+			foreach (WeightVector weightVector in this._weightVectors)
+			{
+				if (weightVector.Text == text || (id != null && weightVector.ID == id))
+				{
+					weightVector.ID = id;
+					weightVector.Value = val;
+					return;
+				}
+			}
+			this.AddWeightVector(id, text, val);
+		}
+
+		/// <summary>
+		/// Returns the 1-based position of the level text in the first level type that holds it. A text that no
+		/// type holds throws, with the examiner named in the message.
+		/// </summary>
+		public int GetLevelTypeByString(string levelText, string examiner)
+		{
+			foreach (EvalLevelTypes evalLevelTypes in this._levelTypes)
+			{
+				for (int i = 0; i < evalLevelTypes.Levles.Count; i++)
+				{
+					if (evalLevelTypes.Levles[i].Text.Equals(levelText.Trim()))
+					{
+						return i + 1;
+					}
+				}
+			}
+			throw new Exception("[" + examiner + "]的评价等级[" + levelText + "]不存在。");
+		}
+	}
+}
