@@ -69,5 +69,10 @@ namespace yaanp.Models
         /// the calculation hand their ends to, and which owns their dialogs.
         /// </summary>
         public System.Windows.Window MainWindow => AppWindowMain;
+        /// The main window under the names the FCE import pieces read it (002 MainViewModel.17: View.Dispatcher,
+        /// .11: the owner of the file dialog): the window kept in AppWindowMain.
+        /// </summary>
+        public System.Windows.Window View => AppWindowMain;
+        public System.Windows.Window MainView => AppWindowMain;
     }
 }
