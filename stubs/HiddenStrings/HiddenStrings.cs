@@ -25,3 +25,11 @@ namespace Encoding2
         }
     }
 }
+
+public static class Caa
+{
+    public static string Di(int n)
+    {
+        return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
+    }
+}

@@ -19,6 +19,10 @@ namespace yaanp
         public App()
         {
             InitializeComponent();
+            // The settings path and the title that the main view model reads from the application's
+            // properties (ConfirmBeforeMultiConnection, AppTitle).
+            Properties[ViewModels.Keys.SettingPaths] = Const.ConfigFilePathname;
+            Properties[ViewModels.Keys.ApplicationTitle] = Resources["MainTitle"];
             Dispatcher.UnhandledException += new DispatcherUnhandledExceptionEventHandler(OnDispatcherUnhandledException);
             _isUiHandled = false;
         }

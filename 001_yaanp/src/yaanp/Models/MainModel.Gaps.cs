@@ -74,5 +74,51 @@ namespace yaanp.Models
         /// </summary>
         public System.Windows.Window View => AppWindowMain;
         public System.Windows.Window MainView => AppWindowMain;
+
+        /// <summary>
+        /// Whether the model is one of the new-model templates (MainViewModel.46's check text); a model made or opened
+        /// otherwise is not.
+        /// </summary>
+        public bool IsTemplateModel { get; set; }
+
+        public bool GetIsTemplateModel()
+        {
+            return IsTemplateModel;
+        }
+
+        /// <summary>
+        /// The state of the question-type demo window (MainViewModel.29), kept between openings.
+        /// </summary>
+        public object WjxQuestionTypeDemoViewModel { get; set; }
+
+        /// <summary>
+        /// The AHP tree of the model (MainViewModel.71's sensitivity tree): the control tree.
+        /// </summary>
+        public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
+
+        /// <summary>
+        /// Element id to the resource key of its shown name (MainViewModel.71); an element without an entry gets an
+        /// empty name there.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> TranslationTable { get; } =
+            new System.Collections.Generic.Dictionary<string, string>();
+
+        /// <summary>
+        /// The current settings as 002 MainViewModel.25 reads them: its translations are the program's string resources.
+        /// </summary>
+        public CurrentSettings CurrentSetting { get; } = new CurrentSettings();
+
+        public class CurrentSettings
+        {
+            public LanguageSettings LanguageSettingModel { get; } = new LanguageSettings();
+        }
+
+        public class LanguageSettings
+        {
+            public object GetTranslation(string key)
+            {
+                return System.Windows.Application.Current.TryFindResource(key) ?? key;
+            }
+        }
     }
 }

@@ -267,5 +267,16 @@ namespace yaanp.ViewModels
             UiUtilities.UiUtilities.ShowDesktopAlert(title, message);
         }
 
+
+        // 启动演示试题
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WjxQuestionTypeDemoClicked()
+        {
+            // The window gets the shared view model from _model, so its state carries over between
+            // openings. ShowDialog blocks until the demo window closes.
+            var w = new WindowWjxQuestionTypeDemo();
+            w.DataContext = _model.WjxQuestionTypeDemoViewModel;
+            w.ShowDialog();
+        }
     }
 }

@@ -464,5 +464,35 @@ namespace yaanp.ViewModels
         {
             System.Diagnostics.Process.Start("");
         }
+
+        /// <summary>
+        /// on view loaded.
+        /// </summary>
+        /// <param name="view">view to load</param>
+        protected override void OnViewLoaded(object view)
+        {
+            RadRibbonWindow.IsWindowsThemeEnabled = false;
+
+            try
+            {
+                // A cast fails if the view is not a MainView or its Ribbon is not a RadRibbonView.
+                // A warning is then shown, and _ribbonViewMain keeps its previous value.
+                _ribbonViewMain = (RadRibbonView)((MainView)view).Ribbon;
+            }
+            catch (Exception)
+            {
+                UiUtilities.UiUtilities.ShowDesktopAlert((string)Application.Current.Resources["WarningMessageTitle"],
+                (string)Application.Current.Resources["MainViewRibbonException"],
+                9000, (string)Application.Current.FindResource("WarningMessageTitle"),
+                MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
+            }
+
+            base.OnViewLoaded(view);
+
+            // The login attempt runs only after the base class has finished its own view-loaded
+            // handling.
+            tryShowLogin(this);
+        }
+
     }
 }

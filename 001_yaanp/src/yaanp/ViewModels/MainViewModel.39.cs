@@ -257,5 +257,31 @@ namespace yaanp.ViewModels
             }
         }
         #endregion
+
+        /// <summary>
+        /// 当前选择的标签
+        /// </summary>
+        public int CurrentSelectedIndex
+        {
+            get => _currentSelectedIndex; 
+            set 
+            {
+                // Index 6 opens the setup view before the index is stored. The index is stored
+                // either way, so the tab stays selected after the view is shown.
+                if (value == 6)
+                {
+                    ShowSetupView();
+                }
+
+                _currentSelectedIndex = value;
+
+                // A negative index is still stored but raises no change notification. A binding
+                // that passes -1 while the tabs are rebuilt therefore does not echo back.
+                if (_currentSelectedIndex >= 0)
+                {
+                    NotifyOfPropertyChange(() => CurrentSelectedIndex);
+                }
+            }
+        }   
     }
 }

@@ -1,3 +1,4 @@
+using License;
 using Caliburn.Micro;
 
 namespace yaanp.ViewModels {
@@ -307,5 +308,60 @@ namespace yaanp.ViewModels {
             return false;
         }
         #endregion
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string InvalidateLicense() {
+            string licenseFile = null;
+
+            try {
+                licenseFile = (string)ResimportSerializer.LoadInvalidLicense(_invalidLicenseFileName);
+            } catch (Exception) {
+                // do nothing
+            }
+            return licenseFile;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddChildrenToItem4Sensitive(AhpTreeNode node, MatrixItemOfTree miParent, bool isAhp) {
+            if (node == null)
+                return;
+
+            List<AhpTreeNode> children = _model.AhpTree.GetChildren(node);
+            if (children == null || children.Count <= 0)
+                return;
+            
+            foreach (AhpTreeNode t in children) {
+                // In AHP mode, alternatives are left out of the sensitivity tree.
+                if (isAhp && t.IsAlternative()) {
+                    continue;
+                }
+                bool found = false;
+                foreach (string intree in _elementsInSensitiveTree) {
+                    if (intree.Equals(t.ElementId)) {
+                        found = true;
+                        break;
+                    }
+                }
+
+                if (!found) {
+                    string name;
+                    // A missing translation key or resource results in an empty name, not a
+                    // failure.
+                    try {
+                        name = (string) Properties.Resources.ResourceManager.GetObject(_model.TranslationTable[t.ElementId]);
+                    } catch (Exception) {
+                        name = "";
+                    }
+
+                    MatrixItemOfTree newChild = new MatrixItemOfTree((string) t.ElementId, (string) node.ElementId, null, name, -1, MatrixStatus.Consistent);
+                    newChild.SetItemName(name);
+                    // The element is recorded before recursing, so a descendant that refers back
+                    // to it is skipped.
+                    _elementsInSensitiveTree.Add((string) t.ElementId);
+                    AddChildrenToItem4Sensitive(t, newChild, isAhp);
+                    miParent.Children.Add(newChild);
+                }
+            }
+        }
     }
 }

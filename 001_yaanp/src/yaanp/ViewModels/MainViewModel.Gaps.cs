@@ -480,6 +480,7 @@ namespace yaanp.ViewModels
             _model.Networks = modelParser.AnpModelData.Networks;
             _model.AnpModelData = modelParser.AnpModelData;
             return errors;
+        }
 
         /// <summary>
         /// The starting state the constructor (002 .20 and dorsarix .2 joined) reads and sets, written from it.
@@ -562,6 +563,23 @@ namespace yaanp.ViewModels
         /// </summary>
         public void Save()
         {
+        }
+
+        /// <summary>
+        /// The sign-in OnViewLoaded (MainViewModel.34) starts: the program has no sign-in service, so it signs nobody in
+        /// and the program runs as SetOtherRunEnv set it (licensed or free).
+        /// </summary>
+        private static void tryShowLogin(MainViewModel viewModel)
+        {
+        }
+
+        /// <summary>
+        /// The setup page CurrentSelectedIndex 6 shows (MainViewModel.39): the backstage, where the program's settings are.
+        /// </summary>
+        private void ShowSetupView()
+        {
+            if (_ribbonViewMain != null)
+                _ribbonViewMain.IsBackstageOpen = true;
         }
     }
 }

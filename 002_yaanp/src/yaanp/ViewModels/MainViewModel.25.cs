@@ -278,5 +278,43 @@ namespace yaanp.ViewModels
         NotifyOfPropertyChange(() => IsFceFuzzyIntegrationMinSum);
       }
     }
+
+    /// <summary>
+    ///   FceResultLeftPaneDataGridView 的 header
+    /// </summary>
+    public string FceResultLeftPaneHeader => Model.CurrentSetting.LanguageSettingModel
+      .GetTranslation(@"_一层准则的权重").ToString();
+
+    /// <summary>
+    ///   FceResultRightPaneDataGridView 的 header
+    /// </summary>
+    public string FceResultRightPaneHeader => Model.CurrentSetting.LanguageSettingModel
+      .GetTranslation(@"_二层准则的权重").ToString();
+
+    /// <summary>
+    ///   用于第一次显示时候的结果显示的表格头
+    /// </summary>
+    public string WeightsText
+    {
+      get
+      {
+        string s;
+        // The header text switches on the private field, not the IsAhp property. Setting IsAhp
+        // notifies only IsAhp, so bindings to WeightsText are not refreshed by that setter.
+        if (_isAhp)
+        {
+          s = Model.CurrentSetting.LanguageSettingModel
+            .GetTranslation(@"WeightsEquations_Premise_ApplicationOfAhp").ToString();
+        }
+        else
+        {
+          s = Model.CurrentSetting.LanguageSettingModel.GetTranslation(@"WeightsEquations_Premise_NotApplicationOfAhp")
+            .ToString();
+        }
+
+        return s;
+      }
+    }
+
   }
 }

@@ -33,7 +33,8 @@ namespace yaanp.ViewModels
             try
             {
                 // 加载XML文档
-                cd.Load(@"http://update.example/Version.xml");
+                // The update address is the setting "UpdateUrl" (appSettings); without one nothing loads and no check is made.
+                cd.Load(ConfigurationManager.AppSettings["UpdateUrl"]);
 
                 //查找定位节点
                 string latestVersion = cd.SelectSingleNode(@"LatestUpdates").SelectSingleNode(@"Version").InnerText.Trim();
@@ -81,6 +82,86 @@ namespace yaanp.ViewModels
             var detailNodeName = Application.Current.Resources["DetailNodeName"].ToString();
             return xmlDoc.SelectSingleNode(@"LatestUpdates")
                 .SelectSingleNode(detailNodeName).InnerText.Trim();
+        }
+
+
+        private void Downclient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            if (_wndDownloadProgress != null)
+            {
+                _wndDownloadProgress.Close();
+                _wndDownloadProgress = null;
+            }
+            if (_setupFileMd5Expected == null)
+            {
+                MessageBox.Show(_mainViewWindow, Application.Current.Resources["PromptDownloadFileNotExist"].ToString(),
+                    Application.Current.Resources["Alert"].ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+            //验证md5
+            string md5;
+            try
+            {
+                md5 = CommonMethods.CalcMd5(_setupFilename);
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(_mainViewWindow,
+                    string.Format(Application.Current.Resources["PromptGetFileMd5Error"].ToString(), exception.Message),
+                    Application.Current.Resources["Alert"].ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+            string executableFilePath = null;
+            if (!_setupFileMd5Expected.Equals(md5))
+            {
+                MessageBox.Show(_mainViewWindow, Application.Current.Resources["PromptCheckFileMd5Error"].ToString(),
+                    Application.Current.Resources["Alert"].ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+            try
+            {
+                string installPathOrderFirst = "InstallToken";
+                var installKey = Registry.CurrentUser.OpenSubKey(GlobalRes.ProductRegistryInstallPath, false);
+                object oFoundSoftwarePath = installKey.GetValue(installPathOrderFirst);
+                if (installKey.GetValueKind(installPathOrderFirst) == RegistryValueKind.String)
+                {
+                    string foundInstallPath = oFoundSoftwarePath.ToString();
+                    executableFilePath = foundInstallPath.Substring(0, foundInstallPath.LastIndexOf('\\'));
+                }
+            }
+            catch (Exception)
+            {
+                var dgv = MessageBox.Show(_mainViewWindow,
+                    Application.Current.Resources["PromptUpdateInstallDirectoryNeedManmade"].ToString(),
+                    Application.Current.Resources["Confirm"].ToString(), MessageBoxButton.YesNo, MessageBoxImage.Question);
+                if (dgv == MessageBoxResult.No) return;
+            }
+            if (executableFilePath == null)
+            {
+                MessageBox.Show(_mainViewWindow, Application.Current.Resources["LogMsgFailToLocateUpdateDirectory"].ToString(),
+                    Application.Current.Resources["Alert"].ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
+            try
+            {
+                var updateConfirm = new WindowUpdateConfirm();
+                updateConfirm.Owner = _mainViewWindow;
+                if (updateConfirm.ShowDialog() == false) return;
+                Process.Start(_setupFilename, GlobalRes.UpdaterParaPrefix + executableFilePath + GlobalRes.UpdaterPara);
+                //关闭程序。
+                TryCloseAsync();
+            }
+            catch (Win32Exception exception)
+            {
+                MessageBox.Show(_mainViewWindow,
+                    string.Format(Application.Current.Resources["PromptRunUpdateProcessFail"].ToString(), exception.Message),
+                    Application.Current.Resources["Alert"].ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(_mainViewWindow,
+                    string.Format(Application.Current.Resources["PromptUpdateToolFailed"].ToString(), exception.Message),
+                    Application.Current.Resources["Alert"].ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
         }
 
     }

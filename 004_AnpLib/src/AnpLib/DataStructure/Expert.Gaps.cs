@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -9,7 +11,9 @@ namespace AnpLib.DataStructure
         {
             get { return Matrices; }
             set { Matrices = value; }
-using System.Collections.Generic;
+        }
+    }
+}
 
 namespace AnpLib.DataStructure
 {

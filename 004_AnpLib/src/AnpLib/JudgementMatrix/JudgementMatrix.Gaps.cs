@@ -61,6 +61,11 @@ namespace AnpLib.JudgementMatrix
             if (IsNotifying)
             {
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}
+
 namespace AnpLib.JudgementMatrix
 {
     /// <summary>

@@ -1,0 +1,10 @@
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// The id of the node's element, as MainViewModel.71 (the sensitivity tree) reads it.
+    /// </summary>
+    public partial class AhpTreeNode
+    {
+        public string ElementId => Element?.Id;
+    }
+}
