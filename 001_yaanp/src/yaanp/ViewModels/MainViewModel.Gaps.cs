@@ -480,6 +480,7 @@ namespace yaanp.ViewModels
             _model.Networks = modelParser.AnpModelData.Networks;
             _model.AnpModelData = modelParser.AnpModelData;
             return errors;
+        }
 
         /// <summary>
         /// The starting state the constructor (002 .20 and dorsarix .2 joined) reads and sets, written from it.

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -9,16 +11,12 @@ namespace AnpLib.DataStructure
         {
             get { return Matrices; }
             set { Matrices = value; }
-using System.Collections.Generic;
+        }
 
-namespace AnpLib.DataStructure
-{
     /// <summary>
     /// Members of Expert that the matrix check and the calculation read and the first commit declares nowhere,
     /// written from their callers.
     /// </summary>
-    public partial class Expert
-    {
         /// <summary>
         /// Whether the expert takes part in the calculation; the matrix-check report turns it off.
         /// </summary>

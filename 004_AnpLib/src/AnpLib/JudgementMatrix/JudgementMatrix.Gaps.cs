@@ -61,14 +61,13 @@ namespace AnpLib.JudgementMatrix
             if (IsNotifying)
             {
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-namespace AnpLib.JudgementMatrix
-{
+            }
+        }
+
     /// <summary>
     /// Members of JudgementMatrix that the matrix-check report and the calculation read and the first commit
     /// declares nowhere, written from their callers.
     /// </summary>
-    public partial class JudgementMatrix
-    {
         public string Id => Uuid;
 
         /// <summary>
