@@ -12,17 +12,16 @@ namespace AnpLib.DataStructure
             get { return Matrices; }
             set { Matrices = value; }
         }
+<<<<<<< HEAD
     }
 }
+=======
+>>>>>>> main
 
-namespace AnpLib.DataStructure
-{
     /// <summary>
     /// Members of Expert that the matrix check and the calculation read and the first commit declares nowhere,
     /// written from their callers.
     /// </summary>
-    public partial class Expert
-    {
         /// <summary>
         /// Whether the expert takes part in the calculation; the matrix-check report turns it off.
         /// </summary>
