@@ -5,7 +5,7 @@ using System.Windows;
 
 namespace yaanp.FunctionDialogs
 {
-    public class PdfHelpWndHelper
+    public partial class PdfHelpWndHelper
     {
         /// <summary>
         /// The manual file is the filename, then a suffix for the current culture, then the help

@@ -581,5 +581,18 @@ namespace yaanp.ViewModels
             if (_ribbonViewMain != null)
                 _ribbonViewMain.IsBackstageOpen = true;
         }
+
+        /// <summary>
+        /// The folder of the bundled example models (MainViewModel.4's Examples*): "Inner" under the program's folder.
+        /// </summary>
+        private static string InnerFolderUri => System.AppDomain.CurrentDomain.BaseDirectory + "Inner";
+
+        /// <summary>
+        /// Stands for the open of MainViewModel.53 (OpenInner), which the example buttons call and which is not built
+        /// yet; it goes when .53 is built.
+        /// </summary>
+        public void OpenInner(string openFilename = null, bool isNewBocr = false, bool isAhp = false)
+        {
+        }
     }
 }

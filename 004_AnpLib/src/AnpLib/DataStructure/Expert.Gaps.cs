@@ -12,11 +12,6 @@ namespace AnpLib.DataStructure
             get { return Matrices; }
             set { Matrices = value; }
         }
-<<<<<<< HEAD
-    }
-}
-=======
->>>>>>> main
 
     /// <summary>
     /// Members of Expert that the matrix check and the calculation read and the first commit declares nowhere,
