@@ -614,6 +614,8 @@ namespace Telerik.Windows.Controls
     {
         public ConnectionType ConnectionType { get; set; }
 
+        public bool ShouldRoute { get; set; }
+
         public IShape Source { get; set; }
 
         public IShape Target { get; set; }

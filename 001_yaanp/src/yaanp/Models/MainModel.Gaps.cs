@@ -120,5 +120,29 @@ namespace yaanp.Models
                 return System.Windows.Application.Current.TryFindResource(key) ?? key;
             }
         }
+
+        /// <summary>
+        /// Tells the status bar what a command did (MainViewModel.56): the command's text key becomes the status text key
+        /// that ApplyChangeToLeftTextOfStatusBar then shows.
+        /// </summary>
+        public void BroadcastCommand(string command)
+        {
+            SetCurrentStatusText(command);
+        }
+
+        /// <summary>
+        /// The diagram the layouts of MainViewModel.56 arrange: the main diagram.
+        /// </summary>
+        public YaanpDiagram Diagram => DiagramMain;
+
+        /// <summary>
+        /// Brings the main diagram's connections up to date after their bend points were removed (MainViewModel.56).
+        /// </summary>
+        public void UpdateGuideLineFind()
+        {
+            if (DiagramMain == null) return;
+            foreach (var connection in DiagramMain.Connections)
+                (connection as Telerik.Windows.Controls.RadDiagramConnection)?.Update(false);
+        }
     }
 }

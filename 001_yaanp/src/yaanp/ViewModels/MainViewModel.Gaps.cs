@@ -594,5 +594,32 @@ namespace yaanp.ViewModels
         public void OpenInner(string openFilename = null, bool isNewBocr = false, bool isAhp = false)
         {
         }
+
+        /// <summary>
+        /// Same horizontal / vertical spacing of the ribbon (MainViewModel.56): the selected shapes of the focused diagram,
+        /// in their order along that axis, keep the first and last in place and get equal gaps between them.
+        /// </summary>
+        private void SameSeparation(bool horizontal)
+        {
+            if (_currentFocusDiagram == null) return;
+            var shapes = _currentFocusDiagram.SelectedItems.OfType<IShape>()
+                .OrderBy(s => horizontal ? s.Position.X : s.Position.Y).ToList();
+            if (shapes.Count < 3) return;
+
+            var first = shapes[0];
+            var last = shapes[shapes.Count - 1];
+            double span = horizontal ? last.Position.X + last.Width - first.Position.X : last.Position.Y + last.Height - first.Position.Y;
+            double sizes = shapes.Sum(s => horizontal ? s.Width : s.Height);
+            double gap = (span - sizes) / (shapes.Count - 1);
+
+            double next = horizontal ? first.Position.X + first.Width + gap : first.Position.Y + first.Height + gap;
+            foreach (var shape in shapes.Skip(1).Take(shapes.Count - 2))
+            {
+                shape.Position = horizontal ? new System.Windows.Point(next, shape.Position.Y) : new System.Windows.Point(shape.Position.X, next);
+                next += (horizontal ? shape.Width : shape.Height) + gap;
+            }
+
+            Dirty = true;
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows;
 using Telerik.Windows.Controls.Diagrams;
 
@@ -27,6 +29,20 @@ namespace yaanp.Util
         public static void setTop(RadDiagramItem item, double top)
         {
             item.Position = new Point(item.Position.X, top);
+        }
+
+        /// <summary>
+        /// Shows the program's window of that class name as a dialog (MainViewModel.56's group layout dialog); a name
+        /// that no window of the program has shows nothing.
+        /// </summary>
+        public static void ShowDialog(string windowName)
+        {
+            var type = typeof(YaanpHelper).Assembly.GetTypes()
+                .FirstOrDefault(t => t.Name == windowName && typeof(Window).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null);
+            if (type == null) return;
+            var window = (Window)Activator.CreateInstance(type);
+            window.Owner = Application.Current?.MainWindow;
+            window.ShowDialog();
         }
     }
 }
