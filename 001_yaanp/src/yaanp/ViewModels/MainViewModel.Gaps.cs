@@ -621,5 +621,13 @@ namespace yaanp.ViewModels
 
             Dirty = true;
         }
+
+        /// <summary>
+        /// The import of Ctrl+I (MainView.4): the data import of the File tab (ImportDataFromExcel).
+        /// </summary>
+        public void Import()
+        {
+            ImportDataFromExcel();
+        }
     }
 }

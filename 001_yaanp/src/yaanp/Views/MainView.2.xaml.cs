@@ -101,6 +101,55 @@ namespace yaanp.Views
             // (ApplyChangeToLeftTextOfStatusBar), so the key is handed over, not its text.
             string statusInfo = @"ReadyInfo";
             viewModel.SetStatusInfo(statusInfo);
+
+            // Element 0 is the executable path, so a file to open appears only from index 1.
+            string[] cmdParas = Environment.GetCommandLineArgs();
+            if (cmdParas.Length > 1)
+            {
+                string cmdParaFilename = cmdParas[1];
+                // Set for any first argument, even one that is not an .anp file and is never
+                // opened.
+                _isOpenFileByCmdParas = true;
+                // Lower-casing makes ".ANP" match too. A name without an extension gives an empty
+                // extension and is skipped.
+                if (Path.GetExtension(cmdParaFilename).ToLower() == ".anp")
+                {
+                    // The file is opened from a timer tick after Const.OpenCmdParaFileTimer
+                    // seconds, not inside this handler. That way the rest of this setup finishes
+                    // first.
+                    _delayOpenFileTimer = new DispatcherTimer();
+                    _delayOpenFileTimer.Tick += OpenCmdParaFileTimerOnTick;
+                    _delayOpenFilename = cmdParaFilename;
+                    _delayOpenFileTimer.Interval = new TimeSpan(0, 0, Const.OpenCmdParaFileTimer);
+                    _delayOpenFileTimer.Start();
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// Meant to fire once: after opening the file it stops the timer and drops it. Exceptions
+        /// are swallowed so a failed open does not end startup.
+        /// </summary>
+        private void OpenCmdParaFileTimerOnTick(object sender, EventArgs e)
+        {
+            try
+            {
+                if (_delayOpenFilename != null)
+                {
+                    var viewModel = (MainViewModel) DataContext;
+                    viewModel.OpenInner(_delayOpenFilename, false, false);
+                }
+
+                if (_delayOpenFileTimer != null)
+                {
+                    _delayOpenFileTimer.Stop();
+                    _delayOpenFileTimer = null;
+                }
+            }
+            catch (Exception exception)
+            {
+            }
         }
 
         /// <summary>

@@ -62,13 +62,19 @@ namespace yaanp.Views
                 bool shift = Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift);
 
                 // Ctrl+Shift+C copies. The checks below test only Ctrl, so they also fire when
-                // Shift is held, for example Ctrl+Shift+O still opens the backstage.
+                // Shift is held, for example Ctrl+Shift+S still saves.
                 if (ctrl & shift)
                 {
                     if (e.Key == Key.C && ((MainViewModel)this.DataContext).CanCopy) // copy
                     {
                         ((MainViewModel)this.DataContext).Copy();
                     }
+                }
+                // Save runs only when the view model allows it. Open, new and import below have no
+                // such guard.
+                if (ctrl && e.Key == Key.S && ((MainViewModel)this.DataContext).CanSave) // save
+                {
+                    ((MainViewModel)this.DataContext).Save();
                 }
                 if (ctrl && e.Key == Key.O) // open
                 {
@@ -81,6 +87,10 @@ namespace yaanp.Views
                     // Backstage index 0 is the new-file page.
                     RibbonViewMain.IsBackstageOpen = true;
                     RibbonViewMain.Backstage.SelectedIndex = 0;
+                }
+                if (ctrl && e.Key == Key.I) // import
+                {
+                    ((MainViewModel)this.DataContext).Import();
                 }
 
                 // Unlike the connector and text shortcuts, the pan tool is selected without

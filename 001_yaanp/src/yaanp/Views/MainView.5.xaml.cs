@@ -81,6 +81,45 @@ namespace yaanp.Views
         #region 拖拽文件
 
         /// <summary>
+        /// The DiagramMain_ OnDrop event handler.
+        /// </summary>
+        /// <param name="sender">
+        /// The sender.
+        /// </param>
+        /// <param name="e">
+        /// The e.
+        /// </param>
+        private void DiagramMain_OnDrop(object sender, DragEventArgs e)
+        {
+            string filePath;
+
+            // Only a file drop is handled; other data yields null here and the drop is ignored.
+            var dragdropData = e.Data.GetData(DataFormats.FileDrop) as Array;
+            if (dragdropData == null)
+            {
+                filePath = null;
+            }
+            else
+            {
+                // Only the first dropped file is opened; any further files in the same drop are
+                // ignored.
+                filePath = dragdropData.GetValue(0).ToString();
+            }
+
+            if (filePath != null)
+            {
+                // The extension is lower-cased before comparing, so "MODEL.YAANP"-style names
+                // still match; any other file type is silently ignored.
+                if (Path.GetExtension(filePath).ToLower() != Publics.YaanpExtension)
+                {
+                    return;
+                }
+
+                ((MainViewModel)DataContext).OpenInner(filePath, false, false);
+            }
+        }
+
+        /// <summary>
         /// The DiagramMain_ OnDrag enter.
         /// </summary>
         /// <param name="sender">

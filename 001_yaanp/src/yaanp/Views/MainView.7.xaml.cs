@@ -232,6 +232,10 @@ namespace yaanp.Views {
             return ((MainViewModel)model).Dirty;
         }
 
+        internal static void SaveModel(object model) {
+            ((MainViewModel)model).Save();
+        }
+
         internal static void SetRibbonBackstageOpen(object ribbonView, bool value) {
             ((RadRibbonView)ribbonView).IsBackstageOpen = value;
         }
