@@ -420,7 +420,7 @@ namespace Common.Utilities
             //MD5验证
             string md5String = document[rootElementName][Program.Md5ElementName].InnerText.Trim();
             string encryptedText = document[rootElementName][Program.EncryptTextElementName].InnerText.Trim();
-            if (!md5String.Equals(Md5Crypter.MD5OfStringUTF8(encryptedText)))
+            if (!md5String.Equals(AnpLib.Utilities.Md5Crypter.MD5OfStringUTF8(encryptedText)))
                 throw new Md5VerifyFailedException(Program.Md5NotMatchMessageString);
             aesCrypter = new AesCrypter(key, iv);
             encryptString = aesCrypter.Decrypt(encryptedText);
