@@ -25,3 +25,22 @@ namespace Encoding2
         }
     }
 }
+
+namespace DelimitedText.Resources
+{
+    public static class StringTable
+    {
+        public static string ol99ukmDA(int n)
+        {
+            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
+        }
+    }
+}
+
+public static class Notes
+{
+    public static string GetInfo(int n)
+    {
+        return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
+    }
+}

@@ -18,6 +18,11 @@ namespace yaanp.Controls
         private bool ra;
         private ChartPalette rb;
         private ChartPalette rd;
+
+        /// <summary>
+        /// The hidden-string accessor under the name ResultChartCtrl.2 calls it: hands on to the stand-in.
+        /// </summary>
+        private static string GetStringById(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
     }
 }
 

@@ -466,5 +466,19 @@ namespace yaanp.ViewModels
             }
             return count;
         }
+    
+
+        /// <summary>
+        /// The hidden-string accessors under the names the MainViewModel pieces call them (002 .20 DecryptString,
+        /// dorsarix .2 GetResourceString, ViewModels/MainView.xaml.cs GetText, 002 MainViewModel.Hidden GetString):
+        /// they hand on to the stand-in.
+        /// </summary>
+        private static string DecryptString(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
+
+        private static string GetResourceString(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
+
+        private static string GetText(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
+
+        private static string GetString(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
     }
 }
