@@ -681,5 +681,15 @@ namespace yaanp.FunctionDialogs
                 }
             }
         }
+
+        /// <summary>
+        /// 问卷调查的考核结果要求的ahp结果
+        /// </summary>
+        private string GetAhpModelXml(List<ModelElement> elements, List<ModelConnection> connections)
+        {
+            // The elements and connections parameters go unused; the XML always comes from the
+            // diagram given to the constructor, which may be null.
+            return DiagramXmlHelper.GetDiagramDataString(_diagramAhp);
+        }
     }
 }
