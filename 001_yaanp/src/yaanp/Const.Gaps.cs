@@ -14,5 +14,11 @@ namespace yaanp
         /// by this name and collapses it (HideFceSetGuideCtrl).
         /// </summary>
         public const string GridFceSetGuideCtrl = "GridFceSetGuideCtrl";
+
+        /// <summary>
+        /// The AES key and offset of the model file (MainModel.Save / OpenAnp through XmlCrypter): 32 and 16 bytes.
+        /// </summary>
+        public static string FileCryptKey = "YaanpLayout-model-file-key-00001";
+        public static byte[] FileCryptIv = System.Text.Encoding.UTF8.GetBytes("YaanpLayout-iv01");
     }
 }

@@ -11,7 +11,7 @@ namespace Common.Settings
     /// XML stores it the other way round: File0 is the newest entry. With [a, b, c] in memory,
     /// File0 = c, File1 = b and File2 = a.
     /// </summary>
-    public class RecentFiles
+    public partial class RecentFiles
     {
         #region Attributs
         /// <summary>

@@ -1,3 +1,18 @@
+using System.IO;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Xml;
+using AnpLib.Common;
+using AnpLib.DataStructure;
+using AnpLib.DataStructures;
+using AnpLib.JudgementMatrix;
+using Common;
+using Common.Anp;
+using Common.Utilities;
+using yaanp.Helper;
+using yaanp.Utilities;
 
 namespace yaanp.Models
 {
@@ -74,5 +89,181 @@ namespace yaanp.Models
         /// </summary>
         public System.Windows.Window View => AppWindowMain;
         public System.Windows.Window MainView => AppWindowMain;
+
+        /// <summary>
+        /// The model file (MainViewModel .52-.55 open, save and new): the control layer's diagram (DiagramXmlHelper)
+        /// and the judgements (JudgementMatrices XML) make the encrypted text; the network diagrams, the experts with
+        /// their judgements, the scale, the formula and the alternatives go beside it, all through Common's XmlCrypter
+        /// under the file header and root element of Const. OpenAnp reads back what Save writes.
+        /// </summary>
+        public void Save(string filename)
+        {
+            // the diagram on screen goes into its network entry first (LoadNetwork gave it its tag)
+            if (DiagramMain != null && DiagramMain.Tag != null)
+                SaveNetwork();
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = doc.CreateElement(ModelElementName);
+            root.SetAttribute(ModelTypeAttributeName, ModelType.ToString());
+            doc.AppendChild(root);
+            XmlElement control = doc.CreateElement(ControlElementName);
+            control.InnerText = DiagramXmlHelper.GetDiagramDataString(DiagramControlLayer);
+            root.AppendChild(control);
+            if (JudgementMatricesData != null)
+                root.AppendChild(JudgementMatricesData.Write(doc));
+            XmlCrypter.EncryptXmlStringsAndSave(VersionId, ModelType, AnpLib.Utilities.Utilities.XmlToString(doc),
+                NetworkDiagrams, Experts, PairwiseScaleType, CtrlCriteriaFormulaInfo, AlternativeClusters,
+                Const.FileHeaderString, Const.XmlRootElementName, Const.FileCryptKey, Const.FileCryptIv, filename);
+            _currentDocument = filename;
+            Dirty = false;
+        }
+
+        public bool OpenAnp(string filename)
+        {
+            string xml = XmlCrypter.GetDecryptedStringsFromXml(filename, Const.FileHeaderString, Const.XmlRootElementName,
+                Const.FileCryptKey, Const.FileCryptIv, out string versionId, out ProjectType modelType,
+                out List<AnpNetworkDiagram> networks, out List<Expert> experts, out PairwiseScale pairwiseScale,
+                out CtrlCriteriaIntegerFormula formula, out List<AlternativeCluster> alternatives);
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.LoadXml(xml);
+            XmlElement root = doc.DocumentElement;
+            // the file's own record of the type is kept in the encrypted text; the one beside it reads back only some types
+            ModelType = Enum.TryParse(root.GetAttribute(ModelTypeAttributeName), out ProjectType savedType) ? savedType : modelType;
+            VersionId = versionId;
+            try
+            {
+                IsOpenOrLoadOrImportFile = true;
+                CleanDiagram();
+                DiagramControlLayer.Load(root[ControlElementName].InnerText);
+            }
+            finally
+            {
+                IsOpenOrLoadOrImportFile = false;
+            }
+            NetworkDiagrams = networks;
+            DiagramMain.Tag = null;
+            if (networks.Count > 0)
+                LoadNetwork(networks[0].CriterionId);
+            XmlElement matrices = root.ChildNodes.Count > 1 ? (XmlElement)root.ChildNodes[1] : null;
+            if (matrices != null)
+            {
+                JudgementMatricesData = new JudgementMatrices();
+                JudgementMatricesData.Read(matrices);
+            }
+            else
+                JudgementMatricesData = null;
+            Experts = experts;
+            PairwiseScaleType = pairwiseScale;
+            CtrlCriteriaFormulaInfo = formula;
+            AlternativeClusters = alternatives;
+            _currentDocument = filename;
+            Dirty = false;
+            return true;
+        }
+
+        /// <summary>
+        /// A model file made from a hierarchy-only (AHP) model: the same layout as a model file.
+        /// </summary>
+        public bool OpenAnpFromAhpModel(string filename)
+        {
+            return OpenAnp(filename);
+        }
+
+        private const string ModelElementName = "model";
+        private const string ModelTypeAttributeName = "type";
+        private const string ControlElementName = "control";
+
+        /// <summary>
+        /// Other names the open, save and new pieces give to the members above and beside.
+        /// </summary>
+        public YaanpDiagram NetworkDiagram => DiagramMain;
+        public YaanpDiagram ControlDiagram => DiagramControlLayer;
+        public ProjectType ProjectType { get => ModelType; set => ModelType = value; }
+        public string StatusText { get => StatusLeftText; set => StatusLeftText = value; }
+        public string CurrentStatusText2Network => DisplayNetName;
+        public object SelectedElement { get; set; }
+
+        public ScaleType CurrentScaleType
+        {
+            get => PairwiseScaleType.TypeOfScale;
+            set => PairwiseScaleType = new PairwiseScale(value);
+        }
+
+        public bool IsDirty()
+        {
+            return Dirty;
+        }
+
+        /// <summary>
+        /// The file the model was opened from or saved to, or the untitled name.
+        /// </summary>
+        public string GetFileName()
+        {
+            return _currentDocument ?? CultureOperator.GetString(LocalizationKeyConst.KeyCurrentDocumentName)?.ToString();
+        }
+
+        public string DocumentName => GetFileName();
+
+        /// <summary>
+        /// The network shown while a file loads: none (null), so that LoadNetwork loads the first one.
+        /// </summary>
+        public void SetCriterion(string criterionId)
+        {
+            if (DiagramMain != null)
+                DiagramMain.Tag = criterionId;
+        }
+
+        private readonly Stopwatch _workingTime = new Stopwatch();
+
+        /// <summary>
+        /// The working time on the model: paused while a file opens, resumed after.
+        /// </summary>
+        public void StopWatch(bool pause)
+        {
+            if (pause)
+                _workingTime.Stop();
+            else
+                _workingTime.Start();
+        }
+
+        /// <summary>
+        /// Called after an open with the status key of the opened model (MainViewModel.53: the model type just
+        /// loaded is needed for the status bar).
+        /// </summary>
+        public void PurgeReatingScales(string statusKey)
+        {
+            SetCurrentStatusText(statusKey);
+        }
+
+        /// <summary>
+        /// While set (an AHP import), no backup is taken (MainViewModel.54, BackupMng).
+        /// </summary>
+        public bool IsBackupPaused { get; set; }
+
+        /// <summary>
+        /// The FCE data file (002 MainViewModel.27 save and save as): the imported survey data and the objective
+        /// criterion settings as JSON. ModelFilename is the file the data was last written to.
+        /// </summary>
+        public string ModelFilename { get; private set; }
+
+        public bool HasChangesForSavingAfterInput { get; private set; }
+
+        public void SaveOutputDataToFile(string filename)
+        {
+            File.WriteAllText(filename, JsonConvert.SerializeObject(new { FceDataImported, ObjectiveCriterionSettings }));
+            if (ModelFilename == null)
+                ModelFilename = filename;
+            HasChangesForSavingAfterInput = false;
+        }
+
+        public void ChangeFilename(string filename)
+        {
+            ModelFilename = filename;
+        }
+
+        public void OutMessageToStatusBar(string textKey)
+        {
+            SetCurrentStatusText(textKey);
+        }
     }
 }

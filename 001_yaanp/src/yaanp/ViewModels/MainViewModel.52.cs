@@ -133,5 +133,155 @@ namespace yaanp.ViewModels
         }
 
         #endregion
+
+        /// <summary>
+        /// Opens by way of OpenInner with no path and both flags false.
+        /// </summary>
+        public void OpenButtonClicked()
+        {
+            OpenInner(null, false, false);
+        }
+
+
+
+        #region MainViewModel
+
+        private void New(ProjectType modelType)
+        {
+            // Without a network diagram there is nothing to reset, so an error is shown and the
+            // current project is left as it is.
+            if (_model.NetworkDiagram == null)
+            {
+                string strMessage = System.Windows.Application.Current.Resources[GetProtectedString(33516)].ToString();
+                System.Windows.MessageBox.Show(_mainViewWindow, GetProtectedString(33560), strMessage, MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+
+            if (Dirty)
+            {
+                string caption = System.Windows.Application.Current.Resources[GetProtectedString(11992)].ToString();
+                string question = System.Windows.Application.Current.Resources[GetProtectedString(33440)].ToString();
+
+                // Yes saves before continuing, No discards the changes, and Cancel aborts the new
+                // project.
+                var saveResult = System.Windows.MessageBox.Show(_mainViewWindow, question, caption, MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
+
+                if (saveResult == MessageBoxResult.Yes)
+                {
+                    Save();
+                }
+                else if (saveResult == MessageBoxResult.Cancel)
+                {
+                    return;
+                }
+            }
+
+            ModelType = modelType;
+
+            // The scale flags are tested in this order, so the first checked one wins; with none
+            // checked the 1 to 9 scale is used.
+            if (_scale19Checked)
+            {
+                _model.CurrentScaleType = ScaleType.Scale1To9;
+            }
+            else if (_scale15Checked)
+            {
+                _model.CurrentScaleType = ScaleType.Scale1To5;
+            }
+            else if (_scale13Checked)
+            {
+                _model.CurrentScaleType = ScaleType.Scale1To3;
+            }
+            else if (_scale12Checked)
+            {
+                _model.CurrentScaleType = ScaleType.Scale1To2;
+            }
+            else
+            {
+                _model.CurrentScaleType = ScaleType.Scale1To9;
+            }
+
+            NotifyOfPropertyChange(() => CurrentScaleTypeText);
+            NotifyOfPropertyChange(() => IsSensitiveAnalysisWithAlternativesEnabled);
+
+            _itemRelations = null;
+            IsNetworkDiagramReview = false;
+            IsNetworkSortIndexEditMode = false;
+            IsCtrlSortIndexEditMode = false;
+
+            // The network diagram is enabled only for the network project types; other types skip
+            // this.
+            if (ModelType == ProjectType.ControlNetwork || ModelType == ProjectType.BocrNetwork || ModelType == ProjectType.SimpleNetwork)
+            {
+                EnableNetworkDiagram();
+            }
+
+            // Dirty is taken from the model rather than forced to false.
+            Dirty = _model.IsDirty();
+
+            ModelDirty = false;
+
+            CurrentDocumentName = _model.DocumentName;
+
+            // A simple network has only the network diagram, so it gets focus; every other type
+            // starts on the control diagram.
+            if (ModelType == ProjectType.SimpleNetwork)
+            {
+                _currentFocusDiagram = _model.NetworkDiagram;
+            }
+            else
+            {
+                _currentFocusDiagram = _model.ControlDiagram;
+            }
+
+            // The outline is rebuilt directly here because setting _currentFocusDiagram does not
+            // go through DiagramGotFocus.
+            UpdateDiagramOutlineByCluster(_currentFocusDiagram, true);
+
+            _isNewOrOpenFile = true;
+
+            _ribbonViewMain.SelectedIndex = 0;
+
+            // Both message panes are cleared and their headers reset, so no checks from the
+            // previous project remain visible.
+            ModelCheckErrors = null;
+            IsModelMessageActived = false;
+            PaneModelMessageHeader = _paneMessageHeaderBase;
+            MatrixCheckErrors = null;
+            PaneMatrixMessageHeader = _paneMessageHeaderBase;
+            IsMatrixMessageActived = false;
+
+            NotifyOfPropertyChange(() => CtrlLayoutHeader);
+            NotifyOfPropertyChange(() => ResultExportCriteriaOrCtrlLayerText);
+            NotifyOfPropertyChange(() => ResultExportCriteriaOrCtrlLayerTooltip);
+            NotifyOfPropertyChange(() => IsRealignOfClusterNodesEnabled);
+
+            RestoreShapesStyleOnReview();
+
+            NotifyOfPropertyChange(() => ContextMenuCheckCtrlModelText);
+
+            string networkLayerHeader = System.Windows.Application.Current.Resources[GetProtectedString(5390)].ToString();
+            NetworkLayerHeaderText = networkLayerHeader;
+
+            RefreshShapeAndConnNumberOfCurrentFocusedDiagram();
+
+            // The network diagram is re-enabled in every case, even when EnableNetworkDiagram was
+            // not called above.
+            _model.NetworkDiagram.IsEnabled = true;
+
+            InitTools();
+
+            _model.SelectedElement = null;
+
+            ResetLastSaveDateTime();
+
+            if (_isChangeStatusText)
+            {
+                _model.StatusText = GetProtectedString(33502);
+                ApplyChangeToLeftTextOfStatusBar();
+            }
+        }
+
+        #endregion
     }
 }

@@ -35,6 +35,13 @@ namespace yaanp.ViewModels
         /// </summary>
         public void Save()
         {
+            // With imported FCE survey data, that data is what is kept, in a data file of its own (002 .27).
+            if (_model.FceDataImported != null && _model.FceDataImported.Count > 0)
+            {
+                SaveFceData();
+                return;
+            }
+
             string filePathname;
             int networkCount = 0;
 
@@ -161,6 +168,13 @@ namespace yaanp.ViewModels
         /// </summary>
         public void SaveAs()
         {
+            // With imported FCE survey data, that data is what is kept, in a data file of its own (002 .27).
+            if (_model.FceDataImported != null && _model.FceDataImported.Count > 0)
+            {
+                SaveAsFceData();
+                return;
+            }
+
             var filePathname = string.Empty;
             int networkCount = 0;
 
@@ -255,7 +269,7 @@ namespace yaanp.ViewModels
         /// </summary>
         public void OpenAhp()
         {
-            OpenInner(null, fromCurrentDoc: false, isAhpFile: true);
+            OpenInner(null, false, true);
         }
 
         /// <summary>

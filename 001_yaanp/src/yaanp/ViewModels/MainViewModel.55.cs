@@ -317,5 +317,49 @@ namespace yaanp.ViewModels
                 ApplyChangeToLeftTextOfStatusBar();
             }
         }
+
+        /// <summary>
+        /// 功能区导出控制信息为图像
+        /// </summary>
+        public void DiaToolControlExportImage()
+        {
+            // Export uses the same enabled check as copying to the clipboard.
+            if (CanControlCopyImageToClipboard)
+            {
+                WindowDiagramExportSetting wds = new WindowDiagramExportSetting
+                {
+                    DiagramType2Export = DiagramType.Control
+                };
+                wds.Owner = _mainViewWindow;
+                wds.Diagram = _model.DiagramControlLayer;
+                // The dialog is told the edition so it can limit the free version's export
+                // options.
+                wds.SetIsProVersion(!IsFree);
+                // Both export handlers pass the network status text, including the control diagram
+                // export.
+                wds.SetStatusText(_model.CurrentStatusText2Network);
+                wds.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// 功能区导出网络图为图像
+        /// </summary>
+        public void DiaToolNetworkExportImage()
+        {
+            if (CanNetworkCopyImageToClipboard)
+            {
+                WindowDiagramExportSetting wds = new WindowDiagramExportSetting
+                {
+                    DiagramType2Export = DiagramType.Network
+                };
+                wds.Owner = _mainViewWindow;
+                wds.Diagram = _model.DiagramMain;
+                wds.SetIsProVersion(!IsFree);
+                wds.SetStatusText(_model.CurrentStatusText2Network);
+                wds.ShowDialog();
+            }
+        }
+
     }
 }

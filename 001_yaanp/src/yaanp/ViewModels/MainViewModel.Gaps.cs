@@ -558,11 +558,36 @@ namespace yaanp.ViewModels
         private static string GetString(int n) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
 
         /// <summary>
-        /// Stands for the project save of MainViewModel.54 (Save), which the FCE imports (002 .11) offer before importing
-        /// and which is not built yet; it goes when .54 is built.
+        /// The hidden-string accessor under the name MainViewModel.52 (New) gives it: hands on to the stand-in.
         /// </summary>
-        public void Save()
+        private static string GetProtectedString(int id)
         {
+            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
         }
+
+        private BackupMng _backupMng;
+
+        /// <summary>
+        /// Takes the backup before a save or an AHP import (MainViewModel.54).
+        /// </summary>
+        private BackupMng BackupMngInstance => _backupMng ?? (_backupMng = new BackupMng(_model));
+
+        /// <summary>
+        /// Before the FCE data is written and after it is read (002 .27): the parts of the FCE data that a file may
+        /// lack are restored as empty, so that the data and its views find them.
+        /// </summary>
+        private void FileRestorer()
+        {
+            if (_model.ObjectiveCriterionSettings == null)
+                _model.ObjectiveCriterionSettings = new System.Collections.Generic.List<yaanp.DataStructures.ObjectiveCriterionSetting>();
+        }
+
+        /// <summary>
+        /// Stand for the status-bar scale text of MainViewModel.48 and the check menu text of .46, which open and new
+        /// (.52, .53) announce as changed and whose owners build them; these go when .48 and .46 are built.
+        /// </summary>
+        public string CurrentScaleTypeText => _model?.PairwiseScaleType?.ScaleName;
+
+        public string ContextMenuCheckCtrlModelText { get; set; }
     }
 }

@@ -12,7 +12,6 @@ using Common.Settings;
 using Fce.Common;
 using FuzzyComprehensiveEvaluation;
 using FuzzyComprehensiveEvaluation.Model;
-using FuzzyComprehensiveEvaluation.ObjectiveCriterion;
 using Microsoft.Win32;
 using Telerik.Windows.Controls;
 using yaanp.DataStructures;
@@ -26,20 +25,11 @@ namespace yaanp.ViewModels
 
 
 
-        public void ButtonClearRecentFileList()
-        {
-            RecentFiles rf = new RecentFiles(CurrentProgram.RecentFilesPath);
-            // AddFileToRecentList is called here with no file, and this path is used to clear the
-            // list.
-            rf.AddFileToRecentList();
-            RecentFileInfos = null;
-        }
-
         /// <summary>
         /// Saves to the current file when its name is an absolute path. Otherwise the user is asked
         /// for a file name, and cancelling the dialog saves nothing.
         /// </summary>
-        public void Save()
+        private void SaveFceData()
         {
             if (_model.ObjectiveCriterionSettings == null || _model.FceDataImported == null || _model.FceDataImported.Count == 0)
             {
@@ -123,7 +113,7 @@ namespace yaanp.ViewModels
         /// Always asks for a target file, even when the current one could be used. Cancelling the
         /// dialog returns without changes.
         /// </summary>
-        public void SaveAs()
+        private void SaveAsFceData()
         {
             string filename;
             var errorSaved = LocalizationHelper.GetNotTranslatedText("SavedInformation").ToString();

@@ -40,6 +40,7 @@ namespace AnpLib.Common
         CtrlAnp = MultiLayer,
         ControlANP = MultiLayer,
         ControlAndNetworks = MultiLayer,
+        ControlNetwork = MultiLayer,
         // model kinds the pieces name that have no value above
         Anp,
         ANP = Anp,
@@ -94,6 +95,9 @@ namespace AnpLib.Common
         MixedAhp,
         MixedAnp,
         Rir,
-        Rafsir
+        Rafsir,
+        // names the open and new pieces (MainViewModel.52, .53) give to the kinds above
+        SimpleNetwork = NetworkAndAlternatives,
+        BocrNetwork = BocrModel
     }
 }
