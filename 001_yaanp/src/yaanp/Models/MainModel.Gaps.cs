@@ -162,11 +162,25 @@ namespace yaanp.Models
         }
 
         /// <summary>
-        /// A model file made from a hierarchy-only (AHP) model: the same layout as a model file.
+        /// A hierarchy-only (AHP) model file, the YAAHP XML that ReadYaahpXml reads into the control layer and the
+        /// experts, over a cleared model. The model then has no file of its own (ReadYaahpXml clears the name).
         /// </summary>
         public bool OpenAnpFromAhpModel(string filename)
         {
-            return OpenAnp(filename);
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load(filename);
+            try
+            {
+                IsOpenOrLoadOrImportFile = true;
+                CleanDiagram();
+                ReadYaahpXml(doc);
+            }
+            finally
+            {
+                IsOpenOrLoadOrImportFile = false;
+            }
+            return true;
         }
 
         private const string ModelElementName = "model";

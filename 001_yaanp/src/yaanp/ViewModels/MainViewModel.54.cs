@@ -102,7 +102,7 @@ namespace yaanp.ViewModels
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.DefaultExt = Const.FileExtName;
                 string text2 = AppViewModel.Instance.LanguageProvider[Common.LocalizationKeyConst.KeySelectDocumentNameToSave].ToString();
-                saveFileDialog.Filter = $"{text2}|{Const.FileExtName}|{Const.FileExtName}";
+                saveFileDialog.Filter = $"{text2} (*{Const.FileExtName})|*{Const.FileExtName}";
                 if (saveFileDialog.ShowDialog() != true)
                     return;
                 filePathname = saveFileDialog.FileName;
@@ -228,7 +228,7 @@ namespace yaanp.ViewModels
             saveFileDialog.FileName = filePathname;
             saveFileDialog.DefaultExt = Const.FileExtName;
             string text2 = AppViewModel.Instance.LanguageProvider[Common.LocalizationKeyConst.KeySelectDocumentNameToSave].ToString();
-            saveFileDialog.Filter = $"{text2}|{Const.FileExtName}|{Const.FileExtName}";
+            saveFileDialog.Filter = $"{text2} (*{Const.FileExtName})|*{Const.FileExtName}";
             if (saveFileDialog.ShowDialog() != true)
                 return;
             filePathname = saveFileDialog.FileName;
@@ -308,7 +308,7 @@ namespace yaanp.ViewModels
                 OpenFileDialog openFileDialog = new OpenFileDialog();
                 openFileDialog.DefaultExt = Const.AhpFileExtName;
                 string text2 = AppViewModel.Instance.LanguageProvider[Common.LocalizationKeyConst.KeySelectDocumentNameToOpen].ToString();
-                openFileDialog.Filter = $"{text2}|{Const.AhpFileExtName}|{Const.AhpFileExtName}";
+                openFileDialog.Filter = $"{text2} (*{Const.AhpFileExtName})|*{Const.AhpFileExtName}";
                 if (openFileDialog.ShowDialog() != true)
                 {
                     ModelToolNetworkModel.GetNetworkDiagramOfModel(_model).ConnectionBridge = connectionBridge;
