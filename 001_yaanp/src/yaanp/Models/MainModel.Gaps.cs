@@ -74,7 +74,11 @@ namespace yaanp.Models
         /// <summary>
         /// The pairwise scale of the model (MainViewModel.24 takes reciprocals on it).
         /// </summary>
-        public AnpLib.JudgementMatrix.PairwiseScale Scale => PairwiseScaleType;
+        public AnpLib.JudgementMatrix.PairwiseScale Scale
+        {
+            get { return PairwiseScaleType; }
+            set { PairwiseScaleType = value; }
+        }
 
         /// <summary>
         /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
@@ -278,6 +282,15 @@ namespace yaanp.Models
         public void OutMessageToStatusBar(string textKey)
         {
             SetCurrentStatusText(textKey);
+        }
+
+        /// <summary>
+        /// The status key of the calculation's outcome (MainViewModel.2, CheckCanBeginCalc): the status bar's left text.
+        /// </summary>
+        public string TextOnStatusBarOfResults
+        {
+            get => StatusLeftText;
+            set => StatusLeftText = value;
         }
     }
 }

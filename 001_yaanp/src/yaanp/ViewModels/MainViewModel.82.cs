@@ -783,5 +783,17 @@ namespace yaanp.ViewModels
         {
             ((RadVirtualGrid)grid).PinColumnLeft(columnIndex);
         }
+
+
+        /// <summary>
+        /// The diagram must be a RadDiagram. Any other control type throws InvalidCastException
+        /// before the helper runs.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetDiagramDataString(object diagram)
+        {
+            return DiagramXmlHelper.GetDiagramDataString((RadDiagram)diagram);
+        }
+
     }
 }

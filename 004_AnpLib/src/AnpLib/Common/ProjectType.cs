@@ -98,6 +98,10 @@ namespace AnpLib.Common
         Rafsir,
         // names the open and new pieces (MainViewModel.52, .53) give to the kinds above
         SimpleNetwork = NetworkAndAlternatives,
-        BocrNetwork = BocrModel
+        BocrNetwork = BocrModel,
+        // the new-model templates (MainViewModel.2): hierarchy only, network only, control layer with networks
+        NoNetwork = ClusterAndCriteria,
+        NoControlCriteria = NetworkAndAlternatives,
+        AllTypeNetwork = MultiLayer
     }
 }
