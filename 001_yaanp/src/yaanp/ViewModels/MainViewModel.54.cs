@@ -35,6 +35,13 @@ namespace yaanp.ViewModels
         /// </summary>
         public void Save()
         {
+            // With imported FCE survey data, that data is what is kept, in a data file of its own (002 .27).
+            if (_model.FceDataImported != null && _model.FceDataImported.Count > 0)
+            {
+                SaveFceData();
+                return;
+            }
+
             string filePathname;
             int networkCount = 0;
 
@@ -95,7 +102,7 @@ namespace yaanp.ViewModels
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.DefaultExt = Const.FileExtName;
                 string text2 = AppViewModel.Instance.LanguageProvider[Common.LocalizationKeyConst.KeySelectDocumentNameToSave].ToString();
-                saveFileDialog.Filter = $"{text2}|{Const.FileExtName}|{Const.FileExtName}";
+                saveFileDialog.Filter = $"{text2} (*{Const.FileExtName})|*{Const.FileExtName}";
                 if (saveFileDialog.ShowDialog() != true)
                     return;
                 filePathname = saveFileDialog.FileName;
@@ -161,6 +168,13 @@ namespace yaanp.ViewModels
         /// </summary>
         public void SaveAs()
         {
+            // With imported FCE survey data, that data is what is kept, in a data file of its own (002 .27).
+            if (_model.FceDataImported != null && _model.FceDataImported.Count > 0)
+            {
+                SaveAsFceData();
+                return;
+            }
+
             var filePathname = string.Empty;
             int networkCount = 0;
 
@@ -214,7 +228,7 @@ namespace yaanp.ViewModels
             saveFileDialog.FileName = filePathname;
             saveFileDialog.DefaultExt = Const.FileExtName;
             string text2 = AppViewModel.Instance.LanguageProvider[Common.LocalizationKeyConst.KeySelectDocumentNameToSave].ToString();
-            saveFileDialog.Filter = $"{text2}|{Const.FileExtName}|{Const.FileExtName}";
+            saveFileDialog.Filter = $"{text2} (*{Const.FileExtName})|*{Const.FileExtName}";
             if (saveFileDialog.ShowDialog() != true)
                 return;
             filePathname = saveFileDialog.FileName;
@@ -255,7 +269,7 @@ namespace yaanp.ViewModels
         /// </summary>
         public void OpenAhp()
         {
-            OpenInner(null, fromCurrentDoc: false, isAhpFile: true);
+            OpenInner(null, false, true);
         }
 
         /// <summary>
@@ -294,7 +308,7 @@ namespace yaanp.ViewModels
                 OpenFileDialog openFileDialog = new OpenFileDialog();
                 openFileDialog.DefaultExt = Const.AhpFileExtName;
                 string text2 = AppViewModel.Instance.LanguageProvider[Common.LocalizationKeyConst.KeySelectDocumentNameToOpen].ToString();
-                openFileDialog.Filter = $"{text2}|{Const.AhpFileExtName}|{Const.AhpFileExtName}";
+                openFileDialog.Filter = $"{text2} (*{Const.AhpFileExtName})|*{Const.AhpFileExtName}";
                 if (openFileDialog.ShowDialog() != true)
                 {
                     ModelToolNetworkModel.GetNetworkDiagramOfModel(_model).ConnectionBridge = connectionBridge;
