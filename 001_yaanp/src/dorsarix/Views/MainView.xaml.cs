@@ -1,16 +1,15 @@
-namespace dorsarix.Views
+namespace yaanp.Views
 {
-    using Common.UI;
     using Telerik.Windows.Controls.Diagrams;
     using Telerik.Windows.Controls;
     using System.Windows.Input;
-    using dorsarix.UI;
     using Common;
     using System.Windows;
     using System;
     using System.Collections.Generic;
     using Telerik.Windows.Diagrams.Core;
     using ViewModels;
+    using DorsarixDiagram = yaanp.YaanpDiagram;
     using System.Windows.Threading;
     using System.Linq;
 

@@ -649,5 +649,72 @@ namespace yaanp.ViewModels
         /// and whose owner builds it; it goes when .48 is built.
         /// </summary>
         public string CurrentScaleTypeText => _model?.PairwiseScaleType?.ScaleName;
+
+        /// <summary>
+        /// Set while the main window pastes into a diagram (MainView.3).
+        /// </summary>
+        public bool IsExecuting { get; set; }
+
+        /// <summary>
+        /// The scale the start wizard chose (MainView.6): Saaty's 1-9 and its fundamental scale are the 1-9 scale, Saaty's
+        /// 1-5 the 1-5 scale; the 1-9 decimal scale, which the wizard does not offer, has no choice of its own here.
+        /// </summary>
+        public bool IsScaleSatt9
+        {
+            get => Scale19Checked;
+            set => Scale19Checked = value;
+        }
+
+        public bool IsScaleSatt5
+        {
+            get => Scale15Checked;
+            set => Scale15Checked = value;
+        }
+
+        public bool IsScaleSaatyFundamental
+        {
+            get => Scale19Checked;
+            set => Scale19Checked = value;
+        }
+
+        public bool IsScaleD1_9 { get; set; }
+
+        /// <summary>
+        /// The delete of the dorsarix MainView asks these: the drawing-design flags of the diagrams and the common-symbol
+        /// lock. This program has no drawing design and no common symbols: they stay off, and the submit flag is set only
+        /// while a delete runs.
+        /// </summary>
+        public bool DrawingDesignSubmitFlag { get; private set; }
+
+        public bool DrawingDesignFlag { get; set; }
+
+        public bool IsCommonSymbolFlag { get; set; }
+
+        public void SetDrawingDesignSubmit(bool isSubmit)
+        {
+            DrawingDesignSubmitFlag = isSubmit;
+        }
+
+        /// <summary>
+        /// Stand for BeforeDeleteItem and AfterDeleteItem of MainViewModel.72, which the delete of the dorsarix MainView
+        /// calls and whose owner builds them: for this program's diagrams the first lets every delete through and the
+        /// second has nothing to do after it (as .72 does for them); they go when .72's are built.
+        /// </summary>
+        public bool BeforeDeleteItem(YaanpDiagram diagram, ref bool deleteDoneAndMultiCriterionBeforeDelete)
+        {
+            return true;
+        }
+
+        public void AfterDeleteItem(YaanpDiagram diagram, ref bool deleteDoneAndMultiCriterionBeforeDelete)
+        {
+        }
+
+        /// <summary>
+        /// Stands for the survey import of MainViewModel.20 (ImportSurvey), which the main window's helper and the
+        /// ImportSurvey button call and whose owner builds it; it goes when .20's is built.
+        /// </summary>
+        public void ImportSurvey()
+        {
+        }
     }
 }

@@ -18,6 +18,78 @@ namespace yaanp.Views
     public partial class MainView : RadRibbonWindow, ILayoutSerializableView
     {
         /// <summary>
+        /// Claims the drop only when GetControlElementType returns 1. For any other item, Handled
+        /// stays false so the drop can reach other handlers. A failed cast or lookup also leaves
+        /// the drop unhandled instead of throwing.
+        /// </summary>
+        private void OnDiagramNetworkDrop(object sender, Telerik.Windows.DragDrop.DragEventArgs e)
+        {
+            try
+            {
+                var controlInfo = ((DataObject)e.Data).GetData("ControlInfo");
+                if (controlInfo == null)
+                {
+                     return;
+                }
+                
+                if (((DiagramDropInfo)controlInfo).Info == null)
+                {
+                    return;
+                }
+                
+                var diagramDropInfo = ((DiagramDropInfo)controlInfo);
+                var dragItemName = (string)diagramDropInfo.Info;
+                var ctrlType = GetControlElementType(dragItemName);
+                if (ctrlType != 1)
+                {
+                    e.Handled = false;
+                    return;
+                }
+                
+                e.Handled = true;
+            }
+            catch (Exception exception)
+            {
+                e.Handled = false;
+            }
+        }
+        /// <summary>
+        /// Works like the network drop handler, but claims only items whose element type is 2.
+        /// Everything else, including exceptions, leaves Handled false.
+        /// </summary>
+        private void OnDiagramControlDrop(object sender, Telerik.Windows.DragDrop.DragEventArgs e)
+        {
+            try
+            {
+                var controlInfo = ((DataObject)e.Data).GetData("ControlInfo");
+                
+                var diagramDropInfo = ((DiagramDropInfo) controlInfo);
+                if (controlInfo == null)
+                {
+                    return;
+                }
+                var dragItemName = (string)diagramDropInfo.Info;
+                if (diagramDropInfo.Info == null)
+                {
+                    return;
+                }
+                
+                var ctrlType = GetControlElementType(dragItemName);
+                if (ctrlType != 2)
+                {
+                    e.Handled = false;
+                    return;
+                }
+
+                e.Handled = true;
+            }
+            catch (Exception exception)
+            {
+                e.Handled = false;
+            }
+        }
+
+        /// <summary>
         /// Runs on every DataContext change and assumes the new context is a MainViewModel. Each
         /// named control is passed to the view model here, so this must run before any feature that
         /// uses them.
@@ -124,6 +196,14 @@ namespace yaanp.Views
                     _delayOpenFileTimer.Start();
                 }
             }
+
+            // The update check runs off the UI thread. Its result comes back through
+            // UpdateInfoInvokeFun, passed in the thread parameter.
+            BackgroundWorker bkWorkers = new BackgroundWorker();
+            bkWorkers.DoWork += viewModel.UpdateCheckBackgroundWorker_DoWork;
+            OtherWorkerThreadPara threadPara = new OtherWorkerThreadPara(viewModel.UpdateInfoInvokeFun);
+            bkWorkers.RunWorkerAsync(threadPara);
+        
 
         }
 

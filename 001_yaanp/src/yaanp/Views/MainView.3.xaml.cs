@@ -314,6 +314,77 @@ namespace yaanp.Views
             
         }
 
+        public void OnDiagramPasteCommandExecute(object sender, ExecutedRoutedEventArgs e)
+        {
+            var target = ((YaanpDiagram) sender);
+            // The mouse position and padding are prepared before any paste, so the pasted items
+            // are placed relative to the current pointer.
+            GetCurrentMousePoint();
+            PaddingBeforeCopy(target);
+            ((MainViewModel) DataContext).IsExecuting = true;
+
+            try
+            {
+                // When the clipboard holds only text it is pasted once here. The internal item is
+                // checked afterwards, so it is pasted even when text is also present.
+                if (Clipboard.ContainsText())
+                {
+                    SendCommandPaste(target);
+                }
+
+                if (Clipboard.ContainsData(GlobalizedMessages.JsonClassName))
+                {
+                    object clipboardJson = Clipboard.GetData(GlobalizedMessages.JsonClassName);
+                    if (clipboardJson is ClipboardItem clipboardItem)
+                    {
+                        // Type 0 is never pasted, type 1 only on the main diagram and type 2 only
+                        // on the control layer; any other value is pasted on either layer.
+                        int type = GetControlElementType(clipboardItem.DiagramString);
+
+                        //Each layer accepts only its own element types
+                        if (target.Name == AppConstants.ControlLayerName)
+                        {
+                            if (type == 1)
+                            {
+                                // exit without pasting
+                                return;
+                            }
+                        }
+                        else if (type == 2)
+                        {
+                            // exit without pasting
+                            return;
+                        }
+
+                        if (type == 0)
+                        {
+                            return;
+                        }
+
+                        // The payload is put back as plain text so that SendCommandPaste, which
+                        // reads the text format, pastes it; the internal item is then restored
+                        // because SetText replaces the whole clipboard content.
+                        Clipboard.SetText(clipboardItem.DiagramString);
+                        SendCommandPaste(target);
+                        //Restore the internal clipboard item
+                        Clipboard.SetData(clipboardItem.Name, clipboardItem);
+                    }
+                }
+
+            }
+            catch (Exception)
+            {
+                var caption = Application.Current.TryFindResource(GlobalizedMessages.Diagram);
+                var message = Application.Current.TryFindResource(GlobalizedMessages.FailedToRetrivedFromClipboard);
+                MessageBox.Show(message.ToString(), caption.ToString(), MessageBoxButton.OK, MessageBoxImage.Information);
+
+            }
+            finally
+            {
+                ((MainViewModel) DataContext).IsExecuting = false;
+            }
+        }
+
         #endregion
 
     }

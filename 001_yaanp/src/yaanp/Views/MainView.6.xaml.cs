@@ -249,5 +249,99 @@ namespace yaanp.Views
             {
             }
         }
+
+        private void MainView_OnContentRendered(object sender, EventArgs e)
+        {
+            // If the settings file cannot be read, the start wizard is shown anyway.
+            bool auto_create_new = false;
+            try
+            {
+                var setting = new Settings(FilesPaths.SettingsFullPath);
+                auto_create_new = setting.GetBool(SettingsConts.AUTO_CREATE_NEW_ON_START);
+            }
+            catch (Exception)
+            {
+                auto_create_new = true;
+            }
+
+            if (DataContext == null)
+                return;
+            if (!(DataContext is MainViewModel))
+                return;
+
+            var mainViewModel = (MainViewModel)DataContext;
+            // The wizard is skipped when a file was given on the command line, so a startup choice
+            // does not replace that file.
+            if (auto_create_new && !_isOpenFileByCmdParas)
+            {
+                var dlgStartwz = new WindowStartWizard(mainViewModel.ColorOfAccentBrush);
+                dlgStartwz.Owner = this;
+
+                var dialogResult = dlgStartwz.ShowDialog();
+                if (dialogResult == true)
+                {
+                    // The scale flags are set before any model is created, so the new model is
+                    // built with the chosen scale. Any unlisted scale falls back to the Saaty
+                    // fundamental scale.
+                    switch (dlgStartwz.ScaleType)
+                    {
+                        case ScaleType.Satt9:
+                            mainViewModel.IsScaleSatt9 = true;
+                            break;
+                        case ScaleType.Satt5:
+                            mainViewModel.IsScaleSatt5 = true;
+                            break;
+                        case ScaleType.D1_9:
+                            mainViewModel.IsScaleD1_9 = true;
+                            break;
+                        default:
+                            mainViewModel.IsScaleSaatyFundamental = true;
+                            break;
+                    }
+
+                    switch (dlgStartwz.FunctionSelection)
+                    {
+                        case StartWizardSelection.NewAhp:
+                            mainViewModel.NewAhp();
+                            break;
+                        case StartWizardSelection.NewBocr:
+                            // The BOCR choice builds an example model with the selected scale
+                            // rather than an empty model.
+                            switch (dlgStartwz.ScaleType)
+                            {
+                                case ScaleType.Satt9:
+                                    mainViewModel.NewBocrTemplate(ScaleType.Satt9);
+                                    break;
+                                case ScaleType.Satt5:
+                                    mainViewModel.NewBocrTemplate(ScaleType.Satt5);
+                                    break;
+                                case ScaleType.D1_9:
+                                    mainViewModel.NewBocrTemplate(ScaleType.D1_9);
+                                    break;
+                                default:
+                                    mainViewModel.NewBocrTemplate(ScaleType.SaatyFundamental);
+                                    break;
+                            }
+                            break;
+                        case StartWizardSelection.NewSimpleAnp:
+                            mainViewModel.NewSimpleNetworkTemplate();
+                            break;
+                        case StartWizardSelection.NewFullAnp:
+                            mainViewModel.NewFullTemplate();
+                            break;
+                        // Open and any unknown selection open the backstage at its second tab,
+                        // index 1.
+                        case StartWizardSelection.Open:
+                        default:
+                            RibbonViewMain.IsBackstageOpen = true;
+                            RibbonViewMain.Backstage.SelectedIndex = 1;
+                            break;
+                    }
+                }
+            }
+
+            // Brings the main window to the front once the modal wizard has closed.
+            Activate();
+        }
     }
 }

@@ -248,6 +248,10 @@ namespace yaanp.Views {
             ((System.Windows.Controls.Primitives.Selector)selector).SelectedIndex = index;
         }
 
+        internal static void ImportSurvey(object model) {
+            ((MainViewModel)model).ImportSurvey();
+        }
+
         internal static object GetCurrentFocusDiagram(object model) {
             return ((MainViewModel)model).CurrentFocusDiagram;
         }

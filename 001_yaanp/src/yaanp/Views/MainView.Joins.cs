@@ -30,5 +30,47 @@ namespace yaanp.Views
             var items = diagram.SelectedItems.OfType<IDiagramItem>().ToList();
             Clipboard.SetText(SerializationService.Default.SerializeItems(items).ToString());
         }
+
+        private Point _currentMousePoint;
+
+        /// <summary>
+        /// The paste (MainView.3) first notes where the mouse is over the window.
+        /// </summary>
+        private void GetCurrentMousePoint()
+        {
+            _currentMousePoint = System.Windows.Input.Mouse.GetPosition(this);
+        }
+
+        /// <summary>
+        /// Before the paste the target diagram takes the focus, so the pasted items go into it.
+        /// </summary>
+        private static void PaddingBeforeCopy(RadDiagram target)
+        {
+            target.Focus();
+        }
+
+        /// <summary>
+        /// Pastes the clipboard's text (the items SendCommandCopy serialized) into the diagram.
+        /// </summary>
+        private static void SendCommandPaste(RadDiagram target)
+        {
+            target.Paste(Clipboard.GetText());
+        }
+
+        /// <summary>
+        /// Whether a diagram item is a symbol of the diagram (dorsarix MainView's delete): every shape and connection is.
+        /// </summary>
+        private static bool DiagramItem_IsSymbolType(Telerik.Windows.Controls.Diagrams.RadDiagramItem item)
+        {
+            return item is Telerik.Windows.Controls.Diagrams.RadDiagramShapeBase || item is RadDiagramConnection;
+        }
+
+        /// <summary>
+        /// Removes the selected items of the diagram (dorsarix MainView's delete).
+        /// </summary>
+        private static void DiagramDelete_Clear(RadDiagram diagram)
+        {
+            DeleteFromDiagram(diagram);
+        }
     }
 }

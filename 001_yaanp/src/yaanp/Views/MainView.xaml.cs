@@ -42,6 +42,10 @@ namespace yaanp.Views
             DragDropManager.AddDragInitializeHandler(ListBoxAnpShapes, OnDragInitialize);
             //左侧画布分区的放置区绑定拖拽
             DragDropManager.AddDragInitializeHandler(ListBoxControlLayerShapes, OnDragInitialize);
+            //网络层画布拖拽工具的事件绑定
+            DragDropManager.AddDropHandler(DiagramMain, OnDiagramNetworkDrop);
+            //左侧画布
+            DragDropManager.AddDropHandler(DiagramControlLayer, OnDiagramControlDrop);
 
             //将Ctrl+D键绑定到指定命令
             DiagramMain.InputBindings.Add(new KeyBinding(DiagramControlCommands.Delete, Key.D, ModifierKeys.Control));
@@ -59,6 +63,10 @@ namespace yaanp.Views
             CommandManager.RegisterClassCommandBinding(typeof(YaanpDiagram),
                 new CommandBinding(ClipboardCommands.Cut, this.OnDiagramCutCommandExecute,
                     this.OnDiagramCutCommandCanExecute));
+            CommandManager.RegisterClassCommandBinding(typeof(YaanpDiagram),
+                new CommandBinding(ClipboardCommands.Paste, this.OnDiagramPasteCommandExecute,
+                    this.OnDiagramPasteCommandCanExecute));
+        
             //Delete
             CommandManager.RegisterClassCommandBinding(typeof(YaanpDiagram),
                 new CommandBinding(DiagramControlCommands.Delete, this.OnDiagramDeleteCommandExecute,

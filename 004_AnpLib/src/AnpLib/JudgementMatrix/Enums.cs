@@ -219,9 +219,14 @@ namespace AnpLib.JudgementMatrix
         Scale3 = Scale13,
         Scale1 = Scale12,
         Quaternary = Scale12,
+        // the start wizard's choices as MainView.6 reads them (Saaty's 1-9 and 1-5)
+        Satt9 = Scale19,
+        Satt5 = Scale15,
+        SaatyFundamental = Scale19,
         // scales the view-model pieces name that have no value above
         Multiplier2n,
         Multiplier3n,
-        UnKnown
+        UnKnown,
+        D1_9
     }
 }
