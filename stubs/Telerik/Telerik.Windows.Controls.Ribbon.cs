@@ -38,6 +38,12 @@ namespace Telerik.Windows.Controls
             set => SetValue(IsBackstageOpenProperty, value);
         }
 
+        public bool ShowBackstage
+        {
+            get => IsBackstageOpen;
+            set => IsBackstageOpen = value;
+        }
+
         public string ApplicationName { get; set; }
 
         public string Title { get; set; }
@@ -73,7 +79,17 @@ namespace Telerik.Windows.Controls
         public object DropDownContent { get; set; }
     }
 
-    public class RadRibbonBackstage : TabControl { }
+    public class RadRibbonBackstage : TabControl
+    {
+        /// <summary>
+        /// The backstage reports its selection with Telerik's selection arguments, as its handlers read them.
+        /// </summary>
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            base.OnSelectionChanged(e as RadSelectionChangedEventArgs
+                ?? new RadSelectionChangedEventArgs(e.RoutedEvent, e.RemovedItems, e.AddedItems));
+        }
+    }
 
     public class RadRibbonBackstageItem : TabItem { }
 

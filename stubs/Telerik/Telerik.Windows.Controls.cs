@@ -829,9 +829,16 @@ namespace Telerik.Windows.Controls
 
     public class CompletionWizardPage : WizardPage { }
 
-    [ContentProperty(nameof(WizardPages))]
-    public class RadWizard : Control
+    public interface IWizard
     {
+        void Close(int result);
+    }
+
+    [ContentProperty(nameof(WizardPages))]
+    public class RadWizard : Control, IWizard
+    {
+        public void Close(int result) { }
+
         public static readonly DependencyProperty SelectedIndexProperty =
             DependencyProperty.Register(nameof(SelectedPageIndex), typeof(int), typeof(RadWizard));
 

@@ -362,5 +362,37 @@ namespace yaanp.Models
             get => StatusLeftText;
             set => StatusLeftText = value;
         }
+
+        /// <summary>
+        /// What the backstage's model check (MainViewModel.16) reads from the model: the model text it parses (the text
+        /// GenSerialData makes), the parser options, the settings and metadata of the parsed model, the date the model
+        /// was made and its scale.
+        /// </summary>
+        public string GetCreatedModelInputJson()
+        {
+            return GenSerialData();
+        }
+
+        public bool UseFullNetworkNodeName { get; set; }
+
+        public bool MoveOverInvalidNode { get; set; }
+
+        public bool UseUncertainJudgmentRange { get; set; }
+
+        public object ProjectSettings { get; set; }
+
+        public object AdditionalMetaData { get; set; }
+
+        public System.DateTime CreatedDate { get; } = System.DateTime.Now;
+
+        public object GetCreatedDate()
+        {
+            return CreatedDate.ToString();
+        }
+
+        public AnpLib.JudgementMatrix.ScaleType GetModelScaleType()
+        {
+            return PairwiseScaleType?.TypeOfScale ?? AnpLib.JudgementMatrix.ScaleType.Scale19;
+        }
     }
 }

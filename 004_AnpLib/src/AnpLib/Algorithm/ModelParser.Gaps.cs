@@ -1,3 +1,4 @@
+using AnpLib.Common;
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
 
@@ -14,5 +15,30 @@ namespace AnpLib.Algorithm
         }
 
         public AnpModel ModelData => AnpModelData;
+
+        /// <summary>
+        /// The parser as the backstage's model check (MainViewModel.16) makes it: the model string is parsed as by the
+        /// main constructor; the options it names are kept with the parser (this parser has no other use for them).
+        /// </summary>
+        public ModelParser(ProjectType modelType, string modelString, bool isNetworksIndependent, bool useFullNetworkNodeName,
+            bool moveOverInvalidNode, bool useUncertainJudgmentRange, object projectSettings)
+            : this(modelType, modelString)
+        {
+            IsNetworksIndependent = isNetworksIndependent;
+            UseFullNetworkNodeName = useFullNetworkNodeName;
+            MoveOverInvalidNode = moveOverInvalidNode;
+            UseUncertainJudgmentRange = useUncertainJudgmentRange;
+            _anpModelData.ProjectSettings = projectSettings;
+        }
+
+        public bool IsNetworksIndependent { get; }
+        public bool UseFullNetworkNodeName { get; }
+        public bool MoveOverInvalidNode { get; }
+        public bool UseUncertainJudgmentRange { get; }
+
+        /// <summary>
+        /// The parsed model under the name MainViewModel.16 reads.
+        /// </summary>
+        public AnpModel AnpModel => AnpModelData;
     }
 }

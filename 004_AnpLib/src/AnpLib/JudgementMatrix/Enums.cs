@@ -223,10 +223,15 @@ namespace AnpLib.JudgementMatrix
         Satt9 = Scale19,
         Satt5 = Scale15,
         SaatyFundamental = Scale19,
+        // the scale names of the backstage's model check (MainViewModel.16)
+        ImportanceAHPto9 = Scale19,
+        Ratio = Ratio1to10,
         // scales the view-model pieces name that have no value above
         Multiplier2n,
         Multiplier3n,
         UnKnown,
-        D1_9
+        D1_9,
+        ImportanceAllto9,
+        Count
     }
 }
