@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using AnpLib.DataStructure;
 
 namespace yaanp.Models
 {
@@ -59,5 +61,72 @@ namespace yaanp.Models
         /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
         /// </summary>
         public string TmpElementId { get; set; }
+    
+
+        /// <summary>
+        /// The goal drawn in the control layer (MainViewModel.50: the model records only the first one).
+        /// </summary>
+        public void AddGoal(string goalId)
+        {
+            GoalId = goalId;
+        }
+
+        /// <summary>
+        /// A criterion drawn in the control layer joins the model's control layer (its last layer).
+        /// </summary>
+        public void AddCriterion(string category, string criterionId)
+        {
+            if (ControlLayers == null)
+                ControlLayers = new List<List<CtrlNodeInfo>>();
+            if (ControlLayers.Count == 0)
+                ControlLayers.Add(new List<CtrlNodeInfo>());
+            ControlLayers[ControlLayers.Count - 1].Add(new CtrlNodeInfo(criterionId, category));
+        }
+
+        /// <summary>
+        /// A network for a new criterion, made from the network of the criterion the diagram was tagged with, or from
+        /// the diagram as it stands when no network is tagged yet.
+        /// </summary>
+        public void CreateNetwork(string criterionId, object fromCriterionId)
+        {
+            string data = null;
+            if (fromCriterionId != null)
+            {
+                foreach (var item in NetworkDiagrams)
+                {
+                    if (item.CriterionId == fromCriterionId.ToString())
+                    {
+                        data = item.DiagramData;
+                        break;
+                    }
+                }
+            }
+            AddNetWorkDiagram(criterionId, data ?? DiagramMain.Save());
+        }
+
+        /// <summary>
+        /// Loads the network of a criterion, made first from the network of the one the diagram was tagged with when
+        /// the criterion has none yet.
+        /// </summary>
+        public void LoadNetwork(string criterionId, object fromCriterionId)
+        {
+            CreateNetwork(criterionId, fromCriterionId);
+            LoadNetwork(criterionId);
+        }
+
+        /// <summary>
+        /// Items dropped from the toolbox into a diagram of the model change the model.
+        /// </summary>
+        public void ItemsDroppedInDeiagram()
+        {
+            Dirty = true;
+        }
+
+        /// <summary>
+        /// The function box is the toolbox's own diagram: its items are no part of the model, which stays as it is.
+        /// </summary>
+        public void DiagramItemsChanging()
+        {
+        }
     }
 }

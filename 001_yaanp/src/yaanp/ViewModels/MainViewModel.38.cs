@@ -364,5 +364,28 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange(() => IsShapeFilled);
             }
         }
+
+        /// <summary>
+        /// Nothing in these accessors raises a change notice for this value. Bindings read it again
+        /// only when some other code raises its notice.
+        /// </summary>
+        public bool IsPrintAndExportEnable
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                // ItemsSource must be null or an ObservableCollection<BaseDiagramItem>; any other
+                // collection type makes this cast throw. A null source and an empty collection
+                // both count as nothing to print or export.
+                if (_model.DiagramMain.ItemsSource != null && ((ObservableCollection<BaseDiagramItem>)_model.DiagramMain.ItemsSource).Count > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+        }
     }
 }

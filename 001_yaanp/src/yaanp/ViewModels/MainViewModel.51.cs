@@ -331,5 +331,26 @@ namespace yaanp.ViewModels
             }
             #endregion
         }
+
+        /// <summary>
+        /// Handles the diagram's items-changing event. Only the diagram named
+        /// Const.DiagramFunctionBox goes on to _model.DiagramItemsChanging; any other container is
+        /// routed to _model.ItemsDroppedInDeiagram instead.
+        /// </summary>
+        public void DiagramItemsChanging(DiagramItemsChangingEventArgs e)
+        {
+            #region Skip if the shape is a container in toolbox
+            // The direct cast throws InvalidCastException if e.Container is not a YaanpDiagram, so
+            // this handler must only be bound to YaanpDiagram instances.
+            if (!((YaanpDiagram)e.Container).Name.Equals(Const.DiagramFunctionBox))
+            {
+                _model.ItemsDroppedInDeiagram();
+                return;
+            }
+            #endregion
+
+            _model.DiagramItemsChanging();
+        }
+
     }
 }

@@ -2,7 +2,7 @@ using System.Xml;
 using System.Runtime.CompilerServices;
 
 namespace AnpLib.DataStructure {
-    public class ModelConnection {
+    public partial class ModelConnection {
         public string Id { get; set;}
         public int TypeNumber { get; set;}
         public string Text { get; set;}

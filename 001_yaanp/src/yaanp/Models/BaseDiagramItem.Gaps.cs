@@ -1,0 +1,10 @@
+namespace yaanp.Models
+{
+    /// <summary>
+    /// Written from its caller (MainViewModel.38 IsPrintAndExportEnable): an item of a diagram that is given its items
+    /// through ItemsSource. The program's diagrams take their items directly, so none is made.
+    /// </summary>
+    public class BaseDiagramItem
+    {
+    }
+}
