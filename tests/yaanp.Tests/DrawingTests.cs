@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.Linq;
+using AnpLib.Algorithm;
+using AnpLib.Common;
+using AnpLib.DataStructure;
+using AnpLib.JudgementMatrix;
+using Xunit;
+
+namespace yaanp.Tests
+{
+    /// <summary>
+    /// The drawn model as the program hands it on: the parser lays out the matrices under the names the view model
+    /// calls (ModelParser.Calculate, ModelData), and the judgements of an earlier layout are matched to the new one
+    /// by node and option names, reversed pairs taking the scale's reciprocal (MainViewModel.23/.24).
+    /// </summary>
+    public class DrawingTests
+    {
+        private static string Model(string controlElements, string controlConnections, string networks)
+        {
+            return "<project><relation>ahpanp</relation><relations><relation0>" + controlElements + "</relation0><connection>"
+                   + controlConnections + "</connection></relations><relation1>" + networks + "</relation1></project>";
+        }
+
+        private static string Element(string tag, string id, int type, int sort, string children = "")
+        {
+            return "<" + tag + " id='" + id + "' typenumber='" + type + "' text='" + id.ToUpper() + "' shorttext='" + id
+                   + "' comment='' sortindex='" + sort + "'>" + children + "</" + tag + ">";
+        }
+
+        private static string Link(string source, string target)
+        {
+            return "<l id='" + source + "-" + target + "' typenumber='901' text='' source='" + source + "' target='" + target + "'/>";
+        }
+
+        /// <summary>
+        /// Two clusters with two nodes each (the second one's nodes given), every node linked to every node of the other.
+        /// </summary>
+        private static string Network(string criterion, params string[] alternatives)
+        {
+            var links = new List<string>();
+            foreach (var c in new[] { "c1", "c2" })
+                foreach (var a in alternatives)
+                    links.Add(Link(c, a) + Link(a, c));
+            return "<network criterion='" + criterion + "'><relationset>"
+                   + Element("c", "k1", 0, 1, Element("n", "c1", 0, 1) + Element("n", "c2", 0, 2))
+                   + Element("c", "k2", 0, 2, string.Concat(alternatives.Select((a, i) => Element("n", a, 0, 3 + i))))
+                   + "</relationset><connection>" + string.Concat(links) + "</connection></network>";
+        }
+
+        private static readonly string Goal = Element("e", "g", 201, 0);
+
+        private static JudgementMatrices Matrices(string model)
+        {
+            var parser = new ModelParser(ProjectType.AHPNetwork, model);
+            Assert.Empty(parser.CheckAll(true));
+            return parser.Calculate(MinimumChangePrecise.Low);
+        }
+
+        private static JudgementMatrix Find(JudgementMatrices jms, string node, string cluster)
+        {
+            return jms.NetworkNodeMatrices.SelectMany(n => n.Matrices)
+                .FirstOrDefault(m => m.OneNodeName == node && m.AnotherNodeName == cluster);
+        }
+
+        [Fact]
+        public void MatricesFollowTheDrawnElementsAndLinks()
+        {
+            JudgementMatrices drawn = Matrices(Model(Goal, "", Network("__goal__", "x", "y")));
+            // One matrix for each compared set: each cluster against the other, each node against the other cluster.
+            Assert.Equal(2, drawn.NetworkClusterMatrices[0].Matrices.Count);
+            Assert.Equal(4, drawn.NetworkNodeMatrices[0].Matrices.Count);
+            Assert.Equal(new[] { "x", "y" }, Find(drawn, "c1", "k2").LowerElementsId);
+
+            // Node y deleted: its matrices go, and c1 compares x alone, which leaves nothing to judge.
+            JudgementMatrices redrawn = Matrices(Model(Goal, "", Network("__goal__", "x")));
+            Assert.Null(Find(redrawn, "y", "k1"));
+            Assert.Equal(new[] { "x" }, Find(redrawn, "c1", "k2").LowerElementsId);
+            Assert.Empty(Find(redrawn, "c1", "k2").RelativeValues);
+        }
+
+        [Fact]
+        public void EachControlCriterionGetsItsNetwork()
+        {
+            string control = Goal + Element("e", "r1", 202, 1) + Element("e", "r2", 202, 2);
+            JudgementMatrices jms = Matrices(Model(control, Link("g", "r1") + Link("g", "r2"),
+                Network("r1", "x", "y") + Network("r2", "x", "y")));
+
+            Assert.Equal("g", jms.ControlMatrices.Single().OneNodeName);
+            Assert.Equal(new[] { "r1", "r2" }, jms.ControlMatrices.Single().LowerElementsId);
+            Assert.Equal(new[] { "r1", "r2" }, jms.NetworkNodeMatrices.Select(n => n.ClusterName));
+        }
+
+        [Fact]
+        public void AJudgementIsCarriedToTheReversedPairAsItsReciprocal()
+        {
+            JudgementMatrices jms = Matrices(Model(Goal, "", Network("__goal__", "x", "y")));
+            JudgementMatrix before = Find(jms, "c1", "k2");
+            before.SetRelative("x", "y", 3);
+            // The same comparison laid out the other way round, as after the nodes changed order.
+            var after = new JudgementMatrix(before.NetworkId, before.UpperElementId, before.OwnerClusterId,
+                new List<string> { "y", "x" }, false, MatrixType.NetworkNode);
+            RelativeValue old = before.RelativeValues.Single();
+            RelativeValue reversed = after.RelativeValues.Single();
+            Assert.Equal(old.NameOfOptionOne, reversed.NameOfOptionAnother);
+
+            reversed.RelativeValueNumeric = new PairwiseScale(ScaleType.Number1to9).GetReciprocal(old.RelativeValueNumeric);
+
+            Assert.Equal(1.0 / 3, after.GetRelative("y", "x"), 12);
+            before.Calculate();
+            after.Calculate();
+            Assert.Equal(0.75, before.CalcResultMatrix.GetWeightinessScaleByElementID("x"), 6);
+            Assert.Equal(0.75, after.CalcResultMatrix.GetWeightinessScaleByElementID("x"), 6);
+        }
+
+        [Fact]
+        public void ALinkToAMissingElementIsLeftOut()
+        {
+            string network = Network("__goal__", "x", "y").Replace("</connection>", Link("c1", "ghost") + "</connection>");
+            JudgementMatrices jms = Matrices(Model(Goal, "", network));
+
+            Assert.Equal(new[] { "x", "y" }, Find(jms, "c1", "k2").LowerElementsId);
+            Assert.DoesNotContain(jms.NetworkNodeMatrices.SelectMany(n => n.Matrices), m => m.LowerElementsId.Contains("ghost"));
+        }
+    }
+}
