@@ -33,8 +33,8 @@ namespace yaanp.Models
         private static MainModel _instance;
 
         /// <summary>
-        /// The shared model as MainViewModel.87 reads it (MainModel.Instance: its constructor and MainModel property);
-        /// made on first use.
+        /// The shared model as MainViewModel.87 reads it (MainModel.Instance: the constructor's licence check and the
+        /// MainModel property): the model made last, which is the one SetOtherRunEnv gives the view model.
         /// </summary>
         public static MainModel Instance => _instance ?? (_instance = new MainModel());
 
@@ -44,6 +44,12 @@ namespace yaanp.Models
         public string DisplayNetName { get; set; }
 
         /// <summary>
+        /// The network diagram of the criterion that the main diagram shows (its Tag, as LoadNetwork sets it);
+        /// null when none is shown. The model check (MainViewModel.75) reads it.
+        /// </summary>
+        public Common.Anp.AnpNetworkDiagram CurrentSelectedNetworkDiagram =>
+            DiagramMain?.Tag == null || NetworkDiagrams == null ? null
+                : NetworkDiagrams.Find(d => d.CriterionId == DiagramMain.Tag.ToString());
         /// The model's judgement matrices as MainViewModel.23 and the sensitivity analysis read them: those with data.
         /// </summary>
         public AnpLib.JudgementMatrix.JudgementMatrices JudgementMatrices
@@ -61,7 +67,6 @@ namespace yaanp.Models
         /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
         /// </summary>
         public string TmpElementId { get; set; }
-    
 
         /// <summary>
         /// The goal drawn in the control layer (MainViewModel.50: the model records only the first one).
@@ -128,5 +133,18 @@ namespace yaanp.Models
         public void DiagramItemsChanging()
         {
         }
+
+        /// <summary>
+        /// The main window (AppWindowMain, set when the main view is attached), whose dispatcher the matrix check and
+        /// the calculation hand their ends to, and which owns their dialogs.
+        /// </summary>
+        public System.Windows.Window MainWindow => AppWindowMain;
+
+        /// <summary>
+        /// The main window under the names the FCE import pieces read it (002 MainViewModel.17: View.Dispatcher,
+        /// .11: the owner of the file dialog): the window kept in AppWindowMain.
+        /// </summary>
+        public System.Windows.Window View => AppWindowMain;
+        public System.Windows.Window MainView => AppWindowMain;
     }
 }

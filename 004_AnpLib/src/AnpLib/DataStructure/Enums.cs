@@ -18,6 +18,11 @@ namespace AnpLib.DataStructure
         LackInformation,
         // kinds the model check names
         CfgFile,
+        Normal,
+        /// <summary>
+        /// 数量超越（控制层元素、网络、网络中元素的数量超过允许的最大值）
+        /// </summary>
+        InitialNumberOut,
         // an error of the parser itself (MainViewModel.23)
         NORMAL = Error
     }
