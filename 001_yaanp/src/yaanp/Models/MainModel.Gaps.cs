@@ -146,5 +146,12 @@ namespace yaanp.Models
         /// </summary>
         public System.Windows.Window View => AppWindowMain;
         public System.Windows.Window MainView => AppWindowMain;
+    
+
+        /// <summary>
+        /// The judgement matrix being entered (chosen in the matrix tree, MainViewModel.79); the status bar shows its
+        /// scale (MainViewModel.48 CurrentScaleTypeText).
+        /// </summary>
+        public AnpLib.JudgementMatrix.JudgementMatrix CurrentJm { get; set; }
     }
 }

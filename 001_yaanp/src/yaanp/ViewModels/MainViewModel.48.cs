@@ -214,5 +214,33 @@ namespace yaanp.ViewModels
         }
 
         #endregion 连接处理完毕后的检验模块，用于及时更新属性窗口
+
+        public string CurrentScaleTypeText
+        {
+            // Built from the current judgement matrix on every read, not from the backing field. A
+            // null model or matrix, or an unlisted scale, shows the 1-9 text (ScaleType0).
+            get => _model?.CurrentJm == null
+                ? Application.Current.Resources["ScaleType0"].ToString()
+                : (_model.CurrentJm.CurrentScaleType switch
+                {
+                    ScaleType.T19 => Application.Current.Resources["ScaleType0"]
+                        .ToString(),
+                    ScaleType.T15 => Application.Current.Resources["ScaleType1"]
+                        .ToString(),
+                    ScaleType.T13 => Application.Current.Resources["ScaleType2"]
+                        .ToString(),
+                    ScaleType.T12 => Application.Current.Resources["ScaleType3"]
+                        .ToString(),
+                    _ => Application.Current.Resources["ScaleType0"].ToString()
+                });
+            // Assigning any value raises the change notification, which makes bindings re-read the
+            // text derived in the getter.
+            set
+            {
+                _currentScaleTypeText = value;
+                NotifyOfPropertyChange(() => CurrentScaleTypeText);
+            }
+        }
+
     }
 }

@@ -231,6 +231,7 @@ namespace yaanp.ViewModels
                             }
 
                             _currentJudgementMatrix = selectedJudgementMatrix;
+                            _model.CurrentJm = selectedJudgementMatrix;
 
                             // The remembered grid cell belongs to the previous matrix; it is reset
                             // so that no row or column index is carried over into a matrix of a

@@ -51,6 +51,11 @@ namespace AnpLib.JudgementMatrix
             NotifyOfPropertyChange(string.Empty);
         }
 
+        /// <summary>
+        /// The scale the matrix is judged on (the program's status bar shows it); the 1-9 scale unless set.
+        /// </summary>
+        public ScaleType CurrentScaleType { get; set; } = ScaleType.Scale19;
+
         public void SetLowerElementsId(List<string> lowerElementsId)
         {
             LowerElementsId = lowerElementsId;
