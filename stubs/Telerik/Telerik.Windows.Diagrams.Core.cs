@@ -27,6 +27,7 @@ namespace Telerik.Windows.Diagrams.Core
     {
         double Width { get; set; }
         double Height { get; set; }
+        object GetValue(DependencyProperty dp);
     }
 
     public enum ShapeType { Rectangle, Ellipse, Database, Diamond, MultipleLines, Container }
