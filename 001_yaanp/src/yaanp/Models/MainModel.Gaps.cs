@@ -153,5 +153,23 @@ namespace yaanp.Models
         /// scale (MainViewModel.48 CurrentScaleTypeText).
         /// </summary>
         public AnpLib.JudgementMatrix.JudgementMatrix CurrentJm { get; set; }
+    
+
+        /// <summary>
+        /// The view (viewport) of the focused diagram and of the sub-diagram, taken when their extra content first
+        /// shows (MainViewModel.49); null until then.
+        /// </summary>
+        public System.Windows.Rect? MDFocusDiagramClen { get; set; }
+        public System.Windows.Rect? MDSubDiagramClen { get; set; }
+
+        public void InitiallyLoadDiagramViewProperties(YaanpDiagram diagram)
+        {
+            MDFocusDiagramClen = diagram.Viewport;
+        }
+
+        public void LoadSubDiagramViewProperties(YaanpDiagram diagram)
+        {
+            MDSubDiagramClen = diagram.Viewport;
+        }
     }
 }
