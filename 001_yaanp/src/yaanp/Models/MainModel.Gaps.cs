@@ -13,6 +13,8 @@ using Common.Anp;
 using Common.Utilities;
 using yaanp.Helper;
 using yaanp.Utilities;
+using System.Collections.Generic;
+using AnpLib.DataStructure;
 
 namespace yaanp.Models
 {
@@ -84,10 +86,80 @@ namespace yaanp.Models
         /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
         /// </summary>
         public string TmpElementId { get; set; }
+
+        /// <summary>
+        /// The goal drawn in the control layer (MainViewModel.50: the model records only the first one).
+        /// </summary>
+        public void AddGoal(string goalId)
+        {
+            GoalId = goalId;
+        }
+
+        /// <summary>
+        /// A criterion drawn in the control layer joins the model's control layer (its last layer).
+        /// </summary>
+        public void AddCriterion(string category, string criterionId)
+        {
+            if (ControlLayers == null)
+                ControlLayers = new List<List<CtrlNodeInfo>>();
+            if (ControlLayers.Count == 0)
+                ControlLayers.Add(new List<CtrlNodeInfo>());
+            ControlLayers[ControlLayers.Count - 1].Add(new CtrlNodeInfo(criterionId, category));
+        }
+
+        /// <summary>
+        /// A network for a new criterion, made from the network of the criterion the diagram was tagged with, or from
+        /// the diagram as it stands when no network is tagged yet.
+        /// </summary>
+        public void CreateNetwork(string criterionId, object fromCriterionId)
+        {
+            string data = null;
+            if (fromCriterionId != null)
+            {
+                foreach (var item in NetworkDiagrams)
+                {
+                    if (item.CriterionId == fromCriterionId.ToString())
+                    {
+                        data = item.DiagramData;
+                        break;
+                    }
+                }
+            }
+            AddNetWorkDiagram(criterionId, data ?? DiagramMain.Save());
+        }
+
+        /// <summary>
+        /// Loads the network of a criterion, made first from the network of the one the diagram was tagged with when
+        /// the criterion has none yet.
+        /// </summary>
+        public void LoadNetwork(string criterionId, object fromCriterionId)
+        {
+            CreateNetwork(criterionId, fromCriterionId);
+            LoadNetwork(criterionId);
+        }
+
+        /// <summary>
+        /// Items dropped from the toolbox into a diagram of the model change the model.
+        /// </summary>
+        public void ItemsDroppedInDeiagram()
+        {
+            Dirty = true;
+        }
+
+        /// <summary>
+        /// The function box is the toolbox's own diagram: its items are no part of the model, which stays as it is.
+        /// </summary>
+        public void DiagramItemsChanging()
+        {
+        }
+
+        /// <summary>
         /// The main window (AppWindowMain, set when the main view is attached), whose dispatcher the matrix check and
         /// the calculation hand their ends to, and which owns their dialogs.
         /// </summary>
         public System.Windows.Window MainWindow => AppWindowMain;
+
+        /// <summary>
         /// The main window under the names the FCE import pieces read it (002 MainViewModel.17: View.Dispatcher,
         /// .11: the owner of the file dialog): the window kept in AppWindowMain.
         /// </summary>
@@ -291,6 +363,31 @@ namespace yaanp.Models
         {
             get => StatusLeftText;
             set => StatusLeftText = value;
+        }
+    
+
+        /// <summary>
+        /// The judgement matrix being entered (chosen in the matrix tree, MainViewModel.79); the status bar shows its
+        /// scale (MainViewModel.48 CurrentScaleTypeText).
+        /// </summary>
+        public AnpLib.JudgementMatrix.JudgementMatrix CurrentJm { get; set; }
+    
+
+        /// <summary>
+        /// The view (viewport) of the focused diagram and of the sub-diagram, taken when their extra content first
+        /// shows (MainViewModel.49); null until then.
+        /// </summary>
+        public System.Windows.Rect? MDFocusDiagramClen { get; set; }
+        public System.Windows.Rect? MDSubDiagramClen { get; set; }
+
+        public void InitiallyLoadDiagramViewProperties(YaanpDiagram diagram)
+        {
+            MDFocusDiagramClen = diagram.Viewport;
+        }
+
+        public void LoadSubDiagramViewProperties(YaanpDiagram diagram)
+        {
+            MDSubDiagramClen = diagram.Viewport;
         }
     }
 }

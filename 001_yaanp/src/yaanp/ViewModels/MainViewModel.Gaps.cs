@@ -588,11 +588,39 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Stand for the status-bar scale text of MainViewModel.48 and the check menu text of .46, which open and new
-        /// (.52, .53) announce as changed and whose owners build them; these go when .48 and .46 are built.
+        /// Stand for the check menu text of .46, which open and new (.52, .53) announce as changed and whose owner
+        /// builds it; this goes when .46 is built.
         /// </summary>
-        public string CurrentScaleTypeText => _model?.PairwiseScaleType?.ScaleName;
 
         public string ContextMenuCheckCtrlModelText { get; set; }
+    
+
+        /// <summary>
+        /// Adds a link drawn or made between two items of a diagram, of the kind of the connection tool in use (the
+        /// view's connect command and MainViewModel.59 EndCtrlMultiConn). A link is refused (true), and leaves the
+        /// diagram, when one of its items is missing or the two items are linked that way already.
+        /// </summary>
+        internal bool AddNewConnectionByType(YaanpDiagram diagram, Telerik.Windows.Controls.RadDiagramConnection connection,
+            string connectionName, string sourceName, string targetName)
+        {
+            bool refused = connection.Source == null || connection.Target == null;
+            foreach (var other in diagram.Connections)
+            {
+                if (!refused && other != connection && other.Source == connection.Source && other.Target == connection.Target)
+                    refused = true;
+            }
+            if (refused)
+            {
+                diagram.Items.Remove(connection);
+                return true;
+            }
+            if (connection.GetItemType() == 0)
+                connection.SetItemType(_model.CurrentConnTool);
+            if (connectionName != null)
+                connection.Content = connectionName;
+            if (!diagram.Items.Contains(connection))
+                diagram.AddConnection(connection);
+            return false;
+        }
     }
 }
