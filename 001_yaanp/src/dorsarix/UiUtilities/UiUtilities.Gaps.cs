@@ -12,5 +12,21 @@ namespace yaanp.UiUtilities {
             return Fonts.SystemFontFamilies.Any(ff => ff.Source == fontName
                 || ff.FamilyNames.Values.Any(name => name == fontName));
         }
+
+        /// <summary>
+        /// The program's message box (MainViewModel.11: the calculation's error).
+        /// </summary>
+        public static System.Windows.MessageBoxResult ShowMyMessageBox(string messageBoxText, string caption,
+            System.Windows.MessageBoxButton button, System.Windows.MessageBoxImage icon) {
+            return System.Windows.MessageBox.Show(messageBoxText, caption, button, icon);
+        }
+
+        /// <summary>
+        /// The languages of the program's output, by the names the language setting stores.
+        /// </summary>
+        public enum OUTPUT_LANGUAGE {
+            CN,
+            EN
+        }
     }
 }

@@ -46,5 +46,51 @@ namespace yaanp.Models
         /// the calculation hand their ends to, and which owns their dialogs.
         /// </summary>
         public System.Windows.Window MainWindow => AppWindowMain;
+
+        /// <summary>
+        /// The ANP model (networks, control layer) under the name the calculation and its results read it by.
+        /// </summary>
+        public AnpLib.DataStructure.AnpModel AnpModel => AnpModelData;
+
+        /// <summary>
+        /// The pairwise comparison scale the results show the judgements in.
+        /// </summary>
+        public AnpLib.JudgementMatrix.PairwiseScale CmparisonScaleType => PairwiseScaleType;
+
+        /// <summary>
+        /// The integration formula of the control criteria that the results apply.
+        /// </summary>
+        public AnpLib.DataStructures.CtrlCriteriaIntegerFormula HashCtrlParam => CtrlCriteriaFormulaInfo;
+
+        /// <summary>
+        /// The control layer's diagram data, which the results' weight distribution draws the control layer from.
+        /// </summary>
+        public object AggregateType => DiagramControlLayer?.Save();
+
+        /// <summary>
+        /// The text of each control criterion by its id, for the networks the criteria hold.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> DictElementAndNtwNameById
+        {
+            get
+            {
+                var dict = new System.Collections.Generic.Dictionary<string, string>();
+                if (NetworkDiagrams == null || AnpModelData == null) return dict;
+                foreach (var diagram in NetworkDiagrams)
+                {
+                    if (diagram.CriterionId == null || dict.ContainsKey(diagram.CriterionId)) continue;
+                    var element = AnpModelData.GetElementById(diagram.CriterionId);
+                    if (element != null) dict.Add(diagram.CriterionId, element.MainText);
+                }
+                return dict;
+            }
+        }
+
+        private AppSettings _settings;
+
+        /// <summary>
+        /// The program's settings as the result list reads them.
+        /// </summary>
+        public AppSettings Settings => _settings ?? (_settings = new AppSettings());
     }
 }

@@ -60,5 +60,42 @@ namespace yaanp.ViewModels
         #region プライベートフィールド
 
         #endregion
+
+        /// ビュー向けのプロパティ定義
+        public string JudgementMatrixButtonTextOfResultList
+        {
+            get
+            {
+                // The caption is the numbering for the plain judgement matrix unless group
+                // calculation is on, in which case the aggregated numbering replaces it.
+                string tmp = _model.Settings.SupportMethodNumbering(AppSettings.NumVersion.Judgement).ToString();
+                if (_isGroupCalc) tmp = _model.Settings.SupportMethodNumbering(AppSettings.NumVersion.JudgementAggregated).ToString();
+                return tmp; 
+            }
+        }
+
+        /// コンテキストメニューに絡んだボタンの有効状態を更新する
+        private void RefreshResultListFunctionButtonStatus()
+        {
+            // Caliburn.Micro only re-reads a bound property when notified, so every state derived
+            // from the model or from group calculation must be raised here after those change.
+            NotifyOfPropertyChange(() => IsAggregatedJmEnabled);
+            NotifyOfPropertyChange(() => IsSupermatrixEnabled);
+            NotifyOfPropertyChange(() => IsModelDiagramOrientationEnabled);
+            NotifyOfPropertyChange(() => IsWeightsIntegrationEnabled);
+            NotifyOfPropertyChange(() => IsResultExportAggregateJm);
+            NotifyOfPropertyChange(() => IsResultExportCriteria);
+            NotifyOfPropertyChange(() => IsResultExportWeightedSupermatrix);
+            NotifyOfPropertyChange(() => IsResultExportUnweightedSupermatrix);
+            NotifyOfPropertyChange(() => IsResultExportLimitSupermatrix);
+            NotifyOfPropertyChange(() => IsResultExportWeightedMatrix);
+            // The caption depends on group calculation too, so it is refreshed alongside the
+            // enabled states.
+            NotifyOfPropertyChange(() => JudgementMatrixButtonTextOfResultList);
+            NotifyOfPropertyChange(() => IsResultExportWeightsIntegration);
+            NotifyOfPropertyChange(() => IsAhpCriteriaButtonEnabled);
+            NotifyOfPropertyChange(() => IsResultExportClusterWeightedMatrix);
+            NotifyOfPropertyChange(() => IsResultExportUnweightedMatrix);
+        }
     }
 }

@@ -466,5 +466,25 @@ namespace yaanp.ViewModels
             }
             return count;
         }
+
+        /// <summary>
+        /// The caption of the calculation's error message (EndOfCalcNormally).
+        /// </summary>
+        private string MsgInformation => System.Windows.Application.Current.Resources["MsgInformation"] as string;
+
+        /// <summary>
+        /// The result list's export options that RefreshResultListFunctionButtonStatus refreshes after a calculation:
+        /// each follows the enabled state of the result it exports.
+        /// </summary>
+        public bool IsResultExportAggregateJm => IsAggregatedJmEnabled;
+        public bool IsResultExportCriteria => IsAhpCriteriaButtonEnabled;
+        public bool IsResultExportWeightsIntegration => IsWeightsIntegrationEnabled;
+        public bool IsResultExportWeightedSupermatrix => IsSupermatrixEnabled;
+        public bool IsResultExportUnweightedSupermatrix => IsSupermatrixEnabled;
+        public bool IsResultExportLimitSupermatrix => IsSupermatrixEnabled;
+        public bool IsResultExportWeightedMatrix => IsSupermatrixEnabled;
+        public bool IsResultExportClusterWeightedMatrix => IsSupermatrixEnabled;
+        public bool IsResultExportUnweightedMatrix => IsSupermatrixEnabled;
+        public bool IsModelDiagramOrientationEnabled => IsSupermatrixEnabled;
     }
 }
