@@ -3,11 +3,20 @@ using System.Collections.Generic;
 namespace AnpLib.DataStructure
 {
     /// <summary>
-    /// Members of Expert that the matrix check and the calculation read and the first commit declares nowhere,
-    /// written from their callers.
+    /// The expert's matrices under the name the program reads them (MainViewModel.23, workerCalc, ResultChartCtrl).
     /// </summary>
     public partial class Expert
     {
+        public JudgementMatrix.JudgementMatrices JudgementMatrices
+        {
+            get { return Matrices; }
+            set { Matrices = value; }
+        }
+
+    /// <summary>
+    /// Members of Expert that the matrix check and the calculation read and the first commit declares nowhere,
+    /// written from their callers.
+    /// </summary>
         /// <summary>
         /// Whether the expert takes part in the calculation; the matrix-check report turns it off.
         /// </summary>
