@@ -18,6 +18,14 @@ namespace yaanp.Controls
         private bool ra;
         private ChartPalette rb;
         private ChartPalette rd;
+
+        /// <summary>
+        /// The row limit of the result spreadsheets, set before each calculation (MainViewModel.58).
+        /// </summary>
+        public void SetMaxRowForSpreadsheet(int maxRow)
+        {
+            MaxSpreadsheetRowToShow = maxRow;
+        }
     }
 }
 

@@ -48,6 +48,8 @@ namespace yaanp.Models
         public Common.Anp.AnpNetworkDiagram CurrentSelectedNetworkDiagram =>
             DiagramMain?.Tag == null || NetworkDiagrams == null ? null
                 : NetworkDiagrams.Find(d => d.CriterionId == DiagramMain.Tag.ToString());
+
+        /// <summary>
         /// The model's judgement matrices as MainViewModel.23 and the sensitivity analysis read them: those with data.
         /// </summary>
         public AnpLib.JudgementMatrix.JudgementMatrices JudgementMatrices
@@ -124,5 +126,29 @@ namespace yaanp.Models
         /// </summary>
         public System.Windows.Window View => AppWindowMain;
         public System.Windows.Window MainView => AppWindowMain;
+
+        /// <summary>
+        /// The window whose dispatcher the calculation reports its progress through (the main window).
+        /// </summary>
+        public System.Windows.Window AnpSummary => AppWindowMain;
+
+        /// <summary>
+        /// The dispatcher of the main window, which the calculation's preprocessing hands its end to.
+        /// </summary>
+        public System.Windows.Threading.Dispatcher MainUiDispatcher => AppWindowMain?.Dispatcher;
+
+        public AnpLib.Common.ProjectType ProjectType => ModelType;
+
+        /// <summary>
+        /// The model's data as the calculation reads it: the model's judgement matrices.
+        /// </summary>
+        public MainModel ModelData => this;
+
+        /// <summary>
+        /// The control layer's tree, which the AHP calculation walks.
+        /// </summary>
+        public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
+
+        public AnpLib.DataStructures.CtrlCriteriaIntegerFormula CtrlCriteriaIntegerFormula => CtrlCriteriaFormulaInfo;
     }
 }

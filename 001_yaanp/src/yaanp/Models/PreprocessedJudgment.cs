@@ -2,7 +2,7 @@ using AnpLib.JudgementMatrix;
 
 namespace yaanp.Models
 {
-    public class PreprocessedJudgment
+    public partial class PreprocessedJudgment
     {
         public string ExpertId { get; set; }
         public JudgementMatrix4Calc Matrix { get; set; }

@@ -160,5 +160,110 @@ UiUtilities.UiUtilities.ShowDesktopAlert(str, str2, 5000, null, MessageLevel.Inf
 
 #region Calc
 #endregion
+
+#region UI progress
+
+#endregion
+
+#region PreProcess
+private void StartPreProcessOfCalc()
+{
+EnableStopAndSuspendButton(true);
+IsSubProgressBarShow = false;
+BusyContentString = Properties.Resources.str_Preprocessing.ToString();
+IsBusy = true;
+_workerPreProcess = new BackgroundWorker();
+_workerPreProcess.RunWorkerCompleted +=
+new RunWorkerCompletedEventHandler(WorkerPreProcessRunWorkerCompleted);
+_workerPreProcess.DoWork += new DoWorkEventHandler(WorkerPreProcessDoWork);
+_workerPreProcess.WorkerReportsProgress = true;
+// Kept so the stop and suspend controls act on whichever worker is running now.
+_currentBkWorker = _workerPreProcess;
+_workerPreProcess.RunWorkerAsync();
+}
+
+private void WorkerPreProcessRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+{
+// Both branches marshal to the UI thread, and nothing is done when no dispatcher is set, so the
+// busy indicator stays on in that case.
+if (e.Cancelled == false)
+{
+if (_model.MainUiDispatcher != null)
+_model.MainUiDispatcher.Invoke(new System.Action(EndPreProcessOfCalcNormally), new object[] { });
+}
+else
+{
+if (_model.MainUiDispatcher != null)
+_model.MainUiDispatcher.Invoke(new System.Action(EndPreProcessOfCalcTerminated), new object[] { });
+}
+}
+
+/// <summary>
+/// Runs on the UI thread via the dispatcher, so the worker's error and result fields are read only
+/// after the worker has finished writing them.
+/// </summary>
+private void EndPreProcessOfCalcNormally()
+{
+IsBusy = false;
+_currentBkWorker = null;
+FinishProgressShow();
+// An error from preprocessing stops the run here; no calculation starts after a failure.
+if (_errorMsgOfBkgWorker != null)
+{
+MessageBox.Show(_errorMsgOfBkgWorker, Properties.Resources.str_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+return;
+}
+// A null result starts the calculation at once, with no fill or adjustment choice.
+if (_preprocessData == null)
+{
+StartCalc();
+return;
+}
+bool hasConsistentData = _preprocessData.ConsistentData != null && _preprocessData.ConsistentData.Count > 0;
+// The dialog is shown only when there is inconsistent data to adjust or gaps to fill; with
+// neither, the calculation starts directly.
+if (!hasConsistentData && (_preprocessData.FillData == null || _preprocessData.FillData.Count <= 0))
+{
+StartCalc();
+return;
+}
+var window = new WindowCalculatePreprocess(_preprocessData);
+window.Owner = _mainViewWindow;
+
+window.ShowDialog();
+
+// Closing or cancelling the dialog leaves the previous fill method and adjust choice unchanged and
+// starts nothing.
+if (window.DialogResult != true) return;
+selectedFillMethod = window.FillMethodNo;
+adjustMatrix = window.AdjustMatrix;
+StartCalc();
+}
+#endregion
+
+#region Calc
+private void StartCalc()
+{
+IsSubProgressIndeterminate = false;
+
+// The sub progress bar is shown only for a group calculation.
+if (!_isGroupCalc)
+IsSubProgressBarShow = false;
+else
+IsSubProgressBarShow = true;
+ProgressValue = 0;
+ProgressValueSub = 0;
+BusyContentString = Properties.Resources.str_CalcProcessing.ToString();
+IsBusy = true;
+
+_workerCalc = new BackgroundWorker();
+_workerCalc.RunWorkerCompleted += new RunWorkerCompletedEventHandler(WorkerCalcRunWorkerCompleted);
+_workerCalc.DoWork += new DoWorkEventHandler(WorkerCalcDoWork);
+_workerCalc.WorkerReportsProgress = true;
+EnableStopAndSuspendButton(true);
+_currentBkWorker = _workerCalc;
+_workerCalc.RunWorkerAsync();
+}
+#endregion
 }
 }

@@ -584,5 +584,48 @@ namespace yaanp.ViewModels
         public void Save()
         {
         }
+
+        /// <summary>
+        /// Marks whether the calculation takes the matrix adjusted to consistency (the preprocessing dialog's choice
+        /// for the matrices it reported inconsistent); the calculation reads it as NeedConsistentMatrix.
+        /// </summary>
+        private void CheckJudgementMatrix(AnpLib.JudgementMatrix.JudgementMatrix matrix, bool isAdjust)
+        {
+            if (matrix == null) return;
+            matrix.IsAdjustMatrix = isAdjust;
+        }
+
+        /// <summary>
+        /// Calculates the weights of the matrix taken for the calculation and keeps it as the judgement matrix's
+        /// result, which the later steps read (JudgeMatrix).
+        /// </summary>
+        private void PreprocessMatrixForCalcMatrixToItem(AnpLib.JudgementMatrix.JudgementMatrix matrix,
+            AnpLib.JudgementMatrix.JudgementMatrix4Calc matrix4Calc)
+        {
+            if (matrix == null || matrix4Calc == null) return;
+            matrix4Calc.CalWeightiness(matrix.MatrixEmMethod, matrix.EmPrecise);
+            matrix.CalcResultMatrix = matrix4Calc;
+        }
+
+        /// <summary>
+        /// Whether the matrices are ready for the calculation (MainViewModel.2's check; its owner builds it, and
+        /// this copy leaves when it is built): the errors the preprocessing finds fill the matrix message pane.
+        /// </summary>
+        private bool CheckCanBeginCalc()
+        {
+            try
+            {
+                var errList = yaanp.MultiThreadCalc.Preprocess.IsMatricesReadyForCalculate(CheckBaseConsistent, _isGroupCalc, CurrentExpert.Name, _model);
+                if (errList == null || errList.Count <= 0) return true;
+                MatrixCheckErrors = new System.Collections.ObjectModel.ObservableCollection<AnpLib.DataStructure.CheckErrorOfMatrix>(errList);
+                PaneMatrixMessageHeader = _paneMessageHeaderBase + errList.Count;
+                IsMatrixMessageActived = true;
+                return false;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
     }
 }

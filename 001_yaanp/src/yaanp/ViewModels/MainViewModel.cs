@@ -88,17 +88,16 @@ namespace yaanp.ViewModels
         #region Result
 
         /// <summary>
-        /// Holds the matrices produced by the calculation. This field and the other readonly result
-        /// lists are never reassigned, only filled and cleared. Any view bound to one of these
-        /// instances keeps seeing the same list object.
+        /// Holds the matrices produced by the calculation. The calculation assigns this field and the
+        /// other result lists anew on each run.
         /// </summary>
-        private readonly List<JudgementMatrix4Calc> finalMatrices = new List<JudgementMatrix4Calc>();
+        private List<JudgementMatrix4Calc> finalMatrices = new List<JudgementMatrix4Calc>();
 
-        private readonly List<IdTextPair> idAndWeightPairsOfAhpMatrices = new List<IdTextPair>();
-        private readonly List<IdDoublePair> idAndWeightPairsOfAhpMatricesDouble = new List<IdDoublePair>();
-        private readonly List<JudgementMatrix4Calc> resultMatricesOfAhp = new List<JudgementMatrix4Calc>();
-        private readonly List<AhpResultItem> finalResultsOfAhp = new List<AhpResultItem>();
-        private readonly List<AhpResultItem> finalResultsSensitiveOfAhp = new List<AhpResultItem>();
+        private List<IdTextPair> idAndWeightPairsOfAhpMatrices = new List<IdTextPair>();
+        private List<IdDoublePair> idAndWeightPairsOfAhpMatricesDouble = new List<IdDoublePair>();
+        private List<JudgementMatrix4Calc> resultMatricesOfAhp = new List<JudgementMatrix4Calc>();
+        private List<AhpResultItem> finalResultsOfAhp = new List<AhpResultItem>();
+        private List<AhpResultItem> finalResultsSensitiveOfAhp = new List<AhpResultItem>();
         private List<PreprocessedJudgment> matricesProcessed = new List<PreprocessedJudgment>();
         private List<RelationWeight> integratedWeights = new List<RelationWeight>();
 

@@ -10,7 +10,6 @@ using AnpLib.JudgementMatrix;
 using Caliburn.Micro;
 using FensaZa;
 using AnpLib.JudgementMatrix.SuperMatrixRelated;
-using Microsoft.WindowsAPICodePack.Shell;
 using yaanp.Views;
 using yaanp.Models;
 using yaanp.Models.CalcRelated;
@@ -663,7 +662,7 @@ namespace yaanp.ViewModels
                         }
 
                         AnpLib.JudgementMatrix.JudgementMatrix matrixToFill = _model.GetMatrixByExpertAndMatrixId(
-                            fillPart.ExpertId, fillPart.NetworkId, fillPart.MatrixId, fillPart.LowerElementIds);
+                            fillPart.ExpertId, fillPart.MatrixId, fillPart.MatrixOwnerClusterId, fillPart.LowerElementIds);
                         // If the matrix to fill cannot be found, the entry is skipped but still
                         // counted for progress.
                         if (matrixToFill != null)
@@ -691,7 +690,7 @@ namespace yaanp.ViewModels
                                         if (otherExpert.Id != fillPart.ExpertId && otherExpert.IsCalcExpert())
                                         {
                                             AnpLib.JudgementMatrix.JudgementMatrix otherMatrix = _model.GetMatrixByExpertAndMatrixId(
-                                                otherExpert.Id, fillPart.NetworkId, fillPart.MatrixId, fillPart.LowerElementIds);
+                                                otherExpert.Id, fillPart.MatrixId, fillPart.MatrixOwnerClusterId, fillPart.LowerElementIds);
                                             try
                                             {
                                                 int rowIndex = -1;

@@ -33,6 +33,11 @@ namespace AnpLib.Algorithm
         LMDEVF,
         LMDPower,
         LSM,
+        // methods the calculation's limit-matrix switch names that have no value above
+        StandardMethodWithoutWeighted,
+        AnpAbsIsConverge16,
+        ItemWeightMethod,
+        ItemWeightMethodWithoutWeighted,
         // names the sensitivity-analysis dialog uses for the methods above
         MatrixPowerMethod = Calculus,
         NewMethodIndecomponible = HierarchyWithLimit,
@@ -42,6 +47,8 @@ namespace AnpLib.Algorithm
         SinksMethod = SinksFormulaStraightNormalize,
         SinksStart = SinksFormulaStraightNormalize,
         SinksMethodEnhanced = SinksFormulaNormalizeLimitB,
-        SinksEnd = SinksFormulaNormalizeLimitB
+        SinksEnd = SinksFormulaNormalizeLimitB,
+        // the name the calculation's limit-matrix switch uses
+        StandardMethod = Calculus
     }
 }

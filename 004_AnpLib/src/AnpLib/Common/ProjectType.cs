@@ -86,6 +86,9 @@ namespace AnpLib.Common
         WithoutAlternative,
         wps,
         独立网络,
+        // model types the calculation names
+        MainAlt,
+        SubGoal,
         // names the sensitivity-analysis dialog uses
         AHP = AHPNetwork,
         AHPCLUSTER,

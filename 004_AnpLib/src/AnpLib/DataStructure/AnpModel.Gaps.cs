@@ -17,5 +17,10 @@ namespace AnpLib.DataStructure
         {
             return GetElementById(id)?.MainText;
         }
+
+        /// <summary>
+        /// The weights of the AHP matrices of the last calculation, by matrix.
+        /// </summary>
+        public System.Collections.Generic.List<AnpLib.Common.IdDoublePair> IdAndWeightPairsOfAhpMatricesDouble { get; set; }
     }
 }

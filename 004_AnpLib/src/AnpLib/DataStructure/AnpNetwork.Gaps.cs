@@ -9,5 +9,10 @@ namespace AnpLib.DataStructure
         public string Id => CtrlCriterionId;
 
         public string ElementId => CtrlCriterionId;
+
+        /// <summary>
+        /// The network's structure, which its supermatrices are built for.
+        /// </summary>
+        public NetworkType SuperMatrixIndex => StructureType;
     }
 }

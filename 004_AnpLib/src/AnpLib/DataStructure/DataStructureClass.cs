@@ -9,7 +9,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// 最终权重结果
     /// </summary>
-    public class ResultWeight
+    public partial class ResultWeight
     {
         #region 属性
         /// <summary>
@@ -52,7 +52,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// 网络对象计算传输过多信息
     /// </summary>
-    public class SuperMatricesOfNetwork
+    public partial class SuperMatricesOfNetwork
     {
         #region 属性
 
@@ -197,7 +197,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// 子矩阵信息
     /// </summary>
-    public class SubMatrixInfo
+    public partial class SubMatrixInfo
     {
         #region 属性
         /// <summary>

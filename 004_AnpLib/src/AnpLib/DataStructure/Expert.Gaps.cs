@@ -48,5 +48,29 @@ namespace AnpLib.DataStructure
                 return dict;
             }
         }
+
+        /// <summary>
+        /// Whether the expert's judgements take part in the calculation (the enabled experts, as the preprocessing
+        /// counts them).
+        /// </summary>
+        public bool IsCalcExpert()
+        {
+            return Enabled;
+        }
+
+        /// <summary>
+        /// Whether the expert is chosen for the group calculation (the ribbon's group calculation counts them): an
+        /// enabled expert.
+        /// </summary>
+        public bool IsSelected
+        {
+            get => Enabled;
+            set => Enabled = value;
+        }
+
+        /// <summary>
+        /// The expert's normalized weight in the current calculation (set by the calculation before it aggregates).
+        /// </summary>
+        public double CalcWeight { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// 关系权重
     /// </summary>
-    public class RelationWeight
+    public partial class RelationWeight
     {
         #region 属性
         /// <summary>

@@ -98,5 +98,59 @@ namespace AnpLib.JudgementMatrix
                 return -1d;
             }
         }
+
+        /// <summary>
+        /// The element the matrix compares the lower elements for.
+        /// </summary>
+        public string ItemId => UpperElementId;
+
+        /// <summary>
+        /// The calculated matrix of the last calculation (weights and matrix data).
+        /// </summary>
+        public JudgementMatrix4Calc JudgeMatrix => CalcResultMatrix;
+
+        /// <summary>
+        /// Whether the calculation takes the consistent (adjusted) matrix of this one.
+        /// </summary>
+        public bool NeedConsistentMatrix => IsAdjustMatrix;
+
+        /// <summary>
+        /// The matrix adjusted to consistency by the given method.
+        /// </summary>
+        public JudgementMatrix4Calc GetConsistentMatrix(AdjustMethod adjustMethod)
+        {
+            return AdjustMatrix(adjustMethod);
+        }
+
+        public double GetJudgementValue(string rowElementId, string columnElementId)
+        {
+            return this[rowElementId, columnElementId];
+        }
+
+        /// <summary>
+        /// Sets the judgement of the row element over the column element: on the stored pair, or its reciprocal
+        /// on the stored reverse pair.
+        /// </summary>
+        public void SetJudgementValue(string rowElementId, string columnElementId, double value)
+        {
+            foreach (var relative in RelativeValues)
+            {
+                if (relative.Element1Id == rowElementId && relative.Element2Id == columnElementId)
+                {
+                    SetRelative(rowElementId, columnElementId, value);
+                    return;
+                }
+                if (relative.Element1Id == columnElementId && relative.Element2Id == rowElementId)
+                {
+                    SetRelative(columnElementId, rowElementId, 1d / value);
+                    return;
+                }
+            }
+        }
+
+        public double Recalculate(JudgementMatrix4Calc matrix4Calc, AdjustMethod adjustMethod, bool isAdjust)
+        {
+            return Calculate(matrix4Calc, adjustMethod, isAdjust);
+        }
     }
 }

@@ -9,5 +9,26 @@ namespace AnpLib.JudgementMatrix
         public double[][] Data => InnerMatrix;
 
         public double[][] OriginalMatrixData => OriMatrix;
+
+        /// <summary>
+        /// A calculated matrix is known by its upper element and its owner cluster.
+        /// </summary>
+        public string Id => UpperElementID;
+
+        public string NetworkId => OwnerClusterID;
+
+        public double[][] Matrix => InnerMatrix;
+
+        public double[][] OriginalMatrix => OriMatrix;
+
+        /// <summary>
+        /// The matrix's weight relative to the goal.
+        /// </summary>
+        public double Weight => WeightinessToGoal;
+
+        public double GetValue(int row, int column)
+        {
+            return GetMatrixValueByIndex(row, column);
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace yaanp.Models.CalcRelated
     /// One row of consistency results for one expert's judgement matrix, gathered before
     /// calculation.
     /// </summary>
-    public class ProcessDataConsistentPart
+    public partial class ProcessDataConsistentPart
     {
 
         private string _expertName;

@@ -7,7 +7,7 @@ namespace yaanp.Models.CalcRelated
     /// 本类中，Judge含义是判断值
     /// Element含义是元素，以上两个均特指本AHP模型中参与对比的元素
     /// </summary>
-    public class ProcessDataFillPart
+    public partial class ProcessDataFillPart
     {
         private string _expertId;
 

@@ -6,7 +6,7 @@ namespace AnpLib.JudgementMatrix.SuperMatrixRelated
     /// <summary>
     /// 超行列
     /// </summary>
-    public class SuperMatrix
+    public partial class SuperMatrix
     {
         private ItemOfSuperMatrix[][] _superMatrix = null;
 

@@ -1,0 +1,12 @@
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// An AHP result under the names the calculation reads it by: the element and its weight.
+    /// </summary>
+    public partial class AhpResultItem
+    {
+        public string Id => ElementId;
+
+        public double Weight => Value;
+    }
+}
