@@ -117,7 +117,7 @@ namespace yaanp.ViewModels
 
         /// <summary>
         /// _manualReset gates the worker: Reset makes it block at its next wait, and Set releases
-        /// it. This method does not toggle _isCalcThreadSuspended itself. In a group calculation
+        /// it; the suspended state flips with each click. In a group calculation
         /// with an indeterminate sub bar, the sub bar is shown while paused and hidden on resume.
         /// </summary>
         public void CalcThreadSuspendOrResumeClick()
@@ -144,6 +144,7 @@ namespace yaanp.ViewModels
                 }
                 _manualReset.Reset();
             }
+            IsCalcThreadSuspended = !_isCalcThreadSuspended;
         }
 
         /// <summary>

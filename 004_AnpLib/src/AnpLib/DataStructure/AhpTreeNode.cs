@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace AnpLib.DataStructure
@@ -6,7 +7,7 @@ namespace AnpLib.DataStructure
     /// One node of an AhpTree: a model element with the nodes above and below it. A node can have
     /// more than one parent, since AhpTree.AddChild reuses a node already in the tree.
     /// </summary>
-    public class AhpTreeNode
+    public class AhpTreeNode : IComparable<AhpTreeNode>
     {
         public AhpTreeNode(ModelElement element)
         {
@@ -24,6 +25,14 @@ namespace AnpLib.DataStructure
         public bool IsLeaf
         {
             get { return Children.Count == 0; }
+        }
+
+        /// <summary>
+        /// Nodes sort as their elements do (ModelParser.GenMatrices sorts a node's children before laying out its matrix).
+        /// </summary>
+        public int CompareTo(AhpTreeNode other)
+        {
+            return Element.CompareTo(other.Element);
         }
 
         /// <summary>

@@ -13,10 +13,6 @@ namespace AnpLib.DataStructure
             set { Matrices = value; }
         }
 
-    /// <summary>
-    /// Members of Expert that the matrix check and the calculation read and the first commit declares nowhere,
-    /// written from their callers.
-    /// </summary>
         /// <summary>
         /// Whether the expert takes part in the calculation; the matrix-check report turns it off.
         /// </summary>
