@@ -65,6 +65,8 @@ namespace yaanp.Models
         public Common.Anp.AnpNetworkDiagram CurrentSelectedNetworkDiagram =>
             DiagramMain?.Tag == null || NetworkDiagrams == null ? null
                 : NetworkDiagrams.Find(d => d.CriterionId == DiagramMain.Tag.ToString());
+
+        /// <summary>
         /// The model's judgement matrices as MainViewModel.23 and the sensitivity analysis read them: those with data.
         /// </summary>
         public AnpLib.JudgementMatrix.JudgementMatrices JudgementMatrices
@@ -154,10 +156,60 @@ namespace yaanp.Models
         }
 
         /// <summary>
+
+        /// <summary>
         /// The main window (AppWindowMain, set when the main view is attached), whose dispatcher the matrix check and
         /// the calculation hand their ends to, and which owns their dialogs.
         /// </summary>
         public System.Windows.Window MainWindow => AppWindowMain;
+
+        /// <summary>
+
+        /// <summary>
+        /// The ANP model (networks, control layer) under the name the calculation and its results read it by.
+        /// </summary>
+        public AnpLib.DataStructure.AnpModel AnpModel => AnpModelData;
+
+        /// <summary>
+        /// The pairwise comparison scale the results show the judgements in.
+        /// </summary>
+        public AnpLib.JudgementMatrix.PairwiseScale CmparisonScaleType => PairwiseScaleType;
+
+        /// <summary>
+        /// The integration formula of the control criteria that the results apply.
+        /// </summary>
+        public AnpLib.DataStructures.CtrlCriteriaIntegerFormula HashCtrlParam => CtrlCriteriaFormulaInfo;
+
+        /// <summary>
+        /// The control layer's diagram data, which the results' weight distribution draws the control layer from.
+        /// </summary>
+        public object AggregateType => DiagramControlLayer?.Save();
+
+        /// <summary>
+        /// The text of each control criterion by its id, for the networks the criteria hold.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> DictElementAndNtwNameById
+        {
+            get
+            {
+                var dict = new System.Collections.Generic.Dictionary<string, string>();
+                if (NetworkDiagrams == null || AnpModelData == null) return dict;
+                foreach (var diagram in NetworkDiagrams)
+                {
+                    if (diagram.CriterionId == null || dict.ContainsKey(diagram.CriterionId)) continue;
+                    var element = AnpModelData.GetElementById(diagram.CriterionId);
+                    if (element != null) dict.Add(diagram.CriterionId, element.MainText);
+                }
+                return dict;
+            }
+        }
+
+        private AppSettings _settings;
+
+        /// <summary>
+        /// The program's settings as the result list reads them.
+        /// </summary>
+        public AppSettings Settings => _settings ?? (_settings = new AppSettings());
 
         /// <summary>
         /// The main window under the names the FCE import pieces read it (002 MainViewModel.17: View.Dispatcher,
@@ -459,5 +511,29 @@ namespace yaanp.Models
             foreach (var connection in DiagramMain.Connections)
                 (connection as Telerik.Windows.Controls.RadDiagramConnection)?.Update(false);
         }
+
+        /// <summary>
+        /// The window whose dispatcher the calculation reports its progress through (the main window).
+        /// </summary>
+        public System.Windows.Window AnpSummary => AppWindowMain;
+
+        /// <summary>
+        /// The dispatcher of the main window, which the calculation's preprocessing hands its end to.
+        /// </summary>
+        public System.Windows.Threading.Dispatcher MainUiDispatcher => AppWindowMain?.Dispatcher;
+
+        public AnpLib.Common.ProjectType ProjectType => ModelType;
+
+        /// <summary>
+        /// The model's data as the calculation reads it: the model's judgement matrices.
+        /// </summary>
+        public MainModel ModelData => this;
+
+        /// <summary>
+        /// The control layer's tree, which the AHP calculation walks.
+        /// </summary>
+        public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
+
+        public AnpLib.DataStructures.CtrlCriteriaIntegerFormula CtrlCriteriaIntegerFormula => CtrlCriteriaFormulaInfo;
     }
 }

@@ -9,6 +9,7 @@ namespace AnpLib.DataStructure
     /// </summary>
     public class AhpTreeNode : IComparable<AhpTreeNode>
     public partial class AhpTreeNode
+    public class AhpTreeNode : IComparable<AhpTreeNode>
     {
         public AhpTreeNode(ModelElement element)
         {
