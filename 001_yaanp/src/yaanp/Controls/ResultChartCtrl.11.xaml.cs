@@ -392,5 +392,26 @@ namespace yaanp.Controls
         }
 
         #endregion
+
+        /// <summary>
+        /// get full data and gen
+        /// </summary>
+        public void ReGenFullDataView()
+        {
+            // The full view is rebuilt only when tab index 6 is open and the full data grid has
+            // been requested.
+            if (_currentTabIndex != 6 || !_genAllDataGrid)
+            {
+                return;
+            }
+
+            // Clears the export settings so the rebuild only refreshes the view and writes no
+            // report file.
+            _isExportReport = false;
+            _filenameExportReport = "";
+            _filetypeExportReport = 1;
+
+            StartGenFullData();
+        }
     }
 }

@@ -39,7 +39,7 @@ namespace yaanp.Controls
                 strOriginalModelName = Application.Current.Resources["UntitledModel"].ToString();
             }
 
-            XlsxHelper.RenameSheet(worksheet, strOriginalModelName);
+            XlsxHelper.WorksheetHelper.RenameSheet(worksheet, strOriginalModelName);
             //清空表格
             worksheet.Cells[worksheet.UsedCellRange].Unmerge();
             // The range runs from the origin to the used row and column counts. Because those
@@ -64,7 +64,7 @@ namespace yaanp.Controls
                 // of the range are inclusive.
                 worksheet.Cells[startRow, startCol, startRow, startCol + Styles.ReportTitleWidthColumns].Merge();
                 worksheet.Cells[startRow, startCol].SetValue(strOriginalModelName);
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                    Styles.MainTitleStyle);
                 startCol = 0;
                 // Two rows are added so that one blank row separates the title from what follows.
@@ -193,7 +193,7 @@ namespace yaanp.Controls
                                 .Merge();
                             worksheet.Cells[startRow - 1, startCol].SetValue(strNetworksDiagram + "：" +
                                                                               strNetworksDiagram1);
-                            XlsxHelper.SetCellRangeStyle(worksheet, startRow - 1, startCol,
+                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow - 1, startCol,
                                 Styles.TableTitleCellStyle);
                         }
                         // totalPic starts from the height of the first picture. This value is used
@@ -260,7 +260,7 @@ namespace yaanp.Controls
                                     .Merge();
                                 worksheet.Cells[startRow - 1, startCol].SetValue(strInfluenceGraph + "：" +
                                                                                   t.Id);
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow - 1, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow - 1, startCol,
                                     Styles.TableTitleCellStyle);
                             }
 
@@ -405,14 +405,14 @@ namespace yaanp.Controls
                     .Merge();
                 worksheet.Cells[startRow, startCol]
                     .SetValue(strModel + "：");
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                     Styles.NormalCellRightBlueText);
                 startCol = startCol + 2;
 
                 worksheet.Cells[startRow, startCol, startRow, startCol + Styles.ReportTitleWidthColumns - 2]
                     .Merge();
                 worksheet.Cells[startRow, startCol].SetValue(strModelType);
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                     Styles.NormalStyle);
                 startRow = startRow + 1;
 
@@ -421,14 +421,14 @@ namespace yaanp.Controls
                 worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                     .Merge();
                 worksheet.Cells[startRow, startCol].SetValue(strMetric + "：");
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                     Styles.NormalCellRightBlueText);
                 startCol = startCol + 2;
 
                 worksheet.Cells[startRow, startCol, startRow, startCol + Styles.ReportTitleWidthColumns - 2]
                     .Merge();
                 worksheet.Cells[startRow, startCol].SetValue(metric);
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                     Styles.NormalStyle);
                 startRow = startRow + 1;
 
@@ -439,14 +439,14 @@ namespace yaanp.Controls
                     worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                         .Merge();
                     worksheet.Cells[startRow, startCol].SetValue(strGroup + "：");
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellRightBlueText);
                     startCol = startCol + 2;
 
                     worksheet.Cells[startRow, startCol, startRow,
                             startCol + Styles.ReportTitleWidthColumns - 2].Merge();
                     worksheet.Cells[startRow, startCol].SetValue(groupType);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalStyle);
                     startRow = startRow + 1;
                 }
@@ -466,7 +466,7 @@ namespace yaanp.Controls
                     // both sides.
                     var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                     worksheet.Cells[startRow, startCol].SetValue(str4);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.SeperatorLineCenterStyle);
                     startRow++;
 
@@ -475,18 +475,18 @@ namespace yaanp.Controls
                     var strAllAlternatives =
                         Application.Current.Resources["AllAlternativesOfBenefitCriteria"].ToString();
                     worksheet.Cells[startRow, startCol].SetValue(strAllAlternatives);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellLeftBlueText);
                     startRow++;
                     worksheet.Cells[startRow, startCol, startRow, startCol + 1].Merge();
                     var strAlternativesResults = Application.Current.Resources["GeneralSynthesisResults"].ToString();
                     worksheet.Cells[startRow, startCol].SetValue(strAlternativesResults);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NodeRowHeaderCellStyle);
                     startCol += 2;
                     var strResults = Application.Current.Resources["Results"].ToString();
                     worksheet.Cells[startRow, startCol].SetValue(strResults);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NodeRowHeaderCellStyle);
                     startRow++;
                     // Alternatives are listed in the order of the view model's result list, one
@@ -498,12 +498,12 @@ namespace yaanp.Controls
                             .Merge();
                         worksheet.Cells[startRow, startCol]
                             .SetValue(m.Id);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.NormalCellCenterText);
                         startCol += 2;
                         worksheet.Cells[startRow, startCol]
                             .SetValue(m.Weight);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.NormalCellCenterText);
                         startRow++;
                     }
@@ -535,7 +535,7 @@ namespace yaanp.Controls
 
                         var str4 = str2 + (char)9 + criteria + (char)9 + str2;
                         worksheet.Cells[startRow, startCol].SetValue(str4);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.SeperatorLineCenterStyle);
                         startRow++;
 
@@ -548,7 +548,7 @@ namespace yaanp.Controls
                                 Application.Current.Resources["CriteriaOfBenefitGroup"].ToString();
                             worksheet.Cells[startRow, startCol].SetValue(strCriteriaOfBenefitGroup);
 
-                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                 Styles.NormalCellLeftBlueText);
                             startRow += 1;
                             worksheet.Cells[startRow, startCol, startRow, startCol + 1]
@@ -559,13 +559,13 @@ namespace yaanp.Controls
                             worksheet.Cells[startRow, startCol]
                                 .SetValue(
                                     strNodes);
-                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                 Styles.NodeRowHeaderCellStyle);
                             startCol += 2;
                             var strResult =
                                 Application.Current.Resources["Results"].ToString();
                             worksheet.Cells[startRow, startCol].SetValue(strResult);
-                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                 Styles.NodeRowHeaderCellStyle);
                             startRow++;
                             foreach (var m in _viewModel.FinalResultsOfAhp)
@@ -575,12 +575,12 @@ namespace yaanp.Controls
                                     .Merge();
                                 worksheet.Cells[startRow, startCol]
                                     .SetValue(m.Id);
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NormalCellCenterText);
                                 startCol += 2;
                                 worksheet.Cells[startRow, startCol]
                                     .SetValue(m.Content.ToString(Const.PrecisionString));
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NormalCellCenterText);
                                 startRow++;
                             }
@@ -618,7 +618,7 @@ namespace yaanp.Controls
                                 }
 
                                 worksheet.Cells[startRow, startCol].SetValue(strCriteriaOfAlternativeGroup2);
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NormalCellLeftBlueText);
                                 startRow += 1;
 
@@ -628,13 +628,13 @@ namespace yaanp.Controls
                                     .SetValue(
                                         Application.Current.Resources["NodesOfCriteria"]
                                             .ToString());
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NodeRowHeaderCellStyle);
                                 startCol += 2;
                                 worksheet.Cells[startRow, startCol]
                                     .SetValue(Application.Current
                                         .Resources["Results"].ToString());
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NodeRowHeaderCellStyle);
                                 startRow++;
                                 foreach (var m in _viewModel.Model.ControlLayers[i])
@@ -644,7 +644,7 @@ namespace yaanp.Controls
                                         .Merge();
                                     worksheet.Cells[startRow, startCol]
                                         .SetValue(m.Name);
-                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                         Styles.NormalCellCenterText);
                                     startCol += 2;
                                     string str1 = "";
@@ -660,7 +660,7 @@ namespace yaanp.Controls
 
                                     worksheet.Cells[startRow, startCol]
                                         .SetValue(str1);
-                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                         Styles.NormalCellCenterText);
                                     startRow++;
                                 }
@@ -685,7 +685,7 @@ namespace yaanp.Controls
                         var str3 = Application.Current.Resources["WeightsIntegration"].ToString();
                         var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                         worksheet.Cells[startRow, startCol].SetValue(str4);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.SeperatorLineCenterStyle);
                         startRow++;
                         var integrationRowCount = GenContentOfIntegrationFormula(true, startRow, startCol,
@@ -714,7 +714,7 @@ namespace yaanp.Controls
                         var str3 = Application.Current.Resources["Supermatrix"].ToString();
                         var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                         worksheet.Cells[startRow, startCol].SetValue(str4);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.SeperatorLineCenterStyle);
                         startRow++;
 
@@ -783,7 +783,7 @@ namespace yaanp.Controls
                                             .Merge();
                                         worksheet.Cells[startRow, startCol]
                                             .SetValue(str1);
-                                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                             Styles.NormalCellLeftBlueText);
                                         startRow++;
                                         // Here the matrix holds one cell per cluster, so the
@@ -816,7 +816,7 @@ namespace yaanp.Controls
                                             }
                                             worksheet.Cells[startRow, startCol + i + 1]
                                                 .SetValue(strResult);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol + i + 1,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol + i + 1,
                                                 Styles.NodeRowHeaderLeftCellStyle);
                                         }
                                         // The row labels sit in column 0 and the body begins at
@@ -844,7 +844,7 @@ namespace yaanp.Controls
                                             }
                                             worksheet.Cells[startRow + i + 1, startCol]
                                                 .SetValue(strResult);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow + i + 1, startCol,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 1, startCol,
                                                 Styles.NodeColumnHeaderLeftCellStyle);
                                         }
                                         for (int i = 0; i < networkData.UninfluencedMatrix.RowCount; i++)
@@ -900,7 +900,7 @@ namespace yaanp.Controls
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                                 Styles.NormalCellLeftBlueText);
                                             // The 2 by 2 corner above the row labels and to the
                                             // left of the column headers is merged into one blank
@@ -968,13 +968,13 @@ namespace yaanp.Controls
                                                 }
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + 2,
                                                     Styles.ClusterRowHeaderCellStyle);
                                                 // This styles the last cell of the span as well as
                                                 // the first, so the merged header is styled at both
                                                 // ends.
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + startRowInc + 1,
                                                     Styles.ClusterRowHeaderCellStyle);
                                                 // Both i and startRowInc2 move by the same span.
@@ -1039,10 +1039,10 @@ namespace yaanp.Controls
                                                     // just merged.
                                                     worksheet.Cells[startRow + i + 3, 0]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + 3, 0,
                                                         Styles.ClusterColumnHeaderCellStyle);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + startRowInc + 2,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
@@ -1079,7 +1079,7 @@ namespace yaanp.Controls
                                                     // startRow + 1.
                                                     worksheet.Cells[startRow + 2, i + 2]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + 2,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 2,
                                                         i + 2,
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
@@ -1110,7 +1110,7 @@ namespace yaanp.Controls
                                                     // merged cluster names in column 0.
                                                     worksheet.Cells[startRow + i + 3, 1]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + i + 3,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 3,
                                                         1,
                                                         Styles.NodeColumnHeaderLeftCellStyle);
                                                 }
@@ -1168,7 +1168,7 @@ namespace yaanp.Controls
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                                 Styles.NormalCellLeftBlueText);
                                             worksheet.Cells[startRow + 1, 0, startRow + 2, 1]
                                                 .Merge();
@@ -1217,10 +1217,10 @@ namespace yaanp.Controls
 
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + 2,
                                                     Styles.ClusterRowHeaderCellStyle);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + startRowInc + 1,
                                                     Styles.ClusterRowHeaderCellStyle);
                                                 i += startRowInc;
@@ -1270,11 +1270,11 @@ namespace yaanp.Controls
 
                                                     worksheet.Cells[startRow + i + 3, 0]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + 3,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + startRowInc + 2,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
@@ -1306,7 +1306,7 @@ namespace yaanp.Controls
 
                                                     worksheet.Cells[startRow + 2, i + 2]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + 2,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 2,
                                                         i + 2,
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
@@ -1335,7 +1335,7 @@ namespace yaanp.Controls
 
                                                     worksheet.Cells[startRow + i + 3, 1]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + i + 3,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 3,
                                                         1,
                                                         Styles.NodeColumnHeaderLeftCellStyle);
                                                 }
@@ -1395,7 +1395,7 @@ namespace yaanp.Controls
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                                 Styles.NormalCellLeftBlueText);
                                             worksheet.Cells[startRow + 1, 0, startRow + 2, 1]
                                                 .Merge();
@@ -1443,10 +1443,10 @@ namespace yaanp.Controls
                                                 }
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + 2,
                                                     Styles.ClusterRowHeaderCellStyle);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + startRowInc + 1,
                                                     Styles.ClusterRowHeaderCellStyle);
                                                 i += startRowInc;
@@ -1496,11 +1496,11 @@ namespace yaanp.Controls
 
                                                     worksheet.Cells[startRow + i + 3, 0]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + 3,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + startRowInc + 2,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
@@ -1533,7 +1533,7 @@ namespace yaanp.Controls
                                                     worksheet.Cells[startRow + 2, i + 2]
                                                         .SetValue(strResult);
 
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + 2,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 2,
                                                         i + 2,
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
@@ -1564,7 +1564,7 @@ namespace yaanp.Controls
                                                             1]
                                                         .SetValue(strResult);
 
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + i + 3,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 3,
                                                         1,
                                                         Styles.NodeColumnHeaderLeftCellStyle);
                                                 }
@@ -1612,7 +1612,7 @@ namespace yaanp.Controls
                     var str3 = Application.Current.Resources["GroupPairwiseComparisonMatrix"].ToString();
                     var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                     worksheet.Cells[startRow, startCol].SetValue(str4);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol, Styles.SeperatorLineCenterStyle);
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol, Styles.SeperatorLineCenterStyle);
                     startRow = startRow + 2;
                     var vtotalRow = GenJudgmentReport(_expertAggr, 0, true, startRow, startCol);
                     startRow = startRow + vtotalRow;
@@ -1635,7 +1635,7 @@ namespace yaanp.Controls
                     }
                     var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                     worksheet.Cells[startRow, startCol].SetValue(str4);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.SeperatorLineCenterStyle);
                     startRow++;
                     startCol = 0;
@@ -1646,21 +1646,21 @@ namespace yaanp.Controls
                             startRow, startCol + 2]
                         .Merge();
                     worksheet.Cells[startRow, startCol].SetValue(strEntityName);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellRightBlueText);
                     startCol = startCol + 3;
                     worksheet.Cells[startRow, startCol,
                             startRow, startCol + 2]
                         .Merge();
                     worksheet.Cells[startRow, startCol].SetValue(str6);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellCenterAdjustedText);
                     startCol = startCol + 3;
                     worksheet.Cells[startRow, startCol,
                             startRow, startCol + 2]
                         .Merge();
                     worksheet.Cells[startRow, startCol].SetValue(str7);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellCenterFilledText);
                     startRow += 2;
                     startCol = 0;

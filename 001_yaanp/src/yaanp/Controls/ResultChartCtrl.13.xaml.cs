@@ -1,4 +1,5 @@
 using AnpLib.Common;
+using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
 using System;
 using System.Text;
@@ -115,13 +116,13 @@ namespace yaanp.Controls
                 return 0;
             }
             int startRow = curRow;
-            if (jm.LowerElementsId.Length <= 1)
+            if (jm.LowerElementsId.Count <= 1)
             {
                 return 0;
             }
             // A size mismatch between the element list and the result matrix would make the index
             // loops below run out of range, so the method alerts and writes nothing.
-            if (jm.LowerElementsId.Length != jm.Result.Matrix.Length)
+            if (jm.LowerElementsId.Count != jm.Result.Matrix.Length)
             {
                 CaliburnWindowManager.Alert("MatrixDimensionMismatch", "LostFile", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return 0;
@@ -131,14 +132,14 @@ namespace yaanp.Controls
             AdjustOrFill[][] adjustOrFillFlags = null;
             if (!isAggregated)
             {
-                adjustOrFillFlags = new AdjustOrFill[jm.LowerElementsId.Length][];
-                for (int i = 0; i < jm.LowerElementsId.Length; i++)
+                adjustOrFillFlags = new AdjustOrFill[jm.LowerElementsId.Count][];
+                for (int i = 0; i < jm.LowerElementsId.Count; i++)
                 {
-                    adjustOrFillFlags[i] = new AdjustOrFill[jm.LowerElementsId.Length];
+                    adjustOrFillFlags[i] = new AdjustOrFill[jm.LowerElementsId.Count];
                 }
-                for (int j = 0; j < jm.LowerElementsId.Length; j++)
+                for (int j = 0; j < jm.LowerElementsId.Count; j++)
                 {
-                    for (int k = 0; k < jm.LowerElementsId.Length; k++)
+                    for (int k = 0; k < jm.LowerElementsId.Count; k++)
                     {
                         if (j == k)
                         {
@@ -184,10 +185,10 @@ namespace yaanp.Controls
             // The table has n+1 rows (a header row plus n matrix rows) and n+2 columns (a header
             // column, n matrix columns and one trailing column). For n = 3 that is 4 rows by 5
             // columns.
-            for (int row = 0; row < jm.LowerElementsId.Length + 1; row++)
+            for (int row = 0; row < jm.LowerElementsId.Count + 1; row++)
             {
                 curColumn = 0;
-                for (int col = 0; col < jm.LowerElementsId.Length + 2; col++)
+                for (int col = 0; col < jm.LowerElementsId.Count + 2; col++)
                 {
                     string valueTextOfMatrix = GetValueTextOfMatrix(jm, adjustOrFillFlags, row, col);
                     bool isAdjusted = false;
@@ -195,7 +196,7 @@ namespace yaanp.Controls
                     bool merged = false;
                     if (!isAggregated)
                     {
-                        if (col > 0 && col < jm.LowerElementsId.Length + 1)
+                        if (col > 0 && col < jm.LowerElementsId.Count + 1)
                         {
                             // If any cell in a matrix column is adjusted or filled, the whole
                             // column spans two sheet cells in every row, header included.
@@ -209,7 +210,7 @@ namespace yaanp.Controls
                         }
                         // The trailing column has no entry in the n-by-n flag array, so it is
                         // excluded here to avoid indexing past the end.
-                        if (row > 0 && col > 0 && col != jm.LowerElementsId.Length + 1)
+                        if (row > 0 && col > 0 && col != jm.LowerElementsId.Count + 1)
                         {
                             if (adjustOrFillFlags[row - 1][col - 1] == AdjustOrFill.Adjust)
                             {

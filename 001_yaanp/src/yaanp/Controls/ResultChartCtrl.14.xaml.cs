@@ -26,7 +26,7 @@ namespace yaanp.Controls
             int column)
         {
             string strText = "";
-            var count = jm.LowerElementsId.Length;
+            var count = jm.LowerElementsId.Count;
 
             //最后一列
             if (row >= count + 1 || column >= count + 1)

@@ -47,9 +47,9 @@ namespace yaanp.Controls
             bool f = _viewModel.Model.CtrlLayerElements != null && _viewModel.Model.CtrlLayerElements.Count > 0;
             if (_viewModel.ProjType != ProjectType.JustANetwork && f
                 && expert != null
-                && expert.JudgementMatrices != null
-                && expert.JudgementMatrices.ControlMatrices != null
-                && expert.JudgementMatrices.ControlMatrices.Count > 0)
+                && expert.Matrices != null
+                && expert.Matrices.ControlMatrices != null
+                && expert.Matrices.ControlMatrices.Count > 0)
             {
                 // The control section header only appears in these two project types. Hierarchy
                 // projects list the control matrices with no header row.
@@ -63,7 +63,7 @@ namespace yaanp.Controls
                     XlsSetStyleName(curRow, curColumn, Styles.SeperatorSecondLineCenterStyle);
                     curRow++;
                 }
-                foreach (var m in expert.JudgementMatrices.ControlMatrices)
+                foreach (var m in expert.Matrices.ControlMatrices)
                 {
                     if (m.LowerElementsId.Count <= 1)
                         continue;
@@ -108,12 +108,12 @@ namespace yaanp.Controls
             }
 
             if (expert == null
-                || expert.JudgementMatrices == null
-                || expert.JudgementMatrices.NetworkClusterMatrices == null
-                || expert.JudgementMatrices.NetworkClusterMatrices.Count <= 0)
+                || expert.Matrices == null
+                || expert.Matrices.NetworkClusterMatrices == null
+                || expert.Matrices.NetworkClusterMatrices.Count <= 0)
                 return curRow - c;
 
-            foreach (var jm in expert.JudgementMatrices.NetworkClusterMatrices)
+            foreach (var jm in expert.Matrices.NetworkClusterMatrices)
             {
                 string ms = "";
                 // An unknown network id throws here. The header is then still written, with an
@@ -175,7 +175,7 @@ namespace yaanp.Controls
                 JudgementMatricesOfANetwork rc = null;
                 // Finds the node matrices for the same network by id. Only the first match is used
                 // if duplicates exist.
-                foreach (var th in expert.JudgementMatrices.NetworkNodeMatrices)
+                foreach (var th in expert.Matrices.NetworkNodeMatrices)
                 {
                     if (th.NetworkId == jm.NetworkId)
                     {

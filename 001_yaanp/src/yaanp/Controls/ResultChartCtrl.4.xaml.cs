@@ -29,8 +29,8 @@ namespace yaanp.Controls
             _currentWorksheet = worksheet;
             // The styles must be set up and added to this workbook before any XlsSetStyleName
             // call, because the cells name these styles.
-            XlsxHelper.Styles.Init();
-            XlsxHelper.Styles.AddStyles(_currentWorkbook);
+            XlsxHelper.Styles.ResetCustomCellStyles();
+            XlsxHelper.Styles.InitCellStyles(_currentWorkbook);
             // Undo history is off and layout updates are suspended. Thousands of single-cell
             // writes then neither record undo steps nor trigger a relayout each time. This has to
             // happen before any cell is written.
@@ -125,7 +125,7 @@ namespace yaanp.Controls
             if (_pairwiseScaleType == null)
                 scaleTypeText = "-";
             else
-                scaleTypeText = _pairwiseScaleType.Name;
+                scaleTypeText = _pairwiseScaleType.ScaleName;
 
             string aggregateText;
             // aggregateText stays null unless this is a group decision. The null is what stops the
@@ -256,12 +256,12 @@ namespace yaanp.Controls
                 {
                     _curColumn = 0;
                     XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + 1));
-                    XlsSetValueAsText(_curRow, _curColumn, alternative.Name);
+                    XlsSetValueAsText(_curRow, _curColumn, alternative.ElementName);
                     XlsSetStyleName(_curRow, _curColumn, XlsxHelper.Styles.NormalCellCenterText);
                     _curColumn += 2;
                     // The value is written as the result object holds it, with no extra
                     // formatting.
-                    XlsSetValueAsText(_curRow, _curColumn, alternative.Value);
+                    XlsSetValueAsText(_curRow, _curColumn, alternative.Val.ToString());
                     XlsSetStyleName(_curRow, _curColumn, XlsxHelper.Styles.NormalCellCenterText);
                     _curRow++;
                 }
@@ -329,12 +329,12 @@ namespace yaanp.Controls
                         {
                             _curColumn = 0;
                             XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + 1));
-                            XlsSetValueAsText(_curRow, _curColumn, resultItem.Name);
+                            XlsSetValueAsText(_curRow, _curColumn, resultItem.Text);
                             XlsSetStyleName(_curRow, _curColumn, XlsxHelper.Styles.NormalCellCenterText);
                             _curColumn += 2;
                             // The weights are written as text with four decimals, like the matrix
                             // values further down.
-                            XlsSetValueAsText(_curRow, _curColumn, resultItem.Weight.ToString("0.0000"));
+                            XlsSetValueAsText(_curRow, _curColumn, resultItem.Value.ToString("0.0000"));
                             XlsSetStyleName(_curRow, _curColumn, XlsxHelper.Styles.NormalCellCenterText);
                             _curRow++;
                         }
@@ -376,7 +376,7 @@ namespace yaanp.Controls
                         {
                             _curColumn = 0;
                             XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, _curColumn + 1));
-                            XlsSetValueAsText(_curRow, _curColumn, ctrlNode.Name);
+                            XlsSetValueAsText(_curRow, _curColumn, ctrlNode.Text);
                             XlsSetStyleName(_curRow, _curColumn, XlsxHelper.Styles.NormalCellCenterText);
                             _curColumn += 2;
                             string weightText = "";
@@ -478,7 +478,7 @@ namespace yaanp.Controls
                     SuperMatricesOfNetwork superMatrices = null;
                     foreach (SuperMatricesOfNetwork item in _viewModel.SuperMatricesOfNetworks)
                     {
-                        if (network.Id == item.NetworkId)
+                        if (network.CtrlCriterionId == item.NetworkId)
                         {
                             superMatrices = item;
                             break;
@@ -509,21 +509,21 @@ namespace yaanp.Controls
                         // titles keep their place in the numbering.
                         matrixNo++;
 
-                        var clusterMatrix = superMatrices.ClusterWeightedMatrix;
+                        var clusterMatrix = superMatrices.WeightMatrix;
                         // The cluster matrix is written only when it has exactly one row and one
                         // column per cluster, that is, when its order equals the number of
                         // sub-matrices.
-                        if (_currentWorksheet != null && clusterMatrix != null && clusterMatrix.Order == superMatrices.SubMatrixInfo.Count)
+                        if (_currentWorksheet != null && clusterMatrix != null && clusterMatrix.Dimense == superMatrices.SubMatrixInfo.Count)
                         {
                             // Layout: the title is on _curRow, the cluster names across on
                             // _curRow, the names down in column 0, and the values start at
                             // _curRow+1, column 1.
-                            XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, clusterMatrix.Order));
+                            XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, clusterMatrix.Dimense));
                             XlsSetValueAsText(_curRow, _curColumn, matrixTitle);
                             XlsSetStyleName(_curRow, _curColumn, XlsxHelper.Styles.NormalCellLeftBlueText);
                             _curRow++;
 
-                            for (int column = 0; column < clusterMatrix.Order; column++)
+                            for (int column = 0; column < clusterMatrix.Dimense; column++)
                             {
                                 string clusterName = "";
                                 if (_viewModel.GetAnpModel() != null)
@@ -535,7 +535,7 @@ namespace yaanp.Controls
                                         // The cluster id is read from the matrix position. Any
                                         // failure in the lookup leaves the header cell empty
                                         // instead of stopping the export.
-                                        if (clusterMatrix.GetClusterIdsByRowAndColumn(column, 0, ref rowClusterId, ref columnClusterId))
+                                        if (clusterMatrix.GetClusterIdsByRowAndColumn(column, 0, out rowClusterId, out columnClusterId))
                                             clusterName = _viewModel.GetAnpModel().GetItemById(rowClusterId).Name;
                                     }
                                     catch (Exception)
@@ -547,7 +547,7 @@ namespace yaanp.Controls
                             }
 
                             _curColumn = 0;
-                            for (int row = 0; row < clusterMatrix.Order; row++)
+                            for (int row = 0; row < clusterMatrix.Dimense; row++)
                             {
                                 string clusterName = "";
                                 if (_viewModel.GetAnpModel() != null)
@@ -556,7 +556,7 @@ namespace yaanp.Controls
                                     {
                                         string rowClusterId = null;
                                         string columnClusterId = null;
-                                        if (clusterMatrix.GetClusterIdsByRowAndColumn(row, _curColumn, ref rowClusterId, ref columnClusterId))
+                                        if (clusterMatrix.GetClusterIdsByRowAndColumn(row, _curColumn, out rowClusterId, out columnClusterId))
                                             clusterName = _viewModel.GetAnpModel().GetItemById(rowClusterId).Name;
                                     }
                                     catch (Exception)
@@ -567,17 +567,17 @@ namespace yaanp.Controls
                                 XlsSetStyleName(_curRow + row + 1, _curColumn, XlsxHelper.Styles.NodeColumnHeaderLeftCellStyle);
                             }
 
-                            for (int row = 0; row < clusterMatrix.Order; row++)
+                            for (int row = 0; row < clusterMatrix.Dimense; row++)
                             {
-                                for (int column = 0; column < clusterMatrix.Order; column++)
+                                for (int column = 0; column < clusterMatrix.Dimense; column++)
                                 {
-                                    double value = clusterMatrix[row, column];
+                                    double value = clusterMatrix.GetItemInfo(row, column);
                                     XlsSetValueAsText(_curRow + row + 1, _curColumn + column + 1, value.ToString("0.0000"));
                                 }
                             }
                             // The rows used are the title/header row plus Order value rows, and
                             // one more blank row. For example, Order 3 moves down 5 rows.
-                            _curRow += clusterMatrix.Order + 2;
+                            _curRow += clusterMatrix.Dimense + 2;
                         }
                     }
 
@@ -600,7 +600,7 @@ namespace yaanp.Controls
                         {
                             // The title spans columns 0 through Order+1, which covers the two
                             // header columns and all value columns.
-                            XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, unweightedMatrix.Order + 1));
+                            XlsMerge(new CellIndex(_curRow, _curColumn), new CellIndex(_curRow, unweightedMatrix.Dimense + 1));
                             XlsSetValueAsText(_curRow, _curColumn, matrixTitle);
                             XlsSetStyleName(_curRow, _curColumn, XlsxHelper.Styles.NormalCellLeftBlueText);
                             // The empty 2×2 corner above the two side header columns is merged
@@ -613,7 +613,7 @@ namespace yaanp.Controls
                             // cluster name is merged over the columns of its nodes. For example, a
                             // cluster with StartIndex 2 and EndIndex 4 has size 3 and covers value
                             // columns 2–4, which are sheet columns 4–6.
-                            while (column < unweightedMatrix.Order)
+                            while (column < unweightedMatrix.Dimense)
                             {
                                 string clusterName = "";
                                 int clusterSize = -1;
@@ -622,7 +622,7 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (unweightedMatrix.GetClusterIdsByRowAndColumn(column, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (unweightedMatrix.GetClusterIdsByRowAndColumn(column, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                         {
                                             clusterName = _viewModel.GetAnpModel().GetItemById(rowClusterId).Name;
                                             foreach (SubMatrixInfo info in superMatrices.SubMatrixInfo)
@@ -631,7 +631,7 @@ namespace yaanp.Controls
                                                 {
                                                     // The cluster size comes from its index range in the
                                                     // sub-matrix info, with both ends included.
-                                                    clusterSize = info.EndIndex - info.StartIndex + 1;
+                                                    clusterSize = info.EndIndex - info.BeginIndex + 1;
                                                     break;
                                                 }
                                             }
@@ -656,7 +656,7 @@ namespace yaanp.Controls
                             int row = 0;
                             // This works like the column headers, but runs down column 0, with
                             // each cluster merged over the rows of its nodes.
-                            while (row < unweightedMatrix.Order)
+                            while (row < unweightedMatrix.Dimense)
                             {
                                 string clusterName = "";
                                 int clusterSize = -1;
@@ -665,14 +665,14 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (unweightedMatrix.GetClusterIdsByRowAndColumn(row, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (unweightedMatrix.GetClusterIdsByRowAndColumn(row, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                         {
                                             clusterName = _viewModel.GetAnpModel().GetItemById(rowClusterId).Name;
                                             foreach (SubMatrixInfo info in superMatrices.SubMatrixInfo)
                                             {
                                                 if (info.ClusterId == rowClusterId)
                                                 {
-                                                    clusterSize = info.EndIndex - info.StartIndex + 1;
+                                                    clusterSize = info.EndIndex - info.BeginIndex + 1;
                                                     break;
                                                 }
                                             }
@@ -691,7 +691,7 @@ namespace yaanp.Controls
                                 mergedRows += clusterSize;
                             }
 
-                            for (int nodeColumn = 0; nodeColumn < unweightedMatrix.Order; nodeColumn++)
+                            for (int nodeColumn = 0; nodeColumn < unweightedMatrix.Dimense; nodeColumn++)
                             {
                                 string nodeName = "";
                                 if (_viewModel.GetAnpModel() != null)
@@ -701,7 +701,7 @@ namespace yaanp.Controls
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
                                         // The node id comes from the same position lookup as the
                                         // cluster id. A failed lookup leaves the name empty.
-                                        if (unweightedMatrix.GetClusterIdsByRowAndColumn(nodeColumn, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (unweightedMatrix.GetClusterIdsByRowAndColumn(nodeColumn, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                             nodeName = _viewModel.GetAnpModel().GetItemById(rowNodeId).Name;
                                     }
                                     catch (Exception)
@@ -712,7 +712,7 @@ namespace yaanp.Controls
                                 XlsSetStyleName(_curRow + 2, nodeColumn + 2, XlsxHelper.Styles.NodeRowHeaderLeftCellStyle);
                             }
 
-                            for (int nodeRow = 0; nodeRow < unweightedMatrix.Order; nodeRow++)
+                            for (int nodeRow = 0; nodeRow < unweightedMatrix.Dimense; nodeRow++)
                             {
                                 string nodeName = "";
                                 if (_viewModel.GetAnpModel() != null)
@@ -720,7 +720,7 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (unweightedMatrix.GetClusterIdsByRowAndColumn(nodeRow, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (unweightedMatrix.GetClusterIdsByRowAndColumn(nodeRow, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                             nodeName = _viewModel.GetAnpModel().GetItemById(rowNodeId).Name;
                                     }
                                     catch (Exception)
@@ -731,17 +731,17 @@ namespace yaanp.Controls
                                 XlsSetStyleName(_curRow + nodeRow + 3, 1, XlsxHelper.Styles.NodeColumnHeaderLeftCellStyle);
                             }
 
-                            for (int valueRow = 0; valueRow < unweightedMatrix.Order; valueRow++)
+                            for (int valueRow = 0; valueRow < unweightedMatrix.Dimense; valueRow++)
                             {
-                                for (int valueColumn = 0; valueColumn < unweightedMatrix.Order; valueColumn++)
+                                for (int valueColumn = 0; valueColumn < unweightedMatrix.Dimense; valueColumn++)
                                 {
-                                    double value = unweightedMatrix[valueRow, valueColumn];
+                                    double value = unweightedMatrix.GetItemInfo(valueRow, valueColumn);
                                     XlsSetValueAsText(_curRow + valueRow + 3, valueColumn + 2, value.ToString("0.0000"));
                                 }
                             }
                             // The rows used are the title, two header rows and Order value rows,
                             // plus one blank row. For example, Order 5 moves down 9 rows.
-                            _curRow += unweightedMatrix.Order + 4;
+                            _curRow += unweightedMatrix.Dimense + 4;
                         }
                     }
 
@@ -760,14 +760,14 @@ namespace yaanp.Controls
                         var weightedMatrix = superMatrices.WeightedSuperMatrix;
                         if (_currentWorksheet != null && weightedMatrix != null)
                         {
-                            XlsMerge(new CellIndex(_curRow, 0), new CellIndex(_curRow, weightedMatrix.Order + 1));
+                            XlsMerge(new CellIndex(_curRow, 0), new CellIndex(_curRow, weightedMatrix.Dimense + 1));
                             XlsSetValueAsText(_curRow, 0, matrixTitle);
                             XlsSetStyleName(_curRow, 0, XlsxHelper.Styles.NormalCellLeftBlueText);
                             XlsMerge(new CellIndex(_curRow + 1, 0), new CellIndex(_curRow + 2, 1));
 
                             int mergedColumns = 0;
                             int column = 0;
-                            while (column < weightedMatrix.Order)
+                            while (column < weightedMatrix.Dimense)
                             {
                                 string clusterName = "";
                                 int clusterSize = -1;
@@ -776,14 +776,14 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (weightedMatrix.GetClusterIdsByRowAndColumn(column, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (weightedMatrix.GetClusterIdsByRowAndColumn(column, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                         {
                                             clusterName = _viewModel.GetAnpModel().GetItemById(rowClusterId).Name;
                                             foreach (SubMatrixInfo info in superMatrices.SubMatrixInfo)
                                             {
                                                 if (info.ClusterId == rowClusterId)
                                                 {
-                                                    clusterSize = info.EndIndex - info.StartIndex + 1;
+                                                    clusterSize = info.EndIndex - info.BeginIndex + 1;
                                                     break;
                                                 }
                                             }
@@ -804,7 +804,7 @@ namespace yaanp.Controls
 
                             int mergedRows = 0;
                             int row = 0;
-                            while (row < weightedMatrix.Order)
+                            while (row < weightedMatrix.Dimense)
                             {
                                 string clusterName = "";
                                 int clusterSize = -1;
@@ -813,14 +813,14 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (weightedMatrix.GetClusterIdsByRowAndColumn(row, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (weightedMatrix.GetClusterIdsByRowAndColumn(row, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                         {
                                             clusterName = _viewModel.GetAnpModel().GetItemById(rowClusterId).Name;
                                             foreach (SubMatrixInfo info in superMatrices.SubMatrixInfo)
                                             {
                                                 if (info.ClusterId == rowClusterId)
                                                 {
-                                                    clusterSize = info.EndIndex - info.StartIndex + 1;
+                                                    clusterSize = info.EndIndex - info.BeginIndex + 1;
                                                     break;
                                                 }
                                             }
@@ -839,7 +839,7 @@ namespace yaanp.Controls
                                 mergedRows += clusterSize;
                             }
 
-                            for (int nodeColumn = 0; nodeColumn < weightedMatrix.Order; nodeColumn++)
+                            for (int nodeColumn = 0; nodeColumn < weightedMatrix.Dimense; nodeColumn++)
                             {
                                 string nodeName = "";
                                 if (_viewModel.GetAnpModel() != null)
@@ -847,7 +847,7 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (weightedMatrix.GetClusterIdsByRowAndColumn(nodeColumn, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (weightedMatrix.GetClusterIdsByRowAndColumn(nodeColumn, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                             nodeName = _viewModel.GetAnpModel().GetItemById(rowNodeId).Name;
                                     }
                                     catch (Exception)
@@ -858,7 +858,7 @@ namespace yaanp.Controls
                                 XlsSetStyleName(_curRow + 2, nodeColumn + 2, XlsxHelper.Styles.NodeRowHeaderLeftCellStyle);
                             }
 
-                            for (int nodeRow = 0; nodeRow < weightedMatrix.Order; nodeRow++)
+                            for (int nodeRow = 0; nodeRow < weightedMatrix.Dimense; nodeRow++)
                             {
                                 string nodeName = "";
                                 if (_viewModel.GetAnpModel() != null)
@@ -866,7 +866,7 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (weightedMatrix.GetClusterIdsByRowAndColumn(nodeRow, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (weightedMatrix.GetClusterIdsByRowAndColumn(nodeRow, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                             nodeName = _viewModel.GetAnpModel().GetItemById(rowNodeId).Name;
                                     }
                                     catch (Exception)
@@ -877,15 +877,15 @@ namespace yaanp.Controls
                                 XlsSetStyleName(_curRow + nodeRow + 3, 1, XlsxHelper.Styles.NodeColumnHeaderLeftCellStyle);
                             }
 
-                            for (int valueRow = 0; valueRow < weightedMatrix.Order; valueRow++)
+                            for (int valueRow = 0; valueRow < weightedMatrix.Dimense; valueRow++)
                             {
-                                for (int valueColumn = 0; valueColumn < weightedMatrix.Order; valueColumn++)
+                                for (int valueColumn = 0; valueColumn < weightedMatrix.Dimense; valueColumn++)
                                 {
-                                    double value = weightedMatrix[valueRow, valueColumn];
+                                    double value = weightedMatrix.GetItemInfo(valueRow, valueColumn);
                                     XlsSetValueAsText(_curRow + valueRow + 3, valueColumn + 2, value.ToString("0.0000"));
                                 }
                             }
-                            _curRow += superMatrices.UnweightedSuperMatrix.Order + 4;
+                            _curRow += superMatrices.UnweightedSuperMatrix.Dimense + 4;
                         }
                     }
 
@@ -904,14 +904,14 @@ namespace yaanp.Controls
                         var headerMatrix = superMatrices.UnweightedSuperMatrix;
                         if (_currentWorksheet != null && headerMatrix != null)
                         {
-                            XlsMerge(new CellIndex(_curRow, 0), new CellIndex(_curRow, superMatrices.WeightedSuperMatrix.Order + 1));
+                            XlsMerge(new CellIndex(_curRow, 0), new CellIndex(_curRow, superMatrices.WeightedSuperMatrix.Dimense + 1));
                             XlsSetValueAsText(_curRow, 0, matrixTitle);
                             XlsSetStyleName(_curRow, 0, XlsxHelper.Styles.NormalCellLeftBlueText);
                             XlsMerge(new CellIndex(_curRow + 1, 0), new CellIndex(_curRow + 2, 1));
 
                             int mergedColumns = 0;
                             int column = 0;
-                            while (column < headerMatrix.Order)
+                            while (column < headerMatrix.Dimense)
                             {
                                 string clusterName = "";
                                 int clusterSize = -1;
@@ -920,14 +920,14 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (headerMatrix.GetClusterIdsByRowAndColumn(column, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (headerMatrix.GetClusterIdsByRowAndColumn(column, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                         {
                                             clusterName = _viewModel.GetAnpModel().GetItemById(rowClusterId).Name;
                                             foreach (SubMatrixInfo info in superMatrices.SubMatrixInfo)
                                             {
                                                 if (info.ClusterId == rowClusterId)
                                                 {
-                                                    clusterSize = info.EndIndex - info.StartIndex + 1;
+                                                    clusterSize = info.EndIndex - info.BeginIndex + 1;
                                                     break;
                                                 }
                                             }
@@ -948,7 +948,7 @@ namespace yaanp.Controls
 
                             int mergedRows = 0;
                             int row = 0;
-                            while (row < headerMatrix.Order)
+                            while (row < headerMatrix.Dimense)
                             {
                                 string clusterName = "";
                                 int clusterSize = -1;
@@ -957,14 +957,14 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (headerMatrix.GetClusterIdsByRowAndColumn(row, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (headerMatrix.GetClusterIdsByRowAndColumn(row, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                         {
                                             clusterName = _viewModel.GetAnpModel().GetItemById(rowClusterId).Name;
                                             foreach (SubMatrixInfo info in superMatrices.SubMatrixInfo)
                                             {
                                                 if (info.ClusterId == rowClusterId)
                                                 {
-                                                    clusterSize = info.EndIndex - info.StartIndex + 1;
+                                                    clusterSize = info.EndIndex - info.BeginIndex + 1;
                                                     break;
                                                 }
                                             }
@@ -983,7 +983,7 @@ namespace yaanp.Controls
                                 mergedRows += clusterSize;
                             }
 
-                            for (int nodeColumn = 0; nodeColumn < headerMatrix.Order; nodeColumn++)
+                            for (int nodeColumn = 0; nodeColumn < headerMatrix.Dimense; nodeColumn++)
                             {
                                 string nodeName = "";
                                 if (_viewModel.GetAnpModel() != null)
@@ -991,7 +991,7 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (headerMatrix.GetClusterIdsByRowAndColumn(nodeColumn, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (headerMatrix.GetClusterIdsByRowAndColumn(nodeColumn, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                             nodeName = _viewModel.GetAnpModel().GetItemById(rowNodeId).Name;
                                     }
                                     catch (Exception)
@@ -1002,7 +1002,7 @@ namespace yaanp.Controls
                                 XlsSetStyleName(_curRow + 2, nodeColumn + 2, XlsxHelper.Styles.NodeRowHeaderLeftCellStyle);
                             }
 
-                            for (int nodeRow = 0; nodeRow < headerMatrix.Order; nodeRow++)
+                            for (int nodeRow = 0; nodeRow < headerMatrix.Dimense; nodeRow++)
                             {
                                 string nodeName = "";
                                 if (_viewModel.GetAnpModel() != null)
@@ -1010,7 +1010,7 @@ namespace yaanp.Controls
                                     try
                                     {
                                         string rowClusterId = null, rowNodeId = null, columnClusterId = null, columnNodeId = null;
-                                        if (headerMatrix.GetClusterIdsByRowAndColumn(nodeRow, 0, ref rowClusterId, ref rowNodeId, ref columnClusterId, ref columnNodeId))
+                                        if (headerMatrix.GetClusterIdsByRowAndColumn(nodeRow, 0, out rowClusterId, out rowNodeId, out columnClusterId, out columnNodeId))
                                             nodeName = _viewModel.GetAnpModel().GetItemById(rowNodeId).Name;
                                     }
                                     catch (Exception)
@@ -1021,16 +1021,16 @@ namespace yaanp.Controls
                                 XlsSetStyleName(_curRow + nodeRow + 3, 1, XlsxHelper.Styles.NodeColumnHeaderLeftCellStyle);
                             }
 
-                            for (int valueRow = 0; valueRow < superMatrices.LimitMatrix.Length; valueRow++)
+                            for (int valueRow = 0; valueRow < superMatrices.LimitSuperMatrix.Length; valueRow++)
                             {
-                                for (int valueColumn = 0; valueColumn < superMatrices.LimitMatrix.Length; valueColumn++)
+                                for (int valueColumn = 0; valueColumn < superMatrices.LimitSuperMatrix.Length; valueColumn++)
                                 {
                                     // LimitMatrix is a jagged array, indexed as [row][column].
-                                    double value = superMatrices.LimitMatrix[valueRow][valueColumn];
+                                    double value = superMatrices.LimitSuperMatrix[valueRow][valueColumn];
                                     XlsSetValueAsText(_curRow + valueRow + 3, valueColumn + 2, value.ToString("0.0000"));
                                 }
                             }
-                            _curRow += headerMatrix.Order + 4;
+                            _curRow += headerMatrix.Dimense + 4;
                         }
                     }
                 }

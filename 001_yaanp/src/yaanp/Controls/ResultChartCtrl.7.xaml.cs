@@ -261,5 +261,43 @@ namespace yaanp.Controls
 
         #endregion
 
+
+        private void RadTabControlBase_OnSelectionChanged(object sender, Telerik.Windows.Controls.RadSelectionChangedEventArgs e)
+        {
+            // The index is stored before the change handler runs, so code that reads
+            // _currentTabIndex during that handler already sees the new tab.
+            this._currentTabIndex = TabMain.SelectedIndex;
+            this.OnSelectedTabChanged(TabMain.SelectedIndex, TabMain.SelectedIndex);
+
+            #region 换标签页的时候重置饼状图
+
+            // Pie and doughnut charts are reset whenever their tab is entered, so they always
+            // start from their initial state rather than the state left on the previous visit.
+            if (this._currentTabIndex == 1)
+            {
+                this.FensaZaControlPie.ResetStrategyRadioButton();
+                this.FensaZaControlDoughnut.ResetStrategyRadioButton();
+            }
+
+            if (this._currentTabIndex == 4)
+            {
+                // A full garbage collection runs before the matrix pie and doughnut charts are
+                // rebuilt on entering tab 4.
+                GC.Collect();
+                this.FensaZaControlPieMatrix.ResetStrategyRadioButton();
+                this.FensaZaControlDoughnutMatrix.ResetStrategyRadioButton();
+            }
+
+            #endregion
+
+            //触发报告导出
+            if (this._currentTabIndex == 6 && this._genAllDataGrid)
+            {
+                this._isExportReport = false;
+                this._filenameExportReport = "";
+                this._filetypeExportReport = 1;
+                this.StartGenFullData();
+            }
+        }
     }
 }

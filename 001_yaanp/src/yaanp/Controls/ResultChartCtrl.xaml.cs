@@ -186,5 +186,163 @@ namespace yaanp.Controls
 				}
 			}
 		}
+
+		/// <summary>
+		/// Starts the background export. It does nothing unless a workbook and worksheet are
+		/// already prepared. The stop and suspend buttons are disabled and progress is
+		/// indeterminate because this worker reports no progress. The reportFileType value is
+		/// passed to DoWork as its argument.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StartFullDataExport(int reportFileType)
+		{
+			if (_viewModel == null)
+			{
+				MessageBox.Show("Unable to start the export.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+				return;
+			}
+
+			if (_currentWorkbook == null || _currentWorksheet == null)
+			{
+				return;
+			}
+
+			_workerFullDataExport = new BackgroundWorker();
+			_workerFullDataExport.WorkerSupportsCancellation = true;
+			_workerFullDataExport.DoWork += WorkerFullDataExportDoWork;
+			_workerFullDataExport.RunWorkerCompleted += WorkerFullDataExportDoWorkRunWorkerCompleted;
+
+			_viewModel.BusyInfo = Application.Current.Resources[StringResources.ID_GeneratingReportInfo].ToString();
+			_viewModel.CanExport = false;
+			_viewModel.IsProgressIndeterminate = true;
+
+			TaskbarIndeterminate();
+
+			_viewModel.HasExportedFile = false;
+			_viewModel.HasProgressStarted = true;
+			EnableStopAndSuspendButton(false);
+
+			// Kept as the current worker so that shared stop and cancel handling finds this
+			// export.
+			_currentBkWorker = _workerFullDataExport;
+
+			IsGenFullReport = true;
+			IsBusy = true;
+
+			// Must come last. Every flag and indicator has to be set before DoWork can start.
+			_workerFullDataExport.RunWorkerAsync(reportFileType);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void WorkerFullDataExportDoWorkRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			// The worker's completion handler may not run on the UI thread. Workbook, view model
+			// and alert changes are marshalled through the Dispatcher, and Invoke blocks until
+			// they are done.
+			if (Dispatcher != null)
+			{
+				Dispatcher.Invoke(new Action(EndFullDataExport));
+			}
+		}
+
+		/// <summary>
+		/// Runs on the UI thread through the completion handler. Ends the export in a fixed order:
+		/// the worksheet that was built is protected again, the progress and busy state is cleared,
+		/// and the references to the workbook, worksheet and worker are dropped before the success
+		/// alert appears.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void EndFullDataExport()
+		{
+			if (_currentWorksheet != null && !_currentWorksheet.IsProtected)
+			{
+				_currentWorksheet.Protect(Const.SupermatrixSpreadsheetProtectedPwd, WorksheetProtectionOptions.Default);
+			}
+
+			if (_viewModel != null)
+			{
+				_viewModel.HasProgressStarted = false;
+			}
+
+			_currentBkWorker = null;
+			_currentWorkbook = null;
+			_currentWorksheet = null;
+			SetBusyFalse();
+			FinishProgressShow();
+
+			string hintTitle = Application.Current.Resources[StringResources.ID_ExportResultSuccessfullyTitle].ToString();
+			string hintText = Application.Current.Resources[StringResources.ID_ExportResultSuccessfullyInfo].ToString() + _currentExportFileName;
+
+			// The desktop alert is dismissed after 5000 ms.
+			UiUtilities.UiUtilities.ShowDesktopAlert(hintTitle, hintText, 5000);
+
+			// The rest only runs for an xlsx export of more than 10K rows. In that case the
+			// on-screen sheet is not left with the full data. It is wiped and replaced by a short
+			// notice that shows the row limit and the file being written.
+			if (!_isExportXlsxMoreThan10KRows)
+			{
+				return;
+			}
+
+			if (SpreadsheetAllData == null || SpreadsheetAllData.Workbook == null)
+			{
+				return;
+			}
+
+			Worksheet worksheet = SpreadsheetAllData.Workbook.ActiveWorksheet;
+			if (worksheet == null)
+			{
+				return;
+			}
+
+			// Protected cells can't be unmerged or cleared, so protection is lifted first and put
+			// back at the end with the same password.
+			if (worksheet.IsProtected)
+			{
+				worksheet.Unprotect(Const.SupermatrixSpreadsheetProtectedPwd);
+			}
+
+			// Merges are removed before clearing. Otherwise the new merged title rows could
+			// overlap old merged areas.
+			worksheet.Cells[worksheet.UsedCellRange].Unmerge();
+
+			// The range is anchored at 0,0 and sized by the used range's counts, one row and one
+			// column larger than the counts, so it also covers cells that lie beyond the used
+			// range's top-left offset.
+			CellSelection usedCells = worksheet.Cells[0, 0, worksheet.UsedCellRange.RowCount, worksheet.UsedCellRange.ColumnCount];
+			usedCells.ClearValue();
+			usedCells.ClearFormat();
+			usedCells.ClearFill();
+
+			worksheet.Shapes.Clear();
+
+			string titlePrefix = Application.Current.Resources[StringResources.ID_SpreadsheetStreamingCentreText].ToString();
+			string titleSuffix = Application.Current.Resources[StringResources.ID_RowsText].ToString();
+			string hintDoingXlsxCSaveText = Application.Current.Resources[StringResources.ID_DoingWriteReportToTsOrCsvFile].ToString() + _currentExportFileName;
+
+			// Rows 0 and 1 are each merged across the report title width, so the long notice text
+			// stays in view.
+			worksheet.Cells[new CellIndex(0, 0), new CellIndex(0, XlsxHelper.Styles.ReportTitleWidthColumns)].Merge();
+			worksheet.Cells[0, 0].SetValue(string.Concat(titlePrefix, MaxSpreadsheetRowToShow.ToString(), titleSuffix));
+			worksheet.Cells[0, 0].SetStyleName(XlsxHelper.Styles.NormalCellLeftBlueText);
+
+			worksheet.Cells[new CellIndex(1, 0), new CellIndex(1, XlsxHelper.Styles.ReportTitleWidthColumns)].Merge();
+			worksheet.Cells[1, 0].SetValue(hintDoingXlsxCSaveText);
+			worksheet.Cells[1, 0].SetStyleName(XlsxHelper.Styles.NormalCellLeftBlueText);
+
+			if (!worksheet.IsProtected)
+			{
+				worksheet.Protect(Const.SupermatrixSpreadsheetProtectedPwd, WorksheetProtectionOptions.Default);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShowErrorMsgOfExportFullData()
+		{
+			var title = Application.Current.Resources[StringResources.ID_ExportResultErrorTitle].ToString();
+			// The file name is added only when it is set. A null name gives just the error text.
+			var text = Application.Current.Resources[StringResources.ID_ExportResultErrorInfo].ToString() + Environment.NewLine + (_currentExportFileName ?? "");
+			MessageBox.Show(text, title, MessageBoxButton.OK, MessageBoxImage.Error);
+		}
 	}
 }

@@ -272,5 +272,27 @@ namespace yaanp.ViewModels
         NotifyOfPropertyChange(() => ToolsSettingGroupEnabled);
       }
     }
+
+    public string CurrentDocumentName
+    {
+      get { return _model.CurrentDocumentName; }
+      set
+      {
+        _model.CurrentDocumentName = value;
+
+        NotifyOfPropertyChange(() => CurrentDocumentName);
+        // The title text combines the name and dirty state, so it must be re-raised whenever
+        // either changes.
+        NotifyOfPropertyChange(() => AppTitleCurrentDocumentName);
+
+
+        // Result Chart - 문서 이름
+        _resultChartMain.SetProjectName(_model.CurrentDocumentName);
+        // The chart is refreshed after the name is set, so a rename redraws the result chart with
+        // the new project name.
+        _resultChartMain.SetChartData();
+      }
+    }
+
   }
 }

@@ -814,5 +814,18 @@ namespace yaanp.ViewModels
         {
             ((MainModel)model).CtrlCriteriaFormulaInfo = (CtrlCriteriaIntegerFormula)formula;
         }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ChartReGenFullDataView(object chart)
+        {
+            ((ResultChartCtrl)chart).ReGenFullDataView();
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ChartExportFullReport(object chart, int reportFileType)
+        {
+            ((ResultChartCtrl)chart).ExportFullReport(reportFileType);
+        }
     }
 }

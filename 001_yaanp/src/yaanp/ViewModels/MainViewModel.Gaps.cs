@@ -466,5 +466,11 @@ namespace yaanp.ViewModels
             }
             return count;
         }
+
+        /// <summary>
+        /// Whether the results report goes without the model diagram, as IsModelDiagramOrientationEnabled (.13)
+        /// reads it: the report chart's diagram option. MainViewModel.12 holds the settable option.
+        /// </summary>
+        public bool IsResultExportNoDiagram => !_resultChartMain.IsExportWithDiagram;
     }
 }

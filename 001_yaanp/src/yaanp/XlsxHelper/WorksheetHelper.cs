@@ -9,7 +9,7 @@ namespace yaanp.XlsxHelper
     /// <summary>
     /// Every cell and column method ignores a null worksheet and returns without writing anything.
     /// </summary>
-    public class WorksheetHelper
+    public partial class WorksheetHelper
     {
         public static void SetStyleName(Worksheet worksheet, int row, int column, String styleName)
         {

@@ -23,22 +23,5 @@ namespace yaanp.ViewModels
                 }
             }
         }
-
-        public string CurrentDocumentName
-        {
-            get
-            {
-                return _model.CurrentDocumentName;
-            }
-
-            // AppTitleCurrentDocumentName is computed from this value, so it is notified as well
-            // to keep the title in sync.
-            set
-            {
-                _model.CurrentDocumentName = value;
-                NotifyOfPropertyChange(() => CurrentDocumentName);
-                NotifyOfPropertyChange(() => AppTitleCurrentDocumentName);
-            }
-        }
     }
 }

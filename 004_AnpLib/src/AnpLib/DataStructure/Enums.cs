@@ -63,7 +63,12 @@ namespace AnpLib.DataStructure
         AbnormalAdjust,
         MatrixAdjustOptimalDirectionMultipleNoMoreThan2AdjustNoConsistent,
         MatrixAdjustOptimalDirectionMediumThresholdMultipleNoMoreThan2AdjustNoConsistent,
-        AbsoluteDeviation
+        AbsoluteDeviation,
+        // adjustments the result report's matrix captions name
+        LINEARLY_ADJUST,
+        MODIFY_GIVING,
+        IDEAL,
+        ALGEBRAICALLY_ADJUST
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace AnpLib.JudgementMatrix
     /// <summary>
     /// 判断矩阵生成模式
     /// </summary>
-    public class JudgementMatrix
+    public partial class JudgementMatrix
     {
         #region 属性
         /// <summary>

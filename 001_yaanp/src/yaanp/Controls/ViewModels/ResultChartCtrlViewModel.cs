@@ -22,7 +22,7 @@ using yaanp.Models;
 
 namespace yaanp.Controls.ViewModels
 {
-	public class ResultChartCtrlViewModel : INotifyPropertyChanged
+	public partial class ResultChartCtrlViewModel : INotifyPropertyChanged
 	{
 		/// <summary>
 		/// Order matters here. The filter texts must be non-null before BindingData wires the
