@@ -14,5 +14,11 @@ namespace yaanp
         /// by this name and collapses it (HideFceSetGuideCtrl).
         /// </summary>
         public const string GridFceSetGuideCtrl = "GridFceSetGuideCtrl";
+
+        /// <summary>
+        /// The format of the values the older full-data sheet (Controls/ResultChartCtrl.12.xaml.cs) writes: four
+        /// decimals, as the report worker writes its weights and matrices.
+        /// </summary>
+        public const string PrecisionString = "0.0000";
     }
 }

@@ -119,7 +119,7 @@ namespace yaanp.Controls
                         if (_usingWeightedDiagram)
                         {
                             RadDiagram weightsDistribution =
-                                (RadDiagram)WeightsDistribution.FindName(_viewModel.NetworkDiagramData[0].IdText);
+                                (RadDiagram)WeightsDistribution.FindName(_viewModel.NetworkDiagramData[0].Id);
                             if (weightsDistribution != null)
                             {
                                 size = InsertImageToWorksheet(worksheet, false, null,
@@ -227,7 +227,7 @@ namespace yaanp.Controls
                             if (_usingWeightedDiagram)
                             {
                                 RadDiagram weightsDistribution =
-                                    (RadDiagram)WeightsDistribution.FindName(t.IdText);
+                                    (RadDiagram)WeightsDistribution.FindName(t.Id);
                                 if (weightsDistribution != null)
                                 {
                                     size = InsertImageToWorksheet(worksheet, false, null,
@@ -336,7 +336,7 @@ namespace yaanp.Controls
                 string metric = "";
                 if (_pairwiseScaleType != null)
                 {
-                    metric = _pairwiseScaleType.GetAlias();
+                    metric = _pairwiseScaleType.ScaleName;
                 }
 
                 else
@@ -497,12 +497,12 @@ namespace yaanp.Controls
                         worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                             .Merge();
                         worksheet.Cells[startRow, startCol]
-                            .SetValue(m.Id);
+                            .SetValue(m.ElementName);
                         XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.NormalCellCenterText);
                         startCol += 2;
                         worksheet.Cells[startRow, startCol]
-                            .SetValue(m.Weight);
+                            .SetValue(m.Val);
                         XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.NormalCellCenterText);
                         startRow++;
@@ -574,12 +574,12 @@ namespace yaanp.Controls
                                 worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                                     .Merge();
                                 worksheet.Cells[startRow, startCol]
-                                    .SetValue(m.Id);
+                                    .SetValue(m.ElementId);
                                 XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NormalCellCenterText);
                                 startCol += 2;
                                 worksheet.Cells[startRow, startCol]
-                                    .SetValue(m.Content.ToString(Const.PrecisionString));
+                                    .SetValue(m.Value.ToString(Const.PrecisionString));
                                 XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NormalCellCenterText);
                                 startRow++;
@@ -643,7 +643,7 @@ namespace yaanp.Controls
                                     worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                                         .Merge();
                                     worksheet.Cells[startRow, startCol]
-                                        .SetValue(m.Name);
+                                        .SetValue(m.Text);
                                     XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                         Styles.NormalCellCenterText);
                                     startCol += 2;
@@ -738,7 +738,7 @@ namespace yaanp.Controls
                             AnpLib.DataStructure.SuperMatricesOfNetwork networkData = null;
                             foreach (var t in _viewModel.SuperMatricesOfNetworks)
                             {
-                                if (m.Id != t.Id)
+                                if (m.CtrlCriterionId != t.NetworkId)
                                     continue;
                                 networkData = t;
                                 break;
@@ -747,7 +747,7 @@ namespace yaanp.Controls
                             {
                                 networkIndex = networkIndex + 1;
                                 var strCurrentTarget = Application.Current.Resources["Target"].ToString();
-                                var strName = networkData.Name;
+                                var strName = networkData.NetworkName;
                                 // indexOfSheet numbers the matrices written for one network in the
                                 // order cluster weighted, unweighted, weighted, limit. It goes up
                                 // by one for every kind that is selected, even when that kind's
@@ -776,10 +776,10 @@ namespace yaanp.Controls
                                     // matches the number of sub-matrix entries, so that each row
                                     // or column maps to one cluster. If the sizes differ, this
                                     // block is skipped and startRow does not move.
-                                    if (worksheet != null && networkData.UninfluencedMatrix != null && networkData.UninfluencedMatrix.RowCount == networkData.SubMatrixInfo.Count)
+                                    if (worksheet != null && networkData.WeightMatrix != null && networkData.WeightMatrix.Dimense == networkData.SubMatrixInfo.Count)
                                     {
                                         worksheet.Cells[startRow, startCol,
-                                                startRow, networkData.UninfluencedMatrix.RowCount]
+                                                startRow, networkData.WeightMatrix.Dimense]
                                             .Merge();
                                         worksheet.Cells[startRow, startCol]
                                             .SetValue(str1);
@@ -789,7 +789,7 @@ namespace yaanp.Controls
                                         // Here the matrix holds one cell per cluster, so the
                                         // header needs no span merging: cluster i goes straight
                                         // into column startCol + i + 1.
-                                        for (int i = 0; i < networkData.UninfluencedMatrix.RowCount; i++)
+                                        for (int i = 0; i < networkData.WeightMatrix.Dimense; i++)
                                         {
                                             string strResult = "";
                                             if (_viewModel.Model != null)
@@ -800,8 +800,8 @@ namespace yaanp.Controls
                                                     // The lookup uses row i and column 0, so only the
                                                     // row-side cluster id is used for the column header
                                                     // here.
-                                                    if (networkData.UninfluencedMatrix.GetClusterIdsByRowAndColumn(i, 0,
-                                                        ref idsRow, ref idsCol))
+                                                    if (networkData.WeightMatrix.GetClusterIdsByRowAndColumn(i, 0,
+                                                        out idsRow, out idsCol))
                                                     {
                                                         // A failed lookup or a missing cluster leaves the
                                                         // header blank, because the exception is swallowed
@@ -823,7 +823,7 @@ namespace yaanp.Controls
                                         // column 1. This layout has one label column, unlike the
                                         // two-label-column layout of the node-level supermatrices.
                                         startCol = 0;
-                                        for (int i = 0; i < networkData.UninfluencedMatrix.RowCount; i++)
+                                        for (int i = 0; i < networkData.WeightMatrix.Dimense; i++)
                                         {
                                             string strResult = "";
                                             if (_viewModel.Model != null)
@@ -831,8 +831,8 @@ namespace yaanp.Controls
                                                 try
                                                 {
                                                     string idsRow = null, idsCol = null;
-                                                    if (networkData.UninfluencedMatrix.GetClusterIdsByRowAndColumn(i, startCol,
-                                                        ref idsRow, ref idsCol))
+                                                    if (networkData.WeightMatrix.GetClusterIdsByRowAndColumn(i, startCol,
+                                                        out idsRow, out idsCol))
                                                     {
                                                         strResult = _viewModel.Model.GetCluster(idsRow).Name;
                                                     }
@@ -847,12 +847,12 @@ namespace yaanp.Controls
                                             XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 1, startCol,
                                                 Styles.NodeColumnHeaderLeftCellStyle);
                                         }
-                                        for (int i = 0; i < networkData.UninfluencedMatrix.RowCount; i++)
+                                        for (int i = 0; i < networkData.WeightMatrix.Dimense; i++)
                                         {
-                                            for (int j = 0; j < networkData.UninfluencedMatrix.RowCount; j++)
+                                            for (int j = 0; j < networkData.WeightMatrix.Dimense; j++)
                                             {
                                                 double strWeightValue =
-                                                    networkData.UninfluencedMatrix[i, j];
+                                                    networkData.WeightMatrix.GetItemInfo(i, j);
 
                                                 worksheet.Cells[startRow + i + 1,
                                                         startCol + j + 1]
@@ -865,7 +865,7 @@ namespace yaanp.Controls
                                         // blank line sits inside that count because the header
                                         // shares the title's offset.
                                         startRow = startRow +
-                                                   networkData.UninfluencedMatrix.RowCount +
+                                                   networkData.WeightMatrix.Dimense +
                                                    2;
                                     }
                                 }
@@ -889,14 +889,14 @@ namespace yaanp.Controls
                                     indexOfSheet++;
                                     if (worksheet != null)
                                     {
-                                        if (networkData.UnweighedMatrix != null)
+                                        if (networkData.UnweightedSuperMatrix != null)
                                         {
                                             // The title is merged across RowCount + 1 columns from
                                             // column 0, which reaches up to but not including the
                                             // last matrix column, since the body spans columns 2
                                             // to RowCount + 1.
                                             worksheet.Cells[startRow, startCol,
-                                                    startRow, networkData.UnweighedMatrix.RowCount + 1]
+                                                    startRow, networkData.UnweightedSuperMatrix.Dimense + 1]
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
@@ -916,7 +916,7 @@ namespace yaanp.Controls
                                             // span. For example, with clusters of 3 and 2 nodes
                                             // the loop runs twice, with i at 0 and then at 3, and
                                             // the header merges cover columns 2 to 4 and 5 to 6.
-                                            for (int i = 0; i < networkData.UnweighedMatrix.RowCount;)
+                                            for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense;)
                                             {
                                                 string strResult = "";
                                                 // A start of -1 means the span was not found. Any
@@ -929,19 +929,19 @@ namespace yaanp.Controls
                                                     try
                                                     {
                                                         string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                        if (networkData.UnweighedMatrix.GetClusterIdsByRowAndColumn(i,
-                                                            0, ref idsRow, ref idsCol, ref idsRowNode,
-                                                            ref idsColNode))
+                                                        if (networkData.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i,
+                                                            0, out idsRow, out idsCol, out idsRowNode,
+                                                            out idsColNode))
                                                         {
                                                             strResult = _viewModel.Model.GetCluster(idsRow).Name;
                                                             foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                             {
-                                                                if (nm.ClusterIdFrom == idsRow)
+                                                                if (nm.ClusterId == idsRow)
                                                                 {
                                                                     // The span is inclusive at both ends. A cluster
                                                                     // whose nodes sit at indices 4 to 6 gives 6 - 4 + 1
                                                                     // = 3 columns.
-                                                                    startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                    startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                     break;
                                                                 }
                                                             }
@@ -990,7 +990,7 @@ namespace yaanp.Controls
                                             int startRowInc1 = 0;
                                             {
                                                 for (int i = 0;
-                                                    i < networkData.UnweighedMatrix.RowCount;)
+                                                    i < networkData.UnweightedSuperMatrix.Dimense;)
                                                 {
                                                     string strResult = "";
                                                     int startRowInc = -1;
@@ -999,17 +999,17 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsRow).Name;
                                                                 foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                                 {
-                                                                    if (nm.ClusterIdFrom == idsRow)
+                                                                    if (nm.ClusterId == idsRow)
                                                                     {
-                                                                        startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                        startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                         break;
                                                                     }
                                                                 }
@@ -1052,7 +1052,7 @@ namespace yaanp.Controls
                                                 // The node-level header on row startRow + 2 gets one
                                                 // cell per matrix column, shifted right by the two
                                                 // label columns.
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1060,9 +1060,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1084,7 +1084,7 @@ namespace yaanp.Controls
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
 
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1092,9 +1092,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1119,12 +1119,12 @@ namespace yaanp.Controls
                                                 // the bound for both i and j. Each value is written
                                                 // as text in the shared precision format, not as a
                                                 // number.
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
-                                                    for (int j = 0; j < networkData.UnweighedMatrix.RowCount; j++)
+                                                    for (int j = 0; j < networkData.UnweightedSuperMatrix.Dimense; j++)
                                                     {
                                                         double strWeightValue =
-                                                            networkData.UnweighedMatrix[i, j];
+                                                            networkData.UnweightedSuperMatrix.GetItemInfo(i, j);
 
                                                         worksheet.Cells[startRow + i + 3, j + 2]
                                                             .SetValue(strWeightValue.ToString(Const.PrecisionString));
@@ -1136,7 +1136,7 @@ namespace yaanp.Controls
                                                 // and one blank row. For example, a 5 by 5 matrix
                                                 // takes rows startRow to startRow + 7, and the next
                                                 // block begins at startRow + 9.
-                                                startRow = startRow + networkData.UnweighedMatrix.RowCount +
+                                                startRow = startRow + networkData.UnweightedSuperMatrix.Dimense +
                                                            4;
                                             }
                                         }
@@ -1161,10 +1161,10 @@ namespace yaanp.Controls
                                     indexOfSheet++;
                                     if (worksheet != null)
                                     {
-                                        if (networkData.InfluencedMatrix != null)
+                                        if (networkData.WeightedSuperMatrix != null)
                                         {
                                             worksheet.Cells[startRow, startCol,
-                                                    startRow, networkData.InfluencedMatrix.RowCount + 1]
+                                                    startRow, networkData.WeightedSuperMatrix.Dimense + 1]
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
@@ -1177,7 +1177,7 @@ namespace yaanp.Controls
                                             // applied to the weighted matrix.
                                             int startRowInc2 = 0;
                                             for (int i = 0;
-                                                i < networkData.InfluencedMatrix.RowCount;)
+                                                i < networkData.WeightedSuperMatrix.Dimense;)
                                             {
                                                 string strResult = "";
                                                 int startRowInc = -1;
@@ -1187,17 +1187,17 @@ namespace yaanp.Controls
                                                     try
                                                     {
                                                         string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                        if (networkData.InfluencedMatrix
-                                                            .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                ref idsCol, ref idsRowNode, ref idsColNode))
+                                                        if (networkData.WeightedSuperMatrix
+                                                            .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                out idsCol, out idsRowNode, out idsColNode))
                                                         {
                                                             strResult =
                                                                 _viewModel.Model.GetCluster(idsRow).Name;
                                                             foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                             {
-                                                                if (nm.ClusterIdFrom == idsRow)
+                                                                if (nm.ClusterId == idsRow)
                                                                 {
-                                                                    startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                    startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                     break;
                                                                 }
                                                             }
@@ -1229,7 +1229,7 @@ namespace yaanp.Controls
                                             int startRowInc1 = 0;
                                             {
                                                 for (int i = 0;
-                                                    i < networkData.InfluencedMatrix.RowCount;)
+                                                    i < networkData.WeightedSuperMatrix.Dimense;)
                                                 {
                                                     string strResult = "";
                                                     int startRowInc = -1;
@@ -1238,17 +1238,17 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.InfluencedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.WeightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsRow).Name;
                                                                 foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                                 {
-                                                                    if (nm.ClusterIdFrom == idsRow)
+                                                                    if (nm.ClusterId == idsRow)
                                                                     {
-                                                                        startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                        startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                         break;
                                                                     }
                                                                 }
@@ -1282,7 +1282,7 @@ namespace yaanp.Controls
                                                     startRowInc1 += startRowInc;
                                                 }
 
-                                                for (int i = 0; i < networkData.InfluencedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.WeightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1290,9 +1290,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.InfluencedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.WeightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1311,7 +1311,7 @@ namespace yaanp.Controls
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
 
-                                                for (int i = 0; i < networkData.InfluencedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.WeightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1319,9 +1319,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.InfluencedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.WeightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1341,13 +1341,13 @@ namespace yaanp.Controls
                                                 }
 
                                                 for (int i = 0;
-                                                    i < networkData.InfluencedMatrix.RowCount;
+                                                    i < networkData.WeightedSuperMatrix.Dimense;
                                                     i++)
                                                 {
-                                                    for (int j = 0; j < networkData.InfluencedMatrix.RowCount; j++)
+                                                    for (int j = 0; j < networkData.WeightedSuperMatrix.Dimense; j++)
                                                     {
                                                         double strWeightValue =
-                                                            networkData.InfluencedMatrix[i, j];
+                                                            networkData.WeightedSuperMatrix.GetItemInfo(i, j);
 
                                                         worksheet.Cells[startRow + i + 3, j + 2]
                                                             .SetValue(strWeightValue.ToString(Const.PrecisionString));
@@ -1358,7 +1358,7 @@ namespace yaanp.Controls
                                                 // the unweighted matrix's RowCount. This keeps the
                                                 // layout aligned only while both matrices have the
                                                 // same size.
-                                                startRow = startRow + networkData.UnweighedMatrix.RowCount +
+                                                startRow = startRow + networkData.UnweightedSuperMatrix.Dimense +
                                                            4;
                                             }
                                         }
@@ -1385,13 +1385,13 @@ namespace yaanp.Controls
                                     indexOfSheet++;
                                     if (worksheet != null)
                                     {
-                                        if (networkData.UnweighedMatrix != null)
+                                        if (networkData.UnweightedSuperMatrix != null)
                                         {
                                             // The title merge width comes from the weighted
                                             // matrix, while the rest of the block is sized from
                                             // the unweighted one.
                                             worksheet.Cells[startRow, startCol,
-                                                    startRow, networkData.InfluencedMatrix.RowCount + 1]
+                                                    startRow, networkData.WeightedSuperMatrix.Dimense + 1]
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
@@ -1404,7 +1404,7 @@ namespace yaanp.Controls
                                             // from the unweighted matrix.
                                             int startRowInc2 = 0;
                                             for (int i = 0;
-                                                i < networkData.UnweighedMatrix.RowCount;)
+                                                i < networkData.UnweightedSuperMatrix.Dimense;)
                                             {
                                                 string strResult = "";
                                                 int startRowInc = -1;
@@ -1413,17 +1413,17 @@ namespace yaanp.Controls
                                                     try
                                                     {
                                                         string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                        if (networkData.UnweighedMatrix
-                                                            .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                ref idsCol, ref idsRowNode, ref idsColNode))
+                                                        if (networkData.UnweightedSuperMatrix
+                                                            .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                out idsCol, out idsRowNode, out idsColNode))
                                                         {
                                                             strResult =
                                                                 _viewModel.Model.GetCluster(idsRow).Name;
                                                             foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                             {
-                                                                if (nm.ClusterIdFrom == idsRow)
+                                                                if (nm.ClusterId == idsRow)
                                                                 {
-                                                                    startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                    startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                     break;
                                                                 }
                                                             }
@@ -1455,7 +1455,7 @@ namespace yaanp.Controls
                                             int startRowInc1 = 0;
                                             {
                                                 for (int i = 0;
-                                                    i < networkData.UnweighedMatrix.RowCount;)
+                                                    i < networkData.UnweightedSuperMatrix.Dimense;)
                                                 {
                                                     string strResult = "";
                                                     int startRowInc = -1;
@@ -1464,17 +1464,17 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsRow).Name;
                                                                 foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                                 {
-                                                                    if (nm.ClusterIdFrom == idsRow)
+                                                                    if (nm.ClusterId == idsRow)
                                                                     {
-                                                                        startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                        startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                         break;
                                                                     }
                                                                 }
@@ -1508,7 +1508,7 @@ namespace yaanp.Controls
                                                     startRowInc1 += startRowInc;
                                                 }
 
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1516,9 +1516,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1538,7 +1538,7 @@ namespace yaanp.Controls
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
 
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1546,9 +1546,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1574,12 +1574,12 @@ namespace yaanp.Controls
                                                 // their size from UnweighedMatrix.RowCount, so the
                                                 // labels and body line up only when the two sizes
                                                 // are equal.
-                                                for (int i = 0; i < networkData.LimitMatrix.Length; i++)
+                                                for (int i = 0; i < networkData.LimitSuperMatrix.Length; i++)
                                                 {
-                                                    for (int j = 0; j < networkData.LimitMatrix.Length; j++)
+                                                    for (int j = 0; j < networkData.LimitSuperMatrix.Length; j++)
                                                     {
                                                         double strWeightValue =
-                                                            networkData.LimitMatrix[i][j];
+                                                            networkData.LimitSuperMatrix[i][j];
                                                         worksheet.Cells[startRow + i + 3,
                                                                 j + 2]
                                                             .SetValue(strWeightValue.ToString(Const.PrecisionString));
@@ -1588,7 +1588,7 @@ namespace yaanp.Controls
                                                 // The limit block moves startRow by the same
                                                 // RowCount + 4 formula as the other node-level
                                                 // supermatrices.
-                                                startRow = startRow + networkData.UnweighedMatrix.RowCount +
+                                                startRow = startRow + networkData.UnweightedSuperMatrix.Dimense +
                                                            4;
                                             }
                                         }

@@ -1,7 +1,6 @@
 using AnpLib.Common;
 using AnpLib.DataStructure;
 using AnpLib.DataStructures;
-using AnpLib.JudgementMatrix;
 
 namespace yaanp.Controls.ViewModels
 {
@@ -56,6 +55,8 @@ namespace yaanp.Controls.ViewModels
         /// The control layer's diagram as saved text, drawn into the report.
         /// </summary>
         public string ModelDiagramImage => CtrlDiagramData;
+
+        public string BenefitCriteriaNetworkDiagramData => CtrlDiagramData;
 
         public DisplayAsNumberOrFraction DisplayAsNumberOrFraction =>
             IsFractionValueInMatrix ? DisplayAsNumberOrFraction.AsFraction : DisplayAsNumberOrFraction.AsNumber;
