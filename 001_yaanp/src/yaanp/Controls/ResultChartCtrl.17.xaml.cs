@@ -178,7 +178,8 @@ namespace yaanp.Controls
             bool? result;
             #endregion
 
-            // Types 2 and 3 both save as PDF, and any unknown type falls back to xlsx.
+            // The types are the export worker's (WorkerFullDataExportDoWork): 2 PDF, 3 CSV, 4 text;
+            // any unknown type falls back to xlsx.
             switch (reportFileType)
             {
                 case 1:
@@ -188,19 +189,20 @@ namespace yaanp.Controls
                     selectedData = "*.pdf";
                     break;
                 case 3:
-                    selectedData = "*.pdf";
+                    selectedData = "*.csv";
                     break;
                 case 4:
-                    selectedData = "*.doc";
+                    selectedData = "*.txt";
                     break;
                 default:
                     selectedData = "*.xlsx";
                     break;
             }
 
+            // A file dialog's filter pairs a description with the pattern.
             saveFileDialog = new SaveFileDialog()
             {
-                Filter = selectedData,
+                Filter = selectedData + "|" + selectedData,
             };
 
             // The suggested name is the current document name plus "_Report", or "Report" when no

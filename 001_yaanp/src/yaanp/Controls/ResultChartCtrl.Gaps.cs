@@ -63,6 +63,11 @@ namespace yaanp.Controls
 
         public void RefreshDrawingCanvas() => ReGenFullDataView();
 
+        /// <summary>
+        /// The most rows the all-data sheet shows before the report goes to a file instead (MainViewModel.58).
+        /// </summary>
+        public void SetMaxRowForSpreadsheet(int maxRow) => MaxSpreadsheetRowToShow = maxRow;
+
         // The export options as MainViewModel.12 and .13 set them: they hand on to the options the
         // report reads (ResultChartCtrl.6).
         public bool DiagramVisibility { get => IsExportWithDiagram; set => IsExportWithDiagram = value; }

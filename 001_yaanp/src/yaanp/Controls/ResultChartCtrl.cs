@@ -519,6 +519,9 @@ namespace yaanp.Controls
             {
                 TabSuperMatrices.Visibility = System.Windows.Visibility.Collapsed;
             }
+
+            // The results are bound: opening the all-data tab builds its sheet from them.
+            _genAllDataGrid = true;
         }
 
         /// <summary>
