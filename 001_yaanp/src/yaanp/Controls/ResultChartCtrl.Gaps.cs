@@ -18,8 +18,10 @@ namespace yaanp.Controls
         private bool qw;
         private bool qx;
         private bool qy;
-        private bool qz;
-        private bool ra;
+        // The weighted and limit supermatrices are in the report from the start, as MainViewModel's
+        // options start (002 MainViewModel.20).
+        private bool qz = true;
+        private bool ra = true;
         private ChartPalette rb;
         private ChartPalette rd;
 
