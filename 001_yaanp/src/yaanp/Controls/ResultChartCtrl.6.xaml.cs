@@ -250,6 +250,7 @@ namespace yaanp.Controls
         public ResultChartCtrl()
         {
             InitializeComponent();
+            ConnectLayoutEvents();
 
             // Titles are cleared to null first and set to an empty string below.
             FensaZaControlBarVertical.AxisTitleHorizontal = null;
