@@ -494,6 +494,13 @@ namespace yaanp.ViewModels
         private static string GetText(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
 
         /// <summary>
+        /// Whether the results report goes without the model diagram, as IsModelDiagramOrientationEnabled (.13)
+        /// reads it: the report chart's diagram option. MainViewModel.12 holds the settable option.
+        /// </summary>
+        public bool IsResultExportNoDiagram => !_resultChartMain.IsExportWithDiagram;
+    
+
+        /// <summary>
         /// The model check that MainViewModel.75 makes in full (its owner builds it; this copy leaves when it is built):
         /// the parser checks the model, and its control layers, tree and networks become the model's.
         /// </summary>
