@@ -6,7 +6,7 @@ using FensaZa.Annotations;
 
 namespace FensaZa
 {
-	public class BaseData:INotifyPropertyChanged, IComparable
+	public partial class BaseData:INotifyPropertyChanged, IComparable
 	{
 		private string _name;// 原始数据名称
 		private double _val;// 数值，当原始数据在y轴方向的值

@@ -9,7 +9,7 @@ namespace FensaZa.DataStructure
     /// weight it takes while one criterion's weight is varied. MdRangeChartControl draws it as a
     /// range bar; the program writes Name, Variation, Range and Direction into its report.
     /// </summary>
-    public class RangeData
+    public partial class RangeData
     {
         private readonly bool _falling;
 

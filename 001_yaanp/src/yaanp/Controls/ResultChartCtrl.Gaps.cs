@@ -34,3 +34,28 @@ namespace Anp
         public static string Warning => "Warning";
     }
 }
+
+namespace yaanp.Controls
+{
+    public partial class ResultChartCtrl
+    {
+        /// <summary>
+        /// Exports the results sheet to a file the user picks (MainViewModel.15's export buttons):
+        /// 1 spreadsheet, 2 PDF, 3 CSV, 4 text.
+        /// </summary>
+        public void ExportResults(int fileType)
+        {
+            var dialog = new Microsoft.Win32.SaveFileDialog
+            {
+                Filter = fileType == 2 ? "PDF|*.pdf" : fileType == 3 ? "CSV|*.csv" : fileType == 4 ? "TXT|*.txt" : "XLSX|*.xlsx"
+            };
+            if (dialog.ShowDialog() != true) return;
+            _currentExportFileName = dialog.FileName;
+            _currentWorkbook = SpreadsheetAllData.Workbook;
+            if (fileType == 2) ExportPdfInvokeFun();
+            else if (fileType == 3) ExportCvsInvokeFun();
+            else if (fileType == 4) ExportTxtInvokeFun();
+            else ExportXlsxInvokeFun();
+        }
+    }
+}

@@ -10,7 +10,7 @@ namespace yaanp.DataStructures
 	/// network. Nothing here checks that the parts belong together; the caller must pass matrices
 	/// from the same run.
 	/// </summary>
-	public class CalcResultDataOfNetwork
+	public partial class CalcResultDataOfNetwork
 	{
 		private string _networkId = null;
 

@@ -3,7 +3,7 @@ namespace yaanp.DataStructures
 	/// <summary>
 	/// Describes one rank change for display: which two alternatives swap and at what value.
 	/// </summary>
-	public class ChangePointData
+	public partial class ChangePointData
 	{
 		private int _index;
 

@@ -7,7 +7,7 @@ namespace yaanp.DataStructures
     /// Each constructor fills only its own fields; the others stay null, so readers must check
     /// which constructor built the instance.
     /// </summary>
-    public class ThreadParaForSensitive
+    public partial class ThreadParaForSensitive
     {
         public int StepOfSensitive { get; set; }
         public MatrixItemOfTree SelectedItem { get; set; }

@@ -425,5 +425,42 @@ namespace yaanp.FunctionDialogs
             }
         }
 
+
+        /// <summary>
+        /// Combos the box vertical weight chart palette selection changed.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="SelectionChangedEventArgs"/> instance containing the event data.</param>
+        private void ComboBox_VerticalWeightChartPaletteSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The selection can change while XAML is still loading, before the chart field exists;
+            // the null check skips that early call, and the constructor applies the palette
+            // afterwards.
+            if (this.FensaZaControlLinear != null)
+            {
+                this.UpdateUiRadToggleButton();
+                this.FensaZaControlLinear.Palette = ((ChartPalette)this.ComboBoxVerticalPalette.SelectedItem);
+            }
+        }
+
+        /// <summary>
+        /// Combos the box horizal weight chart palette selection changed.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="SelectionChangedEventArgs"/> instance containing the event data.</param>
+        private void ComboBox_HorizalWeightChartPaletteSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Same guard as for the vertical palette: this can fire during InitializeComponent,
+            // before the chart fields are assigned.
+            if (this.FensaZaControlBar != null)
+            {
+                this.UpdateUiRadToggleButton();
+                this.FensaZaControlBar.Palette = ((ChartPalette)this.ComboBoxHorizalPalette.SelectedItem);
+
+                // The range chart is not null-checked separately; this relies on it being created
+                // along with the bar chart.
+                this.FensaZaControlRange.Palette = ((ChartPalette)this.ComboBoxHorizalPalette.SelectedItem);
+            }
+        }
     }
 }

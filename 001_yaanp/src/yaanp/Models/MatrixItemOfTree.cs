@@ -11,7 +11,7 @@ namespace yaanp.Models
     /// Tree entry for one judgement matrix. Only Status raises PropertyChanged, so edits to Text,
     /// colours or brushes after binding do not refresh the view.
     /// </summary>
-    public class MatrixItemOfTree : IComparable, INotifyPropertyChanged
+    public partial class MatrixItemOfTree : IComparable, INotifyPropertyChanged
     {
         public string Uuid { get; set; }
         public string Id { get; set; }

@@ -468,3 +468,30 @@ namespace yaanp.ViewModels
         }
     }
 }
+
+namespace yaanp.ViewModels
+{
+    /// <summary>
+    /// Members of MainViewModel that MainViewModel.15 (the sensitivity analysis) calls and no piece declares.
+    /// </summary>
+    public partial class MainViewModel
+    {
+        /// <summary>
+        /// Adds the criteria under a control-tree node to its item in the sensitivity tree (alternatives are
+        /// results, not varied); with lowerLevels set, their own criteria too.
+        /// </summary>
+        private void AddChildrenToItem4Sensitive(AnpLib.DataStructure.AhpTreeNode node, yaanp.Models.MatrixItemOfTree item, bool lowerLevels)
+        {
+            foreach (var child in node.Children)
+            {
+                if (child.IsAlternative()) continue;
+                var childItem = new yaanp.Models.MatrixItemOfTree(child.GetOppElement(), node.GetOppElement(), null,
+                    child.Element.Name, -1, AnpLib.JudgementMatrix.MatrixStatus.CONTROL_LAYER);
+                childItem.ElementName = child.Element.Name;
+                _elementsInSensitiveTree.Add(child.GetOppElement());
+                if (lowerLevels) AddChildrenToItem4Sensitive(child, childItem, true);
+                item.Children.Add(childItem);
+            }
+        }
+    }
+}

@@ -4,7 +4,7 @@ namespace AnpLib.DataStructure
     using System.IO;
 
 
-    public class AhpResultItem
+    public partial class AhpResultItem
     {
         #region Attribute
         /// <summary>

@@ -9,7 +9,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// Holds the structure of the Ahp tree.
     /// </summary>
-    public class AhpTree
+    public partial class AhpTree
     {
         private Dictionary<string, AhpTreeNode> _nodes;
         private AhpTreeNode _rootNode;

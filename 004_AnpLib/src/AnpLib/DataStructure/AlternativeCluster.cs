@@ -6,7 +6,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// Groups the alternative nodes of one network under a cluster id and name.
     /// </summary>
-    public class AlternativeCluster
+    public partial class AlternativeCluster
     {
 
 

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Runtime.CompilerServices;
 
 namespace AnpLib.DataStructure {
-    public class ModelElement: IComparable<ModelElement> {
+    public partial class ModelElement: IComparable<ModelElement> {
         public string Id { get; set;}
         public int TypeNumber { get; set;}
         public string MainText { get; set;}

@@ -172,7 +172,7 @@ namespace AnpLib.DataStructure
         public double Weight { get; set; }
     }
 
-    public class CtrlNodeInfo
+    public partial class CtrlNodeInfo
     {
         public CtrlNodeInfo(string id, string text)
         {

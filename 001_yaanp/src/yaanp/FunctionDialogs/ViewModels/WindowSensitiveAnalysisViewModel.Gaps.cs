@@ -27,5 +27,26 @@ namespace yaanp.FunctionDialogs.ViewModels
                 OnPropertyChanged(nameof(HorizalMaskDescription));
             }
         }
+
+        /// <summary>
+        /// The values the weight-change scale dialog shows (WindowSensitiveAnalysis.11, IntergrateScaleClicked):
+        /// the integrated and the base sensitivity, the rank change points, whether the best alternative changed.
+        /// </summary>
+        public double ScaleValueMin => IntegrateSensitiveValue;
+
+        public double ScaleValueMax => BaseSensitiveValue;
+
+        public int IntergrateScaleValue => ChangePointNumber;
+
+        public bool DisableVariationMax => IsBestAlternativeChanged;
+
+        /// <summary>
+        /// The note shown after the horizontal analysis (WindowSensitiveAnalysis.8).
+        /// </summary>
+        public string ContentOfAnalysisFunInfo
+        {
+            get => HorizalChangeComment;
+            set => HorizalChangeComment = value;
+        }
     }
 }

@@ -1,0 +1,15 @@
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// Names MainViewModel.15 reads the control tree under: the root's id and a node by its id.
+    /// </summary>
+    public partial class AhpTree
+    {
+        public string RootLabel => Root.Element.Id;
+
+        public AhpTreeNode Search(string elementId)
+        {
+            return GetNodeById(elementId);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// The id of the node's element, as MainViewModel.15 reads it.
+    /// </summary>
+    public partial class AhpTreeNode
+    {
+        public string GetOppElement()
+        {
+            return Element.Id;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// The id of the alternative cluster, as MainViewModel.15 compares it with a network's clusters.
+    /// </summary>
+    public partial class AlternativeCluster
+    {
+        public string GetOppElement()
+        {
+            return ClusterId;
+        }
+    }
+}
