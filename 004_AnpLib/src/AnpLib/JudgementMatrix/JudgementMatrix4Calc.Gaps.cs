@@ -1,11 +1,19 @@
 namespace AnpLib.JudgementMatrix
 {
     /// <summary>
-    /// Names the sensitivity-analysis dialog (WindowSensitiveAnalysis .7 and .10) reads a calculated matrix under:
-    /// the compared elements, the element and cluster the matrix is for, and the pair [0] ids, [1] weights.
+    /// Members of JudgementMatrix4Calc that the matrix-check report and the calculation read and the first commit
+    /// declares nowhere, written from their callers.
     /// </summary>
     public partial class JudgementMatrix4Calc
     {
+        public double[][] Data => InnerMatrix;
+
+        public double[][] OriginalMatrixData => OriMatrix;
+
+        /// <summary>
+        /// Names the sensitivity-analysis dialog (WindowSensitiveAnalysis .7 and .10) reads a calculated matrix under:
+        /// the compared elements, the element and cluster the matrix is for, and the pair [0] ids, [1] weights.
+        /// </summary>
         public string[] ElementIds => LowerElementsId;
 
         public string TargetId => UpperElementID;
