@@ -570,25 +570,31 @@ namespace yaanp.ViewModels
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// Members of MainViewModel that MainViewModel.15 (the sensitivity analysis) calls and no piece declares.
+    /// Members of MainViewModel that MainViewModel.15 (the sensitivity analysis) calls and no built piece declares.
     /// </summary>
     public partial class MainViewModel
     {
         /// <summary>
-        /// Adds the criteria under a control-tree node to its item in the sensitivity tree (alternatives are
-        /// results, not varied); with lowerLevels set, their own criteria too.
+        /// Adds the elements under a control-tree node to its item in the sensitivity tree, each once, with their own
+        /// children; in an AHP model the alternatives are left out. (Its first-commit body stands in
+        /// MainViewModel.71.Out.cs on names nothing declares; this gives the same tree from the control tree.)
         /// </summary>
-        private void AddChildrenToItem4Sensitive(AnpLib.DataStructure.AhpTreeNode node, yaanp.Models.MatrixItemOfTree item, bool lowerLevels)
+        private void AddChildrenToItem4Sensitive(AnpLib.DataStructure.AhpTreeNode node, yaanp.Models.MatrixItemOfTree miParent, bool isAhp)
         {
-            foreach (var child in node.Children)
+            if (node == null || node.Children == null)
+                return;
+            foreach (var t in node.Children)
             {
-                if (child.IsAlternative()) continue;
-                var childItem = new yaanp.Models.MatrixItemOfTree(child.GetOppElement(), node.GetOppElement(), null,
-                    child.Element.Name, -1, AnpLib.JudgementMatrix.MatrixStatus.CONTROL_LAYER);
-                childItem.ElementName = child.Element.Name;
-                _elementsInSensitiveTree.Add(child.GetOppElement());
-                if (lowerLevels) AddChildrenToItem4Sensitive(child, childItem, true);
-                item.Children.Add(childItem);
+                if (isAhp && t.IsAlternative())
+                    continue;
+                if (_elementsInSensitiveTree.Contains(t.GetOppElement()))
+                    continue;
+                var newChild = new yaanp.Models.MatrixItemOfTree(t.GetOppElement(), node.GetOppElement(), null,
+                    t.Element.Name, -1, AnpLib.JudgementMatrix.MatrixStatus.CONTROL_LAYER);
+                newChild.ElementName = t.Element.Name;
+                _elementsInSensitiveTree.Add(t.GetOppElement());
+                AddChildrenToItem4Sensitive(t, newChild, isAhp);
+                miParent.Children.Add(newChild);
             }
         }
     }
