@@ -12,7 +12,8 @@ namespace AnpLib.JudgementMatrix
 
         /// <summary>
         /// Names the sensitivity-analysis dialog (WindowSensitiveAnalysis .7 and .10) reads a calculated matrix under:
-        /// the compared elements, the element and cluster the matrix is for, and the pair [0] ids, [1] weights.
+        /// the compared elements, the element the matrix is for, the cluster that owns its elements (ClusterId, and
+        /// ModelElement as the horizontal analysis hands it on with the owners), and the pair [0] ids, [1] weights.
         /// </summary>
         public string[] ElementIds => LowerElementsId;
 
@@ -20,7 +21,7 @@ namespace AnpLib.JudgementMatrix
 
         public string ClusterId => OwnerClusterID;
 
-        public object ModelElement => UpperElementID;
+        public object ModelElement => OwnerClusterID;
 
         public object this[int index] => index == 0 ? (object)LowerElementsId : Weights;
     }
