@@ -759,3 +759,36 @@ namespace yaanp.ViewModels
         }
     }
 }
+
+namespace yaanp.ViewModels
+{
+    /// <summary>
+    /// Members of MainViewModel that MainViewModel.15 (the sensitivity analysis) calls and no built piece declares.
+    /// </summary>
+    public partial class MainViewModel
+    {
+        /// <summary>
+        /// Adds the elements under a control-tree node to its item in the sensitivity tree, each once, with their own
+        /// children; in an AHP model the alternatives are left out. (Its first-commit body stands in
+        /// MainViewModel.71.Out.cs on names nothing declares; this gives the same tree from the control tree.)
+        /// </summary>
+        private void AddChildrenToItem4Sensitive(AnpLib.DataStructure.AhpTreeNode node, yaanp.Models.MatrixItemOfTree miParent, bool isAhp)
+        {
+            if (node == null || node.Children == null)
+                return;
+            foreach (var t in node.Children)
+            {
+                if (isAhp && t.IsAlternative())
+                    continue;
+                if (_elementsInSensitiveTree.Contains(t.GetOppElement()))
+                    continue;
+                var newChild = new yaanp.Models.MatrixItemOfTree(t.GetOppElement(), node.GetOppElement(), null,
+                    t.Element.Name, -1, AnpLib.JudgementMatrix.MatrixStatus.CONTROL_LAYER);
+                newChild.ElementName = t.Element.Name;
+                _elementsInSensitiveTree.Add(t.GetOppElement());
+                AddChildrenToItem4Sensitive(t, newChild, isAhp);
+                miParent.Children.Add(newChild);
+            }
+        }
+    }
+}

@@ -8,3 +8,16 @@ namespace AnpLib.DataStructure
         public string ElementId => Element?.Id;
     }
 }
+namespace AnpLib.DataStructure
+{
+    /// <summary>
+    /// The id of the node's element, as MainViewModel.15 reads it.
+    /// </summary>
+    public partial class AhpTreeNode
+    {
+        public string GetOppElement()
+        {
+            return Element.Id;
+        }
+    }
+}

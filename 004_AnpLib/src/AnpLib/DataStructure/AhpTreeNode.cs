@@ -10,6 +10,7 @@ namespace AnpLib.DataStructure
     public class AhpTreeNode : IComparable<AhpTreeNode>
     public partial class AhpTreeNode
     public class AhpTreeNode : IComparable<AhpTreeNode>
+    public partial class AhpTreeNode
     {
         public AhpTreeNode(ModelElement element)
         {

@@ -30,5 +30,20 @@ namespace AnpLib.JudgementMatrix
         {
             return GetMatrixValueByIndex(row, column);
         }
+
+        /// <summary>
+        /// Names the sensitivity-analysis dialog (WindowSensitiveAnalysis .7 and .10) reads a calculated matrix under:
+        /// the compared elements, the element the matrix is for, the cluster that owns its elements (ClusterId, and
+        /// ModelElement as the horizontal analysis hands it on with the owners), and the pair [0] ids, [1] weights.
+        /// </summary>
+        public string[] ElementIds => LowerElementsId;
+
+        public string TargetId => UpperElementID;
+
+        public string ClusterId => OwnerClusterID;
+
+        public object ModelElement => OwnerClusterID;
+
+        public object this[int index] => index == 0 ? (object)LowerElementsId : Weights;
     }
 }
