@@ -554,6 +554,16 @@ namespace Telerik.Windows.Controls
         public event EventHandler<AdditionalContentActivatedEventArgs> AdditionalContentActivated;
 
         public event SelectionChangedEventHandler PreviewSelectionChanged;
+
+        public bool CanAddBkLines { get; set; }
+        public bool CanAddCrossWord { get; set; }
+        public bool CanAddNote { get; set; }
+        public bool CanAddTextInTextAreaDirectly { get; set; }
+        public bool CanChangeModelName { get; set; }
+        public bool CanChangeModelWeight { get; set; }
+        public bool CanEditConnectors { get; set; }
+
+        public void Refresh() { }
     }
 
     public class VirtualizationService

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
 
 namespace FuzzyComprehensiveEvaluation.Model
 {
@@ -74,5 +76,17 @@ namespace FuzzyComprehensiveEvaluation.Model
 			}
 			throw new Exception("[" + examiner + "]的评价等级[" + levelText + "]不存在。");
 		}
+
+		/// <summary>
+		/// The level texts in level order, which label the evaluation vector of an FCEResult (MainViewModel.4).
+		/// </summary>
+		[JsonIgnore]
+		public string[] EvaLevelNames => this._levelValue.Select(l => l.Text).ToArray();
+
+		/// <summary>
+		/// The top-level criterion texts in weight order, which label the rows of an FCEResult's evaluation matrix.
+		/// </summary>
+		[JsonIgnore]
+		public string[] ElementNames => this._weightVectors.Select(w => w.Text).ToArray();
 	}
 }

@@ -479,5 +479,23 @@ namespace yaanp.ViewModels
         public void Save()
         {
         }
+
+        /// <summary>
+        /// The expert names over all imported FCE data (each examiner once, in first-seen order), the list the
+        /// average over experts is taken from; TesteeSelectionChanged (002 .3) refreshes it first.
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<yaanp.DataStructures.TextPair> ExpertNamesAverage { get; private set; }
+
+        private void PopulateExpertNamesAverage()
+        {
+            var names = new System.Collections.Generic.List<string>();
+            foreach (var fceModel in _model.FceDataImported)
+                foreach (var testee in fceModel.Testees)
+                    foreach (var score in testee.ExaminerScores)
+                        if (!names.Contains(score.Name))
+                            names.Add(score.Name);
+            ExpertNamesAverage = new System.Collections.ObjectModel.ObservableCollection<yaanp.DataStructures.TextPair>(
+                names.Select(n => new yaanp.DataStructures.TextPair(n, "")));
+        }
     }
 }
