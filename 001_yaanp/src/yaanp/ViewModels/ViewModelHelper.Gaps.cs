@@ -20,5 +20,13 @@ namespace yaanp.ViewModels
         {
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
         }
+
+        /// <summary>
+        /// A new temporary workbook file for the FCE full data sheet (002 MainViewModel.15, GenFullDataViewNew).
+        /// </summary>
+        internal static string GetTempXlsx4FceRasterWorksheet()
+        {
+            return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+        }
     }
 }

@@ -1,3 +1,5 @@
+using dorsarix.XlsxHelper;
+using System.Linq;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -452,5 +454,62 @@ namespace yaanp.ViewModels
         }
 
         #endregion
+
+        /// <summary>
+        /// 循环生成完整数据视图
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SuppressMessage("ReSharper", "RedundantUsingDirective")]
+        private void GenFullDataViewNew()
+        {
+            string fileStringTemp = @ViewModelHelper.GetTempXlsx4FceRasterWorksheet();
+
+            using (FileStream fs = File.Create(fileStringTemp))
+            {
+                using (
+                    IWorkbookExporter workbook =
+                        WorkbookExporterFactory.Create(SpreadDocumentFormat.Xlsx, fs))
+                {
+                    string worksheetName;
+                    if (_currentSelectedTestee != null)
+                    {
+                        worksheetName = _currentSelectedTestee.Name;
+                    }
+                    else
+                    {
+                        // The title count is the listed testees plus each distinct remark (tag) plus
+                        // one for the all-testees entry. With 10 testees and 3 tags the title shows
+                        // 14.
+                        int numAll = TesteeNames.Count
+                                     + TesteeNames.Select(t => t.Comment).Where(c => c.Length > 0).Distinct().Count() + 1;
+
+                        worksheetName = $"{Const.NameOfAllTestees}（共{numAll}个）";
+                    }
+                    using (IWorksheetExporter worksheetExporter = workbook.CreateWorksheetExporter(worksheetName))
+                    {
+                        using (IRowExporter rowExporter = worksheetExporter.CreateRowExporter())
+                        {
+                            using (ICellExporter cellExporter = rowExporter.CreateCellExporter())
+                            {
+                                // 写大标题
+                                cellExporter.SetValue(worksheetName);
+                                WorksheetSteamHelper.SetStyleName(workbook, cellExporter, Styles.MainTitleStyle);
+                            }
+                        }
+
+                        // 大标题行横向合并单元格
+                        worksheetExporter.MergeCells(0, 0, 0, Styles.ReportTitleWidthColumns);
+
+                        // 写完大标题之后，实例级数据区域的写入行定位到大标题占2行
+                        // 为什么是+2呢？请参阅函数GetFullReport4SpecificIndex()
+                        int rowIndex = 0 + 2;
+
+                        // 大标题占2行
+                        worksheetExporter.SkipRows(2);
+                    }
+                }
+            }
+        }
+
     }
 }
