@@ -59,25 +59,6 @@ namespace FuzzyComprehensiveEvaluation.Model
 		}
 
 		/// <summary>
-		/// Returns the 1-based position of the level text in the first level type that holds it. A text that no
-		/// type holds throws, with the examiner named in the message.
-		/// </summary>
-		public int GetLevelTypeByString(string levelText, string examiner)
-		{
-			foreach (EvalLevelTypes evalLevelTypes in this._levelTypes)
-			{
-				for (int i = 0; i < evalLevelTypes.Levles.Count; i++)
-				{
-					if (evalLevelTypes.Levles[i].Text.Equals(levelText.Trim()))
-					{
-						return i + 1;
-					}
-				}
-			}
-			throw new Exception("[" + examiner + "]的评价等级[" + levelText + "]不存在。");
-		}
-
-		/// <summary>
 		/// The level texts in level order, which label the evaluation vector of an FCEResult (MainViewModel.4).
 		/// </summary>
 		[JsonIgnore]

@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace FuzzyComprehensiveEvaluation.Model
 {
-	public partial class ExaminerScore
+	public class ExaminerScore
 	{
 		private string _id;
 

@@ -360,7 +360,7 @@ namespace yaanp.ViewModels
 						}
 						// In V1 the rater name from column 1 is used as the key, and the grade
 						// text is mapped through the plain level list.
-						examinerItem.SetLevel(examiner, GetLevelNumberByString(levels, examinerLevel), null, false, 0d);
+						examinerItem.AddScore(examiner, GetLevelNumberByString(levels, examinerLevel), null, false, 0d);
 
 						iRowIndex++;
 					}
@@ -674,7 +674,7 @@ namespace yaanp.ViewModels
 						{
 							// A row with no rater name gets level -1 and no name. A name without a
 							// grade gets -1 and keeps the name. Only rows that have both are
-							// mapped through GetLevelTypeByString, and an error from that mapping
+							// mapped through GetLevelValByLevelNameFromLevelType, and an error from that mapping
 							// aborts the whole load with its own message.
 							if (examiner.Trim().Length == 0)
 							{
@@ -687,7 +687,7 @@ namespace yaanp.ViewModels
 							}
 							else
 							{
-								levelNumber = fceModel.GetLevelTypeByString(examinerLevel, examiner);
+								levelNumber = fceModel.GetLevelValByLevelNameFromLevelType(examinerLevel, examiner);
 							}
 						}
 						catch (Exception exp)
@@ -703,16 +703,16 @@ namespace yaanp.ViewModels
 							// The fourth argument is true only when the rater name is blank.
 							if (isAssume)
 							{
-								examinerItem.SetLevel(idCard, levelNumber, examiner, false, 0d);
+								examinerItem.AddScore(idCard, levelNumber, examiner, false, 0d);
 							}
 							else
 							{
-								examinerItem.SetLevel(idCard, levelNumber, null, true, 0d);
+								examinerItem.AddScore(idCard, levelNumber, null, true, 0d);
 							}
 						}
 						else
 						{
-							examinerItem.SetLevel(idCard, levelNumber, examiner, false, 0d);
+							examinerItem.AddScore(idCard, levelNumber, examiner, false, 0d);
 						}
 
 						iRowIndex++;
