@@ -46,7 +46,7 @@ namespace yaanp.ViewModels
 			try
 			{
 				fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
-				IWorkbook wk = new HSSFWorkbook(fs);
+				IWorkbook wk = WorkbookFactory.Create(fs);
 
 				if (wk.NumberOfSheets < 1)
 				{
