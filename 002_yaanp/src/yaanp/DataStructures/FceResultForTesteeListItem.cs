@@ -16,7 +16,7 @@ namespace yaanp.DataStructures
         {
             get
             {
-                return EvaValue.ToString("" + _digitalNumber.ToString());
+                return EvaValue.ToString("F" + _digitalNumber.ToString());
             }
         }
 
