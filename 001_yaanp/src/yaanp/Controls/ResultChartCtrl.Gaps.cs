@@ -41,11 +41,6 @@ namespace yaanp.Controls
         private RadDiagram _diagram4Report;
 
         /// <summary>
-        /// The hidden-string accessor GenJudgmentReport (ResultChartCtrl.2) reads its texts through.
-        /// </summary>
-        private static string GetStringById(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
-
-        /// <summary>
         /// The UI thread the report worker hands its end and error messages to (ResultChartCtrl.2).
         /// </summary>
         private Dispatcher yyWorkspace => Dispatcher;
@@ -77,11 +72,6 @@ namespace yaanp.Controls
         public void RefreshData() => ReGenFullDataView();
 
         public void RefreshDrawingCanvas() => ReGenFullDataView();
-
-        /// <summary>
-        /// The most rows the all-data sheet shows before the report goes to a file instead (MainViewModel.58).
-        /// </summary>
-        public void SetMaxRowForSpreadsheet(int maxRow) => MaxSpreadsheetRowToShow = maxRow;
 
         // The export options as MainViewModel.12 and .13 set them: they hand on to the options the
         // report reads (ResultChartCtrl.6).

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.IO;
 using Newtonsoft.Json;
 using System;
@@ -13,8 +14,6 @@ using Common.Anp;
 using Common.Utilities;
 using yaanp.Helper;
 using yaanp.Utilities;
-using System.Collections.Generic;
-using AnpLib.DataStructure;
 
 namespace yaanp.Models
 {
@@ -522,35 +521,19 @@ namespace yaanp.Models
         /// </summary>
         public System.Windows.Threading.Dispatcher MainUiDispatcher => AppWindowMain?.Dispatcher;
 
-        public AnpLib.Common.ProjectType ProjectType => ModelType;
-
         /// <summary>
         /// The model's data as the calculation reads it: the model's judgement matrices.
         /// </summary>
         public MainModel ModelData => this;
 
-        /// <summary>
-        /// The control layer's tree, which the AHP calculation walks.
-        /// </summary>
-        public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
 
         public AnpLib.DataStructures.CtrlCriteriaIntegerFormula CtrlCriteriaIntegerFormula => CtrlCriteriaFormulaInfo;
-    }
-}
 
-namespace yaanp.Models
-{
-    using System.Collections.Generic;
-    using System.Linq;
-    using AnpLib.DataStructure;
-    using AnpLib.JudgementMatrix;
 
     /// <summary>
     /// Names the sensitivity analysis (MainViewModel.15 and WindowSensitiveAnalysis) reads the model under: the
     /// members above hold the same data (the control tree, the judgement matrices, the model kind, the networks).
     /// </summary>
-    public partial class MainModel
-    {
         public AnpLib.DataStructure.AhpTree DbModelOfControlLayer => ControlTree;
 
         /// <summary>
@@ -582,7 +565,6 @@ namespace yaanp.Models
             return ModelType;
         }
 
-        public AnpLib.Common.ProjectType ProjectType => ModelType;
 
         public AnpLib.Common.ProjectType Type => ModelType;
 

@@ -1,3 +1,5 @@
+using JudgementMatrix = AnpLib.JudgementMatrix;
+
 namespace yaanp.Models
 {
     /// <summary>
@@ -10,18 +12,11 @@ namespace yaanp.Models
             Text = name;
             FullText = name;
         }
-    }
-}
-using JudgementMatrix = AnpLib.JudgementMatrix;
 
-namespace yaanp.Models
-{
     /// <summary>
     /// Members of MatrixItemOfTree that the sensitivity analysis (MainViewModel.15, WindowSensitiveAnalysis) uses.
     /// Its items keep the element's id in Uuid and the id of the element it is compared under in Id.
     /// </summary>
-    public partial class MatrixItemOfTree
-    {
         public MatrixItemOfTree(string uuid, string id, string ownerId, string text)
             : this(uuid, id, ownerId, text, -1, JudgementMatrix.MatrixStatus.Unknown)
         {

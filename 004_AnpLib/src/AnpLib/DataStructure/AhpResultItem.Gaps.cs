@@ -1,3 +1,4 @@
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -8,19 +9,13 @@ namespace AnpLib.DataStructure
         public string Id => ElementId;
 
         public double Weight => Value;
-    }
-}
-namespace AnpLib.DataStructure
-{
+
     /// <summary>
     /// Names the sensitivity-analysis dialog reads a result item under: its text and its value.
     /// </summary>
-    public partial class AhpResultItem
-    {
         public string Name => Text;
 
         public string Node => Text;
 
-        public double Weight => Value;
     }
 }

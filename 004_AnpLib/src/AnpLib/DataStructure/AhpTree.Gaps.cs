@@ -1,3 +1,4 @@
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -10,15 +11,10 @@ namespace AnpLib.DataStructure
         {
             return networkId != null && GetNodeById(networkId) != null;
         }
-    }
-}
-namespace AnpLib.DataStructure
-{
+
     /// <summary>
     /// Names MainViewModel.15 reads the control tree under: the root's id and a node by its id.
     /// </summary>
-    public partial class AhpTree
-    {
         public string RootLabel => Root.Element.Id;
 
         public AhpTreeNode Search(string elementId)

@@ -1,3 +1,4 @@
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -6,15 +7,10 @@ namespace AnpLib.DataStructure
     public partial class AhpTreeNode
     {
         public string ElementId => Element?.Id;
-    }
-}
-namespace AnpLib.DataStructure
-{
+
     /// <summary>
     /// The id of the node's element, as MainViewModel.15 reads it.
     /// </summary>
-    public partial class AhpTreeNode
-    {
         public string GetOppElement()
         {
             return Element.Id;

@@ -1,3 +1,4 @@
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -6,15 +7,10 @@ namespace AnpLib.DataStructure
     public partial class AlternativeCluster
     {
         public string NameOfEvaluation => ClusterName;
-    }
-}
-namespace AnpLib.DataStructure
-{
+
     /// <summary>
     /// The id of the alternative cluster, as MainViewModel.15 compares it with a network's clusters.
     /// </summary>
-    public partial class AlternativeCluster
-    {
         public string GetOppElement()
         {
             return ClusterId;

@@ -1,3 +1,4 @@
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -22,16 +23,11 @@ namespace AnpLib.DataStructure
         /// The weights of the AHP matrices of the last calculation, by matrix.
         /// </summary>
         public System.Collections.Generic.List<AnpLib.Common.IdDoublePair> IdAndWeightPairsOfAhpMatricesDouble { get; set; }
-    }
-}
-namespace AnpLib.DataStructure
-{
+
     /// <summary>
     /// The model as the results report reads it (yaanp ResultChartCtrl: the report title, the names of
     /// the elements, clusters and networks in its tables).
     /// </summary>
-    public partial class AnpModel
-    {
         /// <summary>
         /// The name of the model's document; null when it has none.
         /// </summary>

@@ -1,3 +1,4 @@
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -14,17 +15,7 @@ namespace AnpLib.DataStructure
         /// The network's structure, which its supermatrices are built for.
         /// </summary>
         public NetworkType SuperMatrixIndex => StructureType;
-    }
-}
-namespace AnpLib.DataStructure
-{
-    /// <summary>
-    /// Names the sensitivity analysis (MainViewModel.15, WindowSensitiveAnalysis.7) reads a network under: the
-    /// control criterion it stands for.
-    /// </summary>
-    public partial class AnpNetwork
-    {
-        public string Id => CtrlCriterionId;
+
 
         public string RootLabel => CtrlCriterionId;
     }

@@ -1,13 +1,19 @@
-namespace AnpLib.DataStructure {
+namespace AnpLib.DataStructure
+{
     /// <summary>
-    /// Names under which the program's model (MainModel.4 GetNetworkDataByCriterionId) fills an element from a
-    /// diagram shape: its id and text hand on to Id and MainText; the shape's kind, place and size are kept as given.
+    /// Names under which the program reads and fills an element. The program's model (MainModel.4
+    /// GetNetworkDataByCriterionId) fills it from a diagram shape: its id and text hand on to Id and MainText; the
+    /// shape's kind, place and size are kept as given. The alternatives setting names a node by its number (its short
+    /// text); the results report and the sensitivity analysis (MainViewModel.15, WindowSensitiveAnalysis.10) read its
+    /// name (its main text) and its id.
     /// </summary>
-    public partial class ModelElement {
+    public partial class ModelElement
+    {
         /// <summary>
         /// The id, given as the shape's content.
         /// </summary>
-        public object ElementId {
+        public object ElementId
+        {
             get { return Id; }
             set { Id = value?.ToString(); }
         }
@@ -17,7 +23,8 @@ namespace AnpLib.DataStructure {
         /// </summary>
         public string ElementType { get; set; }
 
-        public string ElementContent {
+        public string ElementContent
+        {
             get { return MainText; }
             set { MainText = value; }
         }
@@ -30,36 +37,9 @@ namespace AnpLib.DataStructure {
         public double Width { get; set; }
 
         public double Height { get; set; }
-    }
-}
-namespace AnpLib.DataStructure
-{
-    /// <summary>
-    /// The element's number (its short text), as the alternatives setting names a node by it.
-    /// </summary>
-    public partial class ModelElement
-    {
+
         public string Number => ShortText;
-    }
-}
-namespace AnpLib.DataStructure
-{
-    /// <summary>
-    /// The element's name as the results report reads it: its main text.
-    /// </summary>
-    public partial class ModelElement
-    {
-        public string Name => MainText;
-    }
-}
-namespace AnpLib.DataStructure
-{
-    /// <summary>
-    /// Names the sensitivity analysis (MainViewModel.15, WindowSensitiveAnalysis.10) reads an element under: its
-    /// text and its id.
-    /// </summary>
-    public partial class ModelElement
-    {
+
         public string Name => MainText;
 
         public string GetOppElement()
