@@ -136,5 +136,187 @@ namespace yaanp.ViewModels
             // 打开连接按钮按下的效果(准备连接)
             StartCtrlMultiConn();
         }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RibbonAlternativeSettingClick()
+        {
+            string tipMessage = "筹划方案设置成功！";
+
+            string tipCaption = "筹划方案设置不成功！";
+
+            // Alternative settings apply only to FAHP, FANP and ANP models; the method ends here
+            // for other model types.
+            if (ModelType != ProjectType.Fahp && ModelType != ProjectType.FAnp && ModelType != ProjectType.Anp)
+            {
+                MessageBox.Show(tipMessage, tipCaption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                return;
+            }
+
+            // A model without at least one network has no nodes to choose alternatives from.
+            if (_model == null || (_model.AnpModel as AnpModel).Networks == null || (_model.AnpModel as AnpModel).Networks.Count <= 0)
+            {
+                MessageBox.Show(tipMessage, tipCaption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                return;
+            }
+
+            List<AlternativeCluster> alternativeClustersSelected;
+            // The dialog receives a copy of the current clusters, so cancelling the dialog leaves
+            // the model's list untouched.
+            if (_model.AlternativeClusters == null || _model.AlternativeClusters.Count <= 0)
+                alternativeClustersSelected = new List<AlternativeCluster>();
+            else
+                alternativeClustersSelected = new List<AlternativeCluster>(_model.AlternativeClusters);
+
+            var win = new WindowAlternativesSettingWithoutWizard(_model.AnpModel as AnpModel, alternativeClustersSelected);
+            win.Owner = _model.AppWindowMain;
+            bool? showDialogResult = win.ShowDialog();
+
+            // Only an explicit OK result applies the dialog's clusters; null or false leaves the
+            // model unchanged.
+            if (showDialogResult.GetValueOrDefault() != true || !showDialogResult.HasValue)
+                return;
+
+            _model.AlternativeClusters = win.AlternativeClusters;
+            NotifyOfPropertyChange(() => AlternativesOfModel);
+
+            List<string> alternativeNamesSelected = new List<string>();
+            if (_model.AlternativeClusters != null && _model.AlternativeClusters.Count > 0)
+            {
+                foreach (var alt in _model.AlternativeClusters)
+                {
+                    if (alt.NodeIds != null && alt.NodeIds.Count > 0)
+                    {
+                        foreach (var id in alt.NodeIds)
+                        {
+                            var node = ((_model.AnpModel as AnpModel).GetNode(id));
+
+                            string nodeName = "";
+                            if (node == null)
+                                continue;
+                            // Entries are keyed as node number plus evaluation name, which must
+                            // match the Header of an item relation exactly for it to be marked as
+                            // an alternative.
+                            nodeName = $"{node.Number} {alt.NameOfEvaluation}";
+                            // A node listed under more than one cluster with the same evaluation
+                            // name yields one entry, not duplicates.
+                            if (alternativeNamesSelected.IndexOf(nodeName) < 0)
+                            {
+                                alternativeNamesSelected.Add(nodeName);
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (_itemRelations != null)
+            {
+                // Every relation is rewritten, so a relation that was an alternative before the
+                // dialog but is no longer selected is reset to false.
+                foreach (var itemRelation in _itemRelations)
+                {
+                    bool isRelationOk = false;
+                    foreach (var alternativeName in alternativeNamesSelected)
+                    {
+                        if (itemRelation.Header == alternativeName)
+                        {
+                            isRelationOk = true;
+                            break;
+                        }
+                    }
+                    if (isRelationOk)
+                    {
+                        itemRelation.ForAlternative = true;
+                    }
+                    else
+                    {
+                        itemRelation.ForAlternative = false;
+                    }
+                }
+            }
+            Dirty = true;
+        }
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RibbonCalculateSingleClick()
+        {
+            string caption = "计算正常结束";
+
+            // With no experts a message is shown but the calculation still goes on to the check
+            // below; _isGroupCalc keeps its earlier value in that case.
+            if (_model.Experts == null || _model.Experts.Count <= 0)
+            {
+                MessageBox.Show("计算暂时还不支持一个方案模型有多个专家", caption, MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
+            else
+            {
+                _isGroupCalc = false;
+            }
+
+            if (CheckCanBeginCalc())
+            {
+                MatrixCheckErrors = null;
+                PaneMatrixMessageHeader = _paneMessageHeaderBase;
+
+                // The spreadsheet row limit is pushed before the run so results are cut to the
+                // current setting.
+                _resultChartMain.SetMaxRowForSpreadsheet((int)MaxSpreadsheetRowToShow);
+
+                StartPreProcessOfCalc();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RibbonCalculateGroupClick()
+        {
+            string question = "该方案有多个专家, 您确定要进行群组计算？";
+            string caption = "计算正常结束";
+            if (_model.Experts == null || _model.Experts.Count <= 0)
+            {
+                MessageBox.Show("专家数目为1， 不能进行群组计算。\n请使用‘常规计算’功能。", caption, MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+
+            // A single expert always runs as a plain calculation, even from the group command.
+            if (_model.Experts.Count == 1)
+            {
+                _isGroupCalc = false;
+            }
+            else
+            {
+                int cntExpertSelected = 0;
+                foreach (var expertAndJudge in _model.Experts)
+                {
+                    if (expertAndJudge.IsSelected)
+                        cntExpertSelected++;
+                }
+
+                // When no expert is selected, the user must confirm before the run goes ahead, and
+                // it then runs as a non-group calculation.
+                if (cntExpertSelected == 0)
+                {
+                    if (MessageBox.Show(question, caption, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+                        return;
+
+                    _isGroupCalc = false;
+                }
+                else
+                {
+                    _isGroupCalc = true;
+                }
+            }
+
+            if (CheckCanBeginCalc())
+            {
+                MatrixCheckErrors = null;
+                PaneMatrixMessageHeader = _paneMessageHeaderBase;
+
+                _resultChartMain.SetMaxRowForSpreadsheet((int)MaxSpreadsheetRowToShow);
+
+                StartPreProcessOfCalc();
+            }
+        }
+
     }
 }

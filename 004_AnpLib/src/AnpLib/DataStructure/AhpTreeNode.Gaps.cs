@@ -1,3 +1,4 @@
+
 namespace AnpLib.DataStructure
 {
     /// <summary>
@@ -6,5 +7,13 @@ namespace AnpLib.DataStructure
     public partial class AhpTreeNode
     {
         public string ElementId => Element?.Id;
+
+    /// <summary>
+    /// The id of the node's element, as MainViewModel.15 reads it.
+    /// </summary>
+        public string GetOppElement()
+        {
+            return Element.Id;
+        }
     }
 }

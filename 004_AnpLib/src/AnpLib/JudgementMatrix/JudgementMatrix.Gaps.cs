@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using AnpLib.DataStructure;
 
 namespace AnpLib.JudgementMatrix
 {
@@ -51,6 +52,11 @@ namespace AnpLib.JudgementMatrix
             NotifyOfPropertyChange(string.Empty);
         }
 
+        /// <summary>
+        /// The scale the matrix is judged on (the program's status bar shows it); the 1-9 scale unless set.
+        /// </summary>
+        public ScaleType CurrentScaleType { get; set; } = ScaleType.Scale19;
+
         public void SetLowerElementsId(List<string> lowerElementsId)
         {
             LowerElementsId = lowerElementsId;
@@ -98,5 +104,119 @@ namespace AnpLib.JudgementMatrix
                 return -1d;
             }
         }
+
+        /// <summary>
+        /// The element the matrix compares the lower elements for.
+        /// </summary>
+        public string ItemId => UpperElementId;
+
+        /// <summary>
+        /// The calculated matrix of the last calculation (weights and matrix data).
+        /// </summary>
+        public JudgementMatrix4Calc JudgeMatrix => CalcResultMatrix;
+
+        /// <summary>
+        /// Whether the calculation takes the consistent (adjusted) matrix of this one.
+        /// </summary>
+        public bool NeedConsistentMatrix => IsAdjustMatrix;
+
+        /// <summary>
+        /// The matrix adjusted to consistency by the given method.
+        /// </summary>
+        public JudgementMatrix4Calc GetConsistentMatrix(AdjustMethod adjustMethod)
+        {
+            return AdjustMatrix(adjustMethod);
+        }
+
+        public double GetJudgementValue(string rowElementId, string columnElementId)
+        {
+            return this[rowElementId, columnElementId];
+        }
+
+        /// <summary>
+        /// Sets the judgement of the row element over the column element: on the stored pair, or its reciprocal
+        /// on the stored reverse pair.
+        /// </summary>
+        public void SetJudgementValue(string rowElementId, string columnElementId, double value)
+        {
+            foreach (var relative in RelativeValues)
+            {
+                if (relative.Element1Id == rowElementId && relative.Element2Id == columnElementId)
+                {
+                    SetRelative(rowElementId, columnElementId, value);
+                    return;
+                }
+                if (relative.Element1Id == columnElementId && relative.Element2Id == rowElementId)
+                {
+                    SetRelative(columnElementId, rowElementId, 1d / value);
+                    return;
+                }
+            }
+        }
+
+        public double Recalculate(JudgementMatrix4Calc matrix4Calc, AdjustMethod adjustMethod, bool isAdjust)
+        {
+            return Calculate(matrix4Calc, adjustMethod, isAdjust);
+        }
+    }
+
+    /// <summary>
+    /// Members the results view (ResultChartCtrl.13/.14: a chosen matrix, its table in the report) reads
+    /// and nothing declares: the matrix's calculated result, its adjusted flag, its control criterion and
+    /// a judgement by the ids of the two elements.
+    /// </summary>
+    public partial class JudgementMatrix
+    {
+        /// <summary>
+        /// The calculated result of this matrix (CalcResultMatrix), null before a calculation.
+        /// </summary>
+        public JudgementMatrixResult Result => CalcResultMatrix == null ? null : new JudgementMatrixResult(CalcResultMatrix);
+
+        public bool IsAdjusted => IsAdjustMatrix;
+
+        /// <summary>
+        /// The control criterion of the network the matrix belongs to: networks are keyed by it (ModelParser).
+        /// </summary>
+        public string ControlElementId => NetworkId;
+
+        public double GetValue(string elementId1, string elementId2) => this[elementId1, elementId2];
+    }
+
+    /// <summary>
+    /// A judgement matrix's result as the results view reads it, handing on to its JudgementMatrix4Calc.
+    /// </summary>
+    public class JudgementMatrixResult
+    {
+        private readonly JudgementMatrix4Calc _calc;
+
+        public JudgementMatrixResult(JudgementMatrix4Calc calc)
+        {
+            _calc = calc;
+        }
+
+        public double Consistense => _calc.CR;
+
+        /// <summary>
+        /// The library keeps no consistency summed up to the goal, so this is the matrix's own ratio.
+        /// </summary>
+        public double GlobalConsistense => _calc.CR;
+
+        public double LambdaMax => _calc.LambdaMax;
+
+        /// <summary>
+        /// The matrix that was calculated (after any adjustment).
+        /// </summary>
+        public double[][] Matrix => _calc.InnerMatrix;
+
+        /// <summary>
+        /// The matrix as it was given, before any adjustment.
+        /// </summary>
+        public double[][] OriginalMatrix => _calc.OriMatrix;
+
+        public double[][] mat0 => _calc.OriMatrix;
+
+        public double[] Weights => _calc.Weights;
+
+        public MatrixAdjustAlgorithm MatrixAdjustAlgorithm => _calc.AdjustAlgorithm;
     }
 }
