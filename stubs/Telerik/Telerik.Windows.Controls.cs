@@ -406,6 +406,10 @@ namespace Telerik.Windows.Controls
     {
         public string Id { get; set; }
 
+        public object ContainerGenerator { get; set; }
+
+        public event EventHandler<Telerik.Windows.Controls.Diagrams.CommandRoutedEventArgs> CommandExecuted;
+
         public MouseTool ActiveTool { get; set; }
 
         public bool AllowCopy { get; set; }
@@ -838,6 +842,11 @@ namespace Telerik.Windows.Controls
     public class WelcomeWizardPage : WizardPage { }
 
     public class CompletionWizardPage : WizardPage { }
+
+    public class GenericContainerGenerator<T>
+    {
+        public void Refresh() { }
+    }
 
     public interface IWizard
     {

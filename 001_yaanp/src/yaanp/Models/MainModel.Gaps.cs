@@ -611,5 +611,10 @@ namespace yaanp.Models
         {
             return PairwiseScaleType?.TypeOfScale ?? AnpLib.JudgementMatrix.ScaleType.Scale19;
         }
+
+        /// <summary>
+        /// The text of the model's goal (the diagram-command follow-up resets it when the control layer's goal is gone).
+        /// </summary>
+        public string GoalText { get; set; }
     }
 }

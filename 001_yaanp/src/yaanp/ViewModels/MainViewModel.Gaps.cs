@@ -798,5 +798,178 @@ namespace yaanp.ViewModels
         public void ImportSurvey()
         {
         }
+
+        /// <summary>
+        /// What the follow-up of the diagram commands (ViewModels/MainView.xaml.cs, DiagramCommandExecuted) reads and
+        /// does, written from it: the diagram a command ran in, the kind (name) of a diagram, the focused diagram, the
+        /// model's structure (control layer) and network diagrams, an item's name (its content), type number and text,
+        /// removing and undoing on a diagram, the new connection's style, the goal texts, the status key, the dialog
+        /// owner and check box, and the mouse cursor.
+        /// </summary>
+        private static object GetCommandDiagram(Telerik.Windows.Controls.Diagrams.CommandRoutedEventArgs e)
+        {
+            return e.OriginalSource ?? e.Source;
+        }
+
+        private static string GetDiagramKind(RadDiagram diagram)
+        {
+            return diagram?.Name;
+        }
+
+        private void SetFocusedNetworkDiagram(yaanp.Models.MainModel model, YaanpDiagram diagram)
+        {
+            _currentFocusDiagram = diagram;
+        }
+
+        private void SetFocusedDiagram(yaanp.Models.MainModel model, YaanpDiagram diagram)
+        {
+            _currentFocusDiagram = diagram;
+        }
+
+        private static object GetStructureDiagram(yaanp.Models.MainModel model)
+        {
+            return model.DiagramControlLayer;
+        }
+
+        private static YaanpDiagram GetNetworkDiagram(yaanp.Models.MainModel model)
+        {
+            return model.DiagramMain;
+        }
+
+        private static object GetMainWindow(yaanp.Models.MainModel model)
+        {
+            return model.AppWindowMain;
+        }
+
+        private static string GetItemName(object item)
+        {
+            return (item as System.Windows.Controls.ContentControl)?.Content?.ToString();
+        }
+
+        private static string GetShapeText(IShape shape)
+        {
+            return shape?.Content?.ToString();
+        }
+
+        private static int GetItemTypeCode(Telerik.Windows.Controls.Diagrams.RadDiagramItem item)
+        {
+            return item.TypeNumber;
+        }
+
+        private static string GetNetworkName(Common.Anp.AnpNetworkDiagram networkDiagram)
+        {
+            return networkDiagram.CriterionId;
+        }
+
+        /// <summary>
+        /// Bring forward / to front move the selected items one layer up, send backward / to back one layer down.
+        /// </summary>
+        private static void ReCalculateZorder(System.Collections.IEnumerable selectedItems, bool toBack)
+        {
+            foreach (var item in selectedItems.OfType<Telerik.Windows.Controls.Diagrams.RadDiagramItem>())
+                item.ZIndex += toBack ? -1 : 1;
+        }
+
+        private static void RefreshContainerGenerator(GenericContainerGenerator<Telerik.Windows.Controls.Diagrams.RadDiagramItem> generator)
+        {
+            generator.Refresh();
+        }
+
+        private static void RemoveConnectionFromDiagram(RadDiagram diagram, IConnection connection, bool isUndoable)
+        {
+            diagram.RemoveConnection(connection, isUndoable);
+        }
+
+        private static void RemoveShapeFromDiagram(RadDiagram diagram, IShape shape, bool isUndoable)
+        {
+            diagram.RemoveShape(shape, isUndoable);
+        }
+
+        private static void UndoDiagramChange(RadDiagram diagram)
+        {
+            diagram?.Undo();
+        }
+
+        private static System.Windows.Style GetConnectionStyle(yaanp.Models.MainModel model)
+        {
+            return System.Windows.Application.Current.TryFindResource(typeof(RadDiagramConnection)) as System.Windows.Style;
+        }
+
+        private static void ApplyConnectionStyle(RadDiagramConnection connection, System.Windows.Style style)
+        {
+            if (style != null)
+                connection.Style = style;
+        }
+
+        /// <summary>
+        /// The goal: its text on the model, on the goal shapes (type 202) of a diagram, and the goal shape selected there.
+        /// </summary>
+        private static void SetGoalText(yaanp.Models.MainModel model, string text)
+        {
+            model.GoalText = text;
+        }
+
+        private static void SetDiagramGoalText(RadDiagram diagram, string text)
+        {
+            if (diagram == null) return;
+            foreach (var shape in diagram.Shapes.OfType<RadDiagramShape>().Where(s => s.TypeNumber == 202))
+                shape.Content = text;
+        }
+
+        private static object GetFocusedGoalId(RadDiagram diagram)
+        {
+            return diagram?.SelectedItems.OfType<RadDiagramShape>().FirstOrDefault(s => s.TypeNumber == 202)?.Content;
+        }
+
+        private static void SetStatusText(yaanp.Models.MainModel model, string textKey)
+        {
+            model.SetCurrentStatusText(textKey);
+        }
+
+        private static void SetDialogOwner(System.Windows.Window dialog, object owner)
+        {
+            dialog.Owner = owner as System.Windows.Window;
+        }
+
+        private static bool IsCheckBoxChecked(yaanp.FunctionDialogs.WindowsMessageBoxWithCheckbox dialog)
+        {
+            return dialog.NeverShowConfirm;
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool GetCursorPos(out CursorPoint point);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool SetCursorPos(int x, int y);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern void mouse_event(uint flags, uint dx, uint dy, uint data, System.UIntPtr extraInfo);
+
+        private struct CursorPoint
+        {
+            public int X;
+            public int Y;
+        }
+
+        private static System.Windows.Point GetCursorPosition()
+        {
+            GetCursorPos(out CursorPoint point);
+            return new System.Windows.Point(point.X, point.Y);
+        }
+
+        private static void SetCursorPosition(System.Windows.Point point)
+        {
+            SetCursorPos((int)point.X, (int)point.Y);
+        }
+
+        /// <summary>
+        /// A click of the button at the cursor (down and up).
+        /// </summary>
+        private static void SimulateMouseClick(System.Windows.Input.MouseButton button)
+        {
+            uint down = button == System.Windows.Input.MouseButton.Right ? 0x0008u : 0x0002u;
+            mouse_event(down, 0, 0, 0, System.UIntPtr.Zero);
+            mouse_event(down << 1, 0, 0, 0, System.UIntPtr.Zero);
+        }
     }
 }

@@ -105,6 +105,10 @@ namespace AnpLib.Common
         // the new-model templates (MainViewModel.2): hierarchy only, network only, control layer with networks
         NoNetwork = ClusterAndCriteria,
         NoControlCriteria = NetworkAndAlternatives,
-        AllTypeNetwork = MultiLayer
+        AllTypeNetwork = MultiLayer,
+        // kinds the diagram-command follow-up (yaanp ViewModels/MainView.xaml.cs) names and no model of this program has
+        device,
+        network,
+        component
     }
 }
