@@ -971,5 +971,50 @@ namespace yaanp.ViewModels
             mouse_event(down, 0, 0, 0, System.UIntPtr.Zero);
             mouse_event(down << 1, 0, 0, 0, System.UIntPtr.Zero);
         }
+
+        /// <summary>
+        /// The steps of the dorsarix theme setters (dorsarix MainViewModel.2): the application theme, the accent colours
+        /// of the Office 2016 palette, the theme's variant (its touch variant, as 002's copies of these setters switch
+        /// touch mode at the same step) and the theme kept on the model.
+        /// </summary>
+        private static void ApplyApplicationTheme(Telerik.Windows.Controls.Theme theme)
+        {
+            StyleManager.ApplicationTheme = theme;
+        }
+
+        private static Office2016Palette GetThemePalette()
+        {
+            return Office2016Palette.Palette;
+        }
+
+        private static void SetAccentColor(Office2016Palette palette, System.Windows.Media.Color color)
+        {
+            palette.AccentColor = color;
+        }
+
+        private static void SetAccentMouseOverColor(Office2016Palette palette, System.Windows.Media.Color color)
+        {
+            palette.AccentMouseOverColor = color;
+        }
+
+        private static void SetAccentPressedColor(Office2016Palette palette, System.Windows.Media.Color color)
+        {
+            palette.AccentPressedColor = color;
+        }
+
+        private static void SetAccentFocusedColor(Office2016Palette palette, System.Windows.Media.Color color)
+        {
+            palette.AccentFocusedColor = color;
+        }
+
+        private void SetThemeVariant(bool isTouch)
+        {
+            SetTouchMode(isTouch);
+        }
+
+        private static void SetModelTheme(yaanp.Models.MainModel model, yaanp.Models.UiTheme theme)
+        {
+            model.CurrentUiTheme = theme;
+        }
     }
 }

@@ -53,48 +53,5 @@ namespace yaanp.ViewModels
 
         #endregion
 
-        /// <summary>
-        /// Each theme method replaces the whole application theme and then the accent colours; the
-        /// palette is changed only after the new Office2016Theme is in place.
-        /// </summary>
-        public void SetThemeOffice2016Blue()
-        {
-            StyleManager.ApplicationTheme = new Office2016Theme();
-            Office2016Palette.Palette.AccentColor = Const.AccentColorBlue;
-            Office2016Palette.Palette.AccentMouseOverColor = Const.AccentMouseOverColorBlue;
-            Office2016Palette.Palette.AccentPressedColor = Const.AccentPressedColorBlue;
-            Office2016Palette.Palette.AccentFocusedColor = Const.AccentFocusedColorBlue;
-            AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
-            // Touch mode is turned off on every theme change, so each theme starts in normal
-            // density.
-            SetTouchMode(false);
-            // The model keeps the selected theme for other code to read; it must be set with the
-            // palette or the two will disagree.
-            _model.CurrentUiTheme = yaanp.Models.UiTheme.Office2016Blue;
-        }
-
-        public void SetThemeOffice2016Ocean()
-        {
-            StyleManager.ApplicationTheme = new Office2016Theme();
-            Office2016Palette.Palette.AccentColor = Const.AccentColorOcean;
-            Office2016Palette.Palette.AccentMouseOverColor = Const.AccentMouseOverColorOcean;
-            Office2016Palette.Palette.AccentPressedColor = Const.AccentPressedColorOcean;
-            Office2016Palette.Palette.AccentFocusedColor = Const.AccentFocusedColorOcean;
-            AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
-            SetTouchMode(false);
-            _model.CurrentUiTheme = yaanp.Models.UiTheme.Office2016Ocean;
-        }
-
-        public void SetThemeOffice2016Green()
-        {
-            StyleManager.ApplicationTheme = new Office2016Theme();
-            Office2016Palette.Palette.AccentColor = Const.AccentColorGreen;
-            Office2016Palette.Palette.AccentMouseOverColor = Const.AccentMouseOverColorGreen;
-            Office2016Palette.Palette.AccentPressedColor = Const.AccentPressedColorGreen;
-            Office2016Palette.Palette.AccentFocusedColor = Const.AccentFocusedColorGreen;
-            AddtionalButtonForegroundBrush = new SolidColorBrush(Colors.White);
-            SetTouchMode(false);
-            _model.CurrentUiTheme = yaanp.Models.UiTheme.Office2016Green;
-        }
     }
 }
