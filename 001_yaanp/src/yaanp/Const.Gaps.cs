@@ -20,5 +20,11 @@ namespace yaanp
         /// decimals, as the report worker writes its weights and matrices.
         /// </summary>
         public const string PrecisionString = "0.0000";
+
+        /// <summary>
+        /// The AES key and offset of the model file (MainModel.Save / OpenAnp through XmlCrypter): 32 and 16 bytes.
+        /// </summary>
+        public static string FileCryptKey = "YaanpLayout-model-file-key-00001";
+        public static byte[] FileCryptIv = System.Text.Encoding.UTF8.GetBytes("YaanpLayout-iv01");
     }
 }
