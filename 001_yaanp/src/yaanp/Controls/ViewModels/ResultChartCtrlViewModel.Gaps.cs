@@ -86,7 +86,7 @@ namespace yaanp.Controls.ViewModels
 
         public bool ProgressBarIsIndeterminate { get => IsIndeterminate; set => IsIndeterminate = value; }
 
-        public bool IsProgressBarVisible { get => IsBusy; set => IsBusy = value; }
+        public bool IsProgressBarVisible { get; set; }
 
         public bool CanExport { get; set; } = true;
 
