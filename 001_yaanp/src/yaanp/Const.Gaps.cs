@@ -16,15 +16,15 @@ namespace yaanp
         public const string GridFceSetGuideCtrl = "GridFceSetGuideCtrl";
 
         /// <summary>
-        /// The format of the values the older full-data sheet (Controls/ResultChartCtrl.12.xaml.cs) writes: four
-        /// decimals, as the report worker writes its weights and matrices.
-        /// </summary>
-        public const string PrecisionString = "0.0000";
-
-        /// <summary>
         /// The AES key and offset of the model file (MainModel.Save / OpenAnp through XmlCrypter): 32 and 16 bytes.
         /// </summary>
         public static string FileCryptKey = "YaanpLayout-model-file-key-00001";
         public static byte[] FileCryptIv = System.Text.Encoding.UTF8.GetBytes("YaanpLayout-iv01");
+
+        /// <summary>
+        /// The format of the values the older full-data sheet (Controls/ResultChartCtrl.12.xaml.cs) writes: four
+        /// decimals, as the report worker writes its weights and matrices.
+        /// </summary>
+        public const string PrecisionString = "0.0000";
     }
 }

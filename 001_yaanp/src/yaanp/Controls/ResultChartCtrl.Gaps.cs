@@ -25,12 +25,20 @@ namespace yaanp.Controls
         private ChartPalette rb;
         private ChartPalette rd;
 
-        private RadDiagram _diagram4Report;
-
         /// <summary>
-        /// The hidden-string accessor GenJudgmentReport (ResultChartCtrl.2) reads its texts through.
+        /// The hidden-string accessor under the name ResultChartCtrl.2 calls it: hands on to the stand-in.
         /// </summary>
         private static string GetStringById(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
+
+        /// <summary>
+        /// The row limit of the result spreadsheets, set before each calculation (MainViewModel.58).
+        /// </summary>
+        public void SetMaxRowForSpreadsheet(int maxRow)
+        {
+            MaxSpreadsheetRowToShow = maxRow;
+        }
+
+        private RadDiagram _diagram4Report;
 
         /// <summary>
         /// The UI thread the report worker hands its end and error messages to (ResultChartCtrl.2).
@@ -64,11 +72,6 @@ namespace yaanp.Controls
         public void RefreshData() => ReGenFullDataView();
 
         public void RefreshDrawingCanvas() => ReGenFullDataView();
-
-        /// <summary>
-        /// The most rows the all-data sheet shows before the report goes to a file instead (MainViewModel.58).
-        /// </summary>
-        public void SetMaxRowForSpreadsheet(int maxRow) => MaxSpreadsheetRowToShow = maxRow;
 
         // The export options as MainViewModel.12 and .13 set them: they hand on to the options the
         // report reads (ResultChartCtrl.6).
@@ -113,5 +116,30 @@ namespace Anp
         public static string NullParamHit => "The parameter must not be null.";
         public static string NoCalcResultMatrixFound => "No judgement matrix was found for a calculated result matrix.";
         public static string Warning => "Warning";
+    }
+}
+
+namespace yaanp.Controls
+{
+    public partial class ResultChartCtrl
+    {
+        /// <summary>
+        /// Exports the results sheet to a file the user picks (MainViewModel.15's export buttons):
+        /// 1 spreadsheet, 2 PDF, 3 CSV, 4 text.
+        /// </summary>
+        public void ExportResults(int fileType)
+        {
+            var dialog = new Microsoft.Win32.SaveFileDialog
+            {
+                Filter = fileType == 2 ? "PDF|*.pdf" : fileType == 3 ? "CSV|*.csv" : fileType == 4 ? "TXT|*.txt" : "XLSX|*.xlsx"
+            };
+            if (dialog.ShowDialog() != true) return;
+            _currentExportFileName = dialog.FileName;
+            _currentWorkbook = SpreadsheetAllData.Workbook;
+            if (fileType == 2) ExportPdfInvokeFun();
+            else if (fileType == 3) ExportCvsInvokeFun();
+            else if (fileType == 4) ExportTxtInvokeFun();
+            else ExportXlsxInvokeFun();
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.IO;
 using Newtonsoft.Json;
 using System;
@@ -63,6 +64,8 @@ namespace yaanp.Models
         public Common.Anp.AnpNetworkDiagram CurrentSelectedNetworkDiagram =>
             DiagramMain?.Tag == null || NetworkDiagrams == null ? null
                 : NetworkDiagrams.Find(d => d.CriterionId == DiagramMain.Tag.ToString());
+
+        /// <summary>
         /// The model's judgement matrices as MainViewModel.23 and the sensitivity analysis read them: those with data.
         /// </summary>
         public AnpLib.JudgementMatrix.JudgementMatrices JudgementMatrices
@@ -84,10 +87,130 @@ namespace yaanp.Models
         /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
         /// </summary>
         public string TmpElementId { get; set; }
+
+        /// <summary>
+        /// The goal drawn in the control layer (MainViewModel.50: the model records only the first one).
+        /// </summary>
+        public void AddGoal(string goalId)
+        {
+            GoalId = goalId;
+        }
+
+        /// <summary>
+        /// A criterion drawn in the control layer joins the model's control layer (its last layer).
+        /// </summary>
+        public void AddCriterion(string category, string criterionId)
+        {
+            if (ControlLayers == null)
+                ControlLayers = new List<List<CtrlNodeInfo>>();
+            if (ControlLayers.Count == 0)
+                ControlLayers.Add(new List<CtrlNodeInfo>());
+            ControlLayers[ControlLayers.Count - 1].Add(new CtrlNodeInfo(criterionId, category));
+        }
+
+        /// <summary>
+        /// A network for a new criterion, made from the network of the criterion the diagram was tagged with, or from
+        /// the diagram as it stands when no network is tagged yet.
+        /// </summary>
+        public void CreateNetwork(string criterionId, object fromCriterionId)
+        {
+            string data = null;
+            if (fromCriterionId != null)
+            {
+                foreach (var item in NetworkDiagrams)
+                {
+                    if (item.CriterionId == fromCriterionId.ToString())
+                    {
+                        data = item.DiagramData;
+                        break;
+                    }
+                }
+            }
+            AddNetWorkDiagram(criterionId, data ?? DiagramMain.Save());
+        }
+
+        /// <summary>
+        /// Loads the network of a criterion, made first from the network of the one the diagram was tagged with when
+        /// the criterion has none yet.
+        /// </summary>
+        public void LoadNetwork(string criterionId, object fromCriterionId)
+        {
+            CreateNetwork(criterionId, fromCriterionId);
+            LoadNetwork(criterionId);
+        }
+
+        /// <summary>
+        /// Items dropped from the toolbox into a diagram of the model change the model.
+        /// </summary>
+        public void ItemsDroppedInDeiagram()
+        {
+            Dirty = true;
+        }
+
+        /// <summary>
+        /// The function box is the toolbox's own diagram: its items are no part of the model, which stays as it is.
+        /// </summary>
+        public void DiagramItemsChanging()
+        {
+        }
+
+        /// <summary>
+
+        /// <summary>
         /// The main window (AppWindowMain, set when the main view is attached), whose dispatcher the matrix check and
         /// the calculation hand their ends to, and which owns their dialogs.
         /// </summary>
         public System.Windows.Window MainWindow => AppWindowMain;
+
+        /// <summary>
+
+        /// <summary>
+        /// The ANP model (networks, control layer) under the name the calculation and its results read it by.
+        /// </summary>
+        public AnpLib.DataStructure.AnpModel AnpModel => AnpModelData;
+
+        /// <summary>
+        /// The pairwise comparison scale the results show the judgements in.
+        /// </summary>
+        public AnpLib.JudgementMatrix.PairwiseScale CmparisonScaleType => PairwiseScaleType;
+
+        /// <summary>
+        /// The integration formula of the control criteria that the results apply.
+        /// </summary>
+        public AnpLib.DataStructures.CtrlCriteriaIntegerFormula HashCtrlParam => CtrlCriteriaFormulaInfo;
+
+        /// <summary>
+        /// The control layer's diagram data, which the results' weight distribution draws the control layer from.
+        /// </summary>
+        public object AggregateType => DiagramControlLayer?.Save();
+
+        /// <summary>
+        /// The text of each control criterion by its id, for the networks the criteria hold.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> DictElementAndNtwNameById
+        {
+            get
+            {
+                var dict = new System.Collections.Generic.Dictionary<string, string>();
+                if (NetworkDiagrams == null || AnpModelData == null) return dict;
+                foreach (var diagram in NetworkDiagrams)
+                {
+                    if (diagram.CriterionId == null || dict.ContainsKey(diagram.CriterionId)) continue;
+                    var element = AnpModelData.GetElementById(diagram.CriterionId);
+                    if (element != null) dict.Add(diagram.CriterionId, element.MainText);
+                }
+                return dict;
+            }
+        }
+
+        private AppSettings _settings;
+
+        /// <summary>
+        /// The program's settings as the result list reads them.
+        /// </summary>
+        public AppSettings Settings => _settings ?? (_settings = new AppSettings());
+
+        /// <summary>
         /// The main window under the names the FCE import pieces read it (002 MainViewModel.17: View.Dispatcher,
         /// .11: the owner of the file dialog): the window kept in AppWindowMain.
         /// </summary>
@@ -292,5 +415,169 @@ namespace yaanp.Models
             get => StatusLeftText;
             set => StatusLeftText = value;
         }
+    
+
+        /// <summary>
+        /// The judgement matrix being entered (chosen in the matrix tree, MainViewModel.79); the status bar shows its
+        /// scale (MainViewModel.48 CurrentScaleTypeText).
+        /// </summary>
+        public AnpLib.JudgementMatrix.JudgementMatrix CurrentJm { get; set; }
+    
+
+        /// <summary>
+        /// The view (viewport) of the focused diagram and of the sub-diagram, taken when their extra content first
+        /// shows (MainViewModel.49); null until then.
+        /// </summary>
+        public System.Windows.Rect? MDFocusDiagramClen { get; set; }
+        public System.Windows.Rect? MDSubDiagramClen { get; set; }
+
+        public void InitiallyLoadDiagramViewProperties(YaanpDiagram diagram)
+        {
+            MDFocusDiagramClen = diagram.Viewport;
+        }
+
+        public void LoadSubDiagramViewProperties(YaanpDiagram diagram)
+        {
+            MDSubDiagramClen = diagram.Viewport;
+        }
+
+        /// <summary>
+        /// Whether the model is one of the new-model templates (MainViewModel.46's check text); a model made or opened
+        /// otherwise is not.
+        /// </summary>
+        public bool IsTemplateModel { get; set; }
+
+        public bool GetIsTemplateModel()
+        {
+            return IsTemplateModel;
+        }
+
+        /// <summary>
+        /// The state of the question-type demo window (MainViewModel.29), kept between openings.
+        /// </summary>
+        public object WjxQuestionTypeDemoViewModel { get; set; }
+
+        /// <summary>
+        /// The AHP tree of the model (MainViewModel.71's sensitivity tree): the control tree.
+        /// </summary>
+        public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
+
+        /// <summary>
+        /// Element id to the resource key of its shown name (MainViewModel.71); an element without an entry gets an
+        /// empty name there.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> TranslationTable { get; } =
+            new System.Collections.Generic.Dictionary<string, string>();
+
+        /// <summary>
+        /// The current settings as 002 MainViewModel.25 reads them: its translations are the program's string resources.
+        /// </summary>
+        public CurrentSettings CurrentSetting { get; } = new CurrentSettings();
+
+        public class CurrentSettings
+        {
+            public LanguageSettings LanguageSettingModel { get; } = new LanguageSettings();
+        }
+
+        public class LanguageSettings
+        {
+            public object GetTranslation(string key)
+            {
+                return System.Windows.Application.Current.TryFindResource(key) ?? key;
+            }
+        }
+
+        /// <summary>
+        /// Tells the status bar what a command did (MainViewModel.56): the command's text key becomes the status text key
+        /// that ApplyChangeToLeftTextOfStatusBar then shows.
+        /// </summary>
+        public void BroadcastCommand(string command)
+        {
+            SetCurrentStatusText(command);
+        }
+
+        /// <summary>
+        /// The diagram the layouts of MainViewModel.56 arrange: the main diagram.
+        /// </summary>
+        public YaanpDiagram Diagram => DiagramMain;
+
+        /// <summary>
+        /// Brings the main diagram's connections up to date after their bend points were removed (MainViewModel.56).
+        /// </summary>
+        public void UpdateGuideLineFind()
+        {
+            if (DiagramMain == null) return;
+            foreach (var connection in DiagramMain.Connections)
+                (connection as Telerik.Windows.Controls.RadDiagramConnection)?.Update(false);
+        }
+
+        /// <summary>
+        /// The window whose dispatcher the calculation reports its progress through (the main window).
+        /// </summary>
+        public System.Windows.Window AnpSummary => AppWindowMain;
+
+        /// <summary>
+        /// The dispatcher of the main window, which the calculation's preprocessing hands its end to.
+        /// </summary>
+        public System.Windows.Threading.Dispatcher MainUiDispatcher => AppWindowMain?.Dispatcher;
+
+        /// <summary>
+        /// The model's data as the calculation reads it: the model's judgement matrices.
+        /// </summary>
+        public MainModel ModelData => this;
+
+
+        public AnpLib.DataStructures.CtrlCriteriaIntegerFormula CtrlCriteriaIntegerFormula => CtrlCriteriaFormulaInfo;
+
+
+    /// <summary>
+    /// Names the sensitivity analysis (MainViewModel.15 and WindowSensitiveAnalysis) reads the model under: the
+    /// members above hold the same data (the control tree, the judgement matrices, the model kind, the networks).
+    /// </summary>
+        public AnpLib.DataStructure.AhpTree DbModelOfControlLayer => ControlTree;
+
+        /// <summary>
+        /// The control layer's elements by id; a missing id throws, as its callers expect.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, AnpLib.DataStructure.ModelElement> XmlDatabaseOfControlLayer =>
+            ControlTree.GetAllNode().ToDictionary(n => n.Element.Id, n => n.Element);
+
+        public string GetOppElement(string elementId)
+        {
+            return elementId;
+        }
+
+        public System.Windows.Window GetWindow()
+        {
+            return AppWindowMain;
+        }
+
+        /// <summary>
+        /// The model kind as the sensitivity analysis asks it: a hierarchy (TO_GOAL), a network without
+        /// control layer (TO_INFLUECNCE), else the model type.
+        /// </summary>
+        public AnpLib.Common.ProjectType GetProjectType()
+        {
+            if (ModelType == AnpLib.Common.ProjectType.Ahp)
+                return AnpLib.Common.ProjectType.TO_GOAL;
+            if (ControlTree == null && Networks != null && Networks.Count > 0)
+                return AnpLib.Common.ProjectType.TO_INFLUECNCE;
+            return ModelType;
+        }
+
+
+        public AnpLib.Common.ProjectType Type => ModelType;
+
+        public MainModel Project => this;
+
+        public AnpModel Model => AnpModelData;
+
+        public static explicit operator AnpModel(MainModel model) => model.AnpModelData;
+
+        public string Name => CurrentDocumentName;
+
+        public List<SuperMatricesOfNetwork> AnpResultsOfMatrix => SuperMatricesOfNetworks;
+
+        public List<string> NetworkCriteriaIds => Networks == null ? new List<string>() : Networks.Select(n => n.CtrlCriterionId).ToList();
     }
 }
