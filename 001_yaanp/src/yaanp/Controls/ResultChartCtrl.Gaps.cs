@@ -67,6 +67,12 @@ namespace yaanp.Controls
         public void SetChartData() => ReGenFullDataView();
 
         /// <summary>
+        /// The results export of the main view's Export menu (MainViewModel.15): 1 spreadsheet, 2 PDF, 3 CSV, 4 text.
+        /// It is the full report: built afresh with the current options, then written in that type.
+        /// </summary>
+        public void ExportResults(int fileType) => ExportFullReport(fileType);
+
+        /// <summary>
         /// Redraws the full-data report with the current export options (MainViewModel.12 and .13).
         /// </summary>
         public void RefreshData() => ReGenFullDataView();
@@ -116,30 +122,5 @@ namespace Anp
         public static string NullParamHit => "The parameter must not be null.";
         public static string NoCalcResultMatrixFound => "No judgement matrix was found for a calculated result matrix.";
         public static string Warning => "Warning";
-    }
-}
-
-namespace yaanp.Controls
-{
-    public partial class ResultChartCtrl
-    {
-        /// <summary>
-        /// Exports the results sheet to a file the user picks (MainViewModel.15's export buttons):
-        /// 1 spreadsheet, 2 PDF, 3 CSV, 4 text.
-        /// </summary>
-        public void ExportResults(int fileType)
-        {
-            var dialog = new Microsoft.Win32.SaveFileDialog
-            {
-                Filter = fileType == 2 ? "PDF|*.pdf" : fileType == 3 ? "CSV|*.csv" : fileType == 4 ? "TXT|*.txt" : "XLSX|*.xlsx"
-            };
-            if (dialog.ShowDialog() != true) return;
-            _currentExportFileName = dialog.FileName;
-            _currentWorkbook = SpreadsheetAllData.Workbook;
-            if (fileType == 2) ExportPdfInvokeFun();
-            else if (fileType == 3) ExportCvsInvokeFun();
-            else if (fileType == 4) ExportTxtInvokeFun();
-            else ExportXlsxInvokeFun();
-        }
     }
 }
