@@ -98,12 +98,13 @@ namespace AnpLib.DataStructure
         NumberOfUnknownRelationIsTooLarge,
         KS_TestIsFail,
         SD_TestIsFail,
-        StructureInconsistency,
-        StructureNeedAdjust,
-        BASShould1AndNotEqual,
-        RelativeImportanceAdjacentEstimateTooBig,
-        StructureOptimalDirectionNeedAdjust,
-        StructureConsistencyJudgementSystemCantUse
+        // the names the report's lists by result type are filled under, in the order of its tabs
+        StructureInconsistency = MinChangeConsistence,
+        StructureNeedAdjust = MinChangeInconsistence,
+        BASShould1AndNotEqual = MaxOptimalDirectionChangeOne,
+        RelativeImportanceAdjacentEstimateTooBig = MaxOptimalDirectionChangeMulti,
+        StructureOptimalDirectionNeedAdjust = MaxOptimalDirectionChangeInconsistence,
+        StructureConsistencyJudgementSystemCantUse = IsAcceptableNoConsistent
     }
 
     /// <summary>
