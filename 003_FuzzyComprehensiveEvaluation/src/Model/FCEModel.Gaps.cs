@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
 
 namespace FuzzyComprehensiveEvaluation.Model
 {
@@ -57,22 +59,15 @@ namespace FuzzyComprehensiveEvaluation.Model
 		}
 
 		/// <summary>
-		/// Returns the 1-based position of the level text in the first level type that holds it. A text that no
-		/// type holds throws, with the examiner named in the message.
+		/// The level texts in level order, which label the evaluation vector of an FCEResult (MainViewModel.4).
 		/// </summary>
-		public int GetLevelTypeByString(string levelText, string examiner)
-		{
-			foreach (EvalLevelTypes evalLevelTypes in this._levelTypes)
-			{
-				for (int i = 0; i < evalLevelTypes.Levles.Count; i++)
-				{
-					if (evalLevelTypes.Levles[i].Text.Equals(levelText.Trim()))
-					{
-						return i + 1;
-					}
-				}
-			}
-			throw new Exception("[" + examiner + "]的评价等级[" + levelText + "]不存在。");
-		}
+		[JsonIgnore]
+		public string[] EvaLevelNames => this._levelValue.Select(l => l.Text).ToArray();
+
+		/// <summary>
+		/// The top-level criterion texts in weight order, which label the rows of an FCEResult's evaluation matrix.
+		/// </summary>
+		[JsonIgnore]
+		public string[] ElementNames => this._weightVectors.Select(w => w.Text).ToArray();
 	}
 }

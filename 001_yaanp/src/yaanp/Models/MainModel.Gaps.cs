@@ -1,3 +1,20 @@
+using System.IO;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Xml;
+using AnpLib.Common;
+using AnpLib.DataStructure;
+using AnpLib.DataStructures;
+using AnpLib.JudgementMatrix;
+using Common;
+using Common.Anp;
+using Common.Utilities;
+using yaanp.Helper;
+using yaanp.Utilities;
+using System.Collections.Generic;
+using AnpLib.DataStructure;
 
 namespace yaanp.Models
 {
@@ -61,7 +78,11 @@ namespace yaanp.Models
         /// <summary>
         /// The pairwise scale of the model (MainViewModel.24 takes reciprocals on it).
         /// </summary>
-        public AnpLib.JudgementMatrix.PairwiseScale Scale => PairwiseScaleType;
+        public AnpLib.JudgementMatrix.PairwiseScale Scale
+        {
+            get { return PairwiseScaleType; }
+            set { PairwiseScaleType = value; }
+        }
 
         /// <summary>
         /// Handed on from the generated matrices (MainViewModel.23); nothing reads it.
@@ -69,10 +90,80 @@ namespace yaanp.Models
         public string TmpElementId { get; set; }
 
         /// <summary>
+        /// The goal drawn in the control layer (MainViewModel.50: the model records only the first one).
+        /// </summary>
+        public void AddGoal(string goalId)
+        {
+            GoalId = goalId;
+        }
+
+        /// <summary>
+        /// A criterion drawn in the control layer joins the model's control layer (its last layer).
+        /// </summary>
+        public void AddCriterion(string category, string criterionId)
+        {
+            if (ControlLayers == null)
+                ControlLayers = new List<List<CtrlNodeInfo>>();
+            if (ControlLayers.Count == 0)
+                ControlLayers.Add(new List<CtrlNodeInfo>());
+            ControlLayers[ControlLayers.Count - 1].Add(new CtrlNodeInfo(criterionId, category));
+        }
+
+        /// <summary>
+        /// A network for a new criterion, made from the network of the criterion the diagram was tagged with, or from
+        /// the diagram as it stands when no network is tagged yet.
+        /// </summary>
+        public void CreateNetwork(string criterionId, object fromCriterionId)
+        {
+            string data = null;
+            if (fromCriterionId != null)
+            {
+                foreach (var item in NetworkDiagrams)
+                {
+                    if (item.CriterionId == fromCriterionId.ToString())
+                    {
+                        data = item.DiagramData;
+                        break;
+                    }
+                }
+            }
+            AddNetWorkDiagram(criterionId, data ?? DiagramMain.Save());
+        }
+
+        /// <summary>
+        /// Loads the network of a criterion, made first from the network of the one the diagram was tagged with when
+        /// the criterion has none yet.
+        /// </summary>
+        public void LoadNetwork(string criterionId, object fromCriterionId)
+        {
+            CreateNetwork(criterionId, fromCriterionId);
+            LoadNetwork(criterionId);
+        }
+
+        /// <summary>
+        /// Items dropped from the toolbox into a diagram of the model change the model.
+        /// </summary>
+        public void ItemsDroppedInDeiagram()
+        {
+            Dirty = true;
+        }
+
+        /// <summary>
+        /// The function box is the toolbox's own diagram: its items are no part of the model, which stays as it is.
+        /// </summary>
+        public void DiagramItemsChanging()
+        {
+        }
+
+        /// <summary>
+
+        /// <summary>
         /// The main window (AppWindowMain, set when the main view is attached), whose dispatcher the matrix check and
         /// the calculation hand their ends to, and which owns their dialogs.
         /// </summary>
         public System.Windows.Window MainWindow => AppWindowMain;
+
+        /// <summary>
 
         /// <summary>
         /// The ANP model (networks, control layer) under the name the calculation and its results read it by.
@@ -128,6 +219,300 @@ namespace yaanp.Models
         public System.Windows.Window MainView => AppWindowMain;
 
         /// <summary>
+        /// The model file (MainViewModel .52-.55 open, save and new): the control layer's diagram (DiagramXmlHelper)
+        /// and the judgements (JudgementMatrices XML) make the encrypted text; the network diagrams, the experts with
+        /// their judgements, the scale, the formula and the alternatives go beside it, all through Common's XmlCrypter
+        /// under the file header and root element of Const. OpenAnp reads back what Save writes.
+        /// </summary>
+        public void Save(string filename)
+        {
+            // the diagram on screen goes into its network entry first (LoadNetwork gave it its tag)
+            if (DiagramMain != null && DiagramMain.Tag != null)
+                SaveNetwork();
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = doc.CreateElement(ModelElementName);
+            root.SetAttribute(ModelTypeAttributeName, ModelType.ToString());
+            doc.AppendChild(root);
+            XmlElement control = doc.CreateElement(ControlElementName);
+            control.InnerText = DiagramXmlHelper.GetDiagramDataString(DiagramControlLayer);
+            root.AppendChild(control);
+            if (JudgementMatricesData != null)
+                root.AppendChild(JudgementMatricesData.Write(doc));
+            XmlCrypter.EncryptXmlStringsAndSave(VersionId, ModelType, AnpLib.Utilities.Utilities.XmlToString(doc),
+                NetworkDiagrams, Experts, PairwiseScaleType, CtrlCriteriaFormulaInfo, AlternativeClusters,
+                Const.FileHeaderString, Const.XmlRootElementName, Const.FileCryptKey, Const.FileCryptIv, filename);
+            _currentDocument = filename;
+            Dirty = false;
+        }
+
+        public bool OpenAnp(string filename)
+        {
+            string xml = XmlCrypter.GetDecryptedStringsFromXml(filename, Const.FileHeaderString, Const.XmlRootElementName,
+                Const.FileCryptKey, Const.FileCryptIv, out string versionId, out ProjectType modelType,
+                out List<AnpNetworkDiagram> networks, out List<Expert> experts, out PairwiseScale pairwiseScale,
+                out CtrlCriteriaIntegerFormula formula, out List<AlternativeCluster> alternatives);
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.LoadXml(xml);
+            XmlElement root = doc.DocumentElement;
+            // the file's own record of the type is kept in the encrypted text; the one beside it reads back only some types
+            ModelType = Enum.TryParse(root.GetAttribute(ModelTypeAttributeName), out ProjectType savedType) ? savedType : modelType;
+            VersionId = versionId;
+            try
+            {
+                IsOpenOrLoadOrImportFile = true;
+                CleanDiagram();
+                DiagramControlLayer.Load(root[ControlElementName].InnerText);
+            }
+            finally
+            {
+                IsOpenOrLoadOrImportFile = false;
+            }
+            NetworkDiagrams = networks;
+            DiagramMain.Tag = null;
+            if (networks.Count > 0)
+                LoadNetwork(networks[0].CriterionId);
+            XmlElement matrices = root.ChildNodes.Count > 1 ? (XmlElement)root.ChildNodes[1] : null;
+            if (matrices != null)
+            {
+                JudgementMatricesData = new JudgementMatrices();
+                JudgementMatricesData.Read(matrices);
+            }
+            else
+                JudgementMatricesData = null;
+            Experts = experts;
+            PairwiseScaleType = pairwiseScale;
+            CtrlCriteriaFormulaInfo = formula;
+            AlternativeClusters = alternatives;
+            _currentDocument = filename;
+            Dirty = false;
+            return true;
+        }
+
+        /// <summary>
+        /// A hierarchy-only (AHP) model file, the YAAHP XML that ReadYaahpXml reads into the control layer and the
+        /// experts, over a cleared model. The model then has no file of its own (ReadYaahpXml clears the name).
+        /// </summary>
+        public bool OpenAnpFromAhpModel(string filename)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load(filename);
+            try
+            {
+                IsOpenOrLoadOrImportFile = true;
+                CleanDiagram();
+                ReadYaahpXml(doc);
+            }
+            finally
+            {
+                IsOpenOrLoadOrImportFile = false;
+            }
+            return true;
+        }
+
+        private const string ModelElementName = "model";
+        private const string ModelTypeAttributeName = "type";
+        private const string ControlElementName = "control";
+
+        /// <summary>
+        /// Other names the open, save and new pieces give to the members above and beside.
+        /// </summary>
+        public YaanpDiagram NetworkDiagram => DiagramMain;
+        public YaanpDiagram ControlDiagram => DiagramControlLayer;
+        public ProjectType ProjectType { get => ModelType; set => ModelType = value; }
+        public string StatusText { get => StatusLeftText; set => StatusLeftText = value; }
+        public string CurrentStatusText2Network => DisplayNetName;
+        public object SelectedElement { get; set; }
+
+        public ScaleType CurrentScaleType
+        {
+            get => PairwiseScaleType.TypeOfScale;
+            set => PairwiseScaleType = new PairwiseScale(value);
+        }
+
+        public bool IsDirty()
+        {
+            return Dirty;
+        }
+
+        /// <summary>
+        /// The file the model was opened from or saved to, or the untitled name.
+        /// </summary>
+        public string GetFileName()
+        {
+            return _currentDocument ?? CultureOperator.GetString(LocalizationKeyConst.KeyCurrentDocumentName)?.ToString();
+        }
+
+        public string DocumentName => GetFileName();
+
+        /// <summary>
+        /// The network shown while a file loads: none (null), so that LoadNetwork loads the first one.
+        /// </summary>
+        public void SetCriterion(string criterionId)
+        {
+            if (DiagramMain != null)
+                DiagramMain.Tag = criterionId;
+        }
+
+        private readonly Stopwatch _workingTime = new Stopwatch();
+
+        /// <summary>
+        /// The working time on the model: paused while a file opens, resumed after.
+        /// </summary>
+        public void StopWatch(bool pause)
+        {
+            if (pause)
+                _workingTime.Stop();
+            else
+                _workingTime.Start();
+        }
+
+        /// <summary>
+        /// Called after an open with the status key of the opened model (MainViewModel.53: the model type just
+        /// loaded is needed for the status bar).
+        /// </summary>
+        public void PurgeReatingScales(string statusKey)
+        {
+            SetCurrentStatusText(statusKey);
+        }
+
+        /// <summary>
+        /// While set (an AHP import), no backup is taken (MainViewModel.54, BackupMng).
+        /// </summary>
+        public bool IsBackupPaused { get; set; }
+
+        /// <summary>
+        /// The FCE data file (002 MainViewModel.27 save and save as): the imported survey data and the objective
+        /// criterion settings as JSON. ModelFilename is the file the data was last written to.
+        /// </summary>
+        public string ModelFilename { get; private set; }
+
+        public bool HasChangesForSavingAfterInput { get; private set; }
+
+        public void SaveOutputDataToFile(string filename)
+        {
+            File.WriteAllText(filename, JsonConvert.SerializeObject(new { FceDataImported, ObjectiveCriterionSettings }));
+            if (ModelFilename == null)
+                ModelFilename = filename;
+            HasChangesForSavingAfterInput = false;
+        }
+
+        public void ChangeFilename(string filename)
+        {
+            ModelFilename = filename;
+        }
+
+        public void OutMessageToStatusBar(string textKey)
+        {
+            SetCurrentStatusText(textKey);
+        }
+
+        /// <summary>
+        /// The status key of the calculation's outcome (MainViewModel.2, CheckCanBeginCalc): the status bar's left text.
+        /// </summary>
+        public string TextOnStatusBarOfResults
+        {
+            get => StatusLeftText;
+            set => StatusLeftText = value;
+        }
+    
+
+        /// <summary>
+        /// The judgement matrix being entered (chosen in the matrix tree, MainViewModel.79); the status bar shows its
+        /// scale (MainViewModel.48 CurrentScaleTypeText).
+        /// </summary>
+        public AnpLib.JudgementMatrix.JudgementMatrix CurrentJm { get; set; }
+    
+
+        /// <summary>
+        /// The view (viewport) of the focused diagram and of the sub-diagram, taken when their extra content first
+        /// shows (MainViewModel.49); null until then.
+        /// </summary>
+        public System.Windows.Rect? MDFocusDiagramClen { get; set; }
+        public System.Windows.Rect? MDSubDiagramClen { get; set; }
+
+        public void InitiallyLoadDiagramViewProperties(YaanpDiagram diagram)
+        {
+            MDFocusDiagramClen = diagram.Viewport;
+        }
+
+        public void LoadSubDiagramViewProperties(YaanpDiagram diagram)
+        {
+            MDSubDiagramClen = diagram.Viewport;
+        }
+
+        /// <summary>
+        /// Whether the model is one of the new-model templates (MainViewModel.46's check text); a model made or opened
+        /// otherwise is not.
+        /// </summary>
+        public bool IsTemplateModel { get; set; }
+
+        public bool GetIsTemplateModel()
+        {
+            return IsTemplateModel;
+        }
+
+        /// <summary>
+        /// The state of the question-type demo window (MainViewModel.29), kept between openings.
+        /// </summary>
+        public object WjxQuestionTypeDemoViewModel { get; set; }
+
+        /// <summary>
+        /// The AHP tree of the model (MainViewModel.71's sensitivity tree): the control tree.
+        /// </summary>
+        public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
+
+        /// <summary>
+        /// Element id to the resource key of its shown name (MainViewModel.71); an element without an entry gets an
+        /// empty name there.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> TranslationTable { get; } =
+            new System.Collections.Generic.Dictionary<string, string>();
+
+        /// <summary>
+        /// The current settings as 002 MainViewModel.25 reads them: its translations are the program's string resources.
+        /// </summary>
+        public CurrentSettings CurrentSetting { get; } = new CurrentSettings();
+
+        public class CurrentSettings
+        {
+            public LanguageSettings LanguageSettingModel { get; } = new LanguageSettings();
+        }
+
+        public class LanguageSettings
+        {
+            public object GetTranslation(string key)
+            {
+                return System.Windows.Application.Current.TryFindResource(key) ?? key;
+            }
+        }
+
+        /// <summary>
+        /// Tells the status bar what a command did (MainViewModel.56): the command's text key becomes the status text key
+        /// that ApplyChangeToLeftTextOfStatusBar then shows.
+        /// </summary>
+        public void BroadcastCommand(string command)
+        {
+            SetCurrentStatusText(command);
+        }
+
+        /// <summary>
+        /// The diagram the layouts of MainViewModel.56 arrange: the main diagram.
+        /// </summary>
+        public YaanpDiagram Diagram => DiagramMain;
+
+        /// <summary>
+        /// Brings the main diagram's connections up to date after their bend points were removed (MainViewModel.56).
+        /// </summary>
+        public void UpdateGuideLineFind()
+        {
+            if (DiagramMain == null) return;
+            foreach (var connection in DiagramMain.Connections)
+                (connection as Telerik.Windows.Controls.RadDiagramConnection)?.Update(false);
+        }
+
+        /// <summary>
         /// The window whose dispatcher the calculation reports its progress through (the main window).
         /// </summary>
         public System.Windows.Window AnpSummary => AppWindowMain;
@@ -150,5 +535,67 @@ namespace yaanp.Models
         public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
 
         public AnpLib.DataStructures.CtrlCriteriaIntegerFormula CtrlCriteriaIntegerFormula => CtrlCriteriaFormulaInfo;
+    }
+}
+
+namespace yaanp.Models
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using AnpLib.DataStructure;
+    using AnpLib.JudgementMatrix;
+
+    /// <summary>
+    /// Names the sensitivity analysis (MainViewModel.15 and WindowSensitiveAnalysis) reads the model under: the
+    /// members above hold the same data (the control tree, the judgement matrices, the model kind, the networks).
+    /// </summary>
+    public partial class MainModel
+    {
+        public AnpLib.DataStructure.AhpTree DbModelOfControlLayer => ControlTree;
+
+        /// <summary>
+        /// The control layer's elements by id; a missing id throws, as its callers expect.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, AnpLib.DataStructure.ModelElement> XmlDatabaseOfControlLayer =>
+            ControlTree.GetAllNode().ToDictionary(n => n.Element.Id, n => n.Element);
+
+        public string GetOppElement(string elementId)
+        {
+            return elementId;
+        }
+
+        public System.Windows.Window GetWindow()
+        {
+            return AppWindowMain;
+        }
+
+        /// <summary>
+        /// The model kind as the sensitivity analysis asks it: a hierarchy (TO_GOAL), a network without
+        /// control layer (TO_INFLUECNCE), else the model type.
+        /// </summary>
+        public AnpLib.Common.ProjectType GetProjectType()
+        {
+            if (ModelType == AnpLib.Common.ProjectType.Ahp)
+                return AnpLib.Common.ProjectType.TO_GOAL;
+            if (ControlTree == null && Networks != null && Networks.Count > 0)
+                return AnpLib.Common.ProjectType.TO_INFLUECNCE;
+            return ModelType;
+        }
+
+        public AnpLib.Common.ProjectType ProjectType => ModelType;
+
+        public AnpLib.Common.ProjectType Type => ModelType;
+
+        public MainModel Project => this;
+
+        public AnpModel Model => AnpModelData;
+
+        public static explicit operator AnpModel(MainModel model) => model.AnpModelData;
+
+        public string Name => CurrentDocumentName;
+
+        public List<SuperMatricesOfNetwork> AnpResultsOfMatrix => SuperMatricesOfNetworks;
+
+        public List<string> NetworkCriteriaIds => Networks == null ? new List<string>() : Networks.Select(n => n.CtrlCriterionId).ToList();
     }
 }

@@ -40,6 +40,7 @@ namespace AnpLib.Common
         CtrlAnp = MultiLayer,
         ControlANP = MultiLayer,
         ControlAndNetworks = MultiLayer,
+        ControlNetwork = MultiLayer,
         // model kinds the pieces name that have no value above
         Anp,
         ANP = Anp,
@@ -97,6 +98,13 @@ namespace AnpLib.Common
         MixedAhp,
         MixedAnp,
         Rir,
-        Rafsir
+        Rafsir,
+        // names the open and new pieces (MainViewModel.52, .53) give to the kinds above
+        SimpleNetwork = NetworkAndAlternatives,
+        BocrNetwork = BocrModel,
+        // the new-model templates (MainViewModel.2): hierarchy only, network only, control layer with networks
+        NoNetwork = ClusterAndCriteria,
+        NoControlCriteria = NetworkAndAlternatives,
+        AllTypeNetwork = MultiLayer
     }
 }

@@ -8,6 +8,9 @@ namespace AnpLib.DataStructure
     /// more than one parent, since AhpTree.AddChild reuses a node already in the tree.
     /// </summary>
     public class AhpTreeNode : IComparable<AhpTreeNode>
+    public partial class AhpTreeNode
+    public class AhpTreeNode : IComparable<AhpTreeNode>
+    public partial class AhpTreeNode
     {
         public AhpTreeNode(ModelElement element)
         {
