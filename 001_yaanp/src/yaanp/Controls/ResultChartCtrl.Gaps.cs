@@ -25,19 +25,6 @@ namespace yaanp.Controls
         private ChartPalette rb;
         private ChartPalette rd;
 
-        /// <summary>
-        /// The hidden-string accessor under the name ResultChartCtrl.2 calls it: hands on to the stand-in.
-        /// </summary>
-        private static string GetStringById(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
-
-        /// <summary>
-        /// The row limit of the result spreadsheets, set before each calculation (MainViewModel.58).
-        /// </summary>
-        public void SetMaxRowForSpreadsheet(int maxRow)
-        {
-            MaxSpreadsheetRowToShow = maxRow;
-        }
-
         private RadDiagram _diagram4Report;
 
         /// <summary>

@@ -522,17 +522,10 @@ namespace yaanp.Models
         /// </summary>
         public System.Windows.Threading.Dispatcher MainUiDispatcher => AppWindowMain?.Dispatcher;
 
-        public AnpLib.Common.ProjectType ProjectType => ModelType;
-
         /// <summary>
         /// The model's data as the calculation reads it: the model's judgement matrices.
         /// </summary>
         public MainModel ModelData => this;
-
-        /// <summary>
-        /// The control layer's tree, which the AHP calculation walks.
-        /// </summary>
-        public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
 
         public AnpLib.DataStructures.CtrlCriteriaIntegerFormula CtrlCriteriaIntegerFormula => CtrlCriteriaFormulaInfo;
     }
@@ -581,8 +574,6 @@ namespace yaanp.Models
                 return AnpLib.Common.ProjectType.TO_INFLUECNCE;
             return ModelType;
         }
-
-        public AnpLib.Common.ProjectType ProjectType => ModelType;
 
         public AnpLib.Common.ProjectType Type => ModelType;
 

@@ -1,3 +1,5 @@
+using JudgementMatrix = AnpLib.JudgementMatrix;
+
 namespace yaanp.Models
 {
     /// <summary>
@@ -12,8 +14,6 @@ namespace yaanp.Models
         }
     }
 }
-using JudgementMatrix = AnpLib.JudgementMatrix;
-
 namespace yaanp.Models
 {
     /// <summary>

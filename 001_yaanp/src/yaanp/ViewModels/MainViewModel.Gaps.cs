@@ -473,19 +473,11 @@ namespace yaanp.ViewModels
         private string MsgInformation => System.Windows.Application.Current.Resources["MsgInformation"] as string;
 
         /// <summary>
-        /// The result list's export options that RefreshResultListFunctionButtonStatus refreshes after a calculation:
-        /// each follows the enabled state of the result it exports.
+        /// The result list's export options that RefreshResultListFunctionButtonStatus refreshes after a calculation
+        /// and MainViewModel.13 does not hold: each follows the enabled state of the result it exports.
         /// </summary>
-        public bool IsResultExportAggregateJm => IsAggregatedJmEnabled;
-        public bool IsResultExportCriteria => IsAhpCriteriaButtonEnabled;
-        public bool IsResultExportWeightsIntegration => IsWeightsIntegrationEnabled;
-        public bool IsResultExportWeightedSupermatrix => IsSupermatrixEnabled;
-        public bool IsResultExportUnweightedSupermatrix => IsSupermatrixEnabled;
-        public bool IsResultExportLimitSupermatrix => IsSupermatrixEnabled;
         public bool IsResultExportWeightedMatrix => IsSupermatrixEnabled;
-        public bool IsResultExportClusterWeightedMatrix => IsSupermatrixEnabled;
         public bool IsResultExportUnweightedMatrix => IsSupermatrixEnabled;
-        public bool IsModelDiagramOrientationEnabled => IsSupermatrixEnabled;
 
 
         /// <summary>
@@ -632,12 +624,6 @@ namespace yaanp.ViewModels
                 _model.ObjectiveCriterionSettings = new System.Collections.Generic.List<yaanp.DataStructures.ObjectiveCriterionSetting>();
         }
 
-        /// <summary>
-        /// Stand for the check menu text of .46, which open and new (.52, .53) announce as changed and whose owner
-        /// builds it; this goes when .46 is built.
-        /// </summary>
-
-        public string ContextMenuCheckCtrlModelText { get; set; }
     
 
         /// <summary>
@@ -690,13 +676,6 @@ namespace yaanp.ViewModels
         /// </summary>
         private static string InnerFolderUri => System.AppDomain.CurrentDomain.BaseDirectory + "Inner";
 
-        /// <summary>
-        /// Stands for the open of MainViewModel.53 (OpenInner), which the example buttons call and which is not built
-        /// yet; it goes when .53 is built.
-        /// </summary>
-        public void OpenInner(string openFilename = null, bool isNewBocr = false, bool isAhp = false)
-        {
-        }
 
         /// <summary>
         /// Same horizontal / vertical spacing of the ribbon (MainViewModel.56): the selected shapes of the focused diagram,
@@ -754,59 +733,6 @@ namespace yaanp.ViewModels
             matrix4Calc.CalWeightiness(matrix.MatrixEmMethod, matrix.EmPrecise);
             matrix.CalcResultMatrix = matrix4Calc;
         }
-
-        /// <summary>
-        /// Whether the matrices are ready for the calculation (MainViewModel.2's check; its owner builds it, and
-        /// this copy leaves when it is built): the errors the preprocessing finds fill the matrix message pane.
-        /// </summary>
-        private bool CheckCanBeginCalc()
-        {
-            try
-            {
-                var errList = yaanp.MultiThreadCalc.Preprocess.IsMatricesReadyForCalculate(CheckBaseConsistent, _isGroupCalc, CurrentExpert.Name, _model);
-                if (errList == null || errList.Count <= 0) return true;
-                MatrixCheckErrors = new System.Collections.ObjectModel.ObservableCollection<AnpLib.DataStructure.CheckErrorOfMatrix>(errList);
-                PaneMatrixMessageHeader = _paneMessageHeaderBase + errList.Count;
-                IsMatrixMessageActived = true;
-                return false;
-            }
-            catch (System.Exception)
-            {
-                return false;
-            }
-        }
     }
 }
 
-namespace yaanp.ViewModels
-{
-    /// <summary>
-    /// Members of MainViewModel that MainViewModel.15 (the sensitivity analysis) calls and no built piece declares.
-    /// </summary>
-    public partial class MainViewModel
-    {
-        /// <summary>
-        /// Adds the elements under a control-tree node to its item in the sensitivity tree, each once, with their own
-        /// children; in an AHP model the alternatives are left out. (Its first-commit body stands in
-        /// MainViewModel.71.Out.cs on names nothing declares; this gives the same tree from the control tree.)
-        /// </summary>
-        private void AddChildrenToItem4Sensitive(AnpLib.DataStructure.AhpTreeNode node, yaanp.Models.MatrixItemOfTree miParent, bool isAhp)
-        {
-            if (node == null || node.Children == null)
-                return;
-            foreach (var t in node.Children)
-            {
-                if (isAhp && t.IsAlternative())
-                    continue;
-                if (_elementsInSensitiveTree.Contains(t.GetOppElement()))
-                    continue;
-                var newChild = new yaanp.Models.MatrixItemOfTree(t.GetOppElement(), node.GetOppElement(), null,
-                    t.Element.Name, -1, AnpLib.JudgementMatrix.MatrixStatus.CONTROL_LAYER);
-                newChild.ElementName = t.Element.Name;
-                _elementsInSensitiveTree.Add(t.GetOppElement());
-                AddChildrenToItem4Sensitive(t, newChild, isAhp);
-                miParent.Children.Add(newChild);
-            }
-        }
-    }
-}

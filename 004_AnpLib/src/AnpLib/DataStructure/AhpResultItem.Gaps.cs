@@ -20,7 +20,5 @@ namespace AnpLib.DataStructure
         public string Name => Text;
 
         public string Node => Text;
-
-        public double Weight => Value;
     }
 }

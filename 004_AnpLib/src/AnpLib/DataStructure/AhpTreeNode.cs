@@ -7,10 +7,7 @@ namespace AnpLib.DataStructure
     /// One node of an AhpTree: a model element with the nodes above and below it. A node can have
     /// more than one parent, since AhpTree.AddChild reuses a node already in the tree.
     /// </summary>
-    public class AhpTreeNode : IComparable<AhpTreeNode>
-    public partial class AhpTreeNode
-    public class AhpTreeNode : IComparable<AhpTreeNode>
-    public partial class AhpTreeNode
+    public partial class AhpTreeNode : IComparable<AhpTreeNode>
     {
         public AhpTreeNode(ModelElement element)
         {

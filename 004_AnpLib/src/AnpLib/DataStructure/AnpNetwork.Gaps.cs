@@ -24,8 +24,6 @@ namespace AnpLib.DataStructure
     /// </summary>
     public partial class AnpNetwork
     {
-        public string Id => CtrlCriterionId;
-
         public string RootLabel => CtrlCriterionId;
     }
 }

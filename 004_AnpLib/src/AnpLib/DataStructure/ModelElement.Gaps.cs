@@ -60,8 +60,6 @@ namespace AnpLib.DataStructure
     /// </summary>
     public partial class ModelElement
     {
-        public string Name => MainText;
-
         public string GetOppElement()
         {
             return Id;
