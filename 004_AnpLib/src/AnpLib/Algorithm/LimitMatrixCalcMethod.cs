@@ -33,11 +33,6 @@ namespace AnpLib.Algorithm
         LMDEVF,
         LMDPower,
         LSM,
-        // methods the calculation's limit-matrix switch names that have no value above
-        StandardMethodWithoutWeighted,
-        AnpAbsIsConverge16,
-        ItemWeightMethod,
-        ItemWeightMethodWithoutWeighted,
         // names the sensitivity-analysis dialog uses for the methods above
         MatrixPowerMethod = Calculus,
         NewMethodIndecomponible = HierarchyWithLimit,
@@ -48,7 +43,12 @@ namespace AnpLib.Algorithm
         SinksStart = SinksFormulaStraightNormalize,
         SinksMethodEnhanced = SinksFormulaNormalizeLimitB,
         SinksEnd = SinksFormulaNormalizeLimitB,
-        // the name the calculation's limit-matrix switch uses
-        StandardMethod = Calculus
+        // names the calculation's limit-matrix switch uses for the methods above, in the sensitivity
+        // analysis's order (the hierarchy with and without limit, the sinks formula straight and normalized)
+        StandardMethod = Calculus,
+        StandardMethodWithoutWeighted = HierarchyWithLimit,
+        AnpAbsIsConverge16 = HierarchyWithoutLimit,
+        ItemWeightMethod = SinksFormulaStraightNormalize,
+        ItemWeightMethodWithoutWeighted = SinksFormulaNormalizeLimitB
     }
 }

@@ -50,26 +50,34 @@ namespace AnpLib.DataStructure
         }
 
         /// <summary>
-        /// The limit-matrix calculations the other limit methods call.
+        /// The limit-matrix calculations of the network's structure that the other limit methods call.
         /// </summary>
-        public LimitMatrixCalculation LimitMatrixCalc { get; } = new LimitMatrixCalculation();
+        public LimitMatrixCalculation LimitMatrixCalc => new LimitMatrixCalculation(NetworkStructureType);
 
         public class LimitMatrixCalculation
         {
-            /// <summary>
-            /// The limit of the matrix's powers (LimitMatrixCalculator's standard calculation).
-            /// </summary>
-            public double[][] CalcLimitMatrixByPower(double[][] matrix, bool normalize)
+            private readonly NetworkType _networkStructureType;
+
+            public LimitMatrixCalculation(NetworkType networkStructureType)
             {
-                return LimitMatrixCalculator.CalcLimitMatrixStandard(matrix, normalize, out _, out _);
+                _networkStructureType = networkStructureType;
             }
 
             /// <summary>
-            /// The limit by the elements' weights through the hierarchy (LimitMatrixCalculator's hierarchy calculation).
+            /// The new hierarchical limit (LimitMatrixCalculator.CalcLimitMatrixNewHierarchy), the limit taken
+            /// before the reform or not.
             /// </summary>
-            public double[][] CalcLimitMatrixByItemWeight(double[][] matrix, bool normalize)
+            public double[][] CalcLimitMatrixByPower(double[][] matrix, bool doLimitBeforeReform)
             {
-                return LimitMatrixCalculator.CalcLimitMatrixHiearhcy(matrix, normalize);
+                return LimitMatrixCalculator.CalcLimitMatrixNewHierarchy(_networkStructureType, matrix, doLimitBeforeReform);
+            }
+
+            /// <summary>
+            /// The limit by the sinks formula (LimitMatrixCalculator.CalcLimitMatrixSinks), its columns normalized or not.
+            /// </summary>
+            public double[][] CalcLimitMatrixByItemWeight(double[][] matrix, bool normalizeLimitB)
+            {
+                return LimitMatrixCalculator.CalcLimitMatrixSinks(_networkStructureType, matrix, normalizeLimitB);
             }
         }
     }
