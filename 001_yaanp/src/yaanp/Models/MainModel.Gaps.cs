@@ -1,3 +1,4 @@
+using System.Linq;
 using System.IO;
 using Newtonsoft.Json;
 using System;
@@ -13,8 +14,6 @@ using Common.Anp;
 using Common.Utilities;
 using yaanp.Helper;
 using yaanp.Utilities;
-using System.Collections.Generic;
-using AnpLib.DataStructure;
 
 namespace yaanp.Models
 {
@@ -527,23 +526,14 @@ namespace yaanp.Models
         /// </summary>
         public MainModel ModelData => this;
 
-        public AnpLib.DataStructures.CtrlCriteriaIntegerFormula CtrlCriteriaIntegerFormula => CtrlCriteriaFormulaInfo;
-    }
-}
 
-namespace yaanp.Models
-{
-    using System.Collections.Generic;
-    using System.Linq;
-    using AnpLib.DataStructure;
-    using AnpLib.JudgementMatrix;
+        public AnpLib.DataStructures.CtrlCriteriaIntegerFormula CtrlCriteriaIntegerFormula => CtrlCriteriaFormulaInfo;
+
 
     /// <summary>
     /// Names the sensitivity analysis (MainViewModel.15 and WindowSensitiveAnalysis) reads the model under: the
     /// members above hold the same data (the control tree, the judgement matrices, the model kind, the networks).
     /// </summary>
-    public partial class MainModel
-    {
         public AnpLib.DataStructure.AhpTree DbModelOfControlLayer => ControlTree;
 
         /// <summary>
@@ -574,6 +564,7 @@ namespace yaanp.Models
                 return AnpLib.Common.ProjectType.TO_INFLUECNCE;
             return ModelType;
         }
+
 
         public AnpLib.Common.ProjectType Type => ModelType;
 

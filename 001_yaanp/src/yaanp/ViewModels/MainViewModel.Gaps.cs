@@ -471,11 +471,6 @@ namespace yaanp.ViewModels
         /// The caption of the calculation's error message (EndOfCalcNormally).
         /// </summary>
         private string MsgInformation => System.Windows.Application.Current.Resources["MsgInformation"] as string;
-
-        /// <summary>
-        /// The result list's export options that RefreshResultListFunctionButtonStatus refreshes after a calculation
-        /// and MainViewModel.13 does not hold: each follows the enabled state of the result it exports.
-        /// </summary>
         public bool IsResultExportWeightedMatrix => IsSupermatrixEnabled;
         public bool IsResultExportUnweightedMatrix => IsSupermatrixEnabled;
 
@@ -624,6 +619,10 @@ namespace yaanp.ViewModels
                 _model.ObjectiveCriterionSettings = new System.Collections.Generic.List<yaanp.DataStructures.ObjectiveCriterionSetting>();
         }
 
+        /// <summary>
+        /// Stand for the check menu text of .46, which open and new (.52, .53) announce as changed and whose owner
+        /// builds it; this goes when .46 is built.
+        /// </summary>
     
 
         /// <summary>
@@ -675,7 +674,6 @@ namespace yaanp.ViewModels
         /// The folder of the bundled example models (MainViewModel.4's Examples*): "Inner" under the program's folder.
         /// </summary>
         private static string InnerFolderUri => System.AppDomain.CurrentDomain.BaseDirectory + "Inner";
-
 
         /// <summary>
         /// Same horizontal / vertical spacing of the ribbon (MainViewModel.56): the selected shapes of the focused diagram,
@@ -735,4 +733,3 @@ namespace yaanp.ViewModels
         }
     }
 }
-
