@@ -6,7 +6,7 @@ namespace yaanp.FunctionDialogs
     /// The small dialogs call Init before InitializeComponent: the main window becomes their owner, so they open
     /// centred on it and close with it.
     /// </summary>
-    public static class WindowExtensions
+    public static partial class WindowExtensions
     {
         public static void Init(this Window window)
         {

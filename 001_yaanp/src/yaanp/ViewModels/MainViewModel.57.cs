@@ -1,3 +1,4 @@
+using yaanp.Utilities;
 using System;
 using Telerik.Windows.Diagrams.Core;
 using AnpLib.Utilities;
@@ -269,6 +270,77 @@ namespace yaanp.ViewModels
             }
         }
 
+
+
+
+        public void StartWizard()
+        {
+            // Show window for user selection
+            WindowStartWizard window = new WindowStartWizard(ColorOfAccentBrush);
+            window.ShowOnCenter(AppWindowMain);
+            var resultDialog = window.ShowDialog();
+            var resultBool = true;
+            // A cancelled or closed wizard returns null or false; only an explicit true continues.
+            if (resultDialog != resultBool)
+                return;
+
+            // Only one scale flag is set here and none are cleared, so these flags reflect the
+            // wizard choice only if they were all false beforehand.
+            switch (window.ScaleType)
+            {
+                case AnpLib.JudgementMatrix.ScaleType.Scale19:
+                    Scale19Checked = true;
+                    break;
+                case AnpLib.JudgementMatrix.ScaleType.Scale15:
+                    Scale15Checked = true;
+                    break;
+                case AnpLib.JudgementMatrix.ScaleType.Scale13:
+                    Scale13Checked = true;
+                    break;
+                case AnpLib.JudgementMatrix.ScaleType.Scale12:
+                    Scale12Checked = true;
+                    break;
+                // Scale types not listed fall back to the ratio scale.
+                default:
+                    Scale19Checked = true;
+                    break;
+            }
+
+            switch (window.FunctionSelection)
+            {
+                case StartWizardSelection.NewAhp:
+                    NewAhp();
+                    return;
+                case StartWizardSelection.NewFullAnp:
+                    NewFullTemplate();
+                    return;
+                case StartWizardSelection.NewSimpleAnp:
+                    NewSimpleNetworkTemplate();
+                    return;
+                case StartWizardSelection.NewBocr:
+                    // The BOCR template takes the scale as an argument, chosen from the flags in
+                    // the same order as above, with the ratio scale as the fallback when no flag
+                    // is set.
+                    if (Scale19Checked)
+                        NewBocrTemplate(AnpLib.JudgementMatrix.ScaleType.Scale19);
+                    else if (Scale15Checked)
+                        NewBocrTemplate(AnpLib.JudgementMatrix.ScaleType.Scale15);
+                    else if (Scale13Checked)
+                        NewBocrTemplate(AnpLib.JudgementMatrix.ScaleType.Scale13);
+                    else if (Scale12Checked)
+                        NewBocrTemplate(AnpLib.JudgementMatrix.ScaleType.Scale12);
+                    else
+                        NewBocrTemplate(AnpLib.JudgementMatrix.ScaleType.Scale19);
+                    return;
+                // Open and any unknown selection open the backstage page at index 1 instead of
+                // creating a model.
+                case StartWizardSelection.Open:
+                default:
+                    _ribbonViewMain.IsBackstageOpen=true;
+                    _ribbonViewMain.Backstage.SelectedIndex = 1;
+                    return;
+            }
+        }
 
     }
 }
