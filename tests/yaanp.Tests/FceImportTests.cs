@@ -10,7 +10,8 @@ namespace yaanp.Tests
     /// Importing FCE data from a workbook. The reader (MainViewModel.Read, GetFceInfoFromExcel) lives in the WPF
     /// program, which does not load here; these tests take the library steps it runs on the cells of a survey
     /// workbook in the same order: the weights cell (AHPWeights JSON), the level-types cell, one row per criterion
-    /// (level type, criterion, chosen level), then the calculation the imported model goes to.
+    /// (level type, criterion, chosen level), then the calculation the imported model goes to. The online-survey
+    /// import starts from the model template in the survey's metadata file, which the library reads.
     /// </summary>
     public class FceImportTests
     {
@@ -73,6 +74,35 @@ namespace yaanp.Tests
             var model = new FCEModel { LevelTypes = TextUtilities.GetLevelsFromTextV2("Grade;good;poor#") };
             var e2 = Assert.Throws<Exception>(() => model.GetLevelValByLevelNameFromLevelType("excellent", "Grade"));
             Assert.Contains("excellent", e2.Message);
+        }
+
+        [Fact]
+        public void OnlineSurveyMetadataGivesBackItsModelTemplate()
+        {
+            var template = new FCEModel();
+            template.AddWeightVector("id1", "Cost", 0.4);
+            template.LevelTypes = TextUtilities.GetLevelsFromTextV2("Grade;good;poor#");
+            var doc = new System.Xml.XmlDocument();
+            var root = doc.CreateElement("WjxMeta");
+            root.SetAttribute("IsSingleTestee", "true");
+            root.SetAttribute("SingleTesteeName", "Plant 3");
+            root.InnerText = template.GetJsonString();
+            doc.AppendChild(root);
+            string file = System.IO.Path.GetTempFileName();
+            try
+            {
+                doc.Save(file);
+                FCEModel read = FceSurveyQuesGenerator.GetDataFromWjxMeta(file, out bool isSingle, out string name);
+
+                Assert.True(isSingle);
+                Assert.Equal("Plant 3", name);
+                Assert.Equal("Cost", read.WeightVectors.Single().Text);
+                Assert.Equal(new[] { "good", "poor" }, read.LevelTypes.Single().Levles.Select(l => l.Text).ToArray());
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
         }
     }
 }
