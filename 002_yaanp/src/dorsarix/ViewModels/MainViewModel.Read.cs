@@ -402,11 +402,11 @@ namespace yaanp.ViewModels
 					// text.
 					if (fceProjectName.Trim().ToUpper() == "WITHOUTAHP")
 					{
-						isWithoutAhp = false;
+						isWithoutAhp = true;
 					}
 					else
 					{
-						isWithoutAhp = true;
+						isWithoutAhp = false;
 					}
 					iRowIndex++;
 
