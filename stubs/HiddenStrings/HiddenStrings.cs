@@ -44,3 +44,11 @@ public static class Notes
         return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
     }
 }
+
+public static class Caa
+{
+    public static string Di(int n)
+    {
+        return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
+    }
+}

@@ -39,7 +39,7 @@ namespace yaanp.Controls
                 strOriginalModelName = Application.Current.Resources["UntitledModel"].ToString();
             }
 
-            XlsxHelper.RenameSheet(worksheet, strOriginalModelName);
+            XlsxHelper.WorksheetHelper.RenameSheet(worksheet, strOriginalModelName);
             //清空表格
             worksheet.Cells[worksheet.UsedCellRange].Unmerge();
             // The range runs from the origin to the used row and column counts. Because those
@@ -64,7 +64,7 @@ namespace yaanp.Controls
                 // of the range are inclusive.
                 worksheet.Cells[startRow, startCol, startRow, startCol + Styles.ReportTitleWidthColumns].Merge();
                 worksheet.Cells[startRow, startCol].SetValue(strOriginalModelName);
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                    Styles.MainTitleStyle);
                 startCol = 0;
                 // Two rows are added so that one blank row separates the title from what follows.
@@ -119,7 +119,7 @@ namespace yaanp.Controls
                         if (_usingWeightedDiagram)
                         {
                             RadDiagram weightsDistribution =
-                                (RadDiagram)WeightsDistribution.FindName(_viewModel.NetworkDiagramData[0].IdText);
+                                (RadDiagram)WeightsDistribution.FindName(_viewModel.NetworkDiagramData[0].Id);
                             if (weightsDistribution != null)
                             {
                                 size = InsertImageToWorksheet(worksheet, false, null,
@@ -193,7 +193,7 @@ namespace yaanp.Controls
                                 .Merge();
                             worksheet.Cells[startRow - 1, startCol].SetValue(strNetworksDiagram + "：" +
                                                                               strNetworksDiagram1);
-                            XlsxHelper.SetCellRangeStyle(worksheet, startRow - 1, startCol,
+                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow - 1, startCol,
                                 Styles.TableTitleCellStyle);
                         }
                         // totalPic starts from the height of the first picture. This value is used
@@ -227,7 +227,7 @@ namespace yaanp.Controls
                             if (_usingWeightedDiagram)
                             {
                                 RadDiagram weightsDistribution =
-                                    (RadDiagram)WeightsDistribution.FindName(t.IdText);
+                                    (RadDiagram)WeightsDistribution.FindName(t.Id);
                                 if (weightsDistribution != null)
                                 {
                                     size = InsertImageToWorksheet(worksheet, false, null,
@@ -260,7 +260,7 @@ namespace yaanp.Controls
                                     .Merge();
                                 worksheet.Cells[startRow - 1, startCol].SetValue(strInfluenceGraph + "：" +
                                                                                   t.Id);
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow - 1, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow - 1, startCol,
                                     Styles.TableTitleCellStyle);
                             }
 
@@ -336,7 +336,7 @@ namespace yaanp.Controls
                 string metric = "";
                 if (_pairwiseScaleType != null)
                 {
-                    metric = _pairwiseScaleType.GetAlias();
+                    metric = _pairwiseScaleType.ScaleName;
                 }
 
                 else
@@ -405,14 +405,14 @@ namespace yaanp.Controls
                     .Merge();
                 worksheet.Cells[startRow, startCol]
                     .SetValue(strModel + "：");
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                     Styles.NormalCellRightBlueText);
                 startCol = startCol + 2;
 
                 worksheet.Cells[startRow, startCol, startRow, startCol + Styles.ReportTitleWidthColumns - 2]
                     .Merge();
                 worksheet.Cells[startRow, startCol].SetValue(strModelType);
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                     Styles.NormalStyle);
                 startRow = startRow + 1;
 
@@ -421,14 +421,14 @@ namespace yaanp.Controls
                 worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                     .Merge();
                 worksheet.Cells[startRow, startCol].SetValue(strMetric + "：");
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                     Styles.NormalCellRightBlueText);
                 startCol = startCol + 2;
 
                 worksheet.Cells[startRow, startCol, startRow, startCol + Styles.ReportTitleWidthColumns - 2]
                     .Merge();
                 worksheet.Cells[startRow, startCol].SetValue(metric);
-                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                     Styles.NormalStyle);
                 startRow = startRow + 1;
 
@@ -439,14 +439,14 @@ namespace yaanp.Controls
                     worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                         .Merge();
                     worksheet.Cells[startRow, startCol].SetValue(strGroup + "：");
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellRightBlueText);
                     startCol = startCol + 2;
 
                     worksheet.Cells[startRow, startCol, startRow,
                             startCol + Styles.ReportTitleWidthColumns - 2].Merge();
                     worksheet.Cells[startRow, startCol].SetValue(groupType);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalStyle);
                     startRow = startRow + 1;
                 }
@@ -466,7 +466,7 @@ namespace yaanp.Controls
                     // both sides.
                     var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                     worksheet.Cells[startRow, startCol].SetValue(str4);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.SeperatorLineCenterStyle);
                     startRow++;
 
@@ -475,18 +475,18 @@ namespace yaanp.Controls
                     var strAllAlternatives =
                         Application.Current.Resources["AllAlternativesOfBenefitCriteria"].ToString();
                     worksheet.Cells[startRow, startCol].SetValue(strAllAlternatives);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellLeftBlueText);
                     startRow++;
                     worksheet.Cells[startRow, startCol, startRow, startCol + 1].Merge();
                     var strAlternativesResults = Application.Current.Resources["GeneralSynthesisResults"].ToString();
                     worksheet.Cells[startRow, startCol].SetValue(strAlternativesResults);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NodeRowHeaderCellStyle);
                     startCol += 2;
                     var strResults = Application.Current.Resources["Results"].ToString();
                     worksheet.Cells[startRow, startCol].SetValue(strResults);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NodeRowHeaderCellStyle);
                     startRow++;
                     // Alternatives are listed in the order of the view model's result list, one
@@ -497,13 +497,13 @@ namespace yaanp.Controls
                         worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                             .Merge();
                         worksheet.Cells[startRow, startCol]
-                            .SetValue(m.Id);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                            .SetValue(m.ElementName);
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.NormalCellCenterText);
                         startCol += 2;
                         worksheet.Cells[startRow, startCol]
-                            .SetValue(m.Weight);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                            .SetValue(m.Val);
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.NormalCellCenterText);
                         startRow++;
                     }
@@ -535,7 +535,7 @@ namespace yaanp.Controls
 
                         var str4 = str2 + (char)9 + criteria + (char)9 + str2;
                         worksheet.Cells[startRow, startCol].SetValue(str4);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.SeperatorLineCenterStyle);
                         startRow++;
 
@@ -548,7 +548,7 @@ namespace yaanp.Controls
                                 Application.Current.Resources["CriteriaOfBenefitGroup"].ToString();
                             worksheet.Cells[startRow, startCol].SetValue(strCriteriaOfBenefitGroup);
 
-                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                 Styles.NormalCellLeftBlueText);
                             startRow += 1;
                             worksheet.Cells[startRow, startCol, startRow, startCol + 1]
@@ -559,13 +559,13 @@ namespace yaanp.Controls
                             worksheet.Cells[startRow, startCol]
                                 .SetValue(
                                     strNodes);
-                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                 Styles.NodeRowHeaderCellStyle);
                             startCol += 2;
                             var strResult =
                                 Application.Current.Resources["Results"].ToString();
                             worksheet.Cells[startRow, startCol].SetValue(strResult);
-                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                 Styles.NodeRowHeaderCellStyle);
                             startRow++;
                             foreach (var m in _viewModel.FinalResultsOfAhp)
@@ -574,13 +574,13 @@ namespace yaanp.Controls
                                 worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                                     .Merge();
                                 worksheet.Cells[startRow, startCol]
-                                    .SetValue(m.Id);
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                    .SetValue(m.ElementId);
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NormalCellCenterText);
                                 startCol += 2;
                                 worksheet.Cells[startRow, startCol]
-                                    .SetValue(m.Content.ToString(Const.PrecisionString));
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                    .SetValue(m.Value.ToString(Const.PrecisionString));
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NormalCellCenterText);
                                 startRow++;
                             }
@@ -618,7 +618,7 @@ namespace yaanp.Controls
                                 }
 
                                 worksheet.Cells[startRow, startCol].SetValue(strCriteriaOfAlternativeGroup2);
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NormalCellLeftBlueText);
                                 startRow += 1;
 
@@ -628,13 +628,13 @@ namespace yaanp.Controls
                                     .SetValue(
                                         Application.Current.Resources["NodesOfCriteria"]
                                             .ToString());
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NodeRowHeaderCellStyle);
                                 startCol += 2;
                                 worksheet.Cells[startRow, startCol]
                                     .SetValue(Application.Current
                                         .Resources["Results"].ToString());
-                                XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                     Styles.NodeRowHeaderCellStyle);
                                 startRow++;
                                 foreach (var m in _viewModel.Model.ControlLayers[i])
@@ -643,8 +643,8 @@ namespace yaanp.Controls
                                     worksheet.Cells[startRow, startCol, startRow, startCol + 1]
                                         .Merge();
                                     worksheet.Cells[startRow, startCol]
-                                        .SetValue(m.Name);
-                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                        .SetValue(m.Text);
+                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                         Styles.NormalCellCenterText);
                                     startCol += 2;
                                     string str1 = "";
@@ -660,7 +660,7 @@ namespace yaanp.Controls
 
                                     worksheet.Cells[startRow, startCol]
                                         .SetValue(str1);
-                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                         Styles.NormalCellCenterText);
                                     startRow++;
                                 }
@@ -685,7 +685,7 @@ namespace yaanp.Controls
                         var str3 = Application.Current.Resources["WeightsIntegration"].ToString();
                         var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                         worksheet.Cells[startRow, startCol].SetValue(str4);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.SeperatorLineCenterStyle);
                         startRow++;
                         var integrationRowCount = GenContentOfIntegrationFormula(true, startRow, startCol,
@@ -714,7 +714,7 @@ namespace yaanp.Controls
                         var str3 = Application.Current.Resources["Supermatrix"].ToString();
                         var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                         worksheet.Cells[startRow, startCol].SetValue(str4);
-                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                             Styles.SeperatorLineCenterStyle);
                         startRow++;
 
@@ -738,7 +738,7 @@ namespace yaanp.Controls
                             AnpLib.DataStructure.SuperMatricesOfNetwork networkData = null;
                             foreach (var t in _viewModel.SuperMatricesOfNetworks)
                             {
-                                if (m.Id != t.Id)
+                                if (m.CtrlCriterionId != t.NetworkId)
                                     continue;
                                 networkData = t;
                                 break;
@@ -747,7 +747,7 @@ namespace yaanp.Controls
                             {
                                 networkIndex = networkIndex + 1;
                                 var strCurrentTarget = Application.Current.Resources["Target"].ToString();
-                                var strName = networkData.Name;
+                                var strName = networkData.NetworkName;
                                 // indexOfSheet numbers the matrices written for one network in the
                                 // order cluster weighted, unweighted, weighted, limit. It goes up
                                 // by one for every kind that is selected, even when that kind's
@@ -776,20 +776,20 @@ namespace yaanp.Controls
                                     // matches the number of sub-matrix entries, so that each row
                                     // or column maps to one cluster. If the sizes differ, this
                                     // block is skipped and startRow does not move.
-                                    if (worksheet != null && networkData.UninfluencedMatrix != null && networkData.UninfluencedMatrix.RowCount == networkData.SubMatrixInfo.Count)
+                                    if (worksheet != null && networkData.WeightMatrix != null && networkData.WeightMatrix.Dimense == networkData.SubMatrixInfo.Count)
                                     {
                                         worksheet.Cells[startRow, startCol,
-                                                startRow, networkData.UninfluencedMatrix.RowCount]
+                                                startRow, networkData.WeightMatrix.Dimense]
                                             .Merge();
                                         worksheet.Cells[startRow, startCol]
                                             .SetValue(str1);
-                                        XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                        XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                             Styles.NormalCellLeftBlueText);
                                         startRow++;
                                         // Here the matrix holds one cell per cluster, so the
                                         // header needs no span merging: cluster i goes straight
                                         // into column startCol + i + 1.
-                                        for (int i = 0; i < networkData.UninfluencedMatrix.RowCount; i++)
+                                        for (int i = 0; i < networkData.WeightMatrix.Dimense; i++)
                                         {
                                             string strResult = "";
                                             if (_viewModel.Model != null)
@@ -800,8 +800,8 @@ namespace yaanp.Controls
                                                     // The lookup uses row i and column 0, so only the
                                                     // row-side cluster id is used for the column header
                                                     // here.
-                                                    if (networkData.UninfluencedMatrix.GetClusterIdsByRowAndColumn(i, 0,
-                                                        ref idsRow, ref idsCol))
+                                                    if (networkData.WeightMatrix.GetClusterIdsByRowAndColumn(i, 0,
+                                                        out idsRow, out idsCol))
                                                     {
                                                         // A failed lookup or a missing cluster leaves the
                                                         // header blank, because the exception is swallowed
@@ -816,14 +816,14 @@ namespace yaanp.Controls
                                             }
                                             worksheet.Cells[startRow, startCol + i + 1]
                                                 .SetValue(strResult);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol + i + 1,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol + i + 1,
                                                 Styles.NodeRowHeaderLeftCellStyle);
                                         }
                                         // The row labels sit in column 0 and the body begins at
                                         // column 1. This layout has one label column, unlike the
                                         // two-label-column layout of the node-level supermatrices.
                                         startCol = 0;
-                                        for (int i = 0; i < networkData.UninfluencedMatrix.RowCount; i++)
+                                        for (int i = 0; i < networkData.WeightMatrix.Dimense; i++)
                                         {
                                             string strResult = "";
                                             if (_viewModel.Model != null)
@@ -831,8 +831,8 @@ namespace yaanp.Controls
                                                 try
                                                 {
                                                     string idsRow = null, idsCol = null;
-                                                    if (networkData.UninfluencedMatrix.GetClusterIdsByRowAndColumn(i, startCol,
-                                                        ref idsRow, ref idsCol))
+                                                    if (networkData.WeightMatrix.GetClusterIdsByRowAndColumn(i, startCol,
+                                                        out idsRow, out idsCol))
                                                     {
                                                         strResult = _viewModel.Model.GetCluster(idsRow).Name;
                                                     }
@@ -844,15 +844,15 @@ namespace yaanp.Controls
                                             }
                                             worksheet.Cells[startRow + i + 1, startCol]
                                                 .SetValue(strResult);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow + i + 1, startCol,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 1, startCol,
                                                 Styles.NodeColumnHeaderLeftCellStyle);
                                         }
-                                        for (int i = 0; i < networkData.UninfluencedMatrix.RowCount; i++)
+                                        for (int i = 0; i < networkData.WeightMatrix.Dimense; i++)
                                         {
-                                            for (int j = 0; j < networkData.UninfluencedMatrix.RowCount; j++)
+                                            for (int j = 0; j < networkData.WeightMatrix.Dimense; j++)
                                             {
                                                 double strWeightValue =
-                                                    networkData.UninfluencedMatrix[i, j];
+                                                    networkData.WeightMatrix.GetItemInfo(i, j);
 
                                                 worksheet.Cells[startRow + i + 1,
                                                         startCol + j + 1]
@@ -865,7 +865,7 @@ namespace yaanp.Controls
                                         // blank line sits inside that count because the header
                                         // shares the title's offset.
                                         startRow = startRow +
-                                                   networkData.UninfluencedMatrix.RowCount +
+                                                   networkData.WeightMatrix.Dimense +
                                                    2;
                                     }
                                 }
@@ -889,18 +889,18 @@ namespace yaanp.Controls
                                     indexOfSheet++;
                                     if (worksheet != null)
                                     {
-                                        if (networkData.UnweighedMatrix != null)
+                                        if (networkData.UnweightedSuperMatrix != null)
                                         {
                                             // The title is merged across RowCount + 1 columns from
                                             // column 0, which reaches up to but not including the
                                             // last matrix column, since the body spans columns 2
                                             // to RowCount + 1.
                                             worksheet.Cells[startRow, startCol,
-                                                    startRow, networkData.UnweighedMatrix.RowCount + 1]
+                                                    startRow, networkData.UnweightedSuperMatrix.Dimense + 1]
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                                 Styles.NormalCellLeftBlueText);
                                             // The 2 by 2 corner above the row labels and to the
                                             // left of the column headers is merged into one blank
@@ -916,7 +916,7 @@ namespace yaanp.Controls
                                             // span. For example, with clusters of 3 and 2 nodes
                                             // the loop runs twice, with i at 0 and then at 3, and
                                             // the header merges cover columns 2 to 4 and 5 to 6.
-                                            for (int i = 0; i < networkData.UnweighedMatrix.RowCount;)
+                                            for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense;)
                                             {
                                                 string strResult = "";
                                                 // A start of -1 means the span was not found. Any
@@ -929,19 +929,19 @@ namespace yaanp.Controls
                                                     try
                                                     {
                                                         string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                        if (networkData.UnweighedMatrix.GetClusterIdsByRowAndColumn(i,
-                                                            0, ref idsRow, ref idsCol, ref idsRowNode,
-                                                            ref idsColNode))
+                                                        if (networkData.UnweightedSuperMatrix.GetClusterIdsByRowAndColumn(i,
+                                                            0, out idsRow, out idsCol, out idsRowNode,
+                                                            out idsColNode))
                                                         {
                                                             strResult = _viewModel.Model.GetCluster(idsRow).Name;
                                                             foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                             {
-                                                                if (nm.ClusterIdFrom == idsRow)
+                                                                if (nm.ClusterId == idsRow)
                                                                 {
                                                                     // The span is inclusive at both ends. A cluster
                                                                     // whose nodes sit at indices 4 to 6 gives 6 - 4 + 1
                                                                     // = 3 columns.
-                                                                    startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                    startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                     break;
                                                                 }
                                                             }
@@ -968,13 +968,13 @@ namespace yaanp.Controls
                                                 }
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + 2,
                                                     Styles.ClusterRowHeaderCellStyle);
                                                 // This styles the last cell of the span as well as
                                                 // the first, so the merged header is styled at both
                                                 // ends.
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + startRowInc + 1,
                                                     Styles.ClusterRowHeaderCellStyle);
                                                 // Both i and startRowInc2 move by the same span.
@@ -990,7 +990,7 @@ namespace yaanp.Controls
                                             int startRowInc1 = 0;
                                             {
                                                 for (int i = 0;
-                                                    i < networkData.UnweighedMatrix.RowCount;)
+                                                    i < networkData.UnweightedSuperMatrix.Dimense;)
                                                 {
                                                     string strResult = "";
                                                     int startRowInc = -1;
@@ -999,17 +999,17 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsRow).Name;
                                                                 foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                                 {
-                                                                    if (nm.ClusterIdFrom == idsRow)
+                                                                    if (nm.ClusterId == idsRow)
                                                                     {
-                                                                        startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                        startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                         break;
                                                                     }
                                                                 }
@@ -1039,10 +1039,10 @@ namespace yaanp.Controls
                                                     // just merged.
                                                     worksheet.Cells[startRow + i + 3, 0]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + 3, 0,
                                                         Styles.ClusterColumnHeaderCellStyle);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + startRowInc + 2,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
@@ -1052,7 +1052,7 @@ namespace yaanp.Controls
                                                 // The node-level header on row startRow + 2 gets one
                                                 // cell per matrix column, shifted right by the two
                                                 // label columns.
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1060,9 +1060,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1079,12 +1079,12 @@ namespace yaanp.Controls
                                                     // startRow + 1.
                                                     worksheet.Cells[startRow + 2, i + 2]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + 2,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 2,
                                                         i + 2,
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
 
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1092,9 +1092,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1110,7 +1110,7 @@ namespace yaanp.Controls
                                                     // merged cluster names in column 0.
                                                     worksheet.Cells[startRow + i + 3, 1]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + i + 3,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 3,
                                                         1,
                                                         Styles.NodeColumnHeaderLeftCellStyle);
                                                 }
@@ -1119,12 +1119,12 @@ namespace yaanp.Controls
                                                 // the bound for both i and j. Each value is written
                                                 // as text in the shared precision format, not as a
                                                 // number.
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
-                                                    for (int j = 0; j < networkData.UnweighedMatrix.RowCount; j++)
+                                                    for (int j = 0; j < networkData.UnweightedSuperMatrix.Dimense; j++)
                                                     {
                                                         double strWeightValue =
-                                                            networkData.UnweighedMatrix[i, j];
+                                                            networkData.UnweightedSuperMatrix.GetItemInfo(i, j);
 
                                                         worksheet.Cells[startRow + i + 3, j + 2]
                                                             .SetValue(strWeightValue.ToString(Const.PrecisionString));
@@ -1136,7 +1136,7 @@ namespace yaanp.Controls
                                                 // and one blank row. For example, a 5 by 5 matrix
                                                 // takes rows startRow to startRow + 7, and the next
                                                 // block begins at startRow + 9.
-                                                startRow = startRow + networkData.UnweighedMatrix.RowCount +
+                                                startRow = startRow + networkData.UnweightedSuperMatrix.Dimense +
                                                            4;
                                             }
                                         }
@@ -1161,14 +1161,14 @@ namespace yaanp.Controls
                                     indexOfSheet++;
                                     if (worksheet != null)
                                     {
-                                        if (networkData.InfluencedMatrix != null)
+                                        if (networkData.WeightedSuperMatrix != null)
                                         {
                                             worksheet.Cells[startRow, startCol,
-                                                    startRow, networkData.InfluencedMatrix.RowCount + 1]
+                                                    startRow, networkData.WeightedSuperMatrix.Dimense + 1]
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                                 Styles.NormalCellLeftBlueText);
                                             worksheet.Cells[startRow + 1, 0, startRow + 2, 1]
                                                 .Merge();
@@ -1177,7 +1177,7 @@ namespace yaanp.Controls
                                             // applied to the weighted matrix.
                                             int startRowInc2 = 0;
                                             for (int i = 0;
-                                                i < networkData.InfluencedMatrix.RowCount;)
+                                                i < networkData.WeightedSuperMatrix.Dimense;)
                                             {
                                                 string strResult = "";
                                                 int startRowInc = -1;
@@ -1187,17 +1187,17 @@ namespace yaanp.Controls
                                                     try
                                                     {
                                                         string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                        if (networkData.InfluencedMatrix
-                                                            .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                ref idsCol, ref idsRowNode, ref idsColNode))
+                                                        if (networkData.WeightedSuperMatrix
+                                                            .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                out idsCol, out idsRowNode, out idsColNode))
                                                         {
                                                             strResult =
                                                                 _viewModel.Model.GetCluster(idsRow).Name;
                                                             foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                             {
-                                                                if (nm.ClusterIdFrom == idsRow)
+                                                                if (nm.ClusterId == idsRow)
                                                                 {
-                                                                    startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                    startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                     break;
                                                                 }
                                                             }
@@ -1217,10 +1217,10 @@ namespace yaanp.Controls
 
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + 2,
                                                     Styles.ClusterRowHeaderCellStyle);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + startRowInc + 1,
                                                     Styles.ClusterRowHeaderCellStyle);
                                                 i += startRowInc;
@@ -1229,7 +1229,7 @@ namespace yaanp.Controls
                                             int startRowInc1 = 0;
                                             {
                                                 for (int i = 0;
-                                                    i < networkData.InfluencedMatrix.RowCount;)
+                                                    i < networkData.WeightedSuperMatrix.Dimense;)
                                                 {
                                                     string strResult = "";
                                                     int startRowInc = -1;
@@ -1238,17 +1238,17 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.InfluencedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.WeightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsRow).Name;
                                                                 foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                                 {
-                                                                    if (nm.ClusterIdFrom == idsRow)
+                                                                    if (nm.ClusterId == idsRow)
                                                                     {
-                                                                        startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                        startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                         break;
                                                                     }
                                                                 }
@@ -1270,11 +1270,11 @@ namespace yaanp.Controls
 
                                                     worksheet.Cells[startRow + i + 3, 0]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + 3,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + startRowInc + 2,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
@@ -1282,7 +1282,7 @@ namespace yaanp.Controls
                                                     startRowInc1 += startRowInc;
                                                 }
 
-                                                for (int i = 0; i < networkData.InfluencedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.WeightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1290,9 +1290,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.InfluencedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.WeightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1306,12 +1306,12 @@ namespace yaanp.Controls
 
                                                     worksheet.Cells[startRow + 2, i + 2]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + 2,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 2,
                                                         i + 2,
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
 
-                                                for (int i = 0; i < networkData.InfluencedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.WeightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1319,9 +1319,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.InfluencedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.WeightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1335,19 +1335,19 @@ namespace yaanp.Controls
 
                                                     worksheet.Cells[startRow + i + 3, 1]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + i + 3,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 3,
                                                         1,
                                                         Styles.NodeColumnHeaderLeftCellStyle);
                                                 }
 
                                                 for (int i = 0;
-                                                    i < networkData.InfluencedMatrix.RowCount;
+                                                    i < networkData.WeightedSuperMatrix.Dimense;
                                                     i++)
                                                 {
-                                                    for (int j = 0; j < networkData.InfluencedMatrix.RowCount; j++)
+                                                    for (int j = 0; j < networkData.WeightedSuperMatrix.Dimense; j++)
                                                     {
                                                         double strWeightValue =
-                                                            networkData.InfluencedMatrix[i, j];
+                                                            networkData.WeightedSuperMatrix.GetItemInfo(i, j);
 
                                                         worksheet.Cells[startRow + i + 3, j + 2]
                                                             .SetValue(strWeightValue.ToString(Const.PrecisionString));
@@ -1358,7 +1358,7 @@ namespace yaanp.Controls
                                                 // the unweighted matrix's RowCount. This keeps the
                                                 // layout aligned only while both matrices have the
                                                 // same size.
-                                                startRow = startRow + networkData.UnweighedMatrix.RowCount +
+                                                startRow = startRow + networkData.UnweightedSuperMatrix.Dimense +
                                                            4;
                                             }
                                         }
@@ -1385,17 +1385,17 @@ namespace yaanp.Controls
                                     indexOfSheet++;
                                     if (worksheet != null)
                                     {
-                                        if (networkData.UnweighedMatrix != null)
+                                        if (networkData.UnweightedSuperMatrix != null)
                                         {
                                             // The title merge width comes from the weighted
                                             // matrix, while the rest of the block is sized from
                                             // the unweighted one.
                                             worksheet.Cells[startRow, startCol,
-                                                    startRow, networkData.InfluencedMatrix.RowCount + 1]
+                                                    startRow, networkData.WeightedSuperMatrix.Dimense + 1]
                                                 .Merge();
                                             worksheet.Cells[startRow, startCol]
                                                 .SetValue(str1);
-                                            XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                                            XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                                                 Styles.NormalCellLeftBlueText);
                                             worksheet.Cells[startRow + 1, 0, startRow + 2, 1]
                                                 .Merge();
@@ -1404,7 +1404,7 @@ namespace yaanp.Controls
                                             // from the unweighted matrix.
                                             int startRowInc2 = 0;
                                             for (int i = 0;
-                                                i < networkData.UnweighedMatrix.RowCount;)
+                                                i < networkData.UnweightedSuperMatrix.Dimense;)
                                             {
                                                 string strResult = "";
                                                 int startRowInc = -1;
@@ -1413,17 +1413,17 @@ namespace yaanp.Controls
                                                     try
                                                     {
                                                         string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                        if (networkData.UnweighedMatrix
-                                                            .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                ref idsCol, ref idsRowNode, ref idsColNode))
+                                                        if (networkData.UnweightedSuperMatrix
+                                                            .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                out idsCol, out idsRowNode, out idsColNode))
                                                         {
                                                             strResult =
                                                                 _viewModel.Model.GetCluster(idsRow).Name;
                                                             foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                             {
-                                                                if (nm.ClusterIdFrom == idsRow)
+                                                                if (nm.ClusterId == idsRow)
                                                                 {
-                                                                    startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                    startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                     break;
                                                                 }
                                                             }
@@ -1443,10 +1443,10 @@ namespace yaanp.Controls
                                                 }
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + 2,
                                                     Styles.ClusterRowHeaderCellStyle);
-                                                XlsxHelper.SetCellRangeStyle(worksheet, startRow + 1,
+                                                XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
                                                     i + startRowInc + 1,
                                                     Styles.ClusterRowHeaderCellStyle);
                                                 i += startRowInc;
@@ -1455,7 +1455,7 @@ namespace yaanp.Controls
                                             int startRowInc1 = 0;
                                             {
                                                 for (int i = 0;
-                                                    i < networkData.UnweighedMatrix.RowCount;)
+                                                    i < networkData.UnweightedSuperMatrix.Dimense;)
                                                 {
                                                     string strResult = "";
                                                     int startRowInc = -1;
@@ -1464,17 +1464,17 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsRow).Name;
                                                                 foreach (AnpLib.DataStructure.SubMatrixInfo nm in networkData.SubMatrixInfo)
                                                                 {
-                                                                    if (nm.ClusterIdFrom == idsRow)
+                                                                    if (nm.ClusterId == idsRow)
                                                                     {
-                                                                        startRowInc = (nm.IndexTo - nm.IndexFrom + 1);
+                                                                        startRowInc = (nm.EndIndex - nm.BeginIndex + 1);
                                                                         break;
                                                                     }
                                                                 }
@@ -1496,11 +1496,11 @@ namespace yaanp.Controls
 
                                                     worksheet.Cells[startRow + i + 3, 0]
                                                         .SetValue(strResult);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + 3,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
-                                                    XlsxHelper.SetCellRangeStyle(worksheet,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
                                                         startRow + i + startRowInc + 2,
                                                         0,
                                                         Styles.ClusterColumnHeaderCellStyle);
@@ -1508,7 +1508,7 @@ namespace yaanp.Controls
                                                     startRowInc1 += startRowInc;
                                                 }
 
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1516,9 +1516,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1533,12 +1533,12 @@ namespace yaanp.Controls
                                                     worksheet.Cells[startRow + 2, i + 2]
                                                         .SetValue(strResult);
 
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + 2,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 2,
                                                         i + 2,
                                                         Styles.NodeRowHeaderLeftCellStyle);
                                                 }
 
-                                                for (int i = 0; i < networkData.UnweighedMatrix.RowCount; i++)
+                                                for (int i = 0; i < networkData.UnweightedSuperMatrix.Dimense; i++)
                                                 {
                                                     string strResult = "";
                                                     if (_viewModel.Model != null)
@@ -1546,9 +1546,9 @@ namespace yaanp.Controls
                                                         try
                                                         {
                                                             string idsRow = null, idsCol = null, idsRowNode = null, idsColNode = null;
-                                                            if (networkData.UnweighedMatrix
-                                                                .GetClusterIdsByRowAndColumn(i, 0, ref idsRow,
-                                                                    ref idsCol, ref idsRowNode, ref idsColNode))
+                                                            if (networkData.UnweightedSuperMatrix
+                                                                .GetClusterIdsByRowAndColumn(i, 0, out idsRow,
+                                                                    out idsCol, out idsRowNode, out idsColNode))
                                                             {
                                                                 strResult =
                                                                     _viewModel.Model.GetCluster(idsCol).Name;
@@ -1564,7 +1564,7 @@ namespace yaanp.Controls
                                                             1]
                                                         .SetValue(strResult);
 
-                                                    XlsxHelper.SetCellRangeStyle(worksheet, startRow + i + 3,
+                                                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + i + 3,
                                                         1,
                                                         Styles.NodeColumnHeaderLeftCellStyle);
                                                 }
@@ -1574,12 +1574,12 @@ namespace yaanp.Controls
                                                 // their size from UnweighedMatrix.RowCount, so the
                                                 // labels and body line up only when the two sizes
                                                 // are equal.
-                                                for (int i = 0; i < networkData.LimitMatrix.Length; i++)
+                                                for (int i = 0; i < networkData.LimitSuperMatrix.Length; i++)
                                                 {
-                                                    for (int j = 0; j < networkData.LimitMatrix.Length; j++)
+                                                    for (int j = 0; j < networkData.LimitSuperMatrix.Length; j++)
                                                     {
                                                         double strWeightValue =
-                                                            networkData.LimitMatrix[i][j];
+                                                            networkData.LimitSuperMatrix[i][j];
                                                         worksheet.Cells[startRow + i + 3,
                                                                 j + 2]
                                                             .SetValue(strWeightValue.ToString(Const.PrecisionString));
@@ -1588,7 +1588,7 @@ namespace yaanp.Controls
                                                 // The limit block moves startRow by the same
                                                 // RowCount + 4 formula as the other node-level
                                                 // supermatrices.
-                                                startRow = startRow + networkData.UnweighedMatrix.RowCount +
+                                                startRow = startRow + networkData.UnweightedSuperMatrix.Dimense +
                                                            4;
                                             }
                                         }
@@ -1612,7 +1612,7 @@ namespace yaanp.Controls
                     var str3 = Application.Current.Resources["GroupPairwiseComparisonMatrix"].ToString();
                     var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                     worksheet.Cells[startRow, startCol].SetValue(str4);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol, Styles.SeperatorLineCenterStyle);
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol, Styles.SeperatorLineCenterStyle);
                     startRow = startRow + 2;
                     var vtotalRow = GenJudgmentReport(_expertAggr, 0, true, startRow, startCol);
                     startRow = startRow + vtotalRow;
@@ -1635,7 +1635,7 @@ namespace yaanp.Controls
                     }
                     var str4 = str2 + (char)9 + str3 + (char)9 + str2;
                     worksheet.Cells[startRow, startCol].SetValue(str4);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.SeperatorLineCenterStyle);
                     startRow++;
                     startCol = 0;
@@ -1646,21 +1646,21 @@ namespace yaanp.Controls
                             startRow, startCol + 2]
                         .Merge();
                     worksheet.Cells[startRow, startCol].SetValue(strEntityName);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellRightBlueText);
                     startCol = startCol + 3;
                     worksheet.Cells[startRow, startCol,
                             startRow, startCol + 2]
                         .Merge();
                     worksheet.Cells[startRow, startCol].SetValue(str6);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellCenterAdjustedText);
                     startCol = startCol + 3;
                     worksheet.Cells[startRow, startCol,
                             startRow, startCol + 2]
                         .Merge();
                     worksheet.Cells[startRow, startCol].SetValue(str7);
-                    XlsxHelper.SetCellRangeStyle(worksheet, startRow, startCol,
+                    XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow, startCol,
                         Styles.NormalCellCenterFilledText);
                     startRow += 2;
                     startCol = 0;
