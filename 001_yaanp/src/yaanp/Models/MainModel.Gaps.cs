@@ -171,5 +171,11 @@ namespace yaanp.Models
         {
             MDSubDiagramClen = diagram.Viewport;
         }
+    
+
+        /// <summary>
+        /// The parsed model under the name the relation grid reads it (MainViewModel.12).
+        /// </summary>
+        public AnpModel AnpModel => AnpModelData;
     }
 }

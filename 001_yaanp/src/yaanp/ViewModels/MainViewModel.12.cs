@@ -90,5 +90,158 @@ namespace yaanp.ViewModels
             }
         }
 
+
+        /// <summary>
+        /// Both row brushes must be registered here before cell decorations can use them.
+        /// </summary>
+        public void GridViewRelationsOnOverlayBrushesNeeded(object sender, OverlayBrushesEventArgs e)
+        {
+            e.Brushes.Add(CellBackgroundColorOfQuestionItem);
+            e.Brushes.Add(CellBackgroundColorOfAlternativeItemOfQuestion);
+        }
+
+        public void GridViewRelationsOnCellDecorationsNeeded(object sender, CellDecorationEventArgs e)
+        {
+            // Even rows (0, 2, 4, ...) take the question colour and odd rows the alternative
+            // colour, giving alternating bands.
+            if (e.RowIndex % 2 == 0)
+            {
+                SetCellBrushOfRelationGridView(e, CellBackgroundColorOfQuestionItem);
+                return;
+            }
+            SetCellBrushOfRelationGridView(e, CellBackgroundColorOfAlternativeItemOfQuestion);
+        }
+
+        /// <summary>
+        /// 初始化影响分析界面（主界面）数据表格的显示。
+        /// </summary>
+        private void InitRelationGrid()
+        {
+            // Either missing model or missing networks aborts before the grid or the stored
+            // relations are touched.
+            if (_model.AnpModel == null)
+            {
+                MessageBox.Show("数据初始化失败！", "错误", MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+            if (_model.AnpModel.Networks == null)
+            {
+                MessageBox.Show("数据初始化失败！", "错误", MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+
+            List<ElementRelation> itemRelations = new List<ElementRelation>();
+            foreach (AnpNetwork network in _model.AnpModel.Networks)
+            {
+                if (network.Clusters != null && network.Clusters.Count > 0)
+                {
+                    foreach (ModelElement cluster in network.Clusters)
+                    {
+                        if (cluster.ElementsOfCluster != null && cluster.ElementsOfCluster.Count > 0)
+                        {
+                            foreach (ModelElement element in cluster.ElementsOfCluster)
+                            {
+                                // Check if the relation is already stored in the list. 检测此两元素是否已经存储为关系。
+                                bool isRelationAlreadyIn = false;
+                                // The key is rebuilt from the same element and cluster names for
+                                // each stored relation; an element listed under the same cluster
+                                // in several networks yields one row, but the same element name
+                                // under a different cluster yields a separate row.
+                                foreach (ElementRelation relation in itemRelations)
+                                {
+                                    string relationID = element.Name + Const.PrefixStringOfElementAndCluster + cluster.Name + Const.SuffixStringOfElementAndCluster;
+                                    if (relation.RelationName.Equals(relationID))
+                                    {
+                                        isRelationAlreadyIn = true;
+                                        break;
+                                    }
+                                }
+                                if (!isRelationAlreadyIn)
+                                {
+                                    bool isAlternative = false;
+                                    // Without alternative clusters every element counts as a
+                                    // non-alternative.
+                                    if (_model.AlternativeClusters != null)
+                                    {
+                                        isAlternative = IsAlternative(element.Id, _model.AlternativeClusters);
+                                    }
+                                    ElementRelation relation = new ElementRelation(element.Name + Const.PrefixStringOfElementAndCluster + cluster.Name + Const.SuffixStringOfElementAndCluster, element.Name, cluster.Name, isAlternative, null);
+                                    itemRelations.Add(relation);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            // Each relation gets exactly one item per network that has at least one cluster, in
+            // network order, so all rows have the same length and column positions line up across
+            // rows.
+            foreach (ElementRelation relation in itemRelations)
+            {
+                relation.RelationItemsOfNetwork = new List<RelationItemOfNetwork>();
+                foreach (AnpNetwork network in _model.AnpModel.Networks)
+                {
+                    if (network.Clusters != null && network.Clusters.Count > 0)
+                    {
+                        // Networks that do not contain this relation still add this item with
+                        // empty strings, which keeps the cell blank but the column present.
+                        RelationItemOfNetwork item = new RelationItemOfNetwork("", "", "", "", "", "");
+                        foreach (ModelElement cluster in network.Clusters)
+                        {
+                            // Unlike the first pass, ElementsOfCluster is not null-checked here,
+                            // so a cluster with a null element list throws.
+                            foreach (ModelElement allEle in cluster.ElementsOfCluster)
+                            {
+                                string thisRelationID = allEle.Name + Const.PrefixStringOfElementAndCluster + cluster.Name + Const.SuffixStringOfElementAndCluster;
+                                if (thisRelationID.Equals(relation.RelationName))
+                                {
+                                    item.NetworkName = network.NameAndSupermatrix;
+                                    // A failed control-criterion lookup falls back to the
+                                    // DefaultControlCriterion application resource rather than
+                                    // aborting the grid build.
+                                    try
+                                    {
+                                        item.ControlCriterion = _model.AnpModel.GetControlCriterion(item.NetworkName).Name;
+                                    }
+                                    catch (Exception)
+                                    {
+                                        string defaultControlCriterion = Application.Current.Resources["DefaultControlCriterion"].ToString();
+                                        item.ControlCriterion = defaultControlCriterion;
+                                    }
+                                    item.QuestionId = cluster.Id;
+                                    item.Question = cluster.Name;
+                                    item.HierarchyId = allEle.Id;
+                                    item.Hierarchies = allEle.Name;
+                                    // Only the inner loop is left; the outer cluster loop keeps
+                                    // scanning, so a later match in the same network overwrites
+                                    // these fields.
+                                    break;
+                                }
+                            }
+                        }
+                        relation.RelationItemsOfNetwork.Add(item);
+                    }
+                }
+            }
+
+            if (VirtualGridRelations != null)
+            {
+                // Column and row counts come from the first relation; one extra column is reserved
+                // beyond the network columns. With 3 networks and 10 relations the grid gets 4
+                // columns and 10 rows.
+                if (itemRelations.Count > 0 && itemRelations[0].RelationItemsOfNetwork != null && itemRelations[0].RelationItemsOfNetwork.Count > 0)
+                {
+                    VirtualGridRelations.InitialColumnCount = itemRelations[0].RelationItemsOfNetwork.Count + 1;
+                    VirtualGridRelations.InitialRowCount = itemRelations.Count;
+                }
+                // Reset runs even when nothing was found, so the grid is cleared and keeps its
+                // previous initial counts.
+                VirtualGridRelations.Reset();
+                VirtualGridRelations.FrozenColumnCount = 0;
+            }
+            // The field is assigned last, so the loaded handler sees either the previous list or
+            // the fully built one.
+            _itemRelations = itemRelations;
+        }
     }
 }

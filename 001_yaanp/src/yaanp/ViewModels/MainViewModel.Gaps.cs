@@ -593,5 +593,19 @@ namespace yaanp.ViewModels
                 diagram.AddConnection(connection);
             return false;
         }
+    
+
+        /// <summary>
+        /// The two alternating row colours of the relation grid (MainViewModel.12): rows of a question (cluster) and
+        /// rows of an alternative of it.
+        /// </summary>
+        private System.Windows.Media.Brush CellBackgroundColorOfQuestionItem => System.Windows.Media.Brushes.White;
+
+        private System.Windows.Media.Brush CellBackgroundColorOfAlternativeItemOfQuestion => System.Windows.Media.Brushes.WhiteSmoke;
+
+        private static void SetCellBrushOfRelationGridView(Telerik.Windows.Controls.VirtualGrid.CellDecorationEventArgs e, System.Windows.Media.Brush brush)
+        {
+            e.Background = brush;
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace AnpLib.DataStructure
     /// The model data ModelParser reads from a model text: the control layer (goal, criteria,
     /// connections, layers and tree, control setting) and the networks under the criteria.
     /// </summary>
-    public class AnpModel
+    public partial class AnpModel
     {
         public AnpModel()
         {

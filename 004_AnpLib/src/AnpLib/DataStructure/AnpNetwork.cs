@@ -6,7 +6,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// holds the clusters, nodes and connections of a network
     /// </summary>
-    public class AnpNetwork : IComparable<AnpNetwork>
+    public partial class AnpNetwork : IComparable<AnpNetwork>
     {
         #region comparison
 

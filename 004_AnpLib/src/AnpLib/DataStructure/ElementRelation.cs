@@ -7,7 +7,7 @@ namespace AnpLib.DataStructure
     /// Describes one element by its text, node and cluster text, whether it is an alternative, and
     /// its relation items per network.
     /// </summary>
-    public class ElementRelation
+    public partial class ElementRelation
     {
 
 

@@ -17,6 +17,14 @@ namespace AnpLib.DataStructure {
         /// </summary>
         public string ElementType { get; set; }
 
+        /// <summary>
+        /// The element's name as the relation grid (MainViewModel.12) shows it.
+        /// </summary>
+        public string Name {
+            get { return MainText; }
+            set { MainText = value; }
+        }
+
         public string ElementContent {
             get { return MainText; }
             set { MainText = value; }

@@ -3,7 +3,7 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// 递阶层次结构的节点.
     /// </summary>
-    public class RelationItemOfNetwork
+    public partial class RelationItemOfNetwork
     {
         #region 属性设置.
 
