@@ -5,7 +5,7 @@ namespace Common.Anp {
     /// <summary>
     /// representing a network diagram.
     /// </summary>
-    public class AnpNetworkDiagram {
+    public partial class AnpNetworkDiagram {
         public string CriterionId { get; set; }
         public string DiagramData { get; set; }
         /// <summary>

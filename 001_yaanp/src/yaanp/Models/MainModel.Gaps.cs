@@ -177,5 +177,63 @@ namespace yaanp.Models
         /// The parsed model under the name the relation grid reads it (MainViewModel.12).
         /// </summary>
         public AnpModel AnpModel => AnpModelData;
+    
+
+        /// <summary>
+        /// The decision matrix over the control-layer criteria (MainViewModel.72 keeps it in step when criteria are
+        /// deleted): a row of cells for each criterion, keyed by the criterion's text, with a cell for each criterion.
+        /// </summary>
+        public Dictionary<string, Dictionary<string, double>> OrfhMatrix { get; } = new Dictionary<string, Dictionary<string, double>>();
+
+        /// <summary>
+        /// The smallest and largest cell values of the matrix (MainViewModel.72 CalculateOrfhMatrixmaxMinCellValues).
+        /// </summary>
+        public double OrfhMinCellValue { get; set; }
+        public double OrfhMaxCellValue { get; set; }
+
+        /// <summary>
+        /// The diagram whose criteria the matrix holds: the control layer.
+        /// </summary>
+        public YaanpDiagram SelectedDiagram => DiagramControlLayer;
+
+        public void OrfhDeleteRowAndColumn(string criterion, string matrixName = null)
+        {
+            OrfhMatrix.Remove(criterion);
+            foreach (var row in OrfhMatrix.Values)
+                row.Remove(criterion);
+        }
+
+        /// <summary>
+        /// Gives each criterion of the control layer its row, and each row a cell for each criterion.
+        /// </summary>
+        public void OrfhCriterionRowsCells(string matrixName)
+        {
+            var criteria = new List<string>();
+            foreach (var shape in SelectedDiagram.Shapes)
+            {
+                if (shape is Telerik.Windows.Controls.RadDiagramShape item && item.TypeNumber == (int)GalleryPositions.CriterionControlLayer)
+                    criteria.Add(item.Content?.ToString());
+            }
+            foreach (var criterion in criteria)
+            {
+                if (!OrfhMatrix.ContainsKey(criterion))
+                    OrfhMatrix[criterion] = new Dictionary<string, double>();
+                foreach (var other in criteria)
+                {
+                    if (!OrfhMatrix[criterion].ContainsKey(other))
+                        OrfhMatrix[criterion][other] = 0;
+                }
+            }
+        }
+
+        public void OrfhResetMatrix(string matrixName, string diagramName)
+        {
+            OrfhMatrix.Clear();
+        }
+
+        public void RefreshOrfhMatrix()
+        {
+            OrfhCriterionRowsCells(null);
+        }
     }
 }

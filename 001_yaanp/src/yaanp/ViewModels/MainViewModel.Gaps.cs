@@ -607,5 +607,24 @@ namespace yaanp.ViewModels
         {
             e.Background = brush;
         }
+    
+
+        /// <summary>
+        /// The smallest and largest cell values of the model's decision matrix (MainViewModel.72), zero when it has none.
+        /// </summary>
+        private void CalculateOrfhMatrixmaxMinCellValues()
+        {
+            var values = _model.OrfhMatrix.Values.SelectMany(row => row.Values).ToList();
+            _model.OrfhMinCellValue = values.Count > 0 ? values.Min() : 0;
+            _model.OrfhMaxCellValue = values.Count > 0 ? values.Max() : 0;
+        }
+
+        /// <summary>
+        /// Saves the model to its file, as the ribbon's save does (MainViewModel.72).
+        /// </summary>
+        private void SaveModelToDisk()
+        {
+            Save();
+        }
     }
 }

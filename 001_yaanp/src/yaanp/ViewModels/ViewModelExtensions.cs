@@ -38,6 +38,14 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
+        /// The items of a diagram, shapes and connections (.72 counts its control-layer criteria).
+        /// </summary>
+        public static IEnumerable<object> DiagramItems(this Telerik.Windows.Controls.RadDiagram diagram)
+        {
+            return diagram.Items.Cast<object>();
+        }
+
+        /// <summary>
         /// The colours of the gradient stops as #AARRGGBB texts, in stop order (.62).
         /// </summary>
         public static List<string> GetGradientStopsHex(this GradientBrush brush)
