@@ -235,5 +235,14 @@ namespace yaanp.Models
         {
             OrfhCriterionRowsCells(null);
         }
+    
+
+        /// <summary>
+        /// A string of the program's resources by its key (MainViewModel.62, the outline's texts).
+        /// </summary>
+        public object GetAnpResource(string key)
+        {
+            return System.Windows.Application.Current.Resources[key];
+        }
     }
 }

@@ -626,5 +626,14 @@ namespace yaanp.ViewModels
         {
             Save();
         }
+    
+
+        /// <summary>
+        /// Number of the group's items that are shown (MainViewModel.62: a group without any gets no outline entry).
+        /// </summary>
+        private static int GetVisibleDiagramItemCount(IGroup group)
+        {
+            return group.Items.OfType<System.Windows.UIElement>().Count(item => item.IsVisible);
+        }
     }
 }

@@ -13,6 +13,22 @@ namespace yaanp.ViewModels
         {
             return AnpLib.Utilities.Utilities.GetSimplifiedString(text, length);
         }
+
+        /// <summary>
+        /// The text cut to the outline's length (MainViewModel.62), as SafeSubstring.
+        /// </summary>
+        internal static string CutString(this string text, int length)
+        {
+            return AnpLib.Utilities.Utilities.GetSimplifiedString(text, length);
+        }
+
+        /// <summary>
+        /// Equal texts, letter case counting (MainViewModel.62).
+        /// </summary>
+        internal static bool EqualsWithCase(this string text, string other)
+        {
+            return string.Equals(text, other, StringComparison.Ordinal);
+        }
     }
 
     /// <summary>
