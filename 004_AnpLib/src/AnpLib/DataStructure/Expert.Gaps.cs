@@ -13,10 +13,6 @@ namespace AnpLib.DataStructure
             set { Matrices = value; }
         }
 
-    /// <summary>
-    /// Members of Expert that the matrix check and the calculation read and the first commit declares nowhere,
-    /// written from their callers.
-    /// </summary>
         /// <summary>
         /// Whether the expert takes part in the calculation; the matrix-check report turns it off.
         /// </summary>
@@ -48,5 +44,29 @@ namespace AnpLib.DataStructure
                 return dict;
             }
         }
+
+        /// <summary>
+        /// Whether the expert's judgements take part in the calculation (the enabled experts, as the preprocessing
+        /// counts them).
+        /// </summary>
+        public bool IsCalcExpert()
+        {
+            return Enabled;
+        }
+
+        /// <summary>
+        /// Whether the expert is chosen for the group calculation (the ribbon's group calculation counts them): an
+        /// enabled expert.
+        /// </summary>
+        public bool IsSelected
+        {
+            get => Enabled;
+            set => Enabled = value;
+        }
+
+        /// <summary>
+        /// The expert's normalized weight in the current calculation (set by the calculation before it aggregates).
+        /// </summary>
+        public double CalcWeight { get; set; }
     }
 }
