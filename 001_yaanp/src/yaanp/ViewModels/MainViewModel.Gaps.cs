@@ -480,11 +480,6 @@ namespace yaanp.ViewModels
         /// </summary>
         private static string GetText(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
 
-        /// <summary>
-        /// Whether the results report goes without the model diagram, as IsModelDiagramOrientationEnabled (.13)
-        /// reads it: the report chart's diagram option. MainViewModel.12 holds the settable option.
-        /// </summary>
-        public bool IsResultExportNoDiagram => !_resultChartMain.IsExportWithDiagram;
     
 
         /// <summary>
