@@ -44,6 +44,8 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public Rect Bounds { get; set; }
 
+        public Rect ActualBounds => Bounds;
+
         public string ItemId { get; set; }
 
         public int ModelIndex { get; set; }
@@ -90,6 +92,11 @@ namespace Telerik.Windows.Controls.Diagrams
         public double StrokeThickness { get; set; }
 
         public void SetNodeIndex(int nodeIndex) { }
+
+        /// <summary>
+        /// The points where connections meet the shape, as the program gives them.
+        /// </summary>
+        public IList<object> ConnectionPoints { get; } = new List<object>();
     }
 
     public class DiagramDropInfo

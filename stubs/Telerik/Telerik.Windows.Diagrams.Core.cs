@@ -28,6 +28,8 @@ namespace Telerik.Windows.Diagrams.Core
         double Width { get; set; }
         double Height { get; set; }
         object GetValue(DependencyProperty dp);
+        IList<object> ConnectionPoints { get; }
+        object DataContext { get; set; }
     }
 
     public enum ShapeType { Rectangle, Ellipse, Database, Diamond, MultipleLines, Container }

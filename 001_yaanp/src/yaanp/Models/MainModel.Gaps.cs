@@ -649,5 +649,35 @@ namespace yaanp.Models
         public List<SuperMatricesOfNetwork> AnpResultsOfMatrix => SuperMatricesOfNetworks;
 
         public List<string> NetworkCriteriaIds => Networks == null ? new List<string>() : Networks.Select(n => n.CtrlCriterionId).ToList();
+    
+
+        /// <summary>
+        /// The network whose structure is analysed (MainViewModel.87), and the connections of each network by its name.
+        /// </summary>
+        public NetWorkModel NetWorkModel { get; } = new NetWorkModel();
+
+        public Dictionary<string, List<Telerik.Windows.Diagrams.Core.IConnection>> RadDiagramConnectionPath { get; } =
+            new Dictionary<string, List<Telerik.Windows.Diagrams.Core.IConnection>>();
+
+        /// <summary>
+        /// The drive point on the link from source to target with that text; a new one, at the link's start, when the
+        /// link has none yet.
+        /// </summary>
+        public DrivePointData GetADrivePointData(string source, string target, string text)
+        {
+            foreach (var point in NetWorkModel.DrivePoints)
+            {
+                if (point.Source == source && point.Target == target && point.Text == text)
+                    return point;
+            }
+            var newPoint = new DrivePointData { Source = source, Target = target, Text = text };
+            NetWorkModel.DrivePoints.Add(newPoint);
+            return newPoint;
+        }
+
+        public void SetDpd(string source, string target, string text, double displacementLength)
+        {
+            GetADrivePointData(source, target, text).DisplacementLength = displacementLength;
+        }
     }
 }

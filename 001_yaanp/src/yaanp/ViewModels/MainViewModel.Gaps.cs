@@ -769,5 +769,24 @@ namespace yaanp.ViewModels
             matrix4Calc.CalWeightiness(matrix.MatrixEmMethod, matrix.EmPrecise);
             matrix.CalcResultMatrix = matrix4Calc;
         }
+    
+
+        /// <summary>
+        /// Takes the link from source to target of the analysed network back to where it was before it was moved
+        /// (MainViewModel.87): the move is undone on its diagram.
+        /// </summary>
+        private void ResetItem(string source, string target)
+        {
+            if (!MainModel.RadDiagramConnectionPath.TryGetValue(MainModel.NetWorkModel.NetWorkName ?? string.Empty, out var connections))
+                return;
+            foreach (var connection in connections)
+            {
+                if (connection.Source?.DataContext as string == source && connection.Target?.DataContext as string == target)
+                {
+                    (connection as RadDiagramConnection)?.Diagram?.Undo();
+                    return;
+                }
+            }
+        }
     }
 }

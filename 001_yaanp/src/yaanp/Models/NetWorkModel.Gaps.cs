@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace yaanp.Models
+{
+    /// <summary>
+    /// Written from its callers (MainViewModel.87, MainModel.GetADrivePointData): the network whose structure is
+    /// analysed, by its name, with the drive points set on its links.
+    /// </summary>
+    public class NetWorkModel
+    {
+        public string NetWorkName { get; set; }
+
+        public List<DrivePointData> DrivePoints { get; } = new List<DrivePointData>();
+    }
+}
