@@ -24,7 +24,7 @@ namespace AnpLib.DataStructure
         /// </summary>
         InitialNumberOut,
         // an error of the parser itself (MainViewModel.23)
-        NORMAL = Error
+        NORMAL = Normal
     }
 
     /// <summary>
