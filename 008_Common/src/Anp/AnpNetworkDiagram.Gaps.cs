@@ -5,5 +5,11 @@ namespace Common.Anp {
     /// </summary>
     public partial class AnpNetworkDiagram {
         public string DisplayName => DiagramData;
+    
+
+        /// <summary>
+        /// The network's header as MainViewModel.72 loads it by: the id of the criterion the network belongs to.
+        /// </summary>
+        public object Header => CriterionId;
     }
 }

@@ -480,11 +480,6 @@ namespace yaanp.ViewModels
         /// </summary>
         private static string GetText(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
 
-        /// <summary>
-        /// Whether the results report goes without the model diagram, as IsModelDiagramOrientationEnabled (.13)
-        /// reads it: the report chart's diagram option. MainViewModel.12 holds the settable option.
-        /// </summary>
-        public bool IsResultExportNoDiagram => !_resultChartMain.IsExportWithDiagram;
     
 
         /// <summary>
@@ -652,6 +647,49 @@ namespace yaanp.ViewModels
                 diagram.AddConnection(connection);
             return false;
         }
+    
+
+        /// <summary>
+        /// The two alternating row colours of the relation grid (MainViewModel.12): rows of a question (cluster) and
+        /// rows of an alternative of it.
+        /// </summary>
+        private System.Windows.Media.Brush CellBackgroundColorOfQuestionItem => System.Windows.Media.Brushes.White;
+
+        private System.Windows.Media.Brush CellBackgroundColorOfAlternativeItemOfQuestion => System.Windows.Media.Brushes.WhiteSmoke;
+
+        private static void SetCellBrushOfRelationGridView(Telerik.Windows.Controls.VirtualGrid.CellDecorationEventArgs e, System.Windows.Media.Brush brush)
+        {
+            e.Background = brush;
+        }
+    
+
+        /// <summary>
+        /// The smallest and largest cell values of the model's decision matrix (MainViewModel.72), zero when it has none.
+        /// </summary>
+        private void CalculateOrfhMatrixmaxMinCellValues()
+        {
+            var values = _model.OrfhMatrix.Values.SelectMany(row => row.Values).ToList();
+            _model.OrfhMinCellValue = values.Count > 0 ? values.Min() : 0;
+            _model.OrfhMaxCellValue = values.Count > 0 ? values.Max() : 0;
+        }
+
+        /// <summary>
+        /// Saves the model to its file, as the ribbon's save does (MainViewModel.72).
+        /// </summary>
+        private void SaveModelToDisk()
+        {
+            Save();
+        }
+    
+
+        /// <summary>
+        /// Number of the group's items that are shown (MainViewModel.62: a group without any gets no outline entry).
+        /// </summary>
+        private static int GetVisibleDiagramItemCount(IGroup group)
+        {
+            return group.Items.OfType<System.Windows.UIElement>().Count(item => item.IsVisible);
+        }
+
 
         /// <summary>
         /// The sign-in OnViewLoaded (MainViewModel.34) starts: the program has no sign-in service, so it signs nobody in
@@ -730,6 +768,43 @@ namespace yaanp.ViewModels
             if (matrix == null || matrix4Calc == null) return;
             matrix4Calc.CalWeightiness(matrix.MatrixEmMethod, matrix.EmPrecise);
             matrix.CalcResultMatrix = matrix4Calc;
+        }
+    
+
+        /// <summary>
+        /// Takes the link from source to target of the analysed network back to where it was before it was moved
+        /// (MainViewModel.87): the move is undone on its diagram.
+        /// </summary>
+        private void ResetItem(string source, string target)
+        {
+            if (!MainModel.RadDiagramConnectionPath.TryGetValue(MainModel.NetWorkModel.NetWorkName ?? string.Empty, out var connections))
+                return;
+            foreach (var connection in connections)
+            {
+                if (connection.Source?.DataContext as string == source && connection.Target?.DataContext as string == target)
+                {
+                    (connection as RadDiagramConnection)?.Diagram?.Undo();
+                    return;
+                }
+            }
+        }
+    
+
+        /// <summary>
+        /// The main tabs change (TabMain's selection): before the judgement tab shows, the drawn model is checked
+        /// (CheckModelBeforeSwitchTab, which reports its errors in the model message pane) and, when it parses without
+        /// errors, its matrices are generated and the earlier judgements carried over (GenMatrixAndCopyData).
+        /// Selection changes of the tabs inside the main tabs are left alone.
+        /// </summary>
+        public void TabMainSelectionChanged(object source, System.Windows.RoutedEventArgs e)
+        {
+            if (e.OriginalSource != source || ((System.Windows.Controls.Primitives.Selector)source).SelectedIndex != 1)
+                return;
+            var errors = CheckModelBeforeSwitchTab(_model.DiagramMain?.Tag?.ToString(), out AnpLib.Algorithm.ModelParser parser);
+            if (parser == null || errors.Count > 0)
+                return;
+            _modelParser = parser;
+            GenMatrixAndCopyData();
         }
     }
 }

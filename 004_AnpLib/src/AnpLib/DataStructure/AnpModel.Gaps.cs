@@ -47,5 +47,14 @@ namespace AnpLib.DataStructure
         public ModelElement GetNetworkById(string id) => GetElementById(id);
 
         public string GetNameOfElementById(string id) => GetElementById(id).MainText;
+    
+
+        /// <summary>
+        /// The control criterion a network belongs to, by the network's name (MainViewModel.12): that element of the model.
+        /// </summary>
+        public ModelElement GetControlCriterion(string networkName)
+        {
+            return GetElementById(networkName);
+        }
     }
 }

@@ -13,5 +13,11 @@ namespace AnpLib.DataStructure
             get => IsAlternative;
             set => IsAlternative = value;
         }
+    
+
+        /// <summary>
+        /// The relation's name (element and cluster) as MainViewModel.12 matches it: its text.
+        /// </summary>
+        public string RelationName => Text;
     }
 }
