@@ -55,5 +55,14 @@ namespace AnpLib.DataStructure
         public object ProjectSettings { get; set; }
 
         public object AdditionalMetaData { get; set; }
+    
+
+        /// <summary>
+        /// The control criterion a network belongs to, by the network's name (MainViewModel.12): that element of the model.
+        /// </summary>
+        public ModelElement GetControlCriterion(string networkName)
+        {
+            return GetElementById(networkName);
+        }
     }
 }

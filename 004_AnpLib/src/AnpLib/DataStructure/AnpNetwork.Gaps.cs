@@ -18,5 +18,11 @@ namespace AnpLib.DataStructure
 
 
         public string RootLabel => CtrlCriterionId;
+    
+
+        /// <summary>
+        /// The network's name as the relation grid (MainViewModel.12) keys its columns: the id of its control criterion.
+        /// </summary>
+        public string NameAndSupermatrix => CtrlCriterionId;
     }
 }
