@@ -1076,5 +1076,22 @@ namespace yaanp.ViewModels
             _modelParser = parser;
             GenMatrixAndCopyData();
         }
+
+        /// <summary>
+        /// Stand for the survey workbooks' model type and import of MainViewModel.20 (GetModelTypeFromAhpXlsFiles) and .21
+        /// (ImportAhpXls), which the version check's end (.5) calls and whose owner builds them: the type is the model's,
+        /// and nothing is imported; these go when .20's and .21's are built.
+        /// </summary>
+        public AnpLib.Common.ProjectType GetModelTypeFromAhpXlsFiles(string filename, out System.Collections.Generic.List<string> errorMsgs)
+        {
+            errorMsgs = new System.Collections.Generic.List<string>();
+            return _model.ModelType;
+        }
+
+        public bool ImportAhpXls(string[] filenames, string uuidAhpXls, AnpLib.Common.ProjectType modelType, out System.Collections.Generic.List<string> errorMsgs)
+        {
+            errorMsgs = new System.Collections.Generic.List<string>();
+            return false;
+        }
     }
 }
