@@ -409,6 +409,8 @@ namespace Common.Utilities
                 else if (modelTypeString == "SmallWorldModel") modelType = ProjectType.SmallWorld;
                 else if (modelTypeString == "ScaleFreeModel") modelType = ProjectType.ScaleFree;
                 else if (modelTypeString == "DecisionMatrix") modelType = ProjectType.DecisionMatrix;
+                // the type as the writer above gives it (ProjectType's name)
+                else if (Enum.TryParse(modelTypeString, out ProjectType writtenType)) modelType = writtenType;
                 else modelType = ProjectType.DecisionMatrix;
             }
             catch (Exception)
@@ -420,7 +422,7 @@ namespace Common.Utilities
             //MD5验证
             string md5String = document[rootElementName][Program.Md5ElementName].InnerText.Trim();
             string encryptedText = document[rootElementName][Program.EncryptTextElementName].InnerText.Trim();
-            if (!md5String.Equals(Md5Crypter.MD5OfStringUTF8(encryptedText)))
+            if (!md5String.Equals(AnpLib.Utilities.Md5Crypter.MD5OfStringUTF8(encryptedText)))
                 throw new Md5VerifyFailedException(Program.Md5NotMatchMessageString);
             aesCrypter = new AesCrypter(key, iv);
             encryptString = aesCrypter.Decrypt(encryptedText);

@@ -95,35 +95,43 @@ namespace yaanp.Models
         public System.Windows.Window MainView => AppWindowMain;
 
         /// <summary>
-        /// The model file (MainViewModel .52-.55 open, save and new): the control layer's diagram (DiagramXmlHelper)
-        /// and the judgements (JudgementMatrices XML) make the encrypted text; the network diagrams, the experts with
-        /// their judgements, the scale, the formula and the alternatives go beside it, all through Common's XmlCrypter
-        /// under the file header and root element of Const. OpenAnp reads back what Save writes.
+        /// The model file (MainViewModel .52-.55 open, save and new): the control layer's and the main diagram
+        /// (DiagramXmlHelper) and the judgements (JudgementMatrices XML) make the encrypted text; the network
+        /// diagrams of the criteria, the experts with their judgements, the scale, the formula and the alternatives
+        /// go beside it, all through Common's XmlCrypter under the file header and root element of Const.
+        /// OpenAnp reads back what Save writes.
         /// </summary>
         public void Save(string filename)
         {
-            // the diagram on screen goes into its network entry first (LoadNetwork gave it its tag)
+            // the network on screen goes into its criterion's entry first (LoadNetwork gave it its tag)
             if (DiagramMain != null && DiagramMain.Tag != null)
                 SaveNetwork();
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement(ModelElementName);
-            root.SetAttribute(ModelTypeAttributeName, ModelType.ToString());
             doc.AppendChild(root);
-            XmlElement control = doc.CreateElement(ControlElementName);
-            control.InnerText = DiagramXmlHelper.GetDiagramDataString(DiagramControlLayer);
-            root.AppendChild(control);
+            AppendText(root, ControlElementName, DiagramXmlHelper.GetDiagramDataString(DiagramControlLayer));
+            AppendText(root, MainElementName, DiagramXmlHelper.GetDiagramDataString(DiagramMain));
+            XmlElement judgements = doc.CreateElement(JudgementsElementName);
             if (JudgementMatricesData != null)
-                root.AppendChild(JudgementMatricesData.Write(doc));
+                judgements.AppendChild(JudgementMatricesData.Write(doc));
+            root.AppendChild(judgements);
             XmlCrypter.EncryptXmlStringsAndSave(VersionId, ModelType, AnpLib.Utilities.Utilities.XmlToString(doc),
                 NetworkDiagrams, Experts, PairwiseScaleType, CtrlCriteriaFormulaInfo, AlternativeClusters,
-                Const.FileHeaderString, Const.XmlRootElementName, Const.FileCryptKey, Const.FileCryptIv, filename);
+                ModelFileHeader, Const.XmlRootElementName, Const.FileCryptKey, Const.FileCryptIv, filename);
             _currentDocument = filename;
             Dirty = false;
         }
 
+        private static void AppendText(XmlElement parent, string name, string text)
+        {
+            XmlElement element = parent.OwnerDocument.CreateElement(name);
+            element.InnerText = text;
+            parent.AppendChild(element);
+        }
+
         public bool OpenAnp(string filename)
         {
-            string xml = XmlCrypter.GetDecryptedStringsFromXml(filename, Const.FileHeaderString, Const.XmlRootElementName,
+            string xml = XmlCrypter.GetDecryptedStringsFromXml(filename, ModelFileHeader, Const.XmlRootElementName,
                 Const.FileCryptKey, Const.FileCryptIv, out string versionId, out ProjectType modelType,
                 out List<AnpNetworkDiagram> networks, out List<Expert> experts, out PairwiseScale pairwiseScale,
                 out CtrlCriteriaIntegerFormula formula, out List<AlternativeCluster> alternatives);
@@ -131,24 +139,23 @@ namespace yaanp.Models
             doc.XmlResolver = null;
             doc.LoadXml(xml);
             XmlElement root = doc.DocumentElement;
-            // the file's own record of the type is kept in the encrypted text; the one beside it reads back only some types
-            ModelType = Enum.TryParse(root.GetAttribute(ModelTypeAttributeName), out ProjectType savedType) ? savedType : modelType;
+            ModelType = modelType;
             VersionId = versionId;
             try
             {
                 IsOpenOrLoadOrImportFile = true;
                 CleanDiagram();
                 DiagramControlLayer.Load(root[ControlElementName].InnerText);
+                // the network on screen belongs to no criterion until the view model loads one (LoadNetwork)
+                DiagramMain.Tag = null;
+                DiagramMain.Load(root[MainElementName].InnerText);
             }
             finally
             {
                 IsOpenOrLoadOrImportFile = false;
             }
             NetworkDiagrams = networks;
-            DiagramMain.Tag = null;
-            if (networks.Count > 0)
-                LoadNetwork(networks[0].CriterionId);
-            XmlElement matrices = root.ChildNodes.Count > 1 ? (XmlElement)root.ChildNodes[1] : null;
+            XmlElement matrices = (XmlElement)root[JudgementsElementName].FirstChild;
             if (matrices != null)
             {
                 JudgementMatricesData = new JudgementMatrices();
@@ -187,9 +194,16 @@ namespace yaanp.Models
             return true;
         }
 
+        /// <summary>
+        /// The file header without its trailing null characters: XmlCrypter writes the header into an XML attribute,
+        /// where a null character is not allowed.
+        /// </summary>
+        private static string ModelFileHeader => Const.FileHeaderString.TrimEnd('\0');
+
         private const string ModelElementName = "model";
-        private const string ModelTypeAttributeName = "type";
         private const string ControlElementName = "control";
+        private const string MainElementName = "main";
+        private const string JudgementsElementName = "judgements";
 
         /// <summary>
         /// Other names the open, save and new pieces give to the members above and beside.
