@@ -589,5 +589,14 @@ namespace yaanp.ViewModels
         public string CurrentScaleTypeText => _model?.PairwiseScaleType?.ScaleName;
 
         public string ContextMenuCheckCtrlModelText { get; set; }
+        /// <summary>
+        /// A message of the survey workbook's checks (MainViewModel.20): the message, then which file it is about and,
+        /// for an unexpected failure, the failure's own message.
+        /// </summary>
+        private string GetFileMessage(string filename, string seeFile, string message, System.Exception e = null)
+        {
+            string text = message + " " + seeFile + ": " + filename;
+            return e == null ? text : text + " (" + e.Message + ")";
+        }
     }
 }
