@@ -466,6 +466,25 @@ namespace yaanp.ViewModels
             }
             return count;
         }
+
+        /// <summary>
+        /// The caption of the calculation's error message (EndOfCalcNormally).
+        /// </summary>
+        private string MsgInformation => System.Windows.Application.Current.Resources["MsgInformation"] as string;
+        public bool IsResultExportWeightedMatrix => IsSupermatrixEnabled;
+        public bool IsResultExportUnweightedMatrix => IsSupermatrixEnabled;
+
+
+        /// <summary>
+        /// The hidden-string accessor under the name ViewModels/MainView.xaml.cs calls it: hands on to the stand-in.
+        /// </summary>
+        private static string GetText(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
+
+        /// <summary>
+        /// Whether the results report goes without the model diagram, as IsModelDiagramOrientationEnabled (.13)
+        /// reads it: the report chart's diagram option. MainViewModel.12 holds the settable option.
+        /// </summary>
+        public bool IsResultExportNoDiagram => !_resultChartMain.IsExportWithDiagram;
     
 
         /// <summary>
@@ -565,6 +584,24 @@ namespace yaanp.ViewModels
             return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
         }
 
+        /// <summary>
+        /// The expert names over all imported FCE data (each examiner once, in first-seen order), the list the
+        /// average over experts is taken from; TesteeSelectionChanged (002 .3) refreshes it first.
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<yaanp.DataStructures.TextPair> ExpertNamesAverage { get; private set; }
+
+        private void PopulateExpertNamesAverage()
+        {
+            var names = new System.Collections.Generic.List<string>();
+            foreach (var fceModel in _model.FceDataImported)
+                foreach (var testee in fceModel.Testees)
+                    foreach (var score in testee.ExaminerScores)
+                        if (!names.Contains(score.Name))
+                            names.Add(score.Name);
+            ExpertNamesAverage = new System.Collections.ObjectModel.ObservableCollection<yaanp.DataStructures.TextPair>(
+                names.Select(n => new yaanp.DataStructures.TextPair(n, "")));
+        }
+
         private BackupMng _backupMng;
 
         /// <summary>
@@ -583,12 +620,112 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Stand for the status-bar scale text of MainViewModel.48 and the check menu text of .46, which open and new
-        /// (.52, .53) announce as changed and whose owners build them; these go when .48 and .46 are built.
+        /// Adds a link drawn or made between two items of a diagram, of the kind of the connection tool in use (the
+        /// view's connect command and MainViewModel.59 EndCtrlMultiConn). A link is refused (true), and leaves the
+        /// diagram, when one of its items is missing or the two items are linked that way already.
         /// </summary>
-        public string CurrentScaleTypeText => _model?.PairwiseScaleType?.ScaleName;
+        internal bool AddNewConnectionByType(YaanpDiagram diagram, Telerik.Windows.Controls.RadDiagramConnection connection,
+            string connectionName, string sourceName, string targetName)
+        {
+            bool refused = connection.Source == null || connection.Target == null;
+            foreach (var other in diagram.Connections)
+            {
+                if (!refused && other != connection && other.Source == connection.Source && other.Target == connection.Target)
+                    refused = true;
+            }
+            if (refused)
+            {
+                diagram.Items.Remove(connection);
+                return true;
+            }
+            if (connection.GetItemType() == 0)
+                connection.SetItemType(_model.CurrentConnTool);
+            if (connectionName != null)
+                connection.Content = connectionName;
+            if (!diagram.Items.Contains(connection))
+                diagram.AddConnection(connection);
+            return false;
+        }
 
-        public string ContextMenuCheckCtrlModelText { get; set; }
+        /// <summary>
+        /// The sign-in OnViewLoaded (MainViewModel.34) starts: the program has no sign-in service, so it signs nobody in
+        /// and the program runs as SetOtherRunEnv set it (licensed or free).
+        /// </summary>
+        private static void tryShowLogin(MainViewModel viewModel)
+        {
+        }
+
+        /// <summary>
+        /// The setup page CurrentSelectedIndex 6 shows (MainViewModel.39): the backstage, where the program's settings are.
+        /// </summary>
+        private void ShowSetupView()
+        {
+            if (_ribbonViewMain != null)
+                _ribbonViewMain.IsBackstageOpen = true;
+        }
+
+        /// <summary>
+        /// The folder of the bundled example models (MainViewModel.4's Examples*): "Inner" under the program's folder.
+        /// </summary>
+        private static string InnerFolderUri => System.AppDomain.CurrentDomain.BaseDirectory + "Inner";
+
+        /// <summary>
+        /// Same horizontal / vertical spacing of the ribbon (MainViewModel.56): the selected shapes of the focused diagram,
+        /// in their order along that axis, keep the first and last in place and get equal gaps between them.
+        /// </summary>
+        private void SameSeparation(bool horizontal)
+        {
+            if (_currentFocusDiagram == null) return;
+            var shapes = _currentFocusDiagram.SelectedItems.OfType<IShape>()
+                .OrderBy(s => horizontal ? s.Position.X : s.Position.Y).ToList();
+            if (shapes.Count < 3) return;
+
+            var first = shapes[0];
+            var last = shapes[shapes.Count - 1];
+            double span = horizontal ? last.Position.X + last.Width - first.Position.X : last.Position.Y + last.Height - first.Position.Y;
+            double sizes = shapes.Sum(s => horizontal ? s.Width : s.Height);
+            double gap = (span - sizes) / (shapes.Count - 1);
+
+            double next = horizontal ? first.Position.X + first.Width + gap : first.Position.Y + first.Height + gap;
+            foreach (var shape in shapes.Skip(1).Take(shapes.Count - 2))
+            {
+                shape.Position = horizontal ? new System.Windows.Point(next, shape.Position.Y) : new System.Windows.Point(shape.Position.X, next);
+                next += (horizontal ? shape.Width : shape.Height) + gap;
+            }
+
+            Dirty = true;
+        }
+
+        /// <summary>
+        /// The import of Ctrl+I (MainView.4): the data import of the File tab (ImportDataFromExcel).
+        /// </summary>
+        public void Import()
+        {
+            ImportDataFromExcel();
+        }
+
+        /// <summary>
+        /// Marks whether the calculation takes the matrix adjusted to consistency (the preprocessing dialog's choice
+        /// for the matrices it reported inconsistent); the calculation reads it as NeedConsistentMatrix.
+        /// </summary>
+        private void CheckJudgementMatrix(AnpLib.JudgementMatrix.JudgementMatrix matrix, bool isAdjust)
+        {
+            if (matrix == null) return;
+            matrix.IsAdjustMatrix = isAdjust;
+        }
+
+        /// <summary>
+        /// Calculates the weights of the matrix taken for the calculation and keeps it as the judgement matrix's
+        /// result, which the later steps read (JudgeMatrix).
+        /// </summary>
+        private void PreprocessMatrixForCalcMatrixToItem(AnpLib.JudgementMatrix.JudgementMatrix matrix,
+            AnpLib.JudgementMatrix.JudgementMatrix4Calc matrix4Calc)
+        {
+            if (matrix == null || matrix4Calc == null) return;
+            matrix4Calc.CalWeightiness(matrix.MatrixEmMethod, matrix.EmPrecise);
+            matrix.CalcResultMatrix = matrix4Calc;
+        }
+
         /// <summary>
         /// A message of the survey workbook's checks (MainViewModel.20): the message, then which file it is about and,
         /// for an unexpected failure, the failure's own message.
