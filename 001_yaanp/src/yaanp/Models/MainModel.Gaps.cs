@@ -167,7 +167,11 @@ namespace yaanp.Models
         /// <summary>
         /// The ANP model (networks, control layer) under the name the calculation and its results read it by.
         /// </summary>
-        public AnpLib.DataStructure.AnpModel AnpModel => AnpModelData;
+        public AnpLib.DataStructure.AnpModel AnpModel
+        {
+            get { return AnpModelData; }
+            set { AnpModelData = value; }
+        }
 
         /// <summary>
         /// The pairwise comparison scale the results show the judgements in.
@@ -593,5 +597,28 @@ namespace yaanp.Models
         public List<SuperMatricesOfNetwork> AnpResultsOfMatrix => SuperMatricesOfNetworks;
 
         public List<string> NetworkCriteriaIds => Networks == null ? new List<string>() : Networks.Select(n => n.CtrlCriterionId).ToList();
+
+        /// <summary>
+        /// The names the survey workbook's import (MainViewModel.21, ImportAhpXls) gives to the model's state: unsaved
+        /// changes, the id the workbook carries (the version id the export writes into it), a model kept in its own
+        /// file, the expert limit and the control layer's tree.
+        /// </summary>
+        public bool IsModified => Dirty;
+
+        public string Uuid
+        {
+            get => VersionId;
+            set => VersionId = value;
+        }
+
+        public bool IsExistedInDb => _currentDocument != null;
+
+        public int JudgeMatrixExpertNum => MaxExpertNumber;
+
+        public AhpTree Nodes
+        {
+            get => ControlTree;
+            set => ControlTree = value;
+        }
     }
 }

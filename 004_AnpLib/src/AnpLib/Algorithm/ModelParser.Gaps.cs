@@ -14,5 +14,10 @@ namespace AnpLib.Algorithm
         }
 
         public AnpModel ModelData => AnpModelData;
+
+        /// <summary>
+        /// The parsed model under the name the survey workbook's import (yaanp MainViewModel.21) reads it.
+        /// </summary>
+        public AnpModel AnpModel => AnpModelData;
     }
 }

@@ -47,5 +47,10 @@ namespace AnpLib.DataStructure
         public ModelElement GetNetworkById(string id) => GetElementById(id);
 
         public string GetNameOfElementById(string id) => GetElementById(id).MainText;
+
+        /// <summary>
+        /// The control layer's tree under the name the survey workbook's import (yaanp MainViewModel.21) reads it.
+        /// </summary>
+        public AhpTree Nodes => ControlLayerTree;
     }
 }
