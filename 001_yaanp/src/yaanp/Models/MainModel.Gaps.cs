@@ -620,5 +620,23 @@ namespace yaanp.Models
             get => ControlTree;
             set => ControlTree = value;
         }
+
+        /// <summary>
+        /// The names of the model's elements by id, as the survey workbook's export reads them (MainViewModel.19,
+        /// ControlSheet[id]): the text of the node, cluster or criterion with that id.
+        /// </summary>
+        public ElementTexts ControlSheet => new ElementTexts(AnpModelData);
+
+        public class ElementTexts
+        {
+            private readonly AnpLib.DataStructure.AnpModel _model;
+
+            public ElementTexts(AnpLib.DataStructure.AnpModel model)
+            {
+                _model = model;
+            }
+
+            public object this[string id] => _model?.GetTextById(id);
+        }
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace yaanp.Models
 {
-    public class MatrixInfo4Survey : IComparable
+    public partial class MatrixInfo4Survey : IComparable
     {
         public string Uuid { get; set; }
         /// <summary>

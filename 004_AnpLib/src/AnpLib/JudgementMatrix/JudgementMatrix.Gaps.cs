@@ -219,4 +219,18 @@ namespace AnpLib.JudgementMatrix
 
         public MatrixAdjustAlgorithm MatrixAdjustAlgorithm => _calc.AdjustAlgorithm;
     }
+
+    public partial class JudgementMatrix
+    {
+        /// <summary>
+        /// The ids whose names title the matrix in the survey workbook (yaanp MainViewModel.19): the element the
+        /// matrix judges for, the cluster (level) it stands in, and the label of copied element rows, which no matrix
+        /// of the program's models carries.
+        /// </summary>
+        public string MatrixTitle => UpperElementId;
+
+        public string DimensionTitle => OwnerClusterId;
+
+        public string ElementsCopyRow { get; set; }
+    }
 }

@@ -14,5 +14,12 @@ namespace AnpLib.JudgementMatrix
             get { return Value; }
             set { Value = value; }
         }
+
+        /// <summary>
+        /// The two compared elements under the names the survey workbook's export reads them (yaanp MainViewModel.19).
+        /// </summary>
+        public string Name => Element1Id;
+
+        public string NameId => Element2Id;
     }
 }
