@@ -638,5 +638,10 @@ namespace yaanp.Models
 
             public object this[string id] => _model?.GetTextById(id);
         }
+
+        /// <summary>
+        /// The model's file as the survey export names it (MainViewModel.17: the workbook's default name).
+        /// </summary>
+        public string ProjectFilePathname => GetFileName();
     }
 }

@@ -735,5 +735,23 @@ namespace yaanp.ViewModels
             string text = message + " " + seeFile + ": " + filename;
             return e == null ? text : text + " (" + e.Message + ")";
         }
+
+        /// <summary>
+        /// The hidden-string accessor under the name MainViewModel.17 (the survey export) calls it: hands on to the stand-in.
+        /// </summary>
+        private static object DecodeString(int id)
+        {
+            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
+        }
+
+        /// <summary>
+        /// Stands for the survey workbook's writer of MainViewModel.AHP.Pub (SurveyExportXLS), which the survey export
+        /// (.17) hands its file, pictures and texts to and whose owner builds it; this goes when AHP.Pub is built.
+        /// </summary>
+        private void SurveyExportXLS(string xlsFileName, System.Collections.Generic.List<yaanp.DataStructures.ImageNameAndFilepathname> images,
+            yaanp.Models.SurveyExportParas exportParas, System.Collections.Generic.List<string> jmIds,
+            System.DateTime customDt, bool isCommentReadonly = true, bool autoHeightOfRelativeRow = false)
+        {
+        }
     }
 }

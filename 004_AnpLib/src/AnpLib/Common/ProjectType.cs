@@ -105,6 +105,8 @@ namespace AnpLib.Common
         // the new-model templates (MainViewModel.2): hierarchy only, network only, control layer with networks
         NoNetwork = ClusterAndCriteria,
         NoControlCriteria = NetworkAndAlternatives,
-        AllTypeNetwork = MultiLayer
+        AllTypeNetwork = MultiLayer,
+        // the model kind whose survey has no main diagram (MainViewModel.17)
+        MaximumDiscreteTest
     }
 }

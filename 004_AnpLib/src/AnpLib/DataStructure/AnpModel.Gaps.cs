@@ -52,5 +52,10 @@ namespace AnpLib.DataStructure
         /// The control layer's tree under the name the survey workbook's import (yaanp MainViewModel.21) reads it.
         /// </summary>
         public AhpTree Nodes => ControlLayerTree;
+
+        /// <summary>
+        /// The model's pairwise scale as the survey text names it (yaanp MainViewModel.17).
+        /// </summary>
+        public AnpLib.JudgementMatrix.ScaleType ScaleType { get; set; }
     }
 }

@@ -222,6 +222,9 @@ namespace AnpLib.JudgementMatrix
         // scales the view-model pieces name that have no value above
         Multiplier2n,
         Multiplier3n,
-        UnKnown
+        UnKnown,
+        // the 0.1-0.9 and 0.2-1.8 scales the survey text names (MainViewModel.17)
+        Scale01To09,
+        Scale02To18
     }
 }
