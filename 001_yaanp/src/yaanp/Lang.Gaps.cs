@@ -2,7 +2,7 @@ namespace yaanp
 {
     /// <summary>
     /// The messages of the survey workbook's checks (MainViewModel.20: GetVersionFromAhpXlsFiles,
-    /// GetModelTypeFromAhpXlsFiles) as Lang.Message.X, declared nowhere; each gives the plainest text its name says.
+    /// GetModelTypeFromAhpXlsFiles, ImportSurvey) as Lang.Message.X, declared nowhere; each gives the plainest text its name says.
     /// </summary>
     public static class Lang
     {
@@ -15,6 +15,7 @@ namespace yaanp
             public static string ErrorTypeHeaderNameNotMatched => "The type header does not match.";
             public static string ErrorDifferentSurveyVersion => "The workbook comes from another version of the survey.";
             public static string ErrorUnexpectedFileFormat => "The file format is not the expected one.";
+            public static string SurveyFileFilter => "Survey workbook (*.xls)|*.xls";
         }
     }
 

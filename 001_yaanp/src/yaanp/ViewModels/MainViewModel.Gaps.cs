@@ -753,5 +753,14 @@ namespace yaanp.ViewModels
             System.DateTime customDt, bool isCommentReadonly = true, bool autoHeightOfRelativeRow = false)
         {
         }
+
+        /// <summary>
+        /// Stands for the survey workbooks' version check of MainViewModel.5 (StartSurveyVersionIdCheck), which the
+        /// survey import (.20, ImportSurvey) hands the chosen workbooks to and whose owner builds it; this goes when .5's
+        /// is built.
+        /// </summary>
+        private void StartSurveyVersionIdCheck(string[] filenames)
+        {
+        }
     }
 }
