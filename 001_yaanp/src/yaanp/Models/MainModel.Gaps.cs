@@ -599,7 +599,7 @@ namespace yaanp.Models
         public List<string> NetworkCriteriaIds => Networks == null ? new List<string>() : Networks.Select(n => n.CtrlCriterionId).ToList();
 
         /// <summary>
-        /// The names the survey workbook's import (MainViewModel.21, ImportAhpXls) gives to the model's state: unsaved
+        /// The names the survey imports (MainViewModel.21 ImportAhpXls, .27 OpenWjxSurvey) give to the model's state: unsaved
         /// changes, the id the workbook carries (the version id the export writes into it), a model kept in its own
         /// file, the expert limit and the control layer's tree.
         /// </summary>
@@ -619,6 +619,20 @@ namespace yaanp.Models
         {
             get => ControlTree;
             set => ControlTree = value;
+        }
+
+        public AhpTree Clusters
+        {
+            get => ControlTree;
+            set => ControlTree = value;
+        }
+
+        /// <summary>
+        /// The model's text as the parser reads it (MainViewModel.27, the Wjx survey import).
+        /// </summary>
+        public string SaveJson()
+        {
+            return GenSerialData();
         }
 
         /// <summary>

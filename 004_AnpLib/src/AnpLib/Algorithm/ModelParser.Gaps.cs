@@ -16,8 +16,10 @@ namespace AnpLib.Algorithm
         public AnpModel ModelData => AnpModelData;
 
         /// <summary>
-        /// The parsed model under the name the survey workbook's import (yaanp MainViewModel.21) reads it.
+        /// The parsed model under the name the survey imports (yaanp MainViewModel.21, .27) read it.
         /// </summary>
         public AnpModel AnpModel => AnpModelData;
+
+        public AnpModel ModelBackup => AnpModelData;
     }
 }

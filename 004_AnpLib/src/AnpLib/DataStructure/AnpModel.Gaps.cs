@@ -49,9 +49,11 @@ namespace AnpLib.DataStructure
         public string GetNameOfElementById(string id) => GetElementById(id).MainText;
 
         /// <summary>
-        /// The control layer's tree under the name the survey workbook's import (yaanp MainViewModel.21) reads it.
+        /// The control layer's tree under the names the survey imports (yaanp MainViewModel.21, .27) read it.
         /// </summary>
         public AhpTree Nodes => ControlLayerTree;
+
+        public AhpTree Clusters => ControlLayerTree;
 
         /// <summary>
         /// The model's pairwise scale as the survey text names it (yaanp MainViewModel.17).
