@@ -59,5 +59,14 @@ namespace AnpLib.DataStructure
         /// The model's pairwise scale as the survey text names it (yaanp MainViewModel.17).
         /// </summary>
         public AnpLib.JudgementMatrix.ScaleType ScaleType { get; set; }
+    
+
+        /// <summary>
+        /// The control criterion a network belongs to, by the network's name (MainViewModel.12): that element of the model.
+        /// </summary>
+        public ModelElement GetControlCriterion(string networkName)
+        {
+            return GetElementById(networkName);
+        }
     }
 }
