@@ -176,6 +176,8 @@ namespace yaanp.ViewModels
                 }
             }
 
+            // the model itself starts afresh (MainModel.New: cleared diagrams, matrices, experts and file name)
+            _model.New(ScaleType.Number1to9);
             ModelType = modelType;
 
             // The scale flags are tested in this order, so the first checked one wins; with none
