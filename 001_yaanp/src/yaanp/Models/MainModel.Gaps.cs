@@ -231,7 +231,7 @@ namespace yaanp.Models
         public void Save(string filename)
         {
             // the network on screen goes into its criterion's entry first (LoadNetwork gave it its tag)
-            if (DiagramMain != null && DiagramMain.Tag != null)
+            if (CurrentSelectedNetworkDiagram != null)
                 SaveNetwork();
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement(ModelElementName);
