@@ -273,6 +273,17 @@ namespace yaanp.Controls
                     if (vm.ExcelFceChecked)
                     {
                         e.SelectedPageIndex = SurveyGenWizardPageIndex.ExcelFinish;
+                        // The finish page opens the survey file, so it is written here; a failed write keeps the page.
+                        try
+                        {
+                            vm.WriteExcelSurvey();
+                        }
+                        catch (Exception ex)
+                        {
+                            _canChangePage = false;
+                            var text = Application.Current.Resources["txt_Common_ErrorTitle"].ToString();
+                            MessageBox.Show(_parentWnd, ex.Message, text, MessageBoxButton.OK, MessageBoxImage.Hand);
+                        }
                     }
                     else if (vm.WjxFceChecked)
                     {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Linq;
 using Caliburn.Micro;
 using Common;
 using Common.DataStruct;
@@ -13,6 +14,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Fce.Common;
+using FuzzyComprehensiveEvaluation;
+using FuzzyComprehensiveEvaluation.Model;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using yaanp.DataStructures;
@@ -626,6 +629,48 @@ namespace yaanp.Controls.ViewModels
             }
         }
 
+        #endregion
+
+        #region 生成问卷调查表
+        /// <summary>
+        /// 把问卷写入 ExcelSurveyFilename（程序当前的 V2 格式，导入时读回）：高级模式取设置了等级类型的指标，
+        /// 快速模式取模型数据的指标与快速等级；权重按指标权重归一化
+        /// </summary>
+        public void WriteExcelSurvey()
+        {
+            var weights = new AHPWeights(Guid.NewGuid().ToString(), 3, 0);
+            var levelTypes = new List<EvalLevelTypes>();
+            var levelTypeOfCriterion = new List<string>();
+            if (_excelAdvModeChecked && _criteriaOfSurvey != null && _criteriaOfSurvey.Count > 0)
+            {
+                var allTypes = _listBoxFceLevelTypes?.ItemsSource as IEnumerable<AFceLevel>
+                               ?? yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings(_withYaanp);
+                var sum = _criteriaOfSurvey.Sum(c => c.Weight);
+                foreach (var criterion in _criteriaOfSurvey)
+                {
+                    var levelType = allTypes.First(t => t.Index == criterion.LevelTypeIndexOfInLevelList);
+                    if (levelTypes.All(t => t.Name != levelType.LevelsName))
+                    {
+                        levelTypes.Add(new EvalLevelTypes(levelType.LevelsName, levelType.FceLevels.Select(l => l.Name).ToArray()));
+                    }
+                    weights.AddWeightVector(Guid.NewGuid().ToString(), criterion.Name, criterion.Weight / sum);
+                    levelTypeOfCriterion.Add(levelType.LevelsName);
+                }
+            }
+            else
+            {
+                var levelTypeName = "评语等级";
+                levelTypes.Add(new EvalLevelTypes(levelTypeName, _quickLevelsOfExcel.Select(l => l.Name).ToArray()));
+                var sum = _data.Sum(d => d.Value);
+                foreach (var dataTriple in _data)
+                {
+                    weights.AddWeightVector(Guid.NewGuid().ToString(), dataTriple.Text1, dataTriple.Value / sum);
+                    levelTypeOfCriterion.Add(levelTypeName);
+                }
+            }
+            FceSurveyWorkbook.Write(_excelSurveyFilename, Const.FceSurveyHeaderV2, _excelSheetName, _excelSurveyTitle,
+                _isExcelSingleTestee ? _excelSurveySingleTestee : "", weights, levelTypes, levelTypeOfCriterion.ToArray());
+        }
         #endregion
 
         /// <summary>
