@@ -615,12 +615,6 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Stand for the check menu text of .46, which open and new (.52, .53) announce as changed and whose owner
-        /// builds it; this goes when .46 is built.
-        /// </summary>
-    
-
-        /// <summary>
         /// Adds a link drawn or made between two items of a diagram, of the kind of the connection tool in use (the
         /// view's connect command and MainViewModel.59 EndCtrlMultiConn). A link is refused (true), and leaves the
         /// diagram, when one of its items is missing or the two items are linked that way already.
@@ -771,6 +765,72 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
+        /// A message of the survey workbook's checks (MainViewModel.20): the message, then which file it is about and,
+        /// for an unexpected failure, the failure's own message.
+        /// </summary>
+        private string GetFileMessage(string filename, string seeFile, string message, System.Exception e = null)
+        {
+            string text = message + " " + seeFile + ": " + filename;
+            return e == null ? text : text + " (" + e.Message + ")";
+        }
+
+        /// <summary>
+        /// The hidden-string accessor under the name MainViewModel.17 (the survey export) calls it: hands on to the stand-in.
+        /// </summary>
+        private static object DecodeString(int id)
+        {
+            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
+        }
+
+        /// <summary>
+        /// Stands for the survey workbook's writer of MainViewModel.AHP.Pub (SurveyExportXLS), which the survey export
+        /// (.17) hands its file, pictures and texts to and whose owner builds it; this goes when AHP.Pub is built.
+        /// </summary>
+        private void SurveyExportXLS(string xlsFileName, System.Collections.Generic.List<yaanp.DataStructures.ImageNameAndFilepathname> images,
+            yaanp.Models.SurveyExportParas exportParas, System.Collections.Generic.List<string> jmIds,
+            System.DateTime customDt, bool isCommentReadonly = true, bool autoHeightOfRelativeRow = false)
+        {
+        }
+
+    
+
+        /// <summary>
+        /// Takes the link from source to target of the analysed network back to where it was before it was moved
+        /// (MainViewModel.87): the move is undone on its diagram.
+        /// </summary>
+        private void ResetItem(string source, string target)
+        {
+            if (!MainModel.RadDiagramConnectionPath.TryGetValue(MainModel.NetWorkModel.NetWorkName ?? string.Empty, out var connections))
+                return;
+            foreach (var connection in connections)
+            {
+                if (connection.Source?.DataContext as string == source && connection.Target?.DataContext as string == target)
+                {
+                    (connection as RadDiagramConnection)?.Diagram?.Undo();
+                    return;
+                }
+            }
+        }
+    
+
+        /// <summary>
+        /// The main tabs change (TabMain's selection): before the judgement tab shows, the drawn model is checked
+        /// (CheckModelBeforeSwitchTab, which reports its errors in the model message pane) and, when it parses without
+        /// errors, its matrices are generated and the earlier judgements carried over (GenMatrixAndCopyData).
+        /// Selection changes of the tabs inside the main tabs are left alone.
+        /// </summary>
+        public void TabMainSelectionChanged(object source, System.Windows.RoutedEventArgs e)
+        {
+            if (e.OriginalSource != source || ((System.Windows.Controls.Primitives.Selector)source).SelectedIndex != 1)
+                return;
+            var errors = CheckModelBeforeSwitchTab(_model.DiagramMain?.Tag?.ToString(), out AnpLib.Algorithm.ModelParser parser);
+            if (parser == null || errors.Count > 0)
+                return;
+            _modelParser = parser;
+            GenMatrixAndCopyData();
+        }
+
+        /// <summary>
         /// Set while the main window pastes into a diagram (MainView.3).
         /// </summary>
         public bool IsExecuting { get; set; }
@@ -813,14 +873,6 @@ namespace yaanp.ViewModels
         public void SetDrawingDesignSubmit(bool isSubmit)
         {
             DrawingDesignSubmitFlag = isSubmit;
-        }
-
-        /// <summary>
-        /// Stands for the survey import of MainViewModel.20 (ImportSurvey), which the main window's helper and the
-        /// ImportSurvey button call and whose owner builds it; it goes when .20's is built.
-        /// </summary>
-        public void ImportSurvey()
-        {
         }
 
         /// <summary>
@@ -1039,59 +1091,6 @@ namespace yaanp.ViewModels
         private static void SetModelTheme(yaanp.Models.MainModel model, yaanp.Models.UiTheme theme)
         {
             model.CurrentUiTheme = theme;
-        }
-
-        /// <summary>
-        /// Takes the link from source to target of the analysed network back to where it was before it was moved
-        /// (MainViewModel.87): the move is undone on its diagram.
-        /// </summary>
-        private void ResetItem(string source, string target)
-        {
-            if (!MainModel.RadDiagramConnectionPath.TryGetValue(MainModel.NetWorkModel.NetWorkName ?? string.Empty, out var connections))
-                return;
-            foreach (var connection in connections)
-            {
-                if (connection.Source?.DataContext as string == source && connection.Target?.DataContext as string == target)
-                {
-                    (connection as RadDiagramConnection)?.Diagram?.Undo();
-                    return;
-                }
-            }
-        }
-    
-
-        /// <summary>
-        /// The main tabs change (TabMain's selection): before the judgement tab shows, the drawn model is checked
-        /// (CheckModelBeforeSwitchTab, which reports its errors in the model message pane) and, when it parses without
-        /// errors, its matrices are generated and the earlier judgements carried over (GenMatrixAndCopyData).
-        /// Selection changes of the tabs inside the main tabs are left alone.
-        /// </summary>
-        public void TabMainSelectionChanged(object source, System.Windows.RoutedEventArgs e)
-        {
-            if (e.OriginalSource != source || ((System.Windows.Controls.Primitives.Selector)source).SelectedIndex != 1)
-                return;
-            var errors = CheckModelBeforeSwitchTab(_model.DiagramMain?.Tag?.ToString(), out AnpLib.Algorithm.ModelParser parser);
-            if (parser == null || errors.Count > 0)
-                return;
-            _modelParser = parser;
-            GenMatrixAndCopyData();
-        }
-
-        /// <summary>
-        /// Stand for the survey workbooks' model type and import of MainViewModel.20 (GetModelTypeFromAhpXlsFiles) and .21
-        /// (ImportAhpXls), which the version check's end (.5) calls and whose owner builds them: the type is the model's,
-        /// and nothing is imported; these go when .20's and .21's are built.
-        /// </summary>
-        public AnpLib.Common.ProjectType GetModelTypeFromAhpXlsFiles(string filename, out System.Collections.Generic.List<string> errorMsgs)
-        {
-            errorMsgs = new System.Collections.Generic.List<string>();
-            return _model.ModelType;
-        }
-
-        public bool ImportAhpXls(string[] filenames, string uuidAhpXls, AnpLib.Common.ProjectType modelType, out System.Collections.Generic.List<string> errorMsgs)
-        {
-            errorMsgs = new System.Collections.Generic.List<string>();
-            return false;
         }
     }
 }

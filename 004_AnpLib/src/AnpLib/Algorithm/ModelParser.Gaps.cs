@@ -37,8 +37,10 @@ namespace AnpLib.Algorithm
         public bool UseUncertainJudgmentRange { get; }
 
         /// <summary>
-        /// The parsed model under the name MainViewModel.16 reads.
+        /// The parsed model under the name the survey imports (yaanp MainViewModel.21, .27) read it.
         /// </summary>
         public AnpModel AnpModel => AnpModelData;
+
+        public AnpModel ModelBackup => AnpModelData;
     }
 }

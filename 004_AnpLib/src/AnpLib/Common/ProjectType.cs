@@ -109,6 +109,8 @@ namespace AnpLib.Common
         // kinds the diagram-command follow-up (yaanp ViewModels/MainView.xaml.cs) names and no model of this program has
         device,
         network,
-        component
+        component,
+        // the model kind whose survey has no main diagram (MainViewModel.17)
+        MaximumDiscreteTest
     }
 }

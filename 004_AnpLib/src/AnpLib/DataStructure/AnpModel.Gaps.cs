@@ -55,6 +55,18 @@ namespace AnpLib.DataStructure
         public object ProjectSettings { get; set; }
 
         public object AdditionalMetaData { get; set; }
+
+        /// <summary>
+        /// The control layer's tree under the names the survey imports (yaanp MainViewModel.21, .27) read it.
+        /// </summary>
+        public AhpTree Nodes => ControlLayerTree;
+
+        public AhpTree Clusters => ControlLayerTree;
+
+        /// <summary>
+        /// The model's pairwise scale as the survey text names it (yaanp MainViewModel.17).
+        /// </summary>
+        public AnpLib.JudgementMatrix.ScaleType ScaleType { get; set; }
     
 
         /// <summary>

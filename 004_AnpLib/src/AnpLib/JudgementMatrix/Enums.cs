@@ -232,6 +232,9 @@ namespace AnpLib.JudgementMatrix
         UnKnown,
         D1_9,
         ImportanceAllto9,
-        Count
+        Count,
+        // the 0.1-0.9 and 0.2-1.8 scales the survey text names (MainViewModel.17)
+        Scale01To09,
+        Scale02To18
     }
 }
