@@ -2,6 +2,7 @@ using Telerik.Windows.Data;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -15,27 +16,24 @@ namespace yaanp.Models
     public partial class MainModel
     {
         /// <summary>
-        /// Builds the XML from the template loaded below and returns it as indented text. It
-        /// returns null if anything inside the try block throws or if the template has no top-level
-        /// app element. Failures in loading the template happen before the try block, so they reach
-        /// the caller.
+        /// Builds the model text that AnpLib's ModelParser reads (project, relation "ahpanp", the control layer in
+        /// relations, each control criterion's network in relation1) from the drawn diagrams and returns it as
+        /// indented text. It returns null if anything inside the try block throws. Shapes are named as the model
+        /// names them (MainModel.4 GetNetworkDataByCriterionId): an element's id and text are its shape's content,
+        /// and a link's ends are the contents of its shapes; the kinds are the gallery's type numbers (MainViewModel.72).
         /// </summary>
         public string GenSerialData()
         {
             string returnVal = null;
             XmlDocument xmlDoc = new XmlDocument();
-            // With no resolver, loading does not fetch external DTDs or entities referenced by the
-            // template.
             xmlDoc.XmlResolver = null;
-            String xmlFileName = "с:\\pak\\sg.xml";
 
-            List<string> deps = new List<string>();
+            // Each network: the criterion id it is written under, and the name its diagram is kept under
+            // (MainViewModel.50 gives a criterion's network the shape's name).
+            List<KeyValuePair<string, string>> deps = new List<KeyValuePair<string, string>>();
 
-            // Loading sits outside the try block, so a missing or malformed template throws to the
-            // caller instead of returning null.
-            xmlDoc.Load(xmlFileName);
-            // If the template's root is not app, nothing is added and the method returns null.
-            XmlNode xmlNodeApp = xmlDoc.SelectSingleNode("app");                //<app>
+            XmlNode xmlNodeApp = xmlDoc.AppendChild(xmlDoc.CreateElement("project"));                //<project>
+            xmlNodeApp.AppendChild(xmlDoc.CreateElement("relation")).InnerText = "ahpanp";
             XmlAttribute xmlAttribute;
 
             try
@@ -43,8 +41,8 @@ namespace yaanp.Models
                 // Управляющие узлы
                 if (xmlNodeApp != null)
                 {
-                    XmlElement xmlElementProps = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "props", null);    //<props>
-                    XmlElement xmlElementUnits = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "units", null);      //<units>
+                    XmlElement xmlElementProps = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "relations", null);    //<relations>
+                    XmlElement xmlElementUnits = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "relation0", null);      //<relation0>
 
                     // Эл-ты
                     foreach (IShape shape in this.DiagramControlLayer.Shapes)
@@ -52,25 +50,23 @@ namespace yaanp.Models
                         RadDiagramItem item = shape as RadDiagramItem;
                         if (item != null)
                         {
-                            if (item.Type == ShapeType.Ellipse || item.Type == ShapeType.Database)
+                            if (item.TypeNumber == AnpLib.NodeType.AnpCtrlGoal || item.TypeNumber == AnpLib.NodeType.AnpCtrlCriterion)
                             {
                                 XmlElement xmlElementUnit = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "unit", null);  // <unit>
-                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "uid", null);            // uid
-                                xmlAttribute.Value = item.UID.ToString();
+                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null);            // id
+                                xmlAttribute.Value = (item.Content ?? "").ToString();
                                 xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "type", null);       // type
-                                // Type is stored as the integer value of ShapeType, so reordering
-                                // that enum changes the meaning of saved output.
-                                xmlAttribute.Value = ((int)item.Type).ToString();
+                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null);       // typenumber
+                                xmlAttribute.Value = item.TypeNumber.ToString(CultureInfo.InvariantCulture);
                                 xmlElementUnit.Attributes.Append(xmlAttribute);
 
                                 xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "text", null);      // text
-                                // A null Note becomes an empty attribute, so every unit always
+                                // A null content becomes an empty attribute, so every unit always
                                 // carries text.
-                                if (item.Note != null)
+                                if (item.Content != null)
                                 {
-                                    xmlAttribute.Value = item.Note.ToString();
+                                    xmlAttribute.Value = item.Content.ToString();
                                 }
                                 else
                                 {
@@ -78,36 +74,33 @@ namespace yaanp.Models
                                 }
                                 xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "srcfile", null);      // srcfile
-                                xmlAttribute.Value = item.SourceFile;
+                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "shorttext", null);      // shorttext
+                                xmlAttribute.Value = (item.Content ?? "").ToString();
                                 xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "srcform", null);      // srcform
-                                xmlAttribute.Value = item.SourceForm;
+                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "comment", null);      // comment
+                                xmlAttribute.Value = (item.Note ?? "").ToString();
                                 xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "widh", null);      // width
-                                // Width is formatted with the current culture, so the decimal
-                                // separator depends on the machine's settings.
-                                xmlAttribute.Value = item.Width.ToString();
+                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "sortindex", null);      // sortindex
+                                xmlAttribute.Value = item.SortIndex.ToString(CultureInfo.InvariantCulture);
                                 xmlElementUnit.Attributes.Append(xmlAttribute);
 
                                 xmlElementUnits.AppendChild(xmlElementUnit);
 
-                                if (item.Type == ShapeType.Database)
+                                if (item.TypeNumber == AnpLib.NodeType.AnpCtrlCriterion)
                                 {
-                                    // Only Database shapes become dependencies. They are named by
-                                    // UID text, and that text is what LoadNetwork and the Tag
-                                    // comparison receive.
-                                    deps.Add(item.UID.ToString());
+                                    // Only control criteria become networks, written under the
+                                    // criterion's id and loaded by the name its network is kept under.
+                                    deps.Add(new KeyValuePair<string, string>(xmlElementUnit.GetAttribute("id"), item.Name));
                                 }
                             }
                         }
                     }
 
-                    xmlElementProps.AppendChild(xmlElementUnits);                 //</units>
+                    xmlElementProps.AppendChild(xmlElementUnits);                 //</relation0>
 
-                    XmlElement xmlElementConns = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "conns", null);              //<conns>
+                    XmlElement xmlElementConns = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "connection", null);              //<connection>
                     // Связи
                     foreach (IConnection con in this.DiagramControlLayer.Connections)
                     {
@@ -123,67 +116,69 @@ namespace yaanp.Models
                         RadDiagramShape shape1 = (RadDiagramShape)connection.Source;
                         RadDiagramShape shape2 = (RadDiagramShape)connection.Target;
 
-                        // Main-diagram links are kept only when both ends are Ellipse or Database
+                        // Control-layer links are kept only when both ends are goal or criterion
                         // shapes, the same kinds written as units above. Links touching any other
-                        // shape are dropped, so every iuid and itid refers to a listed unit.
-                        if (shape1.Type != ShapeType.Ellipse && shape1.Type != ShapeType.Database)
+                        // shape are dropped, so every source and target refers to a listed unit.
+                        if (shape1.TypeNumber != AnpLib.NodeType.AnpCtrlGoal && shape1.TypeNumber != AnpLib.NodeType.AnpCtrlCriterion)
                             continue;
-                        if (shape2.Type != ShapeType.Ellipse && shape2.Type != ShapeType.Database)
+                        if (shape2.TypeNumber != AnpLib.NodeType.AnpCtrlGoal && shape2.TypeNumber != AnpLib.NodeType.AnpCtrlCriterion)
                             continue;
 
                         XmlElement xmlElementConn = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "conn", null); //<conn></conn>
-                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "uid", null); // uid
-                        xmlAttribute.Value = connection.UID.ToString();
+                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null); // id
+                        xmlAttribute.Value = shape1.Content + "-" + shape2.Content;
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
-                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "type", null); // type
-                        xmlAttribute.Value = ((int)connection.Type).ToString();
+                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null); // typenumber
+                        xmlAttribute.Value = connection.GetItemType().ToString(CultureInfo.InvariantCulture);
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
-                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "note", null); // note
+                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "text", null); // text
                         if (connection.Note != null)
                             xmlAttribute.Value = connection.Note.ToString();
                         else
                             xmlAttribute.Value = "";
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
-                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "iuid", null); // iuid
-                        xmlAttribute.Value = shape1.UID.ToString();
+                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "source", null); // source
+                        xmlAttribute.Value = (shape1.Content ?? "").ToString();
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
-                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "itid", null); // itid
-                        xmlAttribute.Value = shape2.UID.ToString();
+                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "target", null); // target
+                        xmlAttribute.Value = (shape2.Content ?? "").ToString();
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
                         xmlElementConns.AppendChild(xmlElementConn);
                     }
 
-                    xmlElementProps.AppendChild(xmlElementConns);                 //</conns>
-                    // Props is attached before deps, so in the output the main diagram always
-                    // comes first, followed by the dependencies in discovery order.
-                    xmlNodeApp.AppendChild(xmlElementProps);                 //</props>
+                    xmlElementProps.AppendChild(xmlElementConns);                 //</connection>
+                    // The control layer is attached before the networks, so in the output it
+                    // always comes first, followed by the networks in discovery order.
+                    xmlNodeApp.AppendChild(xmlElementProps);                 //</relations>
 
-                    XmlElement xmlElementDeps = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "deps", null);              //<deps>
+                    XmlElement xmlElementDeps = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "relation1", null);              //<relation1>
 
-                    // With no Database shapes on the main diagram, one default dependency from the
-                    // resources is processed. So deps always has at least one entry.
-                    if (deps.Count == 0)
+                    // With no control criteria, the one network is the model's own (MainModel.New),
+                    // which the parser reads under the goal's reserved criterion id.
+                    bool goalNetwork = deps.Count == 0;
+                    if (goalNetwork)
                     {
-                        deps.Add(Properties.Resources.def_sys);
+                        deps.Add(new KeyValuePair<string, string>(AnpLib.Algorithm.ConstParam.TOP_LAST_CLUSTER_NODE_ID, Const.MainADiagramName));
                     }
 
-                    foreach (string dep in deps)
+                    foreach (var criterion in deps)
                     {
-                        XmlElement xmlElementDep = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "dep", null);  //<dep>
-                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "name", null);            // name
+                        string dep = criterion.Value;
+                        XmlElement xmlElementDep = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "network", null);  //<network>
+                        xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "criterion", null);            // criterion
 
-                        xmlAttribute.Value = dep;
+                        xmlAttribute.Value = criterion.Key;
 
                         xmlElementDep.Attributes.Append(xmlAttribute);
 
                         // While DiagramMain is tagged, the current network is saved before each
                         // dependency is handled. If the save throws, the dependency is skipped and
-                        // gets no dep element, though it stays in the deps list.
+                        // gets no network element, though it stays in the deps list.
                         if (this.DiagramMain.Tag != null)
                         {
                             try
@@ -197,9 +192,10 @@ namespace yaanp.Models
                         }
 
                         // A dependency equal to DiagramMain.Tag is not reloaded; its shapes are
-                        // read from DiagramMain as it stands. Any other name is loaded first, and
+                        // read from DiagramMain as it stands, and so is the model's own network
+                        // while no criterion's network is shown. Any other name is loaded first, and
                         // what is read below is DiagramMain after that load.
-                        if (this.DiagramMain.Tag == null || !dep.Equals(this.DiagramMain.Tag.ToString()))
+                        if (this.DiagramMain.Tag == null ? !goalNetwork : !dep.Equals(this.DiagramMain.Tag.ToString()))
                         {
                             try
                             {
@@ -208,37 +204,37 @@ namespace yaanp.Models
                             catch (Exception)
                             {
                                 // If loading fails, the dependency is dropped from the output. A
-                                // failed load never yields an empty dep element.
+                                // failed load never yields an empty network element.
                                 continue;
                             }
                         }
 
-                        // This variable holds units first and is then reused for conns below, so
-                        // each dep gets exactly one units element followed by one conns element.
-                        XmlElement xmlElementn = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "units", null);  //<units>
+                        // This variable holds the clusters first and is then reused for the links below, so
+                        // each network gets exactly one relationset element followed by one connection element.
+                        XmlElement xmlElementn = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "relationset", null);  //<relationset>
 
                         foreach (IShape shape in this.DiagramMain.Shapes)
                         {
                             if (shape is RadDiagramItem)
                             {
                                 RadDiagramItem item = (RadDiagramItem)shape;
-                                // Dependency units are Container and MultipleLines shapes, unlike
-                                // Ellipse and Database on the main diagram.
-                                if (item.Type == ShapeType.Container || item.Type == ShapeType.MultipleLines)
+                                // Network units are the clusters, the container shapes, unlike the
+                                // goal and criteria of the control layer.
+                                if (item is RadDiagramContainerShape)
                                 {
                                     XmlElement xmlElementUnit = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "unit", null);  // <unit>
-                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "uid", null);            // uid
-                                    xmlAttribute.Value = item.UID.ToString();
+                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null);            // id
+                                    xmlAttribute.Value = (item.Content ?? "").ToString();
                                     xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "type", null);       // type
-                                    xmlAttribute.Value = ((int)item.Type).ToString();
+                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null);       // typenumber
+                                    xmlAttribute.Value = item.TypeNumber.ToString(CultureInfo.InvariantCulture);
                                     xmlElementUnit.Attributes.Append(xmlAttribute);
 
                                     xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "text", null);      // text
-                                    if (item.Note != null)
+                                    if (item.Content != null)
                                     {
-                                        xmlAttribute.Value = item.Note.ToString();
+                                        xmlAttribute.Value = item.Content.ToString();
                                     }
                                     else
                                     {
@@ -246,20 +242,19 @@ namespace yaanp.Models
                                     }
                                     xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "srcfile", null);      // srcfile
-                                    xmlAttribute.Value = item.SourceFile;
+                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "shorttext", null);      // shorttext
+                                    xmlAttribute.Value = (item.Content ?? "").ToString();
                                     xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "srcform", null);      // srcform
-                                    xmlAttribute.Value = item.SourceForm;
+                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "comment", null);      // comment
+                                    xmlAttribute.Value = (item.Note ?? "").ToString();
                                     xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "widh", null);      // width
-                                    xmlAttribute.Value = item.Width.ToString();
+                                    xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "sortindex", null);      // sortindex
+                                    xmlAttribute.Value = item.SortIndex.ToString(CultureInfo.InvariantCulture);
                                     xmlElementUnit.Attributes.Append(xmlAttribute);
 
-                                    // Only container shapes can carry nested items. MultipleLines
-                                    // units are written without children.
+                                    // The cluster's nodes are the shapes it holds.
                                     if (item is RadDiagramContainerShape)
                                     {
                                         foreach (var it in ((RadDiagramContainerShape)item).Items)
@@ -267,25 +262,24 @@ namespace yaanp.Models
                                             if (it is RadDiagramItem)
                                             {
                                                 RadDiagramItem ritem = (RadDiagramItem)it;
-                                                // Only Rectangle and Diamond children become item
-                                                // elements. Other children of a container are left
-                                                // out.
-                                                if (ritem.Type != ShapeType.Rectangle && ritem.Type != ShapeType.Diamond)
+                                                // Only shapes become item elements. Other children of
+                                                // a container, such as nested containers, are left out.
+                                                if (!(ritem is RadDiagramShape))
                                                     continue;
 
                                                 XmlElement xmlElementItem = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "item", null);  // <item>
-                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "uid", null);      // uid
-                                                xmlAttribute.Value = ritem.UID.ToString();
+                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null);      // id
+                                                xmlAttribute.Value = (ritem.Content ?? "").ToString();
                                                 xmlElementItem.Attributes.Append(xmlAttribute);
 
-                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "type", null);      // type
-                                                xmlAttribute.Value = ((int)ritem.Type).ToString();
+                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null);      // typenumber
+                                                xmlAttribute.Value = ritem.TypeNumber.ToString(CultureInfo.InvariantCulture);
                                                 xmlElementItem.Attributes.Append(xmlAttribute);
 
                                                 xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "text", null);      // text
-                                                if (ritem.Note != null)
+                                                if (ritem.Content != null)
                                                 {
-                                                    xmlAttribute.Value = ritem.Note.ToString();
+                                                    xmlAttribute.Value = ritem.Content.ToString();
                                                 }
                                                 else
                                                 {
@@ -293,16 +287,16 @@ namespace yaanp.Models
                                                 }
                                                 xmlElementItem.Attributes.Append(xmlAttribute);
 
-                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "srcfile", null);      // srcfile
-                                                xmlAttribute.Value = ritem.SourceFile;
+                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "shorttext", null);      // shorttext
+                                                xmlAttribute.Value = (ritem.Content ?? "").ToString();
                                                 xmlElementItem.Attributes.Append(xmlAttribute);
 
-                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "srcform", null);      // srcform
-                                                xmlAttribute.Value = ritem.SourceForm;
+                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "comment", null);      // comment
+                                                xmlAttribute.Value = (ritem.Note ?? "").ToString();
                                                 xmlElementItem.Attributes.Append(xmlAttribute);
 
-                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "widh", null);      // width
-                                                xmlAttribute.Value = ritem.Width.ToString();
+                                                xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "sortindex", null);      // sortindex
+                                                xmlAttribute.Value = ritem.SortIndex.ToString(CultureInfo.InvariantCulture);
                                                 xmlElementItem.Attributes.Append(xmlAttribute);
 
                                                 xmlElementUnit.AppendChild(xmlElementItem);
@@ -315,9 +309,9 @@ namespace yaanp.Models
                             }
                         }
 
-                        xmlElementDep.AppendChild(xmlElementn);               //</units>
+                        xmlElementDep.AppendChild(xmlElementn);               //</relationset>
 
-                        xmlElementn = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "conns", null);  //<conns>
+                        xmlElementn = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "connection", null);  //<connection>
 
                         foreach (IConnection con in this.DiagramMain.Connections)
                         {
@@ -331,45 +325,40 @@ namespace yaanp.Models
                             RadDiagramShape shape1 = (RadDiagramShape)connection.Source;
                             RadDiagramShape shape2 = (RadDiagramShape)connection.Target;
 
-                            // In a dependency, only links whose two ends are Rectangle or Diamond
-                            // shapes are written. These are the kinds written as nested items, not
-                            // the Container or MultipleLines units.
-                            if (shape1.Type != ShapeType.Rectangle && shape1.Type != ShapeType.Diamond)
-                                continue;
-                            if (shape2.Type != ShapeType.Rectangle && shape2.Type != ShapeType.Diamond)
-                                continue;
+                            // In a network, links between shapes are written: the kinds written
+                            // as nested items, not the cluster containers.
 
                             XmlElement xmlElementConn = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "conn", null); //<conn></conn>
-                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "uid", null); // uid
-                            xmlAttribute.Value = connection.UID.ToString();
+                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null); // id
+                            xmlAttribute.Value = shape1.Content + "-" + shape2.Content;
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
-                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "type", null); // type
-                            xmlAttribute.Value = ((int)connection.Type).ToString();
+                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null); // typenumber
+                            xmlAttribute.Value = connection.GetItemType().ToString(CultureInfo.InvariantCulture);
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
-                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "note", null); // note
+                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "text", null); // text
                             if (connection.Note != null)
                                 xmlAttribute.Value = connection.Note.ToString();
                             else
                                 xmlAttribute.Value = "";
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
-                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "iuid", null); // iuid
-                            xmlAttribute.Value = shape1.UID.ToString();
+                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "source", null); // source
+                            xmlAttribute.Value = (shape1.Content ?? "").ToString();
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
-                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "itid", null); // itid
-                            xmlAttribute.Value = shape2.UID.ToString();
+                            xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "target", null); // target
+                            xmlAttribute.Value = (shape2.Content ?? "").ToString();
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
                             xmlElementn.AppendChild(xmlElementConn);
                         }
-                        xmlElementDep.AppendChild(xmlElementn);           //</conns>
+                        xmlElementDep.AppendChild(xmlElementn);           //</connection>
 
                         xmlElementDeps.AppendChild(xmlElementDep);
                     }
-                    xmlNodeApp.AppendChild(xmlElementDeps);                 //</deps>
+                    xmlNodeApp.AppendChild(xmlElementDeps);                 //</relation1>
 
 
                     MemoryStream memStream = new MemoryStream();
