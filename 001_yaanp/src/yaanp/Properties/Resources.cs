@@ -5,7 +5,7 @@ namespace yaanp.Properties
     /// <summary>
     /// The program's string resources (Properties/Resources.resx), written from their callers: the survey import
     /// messages of MainViewModel.22 (format arguments: file name, the error-code label, the code, and the item),
-    /// the resource keys MainViewModel.80 looks up, the tab header it compares, the busy/suspend texts of MainViewModel.10, and the default dependency name of MainModel.GenSerialData.
+    /// the resource keys MainViewModel.80 looks up, the tab header it compares, and the busy/suspend texts of MainViewModel.10.
     /// </summary>
     internal partial class Resources
     {
@@ -33,6 +33,5 @@ namespace yaanp.Properties
         internal static string str_MsgTip => ResourceManager.GetString("str_MsgTip");
         internal static string str_MsgIndicatorThreadCancel => ResourceManager.GetString("str_MsgIndicatorThreadCancel");
         internal static string str_Error => ResourceManager.GetString("str_Error");
-        internal static string def_sys => ResourceManager.GetString("def_sys");
     }
 }
