@@ -167,7 +167,11 @@ namespace yaanp.Models
         /// <summary>
         /// The ANP model (networks, control layer) under the name the calculation and its results read it by.
         /// </summary>
-        public AnpLib.DataStructure.AnpModel AnpModel => AnpModelData;
+        public AnpLib.DataStructure.AnpModel AnpModel
+        {
+            get { return AnpModelData; }
+            set { AnpModelData = value; }
+        }
 
         /// <summary>
         /// The pairwise comparison scale the results show the judgements in.
@@ -218,35 +222,43 @@ namespace yaanp.Models
         public System.Windows.Window MainView => AppWindowMain;
 
         /// <summary>
-        /// The model file (MainViewModel .52-.55 open, save and new): the control layer's diagram (DiagramXmlHelper)
-        /// and the judgements (JudgementMatrices XML) make the encrypted text; the network diagrams, the experts with
-        /// their judgements, the scale, the formula and the alternatives go beside it, all through Common's XmlCrypter
-        /// under the file header and root element of Const. OpenAnp reads back what Save writes.
+        /// The model file (MainViewModel .52-.55 open, save and new): the control layer's and the main diagram
+        /// (DiagramXmlHelper) and the judgements (JudgementMatrices XML) make the encrypted text; the network
+        /// diagrams of the criteria, the experts with their judgements, the scale, the formula and the alternatives
+        /// go beside it, all through Common's XmlCrypter under the file header and root element of Const.
+        /// OpenAnp reads back what Save writes.
         /// </summary>
         public void Save(string filename)
         {
-            // the diagram on screen goes into its network entry first (LoadNetwork gave it its tag)
-            if (DiagramMain != null && DiagramMain.Tag != null)
+            // the network on screen goes into its criterion's entry first (LoadNetwork gave it its tag)
+            if (CurrentSelectedNetworkDiagram != null)
                 SaveNetwork();
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement(ModelElementName);
-            root.SetAttribute(ModelTypeAttributeName, ModelType.ToString());
             doc.AppendChild(root);
-            XmlElement control = doc.CreateElement(ControlElementName);
-            control.InnerText = DiagramXmlHelper.GetDiagramDataString(DiagramControlLayer);
-            root.AppendChild(control);
+            AppendText(root, ControlElementName, DiagramXmlHelper.GetDiagramDataString(DiagramControlLayer));
+            AppendText(root, MainElementName, DiagramXmlHelper.GetDiagramDataString(DiagramMain));
+            XmlElement judgements = doc.CreateElement(JudgementsElementName);
             if (JudgementMatricesData != null)
-                root.AppendChild(JudgementMatricesData.Write(doc));
+                judgements.AppendChild(JudgementMatricesData.Write(doc));
+            root.AppendChild(judgements);
             XmlCrypter.EncryptXmlStringsAndSave(VersionId, ModelType, AnpLib.Utilities.Utilities.XmlToString(doc),
                 NetworkDiagrams, Experts, PairwiseScaleType, CtrlCriteriaFormulaInfo, AlternativeClusters,
-                Const.FileHeaderString, Const.XmlRootElementName, Const.FileCryptKey, Const.FileCryptIv, filename);
+                ModelFileHeader, Const.XmlRootElementName, Const.FileCryptKey, Const.FileCryptIv, filename);
             _currentDocument = filename;
             Dirty = false;
         }
 
+        private static void AppendText(XmlElement parent, string name, string text)
+        {
+            XmlElement element = parent.OwnerDocument.CreateElement(name);
+            element.InnerText = text;
+            parent.AppendChild(element);
+        }
+
         public bool OpenAnp(string filename)
         {
-            string xml = XmlCrypter.GetDecryptedStringsFromXml(filename, Const.FileHeaderString, Const.XmlRootElementName,
+            string xml = XmlCrypter.GetDecryptedStringsFromXml(filename, ModelFileHeader, Const.XmlRootElementName,
                 Const.FileCryptKey, Const.FileCryptIv, out string versionId, out ProjectType modelType,
                 out List<AnpNetworkDiagram> networks, out List<Expert> experts, out PairwiseScale pairwiseScale,
                 out CtrlCriteriaIntegerFormula formula, out List<AlternativeCluster> alternatives);
@@ -254,24 +266,23 @@ namespace yaanp.Models
             doc.XmlResolver = null;
             doc.LoadXml(xml);
             XmlElement root = doc.DocumentElement;
-            // the file's own record of the type is kept in the encrypted text; the one beside it reads back only some types
-            ModelType = Enum.TryParse(root.GetAttribute(ModelTypeAttributeName), out ProjectType savedType) ? savedType : modelType;
+            ModelType = modelType;
             VersionId = versionId;
             try
             {
                 IsOpenOrLoadOrImportFile = true;
                 CleanDiagram();
                 DiagramControlLayer.Load(root[ControlElementName].InnerText);
+                // the network on screen belongs to no criterion until the view model loads one (LoadNetwork)
+                DiagramMain.Tag = null;
+                DiagramMain.Load(root[MainElementName].InnerText);
             }
             finally
             {
                 IsOpenOrLoadOrImportFile = false;
             }
             NetworkDiagrams = networks;
-            DiagramMain.Tag = null;
-            if (networks.Count > 0)
-                LoadNetwork(networks[0].CriterionId);
-            XmlElement matrices = root.ChildNodes.Count > 1 ? (XmlElement)root.ChildNodes[1] : null;
+            XmlElement matrices = (XmlElement)root[JudgementsElementName].FirstChild;
             if (matrices != null)
             {
                 JudgementMatricesData = new JudgementMatrices();
@@ -310,9 +321,16 @@ namespace yaanp.Models
             return true;
         }
 
+        /// <summary>
+        /// The file header without its trailing null characters: XmlCrypter writes the header into an XML attribute,
+        /// where a null character is not allowed.
+        /// </summary>
+        private static string ModelFileHeader => Const.FileHeaderString.TrimEnd('\0');
+
         private const string ModelElementName = "model";
-        private const string ModelTypeAttributeName = "type";
         private const string ControlElementName = "control";
+        private const string MainElementName = "main";
+        private const string JudgementsElementName = "judgements";
 
         /// <summary>
         /// Other names the open, save and new pieces give to the members above and beside.
@@ -649,6 +667,66 @@ namespace yaanp.Models
         public List<SuperMatricesOfNetwork> AnpResultsOfMatrix => SuperMatricesOfNetworks;
 
         public List<string> NetworkCriteriaIds => Networks == null ? new List<string>() : Networks.Select(n => n.CtrlCriterionId).ToList();
+
+        /// <summary>
+        /// The names the survey imports (MainViewModel.21 ImportAhpXls, .27 OpenWjxSurvey) give to the model's state: unsaved
+        /// changes, the id the workbook carries (the version id the export writes into it), a model kept in its own
+        /// file, the expert limit and the control layer's tree.
+        /// </summary>
+        public bool IsModified => Dirty;
+
+        public string Uuid
+        {
+            get => VersionId;
+            set => VersionId = value;
+        }
+
+        public bool IsExistedInDb => _currentDocument != null;
+
+        public int JudgeMatrixExpertNum => MaxExpertNumber;
+
+        public AhpTree Nodes
+        {
+            get => ControlTree;
+            set => ControlTree = value;
+        }
+
+        public AhpTree Clusters
+        {
+            get => ControlTree;
+            set => ControlTree = value;
+        }
+
+        /// <summary>
+        /// The model's text as the parser reads it (MainViewModel.27, the Wjx survey import).
+        /// </summary>
+        public string SaveJson()
+        {
+            return GenSerialData();
+        }
+
+        /// <summary>
+        /// The names of the model's elements by id, as the survey workbook's export reads them (MainViewModel.19,
+        /// ControlSheet[id]): the text of the node, cluster or criterion with that id.
+        /// </summary>
+        public ElementTexts ControlSheet => new ElementTexts(AnpModelData);
+
+        public class ElementTexts
+        {
+            private readonly AnpLib.DataStructure.AnpModel _model;
+
+            public ElementTexts(AnpLib.DataStructure.AnpModel model)
+            {
+                _model = model;
+            }
+
+            public object this[string id] => _model?.GetTextById(id);
+        }
+
+        /// <summary>
+        /// The model's file as the survey export names it (MainViewModel.17: the workbook's default name).
+        /// </summary>
+        public string ProjectFilePathname => GetFileName();
     
 
         /// <summary>
