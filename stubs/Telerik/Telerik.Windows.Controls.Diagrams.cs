@@ -58,11 +58,10 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public string SourceForm { get; set; }
 
-        private int _itemType;
+        // The item's type number, read and set under both names the program uses.
+        public int GetItemType() => TypeNumber;
 
-        public int GetItemType() => _itemType;
-
-        public void SetItemType(int itemType) => _itemType = itemType;
+        public void SetItemType(int itemType) => TypeNumber = itemType;
 
         public int GetTypeNumber() => TypeNumber;
 
