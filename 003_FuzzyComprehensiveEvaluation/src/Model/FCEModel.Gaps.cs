@@ -11,6 +11,12 @@ namespace FuzzyComprehensiveEvaluation.Model
 	public partial class FCEModel
 	{
 		/// <summary>
+		/// The testees, as the FCE data file's open (yaanp MainViewModel.27.Unique) reads them: Testees.
+		/// </summary>
+		[JsonIgnore]
+		public Testee[] Testee => Testees;
+
+		/// <summary>
 		/// The method-name cell of the workbook (V2: "WITHOUTAHP" or the method).
 		/// </summary>
 		public string MethodName { get; set; }

@@ -415,6 +415,28 @@ namespace yaanp.Models
             HasChangesForSavingAfterInput = false;
         }
 
+        /// <summary>
+        /// Reads back what SaveOutputDataToFile writes (002 MainViewModel.27.Unique OpenInner): a part missing
+        /// from the file is named in Messages and the open reports false.
+        /// </summary>
+        public List<string> Messages { get; } = new List<string>();
+
+        public bool Open(string filename, out bool isPerform)
+        {
+            isPerform = false;
+            Messages.Clear();
+            var data = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(filename));
+            if (data["FceDataImported"] == null)
+                Messages.Add("FceDataImported");
+            if (data["ObjectiveCriterionSettings"] == null)
+                Messages.Add("ObjectiveCriterionSettings");
+            FceDataImported = data["FceDataImported"]?.ToObject<List<FuzzyComprehensiveEvaluation.Model.FCEModel>>();
+            ObjectiveCriterionSettings = data["ObjectiveCriterionSettings"]?.ToObject<List<yaanp.DataStructures.ObjectiveCriterionSetting>>();
+            ModelFilename = filename;
+            HasChangesForSavingAfterInput = false;
+            return Messages.Count == 0;
+        }
+
         public void ChangeFilename(string filename)
         {
             ModelFilename = filename;

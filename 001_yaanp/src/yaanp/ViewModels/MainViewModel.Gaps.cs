@@ -615,6 +615,17 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
+        /// A copy of the weight with its value over the sum of the current weights (002 .27.Unique OpenInner), as
+        /// NormalizeCurrentWeightsAndCalcTotalWeightForEachModel (.10) normalizes; the weight itself is left as it is.
+        /// </summary>
+        private FuzzyComprehensiveEvaluation.Model.WeightVector LinearNormalize(FuzzyComprehensiveEvaluation.Model.WeightVector weight)
+        {
+            var normalized = weight.Clone();
+            normalized.Value = weight.Value / _currentWeightVectors.Sum(w => w.Value);
+            return normalized;
+        }
+
+        /// <summary>
         /// Adds a link drawn or made between two items of a diagram, of the kind of the connection tool in use (the
         /// view's connect command and MainViewModel.59 EndCtrlMultiConn). A link is refused (true), and leaves the
         /// diagram, when one of its items is missing or the two items are linked that way already.

@@ -15,6 +15,14 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
+        /// The part of a text from startIndex, at most length characters, cut where the text ends (002 .27.Unique).
+        /// </summary>
+        internal static string SafeSubstring(this string text, int startIndex, int length)
+        {
+            return startIndex >= text.Length ? "" : text.Substring(startIndex, Math.Min(length, text.Length - startIndex));
+        }
+
+        /// <summary>
         /// The text cut to the outline's length (MainViewModel.62), as SafeSubstring.
         /// </summary>
         internal static string CutString(this string text, int length)
