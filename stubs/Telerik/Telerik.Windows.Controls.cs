@@ -568,6 +568,15 @@ namespace Telerik.Windows.Controls
         public bool CanEditConnectors { get; set; }
 
         public void Refresh() { }
+
+        /// <summary>
+        /// The diagram itself, whose default shape mouse events the image export of MainViewModel.85 joins.
+        /// </summary>
+        public RadDiagram Diagram => this;
+
+        public event EventHandler<ShapeMouseEventArgs> ShapeDefaultMouseEnter;
+
+        public event EventHandler<ShapeMouseEventArgs> ShapeDefaultMouseLeave;
     }
 
     public class VirtualizationService

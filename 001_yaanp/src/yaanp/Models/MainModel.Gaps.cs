@@ -437,6 +437,70 @@ namespace yaanp.Models
             return Messages.Count == 0;
         }
 
+        /// <summary>
+        /// The names MainViewModel.85 (new, open and save of the model, and of its project file) gives to the model:
+        /// the network diagram is DiagramMain, the current file and its save status are _currentDocument and Dirty,
+        /// the project file is the model file (Save, OpenAnp), an AHP file opens through OpenAnpFromAhpModel, and
+        /// the last used file is the newest of the recent files.
+        /// </summary>
+        public enum FileSaveStatuses { Saved, Unsaved }
+
+        public FileSaveStatuses CurrentFileSaveStatus
+        {
+            get => Dirty ? FileSaveStatuses.Unsaved : FileSaveStatuses.Saved;
+            set => Dirty = value == FileSaveStatuses.Unsaved;
+        }
+
+        public YaanpDiagram NetWorkDiagram => DiagramMain;
+
+        public YaanpDiagram CurrentCriterionDiagram { get; set; }
+
+        public List<YaanpDiagram> NetWorkDiagramList { get; } = new List<YaanpDiagram>();
+
+        public List<YaanpDiagram> MdDiagramList { get; } = new List<YaanpDiagram>();
+
+        public List<JudgementMatrix> AhpPairwiseMatrixes { get; } = new List<JudgementMatrix>();
+
+        public object OpenRecentFigure { get; set; }
+
+        public string CurrentFileName => _currentDocument;
+
+        public string CurrentYaanpFilePath => _currentDocument;
+
+        public static string LastUsedFilePath
+        {
+            get
+            {
+                var recentFiles = new Common.Settings.RecentFiles(Const.RecentFileListFile);
+                recentFiles.ReadRecentFilesList();
+                return recentFiles.RecentFilesList.FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The model as it stands is the state that undo comes back to: the network diagram's undo history ends here.
+        /// </summary>
+        public void SaveCommand()
+        {
+            DiagramMain?.UndoRedoService?.Clear();
+        }
+
+        public bool OpenAhp(string filename) => OpenAnpFromAhpModel(filename);
+
+        public bool YaanpSave(string path)
+        {
+            Save(path ?? _currentDocument);
+            return true;
+        }
+
+        public void YaanpSave_other(string path) => Save(path);
+
+        public bool YaanpOpen(string path) => OpenAnp(path);
+
+        public bool YaanpOpen_other(string path) => OpenAnp(path);
+
+        public bool YaanpOpenWithOneNullCriterionMatrix(string path) => OpenAnp(path);
+
         public void ChangeFilename(string filename)
         {
             ModelFilename = filename;

@@ -615,6 +615,43 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
+        /// MainViewModel.85's names: the main window's view model is this one, its view is the main view and the
+        /// diagram it works on is the network diagram; the model is pushed after each new and open; a block of the
+        /// supermatrix is the MD diagram after the first; the AHP graph is built by no piece.
+        /// </summary>
+        private MainViewModel MainWindowViewModel => this;
+
+        private MainViewModel Instance => this;
+
+        private MainView _windowMainView => _mainViewWindow as MainView;
+
+        private YaanpDiagram src => _model.DiagramMain;
+
+        private readonly System.Collections.Generic.Stack<yaanp.Models.MainModel> _viewModelstack =
+            new System.Collections.Generic.Stack<yaanp.Models.MainModel>();
+
+        private object graph = null;
+
+        internal object mdUserControlDiagramViewModel { get; set; }
+
+        internal object mdUserControlMatrixViewModel { get; set; }
+
+        internal IMdUserControl CurrentMdUserControl { get; set; }
+
+        internal ContentControl UserControlWithExpandDiagram { get; } = new ContentControl();
+
+        internal void EnableUiControlByCintent() => Refresh();
+
+        private void DeleteTheMdCriterion(int index) => _model.MdDiagramList.RemoveAt(index);
+
+        private void RemoveBlockMatrix(int blockIndex) => DeleteTheMdCriterion(blockIndex + 1);
+
+        private void Diagram_LayoutUpdated(object sender, System.EventArgs e)
+        {
+            (sender as RadDiagram)?.RefreshGraphics();
+        }
+
+        /// <summary>
         /// A copy of the weight with its value over the sum of the current weights (002 .27.Unique OpenInner), as
         /// NormalizeCurrentWeightsAndCalcTotalWeightForEachModel (.10) normalizes; the weight itself is left as it is.
         /// </summary>
