@@ -485,21 +485,11 @@ namespace yaanp.ViewModels
         /// reads it: the report chart's diagram option. MainViewModel.12 holds the settable option.
         /// </summary>
         public bool IsResultExportNoDiagram => !_resultChartMain.IsExportWithDiagram;
-    
 
         /// <summary>
-        /// The model check that MainViewModel.75 makes in full (its owner builds it; this copy leaves when it is built):
-        /// the parser checks the model, and its control layers, tree and networks become the model's.
+        /// A text of the current UI culture by its key, as the survey workbook (MainViewModel.AHP.Pub) reads it.
         /// </summary>
-        private System.Collections.Generic.List<AnpLib.DataStructure.CheckErrorOfModel> CheckModelAll(AnpLib.Algorithm.ModelParser modelParser)
-        {
-            var errors = modelParser.CheckAll(ModelType != AnpLib.Common.ProjectType.ANP);
-            _model.ControlLayers = modelParser.AnpModelData.ControlLayers;
-            _model.ControlTree = modelParser.AnpModelData.ControlLayerTree;
-            _model.Networks = modelParser.AnpModelData.Networks;
-            _model.AnpModelData = modelParser.AnpModelData;
-            return errors;
-        }
+        private static string AppResourceString(string key) => AppHelper.AppResourceString(key);
 
         /// <summary>
         /// The starting state the constructor (002 .20 and dorsarix .2 joined) reads and sets, written from it.

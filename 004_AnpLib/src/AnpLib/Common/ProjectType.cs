@@ -90,6 +90,12 @@ namespace AnpLib.Common
         // model types the calculation names
         MainAlt,
         SubGoal,
+        // the four model kinds of the AHP survey workbook (MainViewModel.AHP.Pub): the control layer alone, a network
+        // alone, a control layer with its networks, the benefit/risk model
+        Type1 = AHPNetwork,
+        Type2 = Anp,
+        Type3 = MultiLayer,
+        Type4 = AnpBenefitRiskModel,
         // names the sensitivity-analysis dialog uses
         AHP = AHPNetwork,
         AHPCLUSTER,
