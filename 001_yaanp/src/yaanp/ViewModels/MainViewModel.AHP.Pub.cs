@@ -28,7 +28,7 @@ namespace yaanp.ViewModels
 	using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
 	using VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment;
 
-	using Helper;
+	using yaanp.Helper;
 
 	using Jace;
 
