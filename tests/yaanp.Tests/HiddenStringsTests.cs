@@ -144,5 +144,31 @@ namespace yaanp.Tests
             Assert.Throws<Md5VerifyFailedException>(() => XmlCrypter.GetDecryptedStringsFromXml(file, "ANP-2.0", "AnpModel", Key, Iv,
                 out _, out _, out _, out _, out _, out _, out _));
         }
+
+        [Fact]
+        public void ModelCheckOfTheControlLayerAndOfEachNetwork()
+        {
+            // The model check buttons (MainViewModel.75) hand the model text to ModelParser: the control layer
+            // (goal g over criteria a and b), the network of a (linked both ways) and the network of b (no links).
+            string control = "<e id='g' typenumber='201' text='Goal' shorttext='G' comment='' sortindex='0'/>"
+                             + "<e id='a' typenumber='202' text='A' shorttext='a' comment='' sortindex='1'/>"
+                             + "<e id='b' typenumber='202' text='B' shorttext='b' comment='' sortindex='2'/>";
+            string controlLinks = Link("m1", "g", "a") + Link("m2", "g", "b");
+            string network = "<relationset>"
+                             + "<c id='{0}1' typenumber='0' text='Criteria' shorttext='k1' comment='' sortindex='1'>" + Node("{0}c", 3) + "</c>"
+                             + "<c id='{0}2' typenumber='0' text='Alternatives' shorttext='k2' comment='' sortindex='2'>" + Node("{0}x", 4) + Node("{0}y", 5) + "</c>"
+                             + "</relationset><connection>{1}</connection>";
+            string linked = Link("l1", "ac", "ax") + Link("l2", "ac", "ay") + Link("l3", "ax", "ac") + Link("l4", "ay", "ac");
+            string model = "<project><relation>ahpanp</relation><relations><relation0>" + control + "</relation0><connection>" + controlLinks
+                           + "</connection></relations><relation1>"
+                           + "<network criterion='a'>" + string.Format(network, "a", linked) + "</network>"
+                           + "<network criterion='b'>" + string.Format(network, "b", "") + "</network></relation1></project>";
+            var parser = new ModelParser(ProjectType.MultiLayer, model);
+
+            Assert.Empty(parser.CheckControlLayer());
+            Assert.Empty(parser.CheckNetworkLayer("a"));
+            Assert.Contains(parser.CheckNetworkLayer("b"), e => e.EType == ErrorType.Error && e.ItemId == "b");
+            Assert.Contains(parser.CheckAll(true), e => e.ItemId == "b");
+        }
     }
 }
