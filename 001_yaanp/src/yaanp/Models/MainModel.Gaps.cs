@@ -440,6 +440,76 @@ namespace yaanp.Models
         {
             MDSubDiagramClen = diagram.Viewport;
         }
+    
+
+    
+
+        /// <summary>
+        /// The decision matrix over the control-layer criteria (MainViewModel.72 keeps it in step when criteria are
+        /// deleted): a row of cells for each criterion, keyed by the criterion's text, with a cell for each criterion.
+        /// </summary>
+        public Dictionary<string, Dictionary<string, double>> OrfhMatrix { get; } = new Dictionary<string, Dictionary<string, double>>();
+
+        /// <summary>
+        /// The smallest and largest cell values of the matrix (MainViewModel.72 CalculateOrfhMatrixmaxMinCellValues).
+        /// </summary>
+        public double OrfhMinCellValue { get; set; }
+        public double OrfhMaxCellValue { get; set; }
+
+        /// <summary>
+        /// The diagram whose criteria the matrix holds: the control layer.
+        /// </summary>
+        public YaanpDiagram SelectedDiagram => DiagramControlLayer;
+
+        public void OrfhDeleteRowAndColumn(string criterion, string matrixName = null)
+        {
+            OrfhMatrix.Remove(criterion);
+            foreach (var row in OrfhMatrix.Values)
+                row.Remove(criterion);
+        }
+
+        /// <summary>
+        /// Gives each criterion of the control layer its row, and each row a cell for each criterion.
+        /// </summary>
+        public void OrfhCriterionRowsCells(string matrixName)
+        {
+            var criteria = new List<string>();
+            foreach (var shape in SelectedDiagram.Shapes)
+            {
+                if (shape is Telerik.Windows.Controls.RadDiagramShape item && item.TypeNumber == (int)GalleryPositions.CriterionControlLayer)
+                    criteria.Add(item.Content?.ToString());
+            }
+            foreach (var criterion in criteria)
+            {
+                if (!OrfhMatrix.ContainsKey(criterion))
+                    OrfhMatrix[criterion] = new Dictionary<string, double>();
+                foreach (var other in criteria)
+                {
+                    if (!OrfhMatrix[criterion].ContainsKey(other))
+                        OrfhMatrix[criterion][other] = 0;
+                }
+            }
+        }
+
+        public void OrfhResetMatrix(string matrixName, string diagramName)
+        {
+            OrfhMatrix.Clear();
+        }
+
+        public void RefreshOrfhMatrix()
+        {
+            OrfhCriterionRowsCells(null);
+        }
+    
+
+        /// <summary>
+        /// A string of the program's resources by its key (MainViewModel.62, the outline's texts).
+        /// </summary>
+        public object GetAnpResource(string key)
+        {
+            return System.Windows.Application.Current.Resources[key];
+        }
+
 
         /// <summary>
         /// Whether the model is one of the new-model templates (MainViewModel.46's check text); a model made or opened
@@ -579,5 +649,35 @@ namespace yaanp.Models
         public List<SuperMatricesOfNetwork> AnpResultsOfMatrix => SuperMatricesOfNetworks;
 
         public List<string> NetworkCriteriaIds => Networks == null ? new List<string>() : Networks.Select(n => n.CtrlCriterionId).ToList();
+    
+
+        /// <summary>
+        /// The network whose structure is analysed (MainViewModel.87), and the connections of each network by its name.
+        /// </summary>
+        public NetWorkModel NetWorkModel { get; } = new NetWorkModel();
+
+        public Dictionary<string, List<Telerik.Windows.Diagrams.Core.IConnection>> RadDiagramConnectionPath { get; } =
+            new Dictionary<string, List<Telerik.Windows.Diagrams.Core.IConnection>>();
+
+        /// <summary>
+        /// The drive point on the link from source to target with that text; a new one, at the link's start, when the
+        /// link has none yet.
+        /// </summary>
+        public DrivePointData GetADrivePointData(string source, string target, string text)
+        {
+            foreach (var point in NetWorkModel.DrivePoints)
+            {
+                if (point.Source == source && point.Target == target && point.Text == text)
+                    return point;
+            }
+            var newPoint = new DrivePointData { Source = source, Target = target, Text = text };
+            NetWorkModel.DrivePoints.Add(newPoint);
+            return newPoint;
+        }
+
+        public void SetDpd(string source, string target, string text, double displacementLength)
+        {
+            GetADrivePointData(source, target, text).DisplacementLength = displacementLength;
+        }
     }
 }
