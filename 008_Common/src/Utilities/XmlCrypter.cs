@@ -409,6 +409,8 @@ namespace Common.Utilities
                 else if (modelTypeString == "SmallWorldModel") modelType = ProjectType.SmallWorld;
                 else if (modelTypeString == "ScaleFreeModel") modelType = ProjectType.ScaleFree;
                 else if (modelTypeString == "DecisionMatrix") modelType = ProjectType.DecisionMatrix;
+                // the type as the writer above gives it (ProjectType's name)
+                else if (Enum.TryParse(modelTypeString, out ProjectType writtenType)) modelType = writtenType;
                 else modelType = ProjectType.DecisionMatrix;
             }
             catch (Exception)

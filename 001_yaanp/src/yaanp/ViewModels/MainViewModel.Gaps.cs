@@ -605,12 +605,6 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Stand for the check menu text of .46, which open and new (.52, .53) announce as changed and whose owner
-        /// builds it; this goes when .46 is built.
-        /// </summary>
-    
-
-        /// <summary>
         /// Adds a link drawn or made between two items of a diagram, of the kind of the connection tool in use (the
         /// view's connect command and MainViewModel.59 EndCtrlMultiConn). A link is refused (true), and leaves the
         /// diagram, when one of its items is missing or the two items are linked that way already.
@@ -758,6 +752,43 @@ namespace yaanp.ViewModels
             if (matrix == null || matrix4Calc == null) return;
             matrix4Calc.CalWeightiness(matrix.MatrixEmMethod, matrix.EmPrecise);
             matrix.CalcResultMatrix = matrix4Calc;
+        }
+
+        /// <summary>
+        /// A message of the survey workbook's checks (MainViewModel.20): the message, then which file it is about and,
+        /// for an unexpected failure, the failure's own message.
+        /// </summary>
+        private string GetFileMessage(string filename, string seeFile, string message, System.Exception e = null)
+        {
+            string text = message + " " + seeFile + ": " + filename;
+            return e == null ? text : text + " (" + e.Message + ")";
+        }
+
+        /// <summary>
+        /// The hidden-string accessor under the name MainViewModel.17 (the survey export) calls it: hands on to the stand-in.
+        /// </summary>
+        private static object DecodeString(int id)
+        {
+            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
+        }
+
+        /// <summary>
+        /// Stands for the survey workbook's writer of MainViewModel.AHP.Pub (SurveyExportXLS), which the survey export
+        /// (.17) hands its file, pictures and texts to and whose owner builds it; this goes when AHP.Pub is built.
+        /// </summary>
+        private void SurveyExportXLS(string xlsFileName, System.Collections.Generic.List<yaanp.DataStructures.ImageNameAndFilepathname> images,
+            yaanp.Models.SurveyExportParas exportParas, System.Collections.Generic.List<string> jmIds,
+            System.DateTime customDt, bool isCommentReadonly = true, bool autoHeightOfRelativeRow = false)
+        {
+        }
+
+        /// <summary>
+        /// Stands for the survey workbooks' version check of MainViewModel.5 (StartSurveyVersionIdCheck), which the
+        /// survey import (.20, ImportSurvey) hands the chosen workbooks to and whose owner builds it; this goes when .5's
+        /// is built.
+        /// </summary>
+        private void StartSurveyVersionIdCheck(string[] filenames)
+        {
         }
     
 
