@@ -773,16 +773,6 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Stands for the survey workbook's writer of MainViewModel.AHP.Pub (SurveyExportXLS), which the survey export
-        /// (.17) hands its file, pictures and texts to and whose owner builds it; this goes when AHP.Pub is built.
-        /// </summary>
-        private void SurveyExportXLS(string xlsFileName, System.Collections.Generic.List<yaanp.DataStructures.ImageNameAndFilepathname> images,
-            yaanp.Models.SurveyExportParas exportParas, System.Collections.Generic.List<string> jmIds,
-            System.DateTime customDt, bool isCommentReadonly = true, bool autoHeightOfRelativeRow = false)
-        {
-        }
-
-        /// <summary>
         /// Stands for the survey workbooks' version check of MainViewModel.5 (StartSurveyVersionIdCheck), which the
         /// survey import (.20, ImportSurvey) hands the chosen workbooks to and whose owner builds it; this goes when .5's
         /// is built.
