@@ -406,6 +406,10 @@ namespace Telerik.Windows.Controls
     {
         public string Id { get; set; }
 
+        public object ContainerGenerator { get; set; }
+
+        public event EventHandler<Telerik.Windows.Controls.Diagrams.CommandRoutedEventArgs> CommandExecuted;
+
         public MouseTool ActiveTool { get; set; }
 
         public bool AllowCopy { get; set; }
@@ -839,9 +843,21 @@ namespace Telerik.Windows.Controls
 
     public class CompletionWizardPage : WizardPage { }
 
-    [ContentProperty(nameof(WizardPages))]
-    public class RadWizard : Control
+    public class GenericContainerGenerator<T>
     {
+        public void Refresh() { }
+    }
+
+    public interface IWizard
+    {
+        void Close(int result);
+    }
+
+    [ContentProperty(nameof(WizardPages))]
+    public class RadWizard : Control, IWizard
+    {
+        public void Close(int result) { }
+
         public static readonly DependencyProperty SelectedIndexProperty =
             DependencyProperty.Register(nameof(SelectedPageIndex), typeof(int), typeof(RadWizard));
 

@@ -773,16 +773,6 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Stands for the survey workbooks' version check of MainViewModel.5 (StartSurveyVersionIdCheck), which the
-        /// survey import (.20, ImportSurvey) hands the chosen workbooks to and whose owner builds it; this goes when .5's
-        /// is built.
-        /// </summary>
-        private void StartSurveyVersionIdCheck(string[] filenames)
-        {
-        }
-    
-
-        /// <summary>
         /// Takes the link from source to target of the analysed network back to where it was before it was moved
         /// (MainViewModel.87): the move is undone on its diagram.
         /// </summary>
@@ -816,6 +806,269 @@ namespace yaanp.ViewModels
                 return;
             _modelParser = parser;
             GenMatrixAndCopyData();
+        }
+
+        /// <summary>
+        /// Set while the main window pastes into a diagram (MainView.3).
+        /// </summary>
+        public bool IsExecuting { get; set; }
+
+        /// <summary>
+        /// The scale the start wizard chose (MainView.6): Saaty's 1-9 and its fundamental scale are the 1-9 scale, Saaty's
+        /// 1-5 the 1-5 scale; the 1-9 decimal scale, which the wizard does not offer, has no choice of its own here.
+        /// </summary>
+        public bool IsScaleSatt9
+        {
+            get => Scale19Checked;
+            set => Scale19Checked = value;
+        }
+
+        public bool IsScaleSatt5
+        {
+            get => Scale15Checked;
+            set => Scale15Checked = value;
+        }
+
+        public bool IsScaleSaatyFundamental
+        {
+            get => Scale19Checked;
+            set => Scale19Checked = value;
+        }
+
+        public bool IsScaleD1_9 { get; set; }
+
+        /// <summary>
+        /// The delete of the dorsarix MainView asks these: the drawing-design flags of the diagrams and the common-symbol
+        /// lock. This program has no drawing design and no common symbols: they stay off, and the submit flag is set only
+        /// while a delete runs.
+        /// </summary>
+        public bool DrawingDesignSubmitFlag { get; private set; }
+
+        public bool DrawingDesignFlag { get; set; }
+
+        public bool IsCommonSymbolFlag { get; set; }
+
+        public void SetDrawingDesignSubmit(bool isSubmit)
+        {
+            DrawingDesignSubmitFlag = isSubmit;
+        }
+
+        /// <summary>
+        /// What the follow-up of the diagram commands (ViewModels/MainView.xaml.cs, DiagramCommandExecuted) reads and
+        /// does, written from it: the diagram a command ran in, the kind (name) of a diagram, the focused diagram, the
+        /// model's structure (control layer) and network diagrams, an item's name (its content), type number and text,
+        /// removing and undoing on a diagram, the new connection's style, the goal texts, the status key, the dialog
+        /// owner and check box, and the mouse cursor.
+        /// </summary>
+        private static object GetCommandDiagram(Telerik.Windows.Controls.Diagrams.CommandRoutedEventArgs e)
+        {
+            return e.OriginalSource ?? e.Source;
+        }
+
+        private static string GetDiagramKind(RadDiagram diagram)
+        {
+            return diagram?.Name;
+        }
+
+        private void SetFocusedNetworkDiagram(yaanp.Models.MainModel model, YaanpDiagram diagram)
+        {
+            _currentFocusDiagram = diagram;
+        }
+
+        private void SetFocusedDiagram(yaanp.Models.MainModel model, YaanpDiagram diagram)
+        {
+            _currentFocusDiagram = diagram;
+        }
+
+        private static object GetStructureDiagram(yaanp.Models.MainModel model)
+        {
+            return model.DiagramControlLayer;
+        }
+
+        private static YaanpDiagram GetNetworkDiagram(yaanp.Models.MainModel model)
+        {
+            return model.DiagramMain;
+        }
+
+        private static object GetMainWindow(yaanp.Models.MainModel model)
+        {
+            return model.AppWindowMain;
+        }
+
+        private static string GetItemName(object item)
+        {
+            return (item as System.Windows.Controls.ContentControl)?.Content?.ToString();
+        }
+
+        private static string GetShapeText(IShape shape)
+        {
+            return shape?.Content?.ToString();
+        }
+
+        private static int GetItemTypeCode(Telerik.Windows.Controls.Diagrams.RadDiagramItem item)
+        {
+            return item.TypeNumber;
+        }
+
+        private static string GetNetworkName(Common.Anp.AnpNetworkDiagram networkDiagram)
+        {
+            return networkDiagram.CriterionId;
+        }
+
+        /// <summary>
+        /// Bring forward / to front move the selected items one layer up, send backward / to back one layer down.
+        /// </summary>
+        private static void ReCalculateZorder(System.Collections.IEnumerable selectedItems, bool toBack)
+        {
+            foreach (var item in selectedItems.OfType<Telerik.Windows.Controls.Diagrams.RadDiagramItem>())
+                item.ZIndex += toBack ? -1 : 1;
+        }
+
+        private static void RefreshContainerGenerator(GenericContainerGenerator<Telerik.Windows.Controls.Diagrams.RadDiagramItem> generator)
+        {
+            generator.Refresh();
+        }
+
+        private static void RemoveConnectionFromDiagram(RadDiagram diagram, IConnection connection, bool isUndoable)
+        {
+            diagram.RemoveConnection(connection, isUndoable);
+        }
+
+        private static void RemoveShapeFromDiagram(RadDiagram diagram, IShape shape, bool isUndoable)
+        {
+            diagram.RemoveShape(shape, isUndoable);
+        }
+
+        private static void UndoDiagramChange(RadDiagram diagram)
+        {
+            diagram?.Undo();
+        }
+
+        private static System.Windows.Style GetConnectionStyle(yaanp.Models.MainModel model)
+        {
+            return System.Windows.Application.Current.TryFindResource(typeof(RadDiagramConnection)) as System.Windows.Style;
+        }
+
+        private static void ApplyConnectionStyle(RadDiagramConnection connection, System.Windows.Style style)
+        {
+            if (style != null)
+                connection.Style = style;
+        }
+
+        /// <summary>
+        /// The goal: its text on the model, on the goal shapes (type 202) of a diagram, and the goal shape selected there.
+        /// </summary>
+        private static void SetGoalText(yaanp.Models.MainModel model, string text)
+        {
+            model.GoalText = text;
+        }
+
+        private static void SetDiagramGoalText(RadDiagram diagram, string text)
+        {
+            if (diagram == null) return;
+            foreach (var shape in diagram.Shapes.OfType<RadDiagramShape>().Where(s => s.TypeNumber == 202))
+                shape.Content = text;
+        }
+
+        private static object GetFocusedGoalId(RadDiagram diagram)
+        {
+            return diagram?.SelectedItems.OfType<RadDiagramShape>().FirstOrDefault(s => s.TypeNumber == 202)?.Content;
+        }
+
+        private static void SetStatusText(yaanp.Models.MainModel model, string textKey)
+        {
+            model.SetCurrentStatusText(textKey);
+        }
+
+        private static void SetDialogOwner(System.Windows.Window dialog, object owner)
+        {
+            dialog.Owner = owner as System.Windows.Window;
+        }
+
+        private static bool IsCheckBoxChecked(yaanp.FunctionDialogs.WindowsMessageBoxWithCheckbox dialog)
+        {
+            return dialog.NeverShowConfirm;
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool GetCursorPos(out CursorPoint point);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool SetCursorPos(int x, int y);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern void mouse_event(uint flags, uint dx, uint dy, uint data, System.UIntPtr extraInfo);
+
+        private struct CursorPoint
+        {
+            public int X;
+            public int Y;
+        }
+
+        private static System.Windows.Point GetCursorPosition()
+        {
+            GetCursorPos(out CursorPoint point);
+            return new System.Windows.Point(point.X, point.Y);
+        }
+
+        private static void SetCursorPosition(System.Windows.Point point)
+        {
+            SetCursorPos((int)point.X, (int)point.Y);
+        }
+
+        /// <summary>
+        /// A click of the button at the cursor (down and up).
+        /// </summary>
+        private static void SimulateMouseClick(System.Windows.Input.MouseButton button)
+        {
+            uint down = button == System.Windows.Input.MouseButton.Right ? 0x0008u : 0x0002u;
+            mouse_event(down, 0, 0, 0, System.UIntPtr.Zero);
+            mouse_event(down << 1, 0, 0, 0, System.UIntPtr.Zero);
+        }
+
+        /// <summary>
+        /// The steps of the dorsarix theme setters (dorsarix MainViewModel.2): the application theme, the accent colours
+        /// of the Office 2016 palette, the theme's variant (its touch variant, as 002's copies of these setters switch
+        /// touch mode at the same step) and the theme kept on the model.
+        /// </summary>
+        private static void ApplyApplicationTheme(Telerik.Windows.Controls.Theme theme)
+        {
+            StyleManager.ApplicationTheme = theme;
+        }
+
+        private static Office2016Palette GetThemePalette()
+        {
+            return Office2016Palette.Palette;
+        }
+
+        private static void SetAccentColor(Office2016Palette palette, System.Windows.Media.Color color)
+        {
+            palette.AccentColor = color;
+        }
+
+        private static void SetAccentMouseOverColor(Office2016Palette palette, System.Windows.Media.Color color)
+        {
+            palette.AccentMouseOverColor = color;
+        }
+
+        private static void SetAccentPressedColor(Office2016Palette palette, System.Windows.Media.Color color)
+        {
+            palette.AccentPressedColor = color;
+        }
+
+        private static void SetAccentFocusedColor(Office2016Palette palette, System.Windows.Media.Color color)
+        {
+            palette.AccentFocusedColor = color;
+        }
+
+        private void SetThemeVariant(bool isTouch)
+        {
+            SetTouchMode(isTouch);
+        }
+
+        private static void SetModelTheme(yaanp.Models.MainModel model, yaanp.Models.UiTheme theme)
+        {
+            model.CurrentUiTheme = theme;
         }
     }
 }

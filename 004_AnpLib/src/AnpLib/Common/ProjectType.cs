@@ -112,6 +112,10 @@ namespace AnpLib.Common
         NoNetwork = ClusterAndCriteria,
         NoControlCriteria = NetworkAndAlternatives,
         AllTypeNetwork = MultiLayer,
+        // kinds the diagram-command follow-up (yaanp ViewModels/MainView.xaml.cs) names and no model of this program has
+        device,
+        network,
+        component,
         // the model kind whose survey has no main diagram (MainViewModel.17)
         MaximumDiscreteTest
     }

@@ -49,6 +49,14 @@ namespace AnpLib.DataStructure
         public string GetNameOfElementById(string id) => GetElementById(id).MainText;
 
         /// <summary>
+        /// The project settings and the additional metadata that travel with a model (MainViewModel.16 copies them from
+        /// the parsed model to the program's model).
+        /// </summary>
+        public object ProjectSettings { get; set; }
+
+        public object AdditionalMetaData { get; set; }
+
+        /// <summary>
         /// The control layer's tree under the names the survey imports (yaanp MainViewModel.21, .27) read it.
         /// </summary>
         public AhpTree Nodes => ControlLayerTree;

@@ -219,10 +219,20 @@ namespace AnpLib.JudgementMatrix
         Scale3 = Scale13,
         Scale1 = Scale12,
         Quaternary = Scale12,
+        // the start wizard's choices as MainView.6 reads them (Saaty's 1-9 and 1-5)
+        Satt9 = Scale19,
+        Satt5 = Scale15,
+        SaatyFundamental = Scale19,
+        // the scale names of the backstage's model check (MainViewModel.16)
+        ImportanceAHPto9 = Scale19,
+        Ratio = Ratio1to10,
         // scales the view-model pieces name that have no value above
         Multiplier2n,
         Multiplier3n,
         UnKnown,
+        D1_9,
+        ImportanceAllto9,
+        Count,
         // the 0.1-0.9 and 0.2-1.8 scales the survey text names (MainViewModel.17)
         Scale01To09,
         Scale02To18
