@@ -1,6 +1,9 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls (a control suite no served
 // package provides). Each control derives from the nearest WPF type; members are plain properties,
-// events and empty methods, only those the program calls.
+// events and empty methods, only those the program calls. RadDiagram keeps the shapes and connections
+// the program gives it: Save writes them as plain XML (each item's type, type number, Content, Name, Id,
+// Tag; a shape's position, size and container; a connection's source and target shapes) and Load clears
+// the diagram and makes them again.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +18,7 @@ using System.Windows.Data;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using System.Xml.Linq;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls.VirtualGrid;
@@ -462,9 +466,9 @@ namespace Telerik.Windows.Controls
 
         public IEnumerable<IGroup> Groups => Items.OfType<IGroup>().ToList();
 
-        public IRoutingService RoutingService { get; set; }
+        public IRoutingService RoutingService { get; set; } = new DiagramRoutingService();
 
-        public IUndoRedoService UndoRedoService { get; set; }
+        public IUndoRedoService UndoRedoService { get; set; } = new DiagramUndoRedoService();
 
         public VirtualizationService VirtualizationService { get; } = new VirtualizationService();
 
@@ -522,9 +526,92 @@ namespace Telerik.Windows.Controls
 
         public void Redo() { }
 
-        public void Load(string serializationXml) { }
+        // Load clears the diagram and makes again the shapes and connections that Save wrote.
+        public void Load(string serializationXml)
+        {
+            Clear();
+            if (string.IsNullOrEmpty(serializationXml)) return;
+            var root = XElement.Parse(serializationXml);
+            var shapes = root.Elements("Shape").Select(e => (RadDiagramShapeBase)CreateItem(e, typeof(RadDiagramShapeBase), typeof(RadDiagramShape))).ToList();
+            var index = 0;
+            foreach (var element in root.Elements("Shape"))
+            {
+                var shape = shapes[index++];
+                shape.Position = new Point((double)element.Attribute("X"), (double)element.Attribute("Y"));
+                shape.Width = (double)element.Attribute("Width");
+                shape.Height = (double)element.Attribute("Height");
+                if (ShapeAt(shapes, (int)element.Attribute("Container")) is RadDiagramContainerShape container)
+                {
+                    container.Items.Add(shape);
+                    shape.ParentDiagramShape = container;
+                }
+                if ((bool)element.Attribute("InDiagram")) AddShape(shape);
+            }
+            foreach (var element in root.Elements("Connection"))
+            {
+                var connection = (RadDiagramConnection)CreateItem(element, typeof(RadDiagramConnection), typeof(RadDiagramConnection));
+                connection.Source = ShapeAt(shapes, (int)element.Attribute("Source"));
+                connection.Target = ShapeAt(shapes, (int)element.Attribute("Target"));
+                AddConnection(connection);
+            }
+        }
 
-        public string Save() => string.Empty;
+        // Save writes the shapes (the diagram's own and those inside its containers) and the connections as plain XML.
+        public string Save()
+        {
+            var shapes = new List<RadDiagramShapeBase>();
+            foreach (var shape in Items.OfType<RadDiagramShapeBase>()) CollectShape(shape, shapes);
+            var root = new XElement("Diagram");
+            foreach (var shape in shapes)
+            {
+                var container = shapes.OfType<RadDiagramContainerShape>().FirstOrDefault(c => c.Items.Contains(shape)) ?? shape.ParentDiagramShape;
+                root.Add(ItemElement("Shape", shape,
+                    new XAttribute("X", shape.Position.X), new XAttribute("Y", shape.Position.Y),
+                    new XAttribute("Width", shape.Width), new XAttribute("Height", shape.Height),
+                    new XAttribute("Container", shapes.IndexOf(container)), new XAttribute("InDiagram", Items.Contains(shape))));
+            }
+            foreach (var connection in Items.OfType<RadDiagramConnection>())
+                root.Add(ItemElement("Connection", connection,
+                    new XAttribute("Source", shapes.IndexOf(connection.Source as RadDiagramShapeBase)),
+                    new XAttribute("Target", shapes.IndexOf(connection.Target as RadDiagramShapeBase))));
+            return root.ToString();
+        }
+
+        private static void CollectShape(RadDiagramShapeBase shape, List<RadDiagramShapeBase> shapes)
+        {
+            if (shapes.Contains(shape)) return;
+            shapes.Add(shape);
+            if (shape is RadDiagramContainerShape container)
+                foreach (var child in container.Items.OfType<RadDiagramShapeBase>()) CollectShape(child, shapes);
+        }
+
+        private static RadDiagramShapeBase ShapeAt(List<RadDiagramShapeBase> shapes, int index) =>
+            index >= 0 && index < shapes.Count ? shapes[index] : null;
+
+        private static XElement ItemElement(string name, RadDiagramItem item, params XAttribute[] attributes)
+        {
+            var element = new XElement(name, new XAttribute("Type", item.GetType().AssemblyQualifiedName),
+                new XAttribute("TypeNumber", item.TypeNumber), attributes);
+            if (item.Content != null) element.Add(new XAttribute("Content", item.Content.ToString()));
+            if (!string.IsNullOrEmpty(item.Name)) element.Add(new XAttribute("Name", item.Name));
+            if (item.Id != null) element.Add(new XAttribute("Id", item.Id));
+            if (item.Tag != null) element.Add(new XAttribute("Tag", item.Tag.ToString()));
+            return element;
+        }
+
+        // The item's own type when it is still there, else the plain fallback.
+        private static RadDiagramItem CreateItem(XElement element, Type kind, Type fallback)
+        {
+            var type = Type.GetType((string)element.Attribute("Type"), false);
+            var item = (RadDiagramItem)Activator.CreateInstance(type != null && kind.IsAssignableFrom(type) ? type : fallback);
+            item.TypeNumber = (int)element.Attribute("TypeNumber");
+            item.Content = (string)element.Attribute("Content");
+            item.Id = (string)element.Attribute("Id");
+            item.Tag = (string)element.Attribute("Tag");
+            var name = (string)element.Attribute("Name");
+            if (name != null) item.Name = name;
+            return item;
+        }
 
         public void ExportToImage(Stream stream, BitmapEncoder encoder = null, Rect? enclosingBounds = null, Size? returnImageSize = null,
             Brush backgroundBrush = null, Thickness margin = default(Thickness), double dpi = 96d) { }
@@ -568,6 +655,23 @@ namespace Telerik.Windows.Controls
         public bool CanEditConnectors { get; set; }
 
         public void Refresh() { }
+    }
+
+    // The diagram's router holder and undo history: the stand-in routes nothing and records no commands.
+    public class DiagramRoutingService : IRoutingService
+    {
+        public IRouter Router { get; set; }
+    }
+
+    public class DiagramUndoRedoService : IUndoRedoService
+    {
+        public bool CanUndo => false;
+
+        public bool CanRedo => false;
+
+        public IEnumerable<Telerik.Windows.Diagrams.Core.ICommand> UndoStack { get; } = new List<Telerik.Windows.Diagrams.Core.ICommand>();
+
+        public void Clear() { }
     }
 
     public class VirtualizationService
