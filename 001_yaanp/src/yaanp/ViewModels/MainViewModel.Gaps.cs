@@ -480,21 +480,11 @@ namespace yaanp.ViewModels
         /// </summary>
         private static string GetText(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
 
-    
 
         /// <summary>
-        /// The model check that MainViewModel.75 makes in full (its owner builds it; this copy leaves when it is built):
-        /// the parser checks the model, and its control layers, tree and networks become the model's.
+        /// A text of the current UI culture by its key, as the survey workbook (MainViewModel.AHP.Pub) reads it.
         /// </summary>
-        private System.Collections.Generic.List<AnpLib.DataStructure.CheckErrorOfModel> CheckModelAll(AnpLib.Algorithm.ModelParser modelParser)
-        {
-            var errors = modelParser.CheckAll(ModelType != AnpLib.Common.ProjectType.ANP);
-            _model.ControlLayers = modelParser.AnpModelData.ControlLayers;
-            _model.ControlTree = modelParser.AnpModelData.ControlLayerTree;
-            _model.Networks = modelParser.AnpModelData.Networks;
-            _model.AnpModelData = modelParser.AnpModelData;
-            return errors;
-        }
+        private static string AppResourceString(string key) => AppHelper.AppResourceString(key);
 
         /// <summary>
         /// The starting state the constructor (002 .20 and dorsarix .2 joined) reads and sets, written from it.
@@ -829,18 +819,6 @@ namespace yaanp.ViewModels
         {
             return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
         }
-
-        /// <summary>
-        /// Stands for the survey workbook's writer of MainViewModel.AHP.Pub (SurveyExportXLS), which the survey export
-        /// (.17) hands its file, pictures and texts to and whose owner builds it; this goes when AHP.Pub is built.
-        /// </summary>
-        private void SurveyExportXLS(string xlsFileName, System.Collections.Generic.List<yaanp.DataStructures.ImageNameAndFilepathname> images,
-            yaanp.Models.SurveyExportParas exportParas, System.Collections.Generic.List<string> jmIds,
-            System.DateTime customDt, bool isCommentReadonly = true, bool autoHeightOfRelativeRow = false)
-        {
-        }
-
-    
 
         /// <summary>
         /// Takes the link from source to target of the analysed network back to where it was before it was moved
