@@ -99,15 +99,3 @@ namespace yaanp.Controls.ViewModels
         public bool IsStartBtnEnables { get; set; } = true;
     }
 }
-
-namespace yaanp.Controls
-{
-    /// <summary>
-    /// How the matrix view shows a judgement (ResultChartCtrl.14): as a number or as a fraction.
-    /// </summary>
-    public enum DisplayAsNumberOrFraction
-    {
-        AsNumber,
-        AsFraction
-    }
-}
