@@ -70,7 +70,7 @@ namespace yaanp.FunctionDialogs
                         }
                     }
 
-                    MatrixInfoForCheck itemInfo = new MatrixInfoForCheck(item.MatrixShortName.ToString(), desc, item.MatrixId, expert, badMatrixName, item.Description);
+                    MatrixInfoForCheck itemInfo = new MatrixInfoForCheck(item.MatrixShortName.ToString(), desc, item.ExpertId, expert, badMatrixName, item.Description);
                     items.Add(itemInfo);
 
                     counter++;

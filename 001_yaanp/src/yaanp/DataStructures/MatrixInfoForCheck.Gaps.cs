@@ -4,15 +4,16 @@ namespace yaanp.DataStructures
 {
   /// <summary>
   /// Members of MatrixInfoForCheck that the matrix-check report reads and the first commit declares nowhere,
-  /// written from their callers: the report's lists by result type give the matrix's name, description, the
-  /// matrix id, the expert's name, the element's name and a detail text.
+  /// written from their callers: the report's lists by result type give the matrix's text, description, the
+  /// expert's id (the type its result is found under, and the source that disabling excludes), the expert's name,
+  /// the element's name and a detail text.
   /// </summary>
   public partial class MatrixInfoForCheck
   {
     private readonly string _description;
 
     public string ShortType => Id;
-    public string Type => Name;
+    public string Type => ExpertId;
     public string SourceId => ExpertId;
     public string SourceName => ExpertName;
     public string Description => _description;

@@ -96,13 +96,13 @@ namespace AnpLib.DataStructure
         OptimalDirectionChange_Many = MaxOptimalDirectionChangeMulti,
         MinChangeConsistent = MinChangeConsistence,
         MinChangeInconsistent = MinChangeInconsistence,
-        // results the matrix-check dialogs name that have no value above
-        CiMoreThanThreshold,
-        RecognitionMoreThanThreshold,
-        ESSIsNotNormalDistributed,
-        NumberOfUnknownRelationIsTooLarge,
-        KS_TestIsFail,
-        SD_TestIsFail,
+        // the names the report's detail by expert reads the results above under, in their order
+        CiMoreThanThreshold = IsAcceptableNoConsistent,
+        RecognitionMoreThanThreshold = MaxOptimalDirectionChangeInconsistence,
+        ESSIsNotNormalDistributed = MaxOptimalDirectionChangeOne,
+        NumberOfUnknownRelationIsTooLarge = MaxOptimalDirectionChangeMulti,
+        KS_TestIsFail = MinChangeConsistence,
+        SD_TestIsFail = MinChangeInconsistence,
         // the names the report's lists by result type are filled under, in the order of its tabs
         StructureInconsistency = MinChangeConsistence,
         StructureNeedAdjust = MinChangeInconsistence,

@@ -29,7 +29,10 @@ namespace AnpLib.DataStructure
 
         public string NodeId => MatrixData?.UpperElementId;
 
-        public string MatrixShortName => MatrixUpperText;
+        /// <summary>
+        /// The report's lists by type keep the matrix's text and find the result again by the matrix's own text.
+        /// </summary>
+        public AnpLib.JudgementMatrix.JudgementMatrix MatrixShortName => MatrixData;
 
         public string ShortDescription => string.IsNullOrEmpty(MatrixOwnerText) ? MatrixUpperText : MatrixUpperText + " / " + MatrixOwnerText;
 
@@ -52,7 +55,10 @@ namespace AnpLib.DataStructure
 
         public int MatrixOrder => Dimense;
 
-        public int NumberOfUnknownRelation => MatrixData == null ? 0 : MatrixData.NaCount;
+        /// <summary>
+        /// The detail by expert rates this count with the thresholds of the optimal-direction changes.
+        /// </summary>
+        public int NumberOfUnknownRelation => AdjustOptimateNumber;
 
         public int NumberOfAdjustsOptimalDirection => AdjustOptimateNumber;
 

@@ -232,5 +232,10 @@ namespace AnpLib.JudgementMatrix
         public string DimensionTitle => OwnerClusterId;
 
         public string ElementsCopyRow { get; set; }
+
+        /// <summary>
+        /// The matrix's text, by which the matrix-check report finds a listed matrix's result again: its id.
+        /// </summary>
+        public override string ToString() => Uuid;
     }
 }
