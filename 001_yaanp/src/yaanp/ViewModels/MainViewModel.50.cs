@@ -306,12 +306,15 @@ namespace yaanp.ViewModels
             if (addedItem is RadDiagramShape)
             {
                 var shape = (RadDiagramShape) addedItem;
+                // ItemsChanged comes after the add, so the counts include the new shape: another
+                // goal or criterion already existed when more than one stands now.
+                GetControlLayerShapeCount(out var goalCount, out var ctrlCriterionCount);
                 if (shape.GetItemType() == 201)
                 {
                     // Only one goal may stand in the control layer. When one already exists, the
                     // new shape is just remembered with a flag, and no second goal record is added
                     // to the model.
-                    if (IsGoalExistedControlLayer())
+                    if (goalCount > 1)
                     {
                         _goalExistedInControlLayer = true;
                         _addedGoalShape = shape;
@@ -328,7 +331,7 @@ namespace yaanp.ViewModels
                     // cleared. The new criterion's network is then loaded, using the previous tag,
                     // before the tag moves to the new name. Clearing first would lose unsaved
                     // edits.
-                    if (IsCriterionExistedControlLayer())
+                    if (ctrlCriterionCount > 1)
                     {
                         SaveNetworkAndReportMissingData();
                         NetworkFunction.Reset();

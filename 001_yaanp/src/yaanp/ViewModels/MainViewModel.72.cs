@@ -214,9 +214,9 @@ namespace yaanp.ViewModels
         /// <returns></returns>
         public bool BeforeDeleteItem(YaanpDiagram diagram, ref bool deleteDoneAndMultiCriterionBeforeDelete)
         {
-            // Only the main diagram carries control-layer criteria. Deletions on any other diagram
-            // are always allowed with no further checks.
-            if (diagram.Name != "YaanpDiagram")
+            // Only the control-layer diagram carries control-layer criteria. Deletions on any other
+            // diagram are always allowed with no further checks.
+            if (diagram.Name != ControlDiagramName)
                 return true;
             // This counts every control-layer criterion on the diagram, selected or not, so the
             // branches below depend on how many will exist before the deletion.
@@ -301,7 +301,7 @@ namespace yaanp.ViewModels
         {
             if (ModelType == ProjectType.AnpNetwork)
                 return;
-            if (diagram.Name != "YaanpDiagram")
+            if (diagram.Name != ControlDiagramName)
                 return;
             // The clean-up runs only after a confirmed multi-criterion deletion in
             // BeforeDeleteItem. Single-criterion and declined deletions skip it.

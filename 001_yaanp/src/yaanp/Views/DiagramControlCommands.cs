@@ -4,13 +4,14 @@ namespace yaanp.Views
 {
     /// <summary>
     /// The edit commands the main window binds on its diagrams (the constructor registers their
-    /// handlers on YaanpDiagram): WPF's own application commands, so their usual keys apply.
+    /// handlers on YaanpDiagram): the diagram's own commands (the dorsarix MainView's
+    /// GetDeleteCommand/GetUndoCommand/GetRedoCommand), so the diagram's delete runs through them.
     /// </summary>
     public static class DiagramControlCommands
     {
-        public static RoutedUICommand Delete => ApplicationCommands.Delete;
-        public static RoutedUICommand Undo => ApplicationCommands.Undo;
-        public static RoutedUICommand Redo => ApplicationCommands.Redo;
+        public static RoutedUICommand Delete => Telerik.Windows.Controls.Diagrams.DiagramCommands.Delete;
+        public static RoutedUICommand Undo => Telerik.Windows.Controls.Diagrams.DiagramCommands.Undo;
+        public static RoutedUICommand Redo => Telerik.Windows.Controls.Diagrams.DiagramCommands.Redo;
     }
 
     /// <summary>
