@@ -518,7 +518,12 @@ namespace Telerik.Windows.Controls
 
         public void Paste(string data) { }
 
-        public void Delete() { }
+        // Removes the selected items from the diagram, as the delete command does.
+        public void Delete()
+        {
+            foreach (var item in SelectedItems.ToList()) Items.Remove(item);
+            SelectedItems.Clear();
+        }
 
         public void DeselectAll() => SelectedItems.Clear();
 
