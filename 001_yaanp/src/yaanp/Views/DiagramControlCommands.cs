@@ -15,12 +15,13 @@ namespace yaanp.Views
     }
 
     /// <summary>
-    /// The clipboard commands the main window binds on its diagrams.
+    /// The clipboard commands the main window binds on its diagrams: the diagram's own commands (the dorsarix
+    /// MainView's GetCopyCommand/GetCutCommand/GetPasteCommand).
     /// </summary>
     public static class ClipboardCommands
     {
-        public static RoutedUICommand Copy => ApplicationCommands.Copy;
-        public static RoutedUICommand Cut => ApplicationCommands.Cut;
-        public static RoutedUICommand Paste => ApplicationCommands.Paste;
+        public static RoutedUICommand Copy => Telerik.Windows.Controls.Diagrams.DiagramCommands.Copy;
+        public static RoutedUICommand Cut => Telerik.Windows.Controls.Diagrams.DiagramCommands.Cut;
+        public static RoutedUICommand Paste => Telerik.Windows.Controls.Diagrams.DiagramCommands.Paste;
     }
 }
