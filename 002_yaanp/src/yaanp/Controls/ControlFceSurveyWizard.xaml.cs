@@ -288,6 +288,17 @@ namespace yaanp.Controls
                     else if (vm.WjxFceChecked)
                     {
                         e.SelectedPageIndex = SurveyGenWizardPageIndex.WjxSettingsAndCreateText;
+                        // The page shows the survey text and saves the metadata, so both are made here; a failure keeps the page.
+                        try
+                        {
+                            vm.CreateWjxSurveyText();
+                        }
+                        catch (Exception ex)
+                        {
+                            _canChangePage = false;
+                            var text = Application.Current.Resources["txt_Common_ErrorTitle"].ToString();
+                            MessageBox.Show(_parentWnd, ex.Message, text, MessageBoxButton.OK, MessageBoxImage.Hand);
+                        }
                     }
                 }
             }
@@ -631,7 +642,7 @@ namespace yaanp.Controls
                 var fileName =
                     Application.Current.Resources["txt_Control_FceSurveyWizard_WjxMetaDataDefaultFilename"].ToString();
                 var filter =
-                    $@"{Application.Current.Resources["txt_Control_FceSurveyWizard_FileFilter"].ToString()}|*.{Const.WjxMetaDataExtName}";
+                    $@"{Application.Current.Resources["txt_Control_FceSurveyWizard_FileFilter"].ToString()}|*{Const.WjxMetaDataExtName}";
                 var title =
                     Application.Current.Resources["txt_Control_FceSurveyWizard_FileDialogTitle"].ToString();
                 var dialog = new Microsoft.Win32.SaveFileDialog {Filter = filter, FileName = fileName, Title = title};
@@ -646,6 +657,7 @@ namespace yaanp.Controls
                         System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument {XmlResolver = null};
                         xmlDoc.LoadXml(vm.WjxMetaDataText);
                         xmlDoc.Save(dialog.FileName);
+                        vm.WjxMetaDataFilename = dialog.FileName;
                         var t1 = Application.Current.Resources["txt_Common_SucceedTitle"].ToString();
                         var t2 = Application.Current.Resources["txt_Control_FceSurveyWizard_WjxMetaDataFileSaveSucceed"].ToString();
                         // The saved path is appended to the alert, which stays for 5000 ms.

@@ -633,15 +633,37 @@ namespace yaanp.Controls.ViewModels
 
         #region 生成问卷调查表
         /// <summary>
-        /// 把问卷写入 ExcelSurveyFilename（程序当前的 V2 格式，导入时读回）：高级模式取设置了等级类型的指标，
-        /// 快速模式取模型数据的指标与快速等级；权重按指标权重归一化
+        /// 把问卷写入 ExcelSurveyFilename（程序当前的 V2 格式，导入时读回）
         /// </summary>
         public void WriteExcelSurvey()
         {
+            var weights = GetSurveyCriteria(_excelAdvModeChecked, _quickLevelsOfExcel, out var levelTypes, out var levelTypeOfCriterion);
+            FceSurveyWorkbook.Write(_excelSurveyFilename, Const.FceSurveyHeaderV2, _excelSheetName, _excelSurveyTitle,
+                _isExcelSingleTestee ? _excelSurveySingleTestee : "", weights, levelTypes, levelTypeOfCriterion);
+        }
+
+        /// <summary>
+        /// 问卷星问卷：生成问卷文本与元数据（导入时 WindowImportWjx 由 FceSurveyQuesGenerator.GetDataFromWjxMeta 读回）
+        /// </summary>
+        public void CreateWjxSurveyText()
+        {
+            var weights = GetSurveyCriteria(_wjxAdvModeChecked, _quickLevelsOfWjx, out var levelTypes, out var levelTypeOfCriterion);
+            var template = FceSurveyQuesGenerator.GetWjxModelTemplate(weights, levelTypes, levelTypeOfCriterion);
+            WjxSurveyCreateText = FceSurveyQuesGenerator.GetWjxSurveyText(template, _isWjxSingleTestee);
+            WjxMetaDataText = FceSurveyQuesGenerator.GetWjxMetaText(template, _isWjxSingleTestee, _isWjxSingleTestee ? _wjxSurveySingleTestee : "");
+        }
+
+        /// <summary>
+        /// 问卷的指标、等级类型与权重：高级模式取设置了等级类型的指标，快速模式取模型数据的指标与快速等级；
+        /// 权重按指标权重归一化；levelTypeOfCriterion 是每个指标所用等级类型的名称
+        /// </summary>
+        private AHPWeights GetSurveyCriteria(bool advModeChecked, IEnumerable<FceLevel> quickLevels,
+            out List<EvalLevelTypes> levelTypes, out string[] levelTypeOfCriterion)
+        {
             var weights = new AHPWeights(Guid.NewGuid().ToString(), 3, 0);
-            var levelTypes = new List<EvalLevelTypes>();
-            var levelTypeOfCriterion = new List<string>();
-            if (_excelAdvModeChecked && _criteriaOfSurvey != null && _criteriaOfSurvey.Count > 0)
+            levelTypes = new List<EvalLevelTypes>();
+            var typeOfCriterion = new List<string>();
+            if (advModeChecked && _criteriaOfSurvey != null && _criteriaOfSurvey.Count > 0)
             {
                 var allTypes = _listBoxFceLevelTypes?.ItemsSource as IEnumerable<AFceLevel>
                                ?? yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings(_withYaanp);
@@ -654,22 +676,22 @@ namespace yaanp.Controls.ViewModels
                         levelTypes.Add(new EvalLevelTypes(levelType.LevelsName, levelType.FceLevels.Select(l => l.Name).ToArray()));
                     }
                     weights.AddWeightVector(Guid.NewGuid().ToString(), criterion.Name, criterion.Weight / sum);
-                    levelTypeOfCriterion.Add(levelType.LevelsName);
+                    typeOfCriterion.Add(levelType.LevelsName);
                 }
             }
             else
             {
                 var levelTypeName = "评语等级";
-                levelTypes.Add(new EvalLevelTypes(levelTypeName, _quickLevelsOfExcel.Select(l => l.Name).ToArray()));
+                levelTypes.Add(new EvalLevelTypes(levelTypeName, quickLevels.Select(l => l.Name).ToArray()));
                 var sum = _data.Sum(d => d.Value);
                 foreach (var dataTriple in _data)
                 {
                     weights.AddWeightVector(Guid.NewGuid().ToString(), dataTriple.Text1, dataTriple.Value / sum);
-                    levelTypeOfCriterion.Add(levelTypeName);
+                    typeOfCriterion.Add(levelTypeName);
                 }
             }
-            FceSurveyWorkbook.Write(_excelSurveyFilename, Const.FceSurveyHeaderV2, _excelSheetName, _excelSurveyTitle,
-                _isExcelSingleTestee ? _excelSurveySingleTestee : "", weights, levelTypes, levelTypeOfCriterion.ToArray());
+            levelTypeOfCriterion = typeOfCriterion.ToArray();
+            return weights;
         }
         #endregion
 
