@@ -15,7 +15,7 @@ using yaanp.Helper;
 
 namespace yaanp.FunctionDialogs.ViewModels
 {
-    public class WindowImportWjxViewModel : INotifyPropertyChanged
+    public partial class WindowImportWjxViewModel : INotifyPropertyChanged
     {
         private List<string> _criteriaName = new List<string>();
         private FCEModel _fceModelTemplate;
