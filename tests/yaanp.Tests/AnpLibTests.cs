@@ -26,6 +26,14 @@ namespace yaanp.Tests
 
         public AnpLibTests()
         {
+            LoadSaatyRi();
+        }
+
+        /// <summary>
+        /// Loads Saaty's RI table into RiUtil.RiList through an RI file, as the program loads it.
+        /// </summary>
+        internal static void LoadSaatyRi()
+        {
             var path = Path.Combine(Path.GetTempPath(), "anplib-ri-" + Guid.NewGuid().ToString("N") + ".xml");
             var xml = new StringBuilder("<Rilist><RiData>");
             for (int n = 1; n <= 100; n++)

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using AnpLib.Algorithm;
 using AnpLib.Common;
 using AnpLib.DataStructure;
@@ -16,26 +14,9 @@ namespace yaanp.Tests
     /// </summary>
     public class CalcTests
     {
-        private static readonly double[] SaatyRi = { 0, 0, 0.58, 0.90, 1.12, 1.24, 1.32, 1.41, 1.45, 1.49 };
-
         public CalcTests()
         {
-            var path = Path.Combine(Path.GetTempPath(), "calc-ri-" + Guid.NewGuid().ToString("N") + ".xml");
-            var xml = new StringBuilder("<Rilist><RiData>");
-            for (int n = 1; n <= 100; n++)
-                xml.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<Ri{0}>{1}</Ri{0}>", n, n <= 10 ? SaatyRi[n - 1] : 1.49);
-            xml.Append("</RiData></Rilist>");
-            File.WriteAllText(path, xml.ToString());
-            try
-            {
-                var ri = new Ri(path);
-                ri.LoadRis();
-                RiUtil.RiList = ri;
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            AnpLibTests.LoadSaatyRi();
         }
 
         private static JudgementMatrix Matrix(string upper, string[] ids, params double[] values)
