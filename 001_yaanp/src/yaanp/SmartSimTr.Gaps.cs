@@ -1,5 +1,3 @@
-using System.Windows;
-
 namespace yaanp
 {
     /// <summary>
@@ -10,7 +8,7 @@ namespace yaanp
     {
         public static class Language
         {
-            private static string Get(string key) => Application.Current.Resources[key]?.ToString();
+            private static string Get(string key) => yaanp.Utilities.CultureOperator.GetString(key)?.ToString();
 
             public static string DefaultMessageBoxTitleWarning => Get(nameof(DefaultMessageBoxTitleWarning));
             public static string DefaultMessageBoxTitleNotification => Get(nameof(DefaultMessageBoxTitleNotification));

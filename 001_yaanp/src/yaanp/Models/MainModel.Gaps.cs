@@ -611,7 +611,7 @@ namespace yaanp.Models
         /// </summary>
         public object GetAnpResource(string key)
         {
-            return System.Windows.Application.Current.Resources[key];
+            return yaanp.Utilities.CultureOperator.GetString(key);
         }
 
 

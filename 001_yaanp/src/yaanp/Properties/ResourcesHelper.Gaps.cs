@@ -1,5 +1,3 @@
-using System.Windows;
-
 namespace yaanp.Properties
 {
     /// <summary>
@@ -10,7 +8,7 @@ namespace yaanp.Properties
     {
         public static string GetString(string key)
         {
-            return Application.Current.Resources[key] as string;
+            return yaanp.Utilities.CultureOperator.GetString(key) as string;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Windows;
 
 namespace yaanp.Util
 {
@@ -12,7 +11,7 @@ namespace yaanp.Util
     {
         public static object LoadString(string key)
         {
-            return Application.Current.Resources[key];
+            return yaanp.Utilities.CultureOperator.GetString(key);
         }
 
         public static string GetHelpFolder()

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows;
 
 namespace yaanp.ViewModels
 {
@@ -13,7 +12,7 @@ namespace yaanp.ViewModels
     {
         internal static object GetLocalizedString(string key)
         {
-            return Application.Current.Resources[key];
+            return yaanp.Utilities.CultureOperator.GetString(key);
         }
 
         internal static string GetTempDiagramPicFile()
