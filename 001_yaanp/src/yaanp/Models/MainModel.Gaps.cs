@@ -657,7 +657,7 @@ namespace yaanp.Models
         {
             public object GetTranslation(string key)
             {
-                return System.Windows.Application.Current.TryFindResource(key) ?? key;
+                return yaanp.ViewModels.CommonResources.GetResource(key);
             }
         }
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Threading;
-using System.Windows;
 
 namespace yaanp.ViewModels
 {
@@ -79,7 +78,7 @@ namespace yaanp.ViewModels
 
         internal sealed class TextTable
         {
-            public object this[string key] => Application.Current.TryFindResource(key) ?? key;
+            public object this[string key] => CommonResources.GetResource(key);
         }
     }
 
