@@ -273,34 +273,33 @@ namespace yaanp.Controls
                     if (vm.ExcelFceChecked)
                     {
                         e.SelectedPageIndex = SurveyGenWizardPageIndex.ExcelFinish;
-                        // The finish page opens the survey file, so it is written here; a failed write keeps the page.
-                        try
-                        {
-                            vm.WriteExcelSurvey();
-                        }
-                        catch (Exception ex)
-                        {
-                            _canChangePage = false;
-                            var text = Application.Current.Resources["txt_Common_ErrorTitle"].ToString();
-                            MessageBox.Show(_parentWnd, ex.Message, text, MessageBoxButton.OK, MessageBoxImage.Hand);
-                        }
+                        // The finish page opens the survey file, so it is written here.
+                        MakeSurveyOrKeepPage(vm.WriteExcelSurvey);
                     }
                     else if (vm.WjxFceChecked)
                     {
                         e.SelectedPageIndex = SurveyGenWizardPageIndex.WjxSettingsAndCreateText;
-                        // The page shows the survey text and saves the metadata, so both are made here; a failure keeps the page.
-                        try
-                        {
-                            vm.CreateWjxSurveyText();
-                        }
-                        catch (Exception ex)
-                        {
-                            _canChangePage = false;
-                            var text = Application.Current.Resources["txt_Common_ErrorTitle"].ToString();
-                            MessageBox.Show(_parentWnd, ex.Message, text, MessageBoxButton.OK, MessageBoxImage.Hand);
-                        }
+                        // The page shows the survey text and saves the metadata, so both are made here.
+                        MakeSurveyOrKeepPage(vm.CreateWjxSurveyText);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Makes the survey's output before its last page shows; a failure is shown and keeps the page.
+        /// </summary>
+        private void MakeSurveyOrKeepPage(Action makeSurvey)
+        {
+            try
+            {
+                makeSurvey();
+            }
+            catch (Exception ex)
+            {
+                _canChangePage = false;
+                var text = Application.Current.Resources["txt_Common_ErrorTitle"].ToString();
+                MessageBox.Show(_parentWnd, ex.Message, text, MessageBoxButton.OK, MessageBoxImage.Hand);
             }
         }
 
