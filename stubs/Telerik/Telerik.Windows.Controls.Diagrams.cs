@@ -38,10 +38,6 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public int TypeNumber { get; set; }
 
-        public Guid UID { get; set; }
-
-        public ShapeType Type { get; set; }
-
         public Rect Bounds { get; set; }
 
         public Rect ActualBounds => Bounds;
@@ -53,10 +49,6 @@ namespace Telerik.Windows.Controls.Diagrams
         public int SortIndex { get; set; }
 
         public object Note { get; set; }
-
-        public string SourceFile { get; set; }
-
-        public string SourceForm { get; set; }
 
         // The item's type number, read and set under both names the program uses.
         public int GetItemType() => TypeNumber;

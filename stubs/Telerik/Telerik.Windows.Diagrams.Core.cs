@@ -32,8 +32,6 @@ namespace Telerik.Windows.Diagrams.Core
         object DataContext { get; set; }
     }
 
-    public enum ShapeType { Rectangle, Ellipse, Database, Diamond, MultipleLines, Container }
-
     public static class DiagramExtensions
     {
         public static Rect GetEnclosingBounds(this IEnumerable<IDiagramItem> items, bool includeInvisible = false, bool includeZeroSized = true)
