@@ -35,13 +35,6 @@ namespace yaanp.ViewModels
         /// </summary>
         public void Save()
         {
-            // With imported FCE survey data, that data is what is kept, in a data file of its own (002 .27).
-            if (_model.FceDataImported != null && _model.FceDataImported.Count > 0)
-            {
-                SaveFceData();
-                return;
-            }
-
             string filePathname;
             int networkCount = 0;
 
@@ -168,13 +161,6 @@ namespace yaanp.ViewModels
         /// </summary>
         public void SaveAs()
         {
-            // With imported FCE survey data, that data is what is kept, in a data file of its own (002 .27).
-            if (_model.FceDataImported != null && _model.FceDataImported.Count > 0)
-            {
-                SaveAsFceData();
-                return;
-            }
-
             var filePathname = string.Empty;
             int networkCount = 0;
 
