@@ -76,6 +76,17 @@ namespace yaanp.Tests
         }
 
         [Fact]
+        public void AModelOnTheOneToFiveScaleOpensOnThatScale()
+        {
+            var file = Path.Combine(_dir, "scale15.ahpdoc");
+            XmlCrypter.EncryptXmlStringsAndSave("v1", ProjectType.MultiLayer, "<model />", new List<AnpNetworkDiagram>(),
+                new List<Expert>(), new PairwiseScale(ScaleType.Scale15), null, null, Header, Root, Key, Iv, file);
+            XmlCrypter.GetDecryptedStringsFromXml(file, Header, Root, Key, Iv, out _, out _, out _, out _,
+                out PairwiseScale scale, out _, out _);
+            Assert.Equal(ScaleType.Scale15, scale.TypeOfScale);
+        }
+
+        [Fact]
         public void AFileThatIsNotAModelFileIsNotOpened()
         {
             // A plain XML file under the model's root element, without the model's header.

@@ -207,7 +207,7 @@ namespace Common.Utilities
                         scaleTypeText = Program.BalancedScaleTypeString;
                         break;
                     default:
-                        scaleTypeText = Program.AbsoluteScaleTypeString;
+                        scaleTypeText = pairwiseScale.TypeOfScale.ToString();
                         break;
                 }
                 atr.Value = scaleTypeText;
@@ -464,6 +464,8 @@ namespace Common.Utilities
             else if (scaleTypeName.Trim().Equals(Program.RatingsScaleTypeString)) scaleType = ScaleType.Ratings;
             else if (scaleTypeName.Trim().Equals(Program.ExponentialScaleTypeString)) scaleType = ScaleType.Exponential;
             else if (scaleTypeName.Trim().Equals(Program.BalancedScaleTypeString)) scaleType = ScaleType.Balanced;
+            // the other scales as the writer above gives them (ScaleType's name)
+            else if (Enum.TryParse(scaleTypeName.Trim(), out ScaleType writtenScale)) scaleType = writtenScale;
             else scaleType = ScaleType.Absolute;
             pairwiseScale.ScaleName = scaleName;
             pairwiseScale.IsReciprocal = isGradschelReciprocal;

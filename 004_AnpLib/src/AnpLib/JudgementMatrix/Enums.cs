@@ -179,11 +179,11 @@ namespace AnpLib.JudgementMatrix
         Exponential,
         Balanced,
         // scales the program's model offers (Models/MainModel.2)
-        Number1to9,
         Ratio1to10,
         Ratio10to1to10,
         Ratio1to10to1to10,
-        // names the view-model pieces use for the scales above
+        // names the view-model pieces use for the scales above (the model's 1-9 number scale too)
+        Number1to9 = Scale19,
         ScaleType19 = Scale19,
         ScaleType15 = Scale15,
         ScaleType13 = Scale13,
