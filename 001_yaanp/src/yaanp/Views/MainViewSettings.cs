@@ -27,9 +27,10 @@ namespace yaanp.Views
     public static class Publics
     {
         /// <summary>
-        /// Extension of the model files a drop onto the main window opens (lower case, as compared).
+        /// Extension of the model files a drop onto the main window opens (lower case, as compared): the program's
+        /// model file extension.
         /// </summary>
-        public const string YaanpExtension = ".anp";
+        public static string YaanpExtension => Const.FileExtName;
     }
 
     /// <summary>
