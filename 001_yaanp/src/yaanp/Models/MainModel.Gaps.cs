@@ -301,7 +301,7 @@ namespace yaanp.Models
 
         /// <summary>
         /// A hierarchy-only (AHP) model file, the YAAHP XML that ReadYaahpXml reads into the control layer and the
-        /// experts, over a cleared model. The model then has no file of its own (ReadYaahpXml clears the name).
+        /// experts, over a new model. The model then has no file of its own (ReadYaahpXml clears the name).
         /// </summary>
         public bool OpenAnpFromAhpModel(string filename)
         {
@@ -311,7 +311,7 @@ namespace yaanp.Models
             try
             {
                 IsOpenOrLoadOrImportFile = true;
-                CleanDiagram();
+                New(ScaleType.Number1to9);
                 ReadYaahpXml(doc);
             }
             finally
