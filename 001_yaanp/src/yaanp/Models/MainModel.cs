@@ -90,10 +90,9 @@ namespace yaanp.Models
         {
             get
             {
-                // With no name set, every read returns a fresh random six-character name, so two
-                // reads never agree until a name is assigned.
+                // With no name set, the untitled name (the one Save compares with to ask for a file name).
                 if (_currentDocument == null)
-                    return System.IO.Path.GetRandomFileName().Substring(0, 6);
+                    return GetFileName();
                 else
                     return _currentDocument;
             }
