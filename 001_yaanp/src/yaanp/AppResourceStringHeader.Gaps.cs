@@ -3,7 +3,8 @@ namespace yaanp
     /// <summary>
     /// Keys and fixed texts of the AHP survey workbook (MainViewModel.AHP.Pub, SurveyExportXLS). The keys it looks up
     /// in the application resources are the resource keys (StrRes dictionaries); the fonts, the hidden identity texts
-    /// of the model and scale type, and the culture names are written or compared as they are. Declared nowhere in
+    /// of the model and scale type (as the survey import reads them back), and the culture names are written or
+    /// compared as they are. Declared nowhere in
     /// the first commit; written from its caller.
     /// </summary>
     public static class AppResourceStringHeader
@@ -36,11 +37,13 @@ namespace yaanp
         public const string ExcelFontNameThin = "Microsoft YaHei";
         public const string ExcelFontNameMathematicalType = "Cambria Math";
 
-        public const string FceSurveyExcelRowHideIdentityMt1 = "Mt1";
-        public const string FceSurveyExcelRowHideIdentityMt2 = "Mt2";
-        public const string FceSurveyExcelRowHideIdentityMt3 = "Mt3";
-        public const string FceSurveyExcelRowHideIdentityMt4 = "Mt4";
-        public const string FceSurveyExcelRowHideIdentitySt = "St";
+        // the model type as the survey import reads it back (MainViewModel.20: the numbers 1 to 4)
+        public const string FceSurveyExcelRowHideIdentityMt1 = "1";
+        public const string FceSurveyExcelRowHideIdentityMt2 = "2";
+        public const string FceSurveyExcelRowHideIdentityMt3 = "3";
+        public const string FceSurveyExcelRowHideIdentityMt4 = "4";
+        // the 1-9 scale as the survey import's version check compares it (MainViewModel.5: the ID_SCALE_TYPE_STRING1 text)
+        public static string FceSurveyExcelRowHideIdentitySt => System.Windows.Application.Current.Resources["ID_SCALE_TYPE_STRING1"].ToString();
         public const string FceSurveyExcelRowHideIdentitySt1To2 = "St1To2";
         public const string FceSurveyExcelRowHideIdentitySt1To3 = "St1To3";
         public const string FceSurveyExcelRowHideIdentitySt1To5 = "St1To5";

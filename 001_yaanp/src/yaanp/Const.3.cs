@@ -45,7 +45,8 @@ namespace yaanp
         public static string FullComma = "，";
         public static string Descriptor = "：";
         public static string FatalErrorClosing = "。";
-        public static string EqualSign = "=";
+        // between a criterion id and its network diagram in the survey workbook's model text (MainViewModel.AHP.Pub)
+        public static string EqualSign = ":";
         public static string Space = " ";
         public static string ConstSpace = " ";
         public static string SlashDividerWithoutBlank = "/";
@@ -53,7 +54,8 @@ namespace yaanp
         public static string NameOfAllTestees = "全部被评价对象";
 
         // Names and ids of diagrams and shapes.
-        public static string GoalTag = "Goal";
+        // the id of the control-layer diagram in the survey workbook's model text (MainViewModel.21)
+        public static string GoalTag = "!@LayerDiagram@!";
         public static string RiskTag = "Risk";
         public static string OpportunityTag = "Opportunity";
         public static string OneNetworkDiagramId = "OneNetworkDiagram";

@@ -323,8 +323,9 @@ namespace yaanp.ViewModels {
         /// AHP調査ファイル(.xls)から種別を調べる
         /// </summary>
         public ProjectType GetModelTypeFromAhpXlsFiles(string filename, out List<string> errorMsgs) {
-            // Reads the model type from column index 3: row 0 must hold the type header name and
-            // row 1 a number, 1 to 4 mapping to the project types and anything else to Unknown.
+            // Row 0 of column index 3 must hold the type header name; row 1 holds the version there
+            // and the model type beside it, a number, 1 to 4 mapping to the project types and
+            // anything else to Unknown.
             ProjectType type = ProjectType.Ahp;
             List<string> errorMsgs_ = new();
             int headerRow = 3;
@@ -365,7 +366,7 @@ namespace yaanp.ViewModels {
                     string message = Lang.Message.ErrorTypeHeaderNameNotMatched.ToString();
                     errorMsgs_.Add(this.GetFileMessage(filename, Lang.Message.SeeFile, message));
                 }
-                ICell? cell2 = line2!.GetCell(headerRow);
+                ICell? cell2 = line2!.GetCell(headerRow + 1);
                 if (cell2 == null) {
                     string message = Lang.Message.ErrorCellIsNotFound.ToString();
                     errorMsgs_.Add(this.GetFileMessage(filename, Lang.Message.SeeFile, message));
