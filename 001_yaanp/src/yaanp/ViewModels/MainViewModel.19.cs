@@ -119,7 +119,7 @@ namespace yaanp.ViewModels
             var firstExpert = _model.Experts[0];
             // Element names and layout come from the first expert's matrix only. The other experts
             // are assumed to share the same structure.
-            matrix = _model.GetMatrixByExpertAndMatrixId(firstExpert.Name, matrixInfo.MatrixId, matrixInfo.ConditionForMatrix, matrixInfo.LowerItemIds);
+            matrix = _model.GetMatrixByExpertAndMatrixId(firstExpert.Id, matrixInfo.MatrixId, matrixInfo.ConditionForMatrix, matrixInfo.LowerItemIds);
             if (matrix == null)
             {
                 throw new Exception("Matrix not found.");

@@ -195,11 +195,13 @@ namespace yaanp.ViewModels
             {
                 errorList = new List<string>();
 
+                // As the survey export lays the sheet out: column 0 holds the row markers and matrix keys,
+                // columns 1 and 2 a pair's ids; in row 6 column 4 the expert's information, column 6 the name.
                 nameIndex = 0;
-                dataBeginIndex = 4;
-                stageIndex = 1;
-                relativeRowIndex = 2;
-                relativeColIndex = 0;
+                dataBeginIndex = 1;
+                stageIndex = 6;
+                relativeRowIndex = 4;
+                relativeColIndex = 4;
 
                 try
                 {
@@ -410,7 +412,7 @@ namespace yaanp.ViewModels
                             // The container is recorded only after its data is filled without
                             // error. A failure does not mark it as done.
                             FillMatrixDataFromAhpXls(parent, judgementMatrices, plSheet, rowIndex, repeatCount, nameIndex, dataBeginIndex,
-                                stageIndex);
+                                dataBeginIndex + 1);
                             containerNames.Add(parent);
                         }
                         catch (ImportGetPairwiseDataException)
