@@ -141,7 +141,7 @@ namespace Common.Utilities
                 encryptNode.AppendChild(element);
                 //添加模型类型
                 element = containEncryptXmlDocument.CreateElement(Program.ModelTypeElementName);
-                element.InnerText = modelType.ToString();
+                element.InnerText = modelType.ToString("D");
                 encryptNode.AppendChild(element);
                 //添加Md5结点
                 element = containEncryptXmlDocument.CreateElement(Program.Md5ElementName);
@@ -409,7 +409,7 @@ namespace Common.Utilities
                 else if (modelTypeString == "SmallWorldModel") modelType = ProjectType.SmallWorld;
                 else if (modelTypeString == "ScaleFreeModel") modelType = ProjectType.ScaleFree;
                 else if (modelTypeString == "DecisionMatrix") modelType = ProjectType.DecisionMatrix;
-                // the type as the writer above gives it (ProjectType's name)
+                // the type as the writer above gives it: ProjectType's number, as a kind has several names and ToString gives any of them
                 else if (Enum.TryParse(modelTypeString, out ProjectType writtenType)) modelType = writtenType;
                 else modelType = ProjectType.DecisionMatrix;
             }

@@ -1,122 +1,119 @@
 namespace AnpLib.Common
 {
     /// <summary>
-    /// 模型（项目）类型
+    /// 模型（项目）类型: the program's four kinds of model. The pieces name each kind in words of their own; each
+    /// such name is an alias of its kind, so that the kind a template, an open or an import gives a model is the kind
+    /// that the calculation, the results, the sensitivity analysis, the alternatives and the survey test. Where the
+    /// pieces test the two kinds with a control layer over networks together, under a pair of names (MainAlt/SubGoal,
+    /// FullAnpModel/BocrModel, MixedAhp/MixedAnp, Rir/Rafsir, Fahp/FAnp, ANnP/AnP, CtrlAnp/Mdm, ControlAndNetworks/
+    /// ControlAndNetworksWithFeedback, Type3/Type4), the first is the control layer with its networks and the second
+    /// the BOCR model. A model file holds its kind's number (XmlCrypter), so the four kinds keep their places.
     /// </summary>
     public enum ProjectType
     {
         /// <summary>
-        /// AHP网络模型
+        /// 层次结构模型: the hierarchy alone, without networks (the calculation's AHP)
         /// </summary>
-        AHPNetwork,
+        Ahp,
         /// <summary>
-        /// 小世界网络模型
+        /// 网络模型: a network alone, without control criteria (the calculation's ANP)
         /// </summary>
-        SmallWorld,
+        ANP,
         /// <summary>
-        /// 无标度网络模型
+        /// 控制层加网络层模型: a control layer with a network under each control criterion
         /// </summary>
-        ScaleFree,
+        MainAlt,
         /// <summary>
-        /// 决策矩阵
+        /// BOCR模型: benefits, opportunities, costs and risks over their networks
         /// </summary>
-        DecisionMatrix,
-        /// <summary>
-        /// 用ANP进行评价
-        /// </summary>
-        EvaluateWithAnp,
-        /// <summary>
-        /// 正式的模型（新建模型的缺省类型，Models/MainModel.2）
-        /// </summary>
-        Official,
-        /// <summary>
-        /// 多层（控制层加网络层）模型（MultiThreadCalc/Preprocess）
-        /// </summary>
-        MultiLayer,
-        // names the program's view-model pieces and result charts use: the same model kinds under other names
-        Ahp = AHPNetwork,
-        AhpModel = AHPNetwork,
-        Matrix = DecisionMatrix,
-        CtrlAnp = MultiLayer,
-        ControlANP = MultiLayer,
-        ControlAndNetworks = MultiLayer,
-        ControlNetwork = MultiLayer,
-        // model kinds the pieces name that have no value above
-        Anp,
-        ANP = Anp,
-        AnP = Anp,
-        ANnP,
-        Hierarchy,
-        Hierachy = Hierarchy,
-        AhpSurvey,
-        ApSurvey,
-        AnpBenefitRiskModel,
-        AnpModel,
-        AnpNetwork,
-        AnpWithoutNodeInfluence,
         BocrModel,
-        ClusterAndCriteria,
-        Clustering,
-        Control,
-        ControlAndNetworksWithFeedback,
-        Existing,
-        FAnp,
-        Fahp,
-        FullAnpModel,
-        Hybrid,
-        JustANetwork,
-        Mdm,
-        Membership,
-        Network,
-        NetworkAndAlternatives,
+
+        // the hierarchy: the new-model template, the .ahp open, the calculation's preprocess, the sensitivity
+        // analysis, the results, the survey workbook and its import
+        NoNetwork = Ahp,
+        ClusterAndCriteria = Ahp,
+        MultiLayer = Ahp,
+        AHP = Ahp,
+        TO_GOAL = Ahp,
+        AhpModel = Ahp,
+        Hierarchy = Ahp,
+        Hierachy = Ahp,
+        Clustering = Ahp,
+        Control = Ahp,
+        AhpSurvey = Ahp,
+        Type1 = Ahp,
+        // the network alone
+        NoControlCriteria = ANP,
+        NetworkAndAlternatives = ANP,
+        SimpleNetwork = ANP,
+        Anp = ANP,
+        AnpNetwork = ANP,
+        TO_INFLUECNCE = ANP,
+        OnlyCriteriaAnpModel = ANP,
+        SimpleAnpModel = ANP,
+        SimpleAhp = ANP,
+        JustANetwork = ANP,
+        Network = ANP,
+        独立网络 = ANP,
+        ApSurvey = ANP,
+        Type2 = ANP,
+        // the control layer with its networks (Official: the model the program starts with)
+        AllTypeNetwork = MainAlt,
+        Official = MainAlt,
+        ControlNetwork = MainAlt,
+        Existing = MainAlt,
+        AnpModel = MainAlt,
+        Hybrid = MainAlt,
+        FullAnpModel = MainAlt,
+        CtrlAnp = MainAlt,
+        ControlANP = MainAlt,
+        ControlAndNetworks = MainAlt,
+        OnlyNetworkAnpModel = MainAlt,
+        ANnP = MainAlt,
+        MixedAhp = MainAlt,
+        Rir = MainAlt,
+        Fahp = MainAlt,
+        Type3 = MainAlt,
+        // the BOCR model
+        SubGoal = BocrModel,
+        BocrNetwork = BocrModel,
+        AnpBenefitRiskModel = BocrModel,
+        ControlAndNetworksWithFeedback = BocrModel,
+        AnP = BocrModel,
+        Mdm = BocrModel,
+        MixedAnp = BocrModel,
+        Rafsir = BocrModel,
+        FAnp = BocrModel,
+        Type4 = BocrModel,
+
+        // names that mean no kind of this program, values of their own for the code that names them: the library's
+        // model types of older files (XmlCrypter) and of its evaluation check (ModelParser), and the other kinds the
+        // pieces test
+        AHPNetwork,
+        SmallWorld,
+        ScaleFree,
+        DecisionMatrix,
+        Matrix = DecisionMatrix,
+        EvaluateWithAnp,
+        TwoResultAhp,
+        AnpWithoutNodeInfluence,
+        Unknown,
         Normal,
-        OnlyCriteriaAnpModel,
-        OnlyNetworkAnpModel,
+        ProjectNormal,
+        Info,
+        Multiple,
+        AHPCLUSTER,
+        Membership,
+        MaximumDiscreteTest,
         OrfhDecisionMatrix,
         ORIENTEDRANDOMFORESTH,
         PP,
-        ProjectNormal,
         RequirementDiagnose,
-        SimpleAhp,
-        SimpleAnpModel,
         StockSelection,
-        TO_GOAL,
-        TO_INFLUECNCE,
-        TwoResultAhp,
-        Unknown,
         WithoutAlternative,
         wps,
-        独立网络,
-        // model types the calculation names
-        MainAlt,
-        SubGoal,
-        // the four model kinds of the AHP survey workbook (MainViewModel.AHP.Pub): the control layer alone, a network
-        // alone, a control layer with its networks, the benefit/risk model
-        Type1 = AHPNetwork,
-        Type2 = Anp,
-        Type3 = MultiLayer,
-        Type4 = AnpBenefitRiskModel,
-        // names the sensitivity-analysis dialog uses
-        AHP = AHPNetwork,
-        AHPCLUSTER,
-        Info,
-        Multiple,
-        MixedAhp,
-        MixedAnp,
-        Rir,
-        Rafsir,
-        // names the open and new pieces (MainViewModel.52, .53) give to the kinds above
-        SimpleNetwork = NetworkAndAlternatives,
-        BocrNetwork = BocrModel,
-        // the new-model templates (MainViewModel.2): hierarchy only, network only, control layer with networks
-        NoNetwork = ClusterAndCriteria,
-        NoControlCriteria = NetworkAndAlternatives,
-        AllTypeNetwork = MultiLayer,
-        // kinds the diagram-command follow-up (yaanp ViewModels/MainView.xaml.cs) names and no model of this program has
         device,
         network,
-        component,
-        // the model kind whose survey has no main diagram (MainViewModel.17)
-        MaximumDiscreteTest
+        component
     }
 }
