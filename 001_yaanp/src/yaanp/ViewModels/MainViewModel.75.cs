@@ -380,9 +380,9 @@ namespace yaanp.ViewModels
                 return errors;
             }
 
-            // Only the ANP project type passes false to CheckAll; every other type passes true.
+            // Only the hierarchy passes false to CheckAll: it has no network layer to check. Every other kind passes true.
             bool canPositiveIonization = true;
-            if (ModelType == ProjectType.ANP)
+            if (ModelType == ProjectType.Ahp)
             {
                 canPositiveIonization = false;
             }
