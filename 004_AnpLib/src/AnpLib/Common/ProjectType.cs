@@ -4,10 +4,11 @@ namespace AnpLib.Common
     /// 模型（项目）类型: the program's four kinds of model. The pieces name each kind in words of their own; each
     /// such name is an alias of its kind, so that the kind a template, an open or an import gives a model is the kind
     /// that the calculation, the results, the sensitivity analysis, the alternatives and the survey test. Where the
-    /// pieces test the two kinds with a control layer over networks together, under a pair of names (MainAlt/SubGoal,
+    /// pieces name the two kinds with a control layer over networks by a pair of names (MainAlt/SubGoal,
     /// FullAnpModel/BocrModel, MixedAhp/MixedAnp, Rir/Rafsir, Fahp/FAnp, ANnP/AnP, CtrlAnp/Mdm, ControlAndNetworks/
-    /// ControlAndNetworksWithFeedback, Type3/Type4), the first is the control layer with its networks and the second
-    /// the BOCR model. A model file holds its kind's number (XmlCrypter), so the four kinds keep their places.
+    /// ControlAndNetworksWithFeedback, Type3/Type4, the survey import's TwoResultAhp/AnpWithoutNodeInfluence), the
+    /// first is the control layer with its networks and the second the BOCR model. A model file holds its kind's
+    /// number (XmlCrypter), so the four kinds keep their places.
     /// </summary>
     public enum ProjectType
     {
@@ -74,6 +75,7 @@ namespace AnpLib.Common
         Rir = MainAlt,
         Fahp = MainAlt,
         Type3 = MainAlt,
+        TwoResultAhp = MainAlt,
         // the BOCR model
         SubGoal = BocrModel,
         BocrNetwork = BocrModel,
@@ -85,6 +87,7 @@ namespace AnpLib.Common
         Rafsir = BocrModel,
         FAnp = BocrModel,
         Type4 = BocrModel,
+        AnpWithoutNodeInfluence = BocrModel,
 
         // names that mean no kind of this program, values of their own for the code that names them: the library's
         // model types of older files (XmlCrypter) and of its evaluation check (ModelParser), and the other kinds the
@@ -95,8 +98,6 @@ namespace AnpLib.Common
         DecisionMatrix,
         Matrix = DecisionMatrix,
         EvaluateWithAnp,
-        TwoResultAhp,
-        AnpWithoutNodeInfluence,
         Unknown,
         Normal,
         ProjectNormal,
