@@ -17,11 +17,6 @@ namespace FuzzyComprehensiveEvaluation.Model
 		public Testee[] Testee => Testees;
 
 		/// <summary>
-		/// The method-name cell of the workbook (V2: "WITHOUTAHP" or the method).
-		/// </summary>
-		public string MethodName { get; set; }
-
-		/// <summary>
 		/// The requirement text of the workbook; also the name of the assessment when several workbooks are imported.
 		/// </summary>
 		public string ProjectName { get; set; }

@@ -175,7 +175,7 @@ namespace yaanp.ViewModels
 						1,
 						weightString,
 						matricString);
-					fceModel.MethodName = fceProjectName;
+					fceModel.ModelType = fceProjectName;
 					fceModel.ProjectName = ruleStr;
 					// With two levels the scores are 1 and 0. With n levels they count down from
 					// n, so 3 levels give 3, 2, 1.
@@ -504,7 +504,7 @@ namespace yaanp.ViewModels
 						1,
 						weightString,
 						matricString);
-					fceModel.MethodName = fceProjectName;
+					fceModel.ModelType = fceProjectName;
 					fceModel.ProjectName = ruleStr;
 					fceModel.LevelTypes = levels;
 
