@@ -637,13 +637,6 @@ namespace yaanp.Models
         public AnpLib.DataStructure.AhpTree AhpTree => ControlTree;
 
         /// <summary>
-        /// Element id to the resource key of its shown name (MainViewModel.71); an element without an entry gets an
-        /// empty name there.
-        /// </summary>
-        public System.Collections.Generic.Dictionary<string, string> TranslationTable { get; } =
-            new System.Collections.Generic.Dictionary<string, string>();
-
-        /// <summary>
         /// The current settings as 002 MainViewModel.25 reads them: its translations are the program's string resources.
         /// </summary>
         public CurrentSettings CurrentSetting { get; } = new CurrentSettings();

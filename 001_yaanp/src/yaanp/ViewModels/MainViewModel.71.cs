@@ -345,10 +345,10 @@ namespace yaanp.ViewModels {
 
                 if (!found) {
                     string name;
-                    // A missing translation key or resource results in an empty name, not a
+                    // The element's text; a node without an element gets an empty name, not a
                     // failure.
                     try {
-                        name = (string) Properties.Resources.ResourceManager.GetObject(_model.TranslationTable[t.ElementId]);
+                        name = t.Element.Name;
                     } catch (Exception) {
                         name = "";
                     }
