@@ -178,7 +178,7 @@ namespace yaanp.FunctionDialogs.ViewModels
         public void SelectMetaDataFile()
         {
             string eFilter = Application.Current.Resources["WjxMetaFilter"].ToString();
-            OpenFileDialog dlg = new OpenFileDialog { Filter = eFilter + @"(*.ini;*.txt)|*.ini;*.txt" };
+            OpenFileDialog dlg = new OpenFileDialog { Filter = eFilter + $"(*{Const.WjxMetaDataExtName};*.ini;*.txt)|*{Const.WjxMetaDataExtName};*.ini;*.txt" };
             dlg.Title = Application.Current.Resources["TipsSelectFile"].ToString();
             dlg.Multiselect = false;
             bool? result = dlg.ShowDialog(_mainWnd);
@@ -222,9 +222,10 @@ namespace yaanp.FunctionDialogs.ViewModels
 
             LevelTypeNumberString = m.LevelTypes.Count.ToString();
 
-            // Only a model type of "CFC", compared after trimming and upper-casing, counts as the
-            // weighted mode; every other value is shown as unweighted.
-            if (!m.ModelType.Trim().ToUpper().Equals("CFC"))  //没有权重的模式
+            // Only a model type of "CFC" or of an AHP-weighted survey, compared after trimming and
+            // upper-casing, counts as the weighted mode; every other value is shown as unweighted.
+            var modelType = m.ModelType.Trim().ToUpper();
+            if (!modelType.Equals("CFC") && !modelType.Equals(Constants.Ahp))  //没有权重的模式
             {
                 SurveyType = Application.Current.Resources["TipsNoWeight"].ToString();
             }
