@@ -28,11 +28,21 @@ namespace FuzzyComprehensiveEvaluation.Model
 
         /// <summary>
         /// 问卷的模型模板：有权重的模式（CFC），指标与权重、等级类型同问卷调查表；一个被评对象、一个专家，
-        /// 每个指标一个未评的分数（ID 为指标名）。导入时每份答卷复制一份，按列名填分
+        /// 每个指标一个未评的分数（ID 为指标名）。导入时每份答卷复制一份，按列名填分。
+        /// 给出 AHP 矩阵时模式为 AHP，模板带目标、中间层权重与矩阵
         /// </summary>
-        public static FCEModel GetWjxModelTemplate(AHPWeights weights, List<EvalLevelTypes> levelTypes, string[] levelTypeOfCriterion)
+        public static FCEModel GetWjxModelTemplate(AHPWeights weights, List<EvalLevelTypes> levelTypes, string[] levelTypeOfCriterion,
+            AhpMatricesResult matrices = null)
         {
             var model = new FCEModel { ModelType = "CFC", LevelTypes = levelTypes, WeightsAndMiddleWeightsJson = weights.GetJsonString() };
+            if (matrices != null)
+            {
+                model.ModelType = "AHP";
+                model.GoalId = weights.GoalId;
+                model.MiddleWeights = weights.MiddleWeights;
+                model.Matrices = matrices.Matrices;
+                model.MatricesJson = matrices.GetJsonString();
+            }
             var examinerScore = new ExaminerScore(Guid.NewGuid().ToString(), "", levelTypes.Max(t => t.Levles.Count));
             var vectors = weights.WeightVectors;
             for (int i = 0; i < vectors.Length; i++)

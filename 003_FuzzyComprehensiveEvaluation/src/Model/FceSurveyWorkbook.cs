@@ -16,20 +16,21 @@ namespace FuzzyComprehensiveEvaluation.Model
     public static class FceSurveyWorkbook
     {
         /// <summary>
-        /// 写出问卷表；levelTypeOfCriterion 与 weights.WeightVectors 一一对应，是每个指标所用等级类型的名称
+        /// 写出问卷表；levelTypeOfCriterion 与 weights.WeightVectors 一一对应，是每个指标所用等级类型的名称；
+        /// 给出 AHP 矩阵时方法名为 AHP，矩阵单元格是其 JSON（权重 JSON 中带目标与中间层）
         /// </summary>
         public static void Write(string filename, string header, string sheetName, string title, string testee,
-            AHPWeights weights, List<EvalLevelTypes> levelTypes, string[] levelTypeOfCriterion)
+            AHPWeights weights, List<EvalLevelTypes> levelTypes, string[] levelTypeOfCriterion, AhpMatricesResult matrices = null)
         {
             IWorkbook wk = new XSSFWorkbook();
             ISheet sheet = wk.CreateSheet(sheetName);
             var levelText = string.Concat(levelTypes.Select(t => t.Name + ";" + string.Join(";", t.Levles.Select(l => l.Text)) + "#"));
 
             SetCell(sheet, 0, 2, header);
-            SetCell(sheet, 1, 2, "WithoutAHP");
+            SetCell(sheet, 1, 2, matrices == null ? "WithoutAHP" : "AHP");
             SetCell(sheet, 2, 2, title);
             SetCell(sheet, 3, 2, weights.GetJsonString());
-            SetCell(sheet, 4, 2, "");
+            SetCell(sheet, 4, 2, matrices?.GetJsonString());
             SetCell(sheet, 5, 2, levelText);
             SetCell(sheet, 6, 2, "False");
             SetCell(sheet, 7, 1, "被评对象");

@@ -507,6 +507,8 @@ namespace yaanp.ViewModels
 					fceModel.ModelType = fceProjectName;
 					fceModel.ProjectName = ruleStr;
 					fceModel.LevelTypes = levels;
+					// The weights' goal is the upper id of the goal's matrix, so it takes the same '_' for '-'.
+					fceModel.GoalId = ahpWeights.GoalId?.Replace("-", "_");
 
 					//填写权初始值
 					fceModel.InitWeightVectors(ahpWeights.ItemNames);

@@ -283,6 +283,10 @@ namespace yaanp.Controls
                         MakeSurveyOrKeepPage(vm.CreateWjxSurveyText);
                     }
                 }
+                if (e.SelectedPageIndex == SurveyGenWizardPageIndex.AdvModeSettings)
+                {
+                    vm.CriteriaOfSurvey = ControlFceSurveyWizardViewModel.NewCriteriaOfSurvey(vm.Data, ListBoxFceLevelTypes, _withYaanp);
+                }
             }
         }
 

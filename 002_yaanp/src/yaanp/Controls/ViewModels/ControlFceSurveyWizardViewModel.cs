@@ -637,7 +637,8 @@ namespace yaanp.Controls.ViewModels
         /// </summary>
         public void WriteExcelSurvey()
         {
-            var weights = GetSurveyCriteria(_excelAdvModeChecked, _quickLevelsOfExcel, out var levelTypes, out var levelTypeOfCriterion);
+            var weights = GetSurveyCriteria(_excelAdvModeChecked, _quickLevelsOfExcel, _criteriaOfSurvey, _listBoxFceLevelTypes, _data,
+                out var levelTypes, out var levelTypeOfCriterion);
             FceSurveyWorkbook.Write(_excelSurveyFilename, Const.FceSurveyHeaderV2, _excelSheetName, _excelSurveyTitle,
                 _isExcelSingleTestee ? _excelSurveySingleTestee : "", weights, levelTypes, levelTypeOfCriterion);
         }
@@ -647,29 +648,44 @@ namespace yaanp.Controls.ViewModels
         /// </summary>
         public void CreateWjxSurveyText()
         {
-            var weights = GetSurveyCriteria(_wjxAdvModeChecked, _quickLevelsOfWjx, out var levelTypes, out var levelTypeOfCriterion);
+            var weights = GetSurveyCriteria(_wjxAdvModeChecked, _quickLevelsOfWjx, _criteriaOfSurvey, _listBoxFceLevelTypes, _data,
+                out var levelTypes, out var levelTypeOfCriterion);
             var template = FceSurveyQuesGenerator.GetWjxModelTemplate(weights, levelTypes, levelTypeOfCriterion);
             WjxSurveyCreateText = FceSurveyQuesGenerator.GetWjxSurveyText(template, _isWjxSingleTestee);
             WjxMetaDataText = FceSurveyQuesGenerator.GetWjxMetaText(template, _isWjxSingleTestee, _isWjxSingleTestee ? _wjxSurveySingleTestee : "");
         }
 
         /// <summary>
-        /// 问卷的指标、等级类型与权重：高级模式取设置了等级类型的指标，快速模式取模型数据的指标与快速等级；
-        /// 权重按指标权重归一化；levelTypeOfCriterion 是每个指标所用等级类型的名称
+        /// 高级模式的指标：模型数据的每一行一个指标（名称、权重），等级类型取等级类型列表的第一项；
+        /// 列表框显示同一个等级类型列表，双击即为选中的指标设置等级类型
         /// </summary>
-        private AHPWeights GetSurveyCriteria(bool advModeChecked, IEnumerable<FceLevel> quickLevels,
-            out List<EvalLevelTypes> levelTypes, out string[] levelTypeOfCriterion)
+        internal static ObservableCollection<CriterionOfFceSurvey> NewCriteriaOfSurvey(IEnumerable<StringStringDoubleTriple> data,
+            Telerik.Windows.Controls.RadListBox listBoxFceLevelTypes, bool withYaanp)
+        {
+            var levelTypes = yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings(withYaanp);
+            levelTypes.Sort((x, y) => x.Index.CompareTo(y.Index));
+            listBoxFceLevelTypes.ItemsSource = levelTypes;
+            return new ObservableCollection<CriterionOfFceSurvey>(
+                data.Select(d => new CriterionOfFceSurvey(d.Text1, "", false, levelTypes[0].Index, levelTypes, d.Value)));
+        }
+
+        /// <summary>
+        /// 问卷的指标、等级类型与权重：高级模式取设置了等级类型的指标，快速模式取模型数据的指标与快速等级；
+        /// 权重按指标权重归一化；levelTypeOfCriterion 是每个指标所用等级类型的名称。两个问卷向导共用
+        /// </summary>
+        internal static AHPWeights GetSurveyCriteria(bool advModeChecked, IEnumerable<FceLevel> quickLevels,
+            ICollection<CriterionOfFceSurvey> criteriaOfSurvey, Telerik.Windows.Controls.RadListBox listBoxFceLevelTypes,
+            IEnumerable<StringStringDoubleTriple> data, out List<EvalLevelTypes> levelTypes, out string[] levelTypeOfCriterion)
         {
             var weights = new AHPWeights(Guid.NewGuid().ToString(), 3, 0);
             levelTypes = new List<EvalLevelTypes>();
             var typeOfCriterion = new List<string>();
-            if (advModeChecked && _criteriaOfSurvey != null && _criteriaOfSurvey.Count > 0)
+            if (advModeChecked && criteriaOfSurvey != null && criteriaOfSurvey.Count > 0)
             {
-                var allTypes = _listBoxFceLevelTypes?.ItemsSource as IEnumerable<AFceLevel>
-                               ?? yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings(_withYaanp);
-                var sum = _criteriaOfSurvey.Sum(c => c.Weight);
-                foreach (var criterion in _criteriaOfSurvey)
+                var sum = criteriaOfSurvey.Sum(c => c.Weight);
+                foreach (var criterion in criteriaOfSurvey)
                 {
+                    var allTypes = listBoxFceLevelTypes?.ItemsSource as IEnumerable<AFceLevel> ?? criterion.FceLevelsList;
                     var levelType = allTypes.First(t => t.Index == criterion.LevelTypeIndexOfInLevelList);
                     if (levelTypes.All(t => t.Name != levelType.LevelsName))
                     {
@@ -683,8 +699,8 @@ namespace yaanp.Controls.ViewModels
             {
                 var levelTypeName = "评语等级";
                 levelTypes.Add(new EvalLevelTypes(levelTypeName, quickLevels.Select(l => l.Name).ToArray()));
-                var sum = _data.Sum(d => d.Value);
-                foreach (var dataTriple in _data)
+                var sum = data.Sum(d => d.Value);
+                foreach (var dataTriple in data)
                 {
                     weights.AddWeightVector(Guid.NewGuid().ToString(), dataTriple.Text1, dataTriple.Value / sum);
                     typeOfCriterion.Add(levelTypeName);
