@@ -106,7 +106,7 @@ namespace yaanp.FunctionDialogs
         /// </summary>
         private AhpMatricesResult GetAhpMatrices(AHPWeights weights)
         {
-            if (_anpModel == null || _matrices == null)
+            if (_anpModel == null || _matrices == null || _matrices.Count == 0)
             {
                 return null;
             }
