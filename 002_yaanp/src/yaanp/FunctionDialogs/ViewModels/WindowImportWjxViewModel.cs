@@ -178,7 +178,9 @@ namespace yaanp.FunctionDialogs.ViewModels
         public void SelectMetaDataFile()
         {
             string eFilter = Application.Current.Resources["WjxMetaFilter"].ToString();
-            OpenFileDialog dlg = new OpenFileDialog { Filter = eFilter + $"(*{Const.WjxMetaDataExtName};*.ini;*.txt)|*{Const.WjxMetaDataExtName};*.ini;*.txt" };
+            // The survey wizards save the metadata under Const.WjxMetaDataExtName (the backstage wizard) and .xml (the ribbon's).
+            string metaFiles = $"*{Const.WjxMetaDataExtName};*.xml;*.ini;*.txt";
+            OpenFileDialog dlg = new OpenFileDialog { Filter = eFilter + $"({metaFiles})|{metaFiles}" };
             dlg.Title = Application.Current.Resources["TipsSelectFile"].ToString();
             dlg.Multiselect = false;
             bool? result = dlg.ShowDialog(_mainWnd);
