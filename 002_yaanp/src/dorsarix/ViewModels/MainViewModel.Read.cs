@@ -175,7 +175,7 @@ namespace yaanp.ViewModels
 						1,
 						weightString,
 						matricString);
-					fceModel.MethodName = fceProjectName;
+					fceModel.ModelType = fceProjectName;
 					fceModel.ProjectName = ruleStr;
 					// With two levels the scores are 1 and 0. With n levels they count down from
 					// n, so 3 levels give 3, 2, 1.
@@ -504,9 +504,11 @@ namespace yaanp.ViewModels
 						1,
 						weightString,
 						matricString);
-					fceModel.MethodName = fceProjectName;
+					fceModel.ModelType = fceProjectName;
 					fceModel.ProjectName = ruleStr;
 					fceModel.LevelTypes = levels;
+					// The weights' goal is the upper id of the goal's matrix, so it takes the same '_' for '-'.
+					fceModel.GoalId = ahpWeights.GoalId?.Replace("-", "_");
 
 					//填写权初始值
 					fceModel.InitWeightVectors(ahpWeights.ItemNames);
