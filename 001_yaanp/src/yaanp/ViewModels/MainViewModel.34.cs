@@ -443,9 +443,9 @@ namespace yaanp.ViewModels
         {
             // This uses the ribbon captured when the view was loaded or deactivated.
             _ribbonViewMain.IsBackstageOpen = true;
-            // This opens the backstage item at position 8, so reordering the backstage items
-            // changes which page opens.
-            _ribbonViewMain.Backstage.SelectedIndex = 8;
+            // This opens the backstage item at position 5, the shortcut keys page, so reordering the
+            // backstage items changes which page opens.
+            _ribbonViewMain.Backstage.SelectedIndex = 5;
         }
 
         /// <summary>

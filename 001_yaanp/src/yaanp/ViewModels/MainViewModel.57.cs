@@ -239,9 +239,9 @@ namespace yaanp.ViewModels
         public void About()
         {
             _ribbonViewMain.IsBackstageOpen=true;
-            // Index 9 selects a fixed backstage page, so reordering backstage items changes what
-            // About shows.
-            _ribbonViewMain.Backstage.SelectedIndex = 9;
+            // Index 6 selects a fixed backstage page, the About page, so reordering backstage items
+            // changes what About shows.
+            _ribbonViewMain.Backstage.SelectedIndex = 6;
         }
 
         public bool CanStartWizard()

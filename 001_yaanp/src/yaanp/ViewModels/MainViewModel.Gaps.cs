@@ -144,7 +144,7 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// The window title: Caliburn's window manager shows the screen's DisplayName.
+        /// The program's title: the window's title shows it after the document name (MainView.xaml).
         /// </summary>
         public void SetTitle(string title)
         {
