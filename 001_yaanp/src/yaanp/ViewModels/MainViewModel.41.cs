@@ -127,7 +127,7 @@ namespace yaanp.ViewModels
                 // The flag is saved on every assignment, including when it is loaded or set to the
                 // same value. The value is stored as the bool's text ("True" or "False"), so
                 // whatever reads it back must parse that text.
-                Properties.Settings.Default.AnpShowOutline = _isShowOutline.ToString();
+                new Settings(GetSettingsFilePath()).SetValueByKey("AnpShowOutline", _isShowOutline.ToString());
 
                 /* Refresh the outline of the current diagram */
                 if (_isShowOutline && _currentFocusDiagram != null)
@@ -157,7 +157,7 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange(() => this.IsShowHorizontalRuler);
 
                 /* save the settings */
-                Properties.Settings.Default.AnpShowHorizontalRuler = _isShowHorizontalRuler.ToString();
+                new Settings(GetSettingsFilePath()).SetValueByKey("AnpShowHorizontalRuler", _isShowHorizontalRuler.ToString());
             }
         }
 
@@ -177,7 +177,7 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange(() => this.IsShowVerticalRuler);
 
                 // The key is the one LoadSettings reads back at start-up.
-                Properties.Settings.Default.AnpShowVerticalRuler = _isShowVerticalRuler.ToString();
+                new Settings(GetSettingsFilePath()).SetValueByKey("AnpShowVerticalRuler", _isShowVerticalRuler.ToString());
             }
         }
 
@@ -205,7 +205,7 @@ namespace yaanp.ViewModels
                 NotifyOfPropertyChange(() => this.CanvasBackgroundBrush);
 
                 // Save the settings.
-                Properties.Settings.Default.AnpCanvasBackColor = _canvasBackgroundColor.ToString();
+                new Settings(GetSettingsFilePath()).SetValueByKey("AnpCanvasBackColor", _canvasBackgroundColor.ToString());
             }
         }
 
@@ -247,7 +247,7 @@ namespace yaanp.ViewModels
                 CanvasGridLineBrush = new SolidColorBrush(_canvasGridLineColor);
 
                 // Save the settings.
-                Properties.Settings.Default.AnpCanvasGridLineColor = _canvasGridLineColor.ToString();
+                new Settings(GetSettingsFilePath()).SetValueByKey("AnpCanvasGridLineColor", _canvasGridLineColor.ToString());
             }
 
         }
@@ -435,7 +435,7 @@ namespace yaanp.ViewModels
                 try
                 {
                     //Save the global setting
-                    Properties.Settings.Default.AnpConnectionRoundedConner = _isConnectionRoundedConner.ToString();
+                    new Settings(GetSettingsFilePath()).SetValueByKey("AnpConnectionRoundedConner", _isConnectionRoundedConner.ToString());
 
                     NotifyOfPropertyChange(() => this.IsConnectionRoundedConner);
                 }
@@ -466,7 +466,7 @@ namespace yaanp.ViewModels
                 ((RadDiagram)this._model.DiagramMain).ZoomIn();
                 ((RadDiagram)this._model.DiagramMain).ZoomOut();
                 // The key is the one LoadSettings reads back at start-up.
-                Properties.Settings.Default.AnpShowScrollBar = _isShowScrollBar.ToString();
+                new Settings(GetSettingsFilePath()).SetValueByKey("AnpShowScrollBar", _isShowScrollBar.ToString());
                                     
             }
         }

@@ -65,7 +65,7 @@ namespace yaanp.ViewModels
 
             try
             {
-                var value = (string)Settings.Default["AnpShowScrollBar"];
+                var value = (string)GetSettingEntry("AnpShowScrollBar");
                 IsShowScrollBar = Convert.ToBoolean(value);
             }
             catch (Exception)
@@ -95,7 +95,7 @@ namespace yaanp.ViewModels
 
             try
             {
-                var value = (string)Settings.Default["AnpShowOutline"];
+                var value = (string)GetSettingEntry("AnpShowOutline");
                 IsShowOutline = Convert.ToBoolean(value);
             }
             catch (Exception)
@@ -105,7 +105,7 @@ namespace yaanp.ViewModels
 
             try
             {
-                var value = (string)Settings.Default["AnpShowHorizontalRuler"];
+                var value = (string)GetSettingEntry("AnpShowHorizontalRuler");
                 IsShowHorizontalRuler = Convert.ToBoolean(value);
             }
             catch (Exception)
@@ -115,7 +115,7 @@ namespace yaanp.ViewModels
 
             try
             {
-                var value = (string)Settings.Default["AnpShowVerticalRuler"];
+                var value = (string)GetSettingEntry("AnpShowVerticalRuler");
                 IsShowVerticalRuler = Convert.ToBoolean(value);
             }
             catch (Exception)
@@ -129,7 +129,7 @@ namespace yaanp.ViewModels
             // default is used.
             try
             {
-                var value = (string)Settings.Default["AnpCanvasBackColor"];
+                var value = (string)GetSettingEntry("AnpCanvasBackColor");
                 CanvasBackgroundColor = System.Windows.Media.Color.FromArgb(
                     byte.Parse(value.Substring(1, 2), NumberStyles.AllowHexSpecifier),
                     byte.Parse(value.Substring(3, 2), NumberStyles.AllowHexSpecifier),
@@ -144,7 +144,7 @@ namespace yaanp.ViewModels
             // Same "#AARRGGBB" layout as the canvas background color.
             try
             {
-                var value = (string)Settings.Default["AnpCanvasGridLineColor"];
+                var value = (string)GetSettingEntry("AnpCanvasGridLineColor");
                 CanvasGridLineColor = System.Windows.Media.Color.FromArgb(
                     byte.Parse(value.Substring(1, 2), NumberStyles.AllowHexSpecifier),
                     byte.Parse(value.Substring(3, 2), NumberStyles.AllowHexSpecifier),
@@ -241,7 +241,7 @@ namespace yaanp.ViewModels
 
             try
             {
-                var value = (string)Settings.Default["AnpConfirmBeforeMultiConnection"];
+                var value = (string)GetSettingEntry("AnpConfirmBeforeMultiConnection");
                 _confirmBeforeMultiConnection = Convert.ToBoolean(value);
             }
             catch (Exception)
@@ -262,7 +262,7 @@ namespace yaanp.ViewModels
 
             try
             {
-                var value = (string)Settings.Default["AnpConnectionRoundedConner"];
+                var value = (string)GetSettingEntry("AnpConnectionRoundedConner");
                 IsConnectionRoundedConner = Convert.ToBoolean(value);
             }
             catch (Exception)
@@ -275,11 +275,11 @@ namespace yaanp.ViewModels
             // as false, the flags keep whatever values they held before this call.
             try
             {
-                string value = (string)Settings.Default["AnpConnectionBridge"];
+                string value = (string)GetSettingEntry("AnpConnectionBridge");
                 var showNone = Convert.ToBoolean(value);
-                value = (string)Settings.Default["AnpConnectionBridgeBow"];
+                value = (string)GetSettingEntry("AnpConnectionBridgeBow");
                 var showBow = Convert.ToBoolean(value);
-                value = (string)Settings.Default["AnpConnectionBridgeGap"];
+                value = (string)GetSettingEntry("AnpConnectionBridgeGap");
                 var showGap = Convert.ToBoolean(value);
                 if (showNone)
                 {

@@ -167,6 +167,9 @@ namespace yaanp.Views
             //初始化调查问题类型选择器窗口
             viewModel.InitQuesTypeGridView(GridViewQuesType);
 
+            // The settings go to the diagrams and the result chart handed over above.
+            LoadViewModelSettings(viewModel);
+
             viewModel.InitStatusBar();
             viewModel.SetTitle(Application.Current.Resources[@"MainTitle"].ToString());
             // The status bar holds a text key that the view model looks up in the current language

@@ -43,7 +43,7 @@ namespace yaanp.Views
         }
 
         /// <summary>
-        /// Hands the FCE side's named controls to the view model and loads its settings; run from
+        /// Hands the FCE side's named controls to the view model; run from
         /// RadRibbonWindow_DataContextChanged. It assumes DataContext is a MainViewModel.
         /// </summary>
         private void HandFceControlsToViewModel()
@@ -79,8 +79,6 @@ namespace yaanp.Views
 
             DiagramAhpCtrl.MainWnd = this;
             DiagramAhpCtrl.HighDpi = !((MainViewModel) DataContext).IsFree;
-
-            ((MainViewModel)DataContext).LoadSettings();
         }
 
         #region startup
