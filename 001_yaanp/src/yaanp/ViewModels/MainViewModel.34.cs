@@ -388,6 +388,17 @@ namespace yaanp.ViewModels
                     9000, (string)Application.Current.FindResource("WarningMessageTitle"),
                     MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
                 }
+
+                // The layout is saved only when the screen is really closing, not on a plain
+                // deactivation.
+                try
+                {
+                    SaveMainViewMenuLayout(view);
+                }
+                catch (Exception)
+                {
+                    UiUtilities.UiUtilities.ShowDesktopAlert("Warning", "The menu layout could not be saved.", 9000, "Menu layout", MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
+                }
             }
 
             return base.OnDeactivateAsync(canClose, cancellationToken);
@@ -485,6 +496,18 @@ namespace yaanp.ViewModels
                 (string)Application.Current.Resources["MainViewRibbonException"],
                 9000, (string)Application.Current.FindResource("WarningMessageTitle"),
                 MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
+            }
+
+            ChangeControlMode(false);
+            // A failed layout restore must not stop the window from loading, so the error becomes
+            // a warning alert.
+            try
+            {
+                ResetMainViewMenuLayout((MainView)view);
+            }
+            catch (Exception)
+            {
+                UiUtilities.UiUtilities.ShowDesktopAlert("Warning", "The menu layout could not be restored.", 9000, "Menu layout", MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
             }
 
             base.OnViewLoaded(view);

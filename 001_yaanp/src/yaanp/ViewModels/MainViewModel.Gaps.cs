@@ -732,6 +732,33 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
+        /// The control layer's mode as the view loads (OnViewLoaded passes false): whether its sort indexes are
+        /// being edited. Off, the control layer is drawn with its shape tools.
+        /// </summary>
+        private void ChangeControlMode(bool isCtrlSortIndexEditMode)
+        {
+            IsCtrlSortIndexEditMode = isCtrlSortIndexEditMode;
+        }
+
+        /// <summary>
+        /// The window's layout (the panes of the model and matrix tabs) as SaveMainViewMenuLayout left it; at the
+        /// first start no layout is saved yet and the view keeps its own.
+        /// </summary>
+        private void ResetMainViewMenuLayout(MainView view)
+        {
+            if (System.IO.File.Exists(Const.LayoutModelFilePathname) && System.IO.File.Exists(Const.LayoutMatrixFilePathname))
+                LoadMainViewLayout(view);
+        }
+
+        /// <summary>
+        /// Keeps the window's layout for the next start (OnDeactivateAsync, when the window closes).
+        /// </summary>
+        private void SaveMainViewMenuLayout(MainView view)
+        {
+            SaveMainViewLayout(view);
+        }
+
+        /// <summary>
         /// The setup page CurrentSelectedIndex 6 shows (MainViewModel.39): the backstage, where the program's settings are.
         /// </summary>
         private void ShowSetupView()
