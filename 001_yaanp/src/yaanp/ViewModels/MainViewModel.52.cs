@@ -243,6 +243,8 @@ namespace yaanp.ViewModels
             _isNewOrOpenFile = true;
 
             _ribbonViewMain.SelectedIndex = 0;
+            // The model is made from the backstage's new page; the backstage closes over it.
+            IsBackstageOpen = false;
 
             // Both message panes are cleared and their headers reset, so no checks from the
             // previous project remain visible.
