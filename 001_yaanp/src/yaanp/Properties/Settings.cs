@@ -4,8 +4,9 @@ namespace yaanp.Properties
 {
     /// <summary>
     /// The program's user settings (Settings.Default), written from their callers: MainViewModel.61 reads the Anp*
-    /// entries by name and falls back to its own default when one is unset; MainViewModel.11 reads Language; the FCE
-    /// view model (002 MainViewModel.6) joins and splits testee and criterion keys with the two separators.
+    /// entries that are not diagram options (those are in the settings file) by name and falls back to its own default
+    /// when one is unset; MainViewModel.11 reads Language; the FCE view model (002 MainViewModel.6) joins and splits
+    /// testee and criterion keys with the two separators.
     /// </summary>
     internal sealed class Settings : ApplicationSettingsBase
     {
@@ -35,13 +36,6 @@ namespace yaanp.Properties
         }
 
         [UserScopedSetting]
-        public string AnpShowScrollBar
-        {
-            get => (string)this["AnpShowScrollBar"];
-            set => this["AnpShowScrollBar"] = value;
-        }
-
-        [UserScopedSetting]
         public string AnpShowGallery
         {
             get => (string)this["AnpShowGallery"];
@@ -53,41 +47,6 @@ namespace yaanp.Properties
         {
             get => (string)this["AnpShowNavigation"];
             set => this["AnpShowNavigation"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpShowOutline
-        {
-            get => (string)this["AnpShowOutline"];
-            set => this["AnpShowOutline"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpShowHorizontalRuler
-        {
-            get => (string)this["AnpShowHorizontalRuler"];
-            set => this["AnpShowHorizontalRuler"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpShowVerticalRuler
-        {
-            get => (string)this["AnpShowVerticalRuler"];
-            set => this["AnpShowVerticalRuler"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpCanvasBackColor
-        {
-            get => (string)this["AnpCanvasBackColor"];
-            set => this["AnpCanvasBackColor"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpCanvasGridLineColor
-        {
-            get => (string)this["AnpCanvasGridLineColor"];
-            set => this["AnpCanvasGridLineColor"] = value;
         }
 
         [UserScopedSetting]
@@ -119,45 +78,10 @@ namespace yaanp.Properties
         }
 
         [UserScopedSetting]
-        public string AnpConfirmBeforeMultiConnection
-        {
-            get => (string)this["AnpConfirmBeforeMultiConnection"];
-            set => this["AnpConfirmBeforeMultiConnection"] = value;
-        }
-
-        [UserScopedSetting]
         public string AnpRiTable
         {
             get => (string)this["AnpRiTable"];
             set => this["AnpRiTable"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpConnectionRoundedConner
-        {
-            get => (string)this["AnpConnectionRoundedConner"];
-            set => this["AnpConnectionRoundedConner"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpConnectionBridge
-        {
-            get => (string)this["AnpConnectionBridge"];
-            set => this["AnpConnectionBridge"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpConnectionBridgeBow
-        {
-            get => (string)this["AnpConnectionBridgeBow"];
-            set => this["AnpConnectionBridgeBow"] = value;
-        }
-
-        [UserScopedSetting]
-        public string AnpConnectionBridgeGap
-        {
-            get => (string)this["AnpConnectionBridgeGap"];
-            set => this["AnpConnectionBridgeGap"] = value;
         }
 
         [UserScopedSetting]
