@@ -275,11 +275,11 @@ namespace yaanp.ViewModels
             // as false, the flags keep whatever values they held before this call.
             try
             {
-                string value = (string)GetSettingEntry("AnpConnectionBridge");
+                string value = (string)GetSettingEntry(ConnectionBridgeNoneSettingKey);
                 var showNone = Convert.ToBoolean(value);
-                value = (string)GetSettingEntry("AnpConnectionBridgeBow");
+                value = (string)GetSettingEntry(ConnectionBridgeBowSettingKey);
                 var showBow = Convert.ToBoolean(value);
-                value = (string)GetSettingEntry("AnpConnectionBridgeGap");
+                value = (string)GetSettingEntry(ConnectionBridgeGapSettingKey);
                 var showGap = Convert.ToBoolean(value);
                 if (showNone)
                 {
