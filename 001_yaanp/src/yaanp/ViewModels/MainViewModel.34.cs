@@ -388,6 +388,17 @@ namespace yaanp.ViewModels
                     9000, (string)Application.Current.FindResource("WarningMessageTitle"),
                     MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
                 }
+
+                // The layout is saved only when the screen is really closing, not on a plain
+                // deactivation.
+                try
+                {
+                    SaveMainViewMenuLayout(view);
+                }
+                catch (Exception)
+                {
+                    UiUtilities.UiUtilities.ShowDesktopAlert("Warning", "The menu layout could not be saved.", 9000, "Menu layout", MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
+                }
             }
 
             return base.OnDeactivateAsync(canClose, cancellationToken);
@@ -443,9 +454,9 @@ namespace yaanp.ViewModels
         {
             // This uses the ribbon captured when the view was loaded or deactivated.
             _ribbonViewMain.IsBackstageOpen = true;
-            // This opens the backstage item at position 8, so reordering the backstage items
-            // changes which page opens.
-            _ribbonViewMain.Backstage.SelectedIndex = 8;
+            // This opens the backstage item at position 5, the shortcut keys page, so reordering the
+            // backstage items changes which page opens.
+            _ribbonViewMain.Backstage.SelectedIndex = 5;
         }
 
         /// <summary>
@@ -485,6 +496,18 @@ namespace yaanp.ViewModels
                 (string)Application.Current.Resources["MainViewRibbonException"],
                 9000, (string)Application.Current.FindResource("WarningMessageTitle"),
                 MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
+            }
+
+            ChangeControlMode(false);
+            // A failed layout restore must not stop the window from loading, so the error becomes
+            // a warning alert.
+            try
+            {
+                ResetMainViewMenuLayout((MainView)view);
+            }
+            catch (Exception)
+            {
+                UiUtilities.UiUtilities.ShowDesktopAlert("Warning", "The menu layout could not be restored.", 9000, "Menu layout", MessageLevel.Warning, true, true, null, _popAlterInfoPosition);
             }
 
             base.OnViewLoaded(view);

@@ -144,7 +144,7 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// The window title: Caliburn's window manager shows the screen's DisplayName.
+        /// The program's title: the window's title shows it after the document name (MainView.xaml).
         /// </summary>
         public void SetTitle(string title)
         {
@@ -729,6 +729,33 @@ namespace yaanp.ViewModels
         /// </summary>
         private static void tryShowLogin(MainViewModel viewModel)
         {
+        }
+
+        /// <summary>
+        /// The control layer's mode as the view loads (OnViewLoaded passes false): whether its sort indexes are
+        /// being edited. Off, the control layer is drawn with its shape tools.
+        /// </summary>
+        private void ChangeControlMode(bool isCtrlSortIndexEditMode)
+        {
+            IsCtrlSortIndexEditMode = isCtrlSortIndexEditMode;
+        }
+
+        /// <summary>
+        /// The window's layout (the panes of the model and matrix tabs) as SaveMainViewMenuLayout left it; at the
+        /// first start no layout is saved yet and the view keeps its own.
+        /// </summary>
+        private void ResetMainViewMenuLayout(MainView view)
+        {
+            if (System.IO.File.Exists(Const.LayoutModelFilePathname) && System.IO.File.Exists(Const.LayoutMatrixFilePathname))
+                LoadMainViewLayout(view);
+        }
+
+        /// <summary>
+        /// Keeps the window's layout for the next start (OnDeactivateAsync, when the window closes).
+        /// </summary>
+        private void SaveMainViewMenuLayout(MainView view)
+        {
+            SaveMainViewLayout(view);
         }
 
         /// <summary>
