@@ -1,5 +1,6 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls.Diagrams (diagram item base
-// classes, diagram commands and event arguments): only what the program calls, no behaviour of its own.
+// classes, diagram commands and event arguments): only what the program calls. Each item gets its own id
+// when it is made, as the diagram gives its items; a shape's node index (SetNodeIndex) is its sort index.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -16,7 +17,8 @@ namespace Telerik.Windows.Controls.Diagrams
 {
     public class RadDiagramItem : ContentControl, IDiagramItem, IGroupable
     {
-        public string Id { get; set; }
+        // Load gives back the id an item was saved with.
+        public string Id { get; set; } = Guid.NewGuid().ToString();
 
         public bool IsInEditMode { get; set; }
 
@@ -44,7 +46,12 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public string ItemId { get; set; }
 
-        public int ModelIndex { get; set; }
+        // The node index (SetNodeIndex) is the item's sort index: one value under both names.
+        public int ModelIndex
+        {
+            get => SortIndex;
+            set => SortIndex = value;
+        }
 
         public int SortIndex { get; set; }
 
@@ -82,7 +89,7 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public double StrokeThickness { get; set; }
 
-        public void SetNodeIndex(int nodeIndex) { }
+        public void SetNodeIndex(int nodeIndex) => SortIndex = nodeIndex;
 
         /// <summary>
         /// The points where connections meet the shape, as the program gives them.

@@ -2,8 +2,8 @@
 // package provides). Each control derives from the nearest WPF type; members are plain properties,
 // events and empty methods, only those the program calls. RadDiagram keeps the shapes and connections
 // the program gives it: Save writes them as plain XML (each item's type, type number, Content, Name, Id,
-// Tag; a shape's position, size and container; a connection's source and target shapes) and Load clears
-// the diagram and makes them again.
+// Tag, sort index and note; a shape's position, size and container; a connection's source and target
+// shapes) and Load clears the diagram and makes them again.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -108,7 +108,8 @@ namespace Telerik.Windows.Controls
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
             base.OnSelectionChanged(e);
-            SelectionChanged?.Invoke(this, new RadSelectionChangedEventArgs(e.RoutedEvent, e.RemovedItems, e.AddedItems));
+            // Raised by this tab control itself: its source and original source are the control.
+            SelectionChanged?.Invoke(this, new RadSelectionChangedEventArgs(e.RoutedEvent, e.RemovedItems, e.AddedItems) { Source = this });
         }
     }
 
@@ -601,6 +602,8 @@ namespace Telerik.Windows.Controls
             if (!string.IsNullOrEmpty(item.Name)) element.Add(new XAttribute("Name", item.Name));
             if (item.Id != null) element.Add(new XAttribute("Id", item.Id));
             if (item.Tag != null) element.Add(new XAttribute("Tag", item.Tag.ToString()));
+            element.Add(new XAttribute("SortIndex", item.SortIndex));
+            if (item.Note != null) element.Add(new XAttribute("Note", item.Note.ToString()));
             return element;
         }
 
@@ -613,6 +616,8 @@ namespace Telerik.Windows.Controls
             item.Content = (string)element.Attribute("Content");
             item.Id = (string)element.Attribute("Id");
             item.Tag = (string)element.Attribute("Tag");
+            item.SortIndex = (int?)element.Attribute("SortIndex") ?? 0;
+            item.Note = (string)element.Attribute("Note");
             var name = (string)element.Attribute("Name");
             if (name != null) item.Name = name;
             return item;
