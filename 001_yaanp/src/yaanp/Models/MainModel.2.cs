@@ -37,8 +37,9 @@ namespace yaanp.Models
       MaxSurveyNumber = LicenseHelper.LicenseConsts.MaxSurveyNumberOfFree;
       PairwiseScaleType = new PairwiseScale(ScaleType.Number1to9);
 
-      // The diagrams are handed in after construction, so the control layer may not exist yet.
-      AddNetWorkDiagram(Const.MainADiagramName, DiagramControlLayer?.Name);
+      // The model's own network keeps the main diagram's data; the diagrams are handed in after construction, so
+      // it may not exist yet (New adds it then).
+      AddNetWorkDiagram(Const.MainADiagramName, DiagramMain?.Save());
       #endregion Constructor
     }
 
@@ -47,18 +48,17 @@ namespace yaanp.Models
       #region New
       GoalId = Const.Goal;
       VersionId = Utility.GetProductVersion().ToString();
-      // The diagram list is replaced and the control-layer diagram re-added, so after New exactly
-      // one diagram exists.
+      // The diagram list is replaced by the model's own network, the cleared main diagram, so after
+      // New exactly one diagram exists.
       CleanDiagram();
       _networkDiagrams = new List<AnpNetworkDiagram>();
-      AddNetWorkDiagram(Const.MainADiagramName, DiagramControlLayer.Name);
+      AddNetWorkDiagram(Const.MainADiagramName, DiagramMain.Save());
 
-      // Keep this rename: the Korean note above records that without it the title turns into a
-      // node name after closing and restarting.
+      // The main diagram shows that network: its tag is the network's key, so SaveNetwork keeps
+      // what is drawn in it.
       if (DiagramMain != null)
       {
-        //2018-1-14 지우면 종료후 재시작시 제목이 노드명으로 바뀜
-        DiagramMain.Name = Const.MainADiagramName;
+        DiagramMain.Tag = Const.MainADiagramName;
       }
 
       IsOpenOrLoadOrImportFile = false;

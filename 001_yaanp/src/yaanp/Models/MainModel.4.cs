@@ -112,7 +112,9 @@ namespace yaanp.Models
                     {
 
                         // Any failure while clearing or loading is rethrown as
-                        // LoadDiagramException; the original exception is not kept.
+                        // LoadDiagramException; the original exception is not kept. The cleared
+                        // diagram then shows no criterion's network, so no save writes it over one.
+                        this.DiagramMain.Tag = null;
                         throw new LoadDiagramException("");
                     }
                     finally
@@ -269,15 +271,15 @@ namespace yaanp.Models
                     if (ele is RadDiagramContainerShape)//如果是
                     {
 
-                        // Only the main target and control target containers become clusters; any
-                        // other container is skipped, though its child shapes are still read below
-                        // if they sit directly in Shapes.
-                        if (ele.Id == ControlLayerTag.MainTargetShape || ele.Id == ControlLayerTag.ControlTargetShape)
+                        // Only cluster containers (the gallery's type numbers, as GenSerialData reads
+                        // them) become clusters; any other container is skipped, though its child
+                        // shapes are still read below if they sit directly in Shapes.
+                        if (ele.TypeNumber == NodeType.AnpCluster || ele.TypeNumber == NodeType.CtrlGoalClusterOfAnpNetwork)
                         {
                             AnpLib.DataStructure.ModelElement mc = new AnpLib.DataStructure.ModelElement();
-                            mc.ElementId = ele.Content;
-                            mc.ElementType = ele.Id;
-                            mc.ElementContent = ele.Tag?.ToString();
+                            mc.ElementId = ele.Id;
+                            mc.ElementType = ele.TypeNumber.ToString();
+                            mc.ElementContent = ele.Content?.ToString();
                             mc.Position = ele.Position;
                             mc.Width = ele.Width;
                             mc.Height = ele.Height;
@@ -294,12 +296,12 @@ namespace yaanp.Models
                                         continue;
                                     }
                                     //包含的目标和准则
-                                    if (inContainerShape.Id == ControlLayerTag.ControlCriterionShape || inContainerShape.Id == ControlLayerTag.ControlAlternativeShape)
+                                    if (inContainerShape.TypeNumber == NodeType.AnpNode || inContainerShape.TypeNumber == NodeType.CtrlGoalNodeOfAnpNetwork)
                                     {
                                         AnpLib.DataStructure.ModelElement mt = new AnpLib.DataStructure.ModelElement();
-                                        mt.ElementId = inContainerShape.Content;
-                                        mt.ElementType = inContainerShape.Id;
-                                        mt.ElementContent = inContainerShape.Tag?.ToString();
+                                        mt.ElementId = inContainerShape.Id;
+                                        mt.ElementType = inContainerShape.TypeNumber.ToString();
+                                        mt.ElementContent = inContainerShape.Content?.ToString();
                                         mt.Position = inContainerShape.Position;
                                         mt.Width = inContainerShape.Width;
                                         mt.Height = inContainerShape.Height;
@@ -310,15 +312,14 @@ namespace yaanp.Models
                             curAnpNetwork.Clusters.Add(mc);
                         }
                     }
-                    // This check runs for every item, containers included, so a shape with a
-                    // criterion or alternative id becomes a node whether or not it also lies
-                    // inside a cluster.
-                    if (ele.Id == ControlLayerTag.ControlCriterionShape || ele.Id == ControlLayerTag.ControlAlternativeShape)//如果是数据准则层
+                    // This check runs for every item, containers included, so a shape of a node
+                    // type becomes a node whether or not it also lies inside a cluster.
+                    if (ele.TypeNumber == NodeType.AnpNode || ele.TypeNumber == NodeType.CtrlGoalNodeOfAnpNetwork)//如果是数据准则层
                     {
                         AnpLib.DataStructure.ModelElement mn = new AnpLib.DataStructure.ModelElement();
-                        mn.ElementId = ele.Content;
-                        mn.ElementType = ele.Id;
-                        mn.ElementContent = ele.Tag?.ToString();
+                        mn.ElementId = ele.Id;
+                        mn.ElementType = ele.TypeNumber.ToString();
+                        mn.ElementContent = ele.Content?.ToString();
                         mn.Position = ele.Position;
                         mn.Width = ele.Width;
                         mn.Height = ele.Height;
@@ -355,25 +356,25 @@ namespace yaanp.Models
                     }
                     var curSource = (RadDiagramShape)curCon.Source;
                     var curTarget = (RadDiagramShape)curCon.Target;
-                    // Both ends must be criterion or alternative shapes, so every kept link joins
-                    // two items that were also recorded as nodes.
-                    if (curSource.Id != ControlLayerTag.ControlCriterionShape && curSource.Id != ControlLayerTag.ControlAlternativeShape)
+                    // Both ends must be node shapes, so every kept link joins two items that were
+                    // also recorded as nodes.
+                    if (curSource.TypeNumber != NodeType.AnpNode && curSource.TypeNumber != NodeType.CtrlGoalNodeOfAnpNetwork)
                     {
                         continue;
                     }
-                    if (curTarget.Id != ControlLayerTag.ControlCriterionShape && curTarget.Id != ControlLayerTag.ControlAlternativeShape)
+                    if (curTarget.TypeNumber != NodeType.AnpNode && curTarget.TypeNumber != NodeType.CtrlGoalNodeOfAnpNetwork)
                     {
                         continue;
                     }
 
                     AnpLib.DataStructure.ModelConnection MCon = new AnpLib.DataStructure.ModelConnection();
-                    MCon.ConnectionId = curCon.Content;
-                    MCon.ConnectionType = curCon.Id;
+                    MCon.ConnectionId = curCon.Id;
+                    MCon.ConnectionType = curCon.TypeNumber.ToString();
                     MCon.ConnectionContent = curCon.Tag?.ToString();
-                    // Link ends are identified by shape Content, the same value used as ElementId
-                    // for nodes, so the two lists can be joined on it.
-                    MCon.SourceElementId = (curCon.Source as RadDiagramShape)?.Content?.ToString();
-                    MCon.TargetElementId = (curCon.Target as RadDiagramShape)?.Content?.ToString();
+                    // Link ends are identified by shape Id, the same value used as ElementId for
+                    // nodes, so the two lists can be joined on it.
+                    MCon.SourceElementId = curSource.Id;
+                    MCon.TargetElementId = curTarget.Id;
 
                     curAnpNetwork.Connections.Add(MCon);
                 }

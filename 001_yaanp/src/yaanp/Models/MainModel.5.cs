@@ -19,8 +19,9 @@ namespace yaanp.Models
         /// Builds the model text that AnpLib's ModelParser reads (project, relation "ahpanp", the control layer in
         /// relations, each control criterion's network in relation1) from the drawn diagrams and returns it as
         /// indented text. It returns null if anything inside the try block throws. Shapes are named as the model
-        /// names them (MainModel.4 GetNetworkDataByCriterionId): an element's id and text are its shape's content,
-        /// and a link's ends are the contents of its shapes; the kinds are the gallery's type numbers (MainViewModel.72).
+        /// names them (MainModel.4 GetNetworkDataByCriterionId): an element's id is its shape's id and its text the
+        /// shape's content, a link's id is its own id and its ends are the ids of its shapes, so two elements of the
+        /// same text stay two; the kinds are the gallery's type numbers (MainViewModel.72).
         /// </summary>
         public string GenSerialData()
         {
@@ -28,8 +29,8 @@ namespace yaanp.Models
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
 
-            // Each network: the criterion id it is written under, and the name its diagram is kept under
-            // (MainViewModel.50 gives a criterion's network the shape's name).
+            // Each network: the criterion id it is written under, and the key its diagram is kept under
+            // (MainViewModel.50 keys a criterion's network by the shape's id, the same id).
             List<KeyValuePair<string, string>> deps = new List<KeyValuePair<string, string>>();
 
             XmlNode xmlNodeApp = xmlDoc.AppendChild(xmlDoc.CreateElement("project"));                //<project>
@@ -54,7 +55,7 @@ namespace yaanp.Models
                             {
                                 XmlElement xmlElementUnit = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "unit", null);  // <unit>
                                 xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null);            // id
-                                xmlAttribute.Value = (item.Content ?? "").ToString();
+                                xmlAttribute.Value = item.Id;
                                 xmlElementUnit.Attributes.Append(xmlAttribute);
 
                                 xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null);       // typenumber
@@ -91,8 +92,8 @@ namespace yaanp.Models
                                 if (item.TypeNumber == AnpLib.NodeType.AnpCtrlCriterion)
                                 {
                                     // Only control criteria become networks, written under the
-                                    // criterion's id and loaded by the name its network is kept under.
-                                    deps.Add(new KeyValuePair<string, string>(xmlElementUnit.GetAttribute("id"), item.Name));
+                                    // criterion's id and loaded by the same id, its network's key.
+                                    deps.Add(new KeyValuePair<string, string>(item.Id, item.Id));
                                 }
                             }
                         }
@@ -126,7 +127,7 @@ namespace yaanp.Models
 
                         XmlElement xmlElementConn = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "conn", null); //<conn></conn>
                         xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null); // id
-                        xmlAttribute.Value = shape1.Content + "-" + shape2.Content;
+                        xmlAttribute.Value = connection.Id;
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
                         xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null); // typenumber
@@ -141,11 +142,11 @@ namespace yaanp.Models
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
                         xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "source", null); // source
-                        xmlAttribute.Value = (shape1.Content ?? "").ToString();
+                        xmlAttribute.Value = shape1.Id;
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
                         xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "target", null); // target
-                        xmlAttribute.Value = (shape2.Content ?? "").ToString();
+                        xmlAttribute.Value = shape2.Id;
                         xmlElementConn.Attributes.Append(xmlAttribute);
 
                         xmlElementConns.AppendChild(xmlElementConn);
@@ -224,7 +225,7 @@ namespace yaanp.Models
                                 {
                                     XmlElement xmlElementUnit = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "unit", null);  // <unit>
                                     xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null);            // id
-                                    xmlAttribute.Value = (item.Content ?? "").ToString();
+                                    xmlAttribute.Value = item.Id;
                                     xmlElementUnit.Attributes.Append(xmlAttribute);
 
                                     xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null);       // typenumber
@@ -269,7 +270,7 @@ namespace yaanp.Models
 
                                                 XmlElement xmlElementItem = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "item", null);  // <item>
                                                 xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null);      // id
-                                                xmlAttribute.Value = (ritem.Content ?? "").ToString();
+                                                xmlAttribute.Value = ritem.Id;
                                                 xmlElementItem.Attributes.Append(xmlAttribute);
 
                                                 xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null);      // typenumber
@@ -330,7 +331,7 @@ namespace yaanp.Models
 
                             XmlElement xmlElementConn = (XmlElement)xmlDoc.CreateNode(XmlNodeType.Element, "conn", null); //<conn></conn>
                             xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "id", null); // id
-                            xmlAttribute.Value = shape1.Content + "-" + shape2.Content;
+                            xmlAttribute.Value = connection.Id;
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
                             xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "typenumber", null); // typenumber
@@ -345,11 +346,11 @@ namespace yaanp.Models
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
                             xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "source", null); // source
-                            xmlAttribute.Value = (shape1.Content ?? "").ToString();
+                            xmlAttribute.Value = shape1.Id;
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
                             xmlAttribute = (XmlAttribute)xmlDoc.CreateNode(XmlNodeType.Attribute, "target", null); // target
-                            xmlAttribute.Value = (shape2.Content ?? "").ToString();
+                            xmlAttribute.Value = shape2.Id;
                             xmlElementConn.Attributes.Append(xmlAttribute);
 
                             xmlElementn.AppendChild(xmlElementConn);

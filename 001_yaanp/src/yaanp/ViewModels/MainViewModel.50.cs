@@ -321,7 +321,7 @@ namespace yaanp.ViewModels
                     }
                     else
                     {
-                        _model.AddGoal(shape.Name);
+                        _model.AddGoal(shape.Id);
                     }
                 }
 
@@ -329,24 +329,24 @@ namespace yaanp.ViewModels
                 {
                     // If a criterion already exists, the open network is saved before it is
                     // cleared. The new criterion's network is then loaded, using the previous tag,
-                    // before the tag moves to the new name. Clearing first would lose unsaved
-                    // edits.
+                    // before the tag moves to the new criterion's id (its network's key). Clearing
+                    // first would lose unsaved edits.
                     if (ctrlCriterionCount > 1)
                     {
                         SaveNetworkAndReportMissingData();
                         NetworkFunction.Reset();
                         _model.DiagramMain.Clear();
                         _model.DiagramMain.Items.Clear();
-                        _model.LoadNetwork(shape.Name, _model.DiagramMain.Tag);
-                        _model.DiagramMain.Tag = shape.Name;
+                        _model.LoadNetwork(shape.Id, _model.DiagramMain.Tag);
+                        _model.DiagramMain.Tag = shape.Id;
                     }
                     else
                     {
                         // A new criterion gets both a model record and its own network, created
                         // from the network currently tagged. The tag is then pointed at it.
-                        _model.AddCriterion(CriterionCategoryName, shape.Name);
-                        _model.CreateNetwork(shape.Name, _model.DiagramMain.Tag);
-                        _model.DiagramMain.Tag = shape.Name;
+                        _model.AddCriterion(CriterionCategoryName, shape.Id);
+                        _model.CreateNetwork(shape.Id, _model.DiagramMain.Tag);
+                        _model.DiagramMain.Tag = shape.Id;
                     }
                 }
             }

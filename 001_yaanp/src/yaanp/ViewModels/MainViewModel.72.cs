@@ -311,6 +311,7 @@ namespace yaanp.ViewModels
             // This is a recount after the deletion, so it reflects how many control-layer criteria
             // are left.
             int ctrlCriterionCount = 0;
+            string remainingCriterionId = null;
             foreach (var item in diagram.DiagramItems())
             {
                 if (item is RadDiagramShape rdShape)
@@ -318,6 +319,7 @@ namespace yaanp.ViewModels
                     if (rdShape.TypeNumber == (int)GalleryPositions.CriterionControlLayer)
                     {
                         ctrlCriterionCount += 1;
+                        remainingCriterionId = rdShape.Id;
                     }
                 }
             }
@@ -347,13 +349,11 @@ namespace yaanp.ViewModels
                 _model.OrfhCriterionRowsCells(null);
                 return;
             }
-            // Exactly one criterion remains, so the first network diagram is loaded by its header.
-            // This assumes NetworkDiagrams holds at least one entry.
+            // Exactly one criterion remains, so its network is loaded by its id, the key it was
+            // kept under when the criterion was drawn.
             try
             {
-                // The header is cast straight to string and used as the name of the network to
-                // load.
-                LoadNetwork((string)_model.NetworkDiagrams[0].Header);
+                LoadNetwork(remainingCriterionId);
                 var lk = Application.Current.Resources["NetworkTab"].ToString();
                 NetworkLayerHeaderText = lk;
             }

@@ -62,8 +62,10 @@ namespace yaanp.ViewModels
             if (networkDiagramCount <= 1)
                 return;
 
-            // Only the diagram list is emptied; the network diagram itself is then disabled.
-            _model.NetworkDiagrams.Clear();
+            // Only the diagram on screen is emptied: it shows no criterion's network any more (no
+            // tag, so nothing is saved over one), and the networks kept for the criteria stay.
+            _model.DiagramMain.Clear();
+            _model.DiagramMain.Tag = null;
 
             _model.DiagramMain.IsEnabled = false;
 

@@ -103,11 +103,11 @@ namespace yaanp.ViewModels
                 return;
             }
 
-            // Shapes are matched by Name against the criterion id. If no shape matches, the
-            // control layer stays deselected.
+            // Shapes are matched by Id against the criterion id (the network's key). If no shape
+            // matches, the control layer stays deselected.
             foreach (RadDiagramItem shape in _model.DiagramControlLayer.Items)
             {
-                if (shape.Name.Equals(selectedItemId))
+                if (selectedItemId.Equals(shape.Id))
                 {
                     UIServices.SetBusyState();
                     _model.DiagramControlLayer.DeselectAll();
@@ -149,7 +149,7 @@ namespace yaanp.ViewModels
 
             foreach (RadDiagramItem shape in _model.DiagramControlLayer.Items)
             {
-                if (shape.Name.Equals(selectedItemId))
+                if (selectedItemId.Equals(shape.Id))
                 {
                     UIServices.SetBusyState();
                     _model.DiagramControlLayer.DeselectAll();
@@ -288,9 +288,11 @@ namespace yaanp.ViewModels
                 {
                     // The parser's result replaces the list. An empty result leads to the pane
                     // being cleared below.
+                    // The model's own network (no control criterion) stands in the model text under the
+                    // goal's reserved id (GenSerialData); a criterion's network under the criterion's id.
                     errorsOfModel = new ModelParser(ModelType, modelString,false, _model.MaxElementNumberOfCtrlLayer,
                         _model.MaxNetworkNumber, _model.MaxElementNumberOfNetwork, _model.MaxExpertNumber)
-                        .CheckNetworkLayer(criterionId);
+                        .CheckNetworkLayer(criterionId == Const.MainADiagramName ? ConstParam.TOP_LAST_CLUSTER_NODE_ID : criterionId);
                 }
                 catch (AnpLib.Exceptions.AnpModelParseException ex)
                 {
