@@ -365,10 +365,10 @@ namespace yaanp.ViewModels
             IsModelMessageActived = false;
             IsMatrixMessageActived = false;
 
-            // The completed flag is set before the switch to the results tab (index 3).
+            // The completed flag is set before the switch to the results tab (TabMain's index 2).
             _isCalcCompleted = true;
 
-            CurrentSelectedIndex = 3;
+            CurrentSelectedIndex = 2;
         }
     }
 }

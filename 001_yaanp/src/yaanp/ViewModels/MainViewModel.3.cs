@@ -31,6 +31,8 @@ namespace yaanp.ViewModels
             }
             set
             {
+                // Stored first: loading the first matrix below reads the current expert's matrices.
+                _currentExpert = value;
                 if (value != null)
                 {
                     _matrixTree.SelectedItems.Clear();
@@ -84,7 +86,6 @@ namespace yaanp.ViewModels
                     IsMatrixTreeEnabled = false;
                 }
 
-                _currentExpert = value;
                 NotifyOfPropertyChange(() => CurrentExpert);
                 NotifyOfPropertyChange(() => CurrentExpertName);
             }
