@@ -130,7 +130,7 @@ try
 // Reset before preprocessing so progress reported from the worker starts from zero.
 ProgressValue = 0;
 
-_preprocessData = Preprocess.GenPreprocessData(CheckBaseConsistent, _isGroupCalc, CurrentExpert.Name, _model,
+_preprocessData = Preprocess.GenPreprocessData(CheckBaseConsistent, _isGroupCalc, CurrentExpert.Id, _model,
 SetProgressValue, SetIndicatorText,
 _workerPreProcess, e, _manualReset, _isProgressDebugMode);
 if (_preprocessData == null)
@@ -177,6 +177,8 @@ _workerPreProcess.RunWorkerCompleted +=
 new RunWorkerCompletedEventHandler(WorkerPreProcessRunWorkerCompleted);
 _workerPreProcess.DoWork += new DoWorkEventHandler(WorkerPreProcessDoWork);
 _workerPreProcess.WorkerReportsProgress = true;
+// The stop button cancels the running worker (CalcThreadStopClick).
+_workerPreProcess.WorkerSupportsCancellation = true;
 // Kept so the stop and suspend controls act on whichever worker is running now.
 _currentBkWorker = _workerPreProcess;
 _workerPreProcess.RunWorkerAsync();
@@ -260,6 +262,7 @@ _workerCalc = new BackgroundWorker();
 _workerCalc.RunWorkerCompleted += new RunWorkerCompletedEventHandler(WorkerCalcRunWorkerCompleted);
 _workerCalc.DoWork += new DoWorkEventHandler(WorkerCalcDoWork);
 _workerCalc.WorkerReportsProgress = true;
+_workerCalc.WorkerSupportsCancellation = true;
 EnableStopAndSuspendButton(true);
 _currentBkWorker = _workerCalc;
 _workerCalc.RunWorkerAsync();

@@ -338,9 +338,9 @@ namespace yaanp.ViewModels
             // a failed check.
             try
             {
-                // The current expert's name is read here, so CurrentExpert must be non-null even
-                // when the check is not for a group calculation.
-                List<CheckErrorOfMatrix> errList = Preprocess.IsMatricesReadyForCalculate(CheckBaseConsistent, _isGroupCalc, CurrentExpert.Name, _model);
+                // The current expert's id is read here (the check finds the expert by it), so
+                // CurrentExpert must be non-null even when the check is not for a group calculation.
+                List<CheckErrorOfMatrix> errList = Preprocess.IsMatricesReadyForCalculate(CheckBaseConsistent, _isGroupCalc, CurrentExpert.Id, _model);
                 if (errList != null)
                 {
                     if (errList.Count > 0)
