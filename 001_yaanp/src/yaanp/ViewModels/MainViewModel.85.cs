@@ -43,8 +43,13 @@ namespace yaanp.ViewModels
 
         #region Delete
 
+        /// <summary>
+        /// The ribbon's delete runs the focused diagram's delete command, as its keyboard binding does.
+        /// </summary>
         public void Delete()
         {
+            if (_currentFocusDiagram != null && yaanp.Views.DiagramControlCommands.Delete.CanExecute(null, _currentFocusDiagram))
+                yaanp.Views.DiagramControlCommands.Delete.Execute(null, _currentFocusDiagram);
         }
         #endregion
 

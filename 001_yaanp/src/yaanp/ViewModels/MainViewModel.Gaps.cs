@@ -857,9 +857,14 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Set while the main window pastes into a diagram (MainView.3).
+        /// Set while the main window pastes into a diagram (MainView.3): the paste flag that DiagramItemsChanged
+        /// reads, so pasted items keep their own content, type and index.
         /// </summary>
-        public bool IsExecuting { get; set; }
+        public bool IsExecuting
+        {
+            get => IsPasteItems;
+            set => IsPasteItems = value;
+        }
 
         /// <summary>
         /// The scale the start wizard chose (MainView.6): Saaty's 1-9 and its fundamental scale are the 1-9 scale, Saaty's
