@@ -315,7 +315,7 @@ namespace yaanp.ViewModels
             // The ratio and Ci read here are the "before" pair and those read after the second
             // call are the "after" pair. Ci is read from AdjustInfo straight after each call, so
             // each read must stay directly after its own CalcCr.
-            double consistencyRatio = matrix.Calculate(null, AdjustMethod.Auto, false);
+            double consistencyRatio = matrix.Calculate(null, AdjustMethod.AdjustThenCalc, false);
             double ci = matrix.CalcResultMatrix.CI;
             // Matrices whose ratio is not above 0.1 pass the consistency check and yield no
             // result, so the returned list holds only inconsistent matrices. A NaN ratio also
@@ -359,7 +359,7 @@ namespace yaanp.ViewModels
 
             // This second call updates matrix.AdjustInfo, so AdjustedData, OriginalData and
             // AdjustAlgorithm used below reflect this call, not the first one.
-            double adjustedConsistencyRatio = matrix.Calculate(null, AdjustMethod.Auto, true);
+            double adjustedConsistencyRatio = matrix.Calculate(null, AdjustMethod.AdjustThenCalc, true);
             double adjustedCi = matrix.CalcResultMatrix.CI;
 
             int changedCount = 0;

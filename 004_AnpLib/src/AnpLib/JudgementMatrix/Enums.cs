@@ -56,8 +56,10 @@ namespace AnpLib.JudgementMatrix
         AHPLowest = Auto,
         BetterMinChange = MinimumChange,
         MaxChangeDirection = OptimalDirection,
-        AdjustThenCalc,
-        DivMaxValue
+        // the matrix check's "adjust, then calculate": the adjustment chosen by the consistency ratio
+        AdjustThenCalc = Auto,
+        // the sensitivity analysis's choice: no adjustment, the value it has always had
+        DivMaxValue = None
     }
 
     /// <summary>

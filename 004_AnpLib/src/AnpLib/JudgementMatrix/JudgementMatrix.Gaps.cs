@@ -197,9 +197,11 @@ namespace AnpLib.JudgementMatrix
         public double Consistense => _calc.CR;
 
         /// <summary>
-        /// The library keeps no consistency summed up to the goal, so this is the matrix's own ratio.
+        /// The matrix's consistency relative to the goal: its ratio weighted by its element's weight to the goal
+        /// (the AHP calculation sets it: 1 for the goal's own matrix); over a level of matrices of one size these add
+        /// up to the level's consistency ratio. A matrix with no weight to the goal keeps its own ratio.
         /// </summary>
-        public double GlobalConsistense => _calc.CR;
+        public double GlobalConsistense => _calc.WeightinessToGoal < 0 ? _calc.CR : _calc.CR * _calc.WeightinessToGoal;
 
         public double LambdaMax => _calc.LambdaMax;
 
