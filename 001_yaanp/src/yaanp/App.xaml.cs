@@ -81,13 +81,13 @@ namespace yaanp
         }
 
         /// <summary>
-        /// App.xaml is built as a page, so the entry point is this one: the splash screen, then the
-        /// application start. The licence is checked by the main view model: SetOtherRunEnv
-        /// (LicenseOperator) and its constructor's licence-file check.
+        /// App.xaml is built as a page, so the entry point is this one: the licence named by the
+        /// LicenseProvider attribute is validated before the splash screen and the application start.
         /// </summary>
         [System.STAThreadAttribute()]
         public static void Main()
         {
+            System.ComponentModel.LicenseManager.Validate(typeof(App));
             new System.Windows.SplashScreen("SplashScreen.jpg").Show(true);
             App app = new App();
             app.InitializeComponent();
