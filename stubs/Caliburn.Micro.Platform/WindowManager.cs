@@ -78,23 +78,35 @@ namespace Caliburn.Micro
         }
 
         /// <summary>
-        /// Closing the window asks the view model (IGuardClose) first; once closed, the view model
-        /// is deactivated and closed too.
+        /// Closing the window asks the view model (IGuardClose) first, unless a handler before this
+        /// one has already cancelled the close. An answer that comes at once decides the close; a
+        /// later one closes the window after the Closing handler has returned. Once closed, the view
+        /// model is deactivated and closed too.
         /// </summary>
         private static void Conduct(object rootModel, Window window)
         {
-            var closingChecked = false;
+            var actuallyClosing = false;
             if (rootModel is IGuardClose guard)
             {
                 window.Closing += async (s, e) =>
                 {
-                    if (closingChecked)
+                    if (e.Cancel)
                         return;
-                    e.Cancel = true;
-                    var canClose = await guard.CanCloseAsync();
-                    if (canClose)
+                    if (actuallyClosing)
                     {
-                        closingChecked = true;
+                        actuallyClosing = false;
+                        return;
+                    }
+                    var canCloseTask = guard.CanCloseAsync();
+                    if (canCloseTask.IsCompleted)
+                    {
+                        e.Cancel = !canCloseTask.Result;
+                        return;
+                    }
+                    e.Cancel = true;
+                    if (await canCloseTask)
+                    {
+                        actuallyClosing = true;
                         window.Close();
                     }
                 };
