@@ -8,20 +8,22 @@ namespace Common.Settings
     /// The program's settings file (Const.ConfigFilePathname): one element per key under the root
     /// "Settings", its text the value, its attributes further values of that key, and its child
     /// nodes lists such as the disabled galleries. Every change is saved at once. A missing file
-    /// starts empty and is written, with its folder, on the first change.
+    /// starts empty and is written, with its folder, on the first change. Given a folder, the
+    /// settings are the file SettingsFileName in it.
     /// Written from its callers (YaanpSetting, WindowStartWizard, WindowsMessageBoxWithCheckbox,
     /// MainView, MainView.6); no part declared it.
     /// </summary>
     public class Settings
     {
         private const string RootElementName = "Settings";
+        private const string SettingsFileName = "Settings.xml";
 
         private readonly string settingFilePathname;
         private readonly XmlDocument xmlDoc;
 
         public Settings(string filePathname)
         {
-            settingFilePathname = filePathname;
+            settingFilePathname = Directory.Exists(filePathname) ? Path.Combine(filePathname, SettingsFileName) : filePathname;
             xmlDoc = new XmlDocument();
             if (File.Exists(settingFilePathname))
             {
