@@ -14,8 +14,8 @@ namespace yaanp
         // Written from their callers (001 FunctionDialogs): declared nowhere in the first commit.
         // The multiply operator put between a criterion variable and an alternative variable in a formula.
         public static string OpCharOfMulti = "*";
-        // Settings-file key of the start wizard's "don't show again" choice.
-        public static string DontShowHelperForAppliedMathAndNetworkProcess = "DontShowHelperForAppliedMathAndNetworkProcess";
+        // Settings-file key of the start wizard's "don't show at start" choice, the key its view model writes.
+        public static string DontShowHelperForAppliedMathAndNetworkProcess = "DontShowWhenStart";
         // The FCE wizard's welcome page: the FCE help file and the first page of its FCE section.
         public static string HelpFilenameOfFceNormalWelcome => HelpFilenameDefault;
         public static int HelpPageOfFceNormalWelcome => HelpPageFceStartPage;

@@ -252,12 +252,13 @@ namespace yaanp.Views
 
         private void MainView_OnContentRendered(object sender, EventArgs e)
         {
-            // If the settings file cannot be read, the start wizard is shown anyway.
+            // The wizard opens until its "don't show at start" choice is stored; if the settings
+            // file cannot be read, it is shown anyway.
             bool auto_create_new = false;
             try
             {
                 var setting = new Settings(FilesPaths.SettingsFullPath);
-                auto_create_new = setting.GetBool(SettingsConts.AUTO_CREATE_NEW_ON_START);
+                auto_create_new = !setting.GetBool(Urls.DontShowHelperForAppliedMathAndNetworkProcess);
             }
             catch (Exception)
             {

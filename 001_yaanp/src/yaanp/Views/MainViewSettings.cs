@@ -11,17 +11,6 @@ namespace yaanp.Views
     }
 
     /// <summary>
-    /// Keys of the main window's entries in the settings file.
-    /// </summary>
-    public static class SettingsConts
-    {
-        /// <summary>
-        /// Whether the start wizard opens (to create or open a model) when the window is shown.
-        /// </summary>
-        public const string AUTO_CREATE_NEW_ON_START = "AUTO_CREATE_NEW_ON_START";
-    }
-
-    /// <summary>
     /// Values the main window shares with the program.
     /// </summary>
     public static class Publics

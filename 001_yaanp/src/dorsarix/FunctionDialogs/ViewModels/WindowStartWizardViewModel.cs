@@ -32,18 +32,19 @@ namespace yaanp.FunctionDialogs.ViewModels
             {
                 _dontShowWhenStart = value;
                 // Each assignment writes the choice to the config file at once, even when the
-                // value is unchanged.
+                // value is unchanged. The property is the "show at start" check box (the wizard
+                // sets it from the stored choice negated), so the key gets the opposite.
                 try
                 {
                     var key = new Settings(Const.ConfigFilePathname);
 
                     if (_dontShowWhenStart == true)
                     {
-                        key.SetValueByKey("DontShowWhenStart", "true");
+                        key.SetValueByKey("DontShowWhenStart", "false");
                     }
                     else
                     {
-                        key.SetValueByKey("DontShowWhenStart", "false");
+                        key.SetValueByKey("DontShowWhenStart", "true");
                     }
                 }
                 catch (Exception)
