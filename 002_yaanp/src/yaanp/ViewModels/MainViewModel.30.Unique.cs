@@ -33,7 +33,8 @@ namespace yaanp.ViewModels
             try
             {
                 // 加载XML文档
-                // The update address is the setting "UpdateUrl" (appSettings); without one nothing loads and no check is made.
+                // The update address is the setting "UpdateUrl" (appSettings); without one nothing loads and no check is made
+                // (the README says how to point it at the version record in stubs/UpdateServer).
                 cd.Load(ConfigurationManager.AppSettings["UpdateUrl"]);
 
                 //查找定位节点
@@ -60,8 +61,9 @@ namespace yaanp.ViewModels
                 string downloadSite = cd.SelectSingleNode(@"LatestUpdates").SelectSingleNode(@"DownloadSite").InnerText.Trim();
                 string releasenoteSite = cd.SelectSingleNode(@"LatestUpdates").SelectSingleNode(@"ReleaseNote").InnerText.Trim();
 
+                // The release note is the document the notice shows; the record carries no MD5.
                 _mainViewWindow?.Dispatcher.BeginInvoke(updateInvokeDialogDelegate,
-                    updatesummary, sversion, downloadSite, releasenoteSite);
+                    updatesummary, sversion, releasenoteSite, downloadSite, null);
             }
             catch
             {
