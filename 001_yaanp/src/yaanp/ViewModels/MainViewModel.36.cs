@@ -306,6 +306,8 @@ namespace yaanp.ViewModels
                     return;
 
                 _isRadioButtonLanguageEnglishChecked = value;
+                // The checked button is the language that ChangeLanguage applies.
+                if (value) _selectedLanguage = 1;
 
                 NotifyOfPropertyChange(() => IsRadioButtonLanguageEnglishChecked);
 
@@ -335,6 +337,7 @@ namespace yaanp.ViewModels
                     return;
 
                 _isRadioButtonLanguageChineseChecked = value;
+                if (value) _selectedLanguage = 0;
 
                 NotifyOfPropertyChange(() => IsRadioButtonLanguageChineseChecked);
 

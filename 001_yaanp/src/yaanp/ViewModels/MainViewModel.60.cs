@@ -54,7 +54,7 @@ namespace yaanp.ViewModels
             }
 
             // "CN" is rewritten to "zh-cn" so the resource file loaded is StrRes.zh-cn.xaml; "EN"
-            // and "en-US" keep their names and load StrRes.EN.xaml or StrRes.en-US.xaml. Any other
+            // keeps its name and loads StrRes.EN.xaml (there is no StrRes.en-US.xaml). Any other
             // name leaves the thread cultures unchanged.
             if (fileName.Equals("CN"))
             {
@@ -95,13 +95,13 @@ namespace yaanp.ViewModels
             // keeps its previous language rather than losing all strings.
             if (rdic != null)
             {
-                // Remove previously merged dictionaries before adding the new one.
+                // Remove the previously merged string dictionary before adding the new one.
                 if (Application.Current.Resources.MergedDictionaries.Count > 0)
                 {
-                    // Only one string dictionary is merged at a time; clearing first keeps keys
-                    // from an earlier language from shadowing the new one. This also drops any
-                    // other merged dictionary.
-                    Application.Current.Resources.MergedDictionaries.Clear();
+                    // Only one string dictionary is merged at a time, the last one (App.xaml merges
+                    // it after the hidden-string token dictionary, which stays); removing it first
+                    // keeps keys from an earlier language from shadowing the new one.
+                    Application.Current.Resources.MergedDictionaries.RemoveAt(Application.Current.Resources.MergedDictionaries.Count - 1);
                 }
                 Application.Current.Resources.MergedDictionaries.Add(rdic);
             }
