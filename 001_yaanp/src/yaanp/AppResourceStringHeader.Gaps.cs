@@ -37,10 +37,11 @@ namespace yaanp
         public const string ExcelFontNameThin = "Microsoft YaHei";
         public const string ExcelFontNameMathematicalType = "Cambria Math";
 
-        // the model type as the survey import reads it back (MainViewModel.20: the numbers 1 to 4)
+        // the model type as the survey import reads it back (MainViewModel.20: 1 the hierarchy, 2 the control layer with
+        // its networks, 3 the network alone, 4 BOCR)
         public const string FceSurveyExcelRowHideIdentityMt1 = "1";
-        public const string FceSurveyExcelRowHideIdentityMt2 = "2";
-        public const string FceSurveyExcelRowHideIdentityMt3 = "3";
+        public const string FceSurveyExcelRowHideIdentityMt2 = "3";
+        public const string FceSurveyExcelRowHideIdentityMt3 = "2";
         public const string FceSurveyExcelRowHideIdentityMt4 = "4";
         // the 1-9 scale as the survey import's version check compares it (MainViewModel.5: the ID_SCALE_TYPE_STRING1 text)
         public static string FceSurveyExcelRowHideIdentitySt => System.Windows.Application.Current.Resources["ID_SCALE_TYPE_STRING1"].ToString();

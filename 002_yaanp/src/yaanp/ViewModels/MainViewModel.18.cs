@@ -211,9 +211,9 @@ namespace yaanp.ViewModels
 
             // The index is compared first so that an unchanged value raises no change
             // notification.
-            if (CurrentSelectedIndex != 0)
+            if (CurrentSelectedIndex != 4)
             {
-                CurrentSelectedIndex = 0;
+                CurrentSelectedIndex = 4;
             }
 
             Dirty = true;

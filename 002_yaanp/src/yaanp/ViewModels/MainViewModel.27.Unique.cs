@@ -167,7 +167,7 @@ namespace yaanp.ViewModels
                     _model.OutMessageToStatusBar("HaveReadyData");
                     ApplyChangeToLeftTextOfStatusBar();
                 }
-                if (CurrentSelectedIndex != 0) CurrentSelectedIndex = 0;
+                if (CurrentSelectedIndex != 4) CurrentSelectedIndex = 4;
             }
             catch (System.Exception e)
             {

@@ -799,7 +799,7 @@ namespace yaanp.ViewModels
                 // The flag is set only while the tab index changes, so the tab-change handler can
                 // tell this switch came from a calculation.
                 _isChangeTabByCalcButton = true;
-                CurrentSelectedIndex = 1;
+                CurrentSelectedIndex = 5;
                 _isChangeTabByCalcButton = false;
                 ResultSelectedTabIndex = 0;
                 if (_isAhp && _currentFceFuzzyIntegrationAlgoruthm ==
