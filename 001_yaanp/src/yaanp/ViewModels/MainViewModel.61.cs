@@ -36,7 +36,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowGrid"];
-                IsShowGrid = Convert.ToBoolean(value);
+                IsShowGrid = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -46,7 +46,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpSnap2Grid"];
-                IsSnap2Grid = Convert.ToBoolean(value);
+                IsSnap2Grid = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -56,7 +56,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpSnap2Item"];
-                IsSnap2Item = Convert.ToBoolean(value);
+                IsSnap2Item = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -66,7 +66,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)GetSettingEntry("AnpShowScrollBar");
-                IsShowScrollBar = Convert.ToBoolean(value);
+                IsShowScrollBar = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -76,7 +76,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowGallery"];
-                IsShowGallery = Convert.ToBoolean(value);
+                IsShowGallery = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -86,7 +86,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpShowNavigation"];
-                IsShowNavigation = Convert.ToBoolean(value);
+                IsShowNavigation = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -96,7 +96,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)GetSettingEntry("AnpShowOutline");
-                IsShowOutline = Convert.ToBoolean(value);
+                IsShowOutline = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -106,7 +106,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)GetSettingEntry("AnpShowHorizontalRuler");
-                IsShowHorizontalRuler = Convert.ToBoolean(value);
+                IsShowHorizontalRuler = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -116,7 +116,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)GetSettingEntry("AnpShowVerticalRuler");
-                IsShowVerticalRuler = Convert.ToBoolean(value);
+                IsShowVerticalRuler = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -160,7 +160,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)Settings.Default["AnpCheckBaseConsistent"];
-                CheckBaseConsistent = Convert.ToBoolean(value);
+                CheckBaseConsistent = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -242,7 +242,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)GetSettingEntry("AnpConfirmBeforeMultiConnection");
-                _confirmBeforeMultiConnection = Convert.ToBoolean(value);
+                _confirmBeforeMultiConnection = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -263,7 +263,7 @@ namespace yaanp.ViewModels
             try
             {
                 var value = (string)GetSettingEntry("AnpConnectionRoundedConner");
-                IsConnectionRoundedConner = Convert.ToBoolean(value);
+                IsConnectionRoundedConner = bool.Parse(value);
             }
             catch (Exception)
             {
@@ -276,11 +276,11 @@ namespace yaanp.ViewModels
             try
             {
                 string value = (string)GetSettingEntry(ConnectionBridgeNoneSettingKey);
-                var showNone = Convert.ToBoolean(value);
+                var showNone = bool.Parse(value);
                 value = (string)GetSettingEntry(ConnectionBridgeBowSettingKey);
-                var showBow = Convert.ToBoolean(value);
+                var showBow = bool.Parse(value);
                 value = (string)GetSettingEntry(ConnectionBridgeGapSettingKey);
-                var showGap = Convert.ToBoolean(value);
+                var showGap = bool.Parse(value);
                 if (showNone)
                 {
                     IsConnectionBridgeNone = true;
