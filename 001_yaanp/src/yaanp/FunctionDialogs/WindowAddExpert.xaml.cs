@@ -34,9 +34,9 @@ namespace yaanp.FunctionDialogs
             }
             else
             {
-                // Message text and caption come from application resources keyed by these numbers.
-                var s = Application.Current.Resources[77860].ToString();
-                var c = Application.Current.Resources[5452].ToString();
+                // Message text and caption come from application resources keyed by the hidden strings of these numbers.
+                var s = Application.Current.Resources[btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(77860)].ToString();
+                var c = Application.Current.Resources[btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(5452)].ToString();
                 MessageBox.Show(s, c, MessageBoxButton.OK, MessageBoxImage.Information);
             }
         }

@@ -78,14 +78,14 @@ namespace yaanp.FunctionDialogs
         {
             // Both help buttons open the same pre-calculation manual and differ only in the page
             // shown.
-            var path = Application.Current.Resources[16210].ToString();
+            var path = Application.Current.Resources[btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(16210)].ToString();
             PdfHelpWndHelper.ShowHelpWnd(this, path, Const.DocumentsFolderPath + Urls.HelpFilenamePreCalc,
                 Urls.HelpPageOfPreCalcFill);
         }
 
         private void ButtonAdjustHelp_OnClick(object sender, RoutedEventArgs e)
         {
-            var path = Application.Current.Resources[16210].ToString();
+            var path = Application.Current.Resources[btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(16210)].ToString();
             PdfHelpWndHelper.ShowHelpWnd(this, path, Const.DocumentsFolderPath + Urls.HelpFilenamePreCalc,
                 Urls.HelpPageOfPreCalcAdjust);
         }
