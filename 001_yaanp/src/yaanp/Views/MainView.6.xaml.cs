@@ -295,6 +295,12 @@ namespace yaanp.Views
                         case ScaleType.D1_9:
                             mainViewModel.IsScaleD1_9 = true;
                             break;
+                        case ScaleType.Scale13:
+                            mainViewModel.Scale13Checked = true;
+                            break;
+                        case ScaleType.Scale12:
+                            mainViewModel.Scale12Checked = true;
+                            break;
                         default:
                             mainViewModel.IsScaleSaatyFundamental = true;
                             break;
@@ -318,6 +324,10 @@ namespace yaanp.Views
                                     break;
                                 case ScaleType.D1_9:
                                     mainViewModel.NewBocrTemplate(ScaleType.D1_9);
+                                    break;
+                                case ScaleType.Scale13:
+                                case ScaleType.Scale12:
+                                    mainViewModel.NewBocrTemplate(dlgStartwz.ScaleType);
                                     break;
                                 default:
                                     mainViewModel.NewBocrTemplate(ScaleType.SaatyFundamental);
