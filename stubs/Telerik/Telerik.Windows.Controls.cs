@@ -41,7 +41,10 @@ namespace Telerik.Windows.Controls
 
     public class RadRadioButton : RadioButton { }
 
-    public class RadListBox : ListBox { }
+    public class RadListBox : ListBox
+    {
+        protected override DependencyObject GetContainerForItemOverride() { return new RadListBoxItem(); }
+    }
 
     public class RadListBoxItem : ListBoxItem { }
 

@@ -2,6 +2,9 @@
 // its event arguments): only what the program calls, no behaviour of its own.
 using System;
 using System.Windows;
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.DragDrop")]
 
 namespace Telerik.Windows.DragDrop
 {
@@ -32,5 +35,12 @@ namespace Telerik.Windows.DragDrop
         public static void AddDragInitializeHandler(DependencyObject element, DragInitializeEventHandler handler) { }
 
         public static void AddDropHandler(DependencyObject element, DragEventHandler handler) { }
+
+        public static readonly DependencyProperty AllowCapturedDragProperty =
+            DependencyProperty.RegisterAttached("AllowCapturedDrag", typeof(bool), typeof(DragDropManager));
+
+        public static bool GetAllowCapturedDrag(DependencyObject element) { return (bool)element.GetValue(AllowCapturedDragProperty); }
+
+        public static void SetAllowCapturedDrag(DependencyObject element, bool value) { element.SetValue(AllowCapturedDragProperty, value); }
     }
 }
