@@ -109,29 +109,18 @@ namespace yaanp.Models
         }
 
         /// <summary>
-        /// A network for a new criterion, made from the network of the criterion the diagram was tagged with, or from
-        /// the diagram as it stands when no network is tagged yet.
+        /// A network for a new criterion: the diagram as it stands. The first criterion takes over what is drawn; for a
+        /// further one MainViewModel.50 has saved the network of the criterion the diagram was tagged with and cleared
+        /// the diagram, so its network starts empty and its elements get ids of their own (the judgements find a
+        /// network's matrices by their elements' ids).
         /// </summary>
         public void CreateNetwork(string criterionId, object fromCriterionId)
         {
-            string data = null;
-            if (fromCriterionId != null)
-            {
-                foreach (var item in NetworkDiagrams)
-                {
-                    if (item.CriterionId == fromCriterionId.ToString())
-                    {
-                        data = item.DiagramData;
-                        break;
-                    }
-                }
-            }
-            AddNetWorkDiagram(criterionId, data ?? DiagramMain.Save());
+            AddNetWorkDiagram(criterionId, DiagramMain.Save());
         }
 
         /// <summary>
-        /// Loads the network of a criterion, made first from the network of the one the diagram was tagged with when
-        /// the criterion has none yet.
+        /// Makes the network of a new criterion (CreateNetwork) and loads it.
         /// </summary>
         public void LoadNetwork(string criterionId, object fromCriterionId)
         {

@@ -328,9 +328,9 @@ namespace yaanp.ViewModels
                 if (shape.GetItemType() == 202)
                 {
                     // If a criterion already exists, the open network is saved before it is
-                    // cleared. The new criterion's network is then loaded, using the previous tag,
-                    // before the tag moves to the new criterion's id (its network's key). Clearing
-                    // first would lose unsaved edits.
+                    // cleared. The new criterion's network, made from the cleared diagram, is then
+                    // loaded and the tag moves to the new criterion's id (its network's key).
+                    // Clearing first would lose unsaved edits.
                     if (ctrlCriterionCount > 1)
                     {
                         SaveNetworkAndReportMissingData();
