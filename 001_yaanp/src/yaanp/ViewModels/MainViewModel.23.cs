@@ -237,6 +237,10 @@ namespace yaanp.ViewModels {
             // The fresh matrices, without judgements, are what a new expert starts from (MainModel.AddExpert).
             _model.JudgementMatricesWithoutData = jms;
 
+            // The relations of the elements across the networks (the relations pane, the alternatives and the
+            // calculation's integration) follow the checked model too.
+            InitRelationGrid();
+
             // 如果第一位专家已有判断矩阵，以其作为模型的判断矩阵
             if (_model.Experts != null && _model.Experts.Count >= 1 && _model.Experts[0].JudgementMatrices != null) {
                 // Once this assignment is made, the first expert's matrices and the model's
