@@ -196,13 +196,14 @@ namespace yaanp.Models
                     Foreground = foreground,
                     FontFamily = new System.Windows.Media.FontFamily(fontName),
                     ZIndex = zIndex,
+                    TypeNumber = zIndex,
                     Geometry = ShapeFactory.GetShapeGeometry(CommonShapeType.RectangleShape)
                 };
 
                 shapes.Add(shape1);
 
                 //读取评价指标
-                indicators.Add(new IdUidPair((string)shape1.Content, name));
+                indicators.Add(new IdUidPair(shape1.Id, name));
             }
 
             // Shapes go onto the diagram only after every one has been built, so connections below
