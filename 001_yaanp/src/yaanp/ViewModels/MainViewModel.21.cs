@@ -76,10 +76,12 @@ namespace yaanp.ViewModels
                                     if (diagramShape.Id.Equals(diagramStringInfo.Id))
                                     {
                                         // The shape is made the only selection before
-                                        // DiagramMain.Load, so the loaded network diagram is tied
-                                        // to that shape.
+                                        // DiagramMain.Load; the network is kept under the shape's
+                                        // id, its criterion's network key.
                                         _model.DiagramControlLayer.DeselectAll();
                                         _model.DiagramControlLayer.SelectedItem = diagramShape;
+                                        _model.RemoveNetWorkDiagram(diagramShape.Id);
+                                        _model.AddNetWorkDiagram(diagramShape.Id, diagramStringInfo.DiagramString);
                                         _model.DiagramMain.Load(diagramStringInfo.DiagramString);
                                     }
                                 }
