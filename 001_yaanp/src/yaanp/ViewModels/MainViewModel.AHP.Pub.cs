@@ -75,6 +75,8 @@ namespace yaanp.ViewModels
 			{
 				sheetName = "Sheet1";
 			}
+			// A sheet name holds at most 31 characters and none of : \ / ? * [ ]; the title is cut to one.
+			sheetName = NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(sheetName);
 			hssfworkbook.SetSheetName(0, sheetName);
 			// If the workbook returns no sheet under the requested name, the first sheet is
 			// renamed to the localized default table name and looked up again.
