@@ -278,9 +278,6 @@ namespace yaanp.ViewModels
                 MessageBox.Show(LanguageHelper.GetString("A21").ToString(), messageDefault, MessageBoxButton.OK, MessageBoxImage.Information);
                 return;
             }
-            // The networks' element relations, which the analyses of a model with networks integrate through.
-            if (_model.ModelType != ProjectType.Ahp)
-                InitRelationGrid();
             // The dialog receives the results of the current calculation as they stand. It is
             // modal and owned by the model's window.
             WindowSensitiveAnalysis w = new WindowSensitiveAnalysis(matrixList, _data2View,
