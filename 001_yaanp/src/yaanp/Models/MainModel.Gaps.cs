@@ -262,7 +262,7 @@ namespace yaanp.Models
                 IsOpenOrLoadOrImportFile = true;
                 CleanDiagram();
                 DiagramControlLayer.Load(root[ControlElementName].InnerText);
-                // the network on screen belongs to no criterion until the view model loads one (LoadNetwork)
+                // the network on screen belongs to no criterion while it loads
                 DiagramMain.Tag = null;
                 DiagramMain.Load(root[MainElementName].InnerText);
             }
@@ -271,6 +271,9 @@ namespace yaanp.Models
                 IsOpenOrLoadOrImportFile = false;
             }
             NetworkDiagrams = networks;
+            // the one network of a model is the one on screen (Save kept it under its key), so later edits go there
+            if (networks?.Count == 1)
+                DiagramMain.Tag = networks[0].CriterionId;
             XmlElement matrices = (XmlElement)root[JudgementsElementName].FirstChild;
             if (matrices != null)
             {
