@@ -92,7 +92,6 @@ namespace yaanp
         // Files.
         public static double ExportBitmapMargin = 10;
         public static string RecentFileListFile => RecentFilePathname;
-        public static string AlrolioAppDocumentFolder => DocumentsFolderPath;
         public static string OpenFileFilter => "yaanp (*" + FileExtName + ")|*" + FileExtName + "|AHP (*" + AhpFileExtName + ")|*" + AhpFileExtName;
         public static string SaveAndSaveAsFileFilter => "yaanp (*" + FileExtName + ")|*" + FileExtName;
         public static string YaanpSaveFileFilter => SaveAndSaveAsFileFilter;

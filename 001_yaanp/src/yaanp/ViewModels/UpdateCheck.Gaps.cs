@@ -1,46 +1,9 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Security.Cryptography;
-using System.Threading;
 
 namespace yaanp.ViewModels
 {
-    /// <summary>
-    /// The names the update download (002 MainViewModel.29.Unique, .30.Unique) and the dorsarix update pieces
-    /// (dorsarix MainViewModel.5) read, written from them.
-    /// </summary>
-    internal static class VersionHelper
-    {
-        public static string GetAppVersion()
-        {
-            return Assembly.GetExecutingAssembly().GetName().Version.ToString();
-        }
-    }
-
-    /// <summary>
-    /// The setup file's extension and the current interface language.
-    /// </summary>
-    internal static class Con_SysConfig
-    {
-        public const string SetupFileSuperName = ".exe";
-
-        public static string LangType => Thread.CurrentThread.CurrentUICulture.Name;
-    }
-
-    /// <summary>
-    /// The texts by language and key: the program's string resources of the language in use.
-    /// </summary>
-    internal static class Con_LangsConfig
-    {
-        public static LangTexts LangList { get; } = new LangTexts();
-
-        internal sealed class LangTexts
-        {
-            public AppProxy.TextTable this[string langType] => AppProxy.CurrentApp.Text;
-        }
-    }
-
     /// <summary>
     /// The installed program's registry key and the updater's arguments: the same hidden strings the dorsarix copy of
     /// the download's end (dorsarix MainViewModel.5) reads.
