@@ -292,12 +292,6 @@ namespace Telerik.Windows.Controls
         public static void Alert(DialogParameters dialogParameters) => MessageBox.Show(dialogParameters.Content?.ToString(), dialogParameters.Header?.ToString());
     }
 
-    public static class RadMessageBox
-    {
-        public static MessageBoxResult Show(Window owner, string text, string caption, MessageBoxButton button, MessageBoxImage icon) =>
-            MessageBox.Show(owner, text, caption, button, icon);
-    }
-
     public class RadSelectionChangedEventArgs : SelectionChangedEventArgs
     {
         public RadSelectionChangedEventArgs(RoutedEvent id, IList removedItems, IList addedItems) : base(id, removedItems, addedItems) { }
