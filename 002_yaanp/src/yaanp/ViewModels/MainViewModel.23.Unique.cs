@@ -1,8 +1,0 @@
-using Caliburn.Micro;
-
-namespace yaanp.ViewModels
-{
-    public partial class MainViewModel : Screen
-    {
-    }
-}
