@@ -12,13 +12,6 @@ namespace yaanp.ViewModels
     public partial class MainViewModel : Screen
     {
 
-        public string SoftwareMaxSurveyNumberString
-        {
-            // The value is recomputed by the model each time the property is read; it is not
-            // cached here.
-            get { return _model.MaxSurveyNumber.ToString(); }
-        }
-
         //显示评价对象.
         public ObservableCollection<TextPair> TesteeNames
         {
@@ -63,16 +56,6 @@ namespace yaanp.ViewModels
             }
         }
 
-        public bool IsOneLevelType
-        {
-            get { return _isOneLevelType; }
-            set
-            {
-                _isOneLevelType = value;
-                NotifyOfPropertyChange(() => IsOneLevelType);
-            }
-        }
-
         /// <summary>
         /// Raw evaluation data for the grid; replacing the collection notifies the view so it
         /// rebinds.
@@ -107,12 +90,6 @@ namespace yaanp.ViewModels
         {
             get { return _filteredTesteeResult; }
             set { _filteredTesteeResult = value; }
-        }
-
-        public CollectionViewSource FilteredExpertResult
-        {
-            get { return _filteredExpertResult; }
-            set { _filteredExpertResult = value; }
         }
 
         public string TesteeFilterText
