@@ -3,12 +3,10 @@ using System;
 namespace yaanp
 {
     /// <summary>
-    /// The members of Const that only 002_yaanp/src/yaanp/Const.cs holds (the FCE side), with its values.
+    /// The members of Const that only 002_yaanp/src/yaanp/Const.cs holds and the built code reads (the FCE side), with its values.
     /// </summary>
     public partial class Const
     {
-        public static string FceSaveDataRootElementName = "yaanp";
-        public static string FceSaveDataHeaderString = "{\"FceObjectivename\":";
         public static string RangeSlider4FuzzyNamePrefix = "FuzzyWeight";
         public static double LowBoundFceObjectiveOriValue = -99999999.0;
         public static double MinFceObjectiveOriValue = -99999999.9;
@@ -17,19 +15,10 @@ namespace yaanp
         public static string NaString => "N/A";
         public static string FceSurveyHeaderV1 => "2018-05-23 00：49：04";
         public static string FceSurveyHeaderV2 => "2019-05-23 00：49：04";
-        public static string NormalTypeName => "Normal";
 
         public static string FceLvlsConfigFilePathnameWithYaanp =>
                 System.Environment.GetFolderPath(
                     Environment.SpecialFolder.ApplicationData).Trim() +
                 @"\Metadec_Decision_science\yaanp\config";
-        public static string LayoutDataFilePathname =>
-                System.Environment.GetFolderPath(
-                    Environment.SpecialFolder.ApplicationData).Trim() +
-                @"\Metadec_Decision_science\" + AppName + @"\lsoft\lods.lsf";
-        public static string LayoutResultFilePathname =>
-                System.Environment.GetFolderPath(
-                    Environment.SpecialFolder.ApplicationData).Trim() +
-                @"\Metadec_Decision_science\" + AppName + @"\lsoft\ltrs.lsf";
     }
 }
