@@ -1,5 +1,5 @@
 // Stand-in for Caliburn.Micro's WPF platform part (not served as a package here): shows a view
-// model in a window, as a dialog or not. The view is found by name (ViewLocator), bound to the view
+// model in a window. The view is found by name (ViewLocator), bound to the view
 // model (ViewModelBinder), the view model is activated with the window and deactivated and closed
 // with it.
 using System.Collections.Generic;
@@ -11,19 +11,11 @@ namespace Caliburn.Micro
 {
     public interface IWindowManager
     {
-        Task<bool?> ShowDialogAsync(object rootModel, object context = null, IDictionary<string, object> settings = null);
-
         Task ShowWindowAsync(object rootModel, object context = null, IDictionary<string, object> settings = null);
     }
 
     public class WindowManager : IWindowManager
     {
-        public virtual async Task<bool?> ShowDialogAsync(object rootModel, object context = null, IDictionary<string, object> settings = null)
-        {
-            var window = await CreateWindowAsync(rootModel, true, context, settings);
-            return window.ShowDialog();
-        }
-
         public virtual async Task ShowWindowAsync(object rootModel, object context = null, IDictionary<string, object> settings = null)
         {
             var window = await CreateWindowAsync(rootModel, false, context, settings);

@@ -28,7 +28,7 @@ namespace yaanp
     }
 
     /// <summary>
-    /// The window manager the shell registers: it opens windows and dialogs through the window manager it is given.
+    /// The window manager the shell registers: it opens windows through the window manager it is given.
     /// </summary>
     public class ShellWindowManager : IWindowManager
     {
@@ -37,11 +37,6 @@ namespace yaanp
         public ShellWindowManager(IWindowManager windowManager)
         {
             _windowManager = windowManager;
-        }
-
-        public Task<bool?> ShowDialogAsync(object rootModel, object context = null, IDictionary<string, object> settings = null)
-        {
-            return _windowManager.ShowDialogAsync(rootModel, context, settings);
         }
 
         public Task ShowWindowAsync(object rootModel, object context = null, IDictionary<string, object> settings = null)
