@@ -15,28 +15,6 @@ namespace btFy13pd5uf4WC4h18
     }
 }
 
-namespace Encoding2
-{
-    public static class Boxer
-    {
-        public static string ol99ukmDA(int n)
-        {
-            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
-        }
-    }
-}
-
-namespace DelimitedText.Resources
-{
-    public static class StringTable
-    {
-        public static string ol99ukmDA(int n)
-        {
-            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
-        }
-    }
-}
-
 public static class Notes
 {
     public static string GetInfo(int n)
