@@ -4,25 +4,21 @@ namespace yaanp.DataStructures
 {
   /// <summary>
   /// Members of MatrixInfoForCheck that the matrix-check report reads and the first commit declares nowhere,
-  /// written from their callers: the report's lists by result type give the matrix's text, description, the
-  /// expert's id (the type its result is found under, and the source that disabling excludes), the expert's name,
-  /// the element's name and a detail text.
+  /// written from their callers: the report's lists by result type give the matrix's text, the
+  /// expert's id (the type its result is found under, and the source that disabling excludes) and the expert's name;
+  /// the report makes an item with a description beside them, which nothing reads.
   /// </summary>
   public partial class MatrixInfoForCheck
   {
-    private readonly string _description;
-
     public string ShortType => Id;
     public string Type => ExpertId;
     public string SourceId => ExpertId;
     public string SourceName => ExpertName;
-    public string Description => _description;
 
     public MatrixInfoForCheck(string id, string name, string expertId, string expertName, string networkName,
         string description)
       : this(id, name, expertId, expertName, networkName, MatrixCheckResultLevel.High)
     {
-      _description = description;
     }
   }
 }
