@@ -22,10 +22,9 @@ namespace yaanp.UiUtilities {
         }
 
         /// <summary>
-        /// The languages of the program's output, by the names the language setting stores.
+        /// The program's output language that the result tab's title tests for, by the name the language setting stores.
         /// </summary>
         public enum OUTPUT_LANGUAGE {
-            CN,
             EN
         }
     }
