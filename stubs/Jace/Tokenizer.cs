@@ -34,10 +34,6 @@ namespace Jace.Tokenizer
         private readonly char decimalSeparator;
         private readonly char argumentSeparator;
 
-        public TokenReader() : this(CultureInfo.CurrentCulture)
-        {
-        }
-
         public TokenReader(CultureInfo cultureInfo)
         {
             this.cultureInfo = cultureInfo;
