@@ -129,28 +129,10 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty ValueProperty =
             DependencyProperty.Register(nameof(Value), typeof(double?), typeof(RadRangeBase));
 
-        public static readonly DependencyProperty MinimumProperty =
-            DependencyProperty.Register(nameof(Minimum), typeof(double), typeof(RadRangeBase));
-
-        public static readonly DependencyProperty MaximumProperty =
-            DependencyProperty.Register(nameof(Maximum), typeof(double), typeof(RadRangeBase), new PropertyMetadata(100d));
-
         public double? Value
         {
             get => (double?)GetValue(ValueProperty);
             set => SetValue(ValueProperty, value);
-        }
-
-        public double Minimum
-        {
-            get => (double)GetValue(MinimumProperty);
-            set => SetValue(MinimumProperty, value);
-        }
-
-        public double Maximum
-        {
-            get => (double)GetValue(MaximumProperty);
-            set => SetValue(MaximumProperty, value);
         }
 
         public event EventHandler<RadRangeBaseValueChangedEventArgs> ValueChanged;
@@ -264,8 +246,6 @@ namespace Telerik.Windows.Controls
         public object Content { get; set; }
 
         public object Header { get; set; }
-
-        public ContentControl Owner { get; set; }
     }
 
     public class WindowBase : Window { }
@@ -735,10 +715,6 @@ namespace Telerik.Windows.Controls
     public static class ConnectorPosition
     {
         public const string Auto = "Auto";
-        public const string Left = "Left";
-        public const string Top = "Top";
-        public const string Right = "Right";
-        public const string Bottom = "Bottom";
     }
 
     public class RadDiagramConnection : RadDiagramItem, IConnection
@@ -903,15 +879,6 @@ namespace Telerik.Windows.Controls
 
         public void Refresh() { }
 
-        public static readonly DependencyProperty ItemsSourceProperty =
-            DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(RadVirtualGrid));
-
-        public IEnumerable ItemsSource
-        {
-            get => (IEnumerable)GetValue(ItemsSourceProperty);
-            set => SetValue(ItemsSourceProperty, value);
-        }
-
         public event EventHandler<CellValueEventArgs> CellValueNeeded;
 
         public event EventHandler<CellValueEventArgs> EditorValueChanged;
@@ -951,8 +918,6 @@ namespace Telerik.Windows.Controls
 
     public class WizardPage : ContentControl
     {
-        public object Header { get; set; }
-
         public Visibility HelpButtonVisibility { get; set; }
     }
 
