@@ -54,7 +54,6 @@ namespace Telerik.Windows.Controls.ChartView
 
     public abstract class CartesianSeries : PointTemplateSeries
     {
-        public CartesianAxis HorizontalAxis { get; set; }
         public CartesianAxis VerticalAxis { get; set; }
     }
 
@@ -142,14 +141,6 @@ namespace Telerik.Windows.Controls.ChartView
 
     public class CategoricalAxis : CartesianAxis
     {
-        public static readonly DependencyProperty GapLengthProperty =
-            DependencyProperty.Register("GapLength", typeof(double), typeof(CategoricalAxis));
-
-        public double GapLength
-        {
-            get { return (double)GetValue(GapLengthProperty); }
-            set { SetValue(GapLengthProperty, value); }
-        }
     }
 
     public class LinearAxis : CartesianAxis
@@ -159,9 +150,6 @@ namespace Telerik.Windows.Controls.ChartView
 
         public static readonly DependencyProperty MinimumProperty =
             DependencyProperty.Register("Minimum", typeof(double), typeof(LinearAxis));
-
-        public static readonly DependencyProperty MajorStepProperty =
-            DependencyProperty.Register("MajorStep", typeof(double), typeof(LinearAxis));
 
         public double Maximum
         {
@@ -173,12 +161,6 @@ namespace Telerik.Windows.Controls.ChartView
         {
             get { return (double)GetValue(MinimumProperty); }
             set { SetValue(MinimumProperty, value); }
-        }
-
-        public double MajorStep
-        {
-            get { return (double)GetValue(MajorStepProperty); }
-            set { SetValue(MajorStepProperty, value); }
         }
     }
 
@@ -216,21 +198,11 @@ namespace Telerik.Windows.Controls.ChartView
 
     public class ChartDataContext
     {
-        public ChartDataContext()
-        {
-            DataPointInfos = new List<DataPointInfo>();
-        }
-
         public List<DataPointInfo> DataPointInfos { get; }
     }
 
     public class TrackBallInfoEventArgs : EventArgs
     {
-        public TrackBallInfoEventArgs(ChartDataContext context)
-        {
-            Context = context;
-        }
-
         public ChartDataContext Context { get; }
     }
 
