@@ -44,10 +44,6 @@ namespace Telerik.Windows.Controls
             set => IsBackstageOpen = value;
         }
 
-        public string ApplicationName { get; set; }
-
-        public string Title { get; set; }
-
         // The backstage joins the logical tree, so its named elements are found through the view.
         private static void OnBackstageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -68,11 +64,6 @@ namespace Telerik.Windows.Controls
     public class RadRibbonToggleButton : System.Windows.Controls.Primitives.ToggleButton { }
 
     public class RadRibbonRadioButton : RadioButton { }
-
-    public class RadRibbonDropDownButton : Button
-    {
-        public object DropDownContent { get; set; }
-    }
 
     public class RadRibbonSplitButton : Button
     {
@@ -126,10 +117,5 @@ namespace Telerik.Windows.Controls
 
     public class RadPaneGroup : TabControl { }
 
-    public class RadPane : HeaderedContentControl
-    {
-        public bool IsHidden { get; set; }
-
-        public bool IsPinned { get; set; }
-    }
+    public class RadPane : HeaderedContentControl { }
 }
