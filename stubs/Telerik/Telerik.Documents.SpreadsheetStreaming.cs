@@ -54,11 +54,6 @@ namespace Telerik.Documents.SpreadsheetStreaming
 
     public class SpreadCellStyle
     {
-        public SpreadCellStyle(string name)
-        {
-            Name = name;
-        }
-
         public string Name { get; }
 
         public bool ApplyNumberFormat { get; set; }
@@ -69,13 +64,6 @@ namespace Telerik.Documents.SpreadsheetStreaming
         private readonly List<SpreadCellStyle> _styles = new List<SpreadCellStyle>();
 
         public SpreadCellStyle GetByName(string name) => _styles.FirstOrDefault(s => s.Name == name);
-
-        public SpreadCellStyle Add(string name)
-        {
-            var style = new SpreadCellStyle(name);
-            _styles.Add(style);
-            return style;
-        }
     }
 
     public class SpreadCellFormat

@@ -60,8 +60,6 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
 
         public Worksheet this[int index] => _sheets[index];
 
-        public Worksheet this[string name] => _sheets.FirstOrDefault(s => s.Name == name);
-
         public Worksheet Add()
         {
             var sheet = new Worksheet(_workbook) { Name = "Sheet" + (_sheets.Count + 1) };
@@ -145,8 +143,6 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public void SetStyleName(int rowIndex, int columnIndex, string styleName) => Cells[rowIndex, columnIndex].SetStyleName(styleName);
 
         public void SetValue(int rowIndex, int columnIndex, string value) => Cells[rowIndex, columnIndex].SetValue(value);
-
-        public void SetValue(int rowIndex, int columnIndex, double value) => Cells[rowIndex, columnIndex].SetValue(value);
 
         public void SetValueAsText(int rowIndex, int columnIndex, string value) => Cells[rowIndex, columnIndex].SetValueAsText(value);
 
@@ -508,12 +504,6 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
 
     public class CellValueFormat
     {
-        public CellValueFormat(string formatString)
-        {
-            FormatString = formatString;
-        }
-
-        public string FormatString { get; }
     }
 
     public class CellBorder
