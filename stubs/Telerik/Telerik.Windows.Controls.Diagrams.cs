@@ -44,8 +44,6 @@ namespace Telerik.Windows.Controls.Diagrams
 
         public Rect ActualBounds => Bounds;
 
-        public string ItemId { get; set; }
-
         // The node index (SetNodeIndex) is the item's sort index: one value under both names.
         public int ModelIndex
         {

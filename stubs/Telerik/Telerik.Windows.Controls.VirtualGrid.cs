@@ -11,19 +11,11 @@ namespace Telerik.Windows.Controls.VirtualGrid
 
     public class DataProvider
     {
-        protected virtual void OnCellValueNeeded(CellValueEventArgs e) { }
-
         protected virtual void OnHeaderValueNeeded(HeaderValueEventArgs e) { }
     }
 
     public class VirtualGridCellInfo
     {
-        public VirtualGridCellInfo(int rowIndex, int columnIndex)
-        {
-            RowIndex = rowIndex;
-            ColumnIndex = columnIndex;
-        }
-
         public int RowIndex { get; }
 
         public int ColumnIndex { get; }

@@ -212,8 +212,5 @@ namespace Telerik.Windows.Diagrams.Core
         public IEnumerable<IDiagramItem> Items { get; set; } = new List<IDiagramItem>();
     }
 
-    public class ShapeMouseEventArgs : RoutedEventArgs
-    {
-        public IShape Shape { get; set; }
-    }
+    public class ShapeMouseEventArgs : RoutedEventArgs { }
 }

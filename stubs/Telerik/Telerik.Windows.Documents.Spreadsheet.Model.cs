@@ -502,9 +502,7 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class CellValueFormat
-    {
-    }
+    public class CellValueFormat { }
 
     public class CellBorder
     {

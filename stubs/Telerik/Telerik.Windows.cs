@@ -11,8 +11,6 @@ namespace Telerik.Windows
 
     public class RadRoutedEventArgs : RoutedEventArgs
     {
-        public RadRoutedEventArgs() { }
-        public RadRoutedEventArgs(RoutedEvent routedEvent) : base(routedEvent) { }
         public RadRoutedEventArgs(RoutedEvent routedEvent, object source) : base(routedEvent, source) { }
     }
 }
