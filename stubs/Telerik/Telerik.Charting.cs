@@ -4,7 +4,7 @@ namespace Telerik.Charting
 {
     public enum ChartSeriesCombineMode { Cluster, Stack, Stack100 }
 
-    public enum AxisLabelFitMode { None, MultiLine, Rotate }
+    public enum AxisLabelFitMode { None, Rotate }
 
     public enum AxisHorizontalLocation { Left, Right }
 

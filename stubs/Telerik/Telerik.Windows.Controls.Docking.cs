@@ -9,10 +9,6 @@ namespace Telerik.Windows.Controls.Docking
     public enum DockState
     {
         DockedLeft,
-        DockedBottom,
-        DockedTop,
-        DockedRight,
-        FloatingDockable,
-        FloatingOnly
+        DockedRight
     }
 }

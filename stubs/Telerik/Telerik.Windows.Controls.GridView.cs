@@ -10,9 +10,9 @@ using Telerik.Windows.Data;
 
 namespace Telerik.Windows.Controls.GridView
 {
-    public enum GridViewEditAction { Commit, Cancel }
+    public enum GridViewEditAction { Commit }
 
-    public enum GridViewNewRowPosition { None, Top, Bottom }
+    public enum GridViewNewRowPosition { None, Bottom }
 
     public enum GridViewEditMode { None, Inline }
 
