@@ -62,12 +62,6 @@ namespace Telerik.Windows.Controls.ChartView
         public static readonly DependencyProperty CombineModeProperty =
             DependencyProperty.Register("CombineMode", typeof(ChartSeriesCombineMode), typeof(CategoricalSeries));
 
-        public ChartSeriesCombineMode CombineMode
-        {
-            get { return (ChartSeriesCombineMode)GetValue(CombineModeProperty); }
-            set { SetValue(CombineModeProperty, value); }
-        }
-
         public DataPointBinding CategoryBinding { get; set; }
         public DataPointBinding ValueBinding { get; set; }
     }
@@ -125,12 +119,6 @@ namespace Telerik.Windows.Controls.ChartView
         {
             get { return (string)GetValue(LabelFormatProperty); }
             set { SetValue(LabelFormatProperty, value); }
-        }
-
-        public DataTemplateSelector LabelTemplateSelector
-        {
-            get { return (DataTemplateSelector)GetValue(LabelTemplateSelectorProperty); }
-            set { SetValue(LabelTemplateSelectorProperty, value); }
         }
     }
 

@@ -369,7 +369,6 @@ namespace Telerik.Windows.Controls
 
     public class RadDesktopAlertManager
     {
-        public RadDesktopAlertManager() { }
         public RadDesktopAlertManager(AlertScreenPosition screenPosition, double alertsDistance) { }
 
         public Window AppWindow { get; set; }
