@@ -654,27 +654,15 @@ namespace yaanp.ViewModels
 
         /// <summary>
         /// Adds a link drawn or made between two items of a diagram, of the kind of the connection tool in use (the
-        /// view's connect command and MainViewModel.59 EndCtrlMultiConn). A link is refused (true), and leaves the
-        /// diagram, when one of its items is missing or the two items are linked that way already.
+        /// view's connect command and MainViewModel.59 EndCtrlMultiConn): a link without a kind gets the tool's, the
+        /// link takes its name, and a link not yet in the diagram is added. No link is refused (false).
         /// </summary>
         internal bool AddNewConnectionByType(YaanpDiagram diagram, Telerik.Windows.Controls.RadDiagramConnection connection,
             string connectionName, string sourceName, string targetName)
         {
-            bool refused = connection.Source == null || connection.Target == null;
-            foreach (var other in diagram.Connections)
-            {
-                if (!refused && other != connection && other.Source == connection.Source && other.Target == connection.Target)
-                    refused = true;
-            }
-            if (refused)
-            {
-                diagram.Items.Remove(connection);
-                return true;
-            }
             if (connection.GetItemType() == 0)
                 connection.SetItemType(_model.CurrentConnTool);
-            if (connectionName != null)
-                connection.Content = connectionName;
+            connection.Content = connectionName;
             if (!diagram.Items.Contains(connection))
                 diagram.AddConnection(connection);
             return false;
