@@ -275,6 +275,12 @@ namespace dorsarix.ViewModels
             }
         }
 
+        public string SoftwareMaxSurveyNumberString
+        {
+            // The value is recomputed by the model each time the property is read; it is not
+            // cached here.
+            get { return _model.MaxSurveyNumberAndRecoveryPeriod().ToString(); }
+        }
 
         public bool IsShowTransferLicense
         {
@@ -303,11 +309,25 @@ namespace dorsarix.ViewModels
 
 
 
+        public bool IsOneLevelType
+        {
+            get { return _isOneLevelType; }
+            set
+            {
+                _isOneLevelType = value;
+                NotifyOfPropertyChange(() => IsOneLevelType);
+            }
+        }
 
 
 
 
 
+        public CollectionViewSource FilteredExpertResult
+        {
+            get { return _filteredExpertResult; }
+            set { _filteredExpertResult = value; }
+        }
 
 
 

@@ -80,6 +80,7 @@ namespace yaanp.ViewModels
 
 		public List<FontFamily> FontFamilies => _fontFamilies ?? (_fontFamilies = UiUtilities.UiUtilities.GetSystemFontFamilies());
 
+		public bool IsnotWithYaanp => false;
 
 		public double RecentFileListHeight
 		{
@@ -131,7 +132,25 @@ namespace yaanp.ViewModels
 			}
 		}
 
+		public string PaneLeftTitle
+		{
+			get => _paneLeftTitle;
+			set
+			{
+				_paneLeftTitle = value;
+				NotifyOfPropertyChange(() => PaneLeftTitle);
+			}
+		}
 
+		public string PaneRightTitle
+		{
+			get => _paneRightTitle;
+			set
+			{
+				_paneRightTitle = value;
+				NotifyOfPropertyChange(() => PaneRightTitle);
+			}
+		}
 
 		public string PaneElementsHeader
 		{

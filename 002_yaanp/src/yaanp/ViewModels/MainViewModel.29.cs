@@ -284,6 +284,47 @@ namespace yaanp.ViewModels
         #region 软件更新
         private string _setupFilename, _setupFileMd5Expected;
         private WindowProgress _wndDownloadProgress;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void UpdateInfoInvokeFun(string info, string detailInfo, string url, string md5)
+        {
+            bool? dialogResult;
+            if (md5 != null)
+            {
+                _setupFileMd5Expected = md5;
+            }
+            WindowUpdateNotify windowUpdateNotify = new FunctionDialogs.WindowUpdateNotify(info, detailInfo, url);
+            windowUpdateNotify.Owner = _mainViewWindow;
+            dialogResult = windowUpdateNotify.ShowDialog();
+            //用户选择下载最新版本
+            if (dialogResult == true)
+            {
+                _setupFilename = Const.AlrolioAppDocumentFolder + Const.AppName + @"_" + VersionHelper.GetAppVersion() + Con_SysConfig.SetupFileSuperName;
+                try
+                {
+                    System.Net.WebClient downclient = new System.Net.WebClient();
+                    downclient.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(Downclient_DownloadProgressChanged);
+                    downclient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(Downclient_DownloadFileCompleted);
+                    downclient.DownloadFileAsync(new Uri(url), _setupFilename);
+                    _wndDownloadProgress = new WindowProgress();
+                    _wndDownloadProgress.Owner = _mainViewWindow;
+                    _wndDownloadProgress.ShowDialog();
+                }
+                catch (System.Net.WebException wex)
+                {
+                    string noticeTitle = Con_LangsConfig.LangList[Con_SysConfig.LangType]["GENERAL_NOTICE"].ToString();
+                    string noticeUpdateFailMsg = Con_LangsConfig.LangList[Con_SysConfig.LangType]["SOFTWARE_UPDATE_FAIL"].ToString();
+                    RadMessageBox.Show(_mainViewWindow, noticeUpdateFailMsg + "\r\n" + wex.Message,
+                        noticeTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                catch (Exception ex)
+                {
+                    string noticeTitle = Con_LangsConfig.LangList[Con_SysConfig.LangType]["GENERAL_NOTICE"].ToString();
+                    string noticeDownloadInstalerFailMsg = Con_LangsConfig.LangList[Con_SysConfig.LangType]["SOFTWARE_UPDATE_INSTALER_FAIL"].ToString();
+                    RadMessageBox.Show(_mainViewWindow, noticeDownloadInstalerFailMsg + "\r\n" + ex.Message,
+                        noticeTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+            }
+        }
         #endregion
     }
 }
