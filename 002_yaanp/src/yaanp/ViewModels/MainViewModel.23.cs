@@ -268,6 +268,23 @@ namespace yaanp.ViewModels
             }
         }
 
+        public string CurrentDocumentName
+        {
+            get
+            {
+                return _model.CurrentDocumentName;
+            }
+
+            // AppTitleCurrentDocumentName is computed from this value, so it is notified as well
+            // to keep the title in sync.
+            set
+            {
+                _model.CurrentDocumentName = value;
+                NotifyOfPropertyChange(() => CurrentDocumentName);
+                NotifyOfPropertyChange(() => AppTitleCurrentDocumentName);
+            }
+        }
+
         public bool Dirty
         {
             get
@@ -313,6 +330,26 @@ namespace yaanp.ViewModels
 
                 NotifyOfPropertyChange(() => IsBackstageOpen);
             } 
+        }
+
+        public int CurrentSelectedIndex
+        {
+            get
+            {
+                return _currentSelectedIndex;
+            }
+
+            // Negative indices are stored but not announced, so bound views keep showing the last
+            // non-negative selection.
+            set
+            {
+                _currentSelectedIndex = value;
+
+                if(_currentSelectedIndex >= 0)
+                {
+                    NotifyOfPropertyChange(() => CurrentSelectedIndex); 
+                }
+            }
         }
 
         public int InfoPaneWidth
