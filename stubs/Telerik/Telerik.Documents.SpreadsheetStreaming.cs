@@ -54,6 +54,11 @@ namespace Telerik.Documents.SpreadsheetStreaming
 
     public class SpreadCellStyle
     {
+        public SpreadCellStyle(string name)
+        {
+            Name = name;
+        }
+
         public string Name { get; }
 
         public bool ApplyNumberFormat { get; set; }
@@ -63,7 +68,14 @@ namespace Telerik.Documents.SpreadsheetStreaming
     {
         private readonly List<SpreadCellStyle> _styles = new List<SpreadCellStyle>();
 
-        public SpreadCellStyle GetByName(string name) => _styles.FirstOrDefault(s => s.Name == name);
+        // The program asks for its styles by name without adding them: a style named once is the workbook's from then on.
+        public SpreadCellStyle GetByName(string name)
+        {
+            var style = _styles.FirstOrDefault(s => s.Name == name);
+            if (style == null)
+                _styles.Add(style = new SpreadCellStyle(name));
+            return style;
+        }
     }
 
     public class SpreadCellFormat
