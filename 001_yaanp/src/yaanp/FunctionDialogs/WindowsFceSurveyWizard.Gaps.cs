@@ -14,8 +14,8 @@ namespace yaanp.FunctionDialogs
         /// <summary>
         /// The forward counterpart of wizard_Previous: 0 welcome, 1 spreadsheet mode, 2 online mode,
         /// 3 criteria settings (advanced mode only), 4 summary, 5 spreadsheet completion, 6 online text.
-        /// The criteria are made on the way to page 3, the survey on the way from the summary, through the
-        /// writers of the survey wizard control.
+        /// The criteria are made on the way to page 3, the survey on the way from the summary, from the criteria
+        /// as the survey wizard control makes them (NewCriteriaOfSurvey, GetSurveyCriteria) and the AHP results.
         /// </summary>
         private void wizard_Next(object sender, NavigationButtonsEventArgs e)
         {
