@@ -15,19 +15,19 @@ namespace yaanp.Tests
     /// </summary>
     public class DrawingTests
     {
-        private static string Model(string controlElements, string controlConnections, string networks)
+        internal static string Model(string controlElements, string controlConnections, string networks)
         {
             return "<project><relation>ahpanp</relation><relations><relation0>" + controlElements + "</relation0><connection>"
                    + controlConnections + "</connection></relations><relation1>" + networks + "</relation1></project>";
         }
 
-        private static string Element(string tag, string id, int type, int sort, string children = "")
+        internal static string Element(string tag, string id, int type, int sort, string children = "")
         {
             return "<" + tag + " id='" + id + "' typenumber='" + type + "' text='" + id.ToUpper() + "' shorttext='" + id
                    + "' comment='' sortindex='" + sort + "'>" + children + "</" + tag + ">";
         }
 
-        private static string Link(string source, string target)
+        internal static string Link(string source, string target)
         {
             return "<l id='" + source + "-" + target + "' typenumber='901' text='' source='" + source + "' target='" + target + "'/>";
         }

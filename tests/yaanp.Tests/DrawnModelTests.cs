@@ -5,6 +5,7 @@ using AnpLib.Common;
 using AnpLib.DataStructure;
 using AnpLib.JudgementMatrix;
 using Xunit;
+using static yaanp.Tests.DrawingTests;
 
 namespace yaanp.Tests
 {
@@ -18,27 +19,15 @@ namespace yaanp.Tests
             AnpLibTests.LoadSaatyRi();
         }
 
-        private static string Element(string id, int type, int sort)
-        {
-            return "<e id='" + id + "' typenumber='" + type + "' text='" + id.ToUpper() + "' shorttext='" + id
-                   + "' comment='' sortindex='" + sort + "'/>";
-        }
-
-        private static string Link(string source, string target)
-        {
-            return "<l id='" + source + target + "' typenumber='901' text='' source='" + source + "' target='" + target + "'/>";
-        }
-
         [Fact]
         public void AMatrixShowsItsConsistencyRelativeToTheGoal()
         {
-            string elements = Element("g", 201, 0) + Element("a", 202, 1) + Element("b", 202, 2)
-                              + Element("x", 202, 3) + Element("y", 202, 4) + Element("z", 202, 5);
+            string elements = Element("e", "g", 201, 0) + Element("e", "a", 202, 1) + Element("e", "b", 202, 2)
+                              + Element("e", "x", 202, 3) + Element("e", "y", 202, 4) + Element("e", "z", 202, 5);
             string links = Link("g", "a") + Link("g", "b");
             foreach (var criterion in new[] { "a", "b" })
                 links += Link(criterion, "x") + Link(criterion, "y") + Link(criterion, "z");
-            var parser = new ModelParser(ProjectType.Ahp, "<project><relation>ahpanp</relation><relations><relation0>" + elements
-                + "</relation0><connection>" + links + "</connection></relations><relation1></relation1></project>");
+            var parser = new ModelParser(ProjectType.Ahp, Model(elements, links, ""));
             Assert.Empty(parser.CheckAll(false));
             JudgementMatrices jms = parser.GenMatrices(MinimumChangePrecise.Low);
             JudgementMatrix goal = jms.ControlMatrices.Single(m => m.UpperElementId == "g");
