@@ -86,6 +86,27 @@ namespace yaanp.Tests
             Assert.Equal(ScaleType.Scale15, scale.TypeOfScale);
         }
 
+        /// <summary>
+        /// The kind a new-model template gives a model opens as the kind the calculation tests, with its network diagrams.
+        /// </summary>
+        [Theory]
+        [InlineData(ProjectType.NoNetwork, ProjectType.Ahp)]
+        [InlineData(ProjectType.NoControlCriteria, ProjectType.ANP)]
+        [InlineData(ProjectType.AllTypeNetwork, ProjectType.MainAlt)]
+        [InlineData(ProjectType.BocrNetwork, ProjectType.SubGoal)]
+        public void ASavedModelOpensAsTheKindTheCalculationTests(ProjectType template, ProjectType calculated)
+        {
+            var file = Path.Combine(_dir, "kind.ahpdoc");
+            var networks = new List<AnpNetworkDiagram> { new AnpNetworkDiagram("__goal__", "<Diagram />") };
+            XmlCrypter.EncryptXmlStringsAndSave("v1", template, "<model />", networks, new List<Expert>(),
+                new PairwiseScale(ScaleType.Absolute), null, null, Header, Root, Key, Iv, file);
+            XmlCrypter.GetDecryptedStringsFromXml(file, Header, Root, Key, Iv,
+                out _, out ProjectType read, out List<AnpNetworkDiagram> readNetworks, out _, out _, out _, out _);
+
+            Assert.Equal(calculated, read);
+            Assert.Equal("<Diagram />", Assert.Single(readNetworks).DiagramData);
+        }
+
         [Fact]
         public void AFileThatIsNotAModelFileIsNotOpened()
         {
