@@ -44,10 +44,12 @@ namespace yaanp.Models
         public List<AlternativeCluster> AlternativeClusters { get; set; }
         public bool IsOpenOrLoadOrImportFile { get; set; }
         public int CurrentConnTool { get; set; }
-        public string StatusLeftText { get; set; }
-        public string StatusCenterText { get; set; }
+        // Keys of the program's strings, which the status bar shows in the current language: ready,
+        // initializing, and the version's label, to which the product version is added.
+        public string StatusLeftText { get; set; } = "ReadyInfo";
+        public string StatusCenterText { get; set; } = "Initializing";
 
-        public string StatusVersionText { get; set; }
+        public string StatusVersionText { get; set; } = "SoftVersion";
         public bool Dirty { get; set; }
 
         /// <summary>
