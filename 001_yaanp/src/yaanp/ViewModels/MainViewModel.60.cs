@@ -99,8 +99,9 @@ namespace yaanp.ViewModels
                 if (Application.Current.Resources.MergedDictionaries.Count > 0)
                 {
                     // Only one string dictionary is merged at a time, the last one (App.xaml merges
-                    // it after the hidden-string token dictionary, which stays); removing it first
-                    // keeps keys from an earlier language from shadowing the new one.
+                    // it after the bootstrapper's and the hidden-string token dictionaries, which
+                    // stay); removing it first keeps keys from an earlier language from shadowing
+                    // the new one.
                     Application.Current.Resources.MergedDictionaries.RemoveAt(Application.Current.Resources.MergedDictionaries.Count - 1);
                 }
                 Application.Current.Resources.MergedDictionaries.Add(rdic);
