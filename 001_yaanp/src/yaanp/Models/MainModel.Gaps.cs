@@ -271,9 +271,13 @@ namespace yaanp.Models
                 IsOpenOrLoadOrImportFile = false;
             }
             NetworkDiagrams = networks;
-            // the one network of a model is the one on screen (Save kept it under its key), so later edits go there
-            if (networks?.Count == 1)
-                DiagramMain.Tag = networks[0].CriterionId;
+            // the network on screen is the one criterion's (Save kept it under its key), or without a criterion the
+            // model's own (New), so later edits go there as after drawing it; with more criteria it is none
+            var criteria = DiagramControlLayer.Shapes.OfType<Telerik.Windows.Controls.RadDiagramShape>()
+                .Where(s => s.TypeNumber == AnpLib.NodeType.AnpCtrlCriterion).Select(s => s.Id).ToList();
+            string key = criteria.Count == 0 ? Const.MainADiagramName : criteria.Count == 1 ? criteria[0] : null;
+            if (networks != null && networks.Exists(n => n.CriterionId == key))
+                DiagramMain.Tag = key;
             XmlElement matrices = (XmlElement)root[JudgementsElementName].FirstChild;
             if (matrices != null)
             {
