@@ -49,12 +49,12 @@ namespace yaanp.ViewModels {
             int surveyColorCode = -1;
 
             // 拆分上级和责任元素ID
-            int separatorIndex = upperAndOwnerId.IndexOf("_");
-            // Only the first "_" splits the key, so "A_B_C" gives upper "A" and owner "B_C". With
-            // no "_" the whole key is the upper ID and the owner stays null.
+            int separatorIndex = upperAndOwnerId.IndexOf("--");
+            // The export joins the two ids with "--" (MainViewModel.18). With no "--" the whole key
+            // is the upper ID and the owner stays null.
             if (separatorIndex >= 0) {
                 upperId = upperAndOwnerId.Substring(0, separatorIndex);
-                ownerId = upperAndOwnerId.Substring(separatorIndex + 1);
+                ownerId = upperAndOwnerId.Substring(separatorIndex + 2);
             } else {
                 upperId = upperAndOwnerId;
                 ownerId = null;
