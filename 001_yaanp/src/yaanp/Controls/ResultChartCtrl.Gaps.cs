@@ -11,15 +11,14 @@ namespace yaanp.Controls
     public partial class ResultChartCtrl
     {
         private int qr;
-        private bool qs;
-        private bool qt;
-        private bool qu;
-        private bool qv;
-        private bool qw;
-        private bool qx;
-        private bool qy;
-        // The weighted and limit supermatrices are in the report from the start, as MainViewModel's
-        // options start (002 MainViewModel.20).
+        // Each section is in the report from the start, as MainViewModel's options start (002 MainViewModel.20).
+        private bool qs = true;
+        private bool qt = true;
+        private bool qu = true;
+        private bool qv = true;
+        private bool qw = true;
+        private bool qx = true;
+        private bool qy = true;
         private bool qz = true;
         private bool ra = true;
         private ChartPalette rb;
