@@ -155,48 +155,41 @@ namespace yaanp.ViewModels
 		{
 			if (_model.FceDataImported == null || _model.FceDataImported.Count <= 0)
 			{
-				Application.Current.Resources["Info_LoadNoData"].ToString();
-				return "";
+				return Application.Current.Resources["Info_LoadNoData"].ToString();
 			}
 
 			if (_model.FceCalcData == null || _model.FceCalcData.Count <= 0)
 			{
-				Application.Current.Resources["Info_LoadNoData"].ToString();
-				return "";
+				return Application.Current.Resources["Info_LoadNoData"].ToString();
 			}
 
 			if (finalResult == null)
 			{
-				Application.Current.Resources["Info_LoadNoData"].ToString();
-				return "";
+				return Application.Current.Resources["Info_LoadNoData"].ToString();
 			}
 
 			if (resultOfUnits == null || resultOfAlternatives == null)
 			{
-				Application.Current.Resources["Info_LoadNoData"].ToString();
-				return "";
+				return Application.Current.Resources["Info_LoadNoData"].ToString();
 			}
 
 			if (finalResult == null || finalResult.Results == null || finalResult.Results.Count <= 0)
 			{
-				Application.Current.Resources["Info_LoadNoData"].ToString();
-				return "";
+				return Application.Current.Resources["Info_LoadNoData"].ToString();
 			}
 
 			// The results are matched to the alternatives by position, so both lists must have the
 			// same length and the same name at each index.
 			if (finalResult.Results.Count != resultOfAlternatives.Count)
 			{
-				Application.Current.Resources["Info_LoadNoData"].ToString();
-				return "";
+				return Application.Current.Resources["Info_LoadNoData"].ToString();
 			}
 
 			for (int i = 0; i < finalResult.Results.Count; i++)
 			{
 				if (!finalResult.Results[i].Name.Equals(resultOfAlternatives[i].Name))
 				{
-					Application.Current.Resources["Info_LoadNoData"].ToString();
-					return "";
+					return Application.Current.Resources["Info_LoadNoData"].ToString();
 				}
 			}
 
@@ -204,14 +197,12 @@ namespace yaanp.ViewModels
 			{
 				if (elementsScoreOfTestees == null)
 				{
-					Application.Current.Resources["Info_LoadNoData"].ToString();
-					return "";
+					return Application.Current.Resources["Info_LoadNoData"].ToString();
 				}
 
 				if (elementsScoreOfTestees.Count != resultOfAlternatives.Count)
 				{
-					Application.Current.Resources["Info_LoadNoData"].ToString();
-					return "";
+					return Application.Current.Resources["Info_LoadNoData"].ToString();
 				}
 			}
 
