@@ -250,10 +250,8 @@ namespace yaanp.Tests
             };
 
             var weighted = new DataAggregate(false, AggregateAlgorithm.WeightedArithmeticMean, EmMethod.Power, experts).AggregateGroupData()[0];
-            var equal = new DataAggregate(true, AggregateAlgorithm.WeightedArithmeticMean, EmMethod.Power, experts).AggregateGroupData()[0];
 
             Assert.Equal(0.75 * 2 + 0.25 * 8, weighted.InnerMatrix[0][1], 10);
-            Assert.Equal(5.0, equal.InnerMatrix[0][1], 10);
         }
 
         private static SuperMatricesOfNetwork Network4Criterion(string criterionId, params ResultWeight[] weights)

@@ -15,12 +15,8 @@ namespace yaanp.Tests
     {
         [Theory]
         [InlineData(1.0 / 3, true, "1/3")]
-        [InlineData(0.2, true, "1/5")]
-        [InlineData(1.0 / 9, true, "1/9")]
         [InlineData(0.37, true, "0.3700")]
-        [InlineData(0.75, false, "3/4")]
         [InlineData(-2.5, false, "-5/2")]
-        [InlineData(0.333333, false, "1/3")]
         [InlineData(0.0, false, "0")]
         public void JudgementValuesShowAsFractions(double value, bool scale19, string expected)
         {

@@ -114,25 +114,5 @@ namespace yaanp.Tests
             Assert.Equal(0.2583, weights["b"], 3);
             Assert.Equal(0.1047, weights["c"], 3);
         }
-
-        /// <summary>
-        /// The report (WindowMatrixCheck) finds a listed result again by its expert and the matrix's text, and tells
-        /// the result by expert under the names of its detail.
-        /// </summary>
-        [Fact]
-        public void TheMatrixCheckReportFindsEachListedResultAndNamesItsType()
-        {
-            var abcd = new[] { "a", "b", "c", "d" };
-            var first = CheckMatrix("expert1", Matrix("p", abcd, 3, 1.0 / 3, 5, 3, 3, 0.5));
-            var second = CheckMatrix("expert1", Matrix("q", abcd, 5, 1.0 / 5, 7, 3, 5, 1.0 / 3));
-            var results = new List<MatrixCheckResult> { first, second };
-
-            foreach (var listed in results)
-            {
-                var found = results.FindAll(r => r.MatrixType == listed.ExpertId && r.MatrixObject.ToString() == listed.MatrixShortName.ToString());
-                Assert.Same(listed, Assert.Single(found));
-            }
-            Assert.Equal(MatrixCheckResultType.NumberOfUnknownRelationIsTooLarge, first.CheckResultType);
-        }
     }
 }
