@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using AnpLib.Algorithm;
 using AnpLib.Common;
 using AnpLib.DataStructure;
 using AnpLib.Exceptions;
 using AnpLib.JudgementMatrix;
 using Xunit;
+using static yaanp.Tests.DrawingTests;
 
 namespace yaanp.Tests
 {
@@ -14,39 +16,10 @@ namespace yaanp.Tests
     /// </summary>
     public class AnpLibModelTests
     {
-        private const string Goal = "<e id='g' typenumber='201' text='Goal' shorttext='G' comment='' sortindex='0'/>";
-
-        private static string Model(string controlElements, string controlConnections, string networks)
-        {
-            return "<project><relation>ahpanp</relation><relations><relation0>" + controlElements + "</relation0><connection>"
-                   + controlConnections + "</connection></relations><relation1>" + networks + "</relation1></project>";
-        }
-
-        private static string Node(string id, int sort)
-        {
-            return "<n id='" + id + "' typenumber='0' text='" + id.ToUpper() + "' shorttext='" + id + "' comment='' sortindex='" + sort + "'/>";
-        }
-
-        private static string Network(string criterion, string connections)
-        {
-            return "<network criterion='" + criterion + "'><relationset>"
-                   + "<c id='k1' typenumber='0' text='Criteria' shorttext='k1' comment='' sortindex='1'>" + Node("c1", 1) + Node("c2", 2) + "</c>"
-                   + "<c id='k2' typenumber='0' text='Alternatives' shorttext='k2' comment='' sortindex='2'>" + Node("x", 3) + Node("y", 4) + "</c>"
-                   + "</relationset><connection>" + connections + "</connection></network>";
-        }
-
-        private static string Link(string id, string source, string target)
-        {
-            return "<l id='" + id + "' typenumber='901' text='' source='" + source + "' target='" + target + "'/>";
-        }
-
-        private static readonly string Links = Link("l1", "c1", "x") + Link("l2", "c1", "y") + Link("l3", "c2", "x") + Link("l4", "c2", "y")
-                                               + Link("l5", "x", "c1") + Link("l6", "x", "c2") + Link("l7", "y", "c1") + Link("l8", "y", "c2");
-
         [Fact]
         public void ModelTextToCheckedNetworkAndMatrices()
         {
-            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Network("__goal__", Links)));
+            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Network("__goal__", "x", "y")));
 
             List<CheckErrorOfModel> errors = parser.CheckAll(true);
 
@@ -85,7 +58,7 @@ namespace yaanp.Tests
         [Fact]
         public void TheModelCheckRefusesANetworkWithoutConnections()
         {
-            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Network("__goal__", "")));
+            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Regex.Replace(Network("__goal__", "x", "y"), "<connection>.*</connection>", "<connection></connection>")));
 
             List<CheckErrorOfModel> errors = parser.CheckAll(true);
 
@@ -95,7 +68,7 @@ namespace yaanp.Tests
         [Fact]
         public void TheModelCheckRefusesMoreNodesThanAllowed()
         {
-            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Network("__goal__", Links)), false, 18, 2, 3);
+            var parser = new ModelParser(ProjectType.AHPNetwork, Model(Goal, "", Network("__goal__", "x", "y")), false, 18, 2, 3);
 
             List<CheckErrorOfModel> errors = parser.CheckAll(true);
 

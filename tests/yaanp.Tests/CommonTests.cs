@@ -7,6 +7,7 @@ using Common.Settings;
 using Common.Utilities;
 using Common.WjxSurvey;
 using Xunit;
+using static yaanp.Tests.ModelFileTests;
 
 // Mono's class loader can crash when test classes run side by side, so they run one after another.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,9 +33,6 @@ namespace yaanp.Tests
             Directory.Delete(_dir, true);
         }
 
-        private const string Key = "model-key";
-        private static readonly byte[] Iv = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 };
-
         [Fact]
         public void ModelXmlIsEncryptedToAFileAndReadBack()
         {
@@ -43,10 +41,10 @@ namespace yaanp.Tests
             var file = Path.Combine(_dir, "model.anp");
             const string model = "<Model><Node Id=\"n1\" Text=\"成本\" /></Model>";
 
-            XmlCrypter.EncryptXmlStringAndSave(model, "ANP-2.0", "AnpModel", Key, Iv, file);
+            XmlCrypter.EncryptXmlStringAndSave(model, Header, Root, Key, Iv, file);
 
             Assert.DoesNotContain("成本", File.ReadAllText(file));
-            Assert.Equal(model, XmlCrypter.GetDecryptedStringFromXml(file, "ANP-2.0", "AnpModel", Key, Iv));
+            Assert.Equal(model, XmlCrypter.GetDecryptedStringFromXml(file, Header, Root, Key, Iv));
         }
 
         [Fact]
@@ -55,22 +53,22 @@ namespace yaanp.Tests
             var text = Path.Combine(_dir, "notes.anp");
             File.WriteAllText(text, "just some notes");
             Assert.Contains("<<无法访问文件>>",
-                Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(text, "ANP-2.0", "AnpModel", Key, Iv)).Message);
+                Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(text, Header, Root, Key, Iv)).Message);
 
             // A file of another kind (other header) is refused before anything is decrypted.
             var other = Path.Combine(_dir, "other.fce");
-            XmlCrypter.EncryptXmlStringAndSave("<Model />", "FCE-1.0", "AnpModel", Key, Iv, other);
+            XmlCrypter.EncryptXmlStringAndSave("<Model />", "FCE-1.0", Root, Key, Iv, other);
             Assert.Contains("<<文件版本错误>>",
-                Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(other, "ANP-2.0", "AnpModel", Key, Iv)).Message);
+                Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(other, Header, Root, Key, Iv)).Message);
 
             // Changed encrypted text no longer matches its MD5.
             var changed = Path.Combine(_dir, "changed.anp");
-            XmlCrypter.EncryptXmlStringAndSave("<Model />", "ANP-2.0", "AnpModel", Key, Iv, changed);
+            XmlCrypter.EncryptXmlStringAndSave("<Model />", Header, Root, Key, Iv, changed);
             var doc = new XmlDocument();
             doc.Load(changed);
             doc.DocumentElement.LastChild.InnerText += "AAAA";
             doc.Save(changed);
-            Assert.Throws<Md5VerifyFailedException>(() => XmlCrypter.GetDecryptedStringFromXml(changed, "ANP-2.0", "AnpModel", Key, Iv));
+            Assert.Throws<Md5VerifyFailedException>(() => XmlCrypter.GetDecryptedStringFromXml(changed, Header, Root, Key, Iv));
         }
 
         [Fact]

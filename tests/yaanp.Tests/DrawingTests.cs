@@ -35,7 +35,7 @@ namespace yaanp.Tests
         /// <summary>
         /// Two clusters with two nodes each (the second one's nodes given), every node linked to every node of the other.
         /// </summary>
-        private static string Network(string criterion, params string[] alternatives)
+        internal static string Network(string criterion, params string[] alternatives)
         {
             var links = new List<string>();
             foreach (var c in new[] { "c1", "c2" })
@@ -47,7 +47,7 @@ namespace yaanp.Tests
                    + "</relationset><connection>" + string.Concat(links) + "</connection></network>";
         }
 
-        private static readonly string Goal = Element("e", "g", 201, 0);
+        internal static readonly string Goal = Element("e", "g", 201, 0);
 
         private static JudgementMatrices Matrices(string model)
         {

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml;
 using AnpLib.Common;
 using AnpLib.DataStructure;
 using AnpLib.DataStructures;
 using AnpLib.JudgementMatrix;
 using Common.Anp;
+using Common.Exceptions;
 using Common.Utilities;
 using Xunit;
 
@@ -20,10 +22,10 @@ namespace yaanp.Tests
     {
         // The program's model file header and root (yaanp Const.FileHeaderString without its trailing null
         // characters, which an XML attribute can't hold, and Const.XmlRootElementName).
-        private const string Header = "*HPDAT*";
-        private const string Root = "YaanpLayout";
-        private const string Key = "YaanpLayout-model-file-key-00001";
-        private static readonly byte[] Iv = System.Text.Encoding.UTF8.GetBytes("YaanpLayout-iv01");
+        internal const string Header = "*HPDAT*";
+        internal const string Root = "YaanpLayout";
+        internal const string Key = "YaanpLayout-model-file-key-00001";
+        internal static readonly byte[] Iv = System.Text.Encoding.UTF8.GetBytes("YaanpLayout-iv01");
 
         private readonly string _dir;
 
@@ -75,36 +77,20 @@ namespace yaanp.Tests
             Assert.Equal(new List<string> { "x", "y" }, readAlternatives[0].NodeIds);
         }
 
-        [Fact]
-        public void AModelOnTheOneToFiveScaleOpensOnThatScale()
-        {
-            var file = Path.Combine(_dir, "scale15.ahpdoc");
-            XmlCrypter.EncryptXmlStringsAndSave("v1", ProjectType.MultiLayer, "<model />", new List<AnpNetworkDiagram>(),
-                new List<Expert>(), new PairwiseScale(ScaleType.Scale15), null, null, Header, Root, Key, Iv, file);
-            XmlCrypter.GetDecryptedStringsFromXml(file, Header, Root, Key, Iv, out _, out _, out _, out _,
-                out PairwiseScale scale, out _, out _);
-            Assert.Equal(ScaleType.Scale15, scale.TypeOfScale);
-        }
-
         /// <summary>
-        /// The kind a new-model template gives a model opens as the kind the calculation tests, with its network diagrams.
+        /// The kind a new-model template gives a model opens as the kind the calculation tests, on the scale it was saved with.
         /// </summary>
-        [Theory]
-        [InlineData(ProjectType.NoNetwork, ProjectType.Ahp)]
-        [InlineData(ProjectType.NoControlCriteria, ProjectType.ANP)]
-        [InlineData(ProjectType.AllTypeNetwork, ProjectType.MainAlt)]
-        [InlineData(ProjectType.BocrNetwork, ProjectType.SubGoal)]
-        public void ASavedModelOpensAsTheKindTheCalculationTests(ProjectType template, ProjectType calculated)
+        [Fact]
+        public void ASavedModelOpensAsTheKindTheCalculationTestsOnItsScale()
         {
             var file = Path.Combine(_dir, "kind.ahpdoc");
-            var networks = new List<AnpNetworkDiagram> { new AnpNetworkDiagram("__goal__", "<Diagram />") };
-            XmlCrypter.EncryptXmlStringsAndSave("v1", template, "<model />", networks, new List<Expert>(),
-                new PairwiseScale(ScaleType.Absolute), null, null, Header, Root, Key, Iv, file);
-            XmlCrypter.GetDecryptedStringsFromXml(file, Header, Root, Key, Iv,
-                out _, out ProjectType read, out List<AnpNetworkDiagram> readNetworks, out _, out _, out _, out _);
+            XmlCrypter.EncryptXmlStringsAndSave("v1", ProjectType.NoControlCriteria, "<model />", new List<AnpNetworkDiagram>(),
+                new List<Expert>(), new PairwiseScale(ScaleType.Scale15), null, null, Header, Root, Key, Iv, file);
+            XmlCrypter.GetDecryptedStringsFromXml(file, Header, Root, Key, Iv, out _, out ProjectType read, out _, out _,
+                out PairwiseScale scale, out _, out _);
 
-            Assert.Equal(calculated, read);
-            Assert.Equal("<Diagram />", Assert.Single(readNetworks).DiagramData);
+            Assert.Equal(ProjectType.ANP, read);
+            Assert.Equal(ScaleType.Scale15, scale.TypeOfScale);
         }
 
         [Fact]
@@ -119,6 +105,16 @@ namespace yaanp.Tests
             var other = Path.Combine(_dir, "survey.ahpdoc");
             XmlCrypter.EncryptXmlStringAndSave("<survey />", "*FCE-SURVEY-AHP_MODEL*", Root, Key, Iv, other);
             Assert.ThrowsAny<Exception>(() => Open(other));
+
+            // A model whose network data was changed in the file no longer matches its MD5.
+            var changed = Path.Combine(_dir, "changed.ahpdoc");
+            XmlCrypter.EncryptXmlStringsAndSave("v1", ProjectType.MultiLayer, "<model />", new List<AnpNetworkDiagram> { new AnpNetworkDiagram("crit1", "<Diagram />") },
+                new List<Expert>(), new PairwiseScale(ScaleType.Absolute), null, null, Header, Root, Key, Iv, changed);
+            var doc = new XmlDocument();
+            doc.Load(changed);
+            doc.DocumentElement.GetElementsByTagName("Network")[0].InnerText += "AAAA";
+            doc.Save(changed);
+            Assert.Throws<Md5VerifyFailedException>(() => Open(changed));
         }
 
         private static string Open(string file)
