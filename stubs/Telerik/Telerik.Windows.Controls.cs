@@ -280,20 +280,7 @@ namespace Telerik.Windows.Controls
         public RadSelectionChangedEventArgs(RoutedEvent id, IList removedItems, IList addedItems) : base(id, removedItems, addedItems) { }
     }
 
-    [System.ComponentModel.TypeConverter(typeof(ThemeConverter))]
     public abstract class Theme { }
-
-    // XAML names a theme by text (telerik:StyleManager.Theme="Expression_Dark").
-    public class ThemeConverter : System.ComponentModel.TypeConverter
-    {
-        public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType) =>
-            sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-
-        public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) =>
-            value as string == "Expression_Dark" ? new Expression_DarkTheme() : base.ConvertFrom(context, culture, value);
-    }
-
-    public class Expression_DarkTheme : Theme { }
 
     public class Office2016Theme : Theme { }
 
