@@ -7,13 +7,11 @@ namespace yaanp.Controls
     public partial class WeightDistributionDiagramCtrl
     {
         /// <summary>
-        /// The number of hierarchy levels the result diagram offers (TesteeResultSelectionChanged gives 100: all).
+        /// The hierarchy levels the result diagram offers: it shows all of its levels, which is what its caller
+        /// (TesteeResultSelectionChanged) asks for with 100.
         /// </summary>
-        public int AvailableHierarchyLevel { get; private set; }
-
         public void SetAvailableHierarchyLevel(int level)
         {
-            AvailableHierarchyLevel = level;
         }
     }
 }

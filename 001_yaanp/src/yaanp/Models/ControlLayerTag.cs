@@ -6,10 +6,8 @@ namespace yaanp.Models
     /// </summary>
     public static class ControlLayerTag
     {
-        public const string MainTargetShape = "MainTargetShape";
         public const string ControlTargetShape = "ControlTargetShape";
         public const string ControlAlternativeShape = "ControlAlternativeShape";
-        public const string ControlCriterionShape = "ControlCriterionShape";
         public const string NotLinkMainTarget = "NotLinkMainTarget";
     }
 

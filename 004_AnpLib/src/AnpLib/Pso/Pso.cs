@@ -62,11 +62,6 @@ namespace AnpLib.Pso
     public class OutParaPso
     {
         public double[] BestParticle { get; set; }
-        public double BestFitness { get; set; }
-        /// <summary>
-        /// 实际运行的代数
-        /// </summary>
-        public int Generations { get; set; }
     }
 
     /// <summary>
@@ -202,9 +197,7 @@ namespace AnpLib.Pso
 
             _result = new OutParaPso
             {
-                BestParticle = gBest,
-                BestFitness = gBestFit,
-                Generations = generation
+                BestParticle = gBest
             };
         }
 
