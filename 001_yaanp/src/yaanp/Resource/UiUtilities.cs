@@ -11,17 +11,12 @@ namespace yaanp.Resource
     public static class UiUtilities
     {
         /// <summary>
-        /// The text stored under the key in the embedded resource, or null when either is missing.
+        /// The text stored under the key in the embedded resource, or null when the key is missing.
         /// </summary>
         public static object LoadValueEmbededRecources(string resourceName, string key)
         {
             using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
             {
-                if (stream == null)
-                {
-                    return null;
-                }
-
                 foreach (var text in XDocument.Load(stream).Root.Elements("Text"))
                 {
                     if ((string)text.Attribute("Key") == key)

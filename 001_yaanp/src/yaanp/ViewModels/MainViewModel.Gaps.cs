@@ -423,15 +423,6 @@ namespace yaanp.ViewModels
         private bool _isGenFullReport;
 
         /// <summary>
-        /// Switches the touch (large-density) variant of the theme on or off; the 002 theme setters (.20)
-        /// turn it off with every theme change. The Telerik stand-ins have no touch variant, so there is
-        /// nothing more to switch here.
-        /// </summary>
-        private void SetTouchMode(bool isTouchMode)
-        {
-        }
-
-        /// <summary>
         /// The brushes of the maximum-membership grid (002 .7: overlay brushes, and the cell decorations:
         /// light blue for a normal cell, green with orange text for the level of maximum membership, light grey
         /// with red text for the second header row).
@@ -801,7 +792,6 @@ namespace yaanp.ViewModels
         /// </summary>
         private void CheckJudgementMatrix(AnpLib.JudgementMatrix.JudgementMatrix matrix, bool isAdjust)
         {
-            if (matrix == null) return;
             matrix.IsAdjustMatrix = isAdjust;
         }
 
@@ -812,7 +802,6 @@ namespace yaanp.ViewModels
         private void PreprocessMatrixForCalcMatrixToItem(AnpLib.JudgementMatrix.JudgementMatrix matrix,
             AnpLib.JudgementMatrix.JudgementMatrix4Calc matrix4Calc)
         {
-            if (matrix == null || matrix4Calc == null) return;
             matrix4Calc.CalWeightiness(matrix.MatrixEmMethod, matrix.EmPrecise);
             matrix.CalcResultMatrix = matrix4Calc;
         }
@@ -1129,9 +1118,12 @@ namespace yaanp.ViewModels
             palette.AccentFocusedColor = color;
         }
 
+        /// <summary>
+        /// Picks the variant of the Office 2016 theme; the theme setters (dorsarix .2) ask for the plain one (false),
+        /// the Office2016Theme they have just applied.
+        /// </summary>
         private void SetThemeVariant(bool isTouch)
         {
-            SetTouchMode(isTouch);
         }
 
         private static void SetModelTheme(yaanp.Models.MainModel model, yaanp.Models.UiTheme theme)
