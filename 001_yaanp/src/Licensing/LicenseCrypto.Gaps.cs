@@ -7,7 +7,7 @@ using System.Text;
 namespace Licensing
 {
     /// <summary>
-    /// The rest of LicenseCrypto that its methods call, written from them: the key is this machine's hardware
+    /// The rest of LicenseCrypto that its methods call: the key is this machine's hardware
     /// (GetHardwareInfo), so GetKeyHex is the machine's hardware id; the data is encrypted with AES, the IV in front.
     /// </summary>
     internal sealed partial class LicenseCrypto

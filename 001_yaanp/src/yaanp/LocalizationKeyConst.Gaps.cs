@@ -2,7 +2,7 @@ namespace Common
 {
     /// <summary>
     /// The keys of the texts that MainViewModel.54 shows (AppViewModel.Instance.LanguageProvider[key]); each names a
-    /// string of the program's string resources (StrRes). Written from the callers.
+    /// string of the program's string resources (StrRes).
     /// </summary>
     public static class LocalizationKeyConst
     {

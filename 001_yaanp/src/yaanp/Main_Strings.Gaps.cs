@@ -2,8 +2,7 @@ namespace yaanp
 {
     /// <summary>
     /// The texts of the FCE full-data report and its export (002 MainViewModel.12): the alert after an export,
-    /// the notice that replaces a sheet too long to show, the export error and the busy text. Written from
-    /// their callers; the texts stand in Properties/Resources.resx beside the program's other strings.
+    /// the notice that replaces a sheet too long to show, the export error and the busy text; the texts stand in Properties/Resources.resx beside the program's other strings.
     /// </summary>
     internal static class Main_Strings
     {

@@ -3,7 +3,7 @@ using System.IO;
 namespace Fce.Common
 {
 	/// <summary>
-	/// File path helper that the FCE import (MainViewModel.17) calls, written from that caller.
+	/// File path helper that the FCE import (MainViewModel.17) calls.
 	/// </summary>
 	public static class PathUtil
 	{

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 namespace FuzzyComprehensiveEvaluation.Model
 {
 	/// <summary>
-	/// Members that the FCE workbook reader (MainViewModel.Read) calls and the library lacked, written from that caller.
+	/// Members that the FCE workbook reader (MainViewModel.Read) calls.
 	/// </summary>
 	public partial class FCEModel
 	{

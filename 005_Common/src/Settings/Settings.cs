@@ -10,8 +10,7 @@ namespace Common.Settings
     /// nodes lists such as the disabled galleries. Every change is saved at once. A missing file
     /// starts empty and is written, with its folder, on the first change. Given a folder, the
     /// settings are the file SettingsFileName in it.
-    /// Written from its callers (YaanpSetting, WindowStartWizard, WindowsMessageBoxWithCheckbox,
-    /// MainView, MainView.6); no part declared it.
+    /// Used by YaanpSetting, WindowStartWizard, WindowsMessageBoxWithCheckbox, MainView and MainView.6.
     /// </summary>
     public class Settings
     {

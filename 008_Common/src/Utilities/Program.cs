@@ -4,7 +4,6 @@ namespace Common.Utilities
     /// Names and messages of the encrypted file that XmlCrypter writes and reads:
     /// &lt;root FileType="file header" ElementName="root"&gt; with the MD5, the encrypted text and, for a
     /// model, its version, type, networks, scale, formula, alternatives and experts as child elements.
-    /// Written from XmlCrypter, its one caller; no part declared it.
     /// </summary>
     internal static class Program
     {

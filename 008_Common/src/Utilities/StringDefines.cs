@@ -4,7 +4,6 @@ namespace Common.Utilities
     /// Shared text formats. StringFormat shows a value typed into a direct-input item (yaanp
     /// DirectInputItemCtrl) with up to four decimals; the control reads the shown text back with
     /// Convert.ToDouble, so the format stays culture-aware and plain.
-    /// Written from its caller; no part declared it.
     /// </summary>
     public static class StringDefines
     {

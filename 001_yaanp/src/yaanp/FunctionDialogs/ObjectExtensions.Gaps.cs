@@ -3,7 +3,7 @@ using System.Reflection;
 namespace yaanp.FunctionDialogs
 {
     /// <summary>
-    /// Gap written from its caller (WindowSensitiveAnalysis.xaml.cs, OnLoaded): sets a field of an object by its
+    /// Used by WindowSensitiveAnalysis.xaml.cs (OnLoaded): sets a field of an object by its
     /// name, private ones too; a name the object's type doesn't declare leaves the object as it is.
     /// </summary>
     internal static class ObjectExtensions

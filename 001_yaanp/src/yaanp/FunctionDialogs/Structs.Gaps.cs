@@ -1,7 +1,7 @@
 namespace yaanp.FunctionDialogs
 {
     /// <summary>
-    /// Gap written from its callers (WindowSensitiveAnalysis.13.xaml.cs, the vertical report export): the kinds of
+    /// Used by WindowSensitiveAnalysis.13.xaml.cs (the vertical report export): the kinds of
     /// report file, numbered as the export handlers pass them (1 spreadsheet, 2 PDF, 3 CSV, 4 text; see
     /// WindowSensitiveAnalysis.11 and MainViewModel.15's ExportExcel/ExportPdf/ExportCsv/ExportTxt).
     /// </summary>

@@ -3,8 +3,7 @@ using System.Windows;
 namespace yaanp.FunctionDialogs
 {
     /// <summary>
-    /// The extension the start wizard's opener (MainViewModel.57, StartWizard) calls and nothing declared, written from
-    /// that caller and Init beside it.
+    /// The extension the start wizard's opener (MainViewModel.57, StartWizard) calls, beside its Init.
     /// </summary>
     public static partial class WindowExtensions
     {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its caller (MainViewModel.59 EndCtrlMultiConn): the property that holds a diagram item's id. A
+    /// Used by MainViewModel.59 EndCtrlMultiConn: the property that holds a diagram item's id. A
     /// shape's id is its content, as the model reads it (MainModel.4 GetNetworkDataByCriterionId).
     /// </summary>
     public static class AnpDiagram

@@ -1,7 +1,7 @@
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its caller (MainViewModel.38 IsPrintAndExportEnable): an item of a diagram that is given its items
+    /// Used by MainViewModel.38 IsPrintAndExportEnable: an item of a diagram that is given its items
     /// through ItemsSource. The program's diagrams take their items directly, so none is made.
     /// </summary>
     public class BaseDiagramItem

@@ -1,7 +1,7 @@
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its callers (MainViewModel.87, MainModel.GetADrivePointData): a drive point on the link between two
+    /// Used by MainViewModel.87 and MainModel.GetADrivePointData: a drive point on the link between two
     /// elements, known by their texts and the text of the link. CurValue is where it sits along the link (0 at the
     /// source, 1 at the target); DisplacementLength is how far it has been dragged from there.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its caller (MainViewModel.72): the kinds of the shape gallery by the type number of the shapes
+    /// Used by MainViewModel.72: the kinds of the shape gallery by the type number of the shapes
     /// they make; a control-layer criterion is AnpLib's criterion node.
     /// </summary>
     public enum GalleryPositions

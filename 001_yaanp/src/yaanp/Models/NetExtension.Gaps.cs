@@ -4,7 +4,7 @@ using System.Windows;
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its caller (MainViewModel.87 ConnectionPointChanged): the angle, in degrees, of the line from one
+    /// Used by MainViewModel.87 ConnectionPointChanged: the angle, in degrees, of the line from one
     /// point to another against the horizontal at the bottom of the diagram (the y axis runs down the screen).
     /// </summary>
     public static class NetExtension

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its callers (MainViewModel.87, MainModel.GetADrivePointData): the network whose structure is
+    /// Used by MainViewModel.87 and MainModel.GetADrivePointData: the network whose structure is
     /// analysed, by its name, with the drive points set on its links.
     /// </summary>
     public class NetWorkModel

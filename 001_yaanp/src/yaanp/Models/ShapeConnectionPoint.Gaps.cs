@@ -4,7 +4,7 @@ using Telerik.Windows.Controls.Diagrams;
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its callers (MainViewModel.87, the structural-stability members): the point where a connection
+    /// Used by MainViewModel.87 (the structural-stability members): the point where a connection
     /// starts on its source shape. TransformedPoint is the point on the diagram, AttachedShape the shape it sits on
     /// and AssociatedConnector the connection it belongs to.
     /// </summary>

@@ -3,7 +3,7 @@ using System.Windows;
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its caller (MainViewModel.87): the program's message box, the system's with the buttons asked for.
+    /// Used by MainViewModel.87: the program's message box, the system's with the buttons asked for.
     /// </summary>
     public static class YaanpMessageBox
     {

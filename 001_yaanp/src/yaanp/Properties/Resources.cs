@@ -3,7 +3,7 @@ using System.Resources;
 namespace yaanp.Properties
 {
     /// <summary>
-    /// The program's string resources (Properties/Resources.resx), written from their callers: the survey import
+    /// The program's string resources (Properties/Resources.resx): the survey import
     /// messages of MainViewModel.22 (format arguments: file name, the error-code label, the code, and the item),
     /// the resource keys MainViewModel.80 looks up, the tab header it compares, and the busy/suspend texts of MainViewModel.10.
     /// </summary>

@@ -3,7 +3,7 @@ using System.Configuration;
 namespace yaanp.Properties
 {
     /// <summary>
-    /// The program's user settings (Settings.Default), written from their callers: MainViewModel.61 reads the Anp*
+    /// The program's user settings (Settings.Default): MainViewModel.61 reads the Anp*
     /// entries that are not diagram options (those are in the settings file) by name and falls back to its own default
     /// when one is unset; MainViewModel.11 reads Language; the FCE view model (002 MainViewModel.6) joins and splits
     /// testee and criterion keys with the two separators.

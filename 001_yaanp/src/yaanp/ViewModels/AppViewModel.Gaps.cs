@@ -5,7 +5,7 @@ namespace yaanp.ViewModels
     /// <summary>
     /// The application-wide lookups that MainViewModel.54 (save, save as, AHP import) reads as AppViewModel.Instance:
     /// its texts (LanguageProvider[key], the program's string resources through CultureOperator.GetString) and the
-    /// user's settings (the recent-file list's file, Const.RecentFileListFile). Written from the callers.
+    /// user's settings (the recent-file list's file, Const.RecentFileListFile).
     /// </summary>
     public class AppViewModel
     {

@@ -4,7 +4,6 @@ namespace yaanp.ViewModels
 {
     /// <summary>
     /// The kinds of shape that MainViewModel.54 counts before saving an ANP model (at least two clusters or nodes).
-    /// Written from the callers.
     /// </summary>
     public static class Enums
     {

@@ -6,7 +6,7 @@ using Telerik.Windows.Controls;
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// Written from its caller (MainViewModel.49 DiagramAdditionalContentActivated): the selection of the diagram
+    /// Used by MainViewModel.49 DiagramAdditionalContentActivated: the selection of the diagram
     /// that has the keyboard focus.
     /// </summary>
     internal static class H

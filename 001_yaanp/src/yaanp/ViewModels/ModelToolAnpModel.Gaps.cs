@@ -4,7 +4,7 @@ namespace yaanp.ViewModels
 {
     /// <summary>
     /// The diagram where the model's clusters and nodes stand, as MainViewModel.54 names it when it counts them
-    /// before saving a network model: the network diagram (MainModel.DiagramMain). Written from the callers.
+    /// before saving a network model: the network diagram (MainModel.DiagramMain).
     /// </summary>
     public static class ModelToolAnpModel
     {

@@ -4,7 +4,7 @@ namespace yaanp.ViewModels
 {
     /// <summary>
     /// The model's file steps as MainViewModel.54 (save, save as, AHP import) names them; each hands on to the
-    /// MainModel member that does it. Written from the callers.
+    /// MainModel member that does it.
     /// </summary>
     public static class ModelToolIO
     {

@@ -3,7 +3,7 @@ using yaanp.Models;
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// The model's network diagram as MainViewModel.54 names it (MainModel.DiagramMain). Written from the callers.
+    /// The model's network diagram as MainViewModel.54 names it (MainModel.DiagramMain).
     /// </summary>
     public static class ModelToolNetworkModel
     {

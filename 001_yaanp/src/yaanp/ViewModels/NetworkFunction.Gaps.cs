@@ -4,7 +4,7 @@ using yaanp.Models;
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// Written from its caller (MainViewModel.50 SyncControlLayerItem): the network diagram's hold on the criterion it
+    /// Used by MainViewModel.50 SyncControlLayerItem: the network diagram's hold on the criterion it
     /// was drawn for, the application properties that MainModel.InitCtrlGoalOfNetwork reads. Reset lets go of them
     /// before the network of another criterion is loaded.
     /// </summary>

@@ -4,7 +4,7 @@ using System.Text;
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// The error text MainViewModel.54 shows when a save or import fails. Written from the callers.
+    /// The error text MainViewModel.54 shows when a save or import fails.
     /// </summary>
     public static class UtilsTool
     {

@@ -7,8 +7,7 @@ using System.Windows.Media;
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// Extension methods that the MainViewModel pieces call and no file declares,
-    /// written from their callers: the outline pane (.62) and the report image export (002 .15).
+    /// Extension methods that the MainViewModel pieces call: the outline pane (.62) and the report image export (002 .15).
     /// </summary>
     public static class ViewModelExtensions
     {

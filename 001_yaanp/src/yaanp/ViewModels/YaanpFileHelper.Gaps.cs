@@ -1,7 +1,7 @@
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// Written from its callers (MainViewModel.59 UserManual, LicenseTransferHelp): where the program's documents
+    /// Used by MainViewModel.59 UserManual and LicenseTransferHelp: where the program's documents
     /// are. The language suffix and the extension are added by PdfHelpWndHelper, as for the other help files.
     /// </summary>
     internal static class YaanpFileHelper

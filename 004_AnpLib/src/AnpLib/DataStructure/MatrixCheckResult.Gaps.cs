@@ -1,8 +1,7 @@
 namespace AnpLib.DataStructure
 {
     /// <summary>
-    /// Members of MatrixCheckResult that the matrix-check report (WindowMatrixCheck) reads and the first commit
-    /// declares nowhere, written from their callers: each hands on to the value the result already holds.
+    /// Members of MatrixCheckResult that the matrix-check report (WindowMatrixCheck) reads: each hands on to the value the result already holds.
     /// </summary>
     public partial class MatrixCheckResult
     {

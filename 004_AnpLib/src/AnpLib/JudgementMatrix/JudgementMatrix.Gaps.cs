@@ -5,8 +5,7 @@ using AnpLib.DataStructure;
 namespace AnpLib.JudgementMatrix
 {
     /// <summary>
-    /// Members of JudgementMatrix that the program calls and the first commit declares nowhere, written from their
-    /// callers (MainViewModel.24 RestoreMatricesData: matrices of an old and a new model are matched by their nodes,
+    /// Members of JudgementMatrix that the program calls (MainViewModel.24 RestoreMatricesData: matrices of an old and a new model are matched by their nodes,
     /// the user's changed flag is carried over silently and the bindings are then refreshed once).
     /// </summary>
     public partial class JudgementMatrix : INotifyPropertyChanged
@@ -71,8 +70,7 @@ namespace AnpLib.JudgementMatrix
         }
 
     /// <summary>
-    /// Members of JudgementMatrix that the matrix-check report and the calculation read and the first commit
-    /// declares nowhere, written from their callers.
+    /// Members of JudgementMatrix that the matrix-check report and the calculation read.
     /// </summary>
         public string Id => Uuid;
 
@@ -161,8 +159,8 @@ namespace AnpLib.JudgementMatrix
     }
 
     /// <summary>
-    /// Members the results view (ResultChartCtrl.13/.14: a chosen matrix, its table in the report) reads
-    /// and nothing declares: the matrix's calculated result, its adjusted flag, its control criterion and
+    /// Members the results view (ResultChartCtrl.13/.14: a chosen matrix, its table in the report) reads:
+    /// the matrix's calculated result, its adjusted flag, its control criterion and
     /// a judgement by the ids of the two elements.
     /// </summary>
     public partial class JudgementMatrix

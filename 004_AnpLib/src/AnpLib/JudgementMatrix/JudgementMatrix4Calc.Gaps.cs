@@ -1,8 +1,7 @@
 namespace AnpLib.JudgementMatrix
 {
     /// <summary>
-    /// Members of JudgementMatrix4Calc that the matrix-check report and the calculation read and the first commit
-    /// declares nowhere, written from their callers.
+    /// Members of JudgementMatrix4Calc that the matrix-check report and the calculation read.
     /// </summary>
     public partial class JudgementMatrix4Calc
     {

@@ -1,7 +1,7 @@
 namespace yaanp.FunctionDialogs.ViewModels
 {
     /// <summary>
-    /// Gap written from its caller (WindowSensitiveAnalysis.xaml.cs, OnLoaded): the descriptions shown over the
+    /// Used by WindowSensitiveAnalysis.xaml.cs (OnLoaded): the descriptions shown over the
     /// vertical and the horizontal chart before an analysis ran.
     /// </summary>
     public partial class WindowSensitiveAnalysisViewModel
