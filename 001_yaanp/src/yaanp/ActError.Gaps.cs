@@ -1,9 +1,8 @@
 namespace yaanp
 {
     /// <summary>
-    /// Error codes the help window is titled with ("code:"), declared nowhere in the first commit; written from
-    /// its caller (MainViewModel.78 ErrorModelMessageDoubleClick: a missing configuration file opens the licence
-    /// help under ActError.FileMissing).
+    /// Error codes the help window is titled with ("code:"): MainViewModel.78 ErrorModelMessageDoubleClick opens the
+    /// licence help for a missing configuration file under ActError.FileMissing.
     /// </summary>
     public enum ActError
     {

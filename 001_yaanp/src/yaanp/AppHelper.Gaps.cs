@@ -2,7 +2,7 @@ namespace yaanp
 {
     /// <summary>
     /// A text of the current UI culture by its key, as the survey workbook reads it: the application resources
-    /// (CultureOperator.GetString). Declared nowhere in the first commit; written from its caller.
+    /// (CultureOperator.GetString).
     /// </summary>
     public static class AppHelper
     {

@@ -4,8 +4,7 @@ namespace yaanp
     /// Keys and fixed texts of the AHP survey workbook (MainViewModel.AHP.Pub, SurveyExportXLS). The keys it looks up
     /// in the application resources are the resource keys (StrRes dictionaries); the fonts, the hidden identity texts
     /// of the model and scale type (as the survey import reads them back), and the culture names are written or
-    /// compared as they are. Declared nowhere in
-    /// the first commit; written from its caller.
+    /// compared as they are.
     /// </summary>
     public static class AppResourceStringHeader
     {

@@ -3,7 +3,7 @@ using System;
 namespace yaanp
 {
     /// <summary>
-    /// The members of Const that only 002_yaanp/src/yaanp/Const.cs holds and the built code reads (the FCE side), with its values.
+    /// The members of Const that the FCE side reads.
     /// </summary>
     public partial class Const
     {

@@ -1,8 +1,7 @@
 namespace yaanp
 {
     /// <summary>
-    /// Members of Const that the first commit uses and declares nowhere, written from their callers
-    /// (Models/MainModel.2.cs). The preview names follow what Common.Utilities.XmlCrypter writes into
+    /// Members of Const that Models/MainModel.2.cs uses. The preview names follow what Common.Utilities.XmlCrypter writes into
     /// a saved model: the root element holds a Picture element with Size and Bitmap.
     /// </summary>
     public partial class Const
@@ -15,8 +14,7 @@ namespace yaanp
         public static string XmlElementNameImageData = "Bitmap";
         public static string Exception_InvalidRadFile = "文件格式不符合要求。";
 
-        // Requested by the view models and dialogs (notes/requests-models.md), written from their callers:
-        // resource keys are the key names looked up in Application.Current.Resources.
+        // The names the view models and dialogs use; resource keys are the key names looked up in Application.Current.Resources.
         public static string ResKeyUiTextFuzzySettingMaxMinGroupTitle = "UiTextFuzzySettingMaxMinGroupTitle";
         public static string ResKeyUiTextObjectiveFuzzySettingMaxMinGroupTitleSuffix = "UiTextObjectiveFuzzySettingMaxMinGroupTitleSuffix";
         public static string ResKeyHelpFilePath = "HelpFilePath";

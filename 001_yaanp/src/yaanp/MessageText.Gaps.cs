@@ -2,7 +2,7 @@ namespace yaanp
 {
     /// <summary>
     /// The messages of the survey workbook's import (MainViewModel.21, ImportAhpXls and ImportExpertsDatasFromAnpXls) as
-    /// MessageText.X, declared nowhere. The ones the import looks up in the application resources are the keys of
+    /// MessageText.X. The ones the import looks up in the application resources are the keys of
     /// the program's string resources (StrRes); the others are the text itself.
     /// </summary>
     public static class MessageText

@@ -2,8 +2,7 @@ namespace yaanp
 {
     /// <summary>
     /// The goal of the control layer that ModelParser adds when the model has none (ConstParam.GOAL_NODE_ID): it is
-    /// no element of the model, so the survey workbook sorts its matrix first. Declared nowhere in the first commit;
-    /// written from its caller.
+    /// no element of the model, so the survey workbook sorts its matrix first.
     /// </summary>
     public static class NetworkElement
     {

@@ -2,7 +2,7 @@ namespace yaanp
 {
     /// <summary>
     /// The keys and names MainViewModel.2 reads as Strings.X (new-model hover texts, BOCR templates, the calculation
-    /// check's messages), declared nowhere; written from the callers. The TextBlock keys name the hover texts in
+    /// check's messages). The TextBlock keys name the hover texts in
     /// MainView's resources, the other Text keys name the program's string resources (TextMatrixMessageInformation is the text itself, put before the count), the cultures are
     /// those of the three BOCR template model files that Const names (simplified Chinese, English, traditional Chinese).
     /// </summary>

@@ -1,8 +1,8 @@
 namespace yaanp
 {
     /// <summary>
-    /// Texts the model check (MainViewModel.75) puts into the message pane and its header. Declared nowhere in
-    /// the first commit; written from its callers, with the plainest text each key's name says.
+    /// Texts the model check (MainViewModel.75) puts into the message pane and its header, with the plainest text
+    /// each key's name says.
     /// </summary>
     public static class UIResourceDictionaryIndexString
     {

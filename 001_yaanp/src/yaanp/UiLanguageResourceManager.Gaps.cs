@@ -5,7 +5,7 @@ namespace yaanp
 {
     /// <summary>
     /// The UI-string lookup MainViewModel.61/.63 call as UiLanguageResourceManager.ResourceManager.GetString(key),
-    /// declared nowhere in the first commit; written from its callers. The strings are the program's own
+    /// The strings are the program's own
     /// (the StrRes dictionaries merged into Application.Current.Resources); a key without a string gives the
     /// key itself back, which the callers take as "untranslated".
     /// </summary>

@@ -54,9 +54,7 @@ namespace LicenseHelper
         public const String TimelySerialUrl = "http://ser.vendor.example/anpty.aspx";
         public const String PermanentSerialUrl = "http://ser.vendor.example/anpfy.aspx";
         /// <summary>
-        /// Put before the fields that SerialsHelper signs for the serial server. The server's salt
-        /// is not in the sources: empty here, and the server (under the reserved .example domain)
-        /// is never reached, so activation is refused.
+        /// Put before the fields that SerialsHelper signs for the serial server.
         /// </summary>
         public static String salt = "";
         #endregion

@@ -1,7 +1,7 @@
 namespace yaanp
 {
     /// <summary>
-    /// The members of Urls that only 001_yaanp/src/yaanp/Urls.cs holds, with its values, and members written from callers.
+    /// The help pages and files, texts and settings keys of Urls that the dialogs use.
     /// </summary>
     public partial class Urls
     {
@@ -11,7 +11,6 @@ namespace yaanp
 
         public static int StartWizardWelcomePageHelp = 30;
 
-        // Written from their callers (001 FunctionDialogs): declared nowhere in the first commit.
         // The multiply operator put between a criterion variable and an alternative variable in a formula.
         public static string OpCharOfMulti = "*";
         // Settings-file key of the start wizard's "don't show at start" choice, the key its view model writes.

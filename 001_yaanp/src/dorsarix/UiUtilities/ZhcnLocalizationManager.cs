@@ -39,7 +39,7 @@ namespace yaanp.UiUtilities
                 case "AddRow":
                     return "6";
 
-                // The keys below are the ones only the 002 copy of this class (002 UiUtilities/ZhcnLocalizationManager.cs) held.
+                // The hyperlink dialogs, the grid's search, filter and pager panels and the other controls.
                 case "HyperlinkEdit_Navigation": { return "导航到目标";}
                 case "HyperlinkEdit_UseRelativeUri": { return "使用相对URI";}
                 case "HyperlinkEdit_NavigationWithoutLink": { return "不带链接";}

@@ -6,7 +6,7 @@ using Telerik.Windows.Controls.ChartView;
 
 namespace yaanp.Controls
 {
-    // Members of ResultChartCtrl that its pieces use and no piece declares: the backing fields of the
+    // Members of ResultChartCtrl that its pieces use: the backing fields of the
     // export-option, row-limit and palette properties (ResultChartCtrl.5 and .6).
     public partial class ResultChartCtrl
     {

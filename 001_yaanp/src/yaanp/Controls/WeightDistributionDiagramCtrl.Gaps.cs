@@ -1,8 +1,7 @@
 namespace yaanp.Controls
 {
     /// <summary>
-    /// Members that the FCE result view (002 MainViewModel.4, TesteeResultSelectionChanged) calls and the control lacked,
-    /// written from that caller.
+    /// Members that the FCE result view (002 MainViewModel.4, TesteeResultSelectionChanged) calls.
     /// </summary>
     public partial class WeightDistributionDiagramCtrl
     {

@@ -3,8 +3,7 @@ using AnpLib.DataStructure;
 namespace yaanp.DataStructures
 {
   /// <summary>
-  /// Members of MatrixInfoForCheck that the matrix-check report reads and the first commit declares nowhere,
-  /// written from their callers: the report's lists by result type give the matrix's text, the
+  /// Members of MatrixInfoForCheck that the matrix-check report reads: the report's lists by result type give the matrix's text, the
   /// expert's id (the type its result is found under, and the source that disabling excludes) and the expert's name;
   /// the report makes an item with a description beside them, which nothing reads.
   /// </summary>

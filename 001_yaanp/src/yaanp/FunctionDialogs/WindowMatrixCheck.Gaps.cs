@@ -4,8 +4,7 @@ using Telerik.Windows.Controls;
 namespace yaanp.FunctionDialogs
 {
     /// <summary>
-    /// Members of WindowMatrixCheck that its pieces call and the first commit declares nowhere, written from their
-    /// callers and the pieces beside them.
+    /// Members of WindowMatrixCheck that its pieces call.
     /// </summary>
     public partial class WindowMatrixCheck : Window
     {

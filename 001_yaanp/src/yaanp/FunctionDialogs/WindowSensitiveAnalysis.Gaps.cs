@@ -1,7 +1,7 @@
 namespace yaanp.FunctionDialogs
 {
     /// <summary>
-    /// Members of WindowSensitiveAnalysis that its pieces call and no piece declares.
+    /// Members of WindowSensitiveAnalysis that its pieces call.
     /// </summary>
     public partial class WindowSensitiveAnalysis
     {

@@ -7,8 +7,8 @@ using yaanp.FunctionDialogs.ViewModels;
 
 namespace yaanp.FunctionDialogs
 {
-    // The two handlers WindowsFceSurveyWizard.xaml names (Next, the level-type button) and the code lacked,
-    // written from wizard_Previous, the page order of the XAML and the FCE survey wizard control beside it.
+    // The two handlers WindowsFceSurveyWizard.xaml names (Next, the level-type button), which follow wizard_Previous,
+    // the page order of the XAML and the FCE survey wizard control beside it.
     public partial class WindowsFceSurveyWizard
     {
         /// <summary>

@@ -8,9 +8,8 @@ using yaanp.DataStructures;
 namespace yaanp.Helper
 {
     /// <summary>
-    /// The members of FceLvlsTypeHelper that only the 002 copy (002 src/dorsarix/Helper/FceLvlsTypeHelper.cs) holds:
-    /// reading and writing the level types in its own file format, optionally from the yaanp folder
-    /// (dorsarix is another name of yaanp: Const.FceLvlsConfigFilePathnameWithYaanp).
+    /// Reading and writing the level types in the helper's own file format, optionally from the yaanp folder
+    /// (Const.FceLvlsConfigFilePathnameWithYaanp).
     /// </summary>
     public partial class FceLvlsTypeHelper
     {

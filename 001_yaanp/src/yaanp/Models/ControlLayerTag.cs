@@ -1,8 +1,7 @@
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its caller (MainModel.4: the network diagram of a control criterion): the ids given to the
-    /// shapes and links of that diagram; declared nowhere in the first commit.
+    /// The ids given to the shapes and links of the network diagram of a control criterion (MainModel.4).
     /// </summary>
     public static class ControlLayerTag
     {
@@ -12,8 +11,8 @@ namespace yaanp.Models
     }
 
     /// <summary>
-    /// Written from its caller (MainModel.4.InitCtrlGoalOfNetwork): the application property keys holding the
-    /// current criterion and its id, and the two texts of the goal container; declared nowhere in the first commit.
+    /// The application property keys holding the current criterion and its id, and the two texts of the goal
+    /// container (MainModel.4.InitCtrlGoalOfNetwork).
     /// </summary>
     public static class ControlLayerText
     {

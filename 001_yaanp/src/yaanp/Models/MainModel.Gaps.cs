@@ -18,8 +18,7 @@ using yaanp.Utilities;
 namespace yaanp.Models
 {
     /// <summary>
-    /// Members of MainModel that the MainViewModel pieces .31-.60 call and the first commit declares nowhere,
-    /// written from their callers.
+    /// Members of MainModel that the MainViewModel pieces .31-.60 call.
     /// </summary>
     public partial class MainModel
     {
@@ -41,8 +40,7 @@ namespace yaanp.Models
         public int RectWindowY { get; set; }
 
         /// <summary>
-        /// Members of MainModel that the MainViewModel pieces .61-.89 call and the first commit declares nowhere,
-        /// written from their callers.
+        /// Members of MainModel that the MainViewModel pieces .61-.89 call.
         /// </summary>
         private static MainModel _instance;
 

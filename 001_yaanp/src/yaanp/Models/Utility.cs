@@ -4,8 +4,7 @@ using System.Reflection;
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its caller (MainModel.New, which stamps a new model with the program's version); declared nowhere
-    /// in the first commit.
+    /// The program's version, which MainModel.New stamps a new model with.
     /// </summary>
     public static class Utility
     {

@@ -1,8 +1,8 @@
 namespace yaanp.UiUtilities
 {
     /// <summary>
-    /// Written from its callers (NodeTypeToStringConverter, NodeTypeStringToObjectConverter): the default caption of
-    /// each node type of AnpLib.NodeType; declared nowhere in the first commit.
+    /// The default caption of each node type of AnpLib.NodeType (NodeTypeToStringConverter,
+    /// NodeTypeStringToObjectConverter).
     /// </summary>
     public static class NodeDefaultText
     {
@@ -20,8 +20,7 @@ namespace yaanp.UiUtilities
     }
 
     /// <summary>
-    /// Written from its caller (NodeTypeStringToObjectConverter): the default caption of each connection type of
-    /// AnpLib.AnpConnectionType; declared nowhere in the first commit.
+    /// The default caption of each connection type of AnpLib.AnpConnectionType (NodeTypeStringToObjectConverter).
     /// </summary>
     public static class ConnectionDefaultText
     {

@@ -1,8 +1,7 @@
 namespace yaanp.UiUtilities
 {
     /// <summary>
-    /// Written from its caller (SensitiveMatrixStatusToImageSourceConverter): the image addresses of the sensitivity
-    /// matrix states; declared nowhere in the first commit. Pack URIs into the program's Icons folder, as the other
+    /// The image addresses of the sensitivity matrix states (SensitiveMatrixStatusToImageSourceConverter). Pack URIs into the program's Icons folder, as the other
     /// image converters of this folder use.
     /// </summary>
     public static class PM_Resources

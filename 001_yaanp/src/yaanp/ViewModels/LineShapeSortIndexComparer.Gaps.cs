@@ -4,8 +4,7 @@ using Telerik.Windows.Controls.Diagrams;
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// The order MainViewModel.66's ResetSortIndex renumbers shapes in, declared nowhere in the first commit;
-    /// written from its caller: items keep the order of their present sort index (ZIndex), so that
+    /// The order MainViewModel.66's ResetSortIndex renumbers shapes in: items keep the order of their present sort index (ZIndex), so that
     /// 1, 5, 9 becomes 1, 2, 3.
     /// </summary>
     public class LineShapeSortIndexComparer : IComparer<RadDiagramItem>

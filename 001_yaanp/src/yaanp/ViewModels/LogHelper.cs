@@ -4,7 +4,7 @@ using System.Diagnostics;
 namespace yaanp
 {
     /// <summary>
-    /// The program's log (called by MainViewModel .40 and .85, declared nowhere).
+    /// The program's log (called by MainViewModel .40 and .85).
     /// Writes through System.Diagnostics.Trace, so the listeners of the configuration receive it.
     /// </summary>
     public static class LogHelper

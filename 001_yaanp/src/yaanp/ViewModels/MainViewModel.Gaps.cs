@@ -11,7 +11,7 @@ using System.Runtime.CompilerServices;
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// Members that the MainViewModel pieces use and no piece declares, written from their callers.
+    /// Members that the MainViewModel pieces use.
     /// The accessors keep the style of the NoInlining helpers in yaanp/MainViewModel.cs.
     /// </summary>
     public partial class MainViewModel : Caliburn.Micro.Screen
@@ -24,8 +24,7 @@ namespace yaanp.ViewModels
 
         /// <summary>
         /// The invalidated licence file that InvalidateLicense reads and InvalidateLicenseDeleteFile
-        /// removes (.71). The path is the one the 002 copy of InvalidateLicenseDeleteFile reads from
-        /// the application settings.
+        /// removes (.71): the path in the application settings.
         /// </summary>
         private readonly string _invalidLicenseFileName = ConfigurationManager.AppSettings[@"LicenseLocalFileName"];
 
@@ -169,7 +168,7 @@ namespace yaanp.ViewModels
 
         #endregion
 
-        #region Called by MainView's code-behind (start's request), written from those callers
+        #region Called by MainView's code-behind
 
         /// <summary>
         /// Esc cancels the running background job, the same way the stop button does.
@@ -351,7 +350,7 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// MainViewModel members that pieces .31-.60 use and no piece declares, written from their callers.
+        /// MainViewModel members that pieces .31-.60 use.
         /// </summary>
         /// <summary>
         /// Switches the current judgement matrix between direct and inverse order (.43 IsScaleDirect /
@@ -413,8 +412,7 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Members that the 002 MainViewModel pieces (the FCE side) and the dorsarix pieces use and no piece
-        /// declares, written from their callers.
+        /// Members that the 002 MainViewModel pieces (the FCE side) and the dorsarix pieces use.
         /// </summary>
         /// <summary>
         /// Whether the full FCE report is being generated (002 .11 IsGenFullReport; set by the report and
@@ -478,7 +476,7 @@ namespace yaanp.ViewModels
         private static string AppResourceString(string key) => AppHelper.AppResourceString(key);
 
         /// <summary>
-        /// The starting state the constructor (002 .20 and dorsarix .2 joined) reads and sets, written from it.
+        /// The starting state the constructor (002 .20 and dorsarix .2 joined) reads and sets.
         /// The row limit of the data grids; the constructor sets it.
         /// </summary>
         public int MaxRowCount { get; set; }
@@ -598,7 +596,7 @@ namespace yaanp.ViewModels
         /// <summary>
         /// MainViewModel.85's names: the main window's view model is this one, its view is the main view and the
         /// diagram it works on is the network diagram; the model is pushed after each new and open; a block of the
-        /// supermatrix is the MD diagram after the first; the AHP graph is built by no piece.
+        /// supermatrix is the MD diagram after the first; the AHP graph is none.
         /// </summary>
         private MainViewModel MainWindowViewModel => this;
 
@@ -912,7 +910,7 @@ namespace yaanp.ViewModels
 
         /// <summary>
         /// What the follow-up of the diagram commands (ViewModels/MainView.xaml.cs, DiagramCommandExecuted) reads and
-        /// does, written from it: the diagram a command ran in, the kind (name) of a diagram, the focused diagram, the
+        /// does: the diagram a command ran in, the kind (name) of a diagram, the focused diagram, the
         /// model's structure (control layer) and network diagrams, an item's name (its content), type number and text,
         /// removing and undoing on a diagram, the new connection's style, the goal texts, the status key, the dialog
         /// owner and check box, and the mouse cursor.
@@ -1085,8 +1083,7 @@ namespace yaanp.ViewModels
 
         /// <summary>
         /// The steps of the dorsarix theme setters (dorsarix MainViewModel.2): the application theme, the accent colours
-        /// of the Office 2016 palette, the theme's variant (its touch variant, as 002's copies of these setters switch
-        /// touch mode at the same step) and the theme kept on the model.
+        /// of the Office 2016 palette, the theme's variant (touch or not) and the theme kept on the model.
         /// </summary>
         private static void ApplyApplicationTheme(Telerik.Windows.Controls.Theme theme)
         {

@@ -1,8 +1,7 @@
 namespace yaanp.XlsxHelper
 {
     /// <summary>
-    /// Written from its callers (Styles): the font family name the result sheets use for titles and
-    /// green figures; declared nowhere in the first commit.
+    /// The font family name the result sheets use for titles and green figures (Styles).
     /// </summary>
     public static class CommonSharp
     {

@@ -33,8 +33,7 @@ namespace yaanp.ViewModels
             try
             {
                 // 加载XML文档
-                // The update address is the setting "UpdateUrl" (appSettings); without one nothing loads and no check is made
-                // (the README says how to point it at the version record in stubs/UpdateServer).
+                // The update address is the setting "UpdateUrl" (appSettings); without one nothing loads and no check is made.
                 cd.Load(ConfigurationManager.AppSettings["UpdateUrl"]);
 
                 //查找定位节点

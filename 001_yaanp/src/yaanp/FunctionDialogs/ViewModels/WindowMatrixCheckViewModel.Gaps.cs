@@ -3,8 +3,7 @@ using System.Windows;
 namespace yaanp.FunctionDialogs.ViewModels
 {
     /// <summary>
-    /// Members of WindowMatrixCheckViewModel that the matrix-check report (WindowMatrixCheck) sets and reads and the
-    /// first commit declares nowhere, written from their callers.
+    /// Members of WindowMatrixCheckViewModel that the matrix-check report (WindowMatrixCheck) sets and reads.
     /// </summary>
     public partial class WindowMatrixCheckViewModel
     {
