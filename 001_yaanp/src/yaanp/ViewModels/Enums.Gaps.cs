@@ -20,9 +20,9 @@ namespace yaanp.ViewModels
     /// </summary>
     public static class DiagramShapeKind
     {
-        extension(RadDiagramShape shape)
+        public static Enums.DiagramShapeEnum ShapeType(this RadDiagramShape shape)
         {
-            public Enums.DiagramShapeEnum ShapeType => Enums.DiagramShapeEnum.Node;
+            return Enums.DiagramShapeEnum.Node;
         }
     }
 }

@@ -72,7 +72,7 @@ namespace yaanp.ViewModels
                     if (!(shape is RadDiagramShape))
                         continue;
                     RadDiagramShape diagramShape = (RadDiagramShape)shape;
-                    if (diagramShape.ShapeType == Enums.DiagramShapeEnum.Container || diagramShape.ShapeType == Enums.DiagramShapeEnum.Node)
+                    if (diagramShape.ShapeType() == Enums.DiagramShapeEnum.Container || diagramShape.ShapeType() == Enums.DiagramShapeEnum.Node)
                         networkCount++;
                 }
 
@@ -193,7 +193,7 @@ namespace yaanp.ViewModels
                     if (!(shape is RadDiagramShape))
                         continue;
                     RadDiagramShape diagramShape = (RadDiagramShape)shape;
-                    if (diagramShape.ShapeType == Enums.DiagramShapeEnum.Container || diagramShape.ShapeType == Enums.DiagramShapeEnum.Node)
+                    if (diagramShape.ShapeType() == Enums.DiagramShapeEnum.Container || diagramShape.ShapeType() == Enums.DiagramShapeEnum.Node)
                         networkCount++;
                 }
 
