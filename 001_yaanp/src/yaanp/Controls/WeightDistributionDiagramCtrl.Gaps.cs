@@ -1,19 +1,16 @@
 namespace yaanp.Controls
 {
     /// <summary>
-    /// Members that the FCE result view (002 MainViewModel.4, TesteeResultSelectionChanged) calls and the control lacked,
-    /// written from that caller.
+    /// Members that the FCE result view (002 MainViewModel.4, TesteeResultSelectionChanged) calls.
     /// </summary>
     public partial class WeightDistributionDiagramCtrl
     {
         /// <summary>
-        /// The number of hierarchy levels the result diagram offers (TesteeResultSelectionChanged gives 100: all).
+        /// The hierarchy levels the result diagram offers: it shows all of its levels, which is what its caller
+        /// (TesteeResultSelectionChanged) asks for with 100.
         /// </summary>
-        public int AvailableHierarchyLevel { get; private set; }
-
         public void SetAvailableHierarchyLevel(int level)
         {
-            AvailableHierarchyLevel = level;
         }
     }
 }

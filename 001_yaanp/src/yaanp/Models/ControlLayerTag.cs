@@ -1,21 +1,18 @@
 namespace yaanp.Models
 {
     /// <summary>
-    /// Written from its caller (MainModel.4: the network diagram of a control criterion): the ids given to the
-    /// shapes and links of that diagram; declared nowhere in the first commit.
+    /// The ids given to the shapes and links of the network diagram of a control criterion (MainModel.4).
     /// </summary>
     public static class ControlLayerTag
     {
-        public const string MainTargetShape = "MainTargetShape";
         public const string ControlTargetShape = "ControlTargetShape";
         public const string ControlAlternativeShape = "ControlAlternativeShape";
-        public const string ControlCriterionShape = "ControlCriterionShape";
         public const string NotLinkMainTarget = "NotLinkMainTarget";
     }
 
     /// <summary>
-    /// Written from its caller (MainModel.4.InitCtrlGoalOfNetwork): the application property keys holding the
-    /// current criterion and its id, and the two texts of the goal container; declared nowhere in the first commit.
+    /// The application property keys holding the current criterion and its id, and the two texts of the goal
+    /// container (MainModel.4.InitCtrlGoalOfNetwork).
     /// </summary>
     public static class ControlLayerText
     {

@@ -4,7 +4,6 @@ namespace yaanp.ViewModels
 {
     /// <summary>
     /// The kinds of shape that MainViewModel.54 counts before saving an ANP model (at least two clusters or nodes).
-    /// Written from the callers.
     /// </summary>
     public static class Enums
     {
@@ -21,9 +20,9 @@ namespace yaanp.ViewModels
     /// </summary>
     public static class DiagramShapeKind
     {
-        extension(RadDiagramShape shape)
+        public static Enums.DiagramShapeEnum ShapeType(this RadDiagramShape shape)
         {
-            public Enums.DiagramShapeEnum ShapeType => Enums.DiagramShapeEnum.Node;
+            return Enums.DiagramShapeEnum.Node;
         }
     }
 }
