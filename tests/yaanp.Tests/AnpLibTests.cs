@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using AnpLib.Algorithm;
 using AnpLib.Common;
 using AnpLib.DataStructure;
@@ -22,34 +21,18 @@ namespace yaanp.Tests
     /// </summary>
     public class AnpLibTests
     {
-        private static readonly double[] SaatyRi = { 0, 0, 0.58, 0.90, 1.12, 1.24, 1.32, 1.41, 1.45, 1.49 };
-
         public AnpLibTests()
         {
             LoadSaatyRi();
         }
 
         /// <summary>
-        /// Loads Saaty's RI table into RiUtil.RiList through an RI file, as the program loads it.
+        /// Hands RiUtil the RI table file that the program ships (Saaty's random indices), as the program does at start.
         /// </summary>
         internal static void LoadSaatyRi()
         {
-            var path = Path.Combine(Path.GetTempPath(), "anplib-ri-" + Guid.NewGuid().ToString("N") + ".xml");
-            var xml = new StringBuilder("<Rilist><RiData>");
-            for (int n = 1; n <= 100; n++)
-                xml.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<Ri{0}>{1}</Ri{0}>", n, n <= 10 ? SaatyRi[n - 1] : 1.49);
-            xml.Append("</RiData></Rilist>");
-            File.WriteAllText(path, xml.ToString());
-            try
-            {
-                var ri = new Ri(path);
-                ri.LoadRis();
-                RiUtil.RiList = ri;
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            RiUtil.RiList = null;
+            RiUtil.ConfigFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "38901980.dat");
         }
 
         private static JudgementMatrix Matrix(string[] ids, params double[] upper)
@@ -342,16 +325,16 @@ namespace yaanp.Tests
             jm.RefreshStatus();
             Assert.Equal(MatrixStatus.FullFilledNoConsistentSetToAutoAdjust, jm.Status);
 
-            var table = RiUtil.RiList;
             try
             {
+                RiUtil.ConfigFile = null;
                 RiUtil.RiList = null;
                 Assert.Equal(-1.0, jm.Calculate());
                 Assert.Equal(MatrixStatus.NA, jm.Status);
             }
             finally
             {
-                RiUtil.RiList = table;
+                LoadSaatyRi();
             }
         }
 

@@ -249,11 +249,11 @@ namespace yaanp.ViewModels
                 _confirmBeforeMultiConnection = true;
             }
 
-            // If the saved table cannot be read or built, _ri is left null. Code that uses it has
-            // to handle the null case.
+            // The calculation and the RI settings share the matrices' RI table (its file set at start); if that file
+            // cannot be read, _ri is left null. Code that uses it has to handle the null case.
             try
             {
-                _ri = new Ri((string)Settings.Default["AnpRiTable"]);
+                _ri = AnpLib.Common.RiUtil.RiList;
             }
             catch (Exception)
             {

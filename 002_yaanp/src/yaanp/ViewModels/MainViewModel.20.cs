@@ -268,6 +268,9 @@ namespace yaanp.ViewModels
             // than the type defaults.
             InitializeViewModel(this);
 
+            // The consistency ratios read the RI table from its file in the application-data folder.
+            SetRiConfigFile((string)GetRiConfigFilePathname());
+
             // Called after InitializeViewModel and before the theme is read, so the setting lookup
             // below depends on the environment it prepares.
             SettingFileFounded = SetOtherRunEnv();
