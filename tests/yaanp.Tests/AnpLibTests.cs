@@ -293,6 +293,24 @@ namespace yaanp.Tests
         }
 
         [Fact]
+        public void JudgementsTypedIntoAMatrixGiveTheStatesTheCalculationChecksAndTheCr()
+        {
+            var jm = new JudgementMatrix(null, "goal", "cluster", new List<string>(Abc), false, MatrixType.Control);
+            jm.RefreshStatus();
+            Assert.Equal(MatrixStatus.Default, jm.Status);
+            jm.SetRelative("a", "b", 3);
+            jm.RefreshStatus();
+            Assert.Equal(MatrixStatus.Filling, jm.Status);
+
+            // a over b, b over c, c over a: lambda max 13/3, CI 2/3, RI(3) 0.58 from the shipped table.
+            jm.SetRelative("b", "c", 3);
+            jm.SetRelative("a", "c", 1.0 / 3);
+            jm.RefreshStatus();
+            Assert.Equal(MatrixStatus.Inconsistent, jm.Status);
+            Assert.Equal(2.0 / 3 / 0.58, jm.CalcResultMatrix.CR, 3);
+        }
+
+        [Fact]
         public void IncompleteMatrices()
         {
             var ids = new[] { "a", "b", "c", "d" };

@@ -146,10 +146,11 @@ namespace AnpLib.JudgementMatrix
         NotConsistency,
         PreOne,
         FullOne,
-        // states the program's calculation preprocess names (MultiThreadCalc/Preprocess)
-        Default,
-        Filling,
-        Inconsistent,
+        // states the program's calculation preprocess names (MultiThreadCalc/Preprocess): not filled, being filled
+        // (not yet computable), inconsistent
+        Default = Empty,
+        Filling = PartFilledNotAccepted,
+        Inconsistent = FullFilledNoConsistent,
         // names the view-model pieces use for the states and tree-node kinds above
         Consistent = FullFilledAndConsistent,
         // the last state of a matrix (the tree-node kinds follow it: MainViewModel.3 SearchFirstMatrix relies on the order)
