@@ -37,7 +37,7 @@ namespace yaanp.ViewModels
 
             // Builds the view list from the criteria: each gets a 1-based variable name of the
             // prefix plus its position. For the second criterion with id "c7" and text "Cost", id
-            // is prefix+"2:c7", text prefix+"2(Cost)", and the third value prefix+"2".
+            // is prefix+"2_c7", text prefix+"2(Cost)", and the third value prefix+"2".
             set
             {
                 _ctrlCriteria = value;
@@ -49,7 +49,7 @@ namespace yaanp.ViewModels
                     ObservableCollection<IdTextPair> tmpCollection = new ObservableCollection<IdTextPair>();
                     foreach (IdTextPair idtext in _ctrlCriteria)
                     {
-                        string prv = Const.PrefixCharOfCtrlCriterionVar + index.ToString() + ":";
+                        string prv = Const.PrefixCharOfCtrlCriterionVar + index.ToString() + "_";
                         string left = Const.PrefixCharOfCtrlCriterionVar + index.ToString() + "(";
                         string right = idtext.Text + ")";
                         var itxt = new IdTextPair(prv + idtext.Id, left + right, Const.PrefixCharOfCtrlCriterionVar + index.ToString());
