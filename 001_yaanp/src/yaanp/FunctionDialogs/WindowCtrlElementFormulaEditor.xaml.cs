@@ -132,8 +132,8 @@ namespace yaanp.FunctionDialogs
                         }else  //不一致就将criteria的名称改为item.NameInFormula
                         {
                             idtext.Prefix = item.NameInFormula;
-                            idtext.Id.Replace(currName, item.NameInFormula);
-                            idtext.Text.Replace(currName, item.NameInFormula);
+                            idtext.Id = idtext.Id.Replace(currName, item.NameInFormula);
+                            idtext.Text = idtext.Text.Replace(currName, item.NameInFormula);
                             break;
                         }
                     }
