@@ -27,21 +27,21 @@ namespace Jace
     /// <summary>
     /// Builds the syntax tree from tokens: + and - bind loosest, then * and /, then unary minus,
     /// then ^ (right associative); a name followed by '(' is a function of the registry, any other
-    /// name a variable (lower-cased unless case sensitive).
+    /// name a variable. With adjustVariableCase the names are lower-cased, as the formula editor reads them back.
     /// </summary>
     public class AstBuilder
     {
         private readonly FunctionRegistry functionRegistry;
-        private readonly bool caseSensitive;
+        private readonly bool adjustVariableCase;
         private IList<Token> tokens;
         private int position;
 
-        public AstBuilder(FunctionRegistry functionRegistry, bool caseSensitive)
+        public AstBuilder(FunctionRegistry functionRegistry, bool adjustVariableCase)
         {
             if (functionRegistry == null)
                 throw new ArgumentNullException("functionRegistry");
             this.functionRegistry = functionRegistry;
-            this.caseSensitive = caseSensitive;
+            this.adjustVariableCase = adjustVariableCase;
         }
 
         public Operation Build(IList<Token> tokens)
@@ -125,7 +125,7 @@ namespace Jace
                     string name = (string)token.Value;
                     if (position < tokens.Count && tokens[position].TokenType == TokenType.LeftBracket)
                         return ParseFunction(name, token.StartPosition);
-                    return new Variable(caseSensitive ? name : name.ToLowerInvariant());
+                    return new Variable(adjustVariableCase ? name.ToLowerInvariant() : name);
 
                 case TokenType.LeftBracket:
                     position++;
@@ -177,7 +177,7 @@ namespace Jace
             bool dependsOnVariables = false;
             foreach (Operation argument in arguments)
                 dependsOnVariables |= argument.DependsOnVariables;
-            return new Function(caseSensitive ? name : name.ToLowerInvariant(), arguments, dependsOnVariables);
+            return new Function(adjustVariableCase ? name.ToLowerInvariant() : name, arguments, dependsOnVariables);
         }
     }
 
@@ -202,7 +202,7 @@ namespace Jace
             }
 
             List<Token> tokens = new TokenReader(CultureInfo.InvariantCulture).Read(formulaText);
-            Operation operation = new AstBuilder(functionRegistry, false).Build(tokens);
+            Operation operation = new AstBuilder(functionRegistry, true).Build(tokens);
             return new Interpreter().Execute(operation, functionRegistry, null, lowered);
         }
     }
