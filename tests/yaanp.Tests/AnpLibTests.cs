@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using AnpLib.Algorithm;
 using AnpLib.Common;
 using AnpLib.DataStructure;
@@ -22,34 +21,18 @@ namespace yaanp.Tests
     /// </summary>
     public class AnpLibTests
     {
-        private static readonly double[] SaatyRi = { 0, 0, 0.58, 0.90, 1.12, 1.24, 1.32, 1.41, 1.45, 1.49 };
-
         public AnpLibTests()
         {
             LoadSaatyRi();
         }
 
         /// <summary>
-        /// Loads Saaty's RI table into RiUtil.RiList through an RI file, as the program loads it.
+        /// Hands RiUtil the RI table file that the program ships (Saaty's random indices), as the program does at start.
         /// </summary>
         internal static void LoadSaatyRi()
         {
-            var path = Path.Combine(Path.GetTempPath(), "anplib-ri-" + Guid.NewGuid().ToString("N") + ".xml");
-            var xml = new StringBuilder("<Rilist><RiData>");
-            for (int n = 1; n <= 100; n++)
-                xml.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<Ri{0}>{1}</Ri{0}>", n, n <= 10 ? SaatyRi[n - 1] : 1.49);
-            xml.Append("</RiData></Rilist>");
-            File.WriteAllText(path, xml.ToString());
-            try
-            {
-                var ri = new Ri(path);
-                ri.LoadRis();
-                RiUtil.RiList = ri;
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            RiUtil.RiList = null;
+            RiUtil.ConfigFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "38901980.dat");
         }
 
         private static JudgementMatrix Matrix(string[] ids, params double[] upper)
@@ -308,6 +291,24 @@ namespace yaanp.Tests
         }
 
         [Fact]
+        public void JudgementsTypedIntoAMatrixGiveTheStatesTheCalculationChecksAndTheCr()
+        {
+            var jm = new JudgementMatrix(null, "goal", "cluster", new List<string>(Abc), false, MatrixType.Control);
+            jm.RefreshStatus();
+            Assert.Equal(MatrixStatus.Default, jm.Status);
+            jm.SetRelative("a", "b", 3);
+            jm.RefreshStatus();
+            Assert.Equal(MatrixStatus.Filling, jm.Status);
+
+            // a over b, b over c, c over a: lambda max 13/3, CI 2/3, RI(3) 0.58 from the shipped table.
+            jm.SetRelative("b", "c", 3);
+            jm.SetRelative("a", "c", 1.0 / 3);
+            jm.RefreshStatus();
+            Assert.Equal(MatrixStatus.Inconsistent, jm.Status);
+            Assert.Equal(2.0 / 3 / 0.58, jm.CalcResultMatrix.CR, 3);
+        }
+
+        [Fact]
         public void IncompleteMatrices()
         {
             var ids = new[] { "a", "b", "c", "d" };
@@ -340,16 +341,16 @@ namespace yaanp.Tests
             jm.RefreshStatus();
             Assert.Equal(MatrixStatus.FullFilledNoConsistentSetToAutoAdjust, jm.Status);
 
-            var table = RiUtil.RiList;
             try
             {
+                RiUtil.ConfigFile = null;
                 RiUtil.RiList = null;
                 Assert.Equal(-1.0, jm.Calculate());
                 Assert.Equal(MatrixStatus.NA, jm.Status);
             }
             finally
             {
-                RiUtil.RiList = table;
+                LoadSaatyRi();
             }
         }
 
