@@ -78,13 +78,6 @@ namespace yaanp.Properties
         }
 
         [UserScopedSetting]
-        public string AnpRiTable
-        {
-            get => (string)this["AnpRiTable"];
-            set => this["AnpRiTable"] = value;
-        }
-
-        [UserScopedSetting]
         public string AnpMaxRowsToShow
         {
             get => (string)this["AnpMaxRowsToShow"];
