@@ -44,7 +44,10 @@ namespace yaanp.Tests
         {
             var matrix = new JudgementMatrix("n1", "g", "k1", new List<string> { "a", "b" }, false, MatrixType.Control);
             matrix.RelativeValues = new List<RelativeValue> { new RelativeValue("a", "b", value) };
-            var matrices = new JudgementMatrices { ControlMatrices = new List<JudgementMatrix> { matrix } };
+            var network = new JudgementMatricesOfANetwork { NetworkId = "crit1" };
+            network.Matrices.Add(new JudgementMatrix("crit1", "c1", "k2", new List<string> { "x", "y" }, false, MatrixType.NetworkNode));
+            network.Matrices[0].SetRelative("x", "y", value);
+            var matrices = new JudgementMatrices { ControlMatrices = new List<JudgementMatrix> { matrix }, NetworkNodeMatrices = new List<JudgementMatricesOfANetwork> { network } };
             return new Expert(name, true, 1) { Matrices = matrices };
         }
 
@@ -72,6 +75,7 @@ namespace yaanp.Tests
             Assert.Equal(new[] { "Expert 1", "Expert 2" }, readExperts.ConvertAll(e => e.Name));
             Assert.Equal(0.2, readExperts[1].Matrices.ControlMatrices[0].RelativeValues[0].Value);
             Assert.Equal(new[] { "a", "b" }, readExperts[0].Matrices.ControlMatrices[0].LowerElementsId);
+            Assert.Equal(0.2, readExperts[1].Matrices.NetworkNodeMatrices[0].Matrices[0].GetRelative("x", "y"));
             Assert.Equal(ScaleType.Absolute, scale.TypeOfScale);
             Assert.Null(formula);
             Assert.Equal(new List<string> { "x", "y" }, readAlternatives[0].NodeIds);
