@@ -2,7 +2,7 @@ namespace yaanp
 {
     /// <summary>
     /// The messages of the survey workbook's checks (MainViewModel.20: GetVersionFromAhpXlsFiles,
-    /// GetModelTypeFromAhpXlsFiles, ImportSurvey) as Lang.Message.X; each gives the plainest text its name says.
+    /// GetModelTypeFromAhpXlsFiles, ImportSurvey) as Lang.Message.X; each gives the text its name says.
     /// </summary>
     public static class Lang
     {

@@ -1,7 +1,7 @@
 namespace yaanp
 {
     /// <summary>
-    /// Texts the model check (MainViewModel.75) puts into the message pane and its header, with the plainest text
+    /// Texts the model check (MainViewModel.75) puts into the message pane and its header, with the text
     /// each key's name says.
     /// </summary>
     public static class UIResourceDictionaryIndexString

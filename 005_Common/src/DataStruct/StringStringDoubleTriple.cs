@@ -1,8 +1,8 @@
 namespace Common.DataStruct
 {
     /// <summary>
-    /// The members that the copy in 008_Common/src/DataStruct/DataStruct.cs lacks; Text1, Text2,
-    /// Value and the constructor stand there.
+    /// The normalized value and the copy; Text1, Text2, Value and the constructor stand in
+    /// 008_Common/src/DataStruct/DataStruct.cs.
     /// </summary>
     public partial class StringStringDoubleTriple
     {

@@ -5,8 +5,8 @@ using System.Security.Cryptography;
 namespace yaanp.ViewModels
 {
     /// <summary>
-    /// The installed program's registry key and the updater's arguments: the same hidden strings the dorsarix copy of
-    /// the download's end (dorsarix MainViewModel.5) reads.
+    /// The installed program's registry key and the updater's arguments: the same hidden strings the download's end
+    /// (dorsarix MainViewModel.5) reads.
     /// </summary>
     internal static class GlobalRes
     {

@@ -4,12 +4,11 @@ using Telerik.Windows.Documents.Spreadsheet.Model;
 namespace yaanp.XlsxHelper
 {
     /// <summary>
-    /// The styles of Styles that only 002_yaanp/src/yaanp/XlsxHelper/Styles.cs holds (the FCE side), made
-    /// with its settings; InitCellStyles and ResetCustomCellStyles take them in.
+    /// The styles of the FCE side's sheets; InitCellStyles and ResetCustomCellStyles take them in.
     /// </summary>
     public partial class Styles
     {
-        // Same base as WeightRowHeaderStyle, as in 002.
+        // Same base as WeightRowHeaderStyle.
         public static string MaxMembershipStyle = "WeightRowHeaderStyle";
         private static CellStyle _maxMembershipCellStyle = null;
         public static string MaxMembershipCellStyle = "MIRONOR MaxMembershipCellStyle";
