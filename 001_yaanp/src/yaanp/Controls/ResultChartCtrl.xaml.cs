@@ -65,9 +65,9 @@ namespace yaanp.Controls
 
 		private bool _isFree;
 
-		private bool _isExportWithDiagram;
+		private bool _isExportWithDiagram = true;
 
-		private bool _usingWeightedDiagram;
+		private bool _usingWeightedDiagram = true;
 
 		private bool _isShowTitleTextOfDiagram;
 
