@@ -325,7 +325,7 @@ namespace yaanp.ViewModels
 				}
 			}
 
-			// Returns null on success and an empty string when the data cannot be bound.
+			// Returns null on success and the no-data text when the data cannot be bound.
 			return null;
 		}
 
