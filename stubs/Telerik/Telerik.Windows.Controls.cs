@@ -619,6 +619,8 @@ namespace Telerik.Windows.Controls
 
         public event SelectionChangedEventHandler PreviewSelectionChanged;
 
+        public event SelectionChangedEventHandler SelectionChanged;
+
         public bool CanAddBkLines { get; set; }
         public bool CanAddCrossWord { get; set; }
         public bool CanAddNote { get; set; }

@@ -2,6 +2,7 @@ using AnpLib.DataStructure;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using yaanp.Models;
 using RadDiagramShape = Telerik.Windows.Controls.RadDiagramShape;
@@ -104,6 +105,21 @@ namespace yaanp.ViewModels
             IsNetworkDiagramReview = false;
 
             _model.LoadNetwork(ctrlCriterionId);
+        }
+
+        /// <summary>
+        /// A control criterion selected in the control layer shows its network (kept under its id), after the network
+        /// on screen is kept under its own key; a hierarchy has no networks to show.
+        /// </summary>
+        public void CtrlDiagramSelectionChanged()
+        {
+            var shape = _model.DiagramControlLayer.SelectedItems.OfType<RadDiagramShape>()
+                .FirstOrDefault(s => s.TypeNumber == (int)AnpLib.NodeType.AnpCtrlCriterion);
+            if (shape == null || ModelType == AnpLib.Common.ProjectType.Ahp || !_model.NetworkDiagrams.Exists(n => n.CriterionId == shape.Id))
+                return;
+            SaveNetworkAndReportMissingData();
+            LoadNetwork(shape.Id);
+            EnableNetworkDiagram();
         }
 
         /// <summary>
