@@ -435,8 +435,10 @@ namespace yaanp.ViewModels
                         }
                     }
 
-                    // The expert is built only after every container's matrices are filled.
+                    // The expert is built only after every container's matrices are filled; each matrix's state follows
+                    // from them, as the calculation's readiness check reads it.
                     expert.Matrices = judgementMatrices;
+                    judgementMatrices.CheckMatrix();
                     errors = errorList;
                     return expert;
                 }

@@ -528,9 +528,11 @@ namespace yaanp.ViewModels
 
             // The Expert is created with the survey's expert name and the fixed arguments true and
             // 0.0, and receives the matrices after all values have been written, so the -1 entries
-            // are passed on as part of the applied judgements.
+            // are passed on as part of the applied judgements; each matrix's state follows from them, as the
+            // calculation's readiness check reads it.
             Expert exp = new Expert(pwOfExpert.ExpertName, true, 0.0);
             exp.Matrices = jms;
+            jms.CheckMatrix();
             errors = errs;
             return exp;
 
