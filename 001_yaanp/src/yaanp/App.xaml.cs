@@ -90,7 +90,6 @@ namespace yaanp
             System.ComponentModel.LicenseManager.Validate(typeof(App));
             new System.Windows.SplashScreen("SplashScreen.jpg").Show(true);
             App app = new App();
-            app.InitializeComponent();
             app.Run();
         }
     }
