@@ -139,7 +139,6 @@ namespace yaanp.ViewModels
         public void InitStatusBar()
         {
             ApplyChangeToLeftTextOfStatusBar();
-            ApplyChangeToVersionTextOfStatusBar();
         }
 
         /// <summary>
