@@ -841,14 +841,16 @@ namespace yaanp.ViewModels
     
 
         /// <summary>
-        /// The main tabs change (TabMain's selection): before the judgement tab shows, the drawn model is checked
-        /// (CheckModelBeforeSwitchTab, which reports its errors in the model message pane) and, when it parses without
-        /// errors, its matrices are generated and the earlier judgements carried over (GenMatrixAndCopyData).
+        /// The main tabs change (TabMain's selection): before the judgement tab (1) or the survey tab (3) shows, the
+        /// drawn model is checked (CheckModelBeforeSwitchTab, which reports its errors in the model message pane) and,
+        /// when it parses without errors, its matrices are generated and the earlier judgements carried over
+        /// (GenMatrixAndCopyData).
         /// Selection changes of the tabs inside the main tabs are left alone.
         /// </summary>
         public void TabMainSelectionChanged(object source, System.Windows.RoutedEventArgs e)
         {
-            if (e.OriginalSource != source || ((System.Windows.Controls.Primitives.Selector)source).SelectedIndex != 1)
+            var index = ((System.Windows.Controls.Primitives.Selector)source).SelectedIndex;
+            if (e.OriginalSource != source || index != 1 && index != 3)
                 return;
             var errors = CheckModelBeforeSwitchTab(_model.DiagramMain?.Tag?.ToString(), out AnpLib.Algorithm.ModelParser parser);
             if (parser == null || errors.Count > 0)
