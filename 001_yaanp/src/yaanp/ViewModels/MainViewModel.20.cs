@@ -429,6 +429,7 @@ namespace yaanp.ViewModels {
             if (dialog.ShowDialog(_model.MainWindow) == true) {
                 if ((dialog.FileNames != null) && (dialog.FileNames.Length > 0)) {
                     IsBackstageOpen = false;
+                    CurrentSelectedIndex = 0;
                     StartSurveyVersionIdCheck(dialog.FileNames);
                 }
             }
