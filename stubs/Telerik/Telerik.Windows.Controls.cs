@@ -929,6 +929,20 @@ namespace Telerik.Windows.Controls
     [ContentProperty(nameof(WizardPages))]
     public class RadWizard : Control, IWizard
     {
+        // The pages join the logical tree, so their content takes the wizard's DataContext.
+        public RadWizard()
+        {
+            WizardPages.CollectionChanged += (s, e) =>
+            {
+                if (e.OldItems != null)
+                    foreach (var page in e.OldItems)
+                        RemoveLogicalChild(page);
+                if (e.NewItems != null)
+                    foreach (var page in e.NewItems)
+                        AddLogicalChild(page);
+            };
+        }
+
         public void Close(int result) { }
 
         public static readonly DependencyProperty SelectedIndexProperty =
