@@ -6,7 +6,7 @@ namespace AnpLib.DataStructure
     /// </summary>
     public partial class RelationWeight
     {
-        public string IdOfElement => Text;
+        public string IdOfElement => NodeText;
 
         public string NetworkId => ClusterText;
 
