@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using AnpLib.Algorithm;
 using AnpLib.Common;
 using AnpLib.DataStructure;
+using AnpLib.DataStructures;
 using AnpLib.Exceptions;
 using AnpLib.JudgementMatrix;
 using Xunit;
@@ -81,6 +82,31 @@ namespace yaanp.Tests
             var parser = new ModelParser(ProjectType.EvaluateWithAnp, Model("", "", ""));
 
             Assert.Contains(parser.CheckControlLayer(), e => e.EType == ErrorType.Error);
+        }
+
+        /// <summary>
+        /// An alternative of a model with control criteria: the relation the program builds for an element and its cluster
+        /// (keyed "text" + prefix + "cluster" + suffix) is the one the alternatives dialog names by the chosen node and its
+        /// cluster, and its integrated weight names the element by its text and cluster, as the results pick alternatives.
+        /// </summary>
+        [Fact]
+        public void AnAlternativeKeepsItsTextFromTheDialogToTheIntegratedWeight()
+        {
+            var node = new ModelElement { Id = "x1", MainText = "Plan X", ShortText = "1" };
+            var cluster = new AlternativeCluster("k1", "Alternatives", "C1", new List<string> { "x1" });
+            var relation = new ElementRelation(node.Name + "E_" + cluster.ClusterName + "U_", node.Name, cluster.ClusterName, false,
+                new List<RelationItemOfNetwork> { new RelationItemOfNetwork("C1", "c1", "k1", "Alternatives", "x1", "Plan X") });
+            var network = new SuperMatricesOfNetwork("C1", "C1", NetworkType.InnerDependenceCyclic, null, null, null, null, null, null, null)
+                { FinalWeights = new List<ResultWeight> { new ResultWeight("x1", 0.7) } };
+
+            var weight = RelationWeightsIntegrator.WeightsIntegrate(new List<AhpResultItem> { new AhpResultItem("C1", "c1", 1) },
+                new List<SuperMatricesOfNetwork> { network }, new List<ElementRelation> { relation },
+                new CtrlCriteriaIntegerFormula("W1", "W1*V1", new List<VariableOfFormula> { new VariableOfFormula("W1", "C1", 0) }))[0];
+
+            Assert.Equal($"{node.Number} {cluster.NameOfEvaluation}", relation.Header);
+            Assert.Equal(node.MainText, weight.IdOfElement);
+            Assert.Equal(cluster.ClusterName, weight.NetworkId);
+            Assert.Equal(0.7, weight.Value, 10);
         }
 
         [Theory]

@@ -2,11 +2,12 @@ namespace AnpLib.DataStructure
 {
     /// <summary>
     /// The names the alternatives setting (MainViewModel.RibbonAlternativeSettingClick) marks a relation by:
-    /// its header text and whether it is an alternative.
+    /// its header (the element's text and its cluster's text, as the setting names a chosen node) and whether it is an
+    /// alternative.
     /// </summary>
     public partial class ElementRelation
     {
-        public string Header => Text;
+        public string Header => NodeText + " " + ClusterText;
 
         public bool ForAlternative
         {

@@ -3,9 +3,9 @@ namespace AnpLib.DataStructure
     /// <summary>
     /// Names under which the program reads and fills an element. The program's model (MainModel.4
     /// GetNetworkDataByCriterionId) fills it from a diagram shape: its id and text hand on to Id and MainText; the
-    /// shape's kind, place and size are kept as given. The alternatives setting names a node by its number (its short
-    /// text); the results report and the sensitivity analysis (MainViewModel.15, WindowSensitiveAnalysis.10) read its
-    /// name (its main text) and its id.
+    /// shape's kind, place and size are kept as given. The alternatives setting names a node by its number (its main
+    /// text, as the element's relation names it); the results report and the sensitivity analysis (MainViewModel.15,
+    /// WindowSensitiveAnalysis.10) read its name (its main text) and its id.
     /// </summary>
     public partial class ModelElement
     {
@@ -38,7 +38,7 @@ namespace AnpLib.DataStructure
 
         public double Height { get; set; }
 
-        public string Number => ShortText;
+        public string Number => MainText;
 
         public string Name => MainText;
 
