@@ -26,9 +26,15 @@ namespace yaanp.FunctionDialogs
     /// </summary>
     internal static class ModelCommon
     {
+        /// <summary>
+        /// Whether a is b, or b's element text as the analysis labels it with its cluster: "text(cluster)", or the
+        /// relation's name (text, prefix, cluster, suffix). Ids have no such part and compare whole.
+        /// </summary>
         public static bool EffectModelStringCompare(string a, string b)
         {
-            return a != null && a.Equals(b);
+            return a != null && (a.Equals(b) || b != null
+                && (a.StartsWith(b + "(") && a.EndsWith(")")
+                    || a.StartsWith(b + Const.PrefixStringOfElementAndCluster) && a.EndsWith(Const.SuffixStringOfElementAndCluster)));
         }
 
         /// <summary>
