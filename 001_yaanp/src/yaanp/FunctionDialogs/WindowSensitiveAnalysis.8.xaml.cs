@@ -287,6 +287,7 @@ namespace yaanp.FunctionDialogs
 
             _bkHorizalWorker = new BackgroundWorker();
             _bkHorizalWorker.WorkerReportsProgress = true;
+            _bkHorizalWorker.WorkerSupportsCancellation = true;
             _bkHorizalWorker.DoWork += WorkerCalcHorizalDoWork;
             _bkHorizalWorker.RunWorkerCompleted += WorkerCalcHorizalCompleted;
 
