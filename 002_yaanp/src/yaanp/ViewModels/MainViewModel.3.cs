@@ -91,7 +91,7 @@ namespace yaanp.ViewModels
                 else
                 {
                     first = examiner.Substring(0, separatorIndex);
-                    second = examiner.Substring(separatorIndex + 2);
+                    second = examiner.Substring(separatorIndex + 1);
                 }
                 expertPairs.Add(new TextPair(first, second));
             }
