@@ -151,7 +151,7 @@ namespace yaanp.ViewModels
                 }
 
                 Worksheet sheet = book.Worksheets[0];
-                if (!CheckSurvey(sheet, out List<string> checkingErrors))
+                if (!CheckFceSurvey(sheet, out List<string> checkingErrors))
                 {
                     // Returns on the first item, so only the first checking error reaches the
                     // caller.
@@ -178,6 +178,32 @@ namespace yaanp.ViewModels
             return ret;
         }
 
+        /// <summary>
+        /// 检查电子表格文件中的列是否是调查问卷星的数据
+        /// </summary>
+        /// <param name="sheet"></param>
+        /// <param name="errors"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool CheckFceSurvey(Worksheet sheet, out List<string> errors)
+        {
+            errors = new List<string>();
+            CellRange range = sheet.UsedCellRange;
+            // At least a header row plus one data row is required.
+            if (range.RowCount < 2)
+            {
+                string errr = Application.Current.Resources["Excel电子表格中没有检测和解析到任何数据"].ToString();
+                errors.Add(errr);
+                return false;
+            }
+            // At least 8 used columns are required before the score columns are looked for.
+            if (range.ColumnCount < 8)
+            {
+                string errr = Application.Current.Resources["Excel电子表格中没有检测和解析到任何数据"].ToString();
+                errors.Add(errr);
+                return false;
+            }
+            return true;
+        }
 
         /// <summary>
         /// 从电子表格Sheet中导入标度个数，因素个数评语以及其他参数等用于构造出评价模型
