@@ -89,7 +89,7 @@ namespace yaanp.ViewModels
                     IsSumOfWeightNotEquals1
                     );
 
-                // Gathers the distinct testee strings from every imported model, keeping the order
+                // Gathers the distinct testee names from every imported model, keeping the order
                 // of first appearance. A testee that shows up in several models is listed once.
                 var expertStrings = new List<string>();
                 var foundedKeys = new List<TextPair>();
@@ -98,8 +98,8 @@ namespace yaanp.ViewModels
                     Testee[] testee = fceData.Testee;
                     foreach (var str in testee)
                     {
-                        if (!expertStrings.Contains(str.ToString()))
-                            expertStrings.Add(str.ToString());
+                        if (!expertStrings.Contains(str.Name))
+                            expertStrings.Add(str.Name);
                     }
                 }
                 foreach (var keyStr in expertStrings)

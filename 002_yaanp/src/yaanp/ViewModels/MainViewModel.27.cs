@@ -29,7 +29,7 @@ namespace yaanp.ViewModels
         /// Saves to the current file when its name is an absolute path. Otherwise the user is asked
         /// for a file name, and cancelling the dialog saves nothing.
         /// </summary>
-        private void SaveFceData()
+        public void SaveFceData()
         {
             if (_model.ObjectiveCriterionSettings == null || _model.FceDataImported == null || _model.FceDataImported.Count == 0)
             {
@@ -113,7 +113,7 @@ namespace yaanp.ViewModels
         /// Always asks for a target file, even when the current one could be used. Cancelling the
         /// dialog returns without changes.
         /// </summary>
-        private void SaveAsFceData()
+        public void SaveAsFceData()
         {
             string filename;
             var errorSaved = LocalizationHelper.GetNotTranslatedText("SavedInformation").ToString();
