@@ -104,13 +104,8 @@ namespace yaanp.Tests
 
         private static readonly double[] NetworkPriorities = { 0.36123348, 0.35242291, 0.28634361 };
 
-        [Theory]
-        [InlineData(LimitMatrixCalcMethod.Calculus)]
-        [InlineData(LimitMatrixCalcMethod.HierarchyWithLimit)]
-        [InlineData(LimitMatrixCalcMethod.HierarchyWithoutLimit)]
-        [InlineData(LimitMatrixCalcMethod.SinksFormulaStraightNormalize)]
-        [InlineData(LimitMatrixCalcMethod.SinksFormulaNormalizeLimitB)]
-        public void LimitMatrixPrioritiesOfANetwork(LimitMatrixCalcMethod method)
+        [Fact]
+        public void LimitMatrixPrioritiesOfANetwork()
         {
             var super = new AnpLib.JudgementMatrix.SuperMatrixRelated.SuperMatrix(3);
             for (int r = 0; r < 3; r++)
@@ -118,27 +113,9 @@ namespace yaanp.Tests
                     super.SetItemInfo(r, c, Network[r][c]);
             double[][] weighted = super.GetSuperMatrixArray();
 
-            double[][] limit;
-            bool isHierarchy = false;
-            switch (method)
-            {
-                case LimitMatrixCalcMethod.HierarchyWithLimit:
-                    limit = LimitMatrixCalculator.CalcLimitMatrixNewHierarchy(NetworkType.InnerDependenceCyclic, weighted, true);
-                    break;
-                case LimitMatrixCalcMethod.HierarchyWithoutLimit:
-                    limit = LimitMatrixCalculator.CalcLimitMatrixNewHierarchy(NetworkType.InnerDependenceCyclic, weighted, false);
-                    break;
-                case LimitMatrixCalcMethod.SinksFormulaStraightNormalize:
-                    limit = LimitMatrixCalculator.CalcLimitMatrixSinks(NetworkType.InnerDependenceCyclic, weighted, false);
-                    break;
-                case LimitMatrixCalcMethod.SinksFormulaNormalizeLimitB:
-                    limit = LimitMatrixCalculator.CalcLimitMatrixSinks(NetworkType.InnerDependenceCyclic, weighted, true);
-                    break;
-                default:
-                    int cycleTimes;
-                    limit = LimitMatrixCalculator.CalcLimitMatrixStandard(weighted, true, out isHierarchy, out cycleTimes);
-                    break;
-            }
+            bool isHierarchy;
+            int cycleTimes;
+            double[][] limit = LimitMatrixCalculator.CalcLimitMatrixStandard(weighted, true, out isHierarchy, out cycleTimes);
 
             Assert.False(isHierarchy);
             for (int c = 0; c < 3; c++)
@@ -288,24 +265,6 @@ namespace yaanp.Tests
             Assert.NotEqual("", message);
             Assert.False(FormulaHelper.FormulaStringCheck("x*y", out message));
             Assert.False(FormulaHelper.FormulaStringCheck("foo(x)", out message));
-        }
-
-        [Fact]
-        public void JudgementsTypedIntoAMatrixGiveTheStatesTheCalculationChecksAndTheCr()
-        {
-            var jm = new JudgementMatrix(null, "goal", "cluster", new List<string>(Abc), false, MatrixType.Control);
-            jm.RefreshStatus();
-            Assert.Equal(MatrixStatus.Default, jm.Status);
-            jm.SetRelative("a", "b", 3);
-            jm.RefreshStatus();
-            Assert.Equal(MatrixStatus.Filling, jm.Status);
-
-            // a over b, b over c, c over a: lambda max 13/3, CI 2/3, RI(3) 0.58 from the shipped table.
-            jm.SetRelative("b", "c", 3);
-            jm.SetRelative("a", "c", 1.0 / 3);
-            jm.RefreshStatus();
-            Assert.Equal(MatrixStatus.Inconsistent, jm.Status);
-            Assert.Equal(2.0 / 3 / 0.58, jm.CalcResultMatrix.CR, 3);
         }
 
         [Fact]

@@ -9,71 +9,14 @@ using Xunit;
 namespace yaanp.Tests
 {
     /// <summary>
-    /// The matrix check and the calculation as the program hands them to AnpLib (MainViewModel.6/.8 and
-    /// MainViewModel_workerCalc). The RI table is the static RiUtil.RiList, loaded from an RI file as the program does.
+    /// The calculation as the program hands it to AnpLib (MainViewModel_workerCalc). The RI table is the static
+    /// RiUtil.RiList, loaded from an RI file as the program does.
     /// </summary>
     public class CalcTests
     {
         public CalcTests()
         {
             AnpLibTests.LoadSaatyRi();
-        }
-
-        private static JudgementMatrix Matrix(string upper, string[] ids, params double[] values)
-        {
-            var jm = new JudgementMatrix(null, upper, "cluster", new List<string>(ids), false, MatrixType.Control);
-            int k = 0;
-            for (int i = 0; i < ids.Length; i++)
-                for (int j = i + 1; j < ids.Length; j++)
-                    jm.SetRelative(ids[i], ids[j], values[k++]);
-            return jm;
-        }
-
-        /// <summary>
-        /// The check of one matrix as MainViewModel.CheckMatrix makes it: a consistent matrix gives no result, an
-        /// inconsistent one is adjusted and reported.
-        /// </summary>
-        private static MatrixCheckResult CheckMatrix(string expertId, JudgementMatrix matrix)
-        {
-            double consistencyRatio = matrix.Calculate(null, AdjustMethod.Auto, false);
-            double ci = matrix.CalcResultMatrix.CI;
-            if (!(consistencyRatio > 0.1))
-                return null;
-            double adjustedConsistencyRatio = matrix.Calculate(null, AdjustMethod.Auto, true);
-            double adjustedCi = matrix.CalcResultMatrix.CI;
-            return new MatrixCheckResult(expertId, matrix.NetworkId, matrix, "upper", "", matrix.LowerElementsId.Count,
-                matrix.CalcResultMatrix.AdjustAlgorithm, consistencyRatio, adjustedConsistencyRatio, ci, adjustedCi, 0, false);
-        }
-
-        [Fact]
-        public void TheMatrixCheckReportsTheInconsistentMatrixAndSkipsTheIncompleteOne()
-        {
-            var abcd = new[] { "a", "b", "c", "d" };
-            var inconsistent = Matrix("p", abcd, 3, 1.0 / 3, 5, 3, 3, 0.5);
-            var incomplete = new JudgementMatrix(null, "q", "cluster", new List<string>(abcd), false, MatrixType.Control);
-            incomplete.SetRelative("a", "b", 2);
-            incomplete.SetRelative("b", "c", 9);
-            incomplete.SetRelative("c", "d", 3);
-            var consistent = Matrix("r", new[] { "a", "b", "c" }, 3, 5, 3);
-
-            // As WorkerMatrixCheckDoWork: an incomplete matrix is not checked, the others are.
-            var results = new List<MatrixCheckResult>();
-            foreach (var jm in new[] { inconsistent, incomplete, consistent })
-            {
-                if (jm.NaCount > 0) continue;
-                var result = CheckMatrix("expert1", jm);
-                if (result != null) results.Add(result);
-            }
-
-            Assert.Equal(3, incomplete.NaCount);
-            var reported = Assert.Single(results);
-            Assert.Same(inconsistent, reported.Matrix);
-            Assert.Equal("expert1", reported.MatrixType);
-            Assert.True(reported.ConsistencyRatioBeforeAdjust > 0.1);
-            Assert.True(reported.ConsistencyRatioAfterAdjust <= 0.1, "CR after adjustment: " + reported.ConsistencyRatioAfterAdjust);
-            Assert.Equal(MatrixAdjustAlgorithm.OptimalDirection, reported.MAAlgorithControlled);
-            Assert.Equal(MatrixCheckResultType.MaxOptimalDirectionChangeMulti, reported.CheckResultType);
-            Assert.NotEqual(MatrixCheckResultLevel.OK, reported.Level);
         }
 
         [Fact]

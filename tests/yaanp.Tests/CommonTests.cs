@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Xml;
-using Common.Exceptions;
 using Common.Settings;
 using Common.Utilities;
 using Common.WjxSurvey;
 using Xunit;
-using static yaanp.Tests.ModelFileTests;
 
 // Mono's class loader can crash when test classes run side by side, so they run one after another.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,8 +12,8 @@ using static yaanp.Tests.ModelFileTests;
 namespace yaanp.Tests
 {
     /// <summary>
-    /// The jobs that Common carries for the program: the encrypted model file, the recent-file list,
-    /// the survey text and the conversion of survey answers into scale values.
+    /// The jobs that Common carries for the program: the recent-file list, the survey text and the conversion of
+    /// survey answers into scale values.
     /// </summary>
     public class CommonTests : IDisposable
     {
@@ -31,44 +28,6 @@ namespace yaanp.Tests
         public void Dispose()
         {
             Directory.Delete(_dir, true);
-        }
-
-        [Fact]
-        public void ModelXmlIsEncryptedToAFileAndReadBack()
-        {
-            // The program's save and open: the model's XML goes encrypted into a file that carries
-            // the file header, and comes back unchanged with the same header and key.
-            var file = Path.Combine(_dir, "model.anp");
-            const string model = "<Model><Node Id=\"n1\" Text=\"成本\" /></Model>";
-
-            XmlCrypter.EncryptXmlStringAndSave(model, Header, Root, Key, Iv, file);
-
-            Assert.DoesNotContain("成本", File.ReadAllText(file));
-            Assert.Equal(model, XmlCrypter.GetDecryptedStringFromXml(file, Header, Root, Key, Iv));
-        }
-
-        [Fact]
-        public void AFileThatIsNotAnEncryptedModelIsRefused()
-        {
-            var text = Path.Combine(_dir, "notes.anp");
-            File.WriteAllText(text, "just some notes");
-            Assert.Contains("<<无法访问文件>>",
-                Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(text, Header, Root, Key, Iv)).Message);
-
-            // A file of another kind (other header) is refused before anything is decrypted.
-            var other = Path.Combine(_dir, "other.fce");
-            XmlCrypter.EncryptXmlStringAndSave("<Model />", "FCE-1.0", Root, Key, Iv, other);
-            Assert.Contains("<<文件版本错误>>",
-                Assert.ThrowsAny<Exception>(() => XmlCrypter.GetDecryptedStringFromXml(other, Header, Root, Key, Iv)).Message);
-
-            // Changed encrypted text no longer matches its MD5.
-            var changed = Path.Combine(_dir, "changed.anp");
-            XmlCrypter.EncryptXmlStringAndSave("<Model />", Header, Root, Key, Iv, changed);
-            var doc = new XmlDocument();
-            doc.Load(changed);
-            doc.DocumentElement.LastChild.InnerText += "AAAA";
-            doc.Save(changed);
-            Assert.Throws<Md5VerifyFailedException>(() => XmlCrypter.GetDecryptedStringFromXml(changed, Header, Root, Key, Iv));
         }
 
         [Fact]

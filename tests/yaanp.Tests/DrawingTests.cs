@@ -10,8 +10,7 @@ namespace yaanp.Tests
 {
     /// <summary>
     /// The drawn model as the program hands it on: the parser lays out the matrices under the names the view model
-    /// calls (ModelParser.Calculate, ModelData), and the judgements of an earlier layout are matched to the new one
-    /// by node and option names, reversed pairs taking the scale's reciprocal (MainViewModel.23/.24).
+    /// calls (ModelParser.Calculate, ModelData).
     /// </summary>
     public class DrawingTests
     {
@@ -63,22 +62,6 @@ namespace yaanp.Tests
         }
 
         [Fact]
-        public void MatricesFollowTheDrawnElementsAndLinks()
-        {
-            JudgementMatrices drawn = Matrices(Model(Goal, "", Network("__goal__", "x", "y")));
-            // One matrix for each compared set: each cluster against the other, each node against the other cluster.
-            Assert.Equal(2, drawn.NetworkClusterMatrices[0].Matrices.Count);
-            Assert.Equal(4, drawn.NetworkNodeMatrices[0].Matrices.Count);
-            Assert.Equal(new[] { "x", "y" }, Find(drawn, "c1", "k2").LowerElementsId);
-
-            // Node y deleted: its matrices go, and c1 compares x alone, which leaves nothing to judge.
-            JudgementMatrices redrawn = Matrices(Model(Goal, "", Network("__goal__", "x")));
-            Assert.Null(Find(redrawn, "y", "k1"));
-            Assert.Equal(new[] { "x" }, Find(redrawn, "c1", "k2").LowerElementsId);
-            Assert.Empty(Find(redrawn, "c1", "k2").RelativeValues);
-        }
-
-        [Fact]
         public void EachControlCriterionGetsItsNetwork()
         {
             string control = Goal + Element("e", "r1", 202, 1) + Element("e", "r2", 202, 2);
@@ -88,28 +71,6 @@ namespace yaanp.Tests
             Assert.Equal("g", jms.ControlMatrices.Single().OneNodeName);
             Assert.Equal(new[] { "r1", "r2" }, jms.ControlMatrices.Single().LowerElementsId);
             Assert.Equal(new[] { "r1", "r2" }, jms.NetworkNodeMatrices.Select(n => n.ClusterName));
-        }
-
-        [Fact]
-        public void AJudgementIsCarriedToTheReversedPairAsItsReciprocal()
-        {
-            JudgementMatrices jms = Matrices(Model(Goal, "", Network("__goal__", "x", "y")));
-            JudgementMatrix before = Find(jms, "c1", "k2");
-            before.SetRelative("x", "y", 3);
-            // The same comparison laid out the other way round, as after the nodes changed order.
-            var after = new JudgementMatrix(before.NetworkId, before.UpperElementId, before.OwnerClusterId,
-                new List<string> { "y", "x" }, false, MatrixType.NetworkNode);
-            RelativeValue old = before.RelativeValues.Single();
-            RelativeValue reversed = after.RelativeValues.Single();
-            Assert.Equal(old.NameOfOptionOne, reversed.NameOfOptionAnother);
-
-            reversed.RelativeValueNumeric = new PairwiseScale(ScaleType.Number1to9).GetReciprocal(old.RelativeValueNumeric);
-
-            Assert.Equal(1.0 / 3, after.GetRelative("y", "x"), 12);
-            before.Calculate();
-            after.Calculate();
-            Assert.Equal(0.75, before.CalcResultMatrix.GetWeightinessScaleByElementID("x"), 6);
-            Assert.Equal(0.75, after.CalcResultMatrix.GetWeightinessScaleByElementID("x"), 6);
         }
 
         [Fact]

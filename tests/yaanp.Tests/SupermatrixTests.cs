@@ -11,10 +11,10 @@ using static yaanp.Tests.DrawingTests;
 namespace yaanp.Tests
 {
     /// <summary>
-    /// AnpLib's judgement matrices, whose messages and XML names come through the hidden-string stand-in:
-    /// the supermatrix of a network from its judgements.
+    /// The supermatrix of a network as AnpLib makes it from the network's judgements
+    /// (JudgementMatrices.CalcNetworkMatricesAndGenSuperMatrix): weighted and normalised.
     /// </summary>
-    public class HiddenStringsTests
+    public class SupermatrixTests
     {
         /// <summary>
         /// A network of two clusters, criteria k1 (c1, c2) and alternatives k2 (x, y), each element linked to
