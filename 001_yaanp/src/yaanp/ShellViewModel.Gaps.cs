@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Caliburn.Micro;
@@ -13,17 +12,14 @@ namespace yaanp
     }
 
     /// <summary>
-    /// The services the shell registers (ShellViewModel registers its window manager), kept by type.
+    /// The locator the shell registers its window manager with (ShellViewModel); nothing looks a service up in it.
     /// </summary>
     public class ServiceLocator
     {
-        private readonly Dictionary<Type, object> _services = new Dictionary<Type, object>();
-
         public static ServiceLocator Current { get; } = new ServiceLocator();
 
         public void Register(object service)
         {
-            _services[service.GetType()] = service;
         }
     }
 

@@ -142,14 +142,10 @@ namespace yaanp.Models
         }
 
         /// <summary>
-
-        /// <summary>
         /// The main window (AppWindowMain, set when the main view is attached), whose dispatcher the matrix check and
         /// the calculation hand their ends to, and which owns their dialogs.
         /// </summary>
         public System.Windows.Window MainWindow => AppWindowMain;
-
-        /// <summary>
 
         /// <summary>
         /// The ANP model (networks, control layer) under the name the calculation and its results read it by.
@@ -610,14 +606,12 @@ namespace yaanp.Models
 
 
         /// <summary>
-        /// Whether the model is one of the new-model templates (MainViewModel.46's check text); a model made or opened
-        /// otherwise is not.
+        /// Whether the model is one of the new-model templates (MainViewModel.46's check text): no model is marked as
+        /// one, so it is not.
         /// </summary>
-        public bool IsTemplateModel { get; set; }
-
         public bool GetIsTemplateModel()
         {
-            return IsTemplateModel;
+            return false;
         }
 
         /// <summary>
