@@ -25,7 +25,7 @@ namespace yaanp.Controls
         private ChartPalette rd;
 
         /// <summary>
-        /// The hidden-string accessor under the name ResultChartCtrl.2 calls it: hands on to the stand-in.
+        /// The hidden string of the number id, under the name ResultChartCtrl.2 reads it by.
         /// </summary>
         private static string GetStringById(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
 

@@ -1,8 +1,8 @@
 namespace yaanp.Models
 {
     /// <summary>
-    /// The stability analysis of the network's structure that MainViewModel.87 ExecDrivePoint runs after a drive point
-    /// is dragged; the caller reads no result from it.
+    /// The stability analysis of the network model's spring system, as MainViewModel.87's drive-point code
+    /// (ExecDrivePoint) makes and runs it: it changes nothing, and that code reads no result from it.
     /// </summary>
     public class SpringSystemStableAnalyze
     {
