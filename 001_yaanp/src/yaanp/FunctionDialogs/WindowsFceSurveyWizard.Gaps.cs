@@ -1,7 +1,7 @@
-using System;
 using System.Windows;
 using FuzzyComprehensiveEvaluation.Model;
 using Telerik.Windows.Controls;
+using yaanp.Controls;
 using yaanp.Controls.ViewModels;
 using yaanp.FunctionDialogs.ViewModels;
 
@@ -43,12 +43,12 @@ namespace yaanp.FunctionDialogs
                         if (ctx.ExcelFceChecked)
                         {
                             e.SelectedPageIndex = 5;
-                            MakeSurveyOrKeepPage(() => WriteExcelSurvey(ctx));
+                            _canChangePage = ControlFceSurveyWizard.MakeSurveyOrKeepPage(this, () => WriteExcelSurvey(ctx));
                         }
                         else if (ctx.WjxFceChecked)
                         {
                             e.SelectedPageIndex = 6;
-                            MakeSurveyOrKeepPage(() => CreateWjxSurveyText(ctx));
+                            _canChangePage = ControlFceSurveyWizard.MakeSurveyOrKeepPage(this, () => CreateWjxSurveyText(ctx));
                         }
                         break;
                     default: break;
@@ -57,22 +57,6 @@ namespace yaanp.FunctionDialogs
                 {
                     ctx.CriteriaOfSurvey = ControlFceSurveyWizardViewModel.NewCriteriaOfSurvey(ctx.Data, ListBoxFceLevelTypes, true);
                 }
-            }
-        }
-
-        /// <summary>
-        /// Makes the survey's output before its last page shows; a failure is shown and keeps the page.
-        /// </summary>
-        private void MakeSurveyOrKeepPage(Action makeSurvey)
-        {
-            try
-            {
-                makeSurvey();
-            }
-            catch (Exception ex)
-            {
-                _canChangePage = false;
-                MessageBox.Show(this, ex.Message, Application.Current.Resources["Str.Error"].ToString(), MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -130,17 +114,9 @@ namespace yaanp.FunctionDialogs
             return result;
         }
 
-        /// <summary>
-        /// The level types are edited in their own dialog; the list is then read back from the stored
-        /// settings, so that a double-click assigns an edited type.
-        /// </summary>
         private void ButtonModifyFceLevelTypes_OnClick(object sender, RoutedEventArgs e)
         {
-            var dialog = new WindowModifyFceLevelType(true) { Owner = this };
-            dialog.ShowDialog();
-            var levelTypes = yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings(true);
-            levelTypes.Sort((x, y) => x.Index.CompareTo(y.Index));
-            ListBoxFceLevelTypes.ItemsSource = levelTypes;
+            ControlFceSurveyWizard.ModifyFceLevelTypes(this, true, ListBoxFceLevelTypes);
         }
     }
 }

@@ -274,13 +274,13 @@ namespace yaanp.Controls
                     {
                         e.SelectedPageIndex = SurveyGenWizardPageIndex.ExcelFinish;
                         // The finish page opens the survey file, so it is written here.
-                        MakeSurveyOrKeepPage(vm.WriteExcelSurvey);
+                        _canChangePage = MakeSurveyOrKeepPage(_parentWnd, vm.WriteExcelSurvey);
                     }
                     else if (vm.WjxFceChecked)
                     {
                         e.SelectedPageIndex = SurveyGenWizardPageIndex.WjxSettingsAndCreateText;
                         // The page shows the survey text and saves the metadata, so both are made here.
-                        MakeSurveyOrKeepPage(vm.CreateWjxSurveyText);
+                        _canChangePage = MakeSurveyOrKeepPage(_parentWnd, vm.CreateWjxSurveyText);
                     }
                 }
                 if (e.SelectedPageIndex == SurveyGenWizardPageIndex.AdvModeSettings)
@@ -291,31 +291,40 @@ namespace yaanp.Controls
         }
 
         /// <summary>
-        /// Makes the survey's output before its last page shows; a failure is shown and keeps the page.
+        /// Makes the survey's output before its last page shows (this wizard and WindowsFceSurveyWizard); a failure is
+        /// shown over the owner and gives false, which keeps the page.
         /// </summary>
-        private void MakeSurveyOrKeepPage(Action makeSurvey)
+        internal static bool MakeSurveyOrKeepPage(Window owner, Action makeSurvey)
         {
             try
             {
                 makeSurvey();
+                return true;
             }
             catch (Exception ex)
             {
-                _canChangePage = false;
                 var text = Application.Current.Resources["txt_Common_ErrorTitle"].ToString();
-                MessageBox.Show(_parentWnd, ex.Message, text, MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(owner, ex.Message, text, MessageBoxButton.OK, MessageBoxImage.Hand);
+                return false;
             }
         }
 
         private void ButtonModifyFceLevelTypes_OnClick(object sender, RoutedEventArgs e)
         {
-            // The level types are edited in their own dialog; the list is then read back from the
-            // stored settings so that a double-click assigns an edited type.
-            var dialog = new WindowModifyFceLevelType(_withYaanp) { Owner = _parentWnd };
+            ModifyFceLevelTypes(_parentWnd, _withYaanp, ListBoxFceLevelTypes);
+        }
+
+        /// <summary>
+        /// The level types are edited in their own dialog (this wizard and WindowsFceSurveyWizard); the list is then
+        /// read back from the stored settings, so that a double-click assigns an edited type.
+        /// </summary>
+        internal static void ModifyFceLevelTypes(Window owner, bool withYaanp, RadListBox listBox)
+        {
+            var dialog = new WindowModifyFceLevelType(withYaanp) { Owner = owner };
             dialog.ShowDialog();
-            var levelTypes = yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings(_withYaanp);
+            var levelTypes = yaanp.Helper.FceLvlsTypeHelper.GetFceLevelSettings(withYaanp);
             levelTypes.Sort((x, y) => x.Index.CompareTo(y.Index));
-            ListBoxFceLevelTypes.ItemsSource = levelTypes;
+            listBox.ItemsSource = levelTypes;
         }
 
         private bool _canChangePage;
