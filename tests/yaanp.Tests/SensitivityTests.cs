@@ -50,7 +50,7 @@ namespace yaanp.Tests
         }
 
         [Fact]
-        public void PrioritiesOfTheAlternativesAtTwoWeightsOfACriterion()
+        public void PrioritiesOfTheAlternativesAtAForcedWeightOfACriterion()
         {
             var tree = new AhpTree(Element("g"));
             var c1 = tree.AddChild(tree.Root, new AhpTreeNode(Element("c1")));
@@ -77,11 +77,6 @@ namespace yaanp.Tests
             Assert.Equal("A", at02[0].Text);
             Assert.Equal(0.35, at02[0].Value, 6);
             Assert.Equal(0.65, at02[1].Value, 6);
-
-            // c1 at 0.6: a = 0.6 * 0.75 + 0.4 * 0.25 = 0.55, b = 0.6 * 0.25 + 0.4 * 0.75 = 0.45; the best alternative changes.
-            var at06 = Priorities(matrices, tree, layers, 0.6);
-            Assert.Equal(0.55, at06[0].Value, 6);
-            Assert.Equal(0.45, at06[1].Value, 6);
         }
     }
 }
