@@ -411,9 +411,6 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Members that the 002 MainViewModel pieces (the FCE side) and the dorsarix pieces use.
-        /// </summary>
-        /// <summary>
         /// Whether the full FCE report is being generated (002 .11 IsGenFullReport; set by the report and
         /// import workers of .11, .12, .15, .16, cleared by .13).
         /// </summary>
@@ -435,8 +432,7 @@ namespace yaanp.ViewModels
         private static System.Windows.Media.Brush MaxMemRedBrushIns() => System.Windows.Media.Brushes.Red;
 
         /// <summary>
-        /// The UI-string lookup of the dorsarix pieces (001 dorsarix MainViewModel.cs: rm.GetString(key)); the same
-        /// lookup the 001 pieces reach as UiLanguageResourceManager.ResourceManager.
+        /// The UI-string lookup (rm.GetString(key)): the program's UI-language resources.
         /// </summary>
         private static System.Resources.ResourceManager rm => UiLanguageResourceManager.ResourceManager;
 
@@ -464,7 +460,7 @@ namespace yaanp.ViewModels
 
 
         /// <summary>
-        /// The hidden-string accessor under the name ViewModels/MainView.xaml.cs calls it: hands on to the stand-in.
+        /// The hidden string of the number id, under the name ViewModels/MainView.xaml.cs reads it by.
         /// </summary>
         private static string GetText(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
 
@@ -475,7 +471,6 @@ namespace yaanp.ViewModels
         private static string AppResourceString(string key) => AppHelper.AppResourceString(key);
 
         /// <summary>
-        /// The starting state the constructor (002 .20 and dorsarix .2 joined) reads and sets.
         /// The row limit of the data grids; the constructor sets it.
         /// </summary>
         public int MaxRowCount { get; set; }
@@ -489,7 +484,7 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// Hidden strings of the constructor: they go through the hidden-strings stand-in.
+        /// The hidden strings of the numbers n, under the names the constructor reads them by.
         /// </summary>
         private static string DecryptString(int n)
         {
@@ -545,12 +540,12 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// The hidden-string accessor under the name 002 MainViewModel.cs (RemoveTestee) calls it: hands on to the stand-in.
+        /// The hidden string of the number n, under the name 002 MainViewModel.cs (RemoveTestee) reads it by.
         /// </summary>
         private static string GetString(int n) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(n);
 
         /// <summary>
-        /// The hidden-string accessor under the name MainViewModel.52 (New) gives it: hands on to the stand-in.
+        /// The hidden string of the number id, under the name MainViewModel.52 (New) reads it by.
         /// </summary>
         private static string GetProtectedString(int id)
         {
@@ -558,21 +553,11 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// The expert names over all imported FCE data (each examiner once, in first-seen order), the list the
-        /// average over experts is taken from; TesteeSelectionChanged (002 .3) refreshes it first.
+        /// TesteeSelectionChanged (002 .3) calls it before it lists the selected testee's experts: nothing in the
+        /// program reads a list of the experts over all testees, so it keeps none.
         /// </summary>
-        public System.Collections.ObjectModel.ObservableCollection<yaanp.DataStructures.TextPair> ExpertNamesAverage { get; private set; }
-
         private void PopulateExpertNamesAverage()
         {
-            var names = new System.Collections.Generic.List<string>();
-            foreach (var fceModel in _model.FceDataImported)
-                foreach (var testee in fceModel.Testees)
-                    foreach (var score in testee.ExaminerScores)
-                        if (!names.Contains(score.Name))
-                            names.Add(score.Name);
-            ExpertNamesAverage = new System.Collections.ObjectModel.ObservableCollection<yaanp.DataStructures.TextPair>(
-                names.Select(n => new yaanp.DataStructures.TextPair(n, "")));
         }
 
         private BackupMng _backupMng;
@@ -814,7 +799,7 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// The hidden-string accessor under the name MainViewModel.17 (the survey export) calls it: hands on to the stand-in.
+        /// The hidden string of the number id, under the name MainViewModel.17 (the survey export) reads it by.
         /// </summary>
         private static object DecodeString(int id)
         {

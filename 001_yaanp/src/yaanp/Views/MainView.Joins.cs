@@ -31,14 +31,11 @@ namespace yaanp.Views
             Clipboard.SetText(SerializationService.Default.SerializeItems(items).ToString());
         }
 
-        private Point _currentMousePoint;
-
         /// <summary>
-        /// The paste (MainView.3) first notes where the mouse is over the window.
+        /// The paste (MainView.3) calls it first: nothing that follows reads a mouse position, so it keeps none.
         /// </summary>
         private void GetCurrentMousePoint()
         {
-            _currentMousePoint = System.Windows.Input.Mouse.GetPosition(this);
         }
 
         /// <summary>

@@ -21,13 +21,6 @@ namespace yaanp.ViewModels
 {
     public partial class MainViewModel : Screen
     {
-        #region Commands
-
-        #endregion
-        #region EventHandlers
-
-#endregion
-
         /// <summary>
         /// Loads a file into the model and rebuilds the weight, candidate and expert views. Any
         /// exception is shown as an error box, and the state set before the failing step stays as

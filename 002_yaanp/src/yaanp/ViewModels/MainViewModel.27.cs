@@ -23,8 +23,6 @@ namespace yaanp.ViewModels
     {
         #region Commands
 
-
-
         /// <summary>
         /// Saves to the current file when its name is an absolute path. Otherwise the user is asked
         /// for a file name, and cancelling the dialog saves nothing.
