@@ -44,6 +44,21 @@ namespace Telerik.Windows.Controls
             set => IsBackstageOpen = value;
         }
 
+        // The backstage is listed beside the tabs as a logical child, so the DataContext set on the window reaches
+        // its pages.
+        protected override System.Collections.IEnumerator LogicalChildren
+        {
+            get
+            {
+                var children = new System.Collections.ArrayList();
+                if (Backstage != null)
+                    children.Add(Backstage);
+                for (var tabs = base.LogicalChildren; tabs != null && tabs.MoveNext();)
+                    children.Add(tabs.Current);
+                return children.GetEnumerator();
+            }
+        }
+
         // The backstage joins the logical tree, so its named elements are found through the view.
         private static void OnBackstageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {

@@ -929,7 +929,8 @@ namespace Telerik.Windows.Controls
     [ContentProperty(nameof(WizardPages))]
     public class RadWizard : Control, IWizard
     {
-        // The pages join the logical tree, so their content takes the wizard's DataContext.
+        // The pages join the logical tree and are listed as the wizard's logical children, so their content takes
+        // the wizard's DataContext, also when it is set after the pages.
         public RadWizard()
         {
             WizardPages.CollectionChanged += (s, e) =>
@@ -942,6 +943,8 @@ namespace Telerik.Windows.Controls
                         AddLogicalChild(page);
             };
         }
+
+        protected override IEnumerator LogicalChildren => WizardPages.GetEnumerator();
 
         public void Close(int result) { }
 
