@@ -82,11 +82,12 @@ namespace yaanp.ViewModels
                 string first;
                 string second;
                 int separatorIndex = examiner.IndexOf("-");
-                // An examiner name without a hyphen becomes a pair with an empty second part.
+                // An examiner name without a hyphen (an online survey's expert) gets "-" as its
+                // second part, so the key rebuilt from the pair ends in "--" and is the bare name.
                 if (separatorIndex < 0)
                 {
                     first = examiner;
-                    second = "";
+                    second = "-";
                 }
                 else
                 {
