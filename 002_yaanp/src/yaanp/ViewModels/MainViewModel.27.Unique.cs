@@ -153,7 +153,6 @@ namespace yaanp.ViewModels
                 // after conversion during input. The model-level dirty flag starts clear.
                 Dirty = _model.HasChangesForSavingAfterInput;
                 ModelDirty = false;
-                CurrentDocumentName = _model.ModelFilename;
 
                 RecentFiles rf = new RecentFiles(CurrentProgram.RecentFilesPath);
                 rf.AddFileToRecentList(filename);

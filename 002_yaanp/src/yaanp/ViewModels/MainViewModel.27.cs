@@ -88,7 +88,6 @@ namespace yaanp.ViewModels
 
                 Dirty = _model.HasChangesForSavingAfterInput;
                 ModelDirty = false;
-                CurrentDocumentName = _model.ModelFilename;
                 RecentFiles rf = new RecentFiles(CurrentProgram.RecentFilesPath);
                 rf.AddFileToRecentList(filename);
                 RecentFileInfos = null;
@@ -145,7 +144,6 @@ namespace yaanp.ViewModels
                 // The model is renamed only after the write succeeds, so a failed Save As leaves
                 // the document bound to its previous file.
                 _model.ChangeFilename(filename);
-                CurrentDocumentName = _model.ModelFilename;
                 RecentFiles rf = new RecentFiles(CurrentProgram.RecentFilesPath);
                 rf.AddFileToRecentList(filename);
                 RecentFileInfos = null;
