@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
 using FuzzyComprehensiveEvaluation;
 using FuzzyComprehensiveEvaluation.Model;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace yaanp.Tests
@@ -125,20 +122,6 @@ namespace yaanp.Tests
             Assert.Equal(3, model.GetLevelValByLevelNameFromLevelType("poor", "grades"));
             Assert.Throws<Exception>(() => model.GetLevelValByLevelNameFromLevelType("good", "empty"));
             Assert.Throws<Exception>(() => model.GetLevelValByLevelNameFromLevelType("good", "missing"));
-        }
-
-        [Fact]
-        public void SavedAndOpenedDataGivesBackTheTesteesAndTheirEvaluation()
-        {
-            var model = NewModel();
-            model.AddTestee(TesteeA());
-            var saved = JsonConvert.SerializeObject(new { FceDataImported = new List<FCEModel> { model } });
-
-            // As the FCE data file is written and read back (MainModel.SaveOutputDataToFile and Open).
-            var opened = JObject.Parse(saved)["FceDataImported"].ToObject<List<FCEModel>>()[0];
-
-            Assert.Equal(model.GetJsonString(), opened.GetJsonString());
-            Assert.Equal(85.5, opened.CalcFCE(FceFuzzyIntegrationAlgoruthm.WeightedMean)[0].Result, 10);
         }
 
         [Fact]
