@@ -111,6 +111,21 @@ namespace Telerik.Windows.Controls
             set => SetValue(DocumentHostProperty, value);
         }
 
+        // The document host is listed beside the panes as a logical child, so the DataContext set on the window
+        // reaches its content.
+        protected override System.Collections.IEnumerator LogicalChildren
+        {
+            get
+            {
+                var children = new System.Collections.ArrayList();
+                if (DocumentHost != null)
+                    children.Add(DocumentHost);
+                for (var panes = base.LogicalChildren; panes != null && panes.MoveNext();)
+                    children.Add(panes.Current);
+                return children.GetEnumerator();
+            }
+        }
+
         public void SaveLayout(Stream destination) { }
 
         public void LoadLayout(Stream source) { }
