@@ -46,18 +46,7 @@ namespace Telerik.Windows.Controls
 
         // The backstage is listed beside the tabs as a logical child, so the DataContext set on the window reaches
         // its pages.
-        protected override System.Collections.IEnumerator LogicalChildren
-        {
-            get
-            {
-                var children = new System.Collections.ArrayList();
-                if (Backstage != null)
-                    children.Add(Backstage);
-                for (var tabs = base.LogicalChildren; tabs != null && tabs.MoveNext();)
-                    children.Add(tabs.Current);
-                return children.GetEnumerator();
-            }
-        }
+        protected override System.Collections.IEnumerator LogicalChildren => RadDocking.ListFirst(Backstage, base.LogicalChildren);
 
         // The backstage joins the logical tree, so its named elements are found through the view.
         private static void OnBackstageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -113,17 +102,17 @@ namespace Telerik.Windows.Controls
 
         // The document host is listed beside the panes as a logical child, so the DataContext set on the window
         // reaches its content.
-        protected override System.Collections.IEnumerator LogicalChildren
+        protected override System.Collections.IEnumerator LogicalChildren => ListFirst(DocumentHost, base.LogicalChildren);
+
+        // A content property's child, when there is one, listed before the control's own logical children.
+        internal static System.Collections.IEnumerator ListFirst(object first, System.Collections.IEnumerator rest)
         {
-            get
-            {
-                var children = new System.Collections.ArrayList();
-                if (DocumentHost != null)
-                    children.Add(DocumentHost);
-                for (var panes = base.LogicalChildren; panes != null && panes.MoveNext();)
-                    children.Add(panes.Current);
-                return children.GetEnumerator();
-            }
+            var children = new System.Collections.ArrayList();
+            if (first != null)
+                children.Add(first);
+            while (rest != null && rest.MoveNext())
+                children.Add(rest.Current);
+            return children.GetEnumerator();
         }
 
         public void SaveLayout(Stream destination) { }
