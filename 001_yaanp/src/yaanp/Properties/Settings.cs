@@ -100,7 +100,7 @@ namespace yaanp.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("--")]
+        [DefaultSettingValue("-")]
         public string criterionSeparator
         {
             get => (string)this["criterionSeparator"];

@@ -507,9 +507,9 @@ namespace yaanp.ViewModels
                 foreach (CriteriaValueOfTestee values in _currentObjectiveValues)
                 {
                     // Names are full paths. The text after the last divider is the subject name.
-                    // The +2 assumes CriterionFullPathDivider is two characters long. The first
+                    // The +2 assumes Const.SplitToken is two characters long. The first
                     // match ends the search.
-                    int i = values.TesteeName.LastIndexOf(Properties.Settings.Default.criterionSeparator);
+                    int i = values.TesteeName.LastIndexOf(Const.SplitToken);
                     string name;
                     if (i < 0)
                         name = values.TesteeName;
@@ -567,7 +567,7 @@ namespace yaanp.ViewModels
                         {
                             case ObjectiveTransType.OptimalInterval:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeOptimalInterval");
-                                description.Append(transMethodName + Properties.Settings.Default.criterionSeparator);
+                                description.Append(transMethodName + Const.SplitToken);
                                 description.Append("(");
                                 description.Append(setting.TolerateMin.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(", ");
@@ -580,7 +580,7 @@ namespace yaanp.ViewModels
                                 break;
                             case ObjectiveTransType.Linear:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeLinear");
-                                description.Append(transMethodName + Properties.Settings.Default.criterionSeparator);
+                                description.Append(transMethodName + Const.SplitToken);
                                 description.Append("(");
                                 description.Append(setting.MinLinear.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(", ");
@@ -593,7 +593,7 @@ namespace yaanp.ViewModels
                                 break;
                             case ObjectiveTransType.Std01:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeStd01");
-                                description.Append(transMethodName + Properties.Settings.Default.criterionSeparator);
+                                description.Append(transMethodName + Const.SplitToken);
                                 description.Append("(");
                                 description.Append(setting.MinZeroOne.ToString("F" + _oriDataDigitalNumber.ToString()));
                                 description.Append(", ");
@@ -606,7 +606,7 @@ namespace yaanp.ViewModels
                                 break;
                             case ObjectiveTransType.CustomFormula:
                                 transMethodName = localize("Main.WorkerGenFullDataDoWork.TransTypeCustomFormula");
-                                description.Append(transMethodName + Properties.Settings.Default.criterionSeparator);
+                                description.Append(transMethodName + Const.SplitToken);
                                 description.Append(setting.Formula);
                                 break;
                             case ObjectiveTransType.Fuzzy:
@@ -737,7 +737,7 @@ namespace yaanp.ViewModels
                         foreach (FCEResult result in _model.FceCalcResults[resultIndex].Results)
                         {
                             _curColumn = 0;
-                            int idx = result.Name.LastIndexOf(Properties.Settings.Default.criterionSeparator);
+                            int idx = result.Name.LastIndexOf(Const.SplitToken);
                             string tName;
                             if (idx >= 0)
                                 tName = result.Name.Substring(idx + 2);
@@ -893,7 +893,7 @@ namespace yaanp.ViewModels
                         FCEResult testeeResult = null;
                         foreach (FCEResult result in _model.FceCalcResults[resultIndex].Results)
                         {
-                            int idx = result.Name.LastIndexOf(Properties.Settings.Default.criterionSeparator);
+                            int idx = result.Name.LastIndexOf(Const.SplitToken);
                             string tName;
                             if (idx < 0)
                                 tName = result.Name;
