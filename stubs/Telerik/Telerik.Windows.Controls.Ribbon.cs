@@ -71,7 +71,21 @@ namespace Telerik.Windows.Controls
 
     public class RadRibbonSplitButton : Button
     {
-        public object DropDownContent { get; set; }
+        private object _dropDownContent;
+
+        // The drop-down content is a logical child listed before the button's content, so its menu items take
+        // the window's view model.
+        public object DropDownContent
+        {
+            get => _dropDownContent;
+            set
+            {
+                RemoveLogicalChild(_dropDownContent);
+                AddLogicalChild(_dropDownContent = value);
+            }
+        }
+
+        protected override System.Collections.IEnumerator LogicalChildren => RadDocking.ListFirst(DropDownContent, base.LogicalChildren);
     }
 
     public class RadRibbonBackstage : TabControl
