@@ -89,26 +89,29 @@ namespace yaanp.ViewModels
 
                             if (fceModelInfo?.Testees != null
                             && fceModelInfo.Testees.Length == 1
-                            && fceModelInfo.Testees[0] != null)
+                            && fceModelInfo.Testees[0] != null
+                            && fceModelInfo.Testees[0].ExaminerScores != null
+                            && fceModelInfo.Testees[0].ExaminerScores.Length == 1
+                            && fceModelInfo.Testees[0].ExaminerScores[0] != null)
                             {
-                                // Only the first occurrence of an assessment/testee name pair goes
+                                // Only the first occurrence of a testee/expert name pair goes
                                 // into quesNameInfos. Later matches are renamed using the count
                                 // returned here and are not added, so the list keeps original
                                 // names only.
                                 var cntDup = GetNumberIfDuplicate(quesNameInfos,
-                                    fceModelInfo.ProjectName,
-                                    fceModelInfo.Testees[0].Name);
+                                    fceModelInfo.Testees[0].Name,
+                                    fceModelInfo.Testees[0].ExaminerScores[0].Name);
                                 if (cntDup < 0)
                                 {
                                     quesNameInfos.Add(new QuesNameInfo(
-                                        fceModelInfo.ProjectName,
                                         fceModelInfo.Testees[0].Name,
+                                        fceModelInfo.Testees[0].ExaminerScores[0].Name,
                                         0));
                                 }
                                 else
                                 {
-                                    var splitIndex = fceModelInfo.Testees[0].Name.LastIndexOf("_");
-                                    var name1 = fceModelInfo.Testees[0].Name.Substring(0, splitIndex);
+                                    var splitIndex = fceModelInfo.Testees[0].ExaminerScores[0].Name.LastIndexOf("_");
+                                    var name1 = fceModelInfo.Testees[0].ExaminerScores[0].Name.Substring(0, splitIndex);
                                     // The duplicate respondent name is rebuilt from the text
                                     // before its last underscore, the duplicate count, and the
                                     // text from two characters after that underscore, so the
@@ -117,9 +120,9 @@ namespace yaanp.ViewModels
                                     // contain an underscore. Otherwise LastIndexOf returns -1,
                                     // Substring throws, and the whole import ends through the
                                     // outer catch.
-                                    var name2 = fceModelInfo.Testees[0].Name.Substring(splitIndex + 2);
+                                    var name2 = fceModelInfo.Testees[0].ExaminerScores[0].Name.Substring(splitIndex + 2);
 
-                                    fceModelInfo.Testees[0].Name = name1 + "_" + cntDup + "_" + name2;
+                                    fceModelInfo.Testees[0].ExaminerScores[0].Name = name1 + "_" + cntDup + "_" + name2;
                                 }
                             }
 

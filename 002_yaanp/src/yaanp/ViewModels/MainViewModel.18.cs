@@ -196,6 +196,7 @@ namespace yaanp.ViewModels
             #region Current Document Name
 
             CurrentDocumentName = CultureOperator.GetString("CStatusDocumentName").ToString();
+            _model.ChangeFilename(null);
 
             #endregion
 
