@@ -45,18 +45,18 @@ namespace yaanp.ViewModels
                 {
                     foreach (Testee testee in fceModel.Testees)
                     {
-                        // Testee ids may carry a prefix before the separator; only the part after
-                        // it is compared with the dialog's ids. The skip of two characters assumes
-                        // the separator is two characters long.
-                        int index = testee.ID.IndexOf(Settings.Default.separator);
+                        // Testee names may carry an id before the divider; only the part after
+                        // it is compared with the dialog's names, which it derives the same way.
+                        // The skip of two characters assumes the divider is two characters long.
+                        int index = testee.Name.IndexOf(Const.SplitToken);
                         string testeeId = "";
                         if (index >= 0)
                         {
-                            testeeId = testee.ID.Substring(index + 2);
+                            testeeId = testee.Name.Substring(index + 2);
                         }
                         else
                         {
-                            testeeId = testee.ID;
+                            testeeId = testee.Name;
                         }
 
                         // Scores are written only to testees with exactly one objective criterion
