@@ -153,7 +153,7 @@ namespace yaanp.ViewModels
             }
 
             // A model without at least one network has no nodes to choose alternatives from.
-            if (_model == null || (_model.AnpModel as AnpModel).Networks == null || (_model.AnpModel as AnpModel).Networks.Count <= 0)
+            if (_model == null || (_model.AnpModel as AnpModel)?.Networks == null || (_model.AnpModel as AnpModel).Networks.Count <= 0)
             {
                 MessageBox.Show(tipMessage, tipCaption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
