@@ -78,5 +78,44 @@ namespace yaanp.Tests
             Assert.Equal(0.35, at02[0].Value, 6);
             Assert.Equal(0.65, at02[1].Value, 6);
         }
+
+        [Fact]
+        public void TheSelectedElementMatchesOnlyTheLabelsOfItsOwnCluster()
+        {
+            // The horizontal analysis labels "A" of cluster c as "A(c)" or by its relation's name; the element "A(x)"
+            // of c is "A(x)(c)".
+            Assert.True(FunctionDialogs.ModelCommon.EffectModelStringCompare("A(c)", "A", "c"));
+            Assert.True(FunctionDialogs.ModelCommon.EffectModelStringCompare("A" + FunctionDialogs.Const.PrefixStringOfElementAndCluster
+                + "c" + FunctionDialogs.Const.SuffixStringOfElementAndCluster, "A", "c"));
+            Assert.False(FunctionDialogs.ModelCommon.EffectModelStringCompare("A(x)(c)", "A", "c"));
+        }
+    }
+}
+
+namespace yaanp.FunctionDialogs
+{
+    /// <summary>
+    /// What the program's sensitivity comparisons (CommonController) use beside them: the parts of a relation's name.
+    /// </summary>
+    internal static class Const
+    {
+        internal static string PrefixStringOfElementAndCluster => "E_";
+        internal static string SuffixStringOfElementAndCluster => "U_";
+    }
+}
+
+namespace yaanp.Models
+{
+    /// <summary>
+    /// The model and the tree item that CommonController reads, with only the members it reads.
+    /// </summary>
+    public class MainModel
+    {
+        public List<AnpNetwork> Networks { get; set; }
+    }
+
+    public class MatrixItemOfTree
+    {
+        public string Uuid { get; set; }
     }
 }

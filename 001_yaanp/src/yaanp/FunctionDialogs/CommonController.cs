@@ -27,14 +27,14 @@ namespace yaanp.FunctionDialogs
     internal static class ModelCommon
     {
         /// <summary>
-        /// Whether a is b, or b's element text as the analysis labels it with its cluster: "text(cluster)", or the
+        /// Whether a is b, or b's element text as the analysis labels it with a's own cluster: "text(cluster)", or the
         /// relation's name (text, prefix, cluster, suffix). Ids have no such part and compare whole.
         /// </summary>
-        public static bool EffectModelStringCompare(string a, string b)
+        public static bool EffectModelStringCompare(string a, string b, string cluster = null)
         {
-            return a != null && (a.Equals(b) || b != null
-                && (a.StartsWith(b + "(") && a.EndsWith(")")
-                    || a.StartsWith(b + Const.PrefixStringOfElementAndCluster) && a.EndsWith(Const.SuffixStringOfElementAndCluster)));
+            return a != null && (a.Equals(b) || b != null && cluster != null
+                && (a.Equals(b + "(" + cluster + ")")
+                    || a.Equals(b + Const.PrefixStringOfElementAndCluster + cluster + Const.SuffixStringOfElementAndCluster)));
         }
 
         /// <summary>

@@ -532,7 +532,7 @@ namespace yaanp.FunctionDialogs
                 // every sample lists items in the same order.
                 for (var i = 0; i < baseDatasOfWeights[0].Count; i++)
                 {
-                    if (!ModelCommon.EffectModelStringCompare(baseDatasOfWeights[0][i].XLabel, _selectedItemText))
+                    if (!ModelCommon.EffectModelStringCompare(baseDatasOfWeights[0][i].XLabel, _selectedItemText, baseDatasOfWeights[0][i].ClusterName))
                         continue;
                     selIndex = i; // 获取所选对象，无论如何要保持它在水平轴固定
                     break;
