@@ -391,7 +391,8 @@ namespace yaanp.Models
 
         /// <summary>
         /// The FCE data file (002 MainViewModel.27 save and save as): the imported survey data and the objective
-        /// criterion settings as JSON. ModelFilename is the file the data was last written to.
+        /// criterion settings as JSON. ModelFilename is the file the data was last written to or opened from; null for
+        /// data just imported.
         /// </summary>
         public string ModelFilename { get; private set; }
 
