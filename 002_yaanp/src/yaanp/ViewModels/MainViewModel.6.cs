@@ -59,8 +59,8 @@ namespace yaanp.ViewModels
                             testeeId = testee.Name;
                         }
 
-                        // Scores are written only to testees with exactly one objective criterion
-                        // value; testees with none or several are left as they are.
+                        // Scores are written only to testees with exactly one examiner score;
+                        // testees with none or several are left as they are.
                         if (testeeId == item.TesteeName && testee.ExaminerScores != null && testee.ExaminerScores.Length == 1)
                         {
                             foreach (TextDoublePair score in item.Scores)
