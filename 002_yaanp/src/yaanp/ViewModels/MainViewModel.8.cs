@@ -25,7 +25,7 @@ namespace yaanp.ViewModels
             {
                 // With no settings loaded at all, every raw value is shown as-is in the configured
                 // format.
-                objectiveValueStandard = objectiveValue.ToString("{0:D" + digitalNumber + "}");
+                objectiveValueStandard = objectiveValue.ToString("F" + digitalNumber);
             }
             else
             {
@@ -52,11 +52,11 @@ namespace yaanp.ViewModels
                                     {
                                         dTmp = oneCriterion.MaxZeroOne;
                                     }
-                                    objectiveValueStandard = dTmp.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = dTmp.ToString("F" + digitalNumber);
                                 }
                                 catch (Exception)
                                 {
-                                    objectiveValueStandard = objectiveValue.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = objectiveValue.ToString("F" + digitalNumber);
                                 }
                                 break;
                             case ObjectiveTransType.Linear:
@@ -71,11 +71,11 @@ namespace yaanp.ViewModels
                                     {
                                         dTmp = oneCriterion.MaxLinear;
                                     }
-                                    objectiveValueStandard = dTmp.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = dTmp.ToString("F" + digitalNumber);
                                 }
                                 catch (Exception)
                                 {
-                                    objectiveValueStandard = objectiveValue.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = objectiveValue.ToString("F" + digitalNumber);
                                 }
                                 break;
                             case ObjectiveTransType.OptimalInterval:
@@ -92,11 +92,11 @@ namespace yaanp.ViewModels
                                     {
                                         dTmp = oneCriterion.TolerateMax;
                                     }
-                                    objectiveValueStandard = dTmp.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = dTmp.ToString("F" + digitalNumber);
                                 }
                                 catch (Exception)
                                 {
-                                    objectiveValueStandard = objectiveValue.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = objectiveValue.ToString("F" + digitalNumber);
                                 }
                                 break;
                             case ObjectiveTransType.CustomFormula:
@@ -113,11 +113,11 @@ namespace yaanp.ViewModels
                                     {
                                         dTmp = 100;
                                     }
-                                    objectiveValueStandard = dTmp.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = dTmp.ToString("F" + digitalNumber);
                                 }
                                 catch (Exception)
                                 {
-                                    objectiveValueStandard = objectiveValue.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = objectiveValue.ToString("F" + digitalNumber);
                                 }
                                 break;
                             //模糊隶属度
@@ -169,11 +169,11 @@ namespace yaanp.ViewModels
                                         dTmp = 100;
                                     }
 
-                                    objectiveValueStandard = dTmp.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = dTmp.ToString("F" + digitalNumber);
                                 }
                                 catch (Exception)
                                 {
-                                    objectiveValueStandard = objectiveValue.ToString("{0:D" + digitalNumber + "}");
+                                    objectiveValueStandard = objectiveValue.ToString("F" + digitalNumber);
                                 }
                                 break;
                         }
@@ -198,7 +198,7 @@ namespace yaanp.ViewModels
                 // untouched.
                 if (objectiveValueStandard == null)
                 {
-                    objectiveValueStandard = objectiveValue.ToString("{0:D" + digitalNumber + "}");
+                    objectiveValueStandard = objectiveValue.ToString("F" + digitalNumber);
                 }
             }
             return objectiveValueStandard;
