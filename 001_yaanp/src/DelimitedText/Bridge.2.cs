@@ -172,7 +172,7 @@ namespace DelimitedText
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void CopyEntriesTo(DictionaryEntry[] array, int index)
 			{
-				((IDictionary)lookup).CopyTo(array, index);
+				((ArrayList)entries).CopyTo(array, index);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
