@@ -14,8 +14,9 @@ namespace yaanp.Controls
         public QuickWeightCtrl()
         {
             InitializeComponent();
-            // Nothing has assigned WeightInfos yet, so the view model starts with the default
-            // collection from the property metadata.
+            // Each instance gets its own collection, so the view model starts with a list that no
+            // other control shares.
+            SetCurrentValue(WeightInfosProperty, new ObservableCollection<RealtimeWeightInfo>());
             _viewModel = new QuickWeightViewModel(this.WeightInfos);
             this.DataContext = _viewModel;
         }
@@ -41,10 +42,8 @@ namespace yaanp.Controls
             }
             set
             {
-                // The view model is updated before SetValue because SetValue raises
-                // WeightInfosUpdated synchronously, so handlers already see the new list in the
-                // view model.
-                _viewModel.WeightInfos = value;
+                // The property changed callback updates the view model before it raises
+                // WeightInfosUpdated, so handlers already see the new list in the view model.
                 SetValue(WeightInfosProperty, value);
             }
         }
@@ -76,7 +75,9 @@ namespace yaanp.Controls
         /// </summary>
         private static void WeightInfoPropertyChangedCallback(object sender, DependencyPropertyChangedEventArgs arg)
         {
-            (sender as QuickWeightCtrl)?.OnWeightInfoUpdated(arg.OldValue as ObservableCollection<RealtimeWeightInfo>, arg.NewValue as ObservableCollection<RealtimeWeightInfo>);
+            QuickWeightCtrl ctrl = sender as QuickWeightCtrl;
+            if (ctrl?._viewModel != null) ctrl._viewModel.WeightInfos = arg.NewValue as ObservableCollection<RealtimeWeightInfo>;
+            ctrl?.OnWeightInfoUpdated(arg.OldValue as ObservableCollection<RealtimeWeightInfo>, arg.NewValue as ObservableCollection<RealtimeWeightInfo>);
         } 
         #endregion
 
