@@ -77,6 +77,7 @@ namespace yaanp.UiUtilities {
                 ShowDuration = duration,
                 CanMove = canMove,
                 CanAutoClose = canAutoClose,
+                Tag = url,
             };
 
             // The click handler is attached only for a non-blank url.
@@ -112,12 +113,18 @@ namespace yaanp.UiUtilities {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void Alert_Click(object sender, object e) {
-            // Guards against a later call having reset the url to null or empty.
-            if (string.IsNullOrEmpty(_url)) {
+            // Each alert carries its own url, so the one that was clicked is opened.
+            FrameworkElement alert = sender as FrameworkElement;
+            string url = alert != null ? alert.Tag as string : null;
+            // Guards against a missing url.
+            if (string.IsNullOrEmpty(url)) {
                 return;
             }
 
-            Process.Start(new ProcessStartInfo(_url));
+            try {
+                Process.Start(new ProcessStartInfo(url));
+            } catch (Exception) {
+            }
 
         }
 
