@@ -25,7 +25,7 @@ namespace yaanp.ViewModels
             {
                 var containerShape = e.Shape as RadDiagramContainerShape;
                 e.SerializationInfo["Type"] = containerShape.GetType().ToString();
-                e.SerializationInfo["Content"] = containerShape.Content.ToString();
+                e.SerializationInfo["Content"] = Convert.ToString(containerShape.Content);
                 e.SerializationInfo["Name"] = containerShape.Name;
                 e.SerializationInfo["Tag"] = containerShape.Tag;
                 e.SerializationInfo["Stroke"] = Convert.ToString(containerShape.Stroke);
@@ -41,7 +41,7 @@ namespace yaanp.ViewModels
                 return;
 
             var shape = e.Shape as RadDiagramShape;
-            e.SerializationInfo["Content"] = shape.Content.ToString();
+            e.SerializationInfo["Content"] = Convert.ToString(shape.Content);
             e.SerializationInfo["Name"] = shape.Name;
             e.SerializationInfo["Tag"] = shape.Tag;
             e.SerializationInfo["Stroke"] = Convert.ToString(shape.Stroke);
