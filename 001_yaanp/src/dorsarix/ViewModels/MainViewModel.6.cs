@@ -122,8 +122,8 @@ namespace yaanp.ViewModels
             internal void Undo(object o)
             {
                 undoRedoModel.Connection.TypeNumber = undoRedoModel.OldConnectionType;
-                // Same cap rules as Redo, keyed on the old type, so undoing to 902 or 901 restores
-                // its arrows.
+                // Same cap rules as Apply, keyed on the old type, so undoing to 902, 901 or 900
+                // restores its caps.
                 if (undoRedoModel.OldConnectionType == 902)
                 {
                     undoRedoModel.Connection.SourceCapType = Telerik.Windows.Diagrams.Core.CapType.Arrow1Filled;
@@ -133,6 +133,11 @@ namespace yaanp.ViewModels
                 {
                     undoRedoModel.Connection.SourceCapType = Telerik.Windows.Diagrams.Core.CapType.None;
                     undoRedoModel.Connection.TargetCapType = Telerik.Windows.Diagrams.Core.CapType.Arrow1Filled;
+                }
+                if (undoRedoModel.OldConnectionType == 900)
+                {
+                    undoRedoModel.Connection.SourceCapType = Telerik.Windows.Diagrams.Core.CapType.None;
+                    undoRedoModel.Connection.TargetCapType = Telerik.Windows.Diagrams.Core.CapType.None;
                 }
                 diagramScope.owner.Dirty = true;
                 diagramScope.owner.ModelDirty = true;
@@ -170,7 +175,7 @@ namespace yaanp.ViewModels
             public MainViewModel owner;
 
             /// <summary>
-            /// Unlike the undo and redo steps, this also handles type 900, which clears both caps.
+            /// Unlike the redo step, this also handles type 900, which clears both caps.
             /// </summary>
             internal void Apply(object o)
             {
