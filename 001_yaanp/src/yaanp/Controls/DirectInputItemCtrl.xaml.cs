@@ -259,7 +259,6 @@ namespace yaanp.Controls
             if (e.Key == Key.Return || e.Key == Key.Tab)
             {
                 //end edit
-                double newValue = (double)NumericValue.Value;
                 double oldValue;
                 try
                 {
@@ -269,6 +268,7 @@ namespace yaanp.Controls
                 {
                     oldValue = 0.0;
                 }
+                double newValue = NumericValue.Value ?? oldValue;
                 TextElementValue.Text = newValue.ToString(StringDefines.StringFormat);
                 NumericValue.Visibility = Visibility.Hidden;
                 TextElementValue.Visibility = Visibility.Visible;
@@ -407,9 +407,8 @@ namespace yaanp.Controls
         {
             if (NumericValue.Visibility == Visibility.Visible)
             {
-                // The spin box's Value is cast without a null check. It is seeded when the editor
-                // opens, but clearing the editor can leave it empty.
-                double newValue = (double)NumericValue.Value;
+                // The spin box's Value is seeded when the editor opens, but clearing the editor
+                // can leave it empty, in which case the old value is kept.
                 double oldValue;
                 try
                 {
@@ -419,6 +418,7 @@ namespace yaanp.Controls
                 {
                     oldValue = 0;
                 }
+                double newValue = NumericValue.Value ?? oldValue;
                 TextElementValue.Text = newValue.ToString(StringDefines.StringFormat);
                 TextElementValue.Visibility = Visibility.Visible;
                 NumericValue.Visibility = Visibility.Hidden;
