@@ -27,8 +27,8 @@ namespace yaanp.Controls
             // Reading goes through the dependency property store, so this returns the value from a
             // binding, style or SetValue as well as from this setter.
             get { return (Color)GetValue(UpperBackgroundColorProperty); }
-            // WPF bindings, XAML and direct SetValue calls skip this CLR setter, so the brush line
-            // below runs only when the value is assigned through this property.
+            // WPF bindings, XAML and direct SetValue calls skip this CLR setter; the change
+            // callback paints the brush for them.
             set
             {
                 // SetValue runs first, so the change callback and the UpperBackgroundColorUpdated
@@ -53,6 +53,7 @@ namespace yaanp.Controls
                 if (sender is MatrixCellCtrl)
                 {
                     (sender as MatrixCellCtrl).OnUpperBackgroundColorUpdated((Color)arg.OldValue, (Color)arg.NewValue);
+                    (sender as MatrixCellCtrl).RectangleMain.Fill = new SolidColorBrush((Color)arg.NewValue);
                 }
             }
         }
@@ -119,6 +120,7 @@ namespace yaanp.Controls
                 if (sender is MatrixCellCtrl)
                 {
                     (sender as MatrixCellCtrl).OnLowerBackgroundColorUpdated((Color)arg.OldValue, (Color)arg.NewValue);
+                    (sender as MatrixCellCtrl).RectangleBottom.Fill = new SolidColorBrush((Color)arg.NewValue);
                 }
             }
         }
@@ -179,6 +181,7 @@ namespace yaanp.Controls
                 if (sender is MatrixCellCtrl)
                 {
                     (sender as MatrixCellCtrl).OnTextColorUpdated((Color)arg.OldValue, (Color)arg.NewValue);
+                    (sender as MatrixCellCtrl).TextMain.Foreground = new SolidColorBrush((Color)arg.NewValue);
                 }
             }
         }
@@ -222,7 +225,7 @@ namespace yaanp.Controls
             // the full text that TextTrimming may cut short with an ellipsis.
             set
             {
-                // Only this setter copies the value into TextMain and the tooltips; the event
+                // The change callback also copies the value into TextMain and the tooltips; the event
                 // fires first.
                 SetValue(TextProperty, value);
                 TextMain.Text = value;
@@ -243,6 +246,12 @@ namespace yaanp.Controls
                 if (sender is MatrixCellCtrl)
                 {
                     (sender as MatrixCellCtrl).OnTextUpdated((string)arg.OldValue, (string)arg.NewValue);
+                    MatrixCellCtrl cell = sender as MatrixCellCtrl;
+                    string text = (string)arg.NewValue;
+                    cell.TextMain.Text = text;
+                    cell.TextMain.ToolTip = text;
+                    cell.RectangleMain.ToolTip = text;
+                    cell.RectangleBottom.ToolTip = text;
                 }
             }
         }
