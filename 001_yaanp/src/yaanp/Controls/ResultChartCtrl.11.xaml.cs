@@ -186,9 +186,8 @@ namespace yaanp.Controls
                             break;
                         }
                     }
-                    // A variable with no matching AHP result gets no header column. The content
-                    // loop below still writes one column per variable, so a missing result can
-                    // push content out of line with its header.
+                    // A variable with no matching AHP result gets an empty header column, so the
+                    // header keeps the one column per variable that the content loop below writes.
                     if (nodeExisted)
                     {
                         WorksheetHelper.Merge(curWorksheet, new CellIndex(r2, c1), new CellIndex(r2, c1 + 1));
@@ -198,6 +197,11 @@ namespace yaanp.Controls
                         label = label + @" (" + nodeText + @")";
                         WorksheetHelper.SetValueAsText(curWorksheet, r2, c1, label);
                         WorksheetHelper.SetStyleName(curWorksheet, r2, c1, Styles.NodeRowHeaderWrapTimesNewRomanCellStyle);
+                        c1 = c1 + 2;
+                    }
+                    else
+                    {
+                        WorksheetHelper.Merge(curWorksheet, new CellIndex(r2, c1), new CellIndex(r2, c1 + 1));
                         c1 = c1 + 2;
                     }
                 }
