@@ -966,6 +966,10 @@ namespace yaanp.Controls
                                                         // ignored
                                                     }
                                                 }
+                                                if (startRowInc < 1)
+                                                {
+                                                    startRowInc = 1;
+                                                }
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
                                                 XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
