@@ -116,6 +116,7 @@ namespace yaanp.Controls
                 return 0;
             }
             int startRow = curRow;
+            int startColumn = curColumn;
             if (jm.LowerElementsId.Count <= 1)
             {
                 return 0;
@@ -187,7 +188,7 @@ namespace yaanp.Controls
             // columns.
             for (int row = 0; row < jm.LowerElementsId.Count + 1; row++)
             {
-                curColumn = 0;
+                curColumn = startColumn;
                 for (int col = 0; col < jm.LowerElementsId.Count + 2; col++)
                 {
                     string valueTextOfMatrix = GetValueTextOfMatrix(jm, adjustOrFillFlags, row, col);
