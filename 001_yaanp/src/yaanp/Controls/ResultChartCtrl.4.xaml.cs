@@ -643,6 +643,8 @@ namespace yaanp.Controls
                                     {
                                     }
                                 }
+                                if (clusterSize <= 0)
+                                    clusterSize = 1;
                                 XlsSetValueAsText(_curRow + 1, column + 2, clusterName);
                                 XlsSetStyleName(_curRow + 1, column + 2, XlsxHelper.Styles.ClusterRowHeaderCellStyle);
                                 // The last cell of the cluster's span gets the same style, so the
