@@ -191,9 +191,8 @@ namespace yaanp.Controls
         public bool ShowWeightOfClusterColumn
         {
             get { return (bool)GetValue(ShowWeightOfClusterColumnProperty); }
-            // Only this CLR setter updates ResultListCtrl; a value set through binding or SetValue
-            // goes straight to the dependency property and skips it, though the changed callback
-            // still raises the updated event.
+            // The changed callback also updates ResultListCtrl, so a value set through binding or
+            // SetValue reaches it as well, and the callback raises the updated event.
             set
             {
                 SetValue(ShowWeightOfClusterColumnProperty, value);
@@ -207,6 +206,7 @@ namespace yaanp.Controls
             // The is-check already excludes null, so the null test adds nothing.
             if (sender != null && sender is ResultChartCtrl)
             {
+                (sender as ResultChartCtrl).ResultListCtrl.ShowWeightOfClusterColumn = (bool) arg.NewValue;
                 (sender as ResultChartCtrl).OnShowWeightOfClusterColumnUpdated((bool) arg.OldValue,
                     (bool) arg.NewValue);
             }
