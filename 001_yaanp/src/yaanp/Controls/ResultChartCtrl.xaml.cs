@@ -241,8 +241,35 @@ namespace yaanp.Controls
 			// they are done.
 			if (Dispatcher != null)
 			{
+				if (e.Error != null || e.Cancelled)
+				{
+					Dispatcher.Invoke(new Action(EndFailedFullDataExport));
+					return;
+				}
+
 				Dispatcher.Invoke(new Action(EndFullDataExport));
 			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void EndFailedFullDataExport()
+		{
+			if (_currentWorksheet != null && !_currentWorksheet.IsProtected)
+			{
+				_currentWorksheet.Protect(Const.SupermatrixSpreadsheetProtectedPwd, WorksheetProtectionOptions.Default);
+			}
+
+			if (_viewModel != null)
+			{
+				_viewModel.HasProgressStarted = false;
+			}
+
+			_currentBkWorker = null;
+			_currentWorkbook = null;
+			_currentWorksheet = null;
+			SetBusyFalse();
+			FinishProgressShow();
+			ShowErrorMsgOfExportFullData();
 		}
 
 		/// <summary>
@@ -306,10 +333,9 @@ namespace yaanp.Controls
 			// overlap old merged areas.
 			worksheet.Cells[worksheet.UsedCellRange].Unmerge();
 
-			// The range is anchored at 0,0 and sized by the used range's counts, one row and one
-			// column larger than the counts, so it also covers cells that lie beyond the used
-			// range's top-left offset.
-			CellSelection usedCells = worksheet.Cells[0, 0, worksheet.UsedCellRange.RowCount, worksheet.UsedCellRange.ColumnCount];
+			// The range is anchored at 0,0 and reaches the used range's last row and column, so
+			// it also covers cells that lie before the used range's top-left offset.
+			CellSelection usedCells = worksheet.Cells[0, 0, worksheet.UsedCellRange.ToIndex.RowIndex, worksheet.UsedCellRange.ToIndex.ColumnIndex];
 			usedCells.ClearValue();
 			usedCells.ClearFormat();
 			usedCells.ClearFill();
