@@ -23,9 +23,8 @@ namespace yaanp.Controls
             set
             {
                 SetValue(WeightInfosProperty, value);
-                // Only assignments made through this setter reach the view model. Values set by
-                // binding, style or SetValue skip the setter and go straight to the callback,
-                // which only raises WeightInfosUpdated.
+                // Values set by binding, style or SetValue skip the setter and go straight to the
+                // callback, which also updates the view model and raises WeightInfosUpdated.
                 _viewModel.WeightInfos = value;
             }
         }
@@ -36,6 +35,8 @@ namespace yaanp.Controls
             // a sender of another type.
             if (sender == null || !(sender is ResultListCtrl))
                 return;
+            if ((sender as ResultListCtrl)._viewModel != null)
+                (sender as ResultListCtrl)._viewModel.WeightInfos = (ObservableCollection<RealtimeWeightInfo>)arg.NewValue;
             (sender as ResultListCtrl).OnWeightInfoUpdated(
                 (ObservableCollection<RealtimeWeightInfo>)arg.OldValue,
                 (ObservableCollection<RealtimeWeightInfo>)arg.NewValue);
@@ -82,8 +83,8 @@ namespace yaanp.Controls
             set
             {
                 // Setting the property, the view model flag and the column visibility together
-                // keeps all three in step. This only holds when the value is set through this
-                // setter.
+                // keeps all three in step. The callback does the same for values set by binding,
+                // style or SetValue.
                 SetValue(ShowWeightOfClusterColumnProperty, value);
                 _viewModel.ShowWeightOfClusterColumn = value;
                 ColumnWeightOfCluster.IsVisible = value;
@@ -96,6 +97,11 @@ namespace yaanp.Controls
         {
             if (sender == null || !(sender is ResultListCtrl))
                 return;
+            if ((sender as ResultListCtrl)._viewModel != null)
+            {
+                (sender as ResultListCtrl)._viewModel.ShowWeightOfClusterColumn = (bool)arg.NewValue;
+                (sender as ResultListCtrl).ColumnWeightOfCluster.IsVisible = (bool)arg.NewValue;
+            }
             (sender as ResultListCtrl).OnShowWeightOfClusterColumnUpdated((bool)arg.OldValue, (bool)arg.NewValue);
         }
         #endregion
@@ -136,8 +142,8 @@ namespace yaanp.Controls
         /// </summary>
         static ResultListCtrl()
         {
-            // The default collection is created once here, so every control that never sets
-            // WeightInfos shares that same instance as its default.
+            // The registered default collection is created once here; each control replaces it
+            // with its own instance in the instance constructor.
             WeightInfosProperty = DependencyProperty.Register("WeightInfos", typeof(ObservableCollection<RealtimeWeightInfo>), typeof(ResultListCtrl), new FrameworkPropertyMetadata(
                 new ObservableCollection<RealtimeWeightInfo>(),
                 new PropertyChangedCallback(WeightInfoPropertyChangedCallback)));
@@ -149,9 +155,10 @@ namespace yaanp.Controls
         public ResultListCtrl()
         {
             InitializeComponent();
+            SetCurrentValue(WeightInfosProperty, new ObservableCollection<RealtimeWeightInfo>());
             // The view model starts with the values the properties hold right after
-            // InitializeComponent. Normally these are the registered defaults: the shared empty
-            // collection and false.
+            // InitializeComponent. Normally these are this control's own empty collection and
+            // false.
             _viewModel = new ResultListCtrlViewModel(WeightInfos, ShowWeightOfClusterColumn);
             // The grid's ItemsSource binding resolves WeightInfos against this view model, not
             // against the control's own dependency property.
