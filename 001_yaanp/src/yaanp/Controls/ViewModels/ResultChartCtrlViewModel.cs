@@ -156,7 +156,10 @@ namespace yaanp.Controls.ViewModels
 			set
 			{
 				_matrixFilterText = value;
-				FilteredMatrices.View.Refresh();
+				if (FilteredMatrices.View != null)
+				{
+					FilteredMatrices.View.Refresh();
+				}
 			}
 		}
 
@@ -170,7 +173,10 @@ namespace yaanp.Controls.ViewModels
 			set
 			{
 				_expertFilterText = value;
-				FilteredExperts.View.Refresh();
+				if (FilteredExperts.View != null)
+				{
+					FilteredExperts.View.Refresh();
+				}
 			}
 		}
 
