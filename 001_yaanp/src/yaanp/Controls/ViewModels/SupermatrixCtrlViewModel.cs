@@ -338,6 +338,7 @@ namespace yaanp.Controls.ViewModels
                                     }
                                 }
 
+                                if (subMatrixLength <= 0) subMatrixLength = 1;
                                 _unweightedSupermatrixSheet.SetValue(2, i + 2, name);
                                 // Both the first and the last cell of the span are styled, so the
                                 // merged heading shows the style across its whole width.
@@ -386,6 +387,7 @@ namespace yaanp.Controls.ViewModels
                                     }
                                 }
 
+                                if (subMatrixLength <= 0) subMatrixLength = 1;
                                 _unweightedSupermatrixSheet.SetValue(i + 4, 0, name);
                                 _unweightedSupermatrixSheet.SetStyleName(i + 4, 0, Styles.ClusterColumnHeaderCellStyle);
                                 _unweightedSupermatrixSheet.SetStyleName(i + subMatrixLength + 3, 0,
@@ -532,6 +534,7 @@ namespace yaanp.Controls.ViewModels
                                     }
                                 }
 
+                                if (subMatrixLength <= 0) subMatrixLength = 1;
                                 _weightedSupermatrixSheet.SetValue(2, i + 2, name);
                                 _weightedSupermatrixSheet.SetStyleName(2, i + 2, Styles.ClusterRowHeaderCellStyle);
                                 _weightedSupermatrixSheet.SetStyleName(2, i + subMatrixLength + 1,
@@ -578,6 +581,7 @@ namespace yaanp.Controls.ViewModels
                                     }
                                 }
 
+                                if (subMatrixLength <= 0) subMatrixLength = 1;
                                 _weightedSupermatrixSheet.SetValue(i + 4, 0, name);
                                 _weightedSupermatrixSheet.SetStyleName(i + 4, 0, Styles.ClusterColumnHeaderCellStyle);
                                 _weightedSupermatrixSheet.SetStyleName(i + subMatrixLength + 3, 0,
@@ -717,6 +721,7 @@ namespace yaanp.Controls.ViewModels
                                     }
                                 }
 
+                                if (subMatrixLength <= 0) subMatrixLength = 1;
                                 _limitSupermatrixSheet.SetValue(2, i + 2, name);
                                 _limitSupermatrixSheet.SetStyleName(2, i + 2, Styles.ClusterRowHeaderCellStyle);
                                 _limitSupermatrixSheet.SetStyleName(2, i + subMatrixLength + 1,
@@ -763,6 +768,7 @@ namespace yaanp.Controls.ViewModels
                                     }
                                 }
 
+                                if (subMatrixLength <= 0) subMatrixLength = 1;
                                 _limitSupermatrixSheet.SetValue(i + 4, 0, name);
                                 _limitSupermatrixSheet.SetStyleName(i + 4, 0, Styles.ClusterColumnHeaderCellStyle);
                                 _limitSupermatrixSheet.SetStyleName(i + subMatrixLength + 3, 0,
