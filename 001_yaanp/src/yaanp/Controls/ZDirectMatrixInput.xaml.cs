@@ -34,9 +34,8 @@ namespace yaanp.Controls
 			set
 			{
 				SetValue(ElementWeightsProperty, value);
-				// The grid is rebuilt only when the value comes in through this setter; a value
-				// set by binding or SetValue raises ElementWeightsUpdated but leaves the rows
-				// unchanged.
+				// The grid is rebuilt here and also in the property-changed callback, so a value
+				// set by binding or SetValue rebuilds the rows as well.
 				InitCtrlByElements();
 			}
 		}
@@ -45,7 +44,10 @@ namespace yaanp.Controls
 		{
 			if (null == sender) return;
 			if (sender is ZDirectMatrixInput)
+			{
+				(sender as ZDirectMatrixInput).InitCtrlByElements();
 				(sender as ZDirectMatrixInput).OnElementWeightsUpdated((List<ElementWeight>)arg.OldValue, (List<ElementWeight>)arg.NewValue);
+			}
 		}
 
 		[System.ComponentModel.Description("Occurs after the elements weight propertie updated!")]
@@ -195,9 +197,9 @@ namespace yaanp.Controls
 		#endregion
 		public void SetValues(List<double> values)
 		{
-			// Values apply only when there is exactly one per element, matched by position;
+			// Values apply only when there is exactly one per displayed row, matched by position;
 			// otherwise nothing changes.
-			if (values == null || (values.Count != ElementWeights.Count))
+			if (values == null || (values.Count != _inputCtrls.Count))
 				return;
 			for (int i = 0; i < values.Count; i++)
 			{
