@@ -519,7 +519,8 @@ namespace yaanp.Controls
                 (UpperGrid.RowDefinitions[1]).Height = new GridLength(0, GridUnitType.Pixel);
                 (LowerGrid.RowDefinitions[0]).Height = new GridLength(0, GridUnitType.Pixel);
 
-                OnScaleChanged(1d, 1d);
+                double equal = MatrixScale.IsReciprocal ? 1d : 0.5d;
+                OnScaleChanged(equal, equal);
             }
         }
         
@@ -599,7 +600,8 @@ namespace yaanp.Controls
                     (UpperGrid.RowDefinitions[1]).Height = new GridLength(0, GridUnitType.Pixel);
                     (LowerGrid.RowDefinitions[0]).Height = new GridLength(0, GridUnitType.Pixel);
 
-                    OnScaleChanged(1d, 1d);
+                    double equal = MatrixScale.IsReciprocal ? 1d : 0.5d;
+                    OnScaleChanged(equal, equal);
                 }
             }
         }
