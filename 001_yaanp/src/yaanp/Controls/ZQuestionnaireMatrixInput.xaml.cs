@@ -768,7 +768,7 @@ namespace yaanp.Controls
                     {
                         //设置对应的PairWiseValue的值
                         scale = 1;
-                        // Only the middle choice is written back into PairwiseValues here.
+                        // The middle choice is written back into PairwiseValues here.
                         this.PairwiseValues[rowColumn.Row].Value = scale;
                     }
                     else if (rowColumn.Column > midLevle)
@@ -781,6 +781,7 @@ namespace yaanp.Controls
                         //左侧越大越好
                         scale = rowColumn.Column - midLevle - 1;
                     }
+                    this.PairwiseValues[rowColumn.Row].Value = scale;
                     //刷新显示结果
                     this.RefreshUiByRowAndColumn(rowColumn);
                     //触发Changed事件
