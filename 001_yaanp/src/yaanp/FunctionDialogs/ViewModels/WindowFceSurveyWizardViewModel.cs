@@ -115,6 +115,8 @@ namespace yaanp.FunctionDialogs.ViewModels
             {
                 _excelFceChecked = value;
                 OnPropertyChanged("ExcelFceChecked");
+                OnPropertyChanged("IsSingleTestee");
+                OnPropertyChanged("SingleTesteeSummaryString");
             }
         }
 
@@ -126,6 +128,8 @@ namespace yaanp.FunctionDialogs.ViewModels
             {
                 _wjxFceChecked = value;
                 OnPropertyChanged("WjxFceChecked");
+                OnPropertyChanged("IsSingleTestee");
+                OnPropertyChanged("SingleTesteeSummaryString");
             }
         }
 
@@ -270,9 +274,9 @@ namespace yaanp.FunctionDialogs.ViewModels
 
         /// <summary>
         /// Text for the single-respondent summary. The outer test requires the mode flag and its
-        /// matching single-respondent flag to agree, but the inner branch checks
-        /// IsExcelSingleTestee first regardless of mode, so with both sources' flags set and only
-        /// WjxFceChecked true, the Excel respondent name is returned.
+        /// matching single-respondent flag to agree, and the inner branch returns the Excel
+        /// respondent name only when the Excel source is checked and its flag is set; otherwise
+        /// the online respondent name is returned.
         /// </summary>
         public string SingleTesteeSummaryString
         {
@@ -281,7 +285,7 @@ namespace yaanp.FunctionDialogs.ViewModels
                 string result = "";
                 if ((ExcelFceChecked && IsExcelSingleTestee) || (WjxFceChecked && IsWjxSingleTestee))
                 {
-                    if (IsExcelSingleTestee)
+                    if (ExcelFceChecked && IsExcelSingleTestee)
                     {
                         result = ExcelSurveySingleTestee;
                     }
@@ -390,9 +394,9 @@ namespace yaanp.FunctionDialogs.ViewModels
         {
             get
             {
-                // ExcelFceChecked and WjxFceChecked have no notification to IsSingleTestee or
-                // SingleTesteeSummaryString, so switching the source alone does not refresh these
-                // two derived values on screen until a single-respondent setter fires.
+                // ExcelFceChecked and WjxFceChecked notify IsSingleTestee and
+                // SingleTesteeSummaryString, so switching the source alone refreshes these
+                // two derived values on screen.
                 if (ExcelFceChecked == true)
                 {
                     if (IsExcelSingleTestee == true)
