@@ -252,6 +252,7 @@ namespace yaanp.FunctionDialogs
             // mirrors the tile whichever way the selection changed.
             foreach (var item in e.AddedItems)
             {
+                if (item is ClusterInfo4Settings addedInfo) addedInfo.IsSelected = true;
                 if (item is Telerik.Windows.Controls.Tile tile)
                 {
                     if (tile.DataContext is ClusterInfo4Settings info1)
@@ -262,6 +263,7 @@ namespace yaanp.FunctionDialogs
             }
             foreach (var item in e.RemovedItems)
             {
+                if (item is ClusterInfo4Settings removedInfo) removedInfo.IsSelected = false;
                 if (item is Telerik.Windows.Controls.Tile tile)
                 {
                     if (tile.DataContext is ClusterInfo4Settings info1)
