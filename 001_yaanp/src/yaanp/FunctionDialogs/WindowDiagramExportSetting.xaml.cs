@@ -225,13 +225,14 @@ namespace yaanp.FunctionDialogs
                            ((ResourceDictionary)Application.Current.Resources)["LocalSuccess"].ToString(),
                            ((ResourceDictionary)Application.Current.Resources)["LocalAlertExportSuccess"].ToString() + filePath);
                         // The window closes with a true result only after a successful write. Any
-                        // exception leaves it open with no message.
+                        // exception leaves it open and shows the error message.
                         DialogResult = true;
                         Close();
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(this, ex.Message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
         }
