@@ -244,6 +244,18 @@ namespace yaanp.FunctionDialogs
                                 this.TextBoxName.Focus();
                                 return;
                             }
+
+                            if (afceLevel.LevelsName.Contains("#") || afceLevel.LevelsName.Contains("%") ||
+                                afceLevel.LevelsName.Contains(";") ||
+                                afceLevel.FceLevels.Any(l => l.Name.Contains("#") || l.Name.Contains("%") || l.Name.Contains(";")))
+                            {
+                                var what = Application.Current.Resources["GeneralError"].ToString();
+                                var header = Application.Current.Resources["WindowModifyFceLevelTypeReasonForbiddenChars"].ToString();
+                                MessageBox.Show(this, header, what, MessageBoxButton.OK, MessageBoxImage.Hand);
+                                this.ListBoxFceLevelTypes.SelectedItem = afceLevel;
+                                this.TextBoxName.Focus();
+                                return;
+                            }
                         }
 
                         // Dirty is cleared before Close, so the Closing handler sees no changes
@@ -436,7 +448,7 @@ namespace yaanp.FunctionDialogs
 
         void TextBoxName_OnPreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            Regex regex = new Regex(@"[^\#\%\;]$");
+            Regex regex = new Regex(@"[\#\%\;]");
             e.Handled = regex.IsMatch(e.Text);
 
         }
@@ -479,6 +491,19 @@ namespace yaanp.FunctionDialogs
                             this.TextBoxName.Focus();
                             // An empty name cancels the close so the user can fix it. Nothing is
                             // saved then.
+                            e.Cancel = true;
+                            return;
+                        }
+
+                        if (afceLevel.LevelsName.Contains("#") || afceLevel.LevelsName.Contains("%") ||
+                            afceLevel.LevelsName.Contains(";") ||
+                            afceLevel.FceLevels.Any(l => l.Name.Contains("#") || l.Name.Contains("%") || l.Name.Contains(";")))
+                        {
+                            var what = Application.Current.Resources["GeneralError"].ToString();
+                            var header = Application.Current.Resources["WindowModifyFceLevelTypeReasonForbiddenChars"].ToString();
+                            MessageBox.Show(this, header, what, MessageBoxButton.OK, MessageBoxImage.Hand);
+                            this.ListBoxFceLevelTypes.SelectedItem = afceLevel;
+                            this.TextBoxName.Focus();
                             e.Cancel = true;
                             return;
                         }
