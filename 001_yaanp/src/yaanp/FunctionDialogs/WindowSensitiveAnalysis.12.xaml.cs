@@ -63,6 +63,15 @@ namespace yaanp.FunctionDialogs
                 allSelection.ClearBorders();
                 allSelection.ClearStyleName();
 
+                // Images from an earlier export are removed so the new chart is not stacked over them.
+                foreach (FloatingShapeBase oldShape in new List<FloatingShapeBase>(ws.Shapes))
+                {
+                    if (oldShape is FloatingImage)
+                    {
+                        ws.Shapes.Remove(oldShape);
+                    }
+                }
+
                 int rowIndex = 0;
                 int columnIndex = 0;
 
