@@ -62,8 +62,8 @@ namespace yaanp.FunctionDialogs
             }
 
             // The model's supermatrix list is swapped out for this run and put back just before
-            // the return. The exits on the error paths (return null or a throw) leave
-            // _model.SuperMatricesOfNetworks holding the partial list built here.
+            // the return. A failed network calculation and a failed limit step also put it back
+            // before they leave.
             List<SuperMatricesOfNetwork> previousSuperSuperMatrix = _model.SuperMatricesOfNetworks;
             // Counts the networks whose control criterion is a leaf of the control tree. Only
             // networks under leaf criteria are calculated below, unless there is at most one
@@ -178,6 +178,7 @@ namespace yaanp.FunctionDialogs
                         // Any failure while building a network's supermatrices shows the message
                         // and ends the method with null, so callers must handle a null result.
                         MessageBox.Show(ex.Message, @"错误", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        _model.SuperMatricesOfNetworks = previousSuperSuperMatrix;
                         return null;
                     }
                 }
@@ -246,6 +247,7 @@ namespace yaanp.FunctionDialogs
                     {
                         // Any error in the limit step, including in the debug output, is replaced
                         // by one general message, and the original exception is lost.
+                        _model.SuperMatricesOfNetworks = previousSuperSuperMatrix;
                         throw new Exception(@"超矩阵求极限过程出错，计算未完成");
                     }
                     sm.LimitSuperMatrix = limitMatrix;
