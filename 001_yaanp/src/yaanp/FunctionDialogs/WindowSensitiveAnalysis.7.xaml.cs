@@ -206,7 +206,7 @@ namespace yaanp.FunctionDialogs
                     }
                 }
             }
-            else if (item.ParentId == null)
+            else if (item.ParentId == null || _model.Type == ProjectType.MixedAhp || _model.Type == ProjectType.MixedAnp)
             {
                 // for ANP project
                 string elementName = item.Uuid as string;
