@@ -125,7 +125,7 @@ namespace yaanp.FunctionDialogs
             // other non-null type throws InvalidCastException here.
             _ = (WindowSensitiveAnalysisViewModel)DataContext;
 
-            if (_model.ModelType == ProjectType.AHP)
+            if (_model == null || _model.ModelType == ProjectType.AHP)
             {
                 if (_matrixData == null || _model == null || _aggregatedMatrices == null ||
                     _resultMatricesOfAhp == null || _finalResultsOfAhp == null)
