@@ -74,11 +74,11 @@ namespace yaanp.Helper
                         Int32 _levelsCount = 0;
                         string _name;
                         {
-                            // The name is taken from index 2 up to the last colon, and the count
-                            // after that colon. For "name:Scale:5" the count is 5 and the name is
-                            // "me:Scale".
+                            // The name is taken from after the "name:" prefix up to the last colon,
+                            // and the count after that colon. For "name:Scale:5" the count is 5 and
+                            // the name is "Scale".
                             int IndexOfTemp = s.LastIndexOf(':');
-                            _name = s.Substring(2, IndexOfTemp - 2);
+                            _name = s.Substring(5, IndexOfTemp - 5);
                             _levelsCount = Convert.ToInt32(s.Substring(IndexOfTemp + 1));
                         }
                         for (int j = 0; j < _levelsCount; j++)
@@ -89,9 +89,8 @@ namespace yaanp.Helper
                                 throw new Exception("Failed to read file Pathname: ");
                             }
 
-                            // The grade text is everything from index 2 on, so the "level:" prefix
-                            // is not fully cut off.
-                            String name = ss.Substring(2);
+                            // The grade text is everything after the "level:" prefix.
+                            String name = ss.Substring(6);
                             FceLevels.Add(new FceLevel(name));
 
                         }
@@ -171,9 +170,15 @@ namespace yaanp.Helper
                 {
                     using (StreamWriter sr = new StreamWriter(fs, Encoding.UTF8))
                     {
-                        // The header count includes sets that are skipped further down, null or
+                        // The header count leaves out sets that are skipped further down, null or
                         // empty. The reader then expects that many "name:" blocks.
-                        sr.WriteLine("levels:" + levels.Count.ToString());
+                        int writtenCount = 0;
+                        foreach (var fl in levels)
+                        {
+                            if (fl != null && fl.FceLevels != null && fl.FceLevels.Count > 0)
+                                writtenCount++;
+                        }
+                        sr.WriteLine("levels:" + writtenCount.ToString());
 
                         foreach (var fl in levels)
                         {
