@@ -29,8 +29,8 @@ namespace yaanp.Models
         public MatrixInfo4Survey(string upperId, int sortIndex, string clusterIdOfUpperElement, string ownerId, List<string> lowerItemIds,
             string uuid, List<RelativeValue> relativeValues = null, string networkId = null)
         {
-            // This list is discarded when line 43 overwrites it, so RelativeValues stays null when
-            // no relativeValues argument is passed.
+            // This list is kept when no relativeValues argument is passed, so RelativeValues is
+            // never null.
             RelativeValues = new List<RelativeValue>();
             UpperId = upperId;
             SortIndex = sortIndex;
@@ -39,7 +39,7 @@ namespace yaanp.Models
             // The caller's list is stored as passed, so later changes to it show up here.
             LowerItemIds = lowerItemIds;
             Uuid = uuid;
-            RelativeValues = relativeValues;
+            RelativeValues = relativeValues ?? RelativeValues;
             NetworkId = networkId;
         }
 
