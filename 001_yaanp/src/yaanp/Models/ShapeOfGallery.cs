@@ -1,6 +1,9 @@
+using System;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using Telerik.Windows.Controls;
 
 namespace yaanp.Models
@@ -89,17 +92,38 @@ namespace yaanp.Models
                 // Each read builds a new RadDiagramShape, so two reads never return the same
                 // instance.
                 var shape = new RadDiagramShape();
-                // When UseGeometry is false the shape comes back bare, with no geometry, brushes
-                // or content applied.
+                // When UseGeometry is false the shape shows Content, or else the ContentBase64 image.
+                shape.Background = DefaultShapeBackGroundBrush;
+                shape.BorderBrush = DefaultShapeBordBrush;
+                shape.Foreground = DefaultShapeForegroundBrush;
                 if (UseGeometry)
                 {
                     shape.Geometry = Geometry;
-                    shape.Background = DefaultShapeBackGroundBrush;
-                    shape.BorderBrush = DefaultShapeBordBrush;
-                    shape.Foreground = DefaultShapeForegroundBrush;
+                }
+                else if (Content != null)
+                {
+                    shape.Content = Content;
+                }
+                else if (!string.IsNullOrEmpty(ContentBase64))
+                {
+                    shape.Content = CreateImage(ContentBase64);
                 }
                 return shape;
             }
+        }
+
+        private static Image CreateImage(string base64)
+        {
+            var bitmap = new BitmapImage();
+            using (var stream = new MemoryStream(Convert.FromBase64String(base64)))
+            {
+                bitmap.BeginInit();
+                bitmap.CacheOption = BitmapCacheOption.OnLoad;
+                bitmap.StreamSource = stream;
+                bitmap.EndInit();
+            }
+            bitmap.Freeze();
+            return new Image { Source = bitmap, Stretch = Stretch.Uniform };
         }
     }
 }
