@@ -16,9 +16,9 @@ namespace yaanp.UiUtilities
         {
             string id;
 
-            if (targetType != typeof(NodeType))
+            if (targetType != typeof(string))
             {
-                throw new InvalidOperationException("The target must be NodeType");
+                throw new InvalidOperationException("The target must be a string");
             }
 
 
