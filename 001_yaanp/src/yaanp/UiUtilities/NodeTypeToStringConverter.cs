@@ -15,9 +15,9 @@ namespace yaanp.UiUtilities
 	    public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 	    {
 		    string result;
-		    if (targetType != typeof(NodeType))
+		    if (!targetType.IsAssignableFrom(typeof(string)))
 		    {
-			    throw new InvalidOperationException("The target must be NodeType");
+			    throw new InvalidOperationException("The target must be string");
 	        }
 
 		    // The value must be a boxed int or an int-based enum. Any other type throws
