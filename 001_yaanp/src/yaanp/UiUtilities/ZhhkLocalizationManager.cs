@@ -415,7 +415,7 @@ namespace yaanp.UiUtilities
                 case "pivotGridResources_TwoDigitDay_Value":
                     return "dd";
                 case "pivotGridResources_TwoDigitHour_Value":
-                    return "ss";
+                    return "HH";
                 case "pivotGridResources_TwoDigitMinute_Value":
                     return "mm";
                 case "pivotGridResources_TwoDigitMonth_Value":
