@@ -575,8 +575,8 @@ namespace yaanp.ViewModels
 
                     // Every node (203 or 208) must sit inside a group (204 or 206). This compares
                     // how many nodes are inside groups with how many stand loose at the top level.
-                    // For example, 3 nodes in groups and 1 loose node is kept, while 0 in groups
-                    // and 1 loose node is undone. The cast to RadDiagramItem assumes every shape
+                    // Any loose node is undone, for example 3 nodes in groups and 1 loose node,
+                    // or 0 in groups and 1 loose node. The cast to RadDiagramItem assumes every shape
                     // in the network diagram is one.
                     int nodesInClusters = 0;
                     int nodesInNetwork = 0;
@@ -600,7 +600,7 @@ namespace yaanp.ViewModels
                         }
                     }
 
-                    if (nodesInClusters < nodesInNetwork)
+                    if (nodesInNetwork > 0)
                     {
                         UndoDiagramChange(GetNetworkDiagram(_model));
 
