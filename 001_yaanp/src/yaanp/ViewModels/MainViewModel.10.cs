@@ -129,6 +129,7 @@ try
 {
 // Reset before preprocessing so progress reported from the worker starts from zero.
 ProgressValue = 0;
+_errorMsgOfBkgWorker = null;
 
 _preprocessData = Preprocess.GenPreprocessData(CheckBaseConsistent, _isGroupCalc, CurrentExpert.Id, _model,
 SetProgressValue, SetIndicatorText,
