@@ -188,8 +188,9 @@ namespace yaanp.ViewModels
                         RelationItemOfNetwork item = new RelationItemOfNetwork("", "", "", "", "", "");
                         foreach (ModelElement cluster in network.Clusters)
                         {
-                            // Unlike the first pass, ElementsOfCluster is not null-checked here,
-                            // so a cluster with a null element list throws.
+                            // As in the first pass, a cluster with a null element list is
+                            // skipped.
+                            if (cluster.ElementsOfCluster == null) continue;
                             foreach (ModelElement allEle in cluster.ElementsOfCluster)
                             {
                                 string thisRelationID = allEle.Name + Const.PrefixStringOfElementAndCluster + cluster.Name + Const.SuffixStringOfElementAndCluster;
