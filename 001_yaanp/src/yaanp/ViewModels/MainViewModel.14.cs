@@ -22,7 +22,7 @@ namespace yaanp.ViewModels
             get
             {
                 //AHPファイルの時は無効
-                if (model_NullChk() != ProjectType.Ahp) return false;
+                if (model_NullChk() == ProjectType.Ahp) return false;
 
                 int nd = 0;
                 // A null network list disables the button outright, unlike an empty list, which
