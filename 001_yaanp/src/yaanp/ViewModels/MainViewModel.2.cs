@@ -397,6 +397,7 @@ namespace yaanp.ViewModels
             New(ProjectType.NoNetwork);
             GridSplitterEnabled = false;
             ShowDiagramSizeButton = false;
+            CheckHierarchyEnabled = true;
             CheckNetworkEnabled = false;
             MaxCtrlDiagramArea();
         }
