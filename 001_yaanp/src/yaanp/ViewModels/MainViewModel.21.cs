@@ -308,9 +308,8 @@ namespace yaanp.ViewModels
                     }
                 }
 
-                // Uuid is assigned only after every abort path above, so a cancelled import keeps
-                // the old Uuid.
-                _model.Uuid = uuidAhpXls;
+                // Uuid is assigned after New below, so the model being replaced keeps its own
+                // Uuid.
                 isNew = true;
             }
 
@@ -319,6 +318,7 @@ namespace yaanp.ViewModels
                 // The scale is set after New so that it lands on the freshly created model, not on
                 // the one being replaced.
                 New(modelType);
+                _model.Uuid = uuidAhpXls;
                 _model.Scale = new PairwiseScale(_scaleTypeOfExcelData);
 
                 // Only the first file defines the model structure. The remaining files are read
@@ -403,7 +403,11 @@ namespace yaanp.ViewModels
 
             int importedNumber;
             List<string> currentImportErrors;
-            ImportExpertsDatasFromAnpXls(filenames, isNew, out importedNumber, out currentImportErrors);
+            if (!ImportExpertsDatasFromAnpXls(filenames, isNew, out importedNumber, out currentImportErrors))
+            {
+                errorMsgs = currentImportErrors;
+                return false;
+            }
 
             // On success errorMsgs is null, not an empty list, so callers must check for null
             // before reading it.
