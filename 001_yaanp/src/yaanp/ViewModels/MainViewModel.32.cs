@@ -456,8 +456,8 @@ namespace yaanp.ViewModels
             // The expert count string is cleared so it is refreshed after the import.
             ExpertsNumberString = null;
 
-            // When any error was collected, only the error list is shown; the summary alert is
-            // skipped, and Dirty is not set even if some experts were imported.
+            // When any error was collected, only the error list is shown and the summary alert is
+            // skipped; Dirty is still set if some experts were imported.
             if (_errorMsgsOfImportFromWjx != null && _errorMsgsOfImportFromWjx.Count > 0)
             {
                 //生成错误处理窗口
@@ -465,6 +465,10 @@ namespace yaanp.ViewModels
                 // Owned by the main window so the modal list stays in front of it.
                 errDialog.Owner = _model.AppWindowMain;
                 errDialog.ShowDialog();
+                if (_importedExpertNumberFromWjx > 0)
+                {
+                    Dirty = true;
+                }
                 return;
             }
             // The model is marked as changed only when at least one expert was actually imported.
