@@ -85,7 +85,11 @@ namespace yaanp.ViewModels
                         return n;
                     }
                     if (n.Children == null || n.Children.Count <= 0) continue;
-                    return GetChildNodeByUpperIdAndOwnerClusterId(n, upperid, ownerClusterId);
+                    var m = GetChildNodeByUpperIdAndOwnerClusterId(n, upperid, ownerClusterId);
+                    if (m != null)
+                    {
+                        return m;
+                    }
                 }
             }
             return null;
