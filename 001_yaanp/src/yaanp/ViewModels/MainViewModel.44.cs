@@ -305,6 +305,7 @@ namespace yaanp.ViewModels
                 this.NotifyOfPropertyChange(() => this.SettingPaneCommentEnabled);
                 this.NotifyOfPropertyChange(() => this.CheckNetworkEnabled);
                 this.NotifyOfPropertyChange(() => this.IsNetworkDiagramSettingPaneVisibility);
+                this.NotifyOfPropertyChange(() => this.IsDiagramCheckAndConnToolEnabled);
             }
         }
     }
