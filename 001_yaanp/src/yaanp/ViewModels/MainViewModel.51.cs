@@ -105,12 +105,11 @@ namespace yaanp.ViewModels
                     (e.Shape as RadDiagramContainerShape).Uid = "";
                 }
 
-                // Convert.ToInt32 rounds a fractional saved angle to the nearest whole number,
-                // with ties going to the even one. For example, "12.5" becomes 12 and "13.5"
-                // becomes 14.
+                // The saved angle is read as a double, so a fractional value such as "12.5" is
+                // kept as it was saved.
                 if (e.SerializationInfo["Angle"] != null)
                 {
-                    (e.Shape as RadDiagramContainerShape).RotationAngle = Convert.ToInt32(e.SerializationInfo["Angle"], CultureInfo.InvariantCulture);
+                    (e.Shape as RadDiagramContainerShape).RotationAngle = Convert.ToDouble(e.SerializationInfo["Angle"], CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -195,7 +194,7 @@ namespace yaanp.ViewModels
             #region diagram Angle
             if (e.SerializationInfo["Angle"] != null)
             {
-                (e.Shape as RadDiagramShape).RotationAngle = Convert.ToInt32(e.SerializationInfo["Angle"], CultureInfo.InvariantCulture);
+                (e.Shape as RadDiagramShape).RotationAngle = Convert.ToDouble(e.SerializationInfo["Angle"], CultureInfo.InvariantCulture);
             }
             else
             {
