@@ -102,8 +102,8 @@ namespace yaanp.ViewModels
                 // SaveFileDialog can return a path whose third character is not a backslash, such
                 // as "C:name.ext"; a backslash is inserted after the first two characters so
                 // "C:name.ext" becomes "C:\name.ext". This assumes a drive-letter path of at least
-                // three characters; a shorter or UNC path is indexed as it stands.
-                if (filePathname[2] != '\\')
+                // three characters; a UNC path is left as it is, and a shorter path is indexed as it stands.
+                if (!filePathname.StartsWith(@"\\") && filePathname[2] != '\\')
                 {
                     StringBuilder pathBuilder = new StringBuilder();
                     pathBuilder.Append(filePathname.Substring(0, 2));
