@@ -293,13 +293,13 @@ namespace yaanp.ViewModels
                 }
 
                 // When no expert is selected, the user must confirm before the run goes ahead, and
-                // it then runs as a non-group calculation.
+                // it then runs as a group calculation.
                 if (cntExpertSelected == 0)
                 {
                     if (MessageBox.Show(question, caption, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
                         return;
 
-                    _isGroupCalc = false;
+                    _isGroupCalc = true;
                 }
                 else
                 {
