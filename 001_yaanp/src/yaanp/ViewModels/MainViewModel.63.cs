@@ -114,6 +114,7 @@ namespace yaanp.ViewModels
                 else
                     _model.DiagramMain.ExportToImage(ms,encoder, null, default(Size), _model.DiagramMain.Background as SolidColorBrush, default(Thickness), dpi);
 
+                ms.Position = 0;
                 var image = new BitmapImage();
                 image.BeginInit();
                 image.StreamSource = ms;
@@ -199,8 +200,9 @@ namespace yaanp.ViewModels
                         _model.DiagramMain.ExportToImage(fs, encoder, null, default(Size), _model.DiagramMain.Background as SolidColorBrush, default(Thickness), dpi);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(string.Format(UiLanguageResourceManager.ResourceManager.GetString("ImageExportWarnning").ToString(), ex.Message), UiLanguageResourceManager.ResourceManager.GetString("Warning").ToString(), MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 
             }
         }
