@@ -73,8 +73,12 @@ namespace yaanp.ViewModels {
             // Container shapes only have their child labels refreshed. The sort indices themselves
             // are left unchanged on this path.
             if (selectedShape is RadDiagramContainerShape) {
-                // This path reads diagram.Shapes directly, so it needs a non-null diagram even
-                // though the anchor lookup allowed null.
+                // This path reads diagram.Shapes directly, so it falls back to the anchor's own
+                // diagram when none was passed in.
+                if (diagram == null)
+                    diagram = parent.ParentDiagram as RadDiagram;
+                if (diagram == null)
+                    return false;
                 foreach (IShape item in diagram.Shapes) {
                     if (!(item is RadDiagramContainerShape))
                         continue;
@@ -91,8 +95,9 @@ namespace yaanp.ViewModels {
                     RadDiagramShape node = (RadDiagramShape)shape;
                     if (node.SortIndex == 301)
                         continue;
-                    // This assumes every non-anchor shape has a ParentDiagramShape, and a null
-                    // parent throws here.
+                    // A top-level shape has no parent, so it is no child of the container.
+                    if (node.ParentDiagramShape == null)
+                        continue;
                     if (selected.Id != node.ParentDiagramShape.Id)
                         continue;
                     if (!(node is RadDiagramContainerShape)) {
@@ -120,7 +125,7 @@ namespace yaanp.ViewModels {
                     RadDiagramShape node = (RadDiagramShape)item;
                     if (node.SortIndex == 301)
                         continue;
-                    if (selectedShape.ParentDiagramShape == null)
+                    if (selectedShape.ParentDiagramShape == null || node.ParentDiagramShape == null)
                         continue;
                     if (!(node is RadDiagramContainerShape)) {
                         if (selectedShape.ParentDiagramShape.Id != node.ParentDiagramShape.Id)
@@ -132,22 +137,27 @@ namespace yaanp.ViewModels {
                 // After the loop, selectedShape is a sibling of the original shape, so this moves
                 // up to their common parent.
                 selectedShape = selectedShape.ParentDiagramShape;
+                if (selectedShape == null)
+                    return false;
+                RadDiagramItem siblingsParent = selectedShape;
                 foreach (IShape item in localDiagram.Shapes) {
                     if (!(item is RadDiagramShape))
                         continue;
                     RadDiagramShape node = (RadDiagramShape)item;
                     if (node.SortIndex == 301)
                         continue;
+                    if (node.ParentDiagramShape == null)
+                        continue;
                     if (!(node is RadDiagramContainerShape)) {
-                        // Non-container shapes that share a parent with selectedShape are
+                        // Non-container shapes whose parent is that common parent are
                         // collected for renumbering.
-                        if (selectedShape.ParentDiagramShape.Id != node.ParentDiagramShape.Id)
+                        if (siblingsParent.Id != node.ParentDiagramShape.Id)
                             continue;
                         selectedShapes.Add(node);
                     }
                     else {
-                        // A child container of the current parent replaces selectedShape. This
-                        // changes which shapes later iterations match.
+                        // A child container of the current parent replaces selectedShape. The
+                        // collected siblings are always matched against the common parent.
                         if (selectedShape.Id != node.ParentDiagramShape.Id)
                             continue;
                         selectedShape = (RadDiagramContainerShape)(IShape)node;
@@ -163,14 +173,14 @@ namespace yaanp.ViewModels {
                 for (int x = 0; x < selectedShapes.Count; x++)
                     selectedShapes[x].SortIndex = (x + 1);
 
-                // Every sibling at list position below theSortIndex is shifted up by one. With
-                // three siblings and theSortIndex 2, indices 1, 2, 3 become 2, 3, 3. theSortIndex
-                // must not exceed the sibling count, or the indexer throws.
+                // Every sibling from list position theSortIndex - 1 onward is shifted up by one.
+                // With three siblings and theSortIndex 2, indices 1, 2, 3 become 1, 3, 4. A
+                // theSortIndex beyond the sibling count shifts nothing.
                 int y = theSortIndex - 1;
-                while (y >= 0) {
+                while (y >= 0 && y < selectedShapes.Count) {
                     RadDiagramItem item = selectedShapes[y];
                     item.SortIndex = item.SortIndex + 1;
-                    y--;
+                    y++;
                 }
 
                 // Shape labels mirror SortIndex, so every non-anchor shape with a TextBlock is
@@ -261,9 +271,9 @@ namespace yaanp.ViewModels {
             // Fill the prefix members with the variables of the CrieriaFormula
 
             foreach (IdTextPair cp in criteria) {
-                // An id without an underscore makes Substring(0, -1) throw here.
+                // An id without an underscore has an empty actor.
                 int i = cp.Id.IndexOf('_');
-                string actor = cp.Id.Substring(0, i);
+                string actor = i < 0 ? "" : cp.Id.Substring(0, i);
                 string crit = cp.Id.Substring(i + 1);
 
                 foreach (VariableOfFormula variableName in formula.VariableNames) {
@@ -274,8 +284,10 @@ namespace yaanp.ViewModels {
                             break;
                         }
                         cp.Prefix = variableName.NameInFormula;
-                        cp.Id.Replace(actor, variableName.NameInFormula);
-                        cp.Text.Replace(actor, variableName.NameInFormula);
+                        if (actor.Length > 0) {
+                            cp.Id.Replace(actor, variableName.NameInFormula);
+                            cp.Text.Replace(actor, variableName.NameInFormula);
+                        }
                         break; // check the next given criteria
                     }
                 }
