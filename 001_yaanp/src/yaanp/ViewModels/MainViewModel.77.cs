@@ -142,7 +142,7 @@ namespace yaanp.ViewModels
                             {
                                 var strMessage = Application.Current.Resources["UiStrBadConnectionMessage"].ToString();
                                 var error = new CheckErrorOfModel(_model.DiagramControlLayer.Connections[0].Id,
-                                    _model.DiagramControlLayer.Connections[0].Content.ToString(),
+                                    _model.DiagramControlLayer.Connections[0].Content?.ToString(),
                                     strMessage, ErrorType.Error);
                                 errorOfControlLayer.Add(error);
                             }
@@ -151,7 +151,7 @@ namespace yaanp.ViewModels
                         {
                             var strMessage = Application.Current.Resources["UiStrBadConnectionMessage"].ToString();
                             var error = new CheckErrorOfModel(_model.DiagramControlLayer.Connections[0].Id,
-                                _model.DiagramControlLayer.Connections[0].Content.ToString(),
+                                _model.DiagramControlLayer.Connections[0].Content?.ToString(),
                                 strMessage, ErrorType.Error);
                             errorOfControlLayer.Add(error);
                         }
@@ -186,7 +186,7 @@ namespace yaanp.ViewModels
                             {
                                 if (conn.Source.Id.Equals(goalShape.Id))
                                 {
-                                    if (((RadDiagramItem)conn.Target).TypeNumber == 202)
+                                    if (conn.Target != null && ((RadDiagramItem)conn.Target).TypeNumber == 202)
                                     {
                                         flagHaveConnectionWithGoal = true;
                                         break;
@@ -198,7 +198,7 @@ namespace yaanp.ViewModels
                             {
                                 if (conn.Target.Id.Equals(goalShape.Id))
                                 {
-                                    if (((RadDiagramItem)conn.Source).TypeNumber == 202)
+                                    if (conn.Source != null && ((RadDiagramItem)conn.Source).TypeNumber == 202)
                                     {
                                         flagHaveConnectionWithGoal = true;
                                         break;
@@ -245,8 +245,8 @@ namespace yaanp.ViewModels
                                     {
                                         if (conn.Source.Id.Equals(shellShape.Id))
                                         {
-                                            if ((((RadDiagramItem)conn.Target).TypeNumber == 202)
-                                            || (((RadDiagramItem)conn.Target).TypeNumber == 201))
+                                            if (conn.Target != null && ((((RadDiagramItem)conn.Target).TypeNumber == 202)
+                                            || (((RadDiagramItem)conn.Target).TypeNumber == 201)))
                                             {
                                                 flagHaveConnectionWithShell = true;
                                                 break;
@@ -259,8 +259,8 @@ namespace yaanp.ViewModels
                                     {
                                         if (conn.Target.Id.Equals(shellShape.Id))
                                         {
-                                            if ((((RadDiagramItem)conn.Source).TypeNumber == 202)
-                                                || (((RadDiagramItem)conn.Source).TypeNumber == 201))
+                                            if (conn.Source != null && ((((RadDiagramItem)conn.Source).TypeNumber == 202)
+                                                || (((RadDiagramItem)conn.Source).TypeNumber == 201)))
                                             {
                                                 flagHaveConnectionWithShell = true;
                                                 break;
@@ -355,9 +355,9 @@ namespace yaanp.ViewModels
                                     {
                                         var shape1 = (RadDiagramItem)(conn.Source);
                                         var shape2 = (RadDiagramItem)(conn.Target);
-                                        if (shape1.TypeNumber == 202 || shape1.TypeNumber == 201)
+                                        if (shape1 != null && (shape1.TypeNumber == 202 || shape1.TypeNumber == 201))
                                         {
-                                            if (shape2.TypeNumber == 202 || shape2.TypeNumber == 201)
+                                            if (shape2 != null && (shape2.TypeNumber == 202 || shape2.TypeNumber == 201))
                                             {
                                                 var flagIsNotOverAndNext = false;
 
@@ -387,6 +387,33 @@ namespace yaanp.ViewModels
                                 else
                                 {
                                     break;
+                                }
+                            }
+
+                            // Every shell must have been reached from the goal by the walk.
+                            if (errorOfControlLayer.Count == 0)
+                            {
+                                foreach (var shape in _model.DiagramControlLayer.Shapes)
+                                {
+                                    var diagramItem = (RadDiagramItem)shape;
+                                    if (diagramItem.TypeNumber != 202)
+                                        continue;
+                                    var flagReached = false;
+                                    foreach (var criterionNode in haveSearch)
+                                    {
+                                        if (criterionNode.Id.Equals(diagramItem.Id))
+                                        {
+                                            flagReached = true;
+                                            break;
+                                        }
+                                    }
+                                    if (!flagReached)
+                                    {
+                                        var strMessage = Application.Current.Resources["UiStrShellNotConnect2GoalOrShellMessage"].ToString();
+                                        var error = new CheckErrorOfModel(diagramItem.Id, diagramItem.Content?.ToString(),
+                                            strMessage, ErrorType.Error);
+                                        errorOfControlLayer.Add(error);
+                                    }
                                 }
                             }
 
