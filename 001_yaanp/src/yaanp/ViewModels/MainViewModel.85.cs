@@ -320,6 +320,10 @@ namespace yaanp.ViewModels
                     _model.Save(alertDialog.FileName);
                     _model.CurrentFileSaveStatus = MainModel.FileSaveStatuses.Saved;      //保存文件后认为保存
                 }
+                else
+                {
+                    return;
+                }
             }
             else
             {
