@@ -1325,6 +1325,7 @@ namespace yaanp.ViewModels
                             }
                             catch (Exception)
                             {
+                                throw;
                             }
 
                             //用于在测试中延迟时间
