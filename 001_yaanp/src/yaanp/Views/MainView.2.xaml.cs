@@ -232,6 +232,11 @@ namespace yaanp.Views
             }
             catch (Exception exception)
             {
+                if (_delayOpenFileTimer != null)
+                {
+                    _delayOpenFileTimer.Stop();
+                    _delayOpenFileTimer = null;
+                }
             }
         }
 
