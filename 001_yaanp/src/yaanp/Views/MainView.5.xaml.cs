@@ -375,6 +375,7 @@ namespace yaanp.Views
         private void ButtonNetworkLayerRestore_OnClick(object sender, RoutedEventArgs e)
         {
             ((MainViewModel)DataContext).IsControlLayerMax = false;
+            ((MainViewModel)DataContext).IsNetworkLayerMax = false;
             ((RowDefinition)GridAnpModel.RowDefinitions[0]).Height =
                 new GridLength(_lastCtrlDiagramHeigh, GridUnitType.Pixel);
         }
