@@ -348,6 +348,11 @@ namespace yaanp.XlsxHelper
                     Colors.DarkGray, CellBorderStyle.None,  RadHorizontalAlignment.Center, RadVerticalAlignment.Center, null, -1, false,
                     Colors.Transparent, false);
 
+            if (_normalCellRightTimesNewRomanGreenText == null)
+                _normalCellRightTimesNewRomanGreenText = (CellStyle)NewCellStyle(workbook, NormalStyle, NormalCellRightTimesNewRomanGreenText, false, false, false, false,
+                    Colors.DarkGray, CellBorderStyle.None, RadHorizontalAlignment.Right, RadVerticalAlignment.Center, CommonSharp.FontSourceHanSansSC, -1,
+                    true, Colors.Green, false);
+
             if (_normalCellTimesNewRomanGreenText == null)
                 _normalCellTimesNewRomanGreenText = (CellStyle)NewCellStyle(workbook, NormalStyle, NormalCellTimesNewRomanGreenText, false, false, false, false,
                     Colors.DarkGray, CellBorderStyle.None, RadHorizontalAlignment.Left, RadVerticalAlignment.Center, CommonSharp.FontSourceHanSansSC, -1,
