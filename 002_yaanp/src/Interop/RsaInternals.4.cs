@@ -309,7 +309,11 @@ internal sealed partial class RsaInternals
         public void Remove(object key)
         {
             GlV5eQZhLfymrrXYMtn(hashtable, key);
-            gcb2aOZuysQtJrZmGv5(entries, IndexOfKey(key));
+            int index = IndexOfKey(key);
+            if (index >= 0)
+            {
+                gcb2aOZuysQtJrZmGv5(entries, index);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
