@@ -78,6 +78,7 @@ namespace UvctWdoJZUtpcVp33W
                         }
 
                         ((StringBuilder)mwm3xbc7aS).Append(buffer.ToString());
+                        continue;
                     }
 
                     // Comment characters end an unquoted value only when that flag is set;
