@@ -571,7 +571,7 @@ namespace yaanp.FunctionDialogs.ViewModels
 
         public void ButtonFuzzyTypeHelpClicked()
         {
-            MessageBox.Show("ObjectiveFunctionDialog_Message_FuzzyTypeHelpClicked");
+            MessageBox.Show(Application.Current.Resources["ObjectiveFunctionDialog_Message_FuzzyTypeHelpClicked"].ToString());
         }
 
         /// <summary>
