@@ -253,7 +253,7 @@ namespace dorsarix.FunctionDialogs
 
                         // The toast is shown and the window closes with a true result only after
                         // the export call returns; a failure anywhere in the block leaves the
-                        // dialog open without a message.
+                        // dialog open and shows the error.
                         var msg = (Application.Current.Resources["Message_Export_Successful_Saved_At_Path"].ToString())
                                   + fileName;
                         UiUtilities.UiUtilities.ShowDesktopAlert((Application.Current.Resources["Toast_Export_Successful"]).ToString(), msg);
@@ -263,8 +263,9 @@ namespace dorsarix.FunctionDialogs
 
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(this, ex.Message);
                 }
             }
         }
