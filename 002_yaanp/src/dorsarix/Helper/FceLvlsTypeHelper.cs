@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows;
 using dorsarix.DataStructures;
@@ -35,17 +36,14 @@ namespace dorsarix.Helper
 
                     int numLvlsType = 0;
                     // The first line must start with "2-", and the level type count is the text
-                    // after its last colon.
+                    // after it, as SaveFceLevelSettings writes it.
                     string firstLine = sr.ReadLine();       //所有数据自带头部
                     if (firstLine != null)
                     {
                         if (firstLine.IndexOf("2-") != 0)
                             throw new Exception("模糊评判等级类型配置文件错误！");
 
-                        int index = firstLine.LastIndexOf(':');
-                        // When there is no colon, LastIndexOf gives -1, so the whole line is
-                        // converted and the "2-" prefix makes the conversion throw.
-                        numLvlsType = Convert.ToInt32(firstLine.Substring(index + 1));
+                        numLvlsType = Convert.ToInt32(firstLine.Substring(2));
 
                     }
                     else
@@ -60,7 +58,7 @@ namespace dorsarix.Helper
                     {
                         List<FceLevel> fceLevels = new List<FceLevel>();
                         // Each type starts with "N>", then its name, then the level count after
-                        // the last colon. A file that ends early makes ReadLine return null, and
+                        // the last '|'. A file that ends early makes ReadLine return null, and
                         // the null reference here drops into the fallback.
                         string secondLine = sr.ReadLine();
                         if (secondLine.IndexOf("N>") != 0)
@@ -68,20 +66,20 @@ namespace dorsarix.Helper
 
                         int numLvlsContent = 0;
                         string lvlstypeName;
-                        int index = secondLine.LastIndexOf(':');
-                        // The name sits between the two-character prefix and the last colon.
+                        int index = secondLine.LastIndexOf('|');
+                        // The name sits between the two-character prefix and the last '|'.
                         lvlstypeName = secondLine.Substring(2, index - 2);
 
                         numLvlsContent = Convert.ToInt32(secondLine.Substring(index + 1));
                         for (int j = 0; j < numLvlsContent; j++)
                         {
                             string thirdLine = sr.ReadLine();
-                            // Each level line must start with "<1-". Only the first two characters
-                            // are removed before the rest becomes the level name.
+                            // Each level line must start with "<1-". The three-character prefix
+                            // is removed before the rest becomes the level name.
                             if (thirdLine.IndexOf("<1-") != 0)
                                 throw new Exception("模糊评判等级类型配置文件错误！");
 
-                            string lvlContent = thirdLine.Substring(2);
+                            string lvlContent = thirdLine.Substring(3);
                             fceLevels.Add(new FceLevel(lvlContent));
                         }
 
@@ -175,9 +173,9 @@ namespace dorsarix.Helper
                 {
                     using (StreamWriter sw = new StreamWriter(stream, Encoding.UTF8))
                     {
-                        // The header records the count of all entries, including any null or empty
-                        // types that the loop below skips.
-                        sw.WriteLine("2-" + levels.Count.ToString());
+                        // The header records the count of the types the loop below writes, leaving
+                        // out any null or empty types that it skips.
+                        sw.WriteLine("2-" + levels.Count(l => l != null && l.FceLevels != null && l.FceLevels.Count > 0).ToString());
 
                         foreach (var lvlType in levels)
                         {
