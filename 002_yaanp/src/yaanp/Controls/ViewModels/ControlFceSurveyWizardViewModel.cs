@@ -180,13 +180,19 @@ namespace yaanp.Controls.ViewModels
         public bool ExcelFceChecked
         {
             get { return _excelFceChecked; }
-            set { _excelFceChecked = value; OnPropertyChanged("ExcelFceChecked"); }
+            set { _excelFceChecked = value; OnPropertyChanged("ExcelFceChecked");
+                OnPropertyChanged("SingleTesteeSummaryString");
+                OnPropertyChanged("IsSingleTestee");
+            }
         }
 
         public bool WjxFceChecked
         {
             get { return _wjxFceChecked; }
-            set { _wjxFceChecked = value; OnPropertyChanged("WjxFceChecked"); }
+            set { _wjxFceChecked = value; OnPropertyChanged("WjxFceChecked");
+                OnPropertyChanged("SingleTesteeSummaryString");
+                OnPropertyChanged("IsSingleTestee");
+            }
         }
       
         public bool ExcelAdvModeChecked
@@ -260,8 +266,8 @@ namespace yaanp.Controls.ViewModels
                 {
                     _excelSurveyCustomDate = value;
                     _excelSurveyCustomDateStr = _excelSurveyCustomDate.ToShortDateString();
-                    OnPropertyChanged("OutputXmlPath");
-                    OnPropertyChanged("CriterionName");
+                    OnPropertyChanged("ExcelSurveyCustomDate");
+                    OnPropertyChanged("ExcelSurveyCustomDateStr");
                 }
             }
         }
