@@ -236,6 +236,8 @@ namespace yaanp.FunctionDialogs.ViewModels {
                                           (Brush) Diagram.Background, new Thickness(), dpi);
                 }
 
+                memStream.Position = 0;
+
                 //生成的图片源
                 var bitmapImage = new BitmapImage();
 
