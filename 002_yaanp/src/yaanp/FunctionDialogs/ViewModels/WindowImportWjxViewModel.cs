@@ -192,6 +192,8 @@ namespace yaanp.FunctionDialogs.ViewModels
             // The dialog has already closed with a file chosen here; a cancelled dialog returns
             // earlier without changing any state.
             UIServices.SetBusyState();
+            try
+            {
             bool s;
             string h;
             FCEModel m = FceSurveyQuesGenerator.GetDataFromWjxMeta(dlg.FileName, out s, out h);
@@ -234,6 +236,12 @@ namespace yaanp.FunctionDialogs.ViewModels
             else  //有权重的模式
             {
                 SurveyType = Application.Current.Resources["TipsHasWeight"].ToString();
+            }
+            }
+            catch (Exception exception)
+            {
+                string title = Application.Current.Resources["Error"].ToString();
+                MessageBox.Show(exception.Message, title, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
