@@ -308,9 +308,10 @@ namespace yaanp.FunctionDialogs
                 }
                 else if (result == MessageBoxResult.No)
                 {
+                    // When the user declines to save, Dirty is cleared first, so Closing does not
+                    // ask the save question again.
+                    viewModel.Dirty = false;
                     DialogResult = true;
-                    // When the user declines to save, Dirty is still set, so Close raises Closing
-                    // and the save question appears again.
                     this.Close();
                 }
                 else
@@ -399,6 +400,11 @@ namespace yaanp.FunctionDialogs
             }
 
             AFceLevel item = (AFceLevel)e.AddedItems[0];
+            if (ReferenceEquals(item, _currentLevels))
+            {
+                return;
+            }
+
             _currentLevels = item;
             // This flag stays set only while Text is assigned, so the TextChanged handler can tell
             // a programmatic fill from user typing and leave Dirty untouched.
@@ -425,8 +431,10 @@ namespace yaanp.FunctionDialogs
             // Rebuilding the collection makes the list box refresh its displayed LevelsName, since
             // editing the name on the item alone does not update the list. This runs even while
             // _ignoreTextFill is set, so every selection change also replaces the collection.
+            AFceLevel selected = ListBoxFceLevelTypes.SelectedItem as AFceLevel;
             List<AFceLevel> current = new List<AFceLevel>(viewModel.FceLevels);
             viewModel.FceLevels = new System.Collections.ObjectModel.ObservableCollection<AFceLevel>(current);
+            ListBoxFceLevelTypes.SelectedItem = selected;
             // The check comes after the refresh so a programmatic fill still updates the list, but
             // it does not mark the settings as changed.
             if (this._ignoreTextFill)
