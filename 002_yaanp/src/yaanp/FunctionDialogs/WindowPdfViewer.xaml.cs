@@ -44,6 +44,7 @@ namespace yaanp.FunctionDialogs
                 {
                     // The timer ticks every Const.PdfChangePageTimer seconds and keeps retrying
                     // until a page change succeeds.
+                    _delayChangePageTimer?.Stop();
                     _delayChangePageTimer = new DispatcherTimer();
                     _delayChangePageTimer.Tick += ChangePageDelayChangePageTimerOnTick;
                     _delayChangePageTimer.Interval = new TimeSpan(0, 0, Const.PdfChangePageTimer);
