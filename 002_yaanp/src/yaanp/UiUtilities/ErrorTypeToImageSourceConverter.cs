@@ -17,17 +17,17 @@ namespace yaanp.UiUtilities
             // Exceed and any unlisted error type share the same icon, so a new ErrorType member
             // needs its own branch to show a different picture.
             if (b == ErrorType.Exceed)
-            { imageSource = new BitmapImage(new Uri(@"..\\Screen/icon/exceed.png")); }
+            { imageSource = new BitmapImage(new Uri(@"..\\Screen/icon/exceed.png", UriKind.Relative)); }
             else if (b == ErrorType.Empty)
-            { imageSource = new BitmapImage(new Uri(@"..\\Screen/icon/empty.png")); }
+            { imageSource = new BitmapImage(new Uri(@"..\\Screen/icon/empty.png", UriKind.Relative)); }
             else if (b==ErrorType.IncorrectFormat)
             {
                 // A new BitmapImage is built on every call, so no image is shared between
                 // bindings.
-                imageSource = new BitmapImage(new Uri(@"..\\Screen/icon/attention.png"));
+                imageSource = new BitmapImage(new Uri(@"..\\Screen/icon/attention.png", UriKind.Relative));
             }
             else
-            { imageSource = new BitmapImage(new Uri(@"..\\Screen/icon/exceed.png")); }
+            { imageSource = new BitmapImage(new Uri(@"..\\Screen/icon/exceed.png", UriKind.Relative)); }
             
             return imageSource;
         }
