@@ -456,9 +456,18 @@ namespace yaanp.ViewModels
                     {
                         int row = rowIndx;
                         int column = columnFirst + index2;
-                        // A cell that is not an integer throws here. This is outside the try, so
-                        // the exception leaves the method.
-                        int scoreValue = Convert.ToInt32(worksheet.Cells[row, column, row, column].GetValue().Value.RawValue);
+                        // A cell that is not an integer is reported with its row number.
+                        int scoreValue;
+                        try
+                        {
+                            scoreValue = Convert.ToInt32(worksheet.Cells[row, column, row, column].GetValue().Value.RawValue);
+                        }
+                        catch (Exception)
+                        {
+                            message = Application.Current.Resources["读取Excel数据出错"].ToString();
+                            errs.Add(message + rowIndx);
+                            continue;
+                        }
                         // Zero and negative ratings are all stored as -1.
                         if (scoreValue <= 0)
                         {
