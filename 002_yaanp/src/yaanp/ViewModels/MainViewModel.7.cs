@@ -69,7 +69,7 @@ namespace yaanp.ViewModels
 
             // Grid rows are one-based against the list, so row index Count still maps to the last
             // item at Count - 1; anything past it has no data.
-            if (e.RowIndex > _membershipResultsOfTestee.Count)
+            if (_membershipResultsOfTestee.Count == 0 || e.RowIndex > _membershipResultsOfTestee.Count)
             {
                 //the cell is out of index range
                 return;
