@@ -581,6 +581,19 @@ namespace yaanp.XlsxHelper
                     "Times New Roman", -1, true, Colors.Green, false
                     );
             }
+            if (_normalCellRightTimesNewRomanGreenText == null)
+            {
+                _normalCellRightTimesNewRomanGreenText = NewCellStyle(
+                    workbook,
+                    NormalStyle,
+                    NormalCellRightTimesNewRomanGreenText,
+                    false, false, false, false, Colors.DarkGray,
+                    CellBorderStyle.None,
+                    RadHorizontalAlignment.Right,
+                    RadVerticalAlignment.Center,
+                    "Times New Roman", -1, true, Colors.Green, false
+                    );
+            }
             #endregion
 
         }
