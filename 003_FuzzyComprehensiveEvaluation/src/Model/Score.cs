@@ -48,7 +48,7 @@ namespace FuzzyComprehensiveEvaluation.Model {
             get => _val;
             set {
                 _val = value;
-                for (int i = 0; i < _lvNumber; i++) {
+                for (int i = 0; i < _term.Length; i++) {
                     if (i != _val - 1) {
                         _term[i] = false;
                         continue;
