@@ -144,7 +144,7 @@ namespace AnpLib.Algorithm
                 if (DistanceOfColumns(bList[index], bList[index + 1], ColumnScaleType.Column) < 1e-12)
                 {
                     limitB = MatrixCalculator.Normalize(bList[index + 1]) as double[][];
-                    limitB = MatrixCalculator.NormalizeAllColumn(bList[index + 1]) as double[][];
+                    limitB = MatrixCalculator.NormalizeAllColumn(limitB) as double[][];
                     cycleTimes = -1;
                     return limitB;
                 }
