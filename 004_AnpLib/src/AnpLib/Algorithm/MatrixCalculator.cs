@@ -1033,10 +1033,15 @@ namespace AnpLib.Algorithm
                     // matrix still pays for every cofactor before the exception.
                     retMatrix = AdjointMatrix(matrix);
                     determinant = Determinant(matrix);
-                    // The singularity test uses an absolute tolerance of 1e-6, much looser than
-                    // the 1e-100 test for the 1x1 case. A matrix of small scale can be rejected
-                    // even when it is invertible.
-                    if (Math.Abs(determinant) <= 0.000001)
+                    // The singularity test is relative to the product of the row lengths, which
+                    // bounds the determinant, so a matrix of small scale is not rejected only for
+                    // its scale, while one that is singular but for rounding still is.
+                    double scale = 1;
+                    foreach (double[] row in matrix)
+                    {
+                        scale *= Math.Sqrt(row.Sum(item => item * item));
+                    }
+                    if (Math.Abs(determinant) <= 1e-12 * scale)
                     {
                         throw new MatrixCalcException(StringResourcesManager.GetStringFromError("matrix_has_no_inverse_matrix"));
                     }
