@@ -142,6 +142,7 @@ namespace AnpLib.DataStructure
             result.Matrices = this.Matrices?.Clone();
             result.LastModifyDatetime = this.LastModifyDatetime;
             result.WeightNotNormalized = this.WeightNotNormalized;
+            result.Weight = this.Weight;
             return result;
         }
 
