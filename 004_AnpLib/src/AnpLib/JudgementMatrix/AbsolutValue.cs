@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 
 namespace AnpLib.JudgementMatrix
 {
@@ -28,9 +29,9 @@ namespace AnpLib.JudgementMatrix
             dataNode.Attributes.Append(attr);
 
             attr = xmlDoc.CreateAttribute("Value");
-            // The "r" format writes enough digits for Read to restore the exact double, but it
-            // uses the current culture's decimal separator.
-            attr.Value = Value.ToString("r");
+            // The "r" format writes enough digits for Read to restore the exact double, and it
+            // uses the invariant culture's decimal separator.
+            attr.Value = Value.ToString("r", CultureInfo.InvariantCulture);
             dataNode.Attributes.Append(attr);
 
             return dataNode;
@@ -42,9 +43,11 @@ namespace AnpLib.JudgementMatrix
             double val;
 
             id = dataNode.GetAttribute("ElementId");
-            // Parses with the current culture, so the value reads back correctly only under the
-            // culture that wrote it.
-            val = Convert.ToDouble(dataNode.GetAttribute("Value"));
+            // Parses with the invariant culture, falling back to the current culture for values
+            // written in a culture-specific format.
+            string valueText = dataNode.GetAttribute("Value");
+            if (!double.TryParse(valueText, NumberStyles.Float, CultureInfo.InvariantCulture, out val))
+                val = Convert.ToDouble(valueText);
 
             // Both values are assigned only after parsing succeeds, so a failed parse leaves this
             // object unchanged.
