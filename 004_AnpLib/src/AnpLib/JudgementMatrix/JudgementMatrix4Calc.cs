@@ -1368,14 +1368,17 @@ namespace AnpLib.JudgementMatrix
                                 _matrix4calc[i][j] = _ori_matrix4calc[i][j];
                             }
                         }
+
+                        CalWeightiness(matrixCalcMethod, emPrecise);
+                        result = false;
                     }
 
                     break;
                 case AdjustMethod.MinimumChange:
 
                     _adjustAlgorithm = MatrixAdjustAlgorithm.IntervalNumber;
-                    // The result of this branch comes only from AdjustIntervalNumber. The other
-                    // branches leave result at true.
+                    // The result of this branch comes only from AdjustIntervalNumber. In the other
+                    // branches result turns false only when the stepwise method fails.
                     result = AdjustIntervalNumber(paras);
 
                     break;
@@ -1398,6 +1401,9 @@ namespace AnpLib.JudgementMatrix
                                         _matrix4calc[i][j] = _ori_matrix4calc[i][j];
                                     }
                                 }
+
+                                CalWeightiness(matrixCalcMethod, emPrecise);
+                                result = false;
                             }
                         }
                         else
@@ -1440,6 +1446,9 @@ namespace AnpLib.JudgementMatrix
                                         _matrix4calc[i][j] = _ori_matrix4calc[i][j];
                                     }
                                 }
+
+                                CalWeightiness(matrixCalcMethod, emPrecise);
+                                result = false;
                             }
                         }
                     }
