@@ -162,9 +162,8 @@ namespace AnpLib.JudgementMatrix
 
             for (i = 0; i < values.Length; i++)
             {
-                // Plain string equality, so the marker must be written exactly as in the list; a
-                // value equal in number but spelled differently does not match.
-                if (values[i].Equals(EqualScaleString) == true)
+                // The marker matches by value, so "1/1" marks the level written "1".
+                if (IsEqualScale(values[i]) == true)
                 {
                     isBeforeEqual = false;
                     continue;
@@ -200,6 +199,21 @@ namespace AnpLib.JudgementMatrix
             }
 
             return true;
+        }
+
+        /// <summary>
+        ///   Whether the level string has the value of the equal marker
+        /// </summary>
+        private bool IsEqualScale(string value)
+        {
+            try
+            {
+                return Math.Abs(NumberConvertor.ToDouble(value) - NumberConvertor.ToDouble(EqualScaleString)) < 1e-8;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>
@@ -256,7 +270,7 @@ namespace AnpLib.JudgementMatrix
             // itself, giving the number of levels on one side including equal.
             while (n < values.Length)
             {
-                if (values[n].Equals(EqualScaleString) == true)
+                if (IsEqualScale(values[n]) == true)
                 {
                     break;
                 }
@@ -391,6 +405,11 @@ namespace AnpLib.JudgementMatrix
             }
 
             values = GetScaleValues();
+
+            if (values == null)
+            {
+                return NaValue;
+            }
 
             // Assumes the values are in ascending order; anything below the first or above the
             // last level is clamped to the column limits.
