@@ -87,7 +87,7 @@ namespace AnpLib.JudgementMatrix
             }
             // Convert.ToInt32 throws on a non-integer attribute, so only whole-number scale values
             // can be imported here.
-            int val = Convert.ToInt32(dataNode.GetAttribute(Strings.STR_JM3));
+            int val = Convert.ToInt32(dataNode.GetAttribute(Strings.STR_JM10));
             double a129Val = Get129ValueFromAhpRelativeValue(val);
             _elementId1 = uiD1;
             _elementId2 = uiD2;
