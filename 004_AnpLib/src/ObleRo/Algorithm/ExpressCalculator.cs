@@ -33,7 +33,7 @@ namespace AnpLib.Algorithm
                         }}
                     }}
                 }}");
-            string tempClassCode = sb.Replace("{2}", exString).ToString();
+            string tempClassCode = string.Format(sb.ToString(), "temp", "", exString);
             string code = tempClassCode;
             provider = new CSharpCodeProvider();
             CompilerResults results = provider.CompileAssemblyFromSource(parameters, new string[] { code }); //动态编译表达式代码
