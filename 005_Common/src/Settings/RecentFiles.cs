@@ -52,7 +52,7 @@ namespace Common.Settings
                 // The settings folder (under the user's application data) is made by nothing
                 // else, so it is created here before the first copy.
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filePathname)));
-                File.Copy(Environment.CurrentDirectory + @"/ressources/" + "Openrecentfile.xml", filePathname);
+                File.Copy(Environment.CurrentDirectory + @"/ressources/" + "Openrecentfile.xml", filePathname, true);
                 //Essayer de charger le fichier de paramètres
                 try
                 {
