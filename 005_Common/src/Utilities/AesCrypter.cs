@@ -109,8 +109,10 @@ namespace Common.Utilities
             }
             key = key.Substring(0, 32);
             // Only a 32-byte result is a valid 256-bit key. If a character in the first 32 encodes
-            // to several UTF-8 bytes, the key grows longer and Aes rejects it.
-            return Encoding.UTF8.GetBytes(key);
+            // to several UTF-8 bytes, the encoded key is cut back to its first 32 bytes.
+            byte[] keyBytes = Encoding.UTF8.GetBytes(key);
+            Array.Resize(ref keyBytes, 32);
+            return keyBytes;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
