@@ -42,7 +42,7 @@ namespace Common.Utilities
         {
             // None of these is "-", so the order of replacement does not matter. For example,
             // "a:b?c" becomes "a-b-c".
-            string[] forbiddenChars = { "<", ">", ":", "'", "/", @"\", "|", "?", "*", "%", "&", "#" };
+            string[] forbiddenChars = { "<", ">", ":", "\"", "'", "/", @"\", "|", "?", "*", "%", "&", "#" };
             var result = filename;
             for (int i = 0; i < forbiddenChars.Length; i++)
             {
