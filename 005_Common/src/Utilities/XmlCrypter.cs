@@ -63,7 +63,7 @@ namespace Common.Utilities
         public static void EncryptXmlStringsAndSave(string versionId, string fileHeaderString, string rootElementName
                                                       , string data, string key, byte[] iv, string saveFilename, long picSize = -1, string picBase64 = null)
         {
-            string xmlBase64 = Md5Crypter.MD5OfStringUTF8(new AesCrypter(key, iv).Encrypt(data.Trim()));
+            string xmlBase64 = new AesCrypter(key, iv).Encrypt(data.Trim());
             string xmlMainString = string.Concat(Helper.XMLMAINBEGIN, rootElementName, Helper.XMLMAINMIDDLE, fileHeaderString, Helper.XMLMAINMIDDLE2, rootElementName, Helper.XMLMAINEND);
             XmlDocument xml = new XmlDocument();
             xml.LoadXml(xmlMainString);
