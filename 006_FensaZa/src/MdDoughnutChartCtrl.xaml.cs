@@ -207,7 +207,7 @@ namespace FensaZa
 		{
 			// The stream is disposed in finally, so the file handle is released even if the export
 			// throws.
-			Stream stream = File.Open(filename, FileMode.OpenOrCreate);
+			Stream stream = File.Open(filename, FileMode.Create);
 			try
 			{
 				// The chart must already be rendered and laid out for the image to have content.
