@@ -73,6 +73,7 @@ namespace FensaZa
                 foreach (var nv in _dataCurrent)
                 {
                     _barSeries = ResetLinearSeries(nv);
+                    _barSeries.ShowLabels = _showLabel;
 
                     ChartMain.Series.Add(_barSeries);
                     _barSeries.DataContext = nv;
@@ -197,9 +198,11 @@ namespace FensaZa
             set
             {
                 _showLabel = value;
-                // _barSeries is only the last series built, so this changes labels on that one
-                // series only, not on every line.
-                _barSeries.ShowLabels = _showLabel;
+                // Labels are changed on every series shown in the chart.
+                foreach (var series in ChartMain.Series)
+                {
+                    series.ShowLabels = _showLabel;
+                }
             }
         }
         /// <summary>
