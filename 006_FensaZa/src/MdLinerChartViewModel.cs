@@ -411,7 +411,7 @@ namespace FensaZa
                 this.AxisMaxValue = 1;
                 this.AxisStep = 0.25;           
                 this.AxisTitleVerical = "Тыс. ₽";
-                this.AxisLabelFormat = "N0";
+                this.AxisLabelFormat = "P0";
             }
         }
     }
