@@ -135,11 +135,12 @@ namespace FensaZa
             get => _horizonalBar;
             set
             {
+                var swapAxes = _horizonalBar != value;
                 _horizonalBar = value;
-                // Turning this off only changes the orientation. The axes are not swapped back.
-                if (!_horizonalBar)
+                // The axes are swapped only when the setting actually changes.
+                if (!swapAxes)
                 {
-                    _viewModel.ChartOrientation = Orientation.Vertical;
+                    _viewModel.ChartOrientation = _horizonalBar ? Orientation.Horizontal : Orientation.Vertical;
                     return;
                 }
 
@@ -151,7 +152,7 @@ namespace FensaZa
                 ChartMain.VerticalAxis = null;
                 ChartMain.HorizontalAxis = verticalAxis;
                 ChartMain.VerticalAxis = horizontalAxis;
-                _viewModel.ChartOrientation = Orientation.Horizontal;
+                _viewModel.ChartOrientation = _horizonalBar ? Orientation.Horizontal : Orientation.Vertical;
             }
         }
         #endregion
