@@ -217,6 +217,7 @@ namespace FensaZa
                 // Zkop√≠rovat
 
                 _dataCurrent.Clear();
+                ChartMain.Series.Clear();
                 // Each row is copied, so later edits to the caller's lists do not reach the
                 // plotted series.
                 foreach (var criterion in _data)
@@ -316,7 +317,7 @@ namespace FensaZa
         private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             // Adjust to the height
-            ScrollLegend.Height = GridMain.ActualHeight - 29;
+            ScrollLegend.Height = System.Math.Max(0, GridMain.ActualHeight - 29);
         }
     }
 }
