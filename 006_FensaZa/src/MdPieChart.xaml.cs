@@ -205,7 +205,7 @@ namespace FensaZa
         /// <param name="filename"></param>
         public void ExportToPng(string filename)
         {
-            using (var stream = File.Open(filename, FileMode.OpenOrCreate))
+            using (var stream = File.Open(filename, FileMode.Create))
             {
                 // The chart is rendered in its current state, including the active label strategy.
                 // The using block closes the file once the export finishes.
