@@ -374,7 +374,7 @@ namespace FensaZa
 
         public void ExportToPng(string filename)
         {
-            using (Stream stream = File.Open(filename, FileMode.OpenOrCreate))
+            using (Stream stream = File.Open(filename, FileMode.Create))
             {
                 ChartMain.ExportToImage(stream, new PngBitmapEncoder());
             }
