@@ -379,12 +379,12 @@ namespace FensaZa
 
 
         /// <summary>
-        /// OpenOrCreate does not truncate, so a longer existing file keeps trailing bytes after the
-        /// new image.
+        /// Create truncates any existing file, so a longer existing file keeps no trailing bytes
+        /// after the new image.
         /// </summary>
         public void ExportToPng(string filename)
         {
-            using (var stream = File.Open(filename, FileMode.OpenOrCreate))
+            using (var stream = File.Open(filename, FileMode.Create))
             {
                 ChartMain.ExportToImage(stream, new System.Windows.Media.Imaging.PngBitmapEncoder());
             }
