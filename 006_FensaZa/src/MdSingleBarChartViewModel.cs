@@ -51,7 +51,7 @@ namespace FensaZa
 
             _axisTitleHorizontal = string.Empty;
             _axisTitleVerical = "Bank";
-            _axisLabelFormat = "p0";
+            _axisLabelFormat = "n0";
             _axisStep = 5000;
             _axisMaxValue = 20000;
 
@@ -241,7 +241,7 @@ namespace FensaZa
                 if (_axisLabelFitMode != value)
                 {
                     _axisLabelFitMode = value;
-                    this.OnPropertyChanged("CategoryAxisLabelFitMode");
+                    this.OnPropertyChanged("LabelFitMode");
                 }
             }
         }
@@ -392,7 +392,7 @@ namespace FensaZa
                 {
                     this.GapLength = 0.2;
                     this.AxisTitleVerical = "Bank";
-                    this.AxisLabelFormat = "p0";
+                    this.AxisLabelFormat = "n0";
                     this.AxisStep = 5000;
                     this.AxisMaxValue = 20000;
                     break;
@@ -417,7 +417,7 @@ namespace FensaZa
                 {
                     this.GapLength = 0.5;
                     this.AxisTitleVerical = "Bank";
-                    this.AxisLabelFormat = "p0";
+                    this.AxisLabelFormat = "n0";
 
                     this.AxisStep = 16500;
                     this.AxisMaxValue = 70000;
