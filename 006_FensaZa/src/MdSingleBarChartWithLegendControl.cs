@@ -125,14 +125,14 @@ namespace FensaZa
         
         /// <summary>
         /// Each call makes a new axis that stays bound to the view model, so later changes to
-        /// LabelFitMode or AxisTitleVerical reach it without rebuilding it.
+        /// LabelFitMode or the title of the axis it replaces reach it without rebuilding it.
         /// </summary>
         CategoricalAxis ResetAxis()
         {
             var axis = new CategoricalAxis();
             var binding = new Binding(nameof(_viewModel.LabelFitMode)) { Source = _viewModel };
             BindingOperations.SetBinding(axis, Axis.LabelFitModeProperty, binding);
-            var binding2 = new Binding(nameof(_viewModel.AxisTitleVerical)) { Source = _viewModel };
+            var binding2 = new Binding(_horizonalBar ? nameof(_viewModel.AxisTitleVerical) : nameof(_viewModel.AxisTitleHorizontal)) { Source = _viewModel };
             BindingOperations.SetBinding(axis, Axis.TitleProperty, binding2);
 
             return axis;
