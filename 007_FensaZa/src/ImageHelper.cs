@@ -5,6 +5,7 @@ using System.Windows.Media.Imaging;
 using System.Drawing;
 using System.IO;
 using System.Windows.Interop;
+using System.Runtime.InteropServices;
 using System.Windows;
 
 
@@ -61,10 +62,21 @@ namespace FensaZa
             return result;
         }
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public static BitmapSource ConvertBitmapToBitmapSource(object bmp)
         {
-            // Int32Rect.Empty converts the full bitmap.
-            return Imaging.CreateBitmapSourceFromHBitmap(((Bitmap)bmp).GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr hBitmap = ((Bitmap)bmp).GetHbitmap();
+            try
+            {
+                // Int32Rect.Empty converts the full bitmap.
+                return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            }
+            finally
+            {
+                DeleteObject(hBitmap);
+            }
         }
 
         public static Bitmap GetBitmapFromBitmapSource(object bmpSource)
@@ -76,8 +88,11 @@ namespace FensaZa
                 BmpBitmapEncoder encoder = new BmpBitmapEncoder();
                 encoder.Frames.Add(BitmapFrame.Create((BitmapSource)bmpSource));
                 encoder.Save(memoryStream);
-                // Bitmap keeps reading its stream, yet the stream is disposed below.
-                result = new Bitmap(memoryStream);
+                // Bitmap keeps reading its stream, so a copy independent of the stream is returned.
+                using (Bitmap streamBitmap = new Bitmap(memoryStream))
+                {
+                    result = new Bitmap(streamBitmap);
+                }
             }
             finally
             {
