@@ -270,12 +270,11 @@ namespace FensaZa
 
         public void SetLanguage(string langString)
         {
-            // The culture name is compared whole and upper-cased against the enum names, so a name
-            // with a region part such as a hyphenated culture does not match and falls through to
-            // English.
+            // The upper-cased name is matched whole or by its region part against the enum names, so
+            // CN and zh-CN give Chinese, JP and ja-JP Japanese; any other falls through to English.
             string lang = langString.ToUpper();
 
-            if (lang == MdLanguage.Jp.ToString())
+            if (("-" + lang).EndsWith("-" + MdLanguage.Jp.ToString().ToUpper()))
             {
                 this.LabelStrategyTitle.Content = "スマート・ラベル形式";
                 this.RadioDisableSmartLabel.Content = "スマート・ラベル形式を無効";
@@ -287,7 +286,7 @@ namespace FensaZa
                 return;
             }
 
-            if (lang == MdLanguage.Cn.ToString())
+            if (("-" + lang).EndsWith("-" + MdLanguage.Cn.ToString().ToUpper()))
             {
                 this.LabelStrategyTitle.Content = "标签位置";
                 this.RadioDisableSmartLabel.Content = "禁用标签";
