@@ -73,8 +73,8 @@ namespace FensaZa
                 }
 
                 // This also removes the LineSeries declared in the XAML. After this loop,
-                // _barSeries refers to the last series added, and ShowLabel applies only to that
-                // series.
+                // _barSeries refers to the last series added, and ShowLabel applies to every
+                // series in the chart.
                 ChartMain.Series.Clear();
                 foreach (var seriesData in _dataCurrent)
                 {
@@ -277,9 +277,12 @@ namespace FensaZa
             set
             {
                 _showLabel = value;
-                // Only _barSeries is affected, which is the XAML series before Data is set and the
-                // last created series after it.
-                _barSeries.ShowLabels = _showLabel;
+                // Every series currently in the chart is affected, which is the XAML series before
+                // Data is set and all created series after it.
+                foreach (var series in ChartMain.Series)
+                {
+                    series.ShowLabels = _showLabel;
+                }
             }
         }
 
