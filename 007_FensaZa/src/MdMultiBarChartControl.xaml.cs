@@ -146,9 +146,10 @@ namespace FensaZa {
         public bool HorizonalBar {
             get { return _horizonalBar; }
             set {
+                var changed = _horizonalBar != value;
                 _horizonalBar = value;
-                // The axes are swapped on every true assignment and never on false.
-                if (_horizonalBar) {
+                // The axes are swapped whenever the orientation changes.
+                if (changed) {
                     var a = (CartesianAxis) ChartMain.HorizontalAxis;
                     var t = (CartesianAxis) ChartMain.VerticalAxis;
                     // Both axes are detached before being reassigned, so neither axis instance is
@@ -331,9 +332,9 @@ namespace FensaZa {
         /// </summary>
         /// <param name="filename">Name of file.</param>
         public void ExportToPng(string filename) {
-            // The file is opened or created at the given path, and the stream is disposed once the
+            // The file is created or overwritten at the given path, and the stream is disposed once the
             // image has been written.
-            using (var stream = File.Open(filename, FileMode.OpenOrCreate)) {
+            using (var stream = File.Open(filename, FileMode.Create)) {
 #pragma warning disable CA1062
                 ChartMain.ExportToImage(stream, new PngBitmapEncoder());
 #pragma warning restore CA1062
@@ -344,8 +345,8 @@ namespace FensaZa {
         private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e) {
 #pragma warning disable CA1062
             // The legend takes the grid height minus 29. For example, a grid of 400 gives a legend
-            // of 371; a grid shorter than 29 gives a negative height.
-            ScrollLegend.Height = GridMain.ActualHeight - 29;
+            // of 371; a grid shorter than 29 gives a height of zero.
+            ScrollLegend.Height = Math.Max(0, GridMain.ActualHeight - 29);
 #pragma warning restore CA1062
         }
     }
