@@ -37,10 +37,8 @@ namespace FensaZa
             // 20000, step 5000, format N0), except that the vertical title starts empty instead of
             // "(km)".
             this._chartOrientation = Orientation.Vertical;
-            // Starts in Stack mode, which is consistent with IsShowLabelsEnabled being true here
-            // only because the BarCombineMode setter is bypassed; UpdateLabelsConfiguration does
-            // not run for this initial value.
-            this._barCombineMode = ChartSeriesCombineMode.Stack;
+            // Starts in Cluster mode, which these defaults and IsShowLabelsEnabled match.
+            this._barCombineMode = ChartSeriesCombineMode.Cluster;
             this._isShowLabelsEnabled = true;
             this._axisLabelFitMode = AxisLabelFitMode.Rotate;
             this._gapLength = 0.2;
@@ -76,6 +74,7 @@ namespace FensaZa
                     // Runs after the BarCombineMode notification, so handlers of that change still
                     // see the old ShowLabels and IsShowLabelsEnabled values.
                     this.UpdateLabelsConfiguration(this._barCombineMode);
+                    this.UpdateAxisConfiguration(this._barCombineMode);
                 }
             }
         }
