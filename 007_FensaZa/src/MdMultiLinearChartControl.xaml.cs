@@ -190,12 +190,12 @@ namespace FensaZa
 
             set
             {
+                bool changed = this._horizonalBar != value;
                 this._horizonalBar = value;
 
                 // The two axes are detached before being reassigned, so neither axis object is
-                // attached to both slots at once. Setting the property to false leaves the axes as
-                // they are and only updates the orientation in the view model.
-                if (_horizonalBar)
+                // attached to both slots at once. The axes are swapped only when the value changes.
+                if (changed)
                 {
                     CartesianAxis horizontalAxis = this.ChartMain.HorizontalAxis as CartesianAxis;
 
@@ -208,7 +208,10 @@ namespace FensaZa
                     ChartMain.HorizontalAxis = verticalAxis;
 
                     ChartMain.VerticalAxis = horizontalAxis;
+                }
 
+                if (_horizonalBar)
+                {
                     _viewModel.ChartOrientation = System.Windows.Controls.Orientation.Horizontal;
                 }
                 else
@@ -242,9 +245,8 @@ namespace FensaZa
 
             set
             {
-                // Because _chartProp is set in the constructor, this guard returns only when it
-                // has been nulled; a null value passed in is still stored below.
-                if (_chartProp == null)
+                // A null value is ignored, so _chartProp keeps its current settings.
+                if (value == null)
                 {
                     return;
                 }
@@ -275,9 +277,8 @@ namespace FensaZa
 
         public List<List<BaseMultiData>> Data
         {
-            // Replacing the data rebuilds every series from _dataCurrent but does not clear
-            // ChartMain.Series first, so each assignment adds a new set of series on top of any
-            // already shown.
+            // Replacing the data clears ChartMain.Series and rebuilds every series from
+            // _dataCurrent.
             get
             {
                 return this._data;
@@ -307,6 +308,8 @@ namespace FensaZa
                     _dataCurrent.Add(newData);
                 }
 
+                ChartMain.Series.Clear();
+
                 for (int i = 0; i < _dataCurrent.Count; i++)
                 {
                     var barSeries = new LineSeries();
@@ -325,7 +328,7 @@ namespace FensaZa
 
                     // The binding path is resolved against the series' DataContext, which this
                     // control sets to its view model.
-                    Binding combineModeBinding = new Binding("LineCombineMode");
+                    Binding combineModeBinding = new Binding("BarCombineMode");
                     barSeries.SetBinding(Telerik.Windows.Controls.ChartView.CategoricalSeries.CombineModeProperty, combineModeBinding);
 
                     barSeries.LegendSettings = new SeriesLegendSettings();
