@@ -42,7 +42,7 @@ namespace FensaZa
             // changes the text shown.
             _axisTitleVerical = nameof(AxisTitleVerical);
             _majorLinesVisibility = GridLineVisibility.Y;
-            _barCombineMode = ChartSeriesCombineMode.Stack;
+            _barCombineMode = ChartSeriesCombineMode.Cluster;
             _gapLength = 0.2;
             _isShowLabelsEnabled = true;
             _axisMaxValue = 20000;
@@ -71,6 +71,7 @@ namespace FensaZa
                     // recalculated, so listeners see the mode change first and then ShowLabels and
                     // IsShowLabelsEnabled.
                     UpdateLabelsConfiguration(_barCombineMode);
+                    UpdateAxisConfiguration(_barCombineMode);
                 }
             }
         }
