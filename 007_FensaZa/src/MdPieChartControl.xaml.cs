@@ -63,9 +63,9 @@ namespace FensaZa
             }
             set
             {
-                // The new value is stored and pushed to the view model only while _chartProp is
+                // The new value is stored and pushed to the view model only when it is
                 // not null, so assigning null is ignored.
-                if (this._chartProp != null)
+                if (value != null)
                 {
                     this._chartProp = value;
                     if (this._viewModel != null)
@@ -218,9 +218,8 @@ namespace FensaZa
         /// <param name="filename">path of the image file</param>
         public void ExportToPng(string filename)
         {
-            // OpenOrCreate does not truncate, so a new image shorter than an existing file leaves
-            // its trailing bytes in place.
-            using (Stream stream = File.Open(filename, FileMode.OpenOrCreate))
+            // Create truncates an existing file, so no trailing bytes of an older image remain.
+            using (Stream stream = File.Open(filename, FileMode.Create))
             {
                 // The chart is written as a PNG into the open file stream, which is closed when
                 // the using block ends.
