@@ -177,9 +177,9 @@ public class MdRangeChartControlViewModel : ViewModelBase
             if (_axisLabelFitMode != value)
             {
                 _axisLabelFitMode = value;
-                // The event name raised here differs from the property name, so bindings to
-                // LabelFitMode are not refreshed by it.
-                OnPropertyChanged("AxisLabelFitModeChanged");
+                // The event name raised here matches the property name, so bindings to
+                // LabelFitMode are refreshed by it.
+                OnPropertyChanged("LabelFitMode");
             }
         }
     }
