@@ -114,7 +114,7 @@ namespace FensaZa {
             blindingWidthLableFit.Source = _viewModel;
             BindingOperations.SetBinding(catAxis, Axis.LabelFitModeProperty, blindingWidthLableFit);
 
-            Binding blindingTitle = new Binding("AxisTitleVerical");
+            Binding blindingTitle = new Binding(_horizonalBar ? "AxisTitleVerical" : "AxisTitleHorizontal");
             blindingTitle.Source = _viewModel;
             BindingOperations.SetBinding(catAxis, Axis.TitleProperty, blindingTitle);
 
