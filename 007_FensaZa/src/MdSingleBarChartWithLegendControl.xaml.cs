@@ -240,17 +240,27 @@ namespace FensaZa
 
 
                 // Colours are only set on items already present. Data set later copies the Color
-                // of each new item as supplied. Entries repeat by position: with 3 palette entries
-                // and 5 items, the items get entries 0, 1, 2, 0, 1.
+                // of each new item as supplied. Entries repeat by position in the original list:
+                // with 3 palette entries and 5 items, the items get entries 0, 1, 2, 0, 1.
                 if (_data != null && _dataCurrent != null)
                 {
                     var index = 0;
+                    var used = new bool[_data.Count];
                     foreach (var i in _dataCurrent)
                     {
-                        var color = _palette.GlobalEntries[index % _palette.GlobalEntries.Count].Fill;
-                        i.Color = color;
-
-                        index++;
+                        for (var j = 0; j < _data.Count; j++)
+                        {
+                            var o = _data[j];
+                            if (!used[j] && object.Equals(o.ElementName, i.ElementName) &&
+                                object.Equals(o.ClusterName, i.ClusterName) &&
+                                object.Equals(o.NetworkName, i.NetworkName) &&
+                                object.Equals(o.Val, i.Val) && object.Equals(o.ValOfCluster, i.ValOfCluster))
+                            {
+                                used[j] = true;
+                                i.Color = _palette.GlobalEntries[j % _palette.GlobalEntries.Count].Fill;
+                                break;
+                            }
+                        }
                     }
 
                     index = 0;
