@@ -276,7 +276,7 @@ namespace Common.Gallery
                             // Each matching node replaces geo, so when several exist only the last
                             // one is returned. The node must carry both the Transform and Figures
                             // attributes.
-                            if (gChild is XmlNode && string.Equals((((XmlNode)gChild).Name.ToUpper()), "GEOMETRYGROUP.CHILDREN"))
+                            if (gChild is XmlNode && string.Equals((((XmlNode)gChild).Name.ToUpper()), "PATHGEOMETRY"))
                             {
                                 transform = (string)((XmlNode)gChild).Attributes["Transform"].InnerText.Trim();
                                 Geometry childGeo = Geometry.Parse(((XmlNode)gChild).Attributes["Figures"].InnerText.Trim());
