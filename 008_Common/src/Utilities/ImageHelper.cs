@@ -1,5 +1,6 @@
 using System.Windows.Media.Imaging;
 using System;
+using System.Runtime.InteropServices;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Drawing;
@@ -59,10 +60,22 @@ namespace Common.Utilities
             return bmp;
         }
 
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public static BitmapSource ConvertBitmapToBitmapSource(Bitmap bmp)
         {
-            // An empty rect takes the full image from the handle.
-            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bmp.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr hBitmap = bmp.GetHbitmap();
+            try
+            {
+                // An empty rect takes the full image from the handle.
+                return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            }
+            finally
+            {
+                DeleteObject(hBitmap);
+            }
         }
 
         /// <summary>
@@ -78,7 +91,8 @@ namespace Common.Utilities
                 bmpBitmapEncoder.Frames.Add(BitmapFrame.Create(bmpSource));
                 bmpBitmapEncoder.Save(memoryStream);
                 Bitmap bitmap = new Bitmap(memoryStream);
-                result = bitmap;
+                result = new Bitmap(bitmap);
+                bitmap.Dispose();
             } finally { if (memoryStream != null) memoryStream.Dispose(); }
             return result;
         }
