@@ -1037,6 +1037,10 @@ namespace yaanp.Controls
                                                             // ignored
                                                         }
                                                     }
+                                                    if (startRowInc < 1)
+                                                    {
+                                                        startRowInc = 1;
+                                                    }
                                                     // The cluster name is written at startRow + i + 3.
                                                     // Because i equals startRowInc1 at this point, the
                                                     // name lands in the first cell of the range that was
@@ -1219,6 +1223,10 @@ namespace yaanp.Controls
                                                     }
                                                 }
 
+                                                if (startRowInc < 1)
+                                                {
+                                                    startRowInc = 1;
+                                                }
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
                                                 XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
@@ -1272,6 +1280,10 @@ namespace yaanp.Controls
                                                         }
                                                     }
 
+                                                    if (startRowInc < 1)
+                                                    {
+                                                        startRowInc = 1;
+                                                    }
                                                     worksheet.Cells[startRow + i + 3, 0]
                                                         .SetValue(strResult);
                                                     XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
@@ -1445,6 +1457,10 @@ namespace yaanp.Controls
                                                         // ignored
                                                     }
                                                 }
+                                                if (startRowInc < 1)
+                                                {
+                                                    startRowInc = 1;
+                                                }
                                                 worksheet.Cells[startRow + 1, i + 2]
                                                     .SetValue(strResult);
                                                 XlsxHelper.WorksheetHelper.SetStyleName(worksheet, startRow + 1,
@@ -1498,6 +1514,10 @@ namespace yaanp.Controls
                                                         }
                                                     }
 
+                                                    if (startRowInc < 1)
+                                                    {
+                                                        startRowInc = 1;
+                                                    }
                                                     worksheet.Cells[startRow + i + 3, 0]
                                                         .SetValue(strResult);
                                                     XlsxHelper.WorksheetHelper.SetStyleName(worksheet,
