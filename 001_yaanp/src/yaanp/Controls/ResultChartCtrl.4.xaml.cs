@@ -686,6 +686,8 @@ namespace yaanp.Controls
                                     {
                                     }
                                 }
+                                if (clusterSize <= 0)
+                                    clusterSize = 1;
                                 XlsSetValueAsText(_curRow + row + 3, 0, clusterName);
                                 XlsSetStyleName(_curRow + row + 3, 0, XlsxHelper.Styles.ClusterColumnHeaderCellStyle);
                                 XlsSetStyleName(_curRow + row + clusterSize + 2, 0, XlsxHelper.Styles.ClusterColumnHeaderCellStyle);
@@ -797,6 +799,8 @@ namespace yaanp.Controls
                                     {
                                     }
                                 }
+                                if (clusterSize <= 0)
+                                    clusterSize = 1;
                                 XlsSetValueAsText(_curRow + 1, column + 2, clusterName);
                                 XlsSetStyleName(_curRow + 1, column + 2, XlsxHelper.Styles.ClusterRowHeaderCellStyle);
                                 XlsSetStyleName(_curRow + 1, column + clusterSize + 1, XlsxHelper.Styles.ClusterRowHeaderCellStyle);
@@ -834,6 +838,8 @@ namespace yaanp.Controls
                                     {
                                     }
                                 }
+                                if (clusterSize <= 0)
+                                    clusterSize = 1;
                                 XlsSetValueAsText(_curRow + row + 3, 0, clusterName);
                                 XlsSetStyleName(_curRow + row + 3, 0, XlsxHelper.Styles.ClusterColumnHeaderCellStyle);
                                 XlsSetStyleName(_curRow + row + clusterSize + 2, 0, XlsxHelper.Styles.ClusterColumnHeaderCellStyle);
@@ -941,6 +947,8 @@ namespace yaanp.Controls
                                     {
                                     }
                                 }
+                                if (clusterSize <= 0)
+                                    clusterSize = 1;
                                 XlsSetValueAsText(_curRow + 1, column + 2, clusterName);
                                 XlsSetStyleName(_curRow + 1, column + 2, XlsxHelper.Styles.ClusterRowHeaderCellStyle);
                                 XlsSetStyleName(_curRow + 1, column + clusterSize + 1, XlsxHelper.Styles.ClusterRowHeaderCellStyle);
@@ -978,6 +986,8 @@ namespace yaanp.Controls
                                     {
                                     }
                                 }
+                                if (clusterSize <= 0)
+                                    clusterSize = 1;
                                 XlsSetValueAsText(_curRow + row + 3, 0, clusterName);
                                 XlsSetStyleName(_curRow + row + 3, 0, XlsxHelper.Styles.ClusterColumnHeaderCellStyle);
                                 XlsSetStyleName(_curRow + row + clusterSize + 2, 0, XlsxHelper.Styles.ClusterColumnHeaderCellStyle);
