@@ -74,6 +74,7 @@ namespace yaanp.Controls
         {
             // Any other sender gives null here and is ignored.
             var ctrl = o as ResultChartCtrl;
+            if (ctrl != null) ctrl.ResultListCtrl.ShowWeightOfClusterColumn = (bool)e.NewValue;
             ctrl?.OnShowWeightOfClusterColumnUpdated((bool)e.OldValue, (bool)e.NewValue);
         }
     }
