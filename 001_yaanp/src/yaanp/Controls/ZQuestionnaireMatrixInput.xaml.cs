@@ -895,9 +895,9 @@ namespace yaanp.Controls
         /// <param name="values">要赋的值</param>
         public void SetValues(List<double> values)
         {
-            // Values are applied by position. A list whose count differs from PairwiseValues is
-            // ignored completely.
-            if (values == null || values.Count != this.PairwiseValues.Count)
+            // Values are applied by position. A list whose count differs from the displayed rows
+            // is ignored completely.
+            if (values == null || values.Count != this._pairwiseCtrls.Count)
             {
                 return;
             }
