@@ -201,8 +201,7 @@ namespace yaanp.Controls
 
         /// <summary>
         /// Runs on the export BackgroundWorker thread. Only writes files; any exception from a
-        /// writer is swallowed here and reported through the workspace dispatcher instead of
-        /// reaching RunWorkerCompleted.
+        /// writer reaches RunWorkerCompleted, which reports it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void WorkerFullDataExportDoWork(object sender, DoWorkEventArgs e)
@@ -220,8 +219,7 @@ namespace yaanp.Controls
 
             int invokeId;
             // The worker argument selects the format and must be a boxed int; any other type
-            // throws before the try block, so it surfaces through the worker's completion error
-            // rather than the error message box.
+            // throws, and surfaces through the worker's completion error like a failed writer.
             if (e.Argument is int id)
             {
                 invokeId = id;
@@ -230,27 +228,15 @@ namespace yaanp.Controls
             {
                 throw new Exception($"【ERROR：不正确的函数调用】：WorkerFullDataExportDoWork传入了非法参数");
             }
-            try
+            switch (invokeId)
             {
-                switch (invokeId)
-                {
-                    // Any int other than 2, 3 or 4 falls through to the xlsx export, so 0 or 99
-                    // both write xlsx.
-                    case 1:
-                    default: ExportXlsxInvokeFun(); break;//Invoke-1：	Xlsx
-                    case 2: ExportPdfInvokeFun(); break;//Invoke-2：	pdf
-                    case 3: ExportCvsInvokeFun(); break;//Invoke-3：	cvs
-                    case 4: ExportTxtInvokeFun(); break;//Invoke-4：	txt
-                }
-            }
-            catch (System.Exception)
-            {
-                // The message box must be raised on the UI thread, so it is marshalled through the
-                // workspace; with no workspace the failure is lost.
-                if (yyWorkspace != null)
-                {
-                    yyWorkspace.Invoke(new System.Action(ShowErrorMsgOfExportFullData));
-                }
+                // Any int other than 2, 3 or 4 falls through to the xlsx export, so 0 or 99
+                // both write xlsx.
+                case 1:
+                default: ExportXlsxInvokeFun(); break;//Invoke-1：	Xlsx
+                case 2: ExportPdfInvokeFun(); break;//Invoke-2：	pdf
+                case 3: ExportCvsInvokeFun(); break;//Invoke-3：	cvs
+                case 4: ExportTxtInvokeFun(); break;//Invoke-4：	txt
             }
         }
 
