@@ -115,6 +115,27 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
+        /// Ends a failed export like EndFullDataExport, with the error message instead of the alert.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void EndFailedFullDataExport()
+        {
+            if (_currentWorksheet != null && !_currentWorksheet.IsProtected)
+            {
+                _currentWorksheet.Protect(Const.SupermatrixSpreadsheetProtectedPwd,
+                    WorksheetProtectionOptions.Default);
+            }
+
+            IsBusy = false;
+            _currentBkWorker = null;
+            _currentWorkbook = null;
+            _currentWorksheet = null;
+            SetBusyFalse();
+            FinishProgressShow();
+            ShowErrorMsgOfExportFullData();
+        }
+
+        /// <summary>
         /// 显示全数据导出出错信息
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -206,9 +227,8 @@ namespace yaanp.ViewModels
 
             fileformat = 1; //Xlsx
 
-            // The format code must be passed as a boxed int. Any other argument throws, and this
-            // throw sits outside the try, so the worker completes with an error instead of showing
-            // the message box.
+            // The format code must be passed as a boxed int. Any other argument throws, and the
+            // worker completes with an error, as it does when a writer fails.
             if (!(e.Argument is int))
             {
                 throw new Exception("Invalid export file format.");
@@ -216,35 +236,26 @@ namespace yaanp.ViewModels
 
             fileformat = (int)e.Argument;
 
-            try
+            // Format codes: 2 is pdf, 3 is csv and 4 is txt. Any other int, 1 included, falls
+            // through to xlsx.
+            switch (fileformat)
             {
-                // Format codes: 2 is pdf, 3 is csv and 4 is txt. Any other int, 1 included, falls
-                // through to xlsx.
-                switch (fileformat)
-                {
-                    case 2:
-                        //Pdf
-                        ExportPdfInvokeFun();
-                        break;
-                    case 3:
-                        //Csv
-                        ExportCvsInvokeFun();
-                        break;
-                    case 4:
-                        //TXT
-                        ExportTxtInvokeFun();
-                        break;
-                    default:
-                        //Xlsx
-                        ExportXlsxInvokeFun();
-                        break;
-                }
-            }
-            catch (Exception)
-            {
-                // The worker runs off the UI thread, so the message box is marshalled to the
-                // dispatcher. If _model is null the failure goes unreported.
-                _model?.AppWindowMain.Dispatcher.Invoke(new Action(ShowErrorMsgOfExportFullData));
+                case 2:
+                    //Pdf
+                    ExportPdfInvokeFun();
+                    break;
+                case 3:
+                    //Csv
+                    ExportCvsInvokeFun();
+                    break;
+                case 4:
+                    //TXT
+                    ExportTxtInvokeFun();
+                    break;
+                default:
+                    //Xlsx
+                    ExportXlsxInvokeFun();
+                    break;
             }
         }
 
