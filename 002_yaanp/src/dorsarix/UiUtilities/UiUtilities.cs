@@ -23,8 +23,6 @@ namespace dorsarix.UiUtilities {
             MessageLevel msgLevel = MessageLevel.Information,
             bool canMove = true, bool canAutoClose = true, Window wnd = null,
             AlertScreenPosition pos = AlertScreenPosition.TopLeft, double height = -1) {
-            // The link is held in one static field, so a later call replaces the link that any
-            // earlier alert still open will open when clicked.
             _url = url;
             // The manager is created once; position, window and the limit of 6 come from the first
             // call only and are ignored afterwards.
@@ -62,6 +60,8 @@ namespace dorsarix.UiUtilities {
                 };
             }
 
+            // Each alert carries its own link, so the one that was clicked is opened.
+            alert.Tag = url;
             // A null or whitespace-only link leaves the alert without a click handler.
             if (url != null && url.Trim().Length > 0) {
                 alert.Click += Alert_Click;
@@ -83,12 +83,18 @@ namespace dorsarix.UiUtilities {
         }
 
         private static void Alert_Click(object sender, object e) {
-            if (string.IsNullOrEmpty(_url)) {
+            FrameworkElement alert = sender as FrameworkElement;
+            string url = alert != null ? alert.Tag as string : null;
+            if (string.IsNullOrEmpty(url)) {
                 return;
             }
 
-            ProcessStartInfo pro = new ProcessStartInfo(_url);
-            Process.Start(pro);
+            ProcessStartInfo pro = new ProcessStartInfo(url);
+            try {
+                Process.Start(pro);
+            }
+            catch (Exception) {
+            }
         }
 
         public static List<FontFamily> GetSystemFontFamilies() {
