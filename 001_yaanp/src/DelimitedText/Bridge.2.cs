@@ -166,7 +166,7 @@ namespace DelimitedText
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void CopyTo(Array array, int index)
 			{
-				((IDictionary)lookup).CopyTo(array, index);
+				((ArrayList)entries).CopyTo(array, index);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
