@@ -163,6 +163,7 @@ namespace yaanp.FunctionDialogs
         {
             foreach (var item in e.AddedItems)
             {
+                if (item is ClusterInfo4Settings) ((ClusterInfo4Settings) item).IsSelected = true;
                 if (item is Telerik.Windows.Controls.Tile)
                 {
                     Telerik.Windows.Controls.Tile tile = (Telerik.Windows.Controls.Tile) item;
@@ -174,6 +175,7 @@ namespace yaanp.FunctionDialogs
             }
             foreach (var item in e.RemovedItems)
             {
+                if (item is ClusterInfo4Settings) ((ClusterInfo4Settings) item).IsSelected = false;
                 if (item is Telerik.Windows.Controls.Tile)
                 {
                     Telerik.Windows.Controls.Tile tile = (Telerik.Windows.Controls.Tile)item;
