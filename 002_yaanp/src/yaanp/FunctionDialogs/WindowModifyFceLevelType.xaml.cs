@@ -264,8 +264,6 @@ namespace yaanp.FunctionDialogs
 
                 if (result == MessageBoxResult.Yes)
                 {
-                    // Saving on close checks only for empty set names and skips the illegal
-                    // character check done by the Save button.
                     foreach (AFceLevel levelSet in viewModel.FceLevels)
                     {
                         if (levelSet.LevelsName.Trim().Length <= 0)
@@ -273,6 +271,16 @@ namespace yaanp.FunctionDialogs
                             message = (Application.Current.Resources["NoNameAssignmentMsg"]).ToString();
                             string captionNoName = (Application.Current.Resources["InformationCaption"]).ToString();
                             MessageBox.Show(this, message, captionNoName, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                            this.ListBoxFceLevelTypes.SelectedItem = levelSet;
+                            this.TextBoxName.Focus();
+                            return;
+                        }
+
+                        if (levelSet.LevelsName.Contains("\\") || levelSet.LevelsName.Contains("/") || levelSet.LevelsName.Contains("*") ||
+                            levelSet.FceLevels.Any(l => l.Name.Contains("\\") || l.Name.Contains("/") || l.Name.Contains("*")))
+                        {
+                            MessageBox.Show(this, (Application.Current.Resources["IllegalCharactersMsg"]).ToString(),
+                                (Application.Current.Resources["ErrorCaption"]).ToString(), MessageBoxButton.OK, MessageBoxImage.Error);
                             this.ListBoxFceLevelTypes.SelectedItem = levelSet;
                             this.TextBoxName.Focus();
                             return;
@@ -539,6 +547,17 @@ namespace yaanp.FunctionDialogs
                             this.ListBoxFceLevelTypes.SelectedItem = levelSet;
                             this.TextBoxName.Focus();
                             // The window stays open so the user can enter the missing name.
+                            e.Cancel = true;
+                            return;
+                        }
+
+                        if (levelSet.LevelsName.Contains("\\") || levelSet.LevelsName.Contains("/") || levelSet.LevelsName.Contains("*") ||
+                            levelSet.FceLevels.Any(l => l.Name.Contains("\\") || l.Name.Contains("/") || l.Name.Contains("*")))
+                        {
+                            MessageBox.Show(this, (Application.Current.Resources["IllegalCharactersMsg"]).ToString(),
+                                (Application.Current.Resources["ErrorCaption"]).ToString(), MessageBoxButton.OK, MessageBoxImage.Error);
+                            this.ListBoxFceLevelTypes.SelectedItem = levelSet;
+                            this.TextBoxName.Focus();
                             e.Cancel = true;
                             return;
                         }
