@@ -240,10 +240,7 @@ namespace yaanp.FunctionDialogs
             // null one only fails later inside StartVerticalCalc.
             var vm = (WindowSensitiveAnalysisViewModel)DataContext;
 
-            // _model is dereferenced here, so the _model == null checks inside each branch can
-            // never stop a null model; the project type must be readable before any result check
-            // runs.
-            if (_model.Project.ProjectType == AnpLib.Common.ProjectType.Ahp)
+            if (_model == null || _model.Project.ProjectType == AnpLib.Common.ProjectType.Ahp)
             {
                 if (_matrixData == null)
                 {
