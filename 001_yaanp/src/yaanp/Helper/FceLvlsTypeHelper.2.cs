@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows;
 using yaanp.DataStructures;
@@ -171,9 +172,8 @@ namespace yaanp.Helper
                 {
                     using (StreamWriter sw = new StreamWriter(stream, Encoding.UTF8))
                     {
-                        // The header records the count of all entries, including any null or empty
-                        // types that the loop below skips.
-                        sw.WriteLine("2-" + levels.Count.ToString());
+                        // The header counts only the types that the loop below writes.
+                        sw.WriteLine("2-" + levels.Count(l => l != null && l.FceLevels != null && l.FceLevels.Count > 0).ToString());
 
                         foreach (var lvlType in levels)
                         {
