@@ -100,6 +100,29 @@ namespace yaanp.Tests
                 File.Delete(FceLvlsTypeHelper.Const.FceLvlsConfigFilePathnameWithYaanp);
             }
         }
+
+        [Fact]
+        public void LevelTypeWithoutLevelsIsLeftOutAndTheOthersReadBack()
+        {
+            var levels = new List<AFceLevel>
+            {
+                new AFceLevel(0, "Grade", new List<FceLevel> { new FceLevel("good"), new FceLevel("poor") }),
+                new AFceLevel(1, "Empty", new List<FceLevel>()),
+                new AFceLevel(2, "Yes|No", new List<FceLevel> { new FceLevel("yes"), new FceLevel("no") }),
+            };
+            try
+            {
+                FceLvlsTypeHelper.SaveFceLevelSettings(levels, true);
+                List<AFceLevel> read = FceLvlsTypeHelper.GetFceLevelSettings(true);
+
+                Assert.Equal(new[] { "Grade", "Yes|No" }, read.Select(l => l.LevelsName));
+                Assert.Equal(new[] { "yes", "no" }, read[1].FceLevels.Select(l => l.Name));
+            }
+            finally
+            {
+                File.Delete(FceLvlsTypeHelper.Const.FceLvlsConfigFilePathnameWithYaanp);
+            }
+        }
     }
 
     /// <summary>
