@@ -678,7 +678,7 @@ namespace yaanp.ViewModels
                     }
                 }
 
-                if (nodesInClusters < nodesInNetwork)
+                if (nodesInNetwork > 0)
                 {
                     UndoDiagramChange(GetNetworkDiagram(_model));
 
