@@ -308,7 +308,7 @@ namespace yaanp.ViewModels
             {
                 // Direction is ignored. A connection counts whether the shape is its source or its
                 // target, and the node at the other end becomes the child.
-                if ((con.Source != null && con.Source.Id.Equals(shape.Id)) || (con.Target != null && con.Target.Id.Equals(shape.Id)))
+                if (con.Source != null && con.Target != null && (con.Source.Id.Equals(shape.Id) || con.Target.Id.Equals(shape.Id)))
                 {
                     bool isExist = false;
                     foreach (string upper in upperConnections)
@@ -328,8 +328,8 @@ namespace yaanp.ViewModels
                             bool isExist1 = false;
                             foreach (CtrlNodeInfo item in temp)
                             {
-                                // The other end is assumed non-null here. Only the end that
-                                // matched the shape is null-checked.
+                                // The other end is non-null here: a connection with a loose end
+                                // is left out above.
                                 if (item.Id.Equals(con.Target.Id))
                                 {
                                     isExist1 = true;
@@ -377,10 +377,12 @@ namespace yaanp.ViewModels
             bool isConnected = false;
             foreach (IConnection con in _model.DiagramControlLayer.Connections)
             {
-                // Every connection in the control layer must have both ends attached and be a
-                // RadDiagramItem. Otherwise the cast or the TypeNumber read fails.
+                // A connection with a loose end joins nothing and is skipped; an attached end must
+                // be a RadDiagramItem, or the cast fails.
                 RadDiagramItem s_item = (RadDiagramItem)con.Source;
                 RadDiagramItem t_item = (RadDiagramItem)con.Target;
+                if (s_item == null || t_item == null)
+                    continue;
 
                 // Only goal-to-goal, goal-to-criterion and criterion-to-criterion connections
                 // count. Links to any other shape type are ignored.
