@@ -265,6 +265,7 @@ namespace yaanp.FunctionDialogs.ViewModels
                     DiagramImageExportHelper.ExportToImage(this.Diagram, stream, encoder, null, this.Diagram.Background, 1, dpi);
                 }
 
+                stream.Position = 0;
                 var result = new BitmapImage();
                 result.BeginInit();
                 result.StreamSource = stream;
