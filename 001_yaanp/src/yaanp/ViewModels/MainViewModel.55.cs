@@ -74,6 +74,7 @@ namespace yaanp.ViewModels
                 // export setting, not from the backstage export DPI used by Export2Image.
                 diagram.ExportToImage(todo, null, null, new Size(), diagram.Background, new Thickness(10), _model.CopyImageDpi);
 
+                todo.Position = 0;
                 BitmapImage bi = new BitmapImage();
                 bi.BeginInit();
                 // The stream is not closed here because the BitmapImage may still read from it
