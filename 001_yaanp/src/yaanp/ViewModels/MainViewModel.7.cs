@@ -77,6 +77,7 @@ namespace yaanp.ViewModels
             IsBusy = true;
 
             EnableStopAndSuspendButton(true);
+            _errorMsgOfBkgWorker = null;
 
             // Recorded so the stop/suspend buttons act on this run; cleared again when the check
             // ends either way.
