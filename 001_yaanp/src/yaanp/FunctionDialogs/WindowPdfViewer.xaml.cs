@@ -31,8 +31,9 @@ namespace yaanp.FunctionDialogs
                 catch (Exception)
                 {
                     // If GoToPage throws, the call is retried on a timer every
-                    // Const.PdfChangePageTimer seconds. A second failure before a tick replaces
-                    // the field without stopping the earlier timer.
+                    // Const.PdfChangePageTimer seconds. A second failure before a tick stops the
+                    // earlier timer before it replaces the field.
+                    _delayChangePageTimer?.Stop();
                     _delayChangePageTimer = new DispatcherTimer();
                     _delayChangePageTimer.Tick += ChangePageDelayChangePageTimerOnTick;
                     _delayChangePageTimer.Interval = new TimeSpan(0, 0, Const.PdfChangePageTimer);
