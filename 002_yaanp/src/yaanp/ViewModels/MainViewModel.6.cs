@@ -301,7 +301,7 @@ namespace yaanp.ViewModels
 
             // This allows RowIndex equal to Count, which reads index Count - 1 in the later branch
             // because of the blank row.
-            if (e.RowIndex > _membershipResultsOfTestee.Count)
+            if (_membershipResultsOfTestee.Count == 0 || e.RowIndex > _membershipResultsOfTestee.Count)
             {
                 e.Value = "";
                 return;

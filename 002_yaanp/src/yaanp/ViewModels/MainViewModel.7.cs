@@ -31,8 +31,8 @@ namespace yaanp.ViewModels
                 return;
             }
 
-            // Row 0 of the results supplies the column headers, so at least one row must exist
-            // when this handler runs, or the indexer throws.
+            // Row 0 of the results supplies the column headers, so an empty list has none.
+            if (_membershipResultsOfTestee.Count == 0) return;
             if (e.Index >= _membershipResultsOfTestee[0].Values.Length + 1)
             {
                 var x = Application.Current.Resources["MembershipResultExtraColumnTitle"].ToString();
