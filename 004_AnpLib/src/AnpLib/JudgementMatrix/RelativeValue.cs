@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using System.Globalization;
 using AnpLib.DataStructure;
 using AnpLib.Utilities;
 
@@ -56,7 +57,7 @@ namespace AnpLib.JudgementMatrix
             attr = xmlDoc.CreateAttribute(Strings.STR_JM5);
             attr.Value = Element2Id; dataNode.Attributes.Append(attr);
             attr = xmlDoc.CreateAttribute(Strings.STR_JM6);
-            attr.Value = _value.ToString(Strings.STR_JM7);
+            attr.Value = _value.ToString(Strings.STR_JM7, CultureInfo.InvariantCulture);
             dataNode.Attributes.Append(attr);
 
             return dataNode;
@@ -66,7 +67,10 @@ namespace AnpLib.JudgementMatrix
         {
             _elementId1 = dataNode.GetAttribute(Strings.STR_JM4);
             _elementId2 = dataNode.GetAttribute(Strings.STR_JM5);
-            _value = Convert.ToDouble(dataNode.GetAttribute(Strings.STR_JM6));
+            // Values written in a culture-specific format fall back to the current culture.
+            string valueText = dataNode.GetAttribute(Strings.STR_JM6);
+            if (!double.TryParse(valueText, NumberStyles.Float, CultureInfo.InvariantCulture, out _value))
+                _value = Convert.ToDouble(valueText);
         }
 
         /// <summary>
