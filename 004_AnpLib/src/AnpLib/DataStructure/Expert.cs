@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using System.Globalization;
 
 namespace AnpLib.DataStructure
 {
@@ -165,7 +166,7 @@ namespace AnpLib.DataStructure
 
             attr = xmlDoc.CreateAttribute("WeightNotNormalized");
             // Only two decimals survive a save, so a raw weight of 1.256 reloads as 1.26.
-            attr.Value = this._weightNotNormalized.ToString("F2");
+            attr.Value = this._weightNotNormalized.ToString("F2", CultureInfo.InvariantCulture);
             xmlEltExpert.Attributes.Append(attr);
 
             attr = xmlDoc.CreateAttribute("LastModifyDatetime");
@@ -199,7 +200,8 @@ namespace AnpLib.DataStructure
             catch (Exception e) { Enabled = true; }
 
             string weightNotNormalized = (string)dataNode.GetAttribute("WeightNotNormalized");
-            try { WeightNotNormalized = Convert.ToDouble(weightNotNormalized); }
+            // Weights written in a culture-specific format fall back to the current culture.
+            try { WeightNotNormalized = double.TryParse(weightNotNormalized, NumberStyles.Float, CultureInfo.InvariantCulture, out double weight) ? weight : Convert.ToDouble(weightNotNormalized); }
             catch (Exception e) { WeightNotNormalized = 0; }
 
             string lastModifyDatetime = (string)dataNode.GetAttribute("LastModifyDatetime");
