@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml;
 using AnpLib.Algorithm;
 using AnpLib.Common;
 using AnpLib.DataStructure;
@@ -289,6 +290,20 @@ namespace yaanp.Tests
             Assert.Equal(2.0, w[0] / w[1], 3);
             Assert.Equal(2.0, w[1] / w[2], 3);
             Assert.Equal(3.0, w[2] / w[3], 3);
+        }
+
+        [Fact]
+        public void AJudgementOfAnImportedAhpModelIsRead()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<matrix id=\"u0\"><lower>u1</lower><lower>u2</lower><relatives Id1=\"u1\" Id2=\"u2\" DirectValue=\"-3\" /></matrix>");
+            var ids = new List<IdUidPair> { new IdUidPair("goal", "u0"), new IdUidPair("a", "u1"), new IdUidPair("b", "u2") };
+            var jm = new JudgementMatrix();
+
+            jm.ReadAhp(doc.DocumentElement, ids);
+
+            // -3 on the other tool's scale is the reciprocal judgement 1/3.
+            Assert.Equal(1.0 / 3, jm.GetRelative("a", "b"), 10);
         }
 
         [Fact]
