@@ -98,6 +98,19 @@ namespace yaanp.Tests
         }
 
         [Fact]
+        public void ASavedModelOpensOnTheNineLevelsOfItsScale()
+        {
+            var file = Path.Combine(_dir, "levels.ahpdoc");
+            XmlCrypter.EncryptXmlStringsAndSave("v1", ProjectType.MultiLayer, "<model />", new List<AnpNetworkDiagram>(),
+                new List<Expert>(), new PairwiseScale(ScaleType.Scale19), null, null, Header, Root, Key, Iv, file);
+            XmlCrypter.GetDecryptedStringsFromXml(file, Header, Root, Key, Iv, out _, out _, out _, out _,
+                out PairwiseScale scale, out _, out _);
+
+            Assert.Equal(9, scale.NumberOfScaleLevel());
+            Assert.True(scale.VerifyScaleData());
+        }
+
+        [Fact]
         public void AFileThatIsNotAModelFileIsNotOpened()
         {
             // A plain XML file under the model's root element, without the model's header.
