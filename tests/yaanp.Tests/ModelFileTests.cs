@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using AnpLib.Common;
@@ -108,6 +109,37 @@ namespace yaanp.Tests
 
             Assert.Equal(9, scale.NumberOfScaleLevel());
             Assert.True(scale.VerifyScaleData());
+        }
+
+        /// <summary>
+        /// A model saved where the decimal separator is a comma opens where it is a point with the same values.
+        /// </summary>
+        [Fact]
+        public void AModelSavedUnderOneCultureOpensUnderAnotherWithItsValues()
+        {
+            var file = Path.Combine(_dir, "culture.ahpdoc");
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                var expert = ExpertWithJudgement("Expert 1", 0.2);
+                expert.WeightNotNormalized = 0.5;
+                expert.Matrices.NetworkNodeMatrices[0].Matrices[0].SetAbsolute("x", 2.5);
+                XmlCrypter.EncryptXmlStringsAndSave("v1", ProjectType.MultiLayer, "<model />", new List<AnpNetworkDiagram>(),
+                    new List<Expert> { expert }, new PairwiseScale(ScaleType.Scale19), null, null, Header, Root, Key, Iv, file);
+
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                XmlCrypter.GetDecryptedStringsFromXml(file, Header, Root, Key, Iv, out _, out _, out _,
+                    out List<Expert> read, out _, out _, out _);
+
+                Assert.Equal(0.2, read[0].Matrices.ControlMatrices[0].RelativeValues[0].Value);
+                Assert.Equal(2.5, read[0].Matrices.NetworkNodeMatrices[0].Matrices[0].AbsolutValues[0].Value);
+                Assert.Equal(0.5, read[0].WeightNotNormalized);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
