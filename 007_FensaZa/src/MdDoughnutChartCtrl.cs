@@ -216,9 +216,8 @@ namespace FensaZa
 
         public void ExportToPng(string filename)
         {
-            // OpenOrCreate does not truncate, so exporting a smaller image over a larger existing
-            // file leaves its old trailing bytes after the new PNG.
-            using (Stream fileStream = File.Open(filename, FileMode.OpenOrCreate))
+            // Create truncates an existing file, so no trailing bytes of an older image remain.
+            using (Stream fileStream = File.Open(filename, FileMode.Create))
             {
                 this.ChartMain.ExportToImage(fileStream, new PngBitmapEncoder());
             }
