@@ -79,6 +79,7 @@ namespace FensaZa
                 foreach (var seriesData in _dataCurrent)
                 {
                     _barSeries = ResetLinearSeries(seriesData);
+                    _barSeries.ShowLabels = _showLabel;
                     ChartMain.Series.Add(_barSeries);
                     _barSeries.DataContext = seriesData;
                     //取出第一个需要显示的legend
