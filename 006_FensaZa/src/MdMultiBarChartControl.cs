@@ -291,7 +291,7 @@ namespace FensaZa
         {
             // A StackPanel gives its children unlimited height, so the legend's ScrollViewer only
             // scrolls once its height is tied to the grid.
-            ScrollLegend.Height = GridMain.ActualHeight - 29;
+            ScrollLegend.Height = System.Math.Max(0, GridMain.ActualHeight - 29);
         }
     }
 }
