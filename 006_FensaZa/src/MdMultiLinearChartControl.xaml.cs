@@ -145,11 +145,12 @@ namespace FensaZa
             get { return _horizonalBar; }
             set
             {
+                var changed = _horizonalBar != value;
                 _horizonalBar = value;
 
-                // Only a true value swaps the axes. Setting false afterwards changes the
-                // orientation flag but leaves the axes where they are.
-                if (value)
+                // The axes are swapped whenever the value changes, so they always match the
+                // orientation flag.
+                if (changed)
                 {
                     // Both axes are captured and both slots cleared before swapping, so neither
                     // axis is reassigned while still held by the other slot.
@@ -159,6 +160,10 @@ namespace FensaZa
                     ChartMain.VerticalAxis = null;
                     ChartMain.HorizontalAxis = verticalAxis;
                     ChartMain.VerticalAxis = horizontalAxis;
+                }
+
+                if (value)
+                {
                     _viewModel.ChartOrientation = System.Windows.Controls.Orientation.Horizontal;
                 }
                 else
