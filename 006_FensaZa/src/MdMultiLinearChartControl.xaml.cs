@@ -191,9 +191,10 @@ namespace FensaZa
             get { return _chartProp; }
             set
             {
+                // A null bag is ignored, so _chartProp and the view model keep their settings.
+                if (value == null)
+                    return;
                 _chartProp = value;
-                // A null bag is stored but not applied. The view model then keeps its previous
-                // settings.
                 if (_chartProp != null && _viewModel != null)
                 {
                     _viewModel.BarCombineMode = _chartProp.BarCombineMode;
