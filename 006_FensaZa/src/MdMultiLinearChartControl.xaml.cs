@@ -309,7 +309,7 @@ namespace FensaZa
         /// </summary>
         public void ExportToPng(string filename)
         {
-            using (var filestream = File.Open(filename, FileMode.OpenOrCreate))
+            using (var filestream = File.Open(filename, FileMode.Create))
             {
                 ChartMain.ExportToImage(filestream, new PngBitmapEncoder());
             }
