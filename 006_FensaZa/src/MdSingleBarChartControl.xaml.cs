@@ -148,7 +148,7 @@ namespace FensaZa
             CategoricalAxis axis =  new CategoricalAxis();
             var labelFitModeBinding = new Binding("LabelFitMode") { Source = _viewModel };
             axis.SetBinding(Axis.LabelFitModeProperty, labelFitModeBinding);
-            var axisTitleBinding = new Binding("AxisTitleVerical") { Source = _viewModel };
+            var axisTitleBinding = new Binding(_horizonalBar ? "AxisTitleVerical" : "AxisTitleHorizontal") { Source = _viewModel };
             axis.SetBinding(Axis.TitleProperty, axisTitleBinding);
 
             return axis;
