@@ -180,9 +180,12 @@ namespace FensaZa
                 // collection would make the modulo divide by zero.
                 var m = 0; foreach (BaseData bd in _data) { var brush = _palette.GlobalEntries[m % _palette.GlobalEntries.Count].Fill; bd.Color = brush; m++; } m = 0;
 
-                // _dataCurrent holds copies, so it has to be coloured separately. After a sort its
-                // colours follow the sorted position and not the original item.
-                int numb = 0; foreach (BaseData bd in _dataCurrent) { var brush = _palette.GlobalEntries[numb % _palette.GlobalEntries.Count].Fill; bd.Color = brush; numb++; }
+                // _dataCurrent holds copies, so it has to be coloured separately. Each copy takes the
+                // colour of its own item in the original list, so a sort does not change the colours.
+                var used = new bool[_data.Count];
+                foreach (BaseData bd in _dataCurrent) { for (var j = 0; j < _data.Count; j++) { var o = _data[j];
+                    if (!used[j] && o.ElementName == bd.ElementName && o.ClusterName == bd.ClusterName && o.NetworkName == bd.NetworkName &&
+                        o.Val.Equals(bd.Val) && o.ValOfCluster.Equals(bd.ValOfCluster)) { used[j] = true; bd.Color = o.Color; break; } } }
                 } }
         public ChartProp ChartProperties { get { return _chartProp; }
             // The new value is applied only when _chartProp is already non-null. The constructor
