@@ -220,11 +220,22 @@ namespace FensaZa
                         i++;
                     }
 
-                    i = 0;
+                    // Each shown copy takes the colour of its own item in the caller's list, so a
+                    // sort does not change which colour an element has.
+                    var used = new bool[_data.Count];
                     foreach (var x in _dataCurrent)
                     {
-                        x.Color = _palette.GlobalEntries[i % _palette.GlobalEntries.Count].Fill;
-                        i++;
+                        for (var j = 0; j < _data.Count; j++)
+                        {
+                            var o = _data[j];
+                            if (!used[j] && o.ElementName == x.ElementName && o.ClusterName == x.ClusterName &&
+                                o.NetworkName == x.NetworkName && o.Val.Equals(x.Val) && o.ValOfCluster.Equals(x.ValOfCluster))
+                            {
+                                used[j] = true;
+                                x.Color = o.Color;
+                                break;
+                            }
+                        }
                     }
                 }
             }
