@@ -180,12 +180,19 @@ namespace FensaZa {
                     }
                     // Both lists are recoloured so that NoSort and Sort, which copy from _data,
                     // keep the new colours.
-                    i = 0;
+                    // Each shown copy takes the colour of its own item in _data, so a sort does not
+                    // change which colour an element has.
+                    var used = new bool[_data.Count];
                     foreach (BaseData data  in _dataCurrent) {
-                        PaletteEntry entry = _palette.GlobalEntries[i%_palette.GlobalEntries.Count];
-                        Brush fill = entry.Fill;
-                        data.Color = fill;
-                        i++;
+                        for (var j = 0; j < _data.Count; j++) {
+                            var o = _data[j];
+                            if (!used[j] && o.ElementName == data.ElementName && o.ClusterName == data.ClusterName &&
+                                o.NetworkName == data.NetworkName && o.Val.Equals(data.Val) && o.ValOfCluster.Equals(data.ValOfCluster)) {
+                                used[j] = true;
+                                data.Color = o.Color;
+                                break;
+                            }
+                        }
                     }
                 }
             }
