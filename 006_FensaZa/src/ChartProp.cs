@@ -21,7 +21,7 @@ namespace FensaZa
             GapLength = 0.2;
             AxisTitleH = string.Empty;
             AxisTitleV = string.Empty;
-            AxisLabelFormat = "p0";
+            AxisLabelFormat = "n0";
             AxisStep = 5000;
             AxisMaxValue = 20000;
             MajorLinesVisibility = GridLineVisibility.Y;
