@@ -75,10 +75,10 @@ namespace yaanp.ViewModels
             // the new notice rows at rows 0 and 1.
             activeWorksheet.Cells[activeWorksheet.UsedCellRange].Unmerge();
 
-            // The range runs from 0 to RowCount and ColumnCount inclusive, so it covers one row
-            // and one column past the used range.
-            var usedCells = activeWorksheet.Cells[0, 0, activeWorksheet.UsedCellRange.RowCount,
-                activeWorksheet.UsedCellRange.ColumnCount];
+            // The range runs from 0 to the used range's last row and column, so it also covers
+            // cells that lie before the used range's top-left offset.
+            var usedCells = activeWorksheet.Cells[0, 0, activeWorksheet.UsedCellRange.ToIndex.RowIndex,
+                activeWorksheet.UsedCellRange.ToIndex.ColumnIndex];
             usedCells.ClearValue();
             usedCells.ClearStyleName();
             usedCells.ClearFill();
