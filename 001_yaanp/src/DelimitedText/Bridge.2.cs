@@ -192,7 +192,11 @@ namespace DelimitedText
 			public void Remove(object key)
 			{
 				((IDictionary)lookup).Remove(key);
-				((ArrayList)entries).RemoveAt(Bcx2ghAJ9B(key));
+				int index = Bcx2ghAJ9B(key);
+				if (index >= 0)
+				{
+					((ArrayList)entries).RemoveAt(index);
+				}
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
