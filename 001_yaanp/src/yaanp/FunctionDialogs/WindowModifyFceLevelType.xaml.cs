@@ -281,6 +281,8 @@ namespace yaanp.FunctionDialogs
                 }
                 else if (result == MessageBoxResult.No)
                 {
+                    // Dirty is cleared first, so the Closing handler does not ask again.
+                    viewModel.Dirty = false;
                     this.DialogResult = true;
                     this.Close();
                 }
