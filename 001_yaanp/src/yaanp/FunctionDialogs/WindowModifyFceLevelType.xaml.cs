@@ -367,6 +367,11 @@ namespace yaanp.FunctionDialogs
                 if (e.AddedItems[0] is AFceLevel)
                 {
                     var first = (AFceLevel) e.AddedItems[0];
+                    if (ReferenceEquals(first, this._currentLevels))
+                    {
+                        return;
+                    }
+
                     this._currentLevels = first;
                     // The flag tells the text handler that this text change comes from selection,
                     // so switching groups does not mark the settings dirty.
@@ -391,8 +396,10 @@ namespace yaanp.FunctionDialogs
                 
                 // Replacing the collection with a copy of the same items makes the list box rebind
                 // and show the renamed group.
+                var selected = this.ListBoxFceLevelTypes.SelectedItem as AFceLevel;
                 var list = new List<AFceLevel>(viewModel.FceLevels);
                 viewModel.FceLevels = new ObservableCollection<AFceLevel>(list);
+                this.ListBoxFceLevelTypes.SelectedItem = selected;
 
                 // Marked dirty only when the change was typed, not filled in by a selection
                 // change.
