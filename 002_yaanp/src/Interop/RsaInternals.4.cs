@@ -281,15 +281,14 @@ internal sealed partial class RsaInternals
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CopyTo(Array array, int index)
         {
-            // This copies from the keyed store rather than the ordered list, so the result need
-            // not follow insertion order.
-            Jaeic2ZP4QjYxQkVTlr(hashtable, array, index);
+            // This copies from the ordered list, so the result follows insertion order.
+            ((ArrayList)entries).CopyTo(array, index);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CopyTo2(DictionaryEntry[] array, int index)
         {
-            Jaeic2ZP4QjYxQkVTlr(hashtable, array, index);
+            ((ArrayList)entries).CopyTo(array, index);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
