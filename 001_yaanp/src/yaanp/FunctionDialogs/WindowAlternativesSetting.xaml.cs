@@ -339,6 +339,7 @@ namespace yaanp.FunctionDialogs
                                 var relationItem = new RelationItemOfNetwork("", "", "", "", "", "");
                                 foreach (var cluster in network.Clusters)
                                 {
+                                    if (cluster.ElementsOfCluster == null) continue;
                                     foreach (var item in cluster.ElementsOfCluster)
                                     {
                                         // Elements are matched by text, not id, so an element with
