@@ -284,8 +284,8 @@ namespace yaanp.ViewModels
             if (resultDialog != resultBool)
                 return;
 
-            // Only one scale flag is set here and none are cleared, so these flags reflect the
-            // wizard choice only if they were all false beforehand.
+            // Setting one scale flag clears the other three (see their setters), so the flags
+            // follow the wizard choice.
             switch (window.ScaleType)
             {
                 case AnpLib.JudgementMatrix.ScaleType.Scale19:
