@@ -114,8 +114,9 @@ namespace yaanp.ViewModels
                             ids.Add(pair.Id);
                     }
 
-                    // Only grid rows left unselected become the exported question ids; selected
-                    // rows are excluded. Example: items A, B, C with B selected gives [A, C].
+                    // The rows left unselected are listed, and the export hides the listed
+                    // questions, so only the selected ones show. Example: items A, B, C with B
+                    // selected gives [A, C].
                     var jmIds = new List<string>();
                     foreach (var item in _gridViewExcelJmSelect.Items)
                     {
