@@ -83,6 +83,25 @@ namespace yaanp.Tests
         }
 
         [Fact]
+        public void ACorruptRecentFileListStartsAgainFromTheTemplate()
+        {
+            var settings = Path.Combine(_dir, "recent.xml");
+            File.WriteAllText(settings, "<RecentFiles><File>C:\\models\\a.an");
+            var cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            try
+            {
+                var recent = new RecentFiles(settings);
+                recent.ReadRecentFilesList();
+                Assert.Empty(recent.RecentFilesList);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
+        [Fact]
         public void SurveyTextNumbersOneQuestionPerComparison()
         {
             var comparisons = new List<PairwiseInformation>
