@@ -87,9 +87,9 @@ namespace yaanp.Controls
 
             try
             {
-                // OpenOrCreate does not truncate, so a longer leftover file at this path could
-                // keep trailing bytes after the new PNG.
-                using (var fs = new FileStream(exportFileName, FileMode.OpenOrCreate))
+                // Create truncates a leftover file at this path, so no trailing bytes of an older
+                // image remain after the new PNG.
+                using (var fs = new FileStream(exportFileName, FileMode.Create))
                 {
                     localDiagram.ExportToImage(fs, new System.Windows.Media.Imaging.PngBitmapEncoder(), 
                         null, new Size(), new System.Windows.Media.SolidColorBrush(BkgroundOfDiagram), new Thickness(), dpi);
