@@ -228,9 +228,9 @@ namespace yaanp.ViewModels
             try
             {
                 BitmapEncoder encoder = new PngBitmapEncoder();
-                // OpenOrCreate does not truncate, so a longer leftover file at this path would
-                // keep trailing bytes after the new PNG.
-                using (Stream stream = File.Open(tmpDiagramFile, FileMode.OpenOrCreate))
+                // Create truncates a leftover file at this path, so no trailing bytes of an older
+                // image remain after the new PNG.
+                using (Stream stream = File.Open(tmpDiagramFile, FileMode.Create))
                 {
                     dgm.ExportToImage(stream, encoder, null, new Size(), new SolidColorBrush(BkgroundOfDiagram), new Thickness(), dpi);
                 }
