@@ -3,7 +3,7 @@ namespace yaanp
 {
     /// <summary>
     /// Member of Const that ResultChartCtrl uses: the resource key of the weight-integration
-    /// sheet's name (Controls/ResultChartCtrl.10.xaml.cs), named like the resource keys in Const.3.cs.
+    /// sheet's name (Controls/ResultChartCtrl.10.xaml.cs), named like the resource keys in Const.NamesAndKeys.cs.
     /// </summary>
     public partial class Const
     {
