@@ -11,7 +11,7 @@ namespace FuzzyComprehensiveEvaluation.Model
 	public partial class FCEModel
 	{
 		/// <summary>
-		/// The testees, as the FCE data file's open (yaanp MainViewModel.27.Unique) reads them: Testees.
+		/// The testees, as the FCE data file's open (yaanp MainViewModel.OpenInner) reads them: Testees.
 		/// </summary>
 		[JsonIgnore]
 		public Testee[] Testee => Testees;

@@ -407,7 +407,7 @@ namespace yaanp.Models
         }
 
         /// <summary>
-        /// Reads back what SaveOutputDataToFile writes (002 MainViewModel.27.Unique OpenInner): a part missing
+        /// Reads back what SaveOutputDataToFile writes (002 MainViewModel.OpenInner): a part missing
         /// from the file is named in Messages and the open reports false.
         /// </summary>
         public List<string> Messages { get; } = new List<string>();

@@ -615,7 +615,7 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// A copy of the weight with its value over the sum of the current weights (002 .27.Unique OpenInner), as
+        /// A copy of the weight with its value over the sum of the current weights (002 MainViewModel.OpenInner), as
         /// NormalizeCurrentWeightsAndCalcTotalWeightForEachModel (.10) normalizes; the weight itself is left as it is.
         /// </summary>
         private FuzzyComprehensiveEvaluation.Model.WeightVector LinearNormalize(FuzzyComprehensiveEvaluation.Model.WeightVector weight)

@@ -15,7 +15,7 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// The part of a text from startIndex, at most length characters, cut where the text ends (002 .27.Unique).
+        /// The part of a text from startIndex, at most length characters, cut where the text ends (002 MainViewModel.OpenInner).
         /// </summary>
         internal static string SafeSubstring(this string text, int startIndex, int length)
         {
