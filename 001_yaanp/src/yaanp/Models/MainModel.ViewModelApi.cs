@@ -18,7 +18,7 @@ using yaanp.Utilities;
 namespace yaanp.Models
 {
     /// <summary>
-    /// Members of MainModel that the MainViewModel pieces .31-.60 call.
+    /// Members of MainModel that the MainViewModel pieces call.
     /// </summary>
     public partial class MainModel
     {
@@ -40,7 +40,7 @@ namespace yaanp.Models
         public int RectWindowY { get; set; }
 
         /// <summary>
-        /// Members of MainModel that the MainViewModel pieces .61-.89 call.
+        /// The model that Instance gives, made on its first use.
         /// </summary>
         private static MainModel _instance;
 

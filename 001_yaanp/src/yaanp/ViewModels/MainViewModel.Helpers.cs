@@ -349,9 +349,6 @@ namespace yaanp.ViewModels
         }
 
         /// <summary>
-        /// MainViewModel members that pieces .31-.60 use.
-        /// </summary>
-        /// <summary>
         /// Switches the current judgement matrix between direct and inverse order (.43 IsScaleDirect /
         /// IsScaleInverse); the matrix regenerates its relative values when the order changes.
         /// </summary>
