@@ -1041,7 +1041,7 @@ namespace AnpLib.Algorithm
                     {
                         scale *= Math.Sqrt(row.Sum(item => item * item));
                     }
-                    if (Math.Abs(determinant) <= 1e-12 * scale)
+                    if (Math.Abs(determinant) <= Const.DoubleDeltaMorePrecise * scale)
                     {
                         throw new MatrixCalcException(StringResourcesManager.GetStringFromError("matrix_has_no_inverse_matrix"));
                     }

@@ -208,7 +208,7 @@ namespace AnpLib.JudgementMatrix
         {
             try
             {
-                return Math.Abs(NumberConvertor.ToDouble(value) - NumberConvertor.ToDouble(EqualScaleString)) < 1e-8;
+                return Math.Abs(NumberConvertor.ToDouble(value) - NumberConvertor.ToDouble(EqualScaleString)) < Const.DoubleDelta;
             }
             catch (Exception)
             {
