@@ -1377,8 +1377,8 @@ namespace AnpLib.JudgementMatrix
                 case AdjustMethod.MinimumChange:
 
                     _adjustAlgorithm = MatrixAdjustAlgorithm.IntervalNumber;
-                    // The result of this branch comes only from AdjustIntervalNumber. In the other
-                    // branches result turns false only when the stepwise method fails.
+                    // The result of this branch comes only from AdjustIntervalNumber. The branches
+                    // that use the stepwise method set result to false when it fails.
                     result = AdjustIntervalNumber(paras);
 
                     break;
