@@ -241,45 +241,18 @@ namespace yaanp.Controls
 			// they are done.
 			if (Dispatcher != null)
 			{
-				if (e.Error != null || e.Cancelled)
-				{
-					Dispatcher.Invoke(new Action(EndFailedFullDataExport));
-					return;
-				}
-
-				Dispatcher.Invoke(new Action(EndFullDataExport));
+				Dispatcher.Invoke(new Action(() => EndFullDataExport(e.Error != null || e.Cancelled)));
 			}
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void EndFailedFullDataExport()
-		{
-			if (_currentWorksheet != null && !_currentWorksheet.IsProtected)
-			{
-				_currentWorksheet.Protect(Const.SupermatrixSpreadsheetProtectedPwd, WorksheetProtectionOptions.Default);
-			}
-
-			if (_viewModel != null)
-			{
-				_viewModel.HasProgressStarted = false;
-			}
-
-			_currentBkWorker = null;
-			_currentWorkbook = null;
-			_currentWorksheet = null;
-			SetBusyFalse();
-			FinishProgressShow();
-			ShowErrorMsgOfExportFullData();
 		}
 
 		/// <summary>
 		/// Runs on the UI thread through the completion handler. Ends the export in a fixed order:
 		/// the worksheet that was built is protected again, the progress and busy state is cleared,
 		/// and the references to the workbook, worksheet and worker are dropped before the success
-		/// alert appears.
+		/// alert, or for a failed export the error message, appears.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void EndFullDataExport()
+		private void EndFullDataExport(bool failed)
 		{
 			if (_currentWorksheet != null && !_currentWorksheet.IsProtected)
 			{
@@ -296,6 +269,11 @@ namespace yaanp.Controls
 			_currentWorksheet = null;
 			SetBusyFalse();
 			FinishProgressShow();
+			if (failed)
+			{
+				ShowErrorMsgOfExportFullData();
+				return;
+			}
 
 			string hintTitle = Application.Current.Resources[StringResources.ID_ExportResultSuccessfullyTitle].ToString();
 			string hintText = Application.Current.Resources[StringResources.ID_ExportResultSuccessfullyInfo].ToString() + _currentExportFileName;

@@ -175,12 +175,7 @@ namespace yaanp.ViewModels
                 // RunWorkerCompleted may not be on the UI thread, so ending the export is queued
                 // on the main view's dispatcher. If there is no dispatcher, the end step never
                 // runs.
-                if (e.Error != null)
-                {
-                    _model.AppWindowMain.Dispatcher.BeginInvoke(new System.Action(EndFailedFullDataExport), new object[0]);
-                    return;
-                }
-                _model.AppWindowMain.Dispatcher.BeginInvoke(new System.Action(EndFullDataExport), new object[0]);
+                _model.AppWindowMain.Dispatcher.BeginInvoke(new System.Action<bool>(EndFullDataExport), e.Error != null);
             }
         }
 

@@ -30,7 +30,7 @@ namespace yaanp.ViewModels
         /// 结束导出全数据
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void EndFullDataExport()
+        private void EndFullDataExport(bool failed)
         {
             // Re-protect the exported sheet before the references are dropped, so it does not stay
             // editable after export.
@@ -48,6 +48,11 @@ namespace yaanp.ViewModels
             _currentWorksheet = null;
             SetBusyFalse();
             FinishProgressShow();
+            if (failed)
+            {
+                ShowErrorMsgOfExportFullData();
+                return;
+            }
 
             // The desktop alert is shown for every export; the notice sheet below is only for
             // large xlsx exports.
@@ -112,27 +117,6 @@ namespace yaanp.ViewModels
                 activeWorksheet.Protect(Const.SupermatrixSpreadsheetProtectedPwd,
                     WorksheetProtectionOptions.Default);
             }
-        }
-
-        /// <summary>
-        /// Ends a failed export like EndFullDataExport, with the error message instead of the alert.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void EndFailedFullDataExport()
-        {
-            if (_currentWorksheet != null && !_currentWorksheet.IsProtected)
-            {
-                _currentWorksheet.Protect(Const.SupermatrixSpreadsheetProtectedPwd,
-                    WorksheetProtectionOptions.Default);
-            }
-
-            IsBusy = false;
-            _currentBkWorker = null;
-            _currentWorkbook = null;
-            _currentWorksheet = null;
-            SetBusyFalse();
-            FinishProgressShow();
-            ShowErrorMsgOfExportFullData();
         }
 
         /// <summary>
