@@ -352,5 +352,15 @@ namespace yaanp.Tests
             Assert.Throws<WeigthsIntegrateException>(() => RelationWeightsIntegrator.WeightsIntegrate(
                 new List<AhpResultItem> { new AhpResultItem("C1", "c1", 1) }, new List<SuperMatricesOfNetwork>(), relations, formula));
         }
+
+        [Fact]
+        public void TheOneToFiveScaleHasFiveLevelsUpToFive()
+        {
+            var scale = new PairwiseScale(ScaleType.Scale15);
+
+            Assert.Equal(5, scale.NumberOfScaleLevel());
+            Assert.Equal(5.0, scale.GetScaleLevelValueByIndex(5));
+            Assert.True(scale.VerifyScaleData());
+        }
     }
 }

@@ -106,7 +106,7 @@ namespace AnpLib.JudgementMatrix
                 case ScaleType.Scale15:
                 {
                     ScaleName = "7点スケール";
-                    ScalesValueString = "1/9,1/8,1/7,1/6,1/5,1/4,1/3,1/2,1,2,3,4,5,6,7,8,9";
+                    ScalesValueString = "1/5,1/4,1/3,1/2,1,2,3,4,5";
 
                     break;
                 }
@@ -114,7 +114,7 @@ namespace AnpLib.JudgementMatrix
                 case ScaleType.Scale13:
                 {
                     ScaleName = "6点スケール";
-                    ScalesValueString = "";
+                    ScalesValueString = "1/3,1/2,1,2,3";
 
                     break;
                 }
@@ -122,7 +122,7 @@ namespace AnpLib.JudgementMatrix
                 case ScaleType.Scale12:
                 {
                     ScaleName = "5点スケール";
-                    ScalesValueString = "";
+                    ScalesValueString = "1/2,1,2";
 
                     break;
                 }
