@@ -390,7 +390,9 @@ namespace yaanp.ViewModels
                         }
                         var parent = dataString.ToString();
 
-                        if (parent.Length < 30)
+                        // Rows that the survey export marks in column 0 ([ExpertInfo], [ExtraInfo], ...) hold no
+                        // matrix; every other key names a container, whatever its length.
+                        if (parent.StartsWith("[") && parent.EndsWith("]"))
                             continue;
                         if (parent.Equals(Resources.TotalNumberString))
                         {
