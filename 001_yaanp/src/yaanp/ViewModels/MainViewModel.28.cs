@@ -28,6 +28,12 @@ namespace yaanp.ViewModels
                 case 0:
                     {
                         CommandManager.InvalidateRequerySuggested();
+                        // With no model loaded there is nothing to count or scan: the step stops here.
+                        if (_model.AnpModelData == null)
+                        {
+                            MessageBox.Show("未载入任何模型, 请载入后重试", "无可用模型", MessageBoxButton.OK, MessageBoxImage.Stop);
+                            return;
+                        }
                         var networkNumber = GetNetworkNumber();
                         var names = new List<string>();
 
@@ -175,15 +181,6 @@ namespace yaanp.ViewModels
                             MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                             IsBackstageOpen = false;
                             _ribbonViewMain.SelectedIndex = 0;
-                            return;
-                        }
-
-                        // The null check on _model.AnpModelData comes after the name scan, which already
-                        // dereferences _model.AnpModelData. So it only guards the calls below, not the
-                        // loops above.
-                        if (_model.AnpModelData == null)
-                        {
-                            MessageBox.Show("未载入任何模型, 请载入后重试", "无可用模型", MessageBoxButton.OK, MessageBoxImage.Stop);
                             return;
                         }
 
