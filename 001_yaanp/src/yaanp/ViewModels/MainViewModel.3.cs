@@ -20,9 +20,9 @@ namespace yaanp.ViewModels
         #region Properties
 
         /// <summary>
-        /// Loads the expert's matrices only when the tree has a selectable matrix. If none is
-        /// found, input stays as it was, but the expert is still stored and change notifications
-        /// still fire.
+        /// The expert's matrices become the model's; the first selectable matrix is loaded into the
+        /// input only when the tree has one. If none is found, input stays as it was, but the expert
+        /// is still stored and change notifications still fire.
         /// </summary>
         public Expert CurrentExpert
         {
@@ -37,16 +37,15 @@ namespace yaanp.ViewModels
                 {
                     _matrixTree.SelectedItems.Clear();
 
-                    // The tree is searched and a node selected before the expert's matrices are
-                    // assigned. The node statuses compared during this search are therefore the
-                    // ones left over from the previous expert.
-                    if (SelectTheFirstMatrix())
-                    {
-                        _model.JudgementMatricesData = value.Matrices;
+                    // The expert's matrices are assigned and their statuses copied onto the tree
+                    // before the tree is searched, so the search reads this expert's statuses.
+                    _model.JudgementMatricesData = value.Matrices;
 
-                        // Each matrix recomputes its status and copies it onto the tree node found
-                        // by UpperId and OwnerClusterId. Matrices with no matching node are
-                        // skipped.
+                    // Each matrix recomputes its status and copies it onto the tree node found
+                    // by UpperId and OwnerClusterId. Matrices with no matching node are
+                    // skipped. An expert added before any model holds no matrices.
+                    if (_model.JudgementMatricesData != null)
+                    {
                         foreach (JudgementMatrix m in _model.JudgementMatricesData.ControlMatrices)
                         {
                             m.RefreshStatus();
@@ -70,7 +69,10 @@ namespace yaanp.ViewModels
                                 RefreshTreeNodeStatus(m.Status, m.UpperElementId, m.OwnerClusterId);
                             }
                         }
+                    }
 
+                    if (SelectTheFirstMatrix())
+                    {
                         IsMatrixInputEnabled = true;
                         IsMatrixTreeEnabled = true;
                         // A null event argument reuses the tree's click handler to load the
