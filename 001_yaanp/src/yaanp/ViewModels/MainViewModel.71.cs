@@ -285,8 +285,8 @@ namespace yaanp.ViewModels {
                         }
                         cp.Prefix = variableName.NameInFormula;
                         if (actor.Length > 0) {
-                            cp.Id.Replace(actor, variableName.NameInFormula);
-                            cp.Text.Replace(actor, variableName.NameInFormula);
+                            cp.Id = cp.Id.Replace(actor, variableName.NameInFormula);
+                            cp.Text = cp.Text.Replace(actor, variableName.NameInFormula);
                         }
                         break; // check the next given criteria
                     }
