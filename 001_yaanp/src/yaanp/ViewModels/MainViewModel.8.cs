@@ -126,7 +126,7 @@ namespace yaanp.ViewModels
                     {
                         index++;
 
-                        var name = GetElementName(jm.UpperElementId, jm.OwnerClusterId);
+                        var name = GetElementName(jm?.UpperElementId, jm?.OwnerClusterId);
 
                         var subIndicatorText = status4 + " (" + index + "/" + count + ") " + name;
 
