@@ -188,7 +188,7 @@ namespace yaanp.ViewModels
                 {
                     index++;
 
-                    var name = GetElementName(jm.UpperElementId, jm.OwnerClusterId);
+                    var name = GetElementName(jm?.UpperElementId, jm?.OwnerClusterId);
 
                     var indicatorText = status0 + " " + currentExpert.Name + " " + status1 + " (" + index + "/" + count + ") " + name;
 
