@@ -84,13 +84,6 @@ namespace yaanp.ViewModels
 
 			bool isOpenSuccess = false;
 
-			//打开文件期间关闭网络图连线交叉处的桥接样式
-			BridgeType bridgeType = _model.DiagramMain.ConnectionBridge;
-			// Connection bridges are off while the file loads, and line 295 restores the saved
-			// style. Any early return before that line leaves bridges off, because the restore is
-			// not in the finally block.
-			_model.DiagramMain.ConnectionBridge = BridgeType.None;
-
 			//文件不存在
 			if (openFilename != null && !File.Exists(openFilename))
 			{
@@ -154,6 +147,12 @@ namespace yaanp.ViewModels
 				else
 					return;
 			}
+
+			//打开文件期间关闭网络图连线交叉处的桥接样式
+			BridgeType bridgeType = _model.DiagramMain.ConnectionBridge;
+			// Connection bridges are off while the file loads; the finally block restores the saved
+			// style, so every way out of the load turns them back on.
+			_model.DiagramMain.ConnectionBridge = BridgeType.None;
 
 			try
 			{
@@ -347,6 +346,7 @@ namespace yaanp.ViewModels
 
 				_itemRelations = null;
 				NotifyOfPropertyChange(() => CtrlLayoutHeader);
+				_model.DiagramMain.ConnectionBridge = bridgeType;
 			}
 
 
@@ -360,8 +360,6 @@ namespace yaanp.ViewModels
 				string alertContent = alertPart1 + 2.ToString() + alertPart2 + "\n" + alertPart3;
 				UiUtilities.UiUtilities.ShowDesktopAlert(alertTitle, alertContent, 5000, null, MessageLevel.Information, true, true, null, default(AlertScreenPosition));
 			}
-
-			_model.DiagramMain.ConnectionBridge = bridgeType;
 		}
 
 	}
