@@ -366,8 +366,11 @@ namespace yaanp.ViewModels
                         {
                             // Any exception while loading a matrix sets this flag for good, and
                             // from then on every click on the tree returns at the early check, so
-                            // no further matrix can be loaded in this session.
+                            // no further matrix can be loaded in this session. The half-loaded
+                            // editors are cleared by switching input off, and the user is told.
                             _dataInconsistentNeedRestart = true;
+                            IsMatrixInputEnabled = false;
+                            MessageBox.Show(Application.Current.Resources[Resources.MailformedData].ToString(), Application.Current.Resources[Resources.Warning].ToString(), MessageBoxButton.OK, MessageBoxImage.Error);
                         }
                     }
                 }
