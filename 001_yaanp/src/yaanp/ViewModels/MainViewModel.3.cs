@@ -43,7 +43,7 @@ namespace yaanp.ViewModels
 
                     // Each matrix recomputes its status and copies it onto the tree node found
                     // by UpperId and OwnerClusterId. Matrices with no matching node are
-                    // skipped. An expert added before any model holds no matrices.
+                    // skipped. An expert read from a file without matrices holds none.
                     if (_model.JudgementMatricesData != null)
                     {
                         foreach (JudgementMatrix m in _model.JudgementMatricesData.ControlMatrices)
