@@ -277,11 +277,12 @@ namespace yaanp.FunctionDialogs
             JudgementMatrices jmForCalcClone = _model.JudgementMatricesData.Clone();
 
             bool isCluster = false;
-            // In ANP and clustered AHP models, a selected control-tree node that is not a leaf is
-            // handled by the AHP path as a cluster.
+            // In ANP and clustered AHP models, a selected control-tree node, leaf or not, is
+            // handled by the AHP path as a cluster; its weights are then combined through
+            // _itemRelations.
             if (_model.ModelType == ProjectType.ANP || _model.ModelType == ProjectType.AHPCLUSTER)
             {
-                if (selectedItem.Id != null && !_model.ControlTree.IsLeafNodeById(selectedItem.Id))
+                if (selectedItem.Id != null)
                 {
                     isCluster = true;
                 }
