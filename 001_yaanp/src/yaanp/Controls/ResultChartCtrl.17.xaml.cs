@@ -67,6 +67,7 @@ namespace yaanp.Controls
                     localDiagram = Diagram4Report;
                     localDiagram.BeginInit();
                     YAANP.Util.Diagram.DocumentManager.Load(localDiagram, diagramString);
+                    localDiagram.EndInit();
                 }
                 catch (Exception exp)
                 {
