@@ -826,9 +826,9 @@ namespace yaanp.FunctionDialogs
                 string cvar = item.ToUpper();
                 string avar = cvar.Replace(Const.PrefixCharOfCtrlCriterionVar, Const.PrefixCharOfAlternativeVar);
                 string fullvar = cvar + Urls.OpCharOfMulti + avar;
-                // Replace works on plain substrings, so every occurrence of the uppercased name in
-                // the text is expanded.
-                res = res.Replace(cvar, fullvar);
+                // Only whole names are expanded: an occurrence inside a longer name (W1 in W12)
+                // is left for that name's own turn.
+                res = System.Text.RegularExpressions.Regex.Replace(res, @"(?<!\w)" + System.Text.RegularExpressions.Regex.Escape(cvar) + @"(?!\w)", fullvar);
             }
             return res;
         }
