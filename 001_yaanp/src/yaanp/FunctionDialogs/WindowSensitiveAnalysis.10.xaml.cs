@@ -323,7 +323,9 @@ namespace yaanp.FunctionDialogs
                          }
                      }
                 } // 满足Ahp，RIR判断矩阵已做具体赋值处理
-                else if (opcItem.ModelElement != null)
+                // An element whose parent is a cluster lies in a network and goes on to the
+                // network branch below.
+                else if (opcItem.ModelElement != null && !ModelController.CheckParentIsCluster(_model, opcItem.ModelElement))
                 {
                     for (var i = 0; i < resultsOfAhp.Count; i++)
                     {
@@ -337,8 +339,8 @@ namespace yaanp.FunctionDialogs
                 // 为ANP对象所准备的矩阵
                 else
                 {
-                    // Element not tied to a model element: treat it as an ANP cluster or node and
-                    // find which network contains it.
+                    // Element not tied to a model element, or under a cluster: treat it as an ANP
+                    // cluster or node and find which network contains it.
                     var oppType = (string)CommonController.GetPath(opcItem);
                     string clusterName = null;
                   
