@@ -88,22 +88,32 @@ namespace yaanp.FunctionDialogs
                 return;
             }
             fileName = sfd.FileName;
-            // Tab 0 exports the bar chart and any other tab exports the range chart. There is no
-            // try/catch in this handler, so an export failure propagates out of the click handler.
-            if (TabControlHorizon.SelectedIndex == 0)
+            // Tab 0 exports the bar chart and any other tab exports the range chart. An export
+            // failure is shown as an error dialog with the exception text, as in the vertical
+            // export.
+            try
             {
-                FensaZaControlBar.ExportToPng(fileName);
+                if (TabControlHorizon.SelectedIndex == 0)
+                {
+                    FensaZaControlBar.ExportToPng(fileName);
+                }
+                else
+                {
+                    FensaZaControlRange.ExportToPng(fileName);
+                }
+                string strMessage = Application.Current.Resources["MessageExportDataSuccessfully"].ToString() + Application.Current.Resources["MessageOperationSuccessfully"].ToString() + Application.Current.Resources["MessageExportToPathIs"].ToString() + fileName;
+                UiUtilities.UiUtilities.ShowDesktopAlert(
+                    Application.Current.Resources["MessageModelCheck"].ToString(),
+                    strMessage,
+                    5000, null, MessageLevel.Information, true, true,
+                    null, AlertScreenPosition.BottomRight);
             }
-            else
+            catch (Exception ex)
             {
-                FensaZaControlRange.ExportToPng(fileName);
+                MessageBox.Show(this,
+                    Application.Current.Resources["MessageExportDataFaildDueToReasonColonIs"].ToString() + ex.Message,
+                    Application.Current.Resources["MessageError"].ToString(), MessageBoxButton.OK, MessageBoxImage.Error);
             }
-            string strMessage = Application.Current.Resources["MessageExportDataSuccessfully"].ToString() + Application.Current.Resources["MessageOperationSuccessfully"].ToString() + Application.Current.Resources["MessageExportToPathIs"].ToString() + fileName;
-            UiUtilities.UiUtilities.ShowDesktopAlert(
-                Application.Current.Resources["MessageModelCheck"].ToString(),
-                strMessage,
-                5000, null, MessageLevel.Information, true, true,
-                null, AlertScreenPosition.BottomRight);
         }
         #endregion
 
