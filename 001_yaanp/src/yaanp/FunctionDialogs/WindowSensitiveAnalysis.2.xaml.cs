@@ -287,10 +287,10 @@ namespace yaanp.FunctionDialogs
             JudgementMatrices jmForCalcClone = _model.JudgementMatricesData.Clone();
 
             bool isCluster = false;
-            // In ANP and clustered AHP models, a selected control-tree node, leaf or not, is
-            // handled by the AHP path as a cluster; its weights are then combined through
-            // _itemRelations.
-            if (_model.ModelType == ProjectType.ANP || _model.ModelType == ProjectType.AHPCLUSTER)
+            // In network, clustered AHP, control-layer and BOCR models, a selected control-tree
+            // node, leaf or not, is handled by the AHP path as a cluster; its weights are then
+            // combined through _itemRelations.
+            if (_model.ModelType == ProjectType.ANP || _model.ModelType == ProjectType.AHPCLUSTER || _model.ModelType == ProjectType.MainAlt || _model.ModelType == ProjectType.BocrModel)
             {
                 if (selectedItem.Id != null)
                 {
