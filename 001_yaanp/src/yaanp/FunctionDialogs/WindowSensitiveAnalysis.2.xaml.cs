@@ -288,11 +288,11 @@ namespace yaanp.FunctionDialogs
 
             bool isCluster = false;
             // In network, clustered AHP, control-layer and BOCR models, a selected control-tree
-            // node, leaf or not, is handled by the AHP path as a cluster; its weights are then
-            // combined through _itemRelations.
+            // node (its Id names the node it is compared under, which is no leaf) is handled by
+            // the AHP path as a cluster; its weights are then combined through _itemRelations.
             if (_model.ModelType == ProjectType.ANP || _model.ModelType == ProjectType.AHPCLUSTER || _model.ModelType == ProjectType.MainAlt || _model.ModelType == ProjectType.BocrModel)
             {
-                if (selectedItem.Id != null)
+                if (selectedItem.Id != null && !_model.ControlTree.IsLeafNodeById(selectedItem.Id))
                 {
                     isCluster = true;
                 }
