@@ -191,10 +191,10 @@ namespace yaanp.ViewModels
                 string contentQuestion = LocalizationHelper.GetNotTranslatedText("OpeningQuestionHasChanges").ToString();
 
                 var rezult = _mainViewWindow.ShowMessageWindow(contentQuestion, headerOfWindow,
-                    MessageBoxButton.YesNo, MessageBoxImage.Question);
+                    MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
 
-                // The dialog offers only Yes and No, so the Cancel branch is never reached.
-                // Answering No discards the unsaved changes and opens the file anyway.
+                // Answering No discards the unsaved changes and opens the file; Cancel keeps the
+                // current document and opens nothing.
                 if (rezult == MessageBoxResult.Yes)
                 {
                     // If this save is cancelled or fails, the file is still opened next and the
