@@ -90,9 +90,9 @@ namespace yaanp.ViewModels
             for (int i = 0; i < weightVectors.Length; i++)
             {
                 WeightVector weightVector = weightVectors[i];
-                // The result of Clone is discarded, so _currentWeightVectors holds the same
-                // instances as the imported set.
-                weightVector.Clone();
+                // _currentWeightVectors holds clones, so editing a current weight leaves the
+                // imported set unchanged.
+                weightVector = weightVector.Clone();
                 _currentWeightVectors.Add(weightVector);
             }
 
