@@ -306,22 +306,22 @@ namespace yaanp.ViewModels
                     // exactly one type is present.
                     if (models[0].LevelValues != null && models[0].LevelValues.Length > 0)
                     {
-                        // LevelValues split 0–100 into equal ascending bands. For example, 4
-                        // levels give 0–25, 25–50, 50–75 and 75–100, with level 0 as the lowest
-                        // band.
+                        // LevelValues split 0–100 into equal descending bands. For example, 4
+                        // levels give 75–100, 50–75, 25–50 and 0–25, with level 0 as the top
+                        // band, as the fuzzy matching expects.
                         double levelInterval = 100.0 / models[0].LevelValues.Length;
-                        double lastValue = 0;
+                        double lastValue = 100;
                         for (int i = 0; i < models[0].LevelValues.Length; i++)
                         {
-                            double nextV = lastValue + levelInterval;
-                            ObjectiveFuzzySettings oneFuzzyS = new ObjectiveFuzzySettings(models[0].LevelValues[i].Text, lastValue, nextV);
+                            double nextV = lastValue - levelInterval;
+                            ObjectiveFuzzySettings oneFuzzyS = new ObjectiveFuzzySettings(models[0].LevelValues[i].Text, nextV, lastValue);
                             tTmp.FuzzySettings.Add(oneFuzzyS);
                             lastValue = nextV;
                         }
                     }
                     else if (models[0].LevelTypes != null && models[0].LevelTypes.Count == 1)
                     {
-                        // A single level type splits 0–100 into equal descending bands instead.
+                        // A single level type splits 0–100 into the same equal descending bands.
                         // For example, 4 levels give 75–100, 50–75, 25–50 and 0–25, so level 0 is
                         // the top band. That fits the fuzzy matching, where the first entry also
                         // takes values above its minimum.
