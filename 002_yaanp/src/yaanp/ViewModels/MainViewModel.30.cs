@@ -54,7 +54,7 @@ namespace yaanp.ViewModels
         {
             //开辟一个新的线程来延迟执行脚本
             var thReset = new Thread(run);
-            object o = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            object o = Assembly.GetExecutingAssembly().Location;
             Thread.Sleep(500); //延迟 500 毫秒
             thReset.Start(o); //开始执行线程
         }
