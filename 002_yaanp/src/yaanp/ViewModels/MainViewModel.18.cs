@@ -90,9 +90,10 @@ namespace yaanp.ViewModels
             for (int i = 0; i < weightVectors.Length; i++)
             {
                 WeightVector weightVector = weightVectors[i];
-                // _currentWeightVectors holds clones, so editing a current weight leaves the
-                // imported set unchanged.
-                weightVector = weightVector.Clone();
+                // The result of Clone is discarded, so _currentWeightVectors holds the same
+                // instances as the imported set: an edited weight reaches FceDataImported and is
+                // saved with it, as after opening a saved file.
+                weightVector.Clone();
                 _currentWeightVectors.Add(weightVector);
             }
 
