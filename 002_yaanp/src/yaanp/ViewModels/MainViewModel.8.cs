@@ -313,7 +313,7 @@ namespace yaanp.ViewModels
                         double lastValue = 100;
                         for (int i = 0; i < models[0].LevelValues.Length; i++)
                         {
-                            double nextV = lastValue - levelInterval;
+                            double nextV = Math.Max(lastValue - levelInterval, 0);
                             ObjectiveFuzzySettings oneFuzzyS = new ObjectiveFuzzySettings(models[0].LevelValues[i].Text, nextV, lastValue);
                             tTmp.FuzzySettings.Add(oneFuzzyS);
                             lastValue = nextV;
