@@ -91,7 +91,8 @@ namespace yaanp.ViewModels
             {
                 WeightVector weightVector = weightVectors[i];
                 // The result of Clone is discarded, so _currentWeightVectors holds the same
-                // instances as the imported set.
+                // instances as the imported set: an edited weight reaches FceDataImported and is
+                // saved with it, as after opening a saved file.
                 weightVector.Clone();
                 _currentWeightVectors.Add(weightVector);
             }
