@@ -31,28 +31,9 @@ namespace yaanp.Tests
             goalMatrix.AddLower("Quality", 0.75);
             matrices.AddMatrix(goalMatrix);
             var levelTypes = new List<EvalLevelTypes> { new EvalLevelTypes("Grade", new[] { "good", "fair", "poor" }) };
-            string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".xlsx");
+            string file = WriteFilledSurvey(weights, levelTypes, new[] { "Grade", "Grade" }, matrices, "fair", "good");
             try
             {
-                FceSurveyWorkbook.Write(file, MainViewModel.Const.FceSurveyHeaderV2, "FCE", "Plant survey", "Plant 3",
-                    weights, levelTypes, new[] { "Grade", "Grade" }, matrices);
-                // The expert fills in the number, name, address and a level per criterion.
-                IWorkbook wk;
-                using (var fs = new FileStream(file, FileMode.Open, FileAccess.Read))
-                {
-                    wk = WorkbookFactory.Create(fs);
-                }
-                ISheet sheet = wk.GetSheetAt(0);
-                sheet.GetRow(10).CreateCell(4).SetCellValue("01");
-                sheet.GetRow(10).CreateCell(6).SetCellValue("Expert");
-                sheet.GetRow(11).CreateCell(3).SetCellValue("North");
-                sheet.GetRow(14).CreateCell(11).SetCellValue("fair");
-                sheet.GetRow(15).CreateCell(11).SetCellValue("good");
-                using (var fs = new FileStream(file, FileMode.Create, FileAccess.Write))
-                {
-                    wk.Write(fs);
-                }
-
                 FCEModel model = new MainViewModel().Read(file, out string error);
 
                 Assert.Equal("", error);
@@ -75,6 +56,56 @@ namespace yaanp.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void WrittenSurveyWithoutAhpIsRead()
+        {
+            // Written without AHP matrices: the method cell reads WithoutAHP and the matrix cell is empty.
+            var weights = new AHPWeights("GOAL", 1, 0);
+            weights.AddWeightVector("id1", "Cost", 1);
+            var levelTypes = new List<EvalLevelTypes> { new EvalLevelTypes("Grade", new[] { "good", "poor" }) };
+            string file = WriteFilledSurvey(weights, levelTypes, new[] { "Grade" }, null, "good");
+            try
+            {
+                FCEModel model = new MainViewModel().Read(file, out string error);
+
+                Assert.Equal("", error);
+                Assert.Equal("WithoutAHP", model.ModelType);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// Writes the survey workbook and fills it in as an expert does: number, name, address and a level per criterion.
+        /// </summary>
+        private static string WriteFilledSurvey(AHPWeights weights, List<EvalLevelTypes> levelTypes, string[] levelTypeOfCriterion,
+            AhpMatricesResult matrices, params string[] levels)
+        {
+            string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".xlsx");
+            FceSurveyWorkbook.Write(file, MainViewModel.Const.FceSurveyHeaderV2, "FCE", "Plant survey", "Plant 3",
+                weights, levelTypes, levelTypeOfCriterion, matrices);
+            IWorkbook wk;
+            using (var fs = new FileStream(file, FileMode.Open, FileAccess.Read))
+            {
+                wk = WorkbookFactory.Create(fs);
+            }
+            ISheet sheet = wk.GetSheetAt(0);
+            sheet.GetRow(10).CreateCell(4).SetCellValue("01");
+            sheet.GetRow(10).CreateCell(6).SetCellValue("Expert");
+            sheet.GetRow(11).CreateCell(3).SetCellValue("North");
+            for (int i = 0; i < levels.Length; i++)
+            {
+                sheet.GetRow(14 + i).CreateCell(11).SetCellValue(levels[i]);
+            }
+            using (var fs = new FileStream(file, FileMode.Create, FileAccess.Write))
+            {
+                wk.Write(fs);
+            }
+            return file;
         }
 
         [Fact]
